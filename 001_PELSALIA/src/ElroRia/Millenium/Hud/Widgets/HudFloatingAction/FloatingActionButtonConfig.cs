@@ -1,0 +1,29 @@
+using ElroRia.Moonshots.Shared;
+
+namespace ElroRia.Millenium.Hud.Widgets.HudFloatingAction
+{
+    /// <summary>
+    /// Config asset for a default floating button with its parameters and slot.
+    /// </summary>
+    public class FloatingActionButtonConfig : FloatingActionButtonConfigBase
+    {
+        public DefaultButtonWidget ButtonWidget;
+        public DefaultButtonParameters ButtonParameters;
+        public HudFloatingActionSlot Slot;
+
+        public override Widget GetButtonWidget()
+        {
+            return ButtonWidget;
+        }
+
+        public override ButtonWidgetBaseParameters GetButtonParameters()
+        {
+            return ButtonParameters;
+        }
+
+        public override HudFloatingActionSlot GetSlot()
+        {
+            return Slot;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Com.Elroria.Millennium.Protobuf.Worldmap;
+
+using ElroRia.Millenium.Network.Utils;
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Millenium.Network.Exceptions;
+
+namespace ElroRia.Millenium.Network.Commands.Cheats
+{
+	/// <summary>
+	/// Clears a single mercenary base; the response carries nothing the client acts on.
+	/// </summary>
+	public class MercenaryBaseSingleCleanupCheatCommand : ClientServerCommand<MercenaryBaseSingleCleanupCheatRequest, MercenaryBaseSingleCleanupCheatResponse>
+	{
+		
+		public MercenaryBaseSingleCleanupCheatCommand() : base(509)
+		{
+			
+		}
+
+		public override void ProcessResponse(MercenaryBaseSingleCleanupCheatResponse response)
+		{
+		}
+
+		
+		public override void ProcessMockResponse()
+		{
+
+		}
+	}
+}

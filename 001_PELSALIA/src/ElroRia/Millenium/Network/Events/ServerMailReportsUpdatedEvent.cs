@@ -1,0 +1,23 @@
+using Com.Elroria.Millennium.Protobuf.Mail;
+using ElroRia.Moonshots.Shared;
+using System.Collections.Generic;
+
+namespace ElroRia.Millenium.Network.Events
+{
+    /// <summary>
+    ///     An event that is dispatched as a response to an request command to update the player's received mails.
+    /// </summary>
+    public class ServerMailReportsUpdatedEvent : GameEvent
+    {
+        /// <summary>
+        /// Public field holding the report mails exactly as received.
+        /// </summary>
+        public List<ReportMail> Mails;
+
+        public ServerMailReportsUpdatedEvent Set(List<ReportMail> mails)
+        {
+            Mails = mails;
+            return this;
+        }
+    }
+}

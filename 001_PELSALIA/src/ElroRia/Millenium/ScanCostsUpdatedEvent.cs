@@ -1,0 +1,9 @@
+using ElroRia.Moonshots.Shared;
+
+namespace ElroRia.Millenium
+{
+    /// <summary>
+    /// Event with no payload.
+    /// </summary>
+    public class ScanCostsUpdatedEvent : GameEvent { }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using ElroRia.Millenium.Tasks.Widgets;
+using ElroRia.Millenium.Alliance;
+using PELSALIA.Millennium;
+using ElroRia.Millenium.Emporium.UI.Shared.GenericTasksWindow;
+using ElroRia.Millenium.Tasks.Events;
+using ElroRia.Millenium.Scripts.Units.Events;
+using ElroRia.Moonshots;
+using ElroRia.Moonshots.Millenium.Events;
+using ElroRia.Moonshots.Shared;
+using ElroRia.Moonshots.Millenium.Assets.Systems;
+using ElroRia.Moonshots.Millenium.Intelligence;
+using ElroRia.Millenium.Units;
+
+namespace ElroRia.Millenium.Scripts.Units.Widgets.Hospital
+{
+  /// <summary>
+  /// Task bar for the hospital screen, showing how many units are being revived.
+  /// </summary>
+  public class HospitalScreenTaskWidget : ScreenTaskWidget<TaskWidgetModel>
+  {
+    protected override string SetPrimaryDescription()
+    {
+      return "Reviving";
+    }
+
+    protected override string SetSecondaryDescription()
+    {
+      UnitsSystem unitsSystem = Systems.Get<UnitsSystem>();
+      // Expects a hospital task to be active while this widget is shown.
+      return string.Format("{0} units",unitsSystem.CurrentHospitalTask.GetUnitTotalAmount());
+    }
+
+    protected override void OnHelp()
+    {
+      EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(Systems.Get<AllianceSystem>().AllianceId, Model.ActiveTask.Id));
+    }
+
+    protected override void OnConfirmCancelDialog()
+    {
+      // The cancel event carries no data; it only signals that revival was cancelled.
+      EventsManager.SendEvent<UnitsRevivalCancelEvent>(null);
+    }
+  }
+}

@@ -1,0 +1,19 @@
+using System.Collections;
+
+namespace ElroRia.Millenium.Scripts.Utils {
+
+    public static class CollectionUtils {
+
+        /// <summary>
+        /// True as soon as one element is null. An empty sequence gives false.
+        /// </summary>
+        public static bool HasAnyNullElement(IEnumerable enumerable) {
+            foreach (object obj in enumerable) {
+                if (obj == null)
+                    return true;
+            }
+            return false;
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using ElroRia.Moonshots.Shared;
+
+namespace ElroRia.Millenium.WorldMap.Events
+{
+    public class DeepScanEvent : GameEvent
+    {
+        
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Moonshots.Shared.JSON;
+using Newtonsoft.Json;
+
+namespace ElroRia.Millenium.WorldMap.Metadata
+{
+    /// <summary>
+    /// Costs of a rescan for a given purchase count.
+    /// </summary>
+    [System.Serializable]
+    public class ReScanCosts : ItemWod
+    {
+        public int NumberOfPurchase;  
+        public List<QuantityItemWod> Costs;
+    }
+}

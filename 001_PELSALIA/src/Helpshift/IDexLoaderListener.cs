@@ -1,0 +1,10 @@
+namespace Helpshift
+{
+    /// <summary>
+    /// A single callback with no arguments.
+    /// </summary>
+    public interface IDexLoaderListener
+    {
+        void onDexLoaded();
+    }
+}

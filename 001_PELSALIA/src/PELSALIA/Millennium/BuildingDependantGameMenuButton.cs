@@ -1,0 +1,27 @@
+using ElroRia.Moonshots.Shared;
+using UnityEngine;
+using PELSALIA.Millenium;
+using ElroRia.Millenium.Buildings;
+
+namespace PELSALIA.Millennium
+{
+	public class BuildingDependantGameMenuButton : GameMenuButtonSerializable
+	{
+		/// <summary>
+		/// Locked until the player owns any building with the same characteristic as the configured
+		/// building.
+		/// </summary>
+		public override bool IsLocked
+		{
+			get
+			{
+				MillenniumBuildingSystem buildingSystem = Systems.Get<MillenniumBuildingSystem>();
+				var buildingWod = buildingSystem.GetBuildingWod(BuildingWodIdToOpen.Id);
+				int buildingCharacteristics = buildingWod.CharacteristicId;
+
+				var currentBuilding = ((BuildingSystem)buildingSystem).GetAnyBuildingOfCharacteristic(buildingCharacteristics);
+				return currentBuilding == null;
+			}
+		}
+	}
+}

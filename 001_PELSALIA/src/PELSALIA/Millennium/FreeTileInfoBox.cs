@@ -1,0 +1,43 @@
+using Com.Elroria.Millennium.Protobuf.Marches;
+using ElroRia.Moonshots.Millenium.WorldMap.Widgets.Base;
+using ElroRia.Millenium.WorldMap;
+using ElroRia.Millenium.WorldMap.Widgets.Events;
+using ElroRia.Moonshots.Shared;
+using UnityEngine;
+
+namespace PELSALIA.Millennium
+{
+    /// <summary>
+    ///     InfoBox for free map tiles, such as plains or mines. Its affirmative button starts a gather march; the
+    ///     secondary button is only interactable where teleporting to this tile type is allowed.
+    /// </summary>
+    public class FreeTileInfoBox : InfoBoxWidget
+    {
+        /// <summary>
+        /// The secondary button is optional in the action bar, so it is configured only when it
+        /// exists.
+        /// </summary>
+        protected override IPromise InitializeData()
+        {
+            return base.InitializeData().Then(() =>
+            {
+                if (ActionBar.As<DialogActionBar>().SecondaryButton != null)
+                {
+                    // Interactability depends on the tile type, via the teleport manager.
+                    ActionBar.As<DialogActionBar>().SecondaryButton.Interactable =
+                        Systems.Get<WorldMapSystem>().TeleportManager.CanTeleportTo(Model.WorldMapObjectType);
+                }
+            }, null);
+        }
+
+        /// <summary>
+        /// The gather march is set up on this tile's coordinates, then the info box is closed.
+        /// </summary>
+        protected override void OnAffirmativeButtonPressed()
+        {
+            Systems.Get<MarchSystem>().MarchSetupHelper
+                .SetupMarch(MarchType.MARCH_GATHER, Model.Coordinates);
+            EventsManager.SendEvent(new CloseInfoBoxEvent());
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace PELSALIA.Millennium
+{
+    /// <summary>
+    /// Represents the current enum state thats the game is in.
+    /// </summary>
+    public enum GameStateEnum
+    {
+        ///<value>Value for when the game is in PlayerBase state</value>
+        PLAYER_BASE,
+
+        ///<value>Value for when the game is in WorldMap state</value>
+        WORLD_MAP,
+
+        ///<value>Value for when the game is in prospecting state</value>
+        PROSPECTING
+    }
+}

@@ -1,0 +1,6 @@
+using ElroRia.Moonshots.Shared;
+
+namespace PELSALIA.Millennium
+{
+    public class GuideNotImplementedEvent : GameEvent { }
+}

@@ -1,0 +1,8 @@
+using ElroRia.Moonshots.Shared;
+
+namespace PELSALIA.Millennium
+{
+    public class ManageBlockedListScreen : ScreenWithTabs<ScreenWithTabsParameters>
+    {
+    }
+}

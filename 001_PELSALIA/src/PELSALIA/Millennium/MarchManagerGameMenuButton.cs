@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using ElroRia.Moonshots.Shared;
+using PELSALIA.Millennium;
+
+namespace PELSALIA.Millennium
+{
+    public class MarchManagerGameMenuButton : GameMenuButtonSerializable
+    {
+        /// <summary>
+        /// Locked while the player has no marches.
+        /// </summary>
+        public override bool IsLocked
+        {
+            get
+            {
+                List<IMarch> playerMarches = Systems.Get<MarchSystem>().GetPlayerMarches();
+                return playerMarches.Count <= 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using ElroRia.Millennium;
+using ElroRia.Moonshots.Shared;
+using UnityEngine;
+
+namespace PELSALIA.Millennium {
+    /// <summary>
+    /// Splits milestones into groups of SET_SIZE for display and keeps the points each milestone in
+    /// the current group requires.
+    /// </summary>
+    public class MtfProgressSnapshot {
+        public const int SET_SIZE = 3;
+        private int _setStart;
+        private int _setIndex;
+        private long[] _milestonesPoints;
+        private int _currentMilestone;
+        private long _points;
+
+        public long[] MilestonesPoints {
+            get { return _milestonesPoints; }
+        }
+
+        public int MilestoneSetIndex {
+            get { return _setIndex; }
+        }
+
+        public int MilestoneSetStart {
+            get { return _setStart; }
+        }
+
+        public int CurrentMilestone {
+            // Position of the current milestone within its group, from 0 to SET_SIZE - 1.
+            get { return _currentMilestone - _setStart; }
+        }
+
+        public int MilestonesCount {
+            get { return _milestonesPoints.Length; }
+        }
+
+        public void GetParams(MtfSeasonType type, long points) {
+            MtfSystem mtfSystem = Systems.Get<MtfSystem>();
+            List<MtfMilestoneWod> milestoneList = mtfSystem.GetMilestones(type);
+            _currentMilestone = mtfSystem.GetMilestone(type, points);
+            // Rounds down to the start of the group. Example: milestone 7 with SET_SIZE 3 gives
+            // start 6 and set index 2.
+            _setStart = _currentMilestone - _currentMilestone % SET_SIZE;
+            _milestonesPoints = new long[SET_SIZE];
+            _setIndex = _currentMilestone / SET_SIZE;
+            // In the last group, slots past the end of the list stay 0.
+            for (int i = 0; i < SET_SIZE && (_setStart + i) < milestoneList.Count; i++) {
+                _milestonesPoints[i] = milestoneList[_setStart + i].CumulativePointsRequired;
+            }
+        }
+        
+        /// <summary>
+        /// Each third of the bar covers one milestone gap. Example: currentPartition 1, milestones
+        /// 100 and 250, 175 points: 1/3 + 75/150 * 1/3 = 0.5.
+        /// </summary>
+        public float GetCurrentProgress(long currentPoints) {
+            // The hard-coded 3 matches SET_SIZE. Change both together.
+            float partitionProgress = 1f / 3f;
+            int currentPartition = _currentMilestone - _setStart;
+            float progress = currentPartition * partitionProgress;
+            // Cannot be true after GetParams, because currentPartition is always below SET_SIZE.
+            if (currentPartition == SET_SIZE) {
+                progress = 1f;
+            }
+            else if (currentPartition > 0) {
+                int previousPartition = currentPartition - 1;
+                float delta = currentPoints - _milestonesPoints[previousPartition];
+                // A zero slot, which happens past the end of the list, or two equal thresholds
+                // make this 0. The division then yields infinity or NaN.
+                float total = _milestonesPoints[currentPartition] - _milestonesPoints[previousPartition];
+                progress += delta / total * partitionProgress;
+            }
+            else {
+                // Assumes the group starts from 0 points. For groups after the first, progress is
+                // measured against the absolute threshold.
+                float total = _milestonesPoints[0];
+                progress += currentPoints / total * partitionProgress;
+            }
+            return progress;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using ElroRia.Moonshots.Shared;
+
+namespace PELSALIA.Millennium
+{
+    /// <summary>
+    /// Marker event with no payload; the event type alone is the signal.
+    /// </summary>
+    public class OpenMissionsUpdatedEvent : GameEvent
+    {
+    }
+}

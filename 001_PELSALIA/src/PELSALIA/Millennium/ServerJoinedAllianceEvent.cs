@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Alliance;
+using ElroRia.Moonshots.Shared;
+
+namespace PELSALIA.Millennium
+{
+	/// <summary>
+	/// Server reply after joining an alliance; carries the alliance, the player's rank id and
+	/// stats.
+	/// </summary>
+	public class ServerJoinedAllianceEvent : GameEvent
+	{
+		public Alliance Alliance { get; protected set; }
+		public int AllianceRankWodId { get; protected set; }
+		public List<IValueStat> StatList { get; protected set; }
+
+		public ServerJoinedAllianceEvent Set(Alliance alliance, int allianceRankWodId, List<IValueStat> statList)
+		{
+			Alliance = alliance;
+			AllianceRankWodId = allianceRankWodId;
+			StatList = statList;
+			return this;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using ElroRia.Millenium.Localization;
+using ElroRia.Moonshots.Millenium.WorldMap.WorldMapObjects;
+using ElroRia.Millenium.WorldMap;
+using ElroRia.Moonshots.Shared;
+using UnityEngine;
+
+namespace PELSALIA.Millennium
+{
+    /// <summary>
+    ///     Specialization of FreeTileInfoBox which displays an extra Unstable Terrain-specific entry in its body.
+    /// </summary>
+    public class UnstableTerrainInfoBox : FreeTileInfoBox
+    {
+        [SerializeField] protected LocalizationKey DwellKey;
+        [SerializeField] protected LocalizationKey DwellFormat;
+
+        /// <summary>
+        /// Replaces the base text layout completely. The Titles and Texts lists must each have at
+        /// least two entries.
+        /// </summary>
+        protected override void UpdateTextParameters()
+        {
+            Titles[0].Parameters.LocId = Prefabs.InfoKey;
+            // The tile description key is the affix formatted with the integer value of the object
+            // type.
+            Texts[0].Parameters.Text = LocalizationSystem.Text(Prefabs.TileInfoAffix.Format((int)Model.WorldMapObjectType));
+
+            Titles[1].Parameters.LocId = DwellKey;
+
+            // The dwell entry shows the teleport manager's initial random-teleport time, formatted
+            // with DwellFormat.
+            var timerInit = Systems.Get<WorldMapSystem>().TeleportManager.RandomTeleportTimeInit;
+            Texts[1].Parameters.Text =
+                Systems.Get<MillenniumLocalizationSystem>().FormattedNumber(timerInit, LocalizationSystem.Text(DwellFormat));
+        }
+    }
+}

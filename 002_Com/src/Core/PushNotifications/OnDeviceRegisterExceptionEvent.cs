@@ -1,0 +1,7 @@
+namespace Core.PushNotifications
+{
+    /// <summary>
+    /// Raised with the exception text when device registration throws.
+    /// </summary>
+    public delegate void OnDeviceRegisterExceptionEvent(string exception);
+}

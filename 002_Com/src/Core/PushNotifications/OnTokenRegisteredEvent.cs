@@ -1,0 +1,7 @@
+namespace Core.PushNotifications
+{
+	/// <summary>
+	/// Raised when token registration succeeds.
+	/// </summary>
+	public delegate void OnTokenRegisteredEvent();
+}

@@ -1,0 +1,8 @@
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Shared;
+
+namespace ElroRia.Moonshots.CoreNetwork
+{    public class ConnectionLostEvent : GameEvent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ElroRia.Moonshots.Shared
+{
+    /// <summary>
+    /// Disposes every screen in the stack.
+    /// </summary>
+    public class CloseAllScreens : WidgetEvent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ElroRia.Moonshots.Shared
+{
+    [Serializable]
+    public class DynamicEntryListSlotContent : SlotContent
+    {
+        public DynamicEntryListParameters Parameters;
+    }
+}

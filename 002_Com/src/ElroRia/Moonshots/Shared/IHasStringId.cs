@@ -1,0 +1,10 @@
+namespace ElroRia.Moonshots.Shared
+{
+    public interface IHasStringId
+    {
+        /// <summary>
+        /// String identifier.
+        /// </summary>
+        string Id { get; }
+    }
+}

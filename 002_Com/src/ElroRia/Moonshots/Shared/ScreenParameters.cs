@@ -1,0 +1,8 @@
+namespace ElroRia.Moonshots.Shared
+{
+    /// <summary>
+    /// Base model for all screens; it carries no data.
+    /// </summary>
+    public class ScreenParameters : IWidgetModel
+    { }
+}

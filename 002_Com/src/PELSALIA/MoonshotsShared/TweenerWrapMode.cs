@@ -1,0 +1,13 @@
+namespace PELSALIA.MoonshotsShared
+{
+    /// <summary>
+    /// PingPongOnce is separate from PingPong and Once.
+    /// </summary>
+    public enum TweenerWrapMode
+    {
+        Once,
+        Loop,
+        PingPong,
+        PingPongOnce
+    }
+}
