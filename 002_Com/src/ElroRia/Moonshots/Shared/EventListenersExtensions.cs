@@ -1,0 +1,10 @@
+namespace ElroRia.Moonshots.Shared
+{
+	public static class EventListenersExtensions
+	{
+		public static EventListeners Listeners(this object owner)
+		{
+			return new EventListeners(owner);
+		}
+	}
+}
