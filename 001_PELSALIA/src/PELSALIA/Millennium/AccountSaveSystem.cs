@@ -34,9 +34,9 @@ namespace PELSALIA.Millennium
             Systems.Get<ISave>().Save(GetKey(objectId), data);
         }
 
-        public bool Load<T>(string objectId, out T outObject)
+        public bool Load<T>(string objectId, ref T outObject)
         {
-            return Systems.Get<ISave>().Load(GetKey(objectId), out outObject);
+            return Systems.Get<ISave>().Load(GetKey(objectId), ref outObject);
         }
 
         public bool Remove(string objectId)
