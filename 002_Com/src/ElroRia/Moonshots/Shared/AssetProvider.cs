@@ -33,7 +33,6 @@ namespace ElroRia.Moonshots.Shared
             return GetSprite(assetId)
             	.Then(sprite => {
 		                SetImage(image, sprite);
-		                return sprite;
 	                }
             );
         }
