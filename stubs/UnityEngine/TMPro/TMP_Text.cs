@@ -1,0 +1,33 @@
+// Engine stand-in: TMPro text components (TextMeshPro UI text): they hold their text and settings.
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+	public enum TextOverflowModes
+	{
+		Overflow = 0,
+		Ellipsis = 1,
+		Masking = 2,
+		Truncate = 3,
+		ScrollRect = 4,
+		Page = 5,
+		Linked = 6
+	}
+
+	public abstract class TMP_Text : MaskableGraphic
+	{
+		[SerializeField] string m_text = "";
+		[SerializeField] TextOverflowModes m_overflowMode;
+
+		public virtual string text { get => m_text; set => m_text = value ?? ""; }
+		public TextOverflowModes overflowMode { get => m_overflowMode; set => m_overflowMode = value; }
+
+		public void SetText(string text) => this.text = text;
+
+	}
+
+	public class TextMeshProUGUI : TMP_Text
+	{
+	}
+}
