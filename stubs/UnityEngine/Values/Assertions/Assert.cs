@@ -22,13 +22,15 @@ namespace UnityEngine.Assertions
 		[Conditional("UNITY_ASSERTIONS")]
 		public static void IsNull(object value, string message)
 		{
-			if (value != null)
+			// An engine object that was destroyed counts as null.
+			if (value is Object o ? o != null : value != null)
 				Fail("Value was not Null", message);
 		}
 
 		private static void Fail(string failure, string message)
 		{
-			throw new AssertionException("Assertion failure. " + failure, message);
+			// Reported through the log (as an assert), the run goes on.
+			Debug.LogAssertion("Assertion failure. " + failure + (message != null ? "\n" + message : ""));
 		}
 	}
 }

@@ -3,23 +3,36 @@ namespace UnityEngine
 {
 	public static class GeometryUtility
 	{
-		// The six planes (left, right, bottom, top, near, far) of the view volume of a world-to-clip matrix; normals point inwards.
-		public static Plane[] CalculateFrustumPlanes(Matrix4x4 worldToProjectionMatrix)
+		// The camera stand-in has no far clip setting: the engine's default distance.
+		private const float FarClip = 1000f;
+
+		// The six planes (left, right, bottom, top, near, far) of what the camera sees; normals point inwards.
+		public static Plane[] CalculateFrustumPlanes(Camera camera)
 		{
-			Matrix4x4 m = worldToProjectionMatrix;
-			Plane[] planes = new Plane[6];
-			for (int i = 0; i < 6; i++)
+			float w = camera.pixelWidth, h = camera.pixelHeight, n = camera.nearClipPlane;
+			Vector3 bl = camera.ScreenToWorldPoint(new Vector3(0f, 0f, n));
+			Vector3 br = camera.ScreenToWorldPoint(new Vector3(w, 0f, n));
+			Vector3 tl = camera.ScreenToWorldPoint(new Vector3(0f, h, n));
+			Vector3 tr = camera.ScreenToWorldPoint(new Vector3(w, h, n));
+			Vector3 fbl = camera.ScreenToWorldPoint(new Vector3(0f, 0f, FarClip));
+			Vector3 fbr = camera.ScreenToWorldPoint(new Vector3(w, 0f, FarClip));
+			Vector3 ftl = camera.ScreenToWorldPoint(new Vector3(0f, h, FarClip));
+			Vector3 inside = (bl + tr + fbl + ftl + fbr) * 0.2f;
+			return new[]
 			{
-				int row = i / 2;
-				float sign = i % 2 == 0 ? 1f : -1f;
-				float a = m[3, 0] + sign * m[row, 0];
-				float b = m[3, 1] + sign * m[row, 1];
-				float c = m[3, 2] + sign * m[row, 2];
-				float d = m[3, 3] + sign * m[row, 3];
-				float len = Mathf.Sqrt(a * a + b * b + c * c);
-				planes[i] = new Plane(new Vector3(a, b, c), len > 0f ? d / len : d);
-			}
-			return planes;
+				Inward(bl, tl, fbl, inside),
+				Inward(br, tr, fbr, inside),
+				Inward(bl, br, fbl, inside),
+				Inward(tl, tr, ftl, inside),
+				Inward(bl, br, tl, inside),
+				Inward(fbl, fbr, ftl, inside),
+			};
+		}
+
+		private static Plane Inward(Vector3 a, Vector3 b, Vector3 c, Vector3 inside)
+		{
+			Plane p = new Plane(a, b, c);
+			return p.GetDistanceToPoint(inside) >= 0f ? p : new Plane(-p.normal, -p.distance);
 		}
 
 		// True when the box is inside or crosses every plane (on the side the normals point to).
