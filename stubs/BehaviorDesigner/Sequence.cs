@@ -1,0 +1,35 @@
+// Stand-in for the Behavior Designer runtime (BehaviorDesigner.Runtime.Tasks.Sequence): runs its
+// children in order until one fails.
+namespace BehaviorDesigner.Runtime.Tasks
+{
+	public class Sequence : ParentTask
+	{
+		private int _index;
+
+		internal override void Begin()
+		{
+			_index = 0;
+		}
+
+		internal override TaskStatus Execute()
+		{
+			while (_index < Children.Count)
+			{
+				TaskStatus status = Children[_index].Run();
+				if (!Owner.IsActive)
+				{
+					return TaskStatus.Inactive;
+				}
+
+				if (status != TaskStatus.Success)
+				{
+					return status;
+				}
+
+				_index++;
+			}
+
+			return TaskStatus.Success;
+		}
+	}
+}
