@@ -138,6 +138,9 @@ namespace UnityEngine
 
 		public string[] GetAllAssetBundles() => Array.ConvertAll(bundles, b => b.name);
 
+		/// <summary>The bundles that are variants: named "name.variant".</summary>
+		public string[] GetAllAssetBundlesWithVariant() => Array.FindAll(GetAllAssetBundles(), n => n.Contains("."));
+
 		public string[] GetDirectDependencies(string assetBundleName) => (string[])(Find(assetBundleName)?.dependencies ?? new string[0]).Clone();
 
 		/// <summary>The dependencies of a bundle, and theirs, each once.</summary>
