@@ -8,6 +8,7 @@ using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using Action = BehaviorDesigner.Runtime.Tasks.Action;
 using SharedVariable = BehaviorDesigner.Runtime.SharedVariable;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 
 namespace PELSALIA.Millennium.Behaviors.Actions
 {

@@ -2,6 +2,7 @@ using System;
 using BehaviorDesigner.Runtime.Tasks;
 using PELSALIA.Millennium.Behaviors.Actions.SharedVariables;
 using UnityEngine;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 
 namespace PELSALIA.Millennium.Behaviors.Actions
 {

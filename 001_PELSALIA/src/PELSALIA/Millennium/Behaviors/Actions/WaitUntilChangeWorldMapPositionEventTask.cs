@@ -5,6 +5,7 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 
 namespace PELSALIA.Millennium.Behaviors.Actions
 {

@@ -4,6 +4,7 @@ using BehaviorDesigner.Runtime.Tasks;
 using PELSALIA.Millennium.ScriptableTypes;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 
 namespace PELSALIA.Millennium.Behaviors.Actions
 {

@@ -2,6 +2,7 @@ using System;
 using BehaviorDesigner.Runtime.Tasks;
 using ElroRia.Millenium.UI.GoTo;
 using UnityEngine;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 
 namespace PELSALIA.Millennium.Behaviors.Runtime
 {

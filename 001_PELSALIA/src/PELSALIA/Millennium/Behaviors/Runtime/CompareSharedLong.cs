@@ -1,6 +1,7 @@
 using System;
 using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
+using Tooltip = BehaviorDesigner.Runtime.Tasks.TooltipAttribute;
 
 namespace PELSALIA.Millennium.Behaviors.Runtime
 {
