@@ -9,6 +9,7 @@ namespace PELSALIA.Millennium.Behaviors.Actions
 	using ElroRia.Moonshots.Millenium.Consumables;
 	using ElroRia.Moonshots.Shared;
 	using System;
+	using Action = BehaviorDesigner.Runtime.Tasks.Action;
 
 	[TaskCategory("PlayerBase/Consumables")]
 	[TaskDescription("Calculates the maximum amount of consumables necessary to get the closest (but under) the value given. No more items than available in inventory will be picked. Fails when consumable does not exist or player does not own any.")]

@@ -1,3 +1,4 @@
+using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using ElroRia.Millenium.Scripts.UI.Utils;
 using ElroRia.Moonshots.Shared;
