@@ -14,7 +14,6 @@ namespace Opencoding.CommandHandlerSystem
 		private class Command
 		{
 			public string Name;
-			public string Description;
 			public Type[] ParameterTypes;
 			public ParamInfo[] ParamInfos;
 			public Action<object[]> Invoke;
@@ -90,9 +89,10 @@ namespace Opencoding.CommandHandlerSystem
 		/// <summary>
 		/// Runs one typed line: the command name, then its arguments separated by spaces ("double
 		/// quotes" keep spaces inside one argument). Each argument is converted to the handler's
-		/// parameter type; a trailing array parameter takes the remaining arguments, described by
-		/// the registered ParamInfos (missing optional ones get their DefaultValue). Returns false,
-		/// with the reason in message, when the line is refused; the handler then is not called.
+		/// parameter type; a trailing array parameter takes the remaining arguments, as many as
+		/// were typed, within what the registered ParamInfos describe (optional ones may be left
+		/// out; DefaultValue only prefills the console's input). Returns false, with the reason in
+		/// message, when the line is refused; the handler then is not called.
 		/// </summary>
 		public static bool Execute(string line, out string message)
 		{
@@ -131,7 +131,6 @@ namespace Opencoding.CommandHandlerSystem
 			_commands[name] = new Command
 			{
 				Name = name,
-				Description = description,
 				ParameterTypes = parameterTypes,
 				ParamInfos = paramInfos ?? new ParamInfo[0],
 				Invoke = invoke
@@ -183,23 +182,15 @@ namespace Opencoding.CommandHandlerSystem
 			if (hasTail)
 			{
 				Type elementType = types[types.Length - 1].GetElementType();
-				int count = Math.Max(given.Count - fixedCount, described);
-				Array tail = Array.CreateInstance(elementType, count);
-				for (int i = 0; i < count; i++)
+				Array tail = Array.CreateInstance(elementType, given.Count - fixedCount);
+				for (int i = 0; i < tail.Length; i++)
 				{
 					ParamInfo info = i < described ? command.ParamInfos[i] : null;
+					Type target = info != null && info.Type != null && elementType.IsAssignableFrom(info.Type) ? info.Type : elementType;
 					object value;
-					if (fixedCount + i < given.Count)
+					if (!Convert(given[fixedCount + i], target, fixedCount + i, command, out value, out message))
 					{
-						Type target = info != null && info.Type != null && elementType.IsAssignableFrom(info.Type) ? info.Type : elementType;
-						if (!Convert(given[fixedCount + i], target, fixedCount + i, command, out value, out message))
-						{
-							return false;
-						}
-					}
-					else
-					{
-						value = info.DefaultValue;
+						return false;
 					}
 
 					tail.SetValue(value, i);
