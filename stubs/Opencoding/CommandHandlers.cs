@@ -24,23 +24,23 @@ namespace Opencoding.CommandHandlerSystem
 
 		public static void RegisterCommandHandler(Action handler, string name, string description = null, params ParamInfo[] paramInfos)
 		{
-			Register(name, description, paramInfos, new Type[0], args => handler());
+			Register(name, paramInfos, new Type[0], args => handler());
 		}
 
 		public static void RegisterCommandHandler<T1>(Action<T1> handler, string name, string description = null, params ParamInfo[] paramInfos)
 		{
-			Register(name, description, paramInfos, new[] { typeof(T1) }, args => handler((T1)args[0]));
+			Register(name, paramInfos, new[] { typeof(T1) }, args => handler((T1)args[0]));
 		}
 
 		public static void RegisterCommandHandler<T1, T2>(Action<T1, T2> handler, string name, string description = null, params ParamInfo[] paramInfos)
 		{
-			Register(name, description, paramInfos, new[] { typeof(T1), typeof(T2) },
+			Register(name, paramInfos, new[] { typeof(T1), typeof(T2) },
 				args => handler((T1)args[0], (T2)args[1]));
 		}
 
 		public static void RegisterCommandHandler<T1, T2, T3>(Action<T1, T2, T3> handler, string name, string description = null, params ParamInfo[] paramInfos)
 		{
-			Register(name, description, paramInfos, new[] { typeof(T1), typeof(T2), typeof(T3) },
+			Register(name, paramInfos, new[] { typeof(T1), typeof(T2), typeof(T3) },
 				args => handler((T1)args[0], (T2)args[1], (T3)args[2]));
 		}
 
@@ -67,7 +67,7 @@ namespace Opencoding.CommandHandlerSystem
 				}
 
 				object instance = method.IsStatic ? null : target;
-				Register(attribute.Name ?? method.Name, attribute.Description, null, types, args =>
+				Register(attribute.Name ?? method.Name, null, types, args =>
 				{
 					try
 					{
@@ -126,7 +126,7 @@ namespace Opencoding.CommandHandlerSystem
 			return true;
 		}
 
-		private static void Register(string name, string description, ParamInfo[] paramInfos, Type[] parameterTypes, Action<object[]> invoke)
+		private static void Register(string name, ParamInfo[] paramInfos, Type[] parameterTypes, Action<object[]> invoke)
 		{
 			_commands[name] = new Command
 			{
