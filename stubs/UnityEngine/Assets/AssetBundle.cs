@@ -71,16 +71,6 @@ namespace UnityEngine
 
 		public AssetBundleRequest LoadAllAssetsAsync(Type type) => AssetBundleRequest.Done(LoadAllAssets(type));
 
-		public string[] GetAllAssetNames()
-		{
-			var names = new List<string>();
-			foreach (var file in AssetLoader.AllFiles(_folder))
-				names.Add(Path.GetRelativePath(_folder, file).Replace('\\', '/').ToLowerInvariant());
-			return names.ToArray();
-		}
-
-		public bool Contains(string name) => AssetLoader.FindFile(_folder, name) != null;
-
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			lock (_loaded)
@@ -114,11 +104,6 @@ namespace UnityEngine
 	public class AssetBundleCreateRequest : AsyncOperation
 	{
 		public AssetBundle assetBundle { get; internal set; }
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
 	}
 
 	/// <summary>Which bundles exist, their versions and what each needs loaded first.</summary>

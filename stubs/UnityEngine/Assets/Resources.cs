@@ -14,19 +14,5 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
 		public static Object Load(string path, Type systemTypeInstance) => AssetLoader.Load(Folder, path, systemTypeInstance);
-
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object
-		{
-			var r = new ResourceRequest { asset = Load(path, typeof(T)) };
-			r.Complete();
-			return r;
-		}
-
-		public static AsyncOperation UnloadUnusedAssets()
-		{
-			var op = new AsyncOperation();
-			op.Complete();
-			return op;
-		}
 	}
 }

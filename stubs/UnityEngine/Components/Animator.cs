@@ -31,18 +31,12 @@ namespace UnityEngine
 		public void SetTrigger(int id) => _triggers.Add(id);
 		public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
 		public void ResetTrigger(int id) => _triggers.Remove(id);
-		public bool IsTriggerSet(int id) => _triggers.Contains(id);
 
 		public void SetBool(string name, bool value) => _parameters[StringToHash(name)] = value;
 		public void SetBool(int id, bool value) => _parameters[id] = value;
-		public bool GetBool(string name) => _parameters.TryGetValue(StringToHash(name), out var v) && (bool)v;
 
 		public void SetInteger(string name, int value) => _parameters[StringToHash(name)] = value;
 		public void SetInteger(int id, int value) => _parameters[id] = value;
-		public int GetInteger(string name) => _parameters.TryGetValue(StringToHash(name), out var v) ? (int)v : 0;
-
-		public void SetFloat(string name, float value) => _parameters[StringToHash(name)] = value;
-		public float GetFloat(string name) => _parameters.TryGetValue(StringToHash(name), out var v) ? (float)v : 0f;
 
 		public void Play(string stateName) => Play(StringToHash(stateName));
 		public void Play(string stateName, int layer) => Play(StringToHash(stateName));

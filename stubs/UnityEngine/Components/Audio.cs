@@ -73,13 +73,10 @@ namespace UnityEngine
 
 		public void Stop() => _startTime = -1f;
 
-		public void Pause() => _startTime = -1f;
 	}
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 }
 
@@ -96,8 +93,6 @@ namespace UnityEngine.Audio
 			_values[name] = value;
 			return true;
 		}
-
-		public bool GetFloat(string name, out float value) => _values.TryGetValue(name, out value);
 
 		public bool ClearFloat(string name) => _values.Remove(name);
 

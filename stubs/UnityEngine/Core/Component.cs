@@ -1,6 +1,5 @@
 // Engine stand-in: UnityEngine.Component: a part of a GameObject; its lookups go to its object.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -30,21 +29,17 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => _go.GetComponent<T>();
 		public Component GetComponent(Type type) => _go.GetComponent(type);
-		public Component GetComponent(string type) => _go.GetComponent(type);
 		public T[] GetComponents<T>() => _go.GetComponents<T>();
 		public Component[] GetComponents(Type type) => _go.GetComponents(type);
-		public void GetComponents<T>(List<T> results) => _go.GetComponents(results);
 		public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>();
 		public T GetComponentInChildren<T>(bool includeInactive) => _go.GetComponentInChildren<T>(includeInactive);
 		public Component GetComponentInChildren(Type type) => _go.GetComponentInChildren(type);
 		public Component GetComponentInChildren(Type type, bool includeInactive) => _go.GetComponentInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => _go.GetComponentsInChildren(includeInactive, results);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => _go.GetComponentsInChildren(type, includeInactive);
 		public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
 		public Component GetComponentInParent(Type type) => _go.GetComponentInParent(type);
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => _go.GetComponentsInParent<T>(includeInactive);
 
 		public void SendMessage(string methodName) => _go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => _go.SendMessage(methodName, value);

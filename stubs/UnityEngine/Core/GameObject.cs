@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool _activeSelf = true;
 		/// <summary>False for the objects of a loaded prefab asset: they get no messages and are not found.</summary>
 		internal bool _inWorld;
-		internal bool _dontDestroyOnLoad;
 		string _tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
@@ -51,8 +50,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isStatic { get; set; }
-
 		public int layer { get; set; }
 
 		public string tag
@@ -62,8 +59,6 @@ namespace UnityEngine
 		}
 
 		public bool CompareTag(string tag) => _tag == tag;
-
-		public UnityEngine.SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
 
 		public void SetActive(bool value)
 		{
@@ -137,14 +132,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (var c in _components)
-				if (c.GetType().Name == type || c.GetType().FullName == type)
-					return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			var list = new List<T>();
@@ -161,12 +148,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c._destroyed)
 					list.Add(c);
 			return list.ToArray();
-		}
-
-		public void GetComponents<T>(List<T> results)
-		{
-			results.Clear();
-			results.AddRange(GetComponents<T>());
 		}
 
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
@@ -196,12 +177,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			results.Clear();
-			results.AddRange(GetComponentsInChildren<T>(includeInactive));
-		}
-
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			var list = new List<Component>();
@@ -223,15 +198,6 @@ namespace UnityEngine
 					return c;
 			}
 			return null;
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (var t = _transform; t != null; t = t._parent)
-				if (includeInactive || t._go.activeInHierarchy)
-					list.AddRange(t._go.GetComponents<T>());
-			return list.ToArray();
 		}
 
 		/// <summary>This object and its descendants, depth first, skipping inactive ones unless asked.</summary>
@@ -296,8 +262,6 @@ namespace UnityEngine
 			var all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		internal bool _awoken, _onEnableCalled, _started;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null)
@@ -23,23 +21,13 @@ namespace UnityEngine
 			return Coroutines.Start(this, routine);
 		}
 
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var routine = Messages.Send(this, methodName, value) as IEnumerator;
-			return routine == null ? null : StartCoroutine(routine);
-		}
-
 		public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
 
 		public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
 
 		public void StopAllCoroutines() => Coroutines.StopAll(this);
 
-		public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1f);
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
+		public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time);
 
 		public void CancelInvoke() => Invokes.Cancel(this, null);
 

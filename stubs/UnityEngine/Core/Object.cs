@@ -84,15 +84,6 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj) => World.DestroyNow(obj);
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => World.DestroyNow(obj);
-
-		public static void DontDestroyOnLoad(Object target)
-		{
-			var go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go != null)
-				go.transform.root.gameObject._dontDestroyOnLoad = true;
-		}
-
 		// ---- Find ----
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));

@@ -56,12 +56,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get { var a = anchoredPosition; return new Vector3(a.x, a.y, _localPosition.z); }
-			set { anchoredPosition = new Vector2(value.x, value.y); _localPosition.z = value.z; }
-		}
-
 		public Rect rect
 		{
 			get
@@ -110,28 +104,13 @@ namespace UnityEngine
 				fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
 		}
 
-		public void GetLocalCorners(Vector3[] fourCornersArray)
+		void GetLocalCorners(Vector3[] fourCornersArray)
 		{
 			var r = rect;
 			fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
 			fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
 			fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
 			fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-		}
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			var pr = ParentRect;
-			if (axis == Axis.Horizontal)
-				_sizeDelta.x = size - pr.width * (_anchorMax.x - _anchorMin.x);
-			else
-				_sizeDelta.y = size - pr.height * (_anchorMax.y - _anchorMin.y);
-		}
-
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
 		}
 	}
 }

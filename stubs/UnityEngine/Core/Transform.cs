@@ -106,20 +106,6 @@ namespace UnityEngine
 
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (var t = this; t != null; t = t._parent)
-				if (t == parent)
-					return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (var child in _children.ToArray())
-				child.SetParent(null, true);
-		}
-
 		/// <summary>A child by name, or by a path of names separated by '/'.</summary>
 		public Transform Find(string n)
 		{
@@ -141,8 +127,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public Transform FindChild(string n) => Find(n);
 
 		// ---- local state ----
 
@@ -201,8 +185,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 right => rotation * new Vector3(1f, 0f, 0f);
-		public Vector3 up => rotation * new Vector3(0f, 1f, 0f);
 		public Vector3 forward => rotation * new Vector3(0f, 0f, 1f);
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -218,49 +200,18 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, _localScale.x), Div(v.y, _localScale.y), Div(v.z, _localScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-
 		public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, rotation, lossyScale);
-
-		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
 
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
-			position = position + (relativeTo == Space.World ? translation : TransformDirection(translation));
-		}
-
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-
-		public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			var q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-				_localRotation = _localRotation * q;
-			else
-				rotation = q * rotation;
+			position = position + (relativeTo == Space.World ? translation : rotation * translation);
 		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * position - point;
+			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			var d = worldPosition - position;
-			if (d.sqrMagnitude < 1e-10f)
-				return;
-			float yaw = (float)System.Math.Atan2(d.x, d.z) * 57.29578f;
-			float pitch = -(float)System.Math.Atan2(d.y, System.Math.Sqrt(d.x * d.x + d.z * d.z)) * 57.29578f;
-			rotation = Quaternion.Euler(new Vector3(pitch, yaw, 0f));
-		}
-
-		public void LookAt(Transform target) => LookAt(target.position);
 	}
 }

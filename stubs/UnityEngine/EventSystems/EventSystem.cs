@@ -39,10 +39,6 @@ namespace UnityEngine.EventSystems
 
 		public int pixelDragThreshold { get => m_DragThreshold; set => m_DragThreshold = value; }
 
-		public GameObject currentSelectedGameObject { get; private set; }
-
-		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
-
 		public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
 
 		public bool IsPointerOverGameObject(int pointerId) => _pointersOverUI.Contains(pointerId);
@@ -66,18 +62,6 @@ namespace UnityEngine.EventSystems
 
 		public BaseEventData(EventSystem eventSystem) => _eventSystem = eventSystem;
 
-		public bool used { get; private set; }
-
-		public void Use() => used = true;
-
-		public void Reset() => used = false;
-
-		public GameObject selectedObject
-		{
-			get => _eventSystem != null ? _eventSystem.currentSelectedGameObject : null;
-			set => _eventSystem?.SetSelectedGameObject(value);
-		}
-
 		internal EventSystem eventSystem => _eventSystem;
 	}
 
@@ -98,11 +82,9 @@ namespace UnityEngine.EventSystems
 		public Vector2 pressPosition { get; set; }
 		public InputButton button { get; set; }
 		public int clickCount { get; set; }
-		public float clickTime { get; set; }
 		public bool dragging { get; set; }
 		public GameObject pointerPress { get; set; }
 		public GameObject pointerEnter { get; set; }
-		public GameObject pointerDrag { get; set; }
 	}
 
 	public interface IEventSystemHandler { }
@@ -110,7 +92,6 @@ namespace UnityEngine.EventSystems
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
@@ -123,10 +104,6 @@ namespace UnityEngine.EventSystems
 		public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, e) => h.OnPointerUp((PointerEventData)e);
 		public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, e) => h.OnPointerClick((PointerEventData)e);
 		public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, e) => h.OnPointerEnter((PointerEventData)e);
-		public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, e) => h.OnPointerExit((PointerEventData)e);
-		public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, e) => h.OnBeginDrag((PointerEventData)e);
-		public static EventFunction<IDragHandler> dragHandler { get; } = (h, e) => h.OnDrag((PointerEventData)e);
-		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, e) => h.OnEndDrag((PointerEventData)e);
 
 		/// <summary>Calls the handler on every active, enabled component of `target` that implements T;
 		/// true when there was one.</summary>
@@ -151,15 +128,6 @@ namespace UnityEngine.EventSystems
 				}
 			}
 			return handled;
-		}
-
-		/// <summary>Runs Execute on the object or the nearest parent that handles T; returns that object.</summary>
-		public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-		{
-			for (var t = root != null ? root.transform : null; t != null; t = t.parent)
-				if (Execute(t.gameObject, eventData, callbackFunction))
-					return t.gameObject;
-			return null;
 		}
 
 		static void TrackPointer(GameObject target, BaseEventData eventData, Type handler)

@@ -15,14 +15,13 @@ namespace UnityEngine.Networking
 		public long Code;
 		public byte[] Body = new byte[0];
 		public string Error;
-		public Dictionary<string, string> Headers = new Dictionary<string, string>();
 	}
 
 	static class Http
 	{
 		static readonly HttpClient _client = new HttpClient();
 
-		internal static Task<HttpResult> Send(string url, string method, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
+		internal static Task<HttpResult> Send(string url, string method, byte[] body, Dictionary<string, string> headers)
 		{
 			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !url.Contains("://"))
 				return Task.FromResult(ReadFile(AssetBundle.LocalPath(url)));
@@ -46,14 +45,10 @@ namespace UnityEngine.Networking
 					}
 					if (contentType != null && request.Content != null)
 						request.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
-					using var cts = new System.Threading.CancellationTokenSource(TimeSpan.FromSeconds(timeoutSeconds > 0 ? timeoutSeconds : 100));
+					using var cts = new System.Threading.CancellationTokenSource(TimeSpan.FromSeconds(100));
 					using var response = await _client.SendAsync(request, cts.Token);
 					result.Code = (long)response.StatusCode;
 					result.Body = await response.Content.ReadAsByteArrayAsync();
-					foreach (var h in response.Headers)
-						result.Headers[h.Key] = string.Join(", ", h.Value);
-					foreach (var h in response.Content.Headers)
-						result.Headers[h.Key] = string.Join(", ", h.Value);
 					if (result.Code >= 400)
 						result.Error = "HTTP/1.1 " + result.Code + " " + response.ReasonPhrase;
 				}
@@ -143,8 +138,6 @@ namespace UnityEngine.Networking
 
 		public byte[] data => _data;
 
-		public string contentType { get; set; }
-
 		public void Dispose() { }
 	}
 
@@ -157,8 +150,6 @@ namespace UnityEngine.Networking
 	{
 		public const string kHttpVerbGET = "GET";
 		public const string kHttpVerbPOST = "POST";
-		public const string kHttpVerbPUT = "PUT";
-		public const string kHttpVerbDELETE = "DELETE";
 
 		readonly Dictionary<string, string> _headers = new Dictionary<string, string>();
 		HttpResult _result;
@@ -182,17 +173,12 @@ namespace UnityEngine.Networking
 
 		public string url { get; set; }
 		public string method { get; set; }
-		public int timeout { get; set; }
 		public DownloadHandler downloadHandler { get; set; }
 		public UploadHandler uploadHandler { get; set; }
 
 		public bool isDone => _operation != null && _operation.isDone;
 		public long responseCode => _result?.Code ?? 0;
 		public string error => _result?.Error;
-		public bool isNetworkError => _result != null && _result.Code == 0 && _result.Error != null;
-		public bool isHttpError => _result != null && _result.Code >= 400;
-
-		public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
 
 		public static UnityWebRequest GetAssetBundle(string uri) => GetAssetBundle(uri, 0u);
 
@@ -203,16 +189,13 @@ namespace UnityEngine.Networking
 
 		public void SetRequestHeader(string name, string value) => _headers[name] = value;
 
-		public string GetResponseHeader(string name) =>
-			_result != null && _result.Headers.TryGetValue(name, out var v) ? v : null;
-
 		public AsyncOperation Send() => SendWebRequest();
 
 		public AsyncOperation SendWebRequest()
 		{
 			if (_operation != null)
 				throw new InvalidOperationException("UnityWebRequest has already been sent; its field cannot be altered");
-			var task = Http.Send(url, method, uploadHandler?._data, _headers, timeout);
+			var task = Http.Send(url, method, uploadHandler?._data, _headers);
 			_operation = new HttpOperation(task, r =>
 			{
 				_result = r;
@@ -224,8 +207,6 @@ namespace UnityEngine.Networking
 			});
 			return _operation;
 		}
-
-		public void Abort() { }
 
 		public void Dispose()
 		{

@@ -14,8 +14,6 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) =>
 			_fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value ?? ""));
 
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-
 		public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", _fields));
 
 		public Dictionary<string, string> headers =>
@@ -45,10 +43,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>A bundle from a URL; bundles are local folders here, so nothing is cached.</summary>
-		public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
-
-		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) => new WWW(url);
-
 		public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc) => new WWW(url);
 
 		public string url { get; }
@@ -57,24 +51,9 @@ namespace UnityEngine
 
 		public override bool keepWaiting => !isDone;
 
-		public float progress => isDone ? 1f : 0f;
-
 		public string error => isDone ? (string.IsNullOrEmpty(_request.error) ? null : _request.error) : null;
 
-		public byte[] bytes => isDone ? _request.downloadHandler.data : new byte[0];
-
 		public string text => isDone ? _request.downloadHandler.text : "";
-
-		public Dictionary<string, string> responseHeaders
-		{
-			get
-			{
-				var h = new Dictionary<string, string>();
-				if (isDone && _request.responseCode > 0)
-					h["STATUS"] = "HTTP/1.1 " + _request.responseCode;
-				return h;
-			}
-		}
 
 		/// <summary>A placeholder texture (there is no image decoder), named after the URL.</summary>
 		public Texture2D texture => new Texture2D(2, 2) { name = url };

@@ -67,7 +67,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			World.Clear(false);
+			World.Clear();
+			Coroutines.Clear();
+			Invokes.Clear();
 			SceneManager.Reset();
 			AssetLoader.Reset();
 			AssetBundle.UnloadAll();

@@ -10,14 +10,13 @@ namespace UnityEngine
 			public MonoBehaviour Owner;
 			public string Method;
 			public float Due;
-			public float Repeat;
 		}
 
 		static readonly List<Entry> _entries = new List<Entry>();
 
-		internal static void Add(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void Add(MonoBehaviour owner, string method, float delay)
 		{
-			_entries.Add(new Entry { Owner = owner, Method = method, Due = Time.time + delay, Repeat = repeat });
+			_entries.Add(new Entry { Owner = owner, Method = method, Due = Time.time + delay });
 		}
 
 		internal static void Cancel(MonoBehaviour owner, string method)
@@ -38,10 +37,7 @@ namespace UnityEngine
 			{
 				if (e.Due > Time.time || !_entries.Contains(e))
 					continue;
-				if (e.Repeat > 0f)
-					e.Due += e.Repeat;
-				else
-					_entries.Remove(e);
+				_entries.Remove(e);
 				if (e.Owner != null && !e.Owner._destroyed)
 					Messages.Send(e.Owner, e.Method, null);
 			}

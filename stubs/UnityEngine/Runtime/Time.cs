@@ -8,30 +8,24 @@ namespace UnityEngine
 		static readonly Stopwatch _clock = Stopwatch.StartNew();
 
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime => time;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup => (float)_clock.Elapsed.TotalSeconds;
-		public static float timeSinceLevelLoad => time - _levelLoadTime;
-
-		internal static float _levelLoadTime;
 
 		internal static void Advance(float dt)
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
-			unscaledTime += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
 
 		internal static void Reset()
 		{
-			time = unscaledTime = deltaTime = unscaledDeltaTime = _levelLoadTime = 0f;
+			time = deltaTime = unscaledDeltaTime = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}

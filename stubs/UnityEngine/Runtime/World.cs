@@ -244,19 +244,12 @@ namespace UnityEngine
 					Messages.Send(mb, message, arg);
 		}
 
-		/// <summary>Destroys the root objects (all, or those not kept across scene loads).</summary>
-		internal static void Clear(bool keepDontDestroyOnLoad)
+		/// <summary>Destroys every object of the scene.</summary>
+		internal static void Clear()
 		{
 			foreach (var root in _roots.ToArray())
-				if (!keepDontDestroyOnLoad || !root._dontDestroyOnLoad)
-					DestroyNow(root);
-			if (!keepDontDestroyOnLoad)
-			{
-				_pendingDestroy.Clear();
-				_behaviours.Clear();
-				Coroutines.Clear();
-				Invokes.Clear();
-			}
+				DestroyNow(root);
+			_pendingDestroy.RemoveAll(p => p.obj is GameObject || p.obj is Component);
 		}
 	}
 }

@@ -15,14 +15,10 @@ namespace UnityEngine.UI
 		public virtual Material materialForRendering => material;
 		public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
 		public RectTransform rectTransform => transform as RectTransform;
-		public Canvas canvas => GetComponentInParent<Canvas>();
 	}
 
 	public abstract class MaskableGraphic : Graphic
 	{
-		[SerializeField] bool m_Maskable = true;
-
-		public bool maskable { get => m_Maskable; set => m_Maskable = value; }
 	}
 
 	public class Image : MaskableGraphic

@@ -8,21 +8,15 @@ namespace UnityEngine.UI
 {
 	public class LayoutElement : UIBehaviour
 	{
-		[SerializeField] bool m_IgnoreLayout;
-		[SerializeField] float m_MinWidth = -1f;
 		[SerializeField] float m_MinHeight = -1f;
 		[SerializeField] float m_PreferredWidth = -1f;
 		[SerializeField] float m_PreferredHeight = -1f;
 		[SerializeField] float m_FlexibleWidth = -1f;
-		[SerializeField] float m_FlexibleHeight = -1f;
 
-		public bool ignoreLayout { get => m_IgnoreLayout; set => m_IgnoreLayout = value; }
-		public float minWidth { get => m_MinWidth; set => m_MinWidth = value; }
 		public float minHeight { get => m_MinHeight; set => m_MinHeight = value; }
 		public float preferredWidth { get => m_PreferredWidth; set => m_PreferredWidth = value; }
 		public float preferredHeight { get => m_PreferredHeight; set => m_PreferredHeight = value; }
 		public float flexibleWidth { get => m_FlexibleWidth; set => m_FlexibleWidth = value; }
-		public float flexibleHeight { get => m_FlexibleHeight; set => m_FlexibleHeight = value; }
 	}
 
 	public abstract class LayoutGroup : UIBehaviour
@@ -38,11 +32,9 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] float m_Spacing;
 		[SerializeField] bool m_ChildForceExpandWidth = true;
-		[SerializeField] bool m_ChildForceExpandHeight = true;
 
 		public float spacing { get => m_Spacing; set => m_Spacing = value; }
 		public bool childForceExpandWidth { get => m_ChildForceExpandWidth; set => m_ChildForceExpandWidth = value; }
-		public bool childForceExpandHeight { get => m_ChildForceExpandHeight; set => m_ChildForceExpandHeight = value; }
 	}
 
 	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
@@ -62,18 +54,10 @@ namespace UnityEngine.UI
 
 	public class Mask : UIBehaviour
 	{
-		[SerializeField] bool m_ShowMaskGraphic = true;
-
-		public bool showMaskGraphic { get => m_ShowMaskGraphic; set => m_ShowMaskGraphic = value; }
 	}
 
 	public class CanvasScaler : UIBehaviour
 	{
-		[SerializeField] Vector2 m_ReferenceResolution = new Vector2(800f, 600f);
-		[SerializeField] float m_MatchWidthOrHeight;
-
-		public Vector2 referenceResolution { get => m_ReferenceResolution; set => m_ReferenceResolution = value; }
-		public float matchWidthOrHeight { get => m_MatchWidthOrHeight; set => m_MatchWidthOrHeight = value; }
 	}
 
 	public class GraphicRaycaster : UIBehaviour

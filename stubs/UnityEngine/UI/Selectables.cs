@@ -24,11 +24,9 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] bool m_Interactable = true;
 		[SerializeField] SpriteState m_SpriteState;
-		[SerializeField] Graphic m_TargetGraphic;
 
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 		public SpriteState spriteState { get => m_SpriteState; set => m_SpriteState = value; }
-		public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
 
 		/// <summary>Interactable, and no CanvasGroup above it forbids it.</summary>
 		public virtual bool IsInteractable()
@@ -131,18 +129,18 @@ namespace UnityEngine.UI
 		[SerializeField] bool m_AllowSwitchOff;
 		readonly List<Toggle> _toggles = new List<Toggle>();
 
-		public bool allowSwitchOff { get => m_AllowSwitchOff; set => m_AllowSwitchOff = value; }
+		internal bool allowSwitchOff => m_AllowSwitchOff;
 
-		public void RegisterToggle(Toggle toggle)
+		internal void RegisterToggle(Toggle toggle)
 		{
 			if (!_toggles.Contains(toggle))
 				_toggles.Add(toggle);
 		}
 
-		public void UnregisterToggle(Toggle toggle) => _toggles.Remove(toggle);
+		internal void UnregisterToggle(Toggle toggle) => _toggles.Remove(toggle);
 
 		/// <summary>Switches the other toggles of the group off.</summary>
-		public void NotifyToggleOn(Toggle toggle)
+		internal void NotifyToggleOn(Toggle toggle)
 		{
 			foreach (var t in _toggles.ToArray())
 				if (t != toggle && t.isOn)
@@ -156,18 +154,6 @@ namespace UnityEngine.UI
 
 		internal bool AnyOtherOn(Toggle toggle) => _toggles.Exists(t => t != toggle && t.isOn);
 
-		public bool AnyTogglesOn() => _toggles.Exists(t => t.isOn);
-
-		public IEnumerable<Toggle> ActiveToggles() => _toggles.FindAll(t => t.isOn);
-
-		public void SetAllTogglesOff()
-		{
-			bool allow = m_AllowSwitchOff;
-			m_AllowSwitchOff = true;
-			foreach (var t in _toggles.ToArray())
-				t.isOn = false;
-			m_AllowSwitchOff = allow;
-		}
 	}
 
 	public class Slider : Selectable
