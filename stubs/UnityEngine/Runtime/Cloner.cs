@@ -112,12 +112,14 @@ namespace UnityEngine
 		/// <summary>Copies the serialized fields of `from` into `to` (same type).</summary>
 		internal static void CopySerialized(object from, object to, Dictionary<Object, Object> map)
 		{
+			(from as ISerializationCallbackReceiver)?.OnBeforeSerialize();
 			foreach (var f in SerializedFields(from.GetType()))
 			{
 				var value = CopyValue(f.GetValue(from), f.FieldType, map, 0, out bool ok);
 				if (ok)
 					f.SetValue(to, value);
 			}
+			(to as ISerializationCallbackReceiver)?.OnAfterDeserialize();
 		}
 
 		/// <summary>The fields the engine's serializer keeps for a type, base classes included.</summary>

@@ -19,12 +19,15 @@ namespace TMPro
 	{
 		[SerializeField] string m_text = "";
 		[SerializeField] TextOverflowModes m_overflowMode;
+		[SerializeField] float m_fontSize = 36f;
+		[SerializeField] bool m_isRichText = true;
 
 		public virtual string text { get => m_text; set => m_text = value ?? ""; }
 		public TextOverflowModes overflowMode { get => m_overflowMode; set => m_overflowMode = value; }
+		public float fontSize { get => m_fontSize; set => m_fontSize = value; }
+		public bool richText { get => m_isRichText; set => m_isRichText = value; }
 
 		public void SetText(string text) => this.text = text;
-
 	}
 
 	public class TextMeshProUGUI : TMP_Text
