@@ -6,15 +6,6 @@ using UnityEngine;
 
 namespace PELSALIA.Millennium
 {
-    /// <summary>
-    /// A per-key transform applied to a number before range swaps and dividers.
-    /// </summary>
-    public interface INumberPreProcessor
-    {
-        string LocalizationKey { get; }
-        double PreProcessNumber(double number);
-    }
-
     public class NumberPreprocessor : MonoBehaviour
     {
         private Dictionary<string, INumberPreProcessor> _numberPreProcessors = new Dictionary<string, INumberPreProcessor>();

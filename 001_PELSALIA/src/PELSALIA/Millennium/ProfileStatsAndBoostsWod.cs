@@ -6,16 +6,6 @@ using UnityEngine;
 
 namespace PELSALIA.Millennium
 {
-    public enum ProfileStatsAndBoostType
-    {
-        PlayerStatsAndBoosts
-    }
-    
-    public enum ActionOnTargetStat
-    {
-        Boost
-    }
-
     /// <summary>
     /// Category and Visibility are Required.Always, so Json.NET throws when either is missing; the
     /// other fields may be absent.
@@ -35,9 +25,6 @@ namespace PELSALIA.Millennium
         [SerializeField]
         public string Format;
 
-        /// <summary>
-        /// Boost is the only value and the enum's zero, so a missing value reads as Boost.
-        /// </summary>
         [JsonProperty(PropertyName = "ActionOnTargetStat")]
         [SerializeField]
         public ActionOnTargetStat ActionOnTargetStat;

@@ -13,14 +13,4 @@ namespace PELSALIA.Millennium {
 
         public abstract void Validate(T model, Action<ValidateResult> result);
     }
-
-    /// <summary>
-    /// Only Success moves the chain on by itself; Incomplete and Fail stop it unless a YesNo dialog
-    /// lets the user continue.
-    /// </summary>
-    public enum ValidateResult {
-        Success,
-        Incomplete,
-        Fail
-    }
 }

@@ -8,16 +8,6 @@ namespace ElroRia.Moonshots.Shared
 	 **********************/
 
 	/// <summary>
-	/// all the node's possible return types
-	/// </summary>
-	public enum ReturnTypes
-	{
-		Failure = 2, //did not work
-		Success = 1, //worked
-		Running = 3 //are going to do it (gonna need a few more cycles)
-	}
-
-	/// <summary>
 	/// Contains all the behaviour tree tasks. It also handles the shared Data syncing.
 	/// </summary>
 	public abstract class BehaviourNode : Node
