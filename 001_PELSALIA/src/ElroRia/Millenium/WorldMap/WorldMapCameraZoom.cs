@@ -2,6 +2,7 @@ namespace ElroRia.Millenium.WorldMap
 {
     using ElroRia.Millenium.Inputs.World.Events;
     using ElroRia.Moonshots.Shared;
+    using PELSALIA.Millennium;
     using UnityEngine;
 
     /// <summary>

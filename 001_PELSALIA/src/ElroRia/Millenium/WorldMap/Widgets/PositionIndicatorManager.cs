@@ -3,6 +3,7 @@ using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Shared.Webservices;
+using PELSALIA.Millennium;
 using UnityEngine;
 
 namespace ElroRia.Millenium.WorldMap.Widgets

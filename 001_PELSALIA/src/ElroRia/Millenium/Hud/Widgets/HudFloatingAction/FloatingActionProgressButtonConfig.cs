@@ -1,4 +1,5 @@
 using ElroRia.Moonshots.Shared;
+using PELSALIA.Millennium;
 
 namespace ElroRia.Millenium.Hud.Widgets.HudFloatingAction
 {
