@@ -10,7 +10,7 @@ namespace PELSALIA.Millennium
     /// Row for one resource the player can load onto the march. It watches the resource so that the
     /// owned amount and the slider cap stay current.
     /// </summary>
-    public class MarchResourceEntry : ListEntry<MarchResourceEntryParameters>, IObserver<ResourceModel>
+    public class MarchResourceEntry : ListEntry<MarchResourceEntryParameters>, ElroRia.Moonshots.Shared.IObserver<ResourceModel>
     {
         [SerializeField, SlotConstrain(typeof(ImageWidget))] protected ImageSlotContent Icon;
         [SerializeField, SlotConstrain(typeof(LabelWidget))] protected LabelSlotContent AmountText;

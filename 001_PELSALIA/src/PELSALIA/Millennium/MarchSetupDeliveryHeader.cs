@@ -15,7 +15,7 @@ namespace PELSALIA.Millennium
     /// Header for delivery marches. It sets how much of _ubModel to carry and shows the load
     /// capacity and the bonus and total points that amount earns.
     /// </summary>
-    public class MarchSetupDeliveryHeader : MarchSetupHeader, IObserver<ResourceModel>
+    public class MarchSetupDeliveryHeader : MarchSetupHeader, ElroRia.Moonshots.Shared.IObserver<ResourceModel>
     {
         /// <summary>
         /// Tolerance in the synergy check below. It treats a synergy contribution as real only if

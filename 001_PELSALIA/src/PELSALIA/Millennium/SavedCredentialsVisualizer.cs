@@ -5,7 +5,7 @@ namespace PELSALIA.Millennium {
 
     using System.Collections.Generic;
 
-    using UI = UnityEngine.UI;
+    using UnityUI = UnityEngine.UI;
 
     /// <summary>
     /// Shows one editable input field per saved credential and keeps the fields in step with the
@@ -23,12 +23,12 @@ namespace PELSALIA.Millennium {
         private ScrollRectMoonshots _scrollRect;
 
         [SerializeField]
-        private UI.InputField _prefab;
+        private UnityUI.InputField _prefab;
         
         [SerializeField]
         private ColorReference _active, _success, _failure;
 
-        private List<UI.InputField> _texts = new List<UI.InputField>();
+        private List<UnityUI.InputField> _texts = new List<UnityUI.InputField>();
 
         private void Start()
         {
@@ -72,7 +72,7 @@ namespace PELSALIA.Millennium {
             this._savedCredentials.OnChanged = null;
         }
 
-        private UI.InputField SetupInputField(long playerId)
+        private UnityUI.InputField SetupInputField(long playerId)
         {
             var field = Instantiate(this._prefab, this._content);
             // Each field gets its own handler and state component, which calls back to scroll to

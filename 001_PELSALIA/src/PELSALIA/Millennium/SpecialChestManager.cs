@@ -11,7 +11,6 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Systems;
 using ElroRia.Millenium.Network.Utils;
 using UnityEngine;
 
