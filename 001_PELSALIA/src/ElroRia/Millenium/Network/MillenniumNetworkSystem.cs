@@ -420,8 +420,8 @@ namespace ElroRia.Millenium.Network
  
             GatewayRequest gatewayRequest = new GatewayRequest
             (
-                id: null, 
-                email: email
+                playerDeviceId: null, 
+                playerEmail: email
             );
             
             // A separate promise is used so that a failure in the gateway lookup, the connect, the

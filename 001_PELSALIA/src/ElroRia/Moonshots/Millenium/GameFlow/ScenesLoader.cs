@@ -134,7 +134,7 @@ namespace ElroRia.Moonshots.Millenium.GameFlow
                 scenesLoadFunctions.Add(() =>
                 {
                     EventsManager.SendEvent(new GameFlowStepEvent(string.Format(StartLoadingSceneStepFormat, sceneName.ToUpper())));
-                    return _bundlesSystem.LoadScene(bundleName, sceneName, true)
+                    return _bundlesSystem.LoadSceneAsync(bundleName, sceneName, true)
                     .Then(() =>
                     {
                         EventsManager.SendEvent(new GameFlowStepEvent(string.Format(EndLoadingSceneStepFormat, sceneName.ToUpper())));
