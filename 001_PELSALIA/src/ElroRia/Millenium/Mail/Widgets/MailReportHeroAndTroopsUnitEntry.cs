@@ -1,6 +1,7 @@
 using Com.Elroria.Millennium.Protobuf.Commons;
 using ElroRia.Millenium.Units;
 using ElroRia.Moonshots.Shared;
+using PELSALIA.Millennium;
 using UnityEngine;
 
 namespace ElroRia.Millenium.Mail.Widgets
