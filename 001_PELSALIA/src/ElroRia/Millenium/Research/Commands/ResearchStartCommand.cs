@@ -16,6 +16,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using ElroRia.Moonshots.CoreNetwork.Attributes;
+using ResearchTask = ElroRia.Millenium.Research.Data.ResearchTask;
 
 namespace ElroRia.Millenium.Research.Commands
 {
