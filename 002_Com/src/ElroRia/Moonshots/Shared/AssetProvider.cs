@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.UI;
 
 namespace ElroRia.Moonshots.Shared
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ElroRia.DebugTools.Extensions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using ElroRia.Moonshots.Shared;
-using log4net;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ using UnityEngine;
 using ElroRia;
 using ElroRia.Moonshots;
 using Newtonsoft.Json;
-using RSG;
 using UnityEngine.Serialization;
 
 /// <summary>

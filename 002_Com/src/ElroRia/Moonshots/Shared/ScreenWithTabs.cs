@@ -1,10 +1,7 @@
-using ElroRia.Asset;
-using ElroRia.Tasks;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using RSG;
 
 namespace ElroRia.Moonshots.Shared {
     [Serializable]

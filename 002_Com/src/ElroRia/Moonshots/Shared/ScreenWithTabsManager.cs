@@ -1,4 +1,3 @@
-using ElroRia.Log;
 using UnityEngine;
 
 namespace ElroRia.Moonshots.Shared {

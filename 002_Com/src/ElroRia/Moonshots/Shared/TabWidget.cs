@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using Logger = ElroRia.Log.Logger;
-using EventType = ElroRia.Log.EventType;
-
 
 namespace ElroRia.Moonshots.Shared {
 	/// <summary>
