@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ElroRia.Millenium.Alliance.Metadata;
-using UI.ButtonVisualization;
 using ElroRia.Millenium.Scripts.Alliance.Metadata;
 using System;
 using ElroRia.Millenium.Balancing.Metadata;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Session.WOD;
 using System.Collections.Generic;
 using ElroRia.Millenium.Alliance.Widgets;
 using PELSALIA.Millennium;

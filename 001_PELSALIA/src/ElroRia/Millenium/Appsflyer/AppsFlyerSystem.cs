@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Assets.Settings.Scripts.Utils;
 using ElroRia.Millenium.Network.Events;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.CoreNetwork;

@@ -2,7 +2,6 @@ using System;
 using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using UnityEngine.Rendering;
-using ElroRia.Millenium.Assets.Settings.Scripts.Utils;
 using ElroRia.Moonshots.Shared;
 using Systems = ElroRia.Moonshots.Shared.Systems;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
-using ElroRia.Moonshots.CoreLocalization;
 using ElroRia.Moonshots.CoreTracking;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;

@@ -2,11 +2,9 @@ namespace ElroRia.Millenium.Monitoring
 {
     using PELSALIA.Millennium;
 
-    using ElroRia.Millenium.GameEventSystem;
 
     using Elroria.Core.Tracking;
 
-    using Moonshots.CoreTracking;
 
     using Moonshots.Shared;
 

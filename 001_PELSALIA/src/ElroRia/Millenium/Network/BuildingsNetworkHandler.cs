@@ -8,7 +8,6 @@ using ElroRia.Moonshots.Millenium.Buildings.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.CoreSendCommandHandler;
 using ElroRia.Millenium.Network.Commands.Cheats;
 
 namespace ElroRia.Millenium.Network

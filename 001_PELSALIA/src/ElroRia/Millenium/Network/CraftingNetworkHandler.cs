@@ -1,10 +1,7 @@
 using Com.Elroria.Millennium.Protobuf.Protocol;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Crafting.Events;
-using ElroRia.Millenium.Crafting;
 using ElroRia.Millenium.Network.Commands;
-using ElroRia.Millenium.Network.Commands.Crafting;
-using ElroRia.Millenium.UserInventory.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 

@@ -5,7 +5,6 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
-using GSLib.Log;
 
 namespace ElroRia.Millenium.Network {
 	/// <summary>

@@ -1,10 +1,8 @@
 namespace ElroRia.Millenium.SkillTree
 {
     using System;
-    using Assets.ElroRia.Millenium.Scripts.EventHandlers;
     using PELSALIA.Millennium;
     using ElroRia.Moonshots.Shared;
-    using ElroRia.Moonshots.Shared.Constants;
     using UnityEngine;
     using UnityEngine.UI;
 

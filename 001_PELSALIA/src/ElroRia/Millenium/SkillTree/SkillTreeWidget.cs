@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using ElroRia.Millenium.Scripts.SkillTree.Events;
-using ElroRia.Millenium.DataModels;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Millenium.WorldMap.Prospecting;
-using ElroRia.Moonshots.Millenium.Utils;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.Serialization;

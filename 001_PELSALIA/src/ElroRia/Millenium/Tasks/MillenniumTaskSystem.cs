@@ -24,7 +24,6 @@ using ElroRia.Millenium.Units.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
-using TriInspector;
 using UnityEngine;
 using AddOrUpdateTasksEvent = PELSALIA.Millennium.Tasks.AddOrUpdateTasksEvent;
 

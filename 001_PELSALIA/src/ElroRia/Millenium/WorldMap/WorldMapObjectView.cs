@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PELSALIA.Millennium;
-using PELSALIA.Moonshots.Shared.CodeGen.Common;
 using ElroRia.Millenium.Inputs.World;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;

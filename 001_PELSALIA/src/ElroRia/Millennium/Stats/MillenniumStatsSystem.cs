@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using ElroRia.Millennium.Balancing.Metadata;
 using ElroRia.Millennium.Stats.Resources;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;

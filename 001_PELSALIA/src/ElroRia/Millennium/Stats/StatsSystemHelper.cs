@@ -5,7 +5,6 @@ using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Tasks.Data;
 using ElroRia.Millenium.Units;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Metadata;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using System;
-using ElroRia.Millenium.Boost;
-using ElroRia.Millenium.Boost.Metadata;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;

@@ -1,17 +1,12 @@
 using System.Collections.Generic;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
-using ElroRia.Millenium.Boost;
-using ElroRia.Millenium.BoostOverviewScreen.ConsumableUseBoost;
 using ElroRia.Millenium.Consumables.Metadata;
 using PELSALIA.Millennium;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots;
-using ElroRia.Moonshots.Context;
-using ElroRia.Moonshots.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
-using ElroRia.Moonshots.Millenium.Rallies;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
-using ElroRia.Millenium.Boost;
-using ElroRia.Millenium.Boost.Metadata;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Millenium.Consumables.Metadata;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Units.Metadata;
-using ElroRia.Millenium.Units.Metadata.Abilities;
-using ElroRia.Moonshots.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;

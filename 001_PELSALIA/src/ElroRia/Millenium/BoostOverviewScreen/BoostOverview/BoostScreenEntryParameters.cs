@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using ElroRia.Millenium.Boost;
 using ElroRia.Millenium.Consumables;
 using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.Units.Metadata;
-using ElroRia.Millenium.Units.Metadata.Abilities;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Chat;
-using ElroRia.Millenium.Chat.Enums;
 using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.Shared;
 

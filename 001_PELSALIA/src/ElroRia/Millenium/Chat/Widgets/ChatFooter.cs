@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Chat.Enums;
 using ElroRia.Millenium.Chat.Events;
-using ElroRia.Millenium.Chat.Models;
 
 namespace ElroRia.Millenium.Chat.Widgets
 {

@@ -1,6 +1,4 @@
 using System;
-using PELSALIA.Moonshots.Millenium.Balancing;
-using ElroRia.Millenium.Balancing.Extensions;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Moonshots.Shared;
 using Newtonsoft.Json;

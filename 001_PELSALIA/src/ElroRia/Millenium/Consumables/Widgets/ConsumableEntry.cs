@@ -3,12 +3,9 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using PELSALIA.Millennium;
-using WorldsStateModuleNet.DataStructures;
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Authorization;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Matrix.Source.Processors.missions;
 
 namespace ElroRia.Millenium.Consumables.Widgets
 {

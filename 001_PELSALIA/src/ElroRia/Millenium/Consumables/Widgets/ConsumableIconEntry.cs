@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ElroRia.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Matrix.Source.InventorySystem;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Consumables.Widgets

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Matrix.Source.InventorySystem;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Consumables.Widgets

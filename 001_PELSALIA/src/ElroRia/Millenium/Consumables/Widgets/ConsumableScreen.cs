@@ -8,7 +8,6 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.UI.EntryLists.Widgets;
 using UnityEngine;
 using Widget = ElroRia.Moonshots.Shared.Widget;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.Input;
 using PELSALIA.Millennium.UI;
 using ElroRia.Millenium.Alliance.Metadata;
 using ElroRia.Millenium.Consumables;
@@ -14,7 +13,6 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Events;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;
-using ElroRia.MoonshotsShared;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
-using ElroRia.Millenium.UI.Dialogues;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.UI.Widgets.Consumables;
 using UnityEngine;
 
 namespace ElroRia.Millenium.Consumables.Widgets

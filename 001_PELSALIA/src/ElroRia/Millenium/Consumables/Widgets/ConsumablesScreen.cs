@@ -1,23 +1,15 @@
 using System;
 using System.Collections.Generic;
-using PELSALIA.Millennium.Alliance;
 using PELSALIA.Millennium.UI;
-using PELSALIA.Millennium.UI.Shared;
-using PELSALIA.Millennium.UI.Widgets.Progress;
 using PELSALIA.Millennium.UI.Widgets.Shared;
 using ElroRia.Millenium;
 using ElroRia.Millenium.Consumables;
 using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.UI.Widgets.Banners;
-using ElroRia.Moonshots.Extensions;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
-using ElroRia.Moonshots.Millenium.Containers;
 using ElroRia.Moonshots.Millenium.Inventory.Events;
-using ElroRia.Moonshots.Millenium.Inventory.Metadata;
-using ElroRia.Moonshots.Millenium.Quests.Metadata;
 using ElroRia.Moonshots.Shared;
-using MoonFormulas;
 using UnityEngine;
 
 using ScreenNames = PELSALIA.Millennium.UI.ScreenNames;

@@ -1,5 +1,4 @@
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.QuestEventSystem;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.UI.GoTo;

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using Com.Elroria.Millennium.Protobuf.Task;
-using PELSALIA.Millennium.Configure;
-using PELSALIA.Millennium.Protobuf;
-using ElroRia.Millenium.Protobuf;
 using UnityEngine;
 using ElroRia.Moonshots.Shared;
 

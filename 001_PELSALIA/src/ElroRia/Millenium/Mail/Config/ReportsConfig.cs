@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using Com.Elroria.Millennium.Protobuf.Military;
 using Com.Elroria.Millennium.Protobuf.Task;
-using PELSALIA.Millennium.Configure;
-using PELSALIA.Millennium.Protobuf;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using UnityEngine;

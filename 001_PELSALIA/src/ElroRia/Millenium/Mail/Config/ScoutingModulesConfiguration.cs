@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using Com.Elroria.Millennium.Protobuf.Task;
-using PELSALIA.Millennium.Protobuf;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Mail.Config

@@ -1,6 +1,5 @@
 using System;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen;
-using ElroRia.Millenium.WorldMap.Parameters;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Mail.Widgets

@@ -3,7 +3,6 @@ using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using ElroRia.Millenium.WorldMap;
-using ElroRia.Millenium.WorldMap.Parameters;
 
 namespace ElroRia.Millenium.Mail.Widgets
 {

@@ -1,5 +1,3 @@
-using ElroRia.Millenium.MyAlliance;
-using ElroRia.Millenium.UnitManagementAndQueue;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using PELSALIA.Millennium;
-using ElroRia.Millenium.I18n;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

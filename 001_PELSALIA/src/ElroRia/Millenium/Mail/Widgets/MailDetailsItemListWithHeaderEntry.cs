@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Consumables.Widgets;
-using ElroRia.Millenium.Services;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millennium.Stats.Resources;
 using ElroRia.Moonshots.Millenium.Consumables;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ElroRia.Millenium.Mail.Parameters;
-using ElroRia.Millenium.UserInterface;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

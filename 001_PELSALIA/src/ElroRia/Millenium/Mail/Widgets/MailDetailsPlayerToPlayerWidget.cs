@@ -1,5 +1,4 @@
 using Com.Elroria.Millennium.Protobuf.Mail;
-using ElroRia.Millenium.Mail.Data;
 using ElroRia.Millenium.Mail.Events;
 using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Moonshots.Shared;

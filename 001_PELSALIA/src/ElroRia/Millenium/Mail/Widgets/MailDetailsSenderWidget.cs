@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Mail.Models;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

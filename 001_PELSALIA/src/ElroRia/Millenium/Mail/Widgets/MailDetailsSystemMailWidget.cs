@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Mail.Config;
 using ElroRia.Millenium.Mail.Parameters;
-using ElroRia.Millenium.Ui.Resources;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.Mail.Events;
 using UnityEngine;

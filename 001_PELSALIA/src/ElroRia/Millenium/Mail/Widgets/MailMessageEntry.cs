@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Mail.Data;
 using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.UI.GoTo.Events;

@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Mail.Parameters;
-using ElroRia.Millenium.UI.System.TipsTricks;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

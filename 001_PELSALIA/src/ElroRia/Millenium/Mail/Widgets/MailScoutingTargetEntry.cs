@@ -1,6 +1,4 @@
 using Com.Elroria.Millennium.Protobuf;
-using ElroRia.Millenium.Ui;
-using ElroRia.Millenium.Ui.Shared;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

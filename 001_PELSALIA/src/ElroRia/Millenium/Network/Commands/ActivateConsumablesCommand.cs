@@ -1,23 +1,18 @@
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Player;
 using ElroRia.Millenium.Consumables.Metadata;
-using ElroRia.Millenium.Consumables.Utils;
-using ElroRia.Millenium.Hero.Utils;
 using ElroRia.Millenium.Network.Utils;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Events;
-using ElroRia.Moonshots.Millenium.Exceptions;
 using ElroRia.Moonshots.Millenium.Network;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
-using PELSALIA.Millenium;
 using UnityEngine;
 using PELSALIA.Millennium;
 

@@ -6,7 +6,6 @@ namespace ElroRia.Millenium.Network.Commands
 	using ElroRia.Moonshots.CoreNetwork;
 	using ElroRia.Moonshots.Millenium.Consumables.Events;
 	using ElroRia.Moonshots.Millenium.Network.Exceptions;
-	using ElroRia.Moonshots.Millenium.Shared;
 	using ElroRia.Moonshots.Shared;
 
 	public class ChangeBaseStabilizeTimeCheatCommand : ClientServerCommand<ChangeBaseStabilizeTimeCheatRequest, ChangeBaseStabilizeTimeCheatResponse>

@@ -4,9 +4,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
-using PELSALIA.Millenium;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Misc;
 
 namespace ElroRia.Millenium.Network.Commands
 {

@@ -8,7 +8,6 @@ using ElroRia.Millenium.Network;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Events;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millennium.Stats;
 
 namespace ElroRia.Millenium.Network.Commands

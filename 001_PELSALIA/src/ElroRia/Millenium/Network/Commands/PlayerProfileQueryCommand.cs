@@ -4,11 +4,8 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
-using PELSALIA.Millenium;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.Hero;
-using ElroRia.Millenium.Hero.Utils;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millenium.WorldMap;
 

@@ -4,13 +4,10 @@ using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.Exceptions;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
-using ElroRia.Moonshots.Millenium.Network.Packets;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using UnityEngine;
-using PELSALIA.Millenium;
 using PELSALIA.Millennium;
 
 namespace ElroRia.Millenium.Network.Commands

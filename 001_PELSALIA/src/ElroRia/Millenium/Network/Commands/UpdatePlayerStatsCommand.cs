@@ -1,10 +1,8 @@
 using Com.Elroria.Millennium.Protobuf.Player;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
-using PELSALIA.Millenium;
 using ElroRia.Millenium.Network.Utils;
 using PELSALIA.Millennium;
 

@@ -1,6 +1,4 @@
-using ElroRia.Millenium.Network.Mappings;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
-using ElroRia.Millenium.Worldmap.BookmarkType;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;

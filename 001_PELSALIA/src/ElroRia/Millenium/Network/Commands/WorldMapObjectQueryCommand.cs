@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.ElroRia.Millenium.Scripts.Network.Events;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Network.Exceptions;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;

@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Network.Exceptions;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.CoreNetwork;

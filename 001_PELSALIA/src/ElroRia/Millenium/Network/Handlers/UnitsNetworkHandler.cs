@@ -1,5 +1,4 @@
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Analytics.Events;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Cheats;
 using ElroRia.Millenium.Scripts.Units.Events;

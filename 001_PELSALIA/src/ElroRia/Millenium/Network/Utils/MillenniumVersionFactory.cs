@@ -1,4 +1,3 @@
-using ElroRia.Moonshots.Shared.Versioning;
 
 namespace ElroRia.Millenium.Network.Utils
 {

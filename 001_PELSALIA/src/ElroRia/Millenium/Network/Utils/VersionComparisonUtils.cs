@@ -1,7 +1,6 @@
 using System;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Versioning;
 using UnityEngine;
 using Logger = ElroRia.Moonshots.Shared.Logger;
 

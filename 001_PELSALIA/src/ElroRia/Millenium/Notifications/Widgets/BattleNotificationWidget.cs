@@ -10,7 +10,6 @@ namespace ElroRia.Millenium.Notifications.Widgets
 	using Moonshots.Shared;
 	using Moonshots.Millenium.Notifications;
 	using PELSALIA.MoonshotsShared;
-	using ElroRia.MoonshotsShared;
 	using Com.Elroria.Millennium.Protobuf.Marches;
 	using PlayerProfile;
 	using Mail;

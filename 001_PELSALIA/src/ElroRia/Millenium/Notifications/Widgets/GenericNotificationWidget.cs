@@ -4,7 +4,6 @@ namespace ElroRia.Millenium.Notifications.Widgets
 	using UnityEngine;
 	using UnityEngine.UI;
 	using TMPro;
-	using ElroRia.MoonshotsShared;
 	using Moonshots.Shared;
 	using Moonshots.Millenium.Notifications;
 	using Logger = UnityEngine.Debug;

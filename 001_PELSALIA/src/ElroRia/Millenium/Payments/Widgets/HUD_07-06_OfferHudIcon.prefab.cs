@@ -1,8 +1,6 @@
 using System;
 using Com.Elroria.Millennium.Protobuf.Payment;
-using ElroRia.Millennium.Payments.Events;
 using ElroRia.Millenium.Payments.Widgets;
-using ElroRia.Millenium.Tracking.Clicks;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.Millenium;
 using ElroRia.Moonshots.Millenium.Tracking;

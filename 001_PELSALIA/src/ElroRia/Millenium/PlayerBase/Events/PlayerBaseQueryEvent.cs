@@ -1,4 +1,3 @@
-using ElroRia.Millenium.PlayerStats;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.PlayerBase.Events

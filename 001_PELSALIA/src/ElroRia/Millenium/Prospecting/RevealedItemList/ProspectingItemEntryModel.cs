@@ -1,7 +1,6 @@
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Balancing;
-using ElroRia.Millenium.Dialog;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Metadata;
 using ElroRia.Moonshots.Shared;

@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.WorldMap;
-using ElroRia.Millenium.Services;
-using ElroRia.Millenium.OverlayContents;
 using ElroRia.Millenium.WorldMap.Events;
 using PELSALIA.Millennium;
 using Com.Elroria.Millennium.Protobuf.Worldmap;

@@ -6,7 +6,6 @@ using ElroRia.Millenium;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using ElroRia.Millenium.Prospecting.RevealedItemList;
-using ElroRia.Millenium.Tutorial;
 using PELSALIA.Millennium;
 
 namespace ElroRia.Millenium.Prospecting.RevealedItemList

@@ -1,13 +1,11 @@
 using System;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Localization;
-using ElroRia.Millenium.Visuals;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Millenium.WorldMap.Metadata;
 using ElroRia.Millenium;
 using ElroRia.Moonshots.Shared;
-using Millennium.Assets;
 using UnityEngine;
 using Random = System.Random;
 using ElroRia.Millenium.WorldMap.Prospecting;

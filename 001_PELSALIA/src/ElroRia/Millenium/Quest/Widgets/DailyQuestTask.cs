@@ -1,7 +1,6 @@
 namespace ElroRia.Millenium.Quest.Widgets
 {
 	using ElroRia.Millenium.Balancing.Metadata;
-	using ElroRia.Millenium.Balancing.UnitView;
 	using ElroRia.Millenium.Quest.Events;
 	using ElroRia.Millenium.Quest.Handlers;
 	using Com.Elroria.Millennium.Protobuf.Quests;

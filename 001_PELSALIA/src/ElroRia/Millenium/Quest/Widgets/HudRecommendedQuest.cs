@@ -1,6 +1,4 @@
-using ElroRia.Moonshots.Core;
 using ElroRia.Millenium.Quest.Events;
-using ElroRia.Moonshots.Quest;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
 using PELSALIA.MoonshotsShared;
@@ -8,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Systems = ElroRia.Moonshots.Shared.Systems;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
-using ElroRia.Moonshots.Shared.Events;
 
 namespace ElroRia.Millenium.Quest.Widgets
 {

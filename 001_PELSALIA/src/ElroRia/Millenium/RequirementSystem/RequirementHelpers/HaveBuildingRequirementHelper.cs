@@ -10,7 +10,6 @@ using ElroRia.Millenium.UI;
 using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
 using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits;
-using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.AffixContent;
 using ElroRia.Moonshots.Millenium.Buildings.Metadata;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Shared.Async;

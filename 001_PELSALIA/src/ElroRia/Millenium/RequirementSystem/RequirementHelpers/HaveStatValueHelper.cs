@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ElroRia.Millenium.Balancing;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.RequirementSystem.MonitorInfo;

@@ -6,8 +6,6 @@ using PELSALIA.Millennium.Tasks;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millenium.Research.Data;
 using ElroRia.Millenium.Research.Events;
-using ElroRia.Millenium.Resources.Data;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millenium.Tasks;
 using ElroRia.Millennium;
 using ElroRia.Millennium.Stats;
@@ -15,7 +13,6 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
-using ElroRia.Moonshots.CoreNetwork.Attributes;
 using ResearchTask = ElroRia.Millenium.Research.Data.ResearchTask;
 
 namespace ElroRia.Millenium.Research.Commands

@@ -3,12 +3,9 @@ using PELSALIA.Millennium.Network;
 using PELSALIA.Millennium.Research;
 using PELSALIA.Millennium.Tasks;
 using ElroRia.Millenium.Consumables;
-using ElroRia.Millenium.Consumables.Data;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millenium.Research.Data;
 using ElroRia.Millenium.Research.Events;
-using ElroRia.Millenium.Resources.Data;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millenium.Tasks;
 using ElroRia.Millennium;
 using ElroRia.Millennium.Stats;
@@ -17,7 +14,6 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
-using ElroRia.Moonshots.CoreNetwork.Attributes;
 
 namespace ElroRia.Millenium.Research.Commands
 {

@@ -2,13 +2,10 @@ using PELSALIA.Millennium;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millenium.Research.Data;
 using ElroRia.Millenium.Research.Events;
-using ElroRia.Millenium.Resources.Data;
-using ElroRia.Millenium.Stats;
 using ElroRia.Millennium;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.CoreNetwork.Attributes;
 
 namespace ElroRia.Millenium.Research.Commands
 {

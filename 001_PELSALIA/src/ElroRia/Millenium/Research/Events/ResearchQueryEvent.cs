@@ -1,7 +1,6 @@
 using ElroRia.Millenium.Research.Commands;
 using ElroRia.Millennium;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.CoreNetwork.Attributes;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Research.Events

@@ -1,10 +1,7 @@
 using PELSALIA.Millennium;
 using ElroRia.Millenium.UI.Widgets.ProgressBars;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.View.ProgressBars;
-using ElroRia.Millenium.Inventory;
 using ElroRia.Millenium.Tasks;
-using ElroRia.Millenium.Tasks.Requests;
 using ElroRia.Millenium.Tasks.Widgets;
 using Newtonsoft.Json.Linq;
 

@@ -1,6 +1,5 @@
 using PELSALIA.Millennium;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Metadata;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Scripts.Tasks.Events;
-using ElroRia.Moonshots.Millenium.Cartography;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

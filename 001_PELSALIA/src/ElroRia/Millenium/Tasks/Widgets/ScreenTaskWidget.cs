@@ -1,9 +1,6 @@
 using System;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.RuleSets;
-using ElroRia.Millenium.Dialogs;
 using ElroRia.Millenium.UI.Widgets.ProgressBars;
-using ElroRia.Moonshots.Millenium.Cartography;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

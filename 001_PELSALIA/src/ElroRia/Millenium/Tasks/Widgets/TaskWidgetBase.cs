@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.RuleSets;
 using ElroRia.Millenium.Scripts.Tasks.Events;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.UI.Widgets.ProgressBars;
-using ElroRia.Moonshots.Serialization;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

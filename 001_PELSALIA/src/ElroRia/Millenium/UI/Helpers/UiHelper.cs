@@ -3,7 +3,6 @@ using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens;
-using ElroRia.Millenium.GameResources.Events;
 using ElroRia.Millenium.Research.UI.Screens;
 using ElroRia.Millenium.UI.Helpers.Events;
 using ElroRia.Millenium.Units.Widgets.Production;

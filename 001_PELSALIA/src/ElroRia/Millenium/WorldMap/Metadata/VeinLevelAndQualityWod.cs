@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ElroRia.Millenium.Balancing.Metadata;
-using ElroRia.Moonshots.Shared.JSON;
 using Newtonsoft.Json;
 
 namespace ElroRia.Millenium.WorldMap.Metadata

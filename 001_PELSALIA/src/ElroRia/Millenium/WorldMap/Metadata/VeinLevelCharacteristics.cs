@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ElroRia.Moonshots.Shared.JSON;
 using ElroRia.Millenium.Balancing.Metadata;
 using Newtonsoft.Json;
 

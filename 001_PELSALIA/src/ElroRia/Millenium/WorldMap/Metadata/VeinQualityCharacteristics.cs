@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Balancing.Metadata;
-using ElroRia.Moonshots.Shared.JSON;
 using Newtonsoft.Json;
 
 namespace ElroRia.Millenium.WorldMap.Metadata

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Balancing.Metadata;
-using ElroRia.Moonshots.Shared.JSON;
 using Newtonsoft.Json;
 
 namespace ElroRia.Millenium.WorldMap.Metadata

@@ -1,6 +1,5 @@
 using System;
 using ElroRia.Millenium.Balancing.Metadata;
-using ElroRia.Millenium.ClientServerExchangeCore.Config;
 
 namespace ElroRia.Millenium.WorldMap.Metadata
 {

@@ -2,10 +2,7 @@ using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Inputs.World;
-using ElroRia.Moonshots.Assets;
-using ElroRia.Moonshots.DependencyInjection;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Views;
 using UnityEngine;
 
 namespace ElroRia.Millenium.WorldMap.View

@@ -4,7 +4,6 @@ using ElroRia.Millenium.Scripts.WorldMap.Effects;
 using ElroRia.Millenium.Utils;
 using ElroRia.Millenium.WorldMap.HUD;
 using ElroRia.Moonshots.Shared;
-using MoonShared;
 using UnityEngine;
 
 namespace ElroRia.Millenium.WorldMap.View

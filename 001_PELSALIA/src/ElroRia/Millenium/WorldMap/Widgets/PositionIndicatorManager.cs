@@ -2,7 +2,6 @@ using ElroRia.Millenium.Network;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Webservices;
 using PELSALIA.Millennium;
 using UnityEngine;
 

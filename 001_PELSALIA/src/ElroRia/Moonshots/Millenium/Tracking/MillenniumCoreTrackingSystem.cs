@@ -8,7 +8,6 @@ using ElroRia.Millenium.Network.Events;
 using ElroRia.Moonshots.CoreTracking;
 using ElroRia.Moonshots.Millennium.Tracking;
 using ElroRia.Moonshots.Millenium.Events;
-using ElroRia.Moonshots.Millenium.Network.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

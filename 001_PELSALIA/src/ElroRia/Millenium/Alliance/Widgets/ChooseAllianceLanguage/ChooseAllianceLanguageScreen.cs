@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.Managers;
 using ElroRia.Millenium.Alliance.Widgets;
 using ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage;
 using ElroRia.Millenium.Localization;

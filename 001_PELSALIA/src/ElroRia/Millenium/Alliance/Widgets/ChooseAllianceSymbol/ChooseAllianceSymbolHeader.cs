@@ -1,4 +1,3 @@
-using PELSALIA.Millennium.Managers;
 using ElroRia.Millenium.Alliance.Widgets;
 using ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol;

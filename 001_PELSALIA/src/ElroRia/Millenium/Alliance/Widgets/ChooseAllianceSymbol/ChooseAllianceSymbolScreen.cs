@@ -1,20 +1,12 @@
 using System.Collections.Generic;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.Managers;
-using PELSALIA.Millennium.Quest;
-using PELSALIA.Millennium.UI.Widget;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.Alliance.Widgets;
-using ElroRia.Millenium.Alliance.Widgets.Images;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
-using ElroRia.Moonshots.Millenium.Dialog.Parameters;
-using ElroRia.Moonshots.Millenium.Message;
-using ElroRia.Moonshots.UI.Widgets;
-using ElroRia.Millenium.Quest.Broker;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol;
 using UnityEngine;
 

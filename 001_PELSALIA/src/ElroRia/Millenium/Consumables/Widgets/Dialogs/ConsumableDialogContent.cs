@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Consumables.Widgets.Entries.Customization;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;

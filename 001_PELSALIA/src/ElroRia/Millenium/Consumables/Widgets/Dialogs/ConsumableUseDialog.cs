@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Consumables;
-using ElroRia.Millenium.Digital;
 using ElroRia.Millenium.GameResources;
 using ElroRia.Millenium.UI.Widgets;
 using ElroRia.Moonshots.Millenium.Consumables;

@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Consumables;
-using ElroRia.Millenium.Inventory;
 using ElroRia.Millenium.UI.Widgets;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
@@ -7,7 +6,6 @@ using UnityEngine;
 
 namespace ElroRia.Millenium.Consumables.Widgets.Dialogs
 {
-	using ElroRia.Millenium.Market;
 	
 	public class ConsumableUseMarchSpeedUpDialog : ConsumableUseDialog
 	{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ElroRia.Matrix.Configuration;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Consumables.Widgets.Items

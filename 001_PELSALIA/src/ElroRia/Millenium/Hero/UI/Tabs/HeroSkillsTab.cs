@@ -3,7 +3,6 @@ using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Localization;
-using ElroRia.Millenium.RequirementEvaluation;
 using ElroRia.Millenium.SkillTree;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Shared;

@@ -3,8 +3,6 @@ using PELSALIA.Millennium;
 using ElroRia.Millenium.Buildings.Widgets.Manage;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Hero.UI.Screens;
-using ElroRia.Millenium.HeroLoadout.Widgets.EquipmentSlots;
-using ElroRia.Millenium.HeroLoadout.Widgets.EquipmentSlots.HeroCustomizeStatsWidget;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Moonshots.Shared;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ElroRia.Millenium.Audio.Screens;
 using ElroRia.Millenium.Hero;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using ElroRia.Millenium.GameResources;
 using ElroRia.Millenium.Research.Events;
 using ElroRia.Millenium.Research.Metadata;
-using ElroRia.Millenium.Research.UI.Requirements;
 using ElroRia.Millenium.Research.UI.Widgets;
 using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits;
 using ElroRia.Moonshots.Shared;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using ElroRia.Millenium.Buildings.Widgets.Parameters;
-using ElroRia.Millenium.UI.Widgets.Shared.Tabs;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Millenium.Research.UI.Widgets;
-using ElroRia.Millenium.Research.UI.Widgets.Building;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

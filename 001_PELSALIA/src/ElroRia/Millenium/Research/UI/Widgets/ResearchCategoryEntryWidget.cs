@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ElroRia.Millenium.UI.Widgets.Entries;
-using ElroRia.Millenium.UI.Widgets.Shared.Tabs;
 using ElroRia.Millenium.UnlockTree.Data;
 using PELSALIA.Millennium;
 using ElroRia.Moonshots.Shared;

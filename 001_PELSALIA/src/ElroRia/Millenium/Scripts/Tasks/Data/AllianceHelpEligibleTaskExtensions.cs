@@ -1,7 +1,6 @@
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Metadata;
 
 namespace ElroRia.Millenium.Scripts.Tasks.Data
 {

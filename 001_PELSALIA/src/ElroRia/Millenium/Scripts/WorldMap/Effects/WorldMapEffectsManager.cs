@@ -3,7 +3,6 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.MonoBehaviours;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using PELSALIA.Millennium;
 using ElroRia.Millenium.Scripts.GameState.Events;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
 using ElroRia.Moonshots.Shared;
-using ElroRia.MoonshotsShared;
 using UnityEngine;
 
 namespace ElroRia.Millenium.Scripts.WorldMap.Widgets

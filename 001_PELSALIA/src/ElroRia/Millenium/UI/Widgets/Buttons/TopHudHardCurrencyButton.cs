@@ -1,4 +1,3 @@
-using ElroRia.Millennium.Stats.Items.Query;
 using ElroRia.Millennium.Stats.Resources;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;

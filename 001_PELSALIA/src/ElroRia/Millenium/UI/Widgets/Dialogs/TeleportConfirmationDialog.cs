@@ -1,14 +1,7 @@
 using PELSALIA.Millennium;
-using PELSALIA.Moonshots.Millenium.Location;
-using PELSALIA.Occurrence;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
-using ElroRia.Moonshots.Millenium.UI.Widgets;
-using ElroRia.Moonshots.Millenium.UI.Widgets.Items;
 using ElroRia.Millenium.Consumables;
-using ElroRia.Millenium.Map;
 using ElroRia.Millenium.UI.Widgets;
-using ElroRia.Millenium.UI.Widgets.Items;
-using ElroRia.Millenium.UI.Widgets.Items.DefaultButton;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using ElroRia.Moonshots.Millenium.Tasks;
 using System.Collections.Generic;
 using System;
 using ElroRia.Moonshots.Shared;

@@ -1,6 +1,4 @@
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Buildings.Data;
-using ElroRia.Millenium.Db;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ElroRia.Millenium.Buildings.Db;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Units.Widgets.Inventory

@@ -1,9 +1,6 @@
 using System;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Buildings.Db;
-using ElroRia.Millenium.Db;
 using ElroRia.Millenium.Research.Events;
-using ElroRia.Millenium.Statistics.Db;
 using ElroRia.Millenium.Units.Data;
 using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Units.Widgets.Production;

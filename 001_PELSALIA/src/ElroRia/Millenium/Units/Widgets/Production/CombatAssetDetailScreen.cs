@@ -8,7 +8,6 @@ namespace ElroRia.Millenium.Units.Widgets.Production {
 	using UnityEngine;
 	using PELSALIA.Millennium;
 	using PELSALIA.Millennium.Server;
-	using ElroRia.Millennium.Server;
 	using ElroRia.Millenium.Units.Metadata;
 
 	/// <summary>

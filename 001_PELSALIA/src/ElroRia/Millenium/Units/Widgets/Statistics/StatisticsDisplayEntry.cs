@@ -1,6 +1,4 @@
 namespace ElroRia.Millenium.Units.Widgets.Statistics {
-	using ElroRia.Millenium.UI.Widgets.Header;
-	using ElroRia.Millenium.UI.Widgets.Util;
 	using ElroRia.Moonshots.Shared;
 	using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ElroRia.Millenium.Balancing.Metadata;
-using ElroRia.Millenium.Extensions;
 using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Units.Metadata;
 using ElroRia.Millenium.Units.Widgets.Production;

@@ -4,7 +4,6 @@ using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Inputs.World;
 using ElroRia.Millenium.RequirementSystem;
-using ElroRia.Moonshots.Millenium.Base;
 using ElroRia.Moonshots.Millenium.Buildings.City;
 using ElroRia.Moonshots.Millenium.Buildings.City.Animations;
 using ElroRia.Moonshots.Millenium.Buildings.Metadata;

@@ -1,5 +1,4 @@
 using Com.Elroria.Millennium.Protobuf;
-using ElroRia.Millenium.Network.Data;
 using ElroRia.Millenium.Network.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;

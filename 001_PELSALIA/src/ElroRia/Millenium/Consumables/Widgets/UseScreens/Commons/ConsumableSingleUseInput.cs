@@ -3,8 +3,6 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons
 	using System;
   using PELSALIA.Millennium;
   using UnityEngine;
-	using ElroRia.Moonshots.Millenium.Avatar.Helper;
-	using ElroRia.Moonshots.Millenium.Avatar.Widgets;
 	using ElroRia.Moonshots.Shared;
 
 	/// <summary>

@@ -1,9 +1,6 @@
 using System;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Alliance.Events;
 using ElroRia.Millenium.Alliance.Widgets;
-using ElroRia.Millenium.Quest.Handlers.Alliance;
-using ElroRia.Millenium.Quest.Simulation;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol

@@ -7,7 +7,6 @@ using ElroRia.Millenium.Scripts.GameState.Events;
 using ElroRia.Millenium.Scripts.Hud.Events;
 using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
-using ElroRia.Millenium.Widgets.Demo;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.Millenium.Consumables.Events;
 using ElroRia.Moonshots.Shared;

@@ -2,14 +2,11 @@ using UnityEngine;
 using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.Alliance;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Emporium.UI.Shared.GenericTasksWindow;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Millenium.Assets.Systems;
-using ElroRia.Moonshots.Millenium.Intelligence;
 using ElroRia.Millenium.Units;
 
 namespace ElroRia.Millenium.Scripts.Units.Widgets.Hospital

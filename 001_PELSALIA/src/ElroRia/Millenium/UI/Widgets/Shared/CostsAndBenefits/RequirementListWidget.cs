@@ -8,7 +8,6 @@ using ElroRia.Millenium.Tasks;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Moonshots.Millenium.Buildings.Data;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Widgets;
 using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.Config;
 using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.Parameters;
 using UnityEngine;

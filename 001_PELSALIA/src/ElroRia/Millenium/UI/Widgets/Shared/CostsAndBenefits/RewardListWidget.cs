@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Widgets;
 using UnityEngine;
 
 namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Consumables.Datawarehouse;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens;
 using ElroRia.Millenium.Tasks;
 using ElroRia.Millenium.Tasks.Events;

@@ -1,5 +1,4 @@
 using ElroRia.Millenium.RequirementSystem;
-using ElroRia.Moonshots.Millenium.Chests.Data;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.Config;
 using System;
