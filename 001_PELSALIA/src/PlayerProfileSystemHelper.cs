@@ -1,7 +1,5 @@
 using Com.Elroria.Millennium.Protobuf.Marches;
-using ElroRia.Millenium.Battle;
 using ElroRia.Millenium.PlayerProfile;
-using ElroRia.Millenium.Stats;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

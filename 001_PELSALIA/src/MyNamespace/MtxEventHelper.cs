@@ -1,14 +1,9 @@
 using System;
-using ElroRia.Millennium.Events.Graphics;
 using PELSALIA.Millennium;
-using PELSALIA.Millennium.Building;
-using PELSALIA.Millennium.Scene;
 using ElroRia.Millenium.Buildings;
-using ElroRia.Millenium.Graphics;
-using ElroRia.Millennium.Library;
+using PELSALIA.Millennium.Hud;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Thousand.Presentation.Shows;
 using UnityEngine;
 
 namespace MyNamespace

@@ -1,10 +1,6 @@
 using UnityEngine;
-using ElroRia.Moonshots.Millenium.Screens;
 using System.Collections.Generic;
-using ElroRia.Moonshots.Millenium.Tweening;
-using ElroRia.Moonshots.Millenium.UI.Widget;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Millennium.EGS;
 
 namespace PELSALIA.Millennium {
     public class AccountManagementScreen : ScreenWidget<ScreenParameters> {

@@ -1,13 +1,10 @@
 using System;
 using ElroRia.Millenium.Network;
 using ElroRia.Millenium.Scripts.Network.Events;
-using ElroRia.Moonshots.Analytics;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.CoreTracking;
-using ElroRia.Moonshots.Millenium.Debug;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Ux.Dialogs;
 using ElroRia.Millenium.Network.Commands;
 using Opencoding.CommandHandlerSystem;
 using UnityEngine;

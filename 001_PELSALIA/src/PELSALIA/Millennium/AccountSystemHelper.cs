@@ -1,4 +1,3 @@
-using PELSALIA.Millenium.Player;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.PlayerName.Events;
 using ElroRia.Millennium.Stats;
@@ -8,19 +7,8 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using ElroRia.Millenium.UI.GameplayWidgetHandler;
-using ElroRia.Moonshots.Bubbles;
-using ElroRia.Moonshots.Millenium.Bubbles;
-using ElroRia.Moonshots.Millenium.UI.Widget;
-using PELSALIA.Millennium.DailyLogin;
-using PELSALIA.Millennium.Power;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Account;
-using PELSALIA.Millennium.Amplitude;
-using PELSALIA.Millennium.Analytics;
-using ElroRia.Millennium.Rewarding;
-using ElroRia.Moonshots.Millenium.GooglePlay;
-using ElroRia.Moonshots.Millenium.UI.Debugging;
 
 namespace PELSALIA.Millennium {
     /// <summary>

@@ -1,9 +1,6 @@
 using PELSALIA.Millennium;
 using PELSALIA.MoonshotsShared;
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Alliance.Events;
-using ElroRia.Millenium.Alliance.Managers;
-using ElroRia.Millenium.Realtime;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;

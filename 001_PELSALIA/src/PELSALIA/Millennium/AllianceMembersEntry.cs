@@ -1,7 +1,6 @@
 using ElroRia.Millenium;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs;
-using ElroRia.Millenium.Alliance.Widgets.AllianceMembersScreen;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen;

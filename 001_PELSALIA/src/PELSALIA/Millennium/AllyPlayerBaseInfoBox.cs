@@ -1,6 +1,5 @@
 using Com.Elroria.Millennium.Protobuf.Marches;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Millenium.WorldMap.WorldMapObjects;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

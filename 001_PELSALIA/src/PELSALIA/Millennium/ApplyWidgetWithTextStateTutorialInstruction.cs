@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ElroRia.Millenium.LocalizationKeys.Generated;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.Serialization;

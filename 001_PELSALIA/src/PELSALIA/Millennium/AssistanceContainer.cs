@@ -1,7 +1,6 @@
 using System;
 using PELSALIA.Millennium.Widgets;
 using ElroRia.Millenium.Scripts.Utils;
-using ElroRia.Millenium.WindowInput.Scripts.Input.PointerRectRaycaster;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

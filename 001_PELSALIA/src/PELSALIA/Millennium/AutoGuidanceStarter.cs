@@ -1,10 +1,7 @@
-using PELSALIA.Millennium.Quest;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Inputs.World.Events;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Scripts.GameState.Events;
-using ElroRia.Millenium.Scripts.Quest.System;
-using ElroRia.Moonshots.Millenium.Quest.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,12 +1,10 @@
 using PELSALIA.Millennium.Events;
-using PELSALIA.Millennium.Models;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Scripts.GameState.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 using ISystem = ElroRia.Moonshots.Shared.ISystem;
 
 namespace PELSALIA.Millennium

@@ -1,5 +1,4 @@
-using PELSALIA.Millennium.Alliance.Widgets.SendViewAllianceInviteScreen;
-using PELSALIA.Millennium.Scripts.Alliance.Widgets.SendViewAllianceInviteScreen;
+using ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;

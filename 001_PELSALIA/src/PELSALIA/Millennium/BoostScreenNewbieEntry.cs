@@ -1,6 +1,5 @@
 using ElroRia.Millennium.Buffs;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.EventSystem.Extension;
 using System;
 using UnityEngine;
 

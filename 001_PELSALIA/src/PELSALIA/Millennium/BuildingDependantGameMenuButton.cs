@@ -1,6 +1,5 @@
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using PELSALIA.Millenium;
 using ElroRia.Millenium.Buildings;
 
 namespace PELSALIA.Millennium

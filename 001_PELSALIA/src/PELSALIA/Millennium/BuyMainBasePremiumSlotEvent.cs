@@ -1,9 +1,6 @@
 using Com.Elroria.Millennium.Protobuf.Payment;
-using ElroRia.Millennium.Payments;
-using ElroRia.Millennium.PlayerBase.Systems;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.CorePayments;
-using ElroRia.Moonshots.Feature;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

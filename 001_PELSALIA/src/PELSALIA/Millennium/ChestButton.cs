@@ -1,6 +1,5 @@
 using System;
 using PELSALIA.MoonshotsShared;
-using ElroRia.Moonshots.Millenium.UI;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,16 +4,13 @@ using ElroRia.Millenium.Consumables.Widgets.Dialogs;
 using ElroRia.Millenium.Consumables.Widgets.Items;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Inventory.Events;
-using ElroRia.Moonshots.Millenium.Inventory.Widgets.Items;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
 namespace PELSALIA.Millennium
 {
     using ElroRia.Millenium.Alliance;
-    using ElroRia.Millenium.Consumables.Widgets.Actions;
     using ElroRia.Millenium.Consumables.Widgets.Items;
-    using ElroRia.Millenium.UI.Widgets.Actions;
     using System.Collections.Generic;
 
     public class ConsumableAllianceEntry : ConsumableEntry

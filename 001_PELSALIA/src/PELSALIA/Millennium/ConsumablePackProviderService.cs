@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PELSALIA.Millennium.DataModel;
-using ElroRia.Millenium.ActorObjects;
-using ElroRia.Millenium.GameConfigObjects;
 using ElroRia.Moonshots.Shared;
 using Newtonsoft.Json;
 

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Missions;
 using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Consumables.Widgets.Dialogs;
-using ElroRia.Millenium.EternalLoginRewards.Screens;
 using ElroRia.Millenium.Quest;
-using ElroRia.Millenium.Widgets.Tooltips.Base;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.Profile;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

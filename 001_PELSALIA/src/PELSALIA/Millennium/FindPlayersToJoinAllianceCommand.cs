@@ -8,7 +8,6 @@ namespace PELSALIA.Millennium
     using ElroRia.Moonshots.CoreNetwork;
     using ElroRia.Moonshots.Millenium.Network.Exceptions;
     using ElroRia.Moonshots.Shared;
-    using ElroRia.Moonshots.Shared.Logging;
 
     /// <summary>
     /// Gets players that is eligible from allow candidates to join an alliance

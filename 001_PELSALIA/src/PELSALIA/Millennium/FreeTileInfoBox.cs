@@ -1,5 +1,4 @@
 using Com.Elroria.Millennium.Protobuf.Marches;
-using ElroRia.Moonshots.Millenium.WorldMap.Widgets.Base;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
 using ElroRia.Moonshots.Shared;

@@ -7,7 +7,6 @@ using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.Millenium.Setpieces;
 using ElroRia.Moonshots.Shared;
 using Opencoding.CommandHandlers;
 

@@ -1,5 +1,4 @@
 using Opencoding.CommandHandlerSystem;
-using DataModel;
 using System.Diagnostics;
 using UnityEngine.Networking;
 using System.Collections.Generic;

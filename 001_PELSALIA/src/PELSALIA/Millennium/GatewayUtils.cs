@@ -1,5 +1,4 @@
 using System.Collections;
-using DataModel;
 using ElroRia.Moonshots.Shared;
 using Newtonsoft.Json;
 using UnityEngine.Networking;

@@ -1,5 +1,4 @@
 using Com.Elroria.Millennium.Protobuf.Alliance.Catalog;
-using Elroria.Millennium.Objects.Alliance;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;

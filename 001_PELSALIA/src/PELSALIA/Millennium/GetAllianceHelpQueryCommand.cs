@@ -5,7 +5,6 @@ using ElroRia.Moonshots.Millenium.Network;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System;
-using ElroRia.Millenium.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 
 namespace PELSALIA.Millennium

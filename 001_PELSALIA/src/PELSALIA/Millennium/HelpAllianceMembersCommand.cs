@@ -1,7 +1,5 @@
-using ElroRia.Millenium.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using ElroRia.Millenium.Network.Utils;
-using ElroRia.Millenium.ServerStats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;

@@ -1,4 +1,3 @@
-using ElroRia.Moonshots.Millenium.Tasks;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using ElroRia.Moonshots.Shared;
-using ElroRia.MoonshotsShared;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

@@ -1,4 +1,4 @@
-using PELSALIA.Millennium.Alliance.Widgets.SendViewAllianceInviteScreen;
+using ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen;
 using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using ElroRia.Millenium.Alliance;

@@ -4,19 +4,12 @@ using BehaviorDesigner.Runtime;
 using UnityEngine;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Millennium.Stats;
-using ElroRia.Millenium.Intel;
-using ElroRia.Millenium.Marches;
-using ElroRia.Millenium.Marches.UI;
 using ElroRia.Millenium.Units.Metadata;
 using ElroRia.Millenium.WorldMap;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Modals;
-using ElroRia.Moonshots.Shared.Navigation;
-using ElroRia.Moonshots.Shared.Stats;
-using ElroRia.Moonshots.Shared.Events;
 using State = Com.Elroria.Millennium.Protobuf.Commons.State;
 
 namespace PELSALIA.Millennium

@@ -8,9 +8,7 @@ namespace PELSALIA.Millennium {
 	using Com.Elroria.Millennium.Protobuf.Worldmap;
 	using ElroRia.Millenium.Prospecting;
 	using ElroRia.Millenium.WorldMap;
-	using ElroRia.Moonshots.Millenium.Consumables.Loot;
 	using ElroRia.Moonshots.Shared;
-	using ElroRia.Moonshots.Shared.Registry;
 	using UnityEngine;
 	using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Widgets.Tooltips.Base;
 using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf.Missions; 
 

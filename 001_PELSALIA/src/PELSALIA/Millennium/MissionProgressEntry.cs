@@ -1,6 +1,5 @@
 using Com.Elroria.Millennium.Protobuf.Missions;
 using ElroRia.Millenium.Tasks.Widgets;
-using ElroRia.Moonshots.Millenium.Tasks.MissionWizardTask;
 using ElroRia.Moonshots.Shared;
 
 namespace PELSALIA.Millennium

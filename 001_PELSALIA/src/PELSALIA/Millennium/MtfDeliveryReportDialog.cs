@@ -4,9 +4,7 @@ using Com.Elroria.Millennium.Protobuf.Shared;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.Millenium.UI;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Buildings;
 using MyNamespace;
 using UnityEngine;
 

@@ -6,7 +6,6 @@ using ElroRia.Millennium;
 using ElroRia.Millenium.Mail.Widgets;
 using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
-using ElroRia.Millenium.Inappstore;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.EventSystems;

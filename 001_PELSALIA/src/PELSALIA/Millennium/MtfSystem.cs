@@ -1,21 +1,16 @@
 using System.Collections.Generic;
 using ElroRia.Millennium;
 using ElroRia.Millenium;
-using ElroRia.Millenium.Auth.Events;
+using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Hud.Events;
 using ElroRia.Millenium.Hud.Widgets.HudFloatingAction;
-using ElroRia.Millenium.Persistence;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium;
 using ElroRia.Moonshots.Millenium.Consumables;
-using bc_common_classes;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millennium.Stats.Resources;
 using UnityEngine;
-using ElroRia.Millennium.Network.Format;
-using ElroRia.Millennium.Popups.AttachedRewards;
-using ElroRia.Millennium.Popups.MilestoneReward;
 
 namespace PELSALIA.Millennium {
     public class MtfSystem : MonoBehaviour, ISystem {

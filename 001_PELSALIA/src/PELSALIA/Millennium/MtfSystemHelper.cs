@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
 using ElroRia.Millennium;
-using ElroRia.Millenium.Auth;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Hud.Events;
 using ElroRia.Millenium.Hud.Widgets;
 using ElroRia.Millenium.Hud.Widgets.HudFloatingAction;
-using ElroRia.Millennium.Network.Format;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millennium.Stats.Resources;
-using ElroRia.Millennium.Popups.AttachedRewards;
-using ElroRia.Millennium.Popups.MilestoneReward;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.TitleDefinition;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Inappstore;
-using ElroRia.Millenium.Inappstore.Widgets.RoeStore;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Task;
-using PELSALIA.Millennium.Configure;
-using PELSALIA.Millennium.Protobuf;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

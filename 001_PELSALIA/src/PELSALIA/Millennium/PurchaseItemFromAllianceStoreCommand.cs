@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Alliance.Catalog;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using Elroria.Millennium.Objects.Alliance;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.CoreTracking;
@@ -9,7 +8,6 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Notifications;
-using ElroRia.Moonshots.Millenium.UI.Utils;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millennium.Stats;

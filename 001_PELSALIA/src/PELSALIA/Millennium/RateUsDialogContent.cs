@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DG.Tweening;
 using ElroRia.Millenium.Commons;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;

@@ -1,5 +1,4 @@
 using System;
-using DG.Tweening;
 using ElroRia.Moonshots.Shared;
 
 namespace PELSALIA.Millennium

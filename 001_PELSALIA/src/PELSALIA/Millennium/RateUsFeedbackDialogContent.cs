@@ -1,5 +1,4 @@
 using ElroRia.Millenium.UI.Widgets.Shared;
-using ElroRia.Moonshots.Millenium.Dialogs.UI;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Assertions;
-using ElroRia.Moonshots.Millenium.Launcher.UI;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium;
 using ElroRia.Millenium.UI;

@@ -1,7 +1,6 @@
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
-using MoonShared;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

@@ -7,7 +7,6 @@ using ElroRia.Millenium.Buildings;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using VaultSystem;
 
 namespace PELSALIA.Millennium
 {

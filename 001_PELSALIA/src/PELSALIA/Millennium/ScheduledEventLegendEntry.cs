@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Events;
-using ElroRia.Millenium.UI.Widgets.WidgetLists;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Events;
-using ElroRia.Millenium.UI.Widgets.WidgetLists;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using ElroRia.Millenium.PlayerProfile;
-using ElroRia.Millenium.UI.Widgets.WidgetLists;
-using ElroRia.Moonshots.Protobuf.Player;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

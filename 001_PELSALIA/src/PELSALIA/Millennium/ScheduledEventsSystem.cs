@@ -5,16 +5,11 @@ using Com.Elroria.Millennium.Protobuf.Events;
 using PELSALIA.Millennium.Hud;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Localization;
-using ElroRia.Millenium.Trade;
 using ElroRia.Millennium;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.Millenium.Localization;
 using ElroRia.Moonshots.Millenium.Notifications;
-using ElroRia.Moonshots.Millenium.UI;
-using ElroRia.Moonshots.Progression;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Buildings;
 using MyNamespace;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Sirenix.OdinInspector;
-using ElroRia.Moonshots.Common;
-using ElroRia.Moonshots.Shared.JSON;
 using ElroRia.Millenium.Balancing.Metadata;
 using Newtonsoft.Json;
 

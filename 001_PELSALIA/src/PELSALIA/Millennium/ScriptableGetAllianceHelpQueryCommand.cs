@@ -9,7 +9,7 @@ namespace PELSALIA.Millennium
         override public IClientServerCommand GetCommand()
         {
             // Uses the current account's alliance id when the command is built.
-            return new ElroRia.Millenium.Network.Commands.GetAllianceHelpQueryCommand(Systems.Get<AllianceSystem>().AllianceId);
+            return new GetAllianceHelpQueryCommand(Systems.Get<AllianceSystem>().AllianceId);
         }
     }
 }

@@ -4,7 +4,6 @@ namespace PELSALIA.Millennium {
     using ElroRia.Moonshots.CoreNetwork;
     using ElroRia.Moonshots.Shared;
 
-    using static ElroRia.Millenium.Network.Commands.JoinAllianceCommand;
 
     public  class ScriptableJoinAllianceCommand : ScriptableCommand
     {

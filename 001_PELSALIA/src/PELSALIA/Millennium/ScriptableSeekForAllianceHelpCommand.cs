@@ -4,7 +4,6 @@ namespace PELSALIA.Millennium
     using ElroRia.Millenium.Network.Commands;
     using ElroRia.Moonshots.CoreNetwork;
     using ElroRia.Moonshots.Shared;
-    using ElroRia.Moonshots.Millenium.Network.WorldMap;
 
     public  class ScriptableSeekForAllianceHelpCommand : ScriptableCommand
     {

@@ -1,6 +1,5 @@
 using ElroRia.Millenium.Tasks.Data;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Metadata;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

@@ -1,7 +1,5 @@
 using UnityEngine;
-using ElroRia.Millenium.UI.Widgets.Shared.Section.Parameters;
 using ElroRia.Moonshots.Shared;
-using Matrix;
 using System;
 
 namespace PELSALIA.Millennium

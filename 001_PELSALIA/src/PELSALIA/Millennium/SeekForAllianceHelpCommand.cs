@@ -5,7 +5,6 @@ using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Millenium.Network;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Millenium.Help;
 using Systems = ElroRia.Moonshots.Shared.Systems;
 using ElroRia.Millenium.Alliance;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;

@@ -3,7 +3,6 @@ using Com.Elroria.Millennium.Protobuf.Commons;
 using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.WorldMap.Prospecting;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.WorldMap.Prospecting;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

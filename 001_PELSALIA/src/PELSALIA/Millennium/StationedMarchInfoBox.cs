@@ -3,8 +3,6 @@ namespace PELSALIA.Millennium {
 	using Com.Elroria.Millennium.Protobuf.Player;
 	using Com.Elroria.Millennium.Protobuf.Resource;
 	using Com.Elroria.Millennium.Protobuf.Worldmap;
-	using ElroRia.Millenium.Loot.Scripts.Views;
-	using ElroRia.Millenium.Models;
 	using ElroRia.Millenium.WorldMap;
 	using ElroRia.Millenium.WorldMap.Events;
 	using ElroRia.Moonshots.Shared;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ElroRia.Moonshots.Shared.JSON;
 using ElroRia.Millenium.Balancing.Metadata;
 using Newtonsoft.Json;
 

@@ -1,5 +1,4 @@
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Metadata;
 
 namespace PELSALIA.Millennium
 {

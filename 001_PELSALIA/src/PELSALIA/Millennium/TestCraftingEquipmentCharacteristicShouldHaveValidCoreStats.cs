@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
-using ElroRia.Matrix;
 
 namespace PELSALIA.Millennium
 {

@@ -1,5 +1,4 @@
 using PELSALIA.Millennium;
-using ElroRia.Millenium.Stats;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Battle;

@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Localization;
-using ElroRia.Moonshots.Millenium.WorldMap.WorldMapObjects;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;

@@ -2,7 +2,6 @@ using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
-using ElroRia.Moonshots.Commands;
 using ElroRia.Moonshots.Shared;
 using Opencoding.CommandHandlerSystem;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using ElroRia.Millenium.Localization;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millennium.Stats.Resources;
-using ElroRia.Moonshots.CommonUI;
 using ElroRia.Moonshots.Millenium.Tracking;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Millennium.Localization;
 
 namespace PELSALIA.Millennium
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millennium.Stats.Resources;
-using ElroRia.Moonshots.Millenium.Localization;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using ElroRia.Moonshots.Shared.JSON;
 using ElroRia.Millenium.Balancing.Metadata;
 using Newtonsoft.Json;
 

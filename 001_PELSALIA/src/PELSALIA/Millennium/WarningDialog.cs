@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
-using ElroRia.Moonshots.Common;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using Object = System.Object;

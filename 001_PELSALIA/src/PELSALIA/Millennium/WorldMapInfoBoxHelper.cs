@@ -6,7 +6,6 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Bookmarks;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.UI.GoTo;
@@ -15,14 +14,12 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Metadata;
 using ElroRia.Millenium.WorldMap.Widgets;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
-using ElroRia.Millenium.WorldMap.Widgets.Events.Sidebars;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Time;
 using UnityEngine;
 using CommandHandler = ElroRia.Moonshots.Shared.CommandHandler;
-using MarchSetupModel = ElroRia.Millenium.Marches.MarchSetupModel;
-using MarchSetupState = ElroRia.Millenium.Marches.MarchSetupState;
-using MarchSystem = ElroRia.Millenium.Marches.MarchSystem;
+using MarchSetupModel = PELSALIA.Millennium.MarchSetupModel;
+using MarchSetupState = PELSALIA.Millennium.MarchSetupState;
+using MarchSystem = PELSALIA.Millennium.MarchSystem;
 
 namespace PELSALIA.Millennium
 {

@@ -10,7 +10,6 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Millenium.WorldMap.View;
 using ElroRia.Millenium.WorldMap.Widgets;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
-using ElroRia.MoonshotsShared;
 using Promise = ElroRia.Moonshots.Shared.Promise;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using System;
-using ElroRia.Millenium.Balancing.Widgets;
-using ElroRia.Moonshots.ServerDatabaseExporter.Attributes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using UnityEngine;

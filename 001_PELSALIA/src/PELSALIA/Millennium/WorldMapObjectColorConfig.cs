@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Sirenix.OdinInspector;
 using UnityEngine;
-using ElroRia.Moonshots.Common;
 using Newtonsoft.Json;
-using ElroRia.Moonshots.Shared.JSON;
 
 namespace PELSALIA.Millennium
 {

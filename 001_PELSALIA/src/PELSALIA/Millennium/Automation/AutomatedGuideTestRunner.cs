@@ -3,13 +3,10 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using Opencoding.CommandHandlerSystem;
-using ElroRia.Moonshots.DataFlow;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Millenium.Automation;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.MetaData;
-using ElroRia.Millenium.Quest.ActiveQuests;
 
 namespace PELSALIA.Millennium.Automation
 {

@@ -5,7 +5,6 @@ using Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Tasks;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Tasks;
 using Opencoding.CommandHandlerSystem;
 using Opencoding.Console;
 using UnityEngine;

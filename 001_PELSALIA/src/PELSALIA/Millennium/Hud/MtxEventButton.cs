@@ -1,7 +1,5 @@
-using Boomlagoon.JSON;
 using Com.Elroria.Millennium.Protobuf.Events;
 using PELSALIA.MoonshotsShared;
-using ElroRia.Moonshots.Millenium.UI;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,8 +3,6 @@ using ElroRia.Millenium.UI;
 using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
 using ElroRia.Millenium.WorldMap;
-using ElroRia.Moonshots.Millenium.Cartography;
-using ElroRia.Moonshots.Serialization;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using PELSALIA.MoonshotsShared;
 using ElroRia.Millenium;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using VaultSystem;
 
 namespace PELSALIA.Millennium.Widgets
 {

@@ -3,7 +3,6 @@ using BehaviorDesigner.Runtime.Tasks;
 using PELSALIA.Millennium.GuideTrees;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium.Guidance;
-using PELSALIA.Millennium.Quests;
 using UnityEngine;
 
 namespace PELSALIA.Millennium.Behaviors.Actions

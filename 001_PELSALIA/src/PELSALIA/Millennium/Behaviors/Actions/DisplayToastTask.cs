@@ -2,7 +2,6 @@ namespace PELSALIA.Millennium.Behaviors.Actions
 {
 	using BehaviorDesigner.Runtime.Tasks;
 	using PELSALIA.Millennium.Behaviors.Runtime;
-	using PELSALIA.Millennium.Toasts.Events;
 	using ElroRia.Moonshots.Shared;
 
 	[TaskCategory("Guide")]

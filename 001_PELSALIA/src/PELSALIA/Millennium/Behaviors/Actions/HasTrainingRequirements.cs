@@ -1,7 +1,6 @@
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using PELSALIA.Millennium.Behaviors.Runtime;
-using ElroRia.Millenium.Resources.Data;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.RequirementSystem;
 using ElroRia.Millennium.Stats;

@@ -1,9 +1,6 @@
 using System;
 using PELSALIA.Millennium.Behaviors.Runtime;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Nca.DesignSystem.AssetReferences;
-using ElroRia.Nca.DesignSystem;
-using ElroRia.Ux.Localization;
 using BehaviorDesigner.Runtime.Tasks;
 
 namespace PELSALIA.Millennium.Behaviors.Actions

@@ -2,7 +2,6 @@ using System;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using Com.Elroria.Millennium.Protobuf.Missions;
-using PELSALIA.Behaviors;
 using PELSALIA.Millennium.Consumables;
 using PELSALIA.Millennium.ScriptableTypes;
 using ElroRia.Millenium.Tasks.Data;

@@ -7,7 +7,6 @@ using ElroRia.Millenium.Tasks;
 using ElroRia.Millenium.Tasks.Data;
 using Com.Elroria.Millennium.Protobuf.Equipment;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Localization;
 
 namespace PELSALIA.Millennium.Crafting.Data
 {

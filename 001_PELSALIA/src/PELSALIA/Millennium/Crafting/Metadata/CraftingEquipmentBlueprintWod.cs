@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ElroRia.Millenium.Balancing.Metadata;
 using UnityEngine;
 using Newtonsoft.Json;
-using ElroRia.Moonshots.Asset;
 
 namespace PELSALIA.Millennium.Crafting.Metadata
 {

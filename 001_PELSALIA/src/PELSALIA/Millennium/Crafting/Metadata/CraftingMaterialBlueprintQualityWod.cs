@@ -4,7 +4,6 @@ using System.ComponentModel;
 using ElroRia.Millenium.Balancing.Metadata;
 using UnityEngine;
 using Newtonsoft.Json;
-using ElroRia.Moonshots.Asset;
 
 namespace PELSALIA.Millennium.Crafting.Metadata
 {

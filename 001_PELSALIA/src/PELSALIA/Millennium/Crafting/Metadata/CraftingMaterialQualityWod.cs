@@ -2,7 +2,6 @@ using System;
 using ElroRia.Millenium.Balancing.Metadata;
 using UnityEngine;
 using Newtonsoft.Json;
-using ElroRia.Moonshots.Asset;
 
 namespace PELSALIA.Millennium.Crafting.Metadata
 {

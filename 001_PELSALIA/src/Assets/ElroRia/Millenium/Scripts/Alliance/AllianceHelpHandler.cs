@@ -8,7 +8,6 @@ using ElroRia.Millenium.Buildings;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.Millenium.Core;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf;

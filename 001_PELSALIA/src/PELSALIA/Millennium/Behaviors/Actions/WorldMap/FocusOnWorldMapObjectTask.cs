@@ -2,7 +2,6 @@ using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using PELSALIA.Millennium.Behaviors.Runtime;
-using ElroRia.Millenium.Metadata.Extensions;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;

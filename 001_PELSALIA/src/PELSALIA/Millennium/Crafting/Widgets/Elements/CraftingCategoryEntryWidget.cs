@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium.Crafting.Events;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;
-using ElroRia.Millenium.UI.Mvc.Common;
 using ElroRia.Millenium.UI.Widgets.Entries;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Inventory.Events;

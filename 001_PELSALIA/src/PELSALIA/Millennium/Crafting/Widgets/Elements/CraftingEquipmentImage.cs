@@ -1,15 +1,8 @@
 using UnityEngine.UI;
 using UnityEngine;
-using Millenium.Common;
-using Millenium.Consumables;
-using Millenium.Merchant;
-using Millenium.Shop;
-using Millenium.Utils;
-using Missions;
 using Newtonsoft.Json;
 using TMPro;
 using BehaviorDesigner.Runtime.Tasks;
-using Polenter.Serialization;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Consumables;
 using PELSALIA.Millennium.Crafting.Metadata;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ElroRia.Millennium.UI;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium.Crafting.Events;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;

@@ -2,10 +2,8 @@ using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;
-using ElroRia.Millennium.Data;
 using TMPro;
 using System;
-using ElroRia.Millenium.Merchant;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;
 
 namespace PELSALIA.Millennium.Crafting.Widgets.Elements

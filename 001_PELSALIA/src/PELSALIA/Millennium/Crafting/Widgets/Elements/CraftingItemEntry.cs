@@ -2,7 +2,6 @@ using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;
-using ElroRia.Millennium.Data;
 using TMPro;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;
 

@@ -1,4 +1,3 @@
-using PELSALIA.Millennium.Core.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Metadata;
 using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;
@@ -9,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELSALIA.Millennium.Crafting.Events;
-using ElroRia.Millenium.Research.Widgets.Elements;
 using ElroRia.Millenium.Research.Events;
 using ElroRia.Millenium.GameResources;
 using ElroRia.Millenium.Localization;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PELSALIA.Millennium.Crafting.Widgets.EntityHandler;
 using PELSALIA.Millennium.UI.Widgets.Shared;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;

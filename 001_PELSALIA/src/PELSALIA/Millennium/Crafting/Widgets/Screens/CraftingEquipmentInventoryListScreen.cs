@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Equipment;
 using PELSALIA.Millennium.Crafting.Events;
-using PELSALIA.Millennium.Crafting.Widgets.EntityHandler;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;

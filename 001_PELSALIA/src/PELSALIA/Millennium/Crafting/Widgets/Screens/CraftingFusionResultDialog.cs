@@ -1,5 +1,3 @@
-using PELSALIA.Millennium.Common.UI.Elements.Layout;
-using PELSALIA.Millennium.Common.UI.Utilities;
 using PELSALIA.Millennium.Crafting.Metadata;
 using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Parameters;

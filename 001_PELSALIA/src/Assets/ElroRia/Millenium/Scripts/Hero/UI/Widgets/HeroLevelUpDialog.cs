@@ -1,6 +1,4 @@
 using ElroRia.Millenium.Hero;
-using ElroRia.Millenium.Phonogram;
-using ElroRia.Millenium.Virtuals;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
