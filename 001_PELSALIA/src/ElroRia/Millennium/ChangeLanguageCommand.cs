@@ -6,6 +6,7 @@ namespace ElroRia.Millennium
     using ElroRia.Millenium.Network.Utils;
 
     using Moonshots.CoreNetwork;
+    using Moonshots.CoreTracking;
     using Moonshots.Shared;
 
     using Com.Elroria.Millennium.Protobuf.Account;

@@ -4,7 +4,6 @@ namespace PELSALIA.Millennium {
     using ElroRia.Moonshots.CoreNetwork;
     using ElroRia.Moonshots.Shared;
 
-
     public  class ScriptableJoinAllianceCommand : ScriptableCommand
     {
         public long AllianceId;

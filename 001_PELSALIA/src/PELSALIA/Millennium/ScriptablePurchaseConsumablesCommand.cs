@@ -5,6 +5,7 @@ namespace PELSALIA.Millennium
     using ElroRia.Moonshots.CoreNetwork;
     using ElroRia.Moonshots.Shared;
     using UnityEngine;
+    using static ElroRia.Moonshots.Shared.Constants;
 
     public class ScriptablePurchaseConsumablesCommand : ScriptableCommand
     {

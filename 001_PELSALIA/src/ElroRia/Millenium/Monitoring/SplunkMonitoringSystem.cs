@@ -2,9 +2,9 @@ namespace ElroRia.Millenium.Monitoring
 {
     using PELSALIA.Millennium;
 
-
     using Elroria.Core.Tracking;
 
+    using Moonshots.CoreTracking;
 
     using Moonshots.Shared;
 

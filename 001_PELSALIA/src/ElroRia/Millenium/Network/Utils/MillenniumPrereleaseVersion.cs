@@ -1,4 +1,3 @@
-
 namespace ElroRia.Millenium.Network.Utils
 {
     public class MillenniumPrereleaseVersion : IMillenniumVersion

@@ -1,4 +1,3 @@
-
 namespace ElroRia.Millenium.Network.Utils
 {
     public static class MillenniumVersionFactory
