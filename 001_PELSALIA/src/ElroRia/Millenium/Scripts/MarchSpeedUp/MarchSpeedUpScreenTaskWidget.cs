@@ -10,7 +10,7 @@ namespace ElroRia.Millenium.Scripts.MarchSpeedUp
     /// <summary>
     /// Task screen for speeding up a march. It always shows the secondary progress bar.
     /// </summary>
-    public class MarchSpeedUpScreenTaskWidget : ScreenTaskWidget<TaskWidgetModel>
+    public class MarchSpeedUpScreenTaskWidget : ScreenTaskWidget
     {
         protected override bool ShowSecondaryProgressBar => true;
 

@@ -14,7 +14,7 @@ namespace ElroRia.Millenium.Scripts.Units.Widgets.Hospital
   /// <summary>
   /// Task bar for the hospital screen, showing how many units are being revived.
   /// </summary>
-  public class HospitalScreenTaskWidget : ScreenTaskWidget<TaskWidgetModel>
+  public class HospitalScreenTaskWidget : ScreenTaskWidget
   {
     protected override string SetPrimaryDescription()
     {
