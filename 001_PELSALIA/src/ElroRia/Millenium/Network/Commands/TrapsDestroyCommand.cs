@@ -3,7 +3,7 @@ using Com.Elroria.Millennium.Protobuf.Military;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millennium.Stats;
-using PelsaliaRequestId = ElroRia.Millenium.Network.Internal.RequestId;
+using PelsaliaRequestId = PELSALIA.Millennium.Network.PelsaliaRequestId;
 using ElroRia.Millenium.Units;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Notifications;

@@ -4,7 +4,7 @@ using Com.Elroria.Millennium.Protobuf.Military;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millennium.Stats;
-using PelsaliaRequestId = ElroRia.Millenium.Network.Internal.RequestId;
+using PelsaliaRequestId = PELSALIA.Millennium.Network.PelsaliaRequestId;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Tasks;
 using PELSALIA.Millennium.Network;

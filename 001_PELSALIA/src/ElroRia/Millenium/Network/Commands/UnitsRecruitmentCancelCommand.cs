@@ -4,7 +4,7 @@ using Com.Elroria.Millennium.Protobuf.Military;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millenium.Units.Data;
-using PelsaliaRequestId = ElroRia.Millenium.Network.Internal.RequestId;
+using PelsaliaRequestId = PELSALIA.Millennium.Network.PelsaliaRequestId;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Network;
 using PELSALIA.Millennium.Tasks;

@@ -9,7 +9,7 @@ using PELSALIA.Millennium;
 using PELSALIA.Millennium.Tasks;
 using PELSALIA.Millennium.Network;
 using ElroRia.Millenium.Units.Data;
-using PelsaliaRequestId = ElroRia.Millenium.Network.Internal.RequestId;
+using PelsaliaRequestId = PELSALIA.Millennium.Network.PelsaliaRequestId;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;

@@ -8,7 +8,7 @@ using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millenium.Units.Data;
-using PelsaliaRequestId = ElroRia.Millenium.Network.Internal.RequestId;
+using PelsaliaRequestId = PELSALIA.Millennium.Network.PelsaliaRequestId;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;

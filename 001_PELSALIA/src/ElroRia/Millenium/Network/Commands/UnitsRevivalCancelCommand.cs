@@ -4,7 +4,7 @@ using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
-using PelsaliaRequestId = ElroRia.Millenium.Network.Internal.RequestId;
+using PelsaliaRequestId = PELSALIA.Millennium.Network.PelsaliaRequestId;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Network;
 using ElroRia.Moonshots.Shared;
