@@ -5,7 +5,6 @@ namespace Assets.ElroRia.Millenium.Scripts.SkillTree
     using global::ElroRia.Millenium.SkillTree;
     using global::ElroRia.Millenium.UnlockTree.Data;
     using global::ElroRia.Moonshots.Shared;
-    using global::ElroRia.Moonshots.Shared.Constants;
     using UnityEngine;
     using UnityEngine.UI;
 
