@@ -89,7 +89,7 @@ namespace ElroRia.Millenium.Localization
         protected override void LoadCurrentLanguage()
         {
             // A saved language choice takes precedence over the device language.
-            if (!Save.Load("LocalizationSystemSaveData", out m_currentLanguage))
+            if (!Save.Load("LocalizationSystemSaveData", ref m_currentLanguage))
             {
                 var systemLanguage = GetSupportedLanguage(TrackingInfoHelper.SystemLanguage());
                 // If no supported language matches the device language, m_currentLanguage is left

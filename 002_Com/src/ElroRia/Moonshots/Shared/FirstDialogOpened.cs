@@ -1,0 +1,8 @@
+namespace ElroRia.Moonshots.Shared
+{
+    /// <summary>
+    /// Sent when a dialog is shown while no dialog was open.
+    /// </summary>
+    public class FirstDialogOpened : GameEvent
+    {}
+}
