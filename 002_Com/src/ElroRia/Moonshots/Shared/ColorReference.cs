@@ -10,6 +10,10 @@ namespace ElroRia.Moonshots.Shared
         [SerializeField]
         private Color _value = Color.white;
 
-        public Color Value { get { return _value; } }
+        public Color Value
+        {
+            get { return _value; }
+            set { _value = value; }
+        }
     }
 }
