@@ -32,7 +32,6 @@ namespace ElroRia.Moonshots.Shared
             return GetSprite(assetId)
             	.Then(sprite => {
 		                SetImage(image, sprite);
-		                return sprite;
 	                }
             );
         }
