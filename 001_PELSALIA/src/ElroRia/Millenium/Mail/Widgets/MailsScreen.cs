@@ -8,7 +8,7 @@ namespace ElroRia.Millenium.Mail.Widgets
     using Parameters;
     using Events;
     using Millenium.UI.Widgets.Banners;
-    using MoonshotsShared.UI.Widgets.CheckBox;
+    using global::MoonshotsShared.UI.Widgets.CheckBox;
 
     /// <summary>
     /// Mailbox screen: category tabs, the mail list for the selected category, the unread count,
