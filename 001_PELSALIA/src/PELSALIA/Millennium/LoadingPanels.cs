@@ -1,5 +1,6 @@
 using System;
 using ElroRia.Moonshots.Shared;
+using PELSALIA.MoonshotsShared;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

@@ -13,6 +13,7 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Events;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;
+using PELSALIA.MoonshotsShared;
 using UnityEngine;
 using UnityEngine.UI;
 
