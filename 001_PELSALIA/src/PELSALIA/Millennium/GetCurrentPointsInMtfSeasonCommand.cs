@@ -3,7 +3,6 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using System;
 
-using Com.Elroria.Millennium.Protobuf.Playtestleaderboard;
 using Com.Elroria.Millennium.Protobuf.Leaderboard;
 using ElroRia.Moonshots.Shared;
 

@@ -2,7 +2,6 @@ using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using System;
-using Com.Elroria.Millennium.Protobuf.Playtestleaderboard;
 using ElroRia.Moonshots.CoreNetwork;
 using Com.Elroria.Millennium.Protobuf.Leaderboard;
 
