@@ -1,5 +1,4 @@
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
-using Com.Elroria.Millennium.Protobuf.Alliance.Share;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 

@@ -17,7 +17,6 @@ namespace PELSALIA.Millennium {
   using ElroRia.Moonshots.Shared;
   using ElroRia.Moonshots.Millenium.Notifications;
   using Com.Elroria.Millennium.Protobuf.Alliance.@event;
-  using Com.Elroria.Millennium.Protobuf.Enums;
 
   // ReSharper disable InconsistentNaming
   public class AllianceRecruitmentHandler : AllianceHandler {

@@ -1,5 +1,4 @@
 using Com.Elroria.Millennium.Protobuf.Alliance.General;
-using Com.Elroria.Millennium.Protobuf.Base.Utils.Buildings;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;

@@ -1,11 +1,9 @@
 using System;
 using ElroRia.Millennium.Buffs;
-using Com.Elroria.Millennium.Protobuf.Febuffs;
 using ElroRia.Millennium.Stats.Resources;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.Assertions;
-using Com.Elroria.Millennium.Protobuf.Protodatabuffconstant;
 
 namespace PELSALIA.Millennium
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Marches;
-using Com.Elroria.Millennium.Protobuf.WorldMap;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;

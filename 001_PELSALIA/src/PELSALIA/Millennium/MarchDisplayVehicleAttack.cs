@@ -1,7 +1,6 @@
 using ElroRia.Millenium.WorldMap;
 using System;
 using System.Collections.Generic;
-using Com.Elroria.Millennium.Protobuf.Core;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using Com.Elroria.Millennium.Protobuf.Marches;

@@ -2,7 +2,6 @@ namespace PELSALIA.Millennium
 {
     using System;
     using System.Collections.Generic;
-    using Com.Elroria.Millennium.Protobuf.Buildings;
     using Com.Elroria.Millennium.Protobuf.Marches;
     using ElroRia.Millenium.WorldMap;
     using ElroRia.Moonshots.Shared;

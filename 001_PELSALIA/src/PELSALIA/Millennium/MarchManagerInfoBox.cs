@@ -1,7 +1,6 @@
 namespace PELSALIA.Millennium
 {
     using System.Collections.Generic;
-    using Com.Elroria.Millennium.Protobuf.Heroes.Enums;
     using Com.Elroria.Millennium.Protobuf.Marches;
     using ElroRia.Millenium.Consumables.Widgets.Dialogs;
     using ElroRia.Millenium.Hero;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Elroria.Millennium.Protobuf.Created;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium;

@@ -4,7 +4,6 @@ namespace PELSALIA.Millennium {
 	using ElroRia.Millenium.WorldMap.Events;
 	using Com.Elroria.Millennium.Protobuf.Commons;
 	using Com.Elroria.Millennium.Protobuf.Marches;
-	using Com.Elroria.Millennium.Protobuf.Prospecting;
 	using Com.Elroria.Millennium.Protobuf.Worldmap;
 	using ElroRia.Millenium.Prospecting;
 	using ElroRia.Millenium.WorldMap;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using Com.Elroria.Millennium.Protobuf.Shared;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.CoreNetwork;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Com.Elroria.Millennium.Protobuf.Task;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

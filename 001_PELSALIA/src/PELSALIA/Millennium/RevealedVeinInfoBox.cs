@@ -2,7 +2,6 @@ namespace PELSALIA.Millennium {
 	using System.Collections.Generic;
 	using Assets.ElroRia.Millenium.Scripts.Network.Events;
 	using Com.Elroria.Millennium.Protobuf.Commons;
-	using Com.Elroria.Millennium.Protobuf.Prospecting;
 	using Com.Elroria.Millennium.Protobuf.Worldmap;
 	using ElroRia.Millenium.Prospecting;
 	using ElroRia.Millenium.WorldMap;

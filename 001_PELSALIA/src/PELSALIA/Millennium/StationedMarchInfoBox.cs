@@ -1,7 +1,6 @@
 namespace PELSALIA.Millennium {
 	using Com.Elroria.Millennium.Protobuf.Marches;
 	using Com.Elroria.Millennium.Protobuf.Player;
-	using Com.Elroria.Millennium.Protobuf.Resource;
 	using Com.Elroria.Millennium.Protobuf.Worldmap;
 	using ElroRia.Millenium.WorldMap;
 	using ElroRia.Millenium.WorldMap.Events;

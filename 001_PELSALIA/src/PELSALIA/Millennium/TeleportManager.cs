@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Com.Elroria.Millennium;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Marches;
-using Com.Elroria.Millennium.Protobuf.Teleport;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Moonshots.Millenium.Consumables;

@@ -1,10 +1,7 @@
 using PELSALIA.Millennium;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using Com.Elroria.Millennium.Protobuf.Battle;
 using Com.Elroria.Millennium.Protobuf.Research;
-using Com.Elroria.Millennium.Protobuf.General;
-using Com.Elroria.Millennium.Protobuf.Error;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;

@@ -13,7 +13,6 @@ using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Alliance.Metadata;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Alliance;
-using Com.Elroria.Millennium.Protobuf.ServerResource;
 using ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.PlayerBase.Events;

@@ -1,4 +1,3 @@
-using Com.Elroria.Millennium.Protobuf.Protocol;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Crafting.Events;
 using ElroRia.Millenium.Network.Commands;

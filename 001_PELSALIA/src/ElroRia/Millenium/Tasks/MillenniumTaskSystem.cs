@@ -4,7 +4,6 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Missions;
 using Com.Elroria.Millennium.Protobuf.Research;
-using Com.Elroria.Millennium.Protobuf.Units;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mail;
-using Com.Elroria.Millennium.Protobuf.Task;
 using UnityEngine;
 using ElroRia.Moonshots.Shared;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using Com.Elroria.Millennium.Protobuf.Military;
-using Com.Elroria.Millennium.Protobuf.Task;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using UnityEngine;

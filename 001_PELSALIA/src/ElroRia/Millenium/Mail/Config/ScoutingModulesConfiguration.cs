@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mail;
-using Com.Elroria.Millennium.Protobuf.Task;
 using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Mail.Config

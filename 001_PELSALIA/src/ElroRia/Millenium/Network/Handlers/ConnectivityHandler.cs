@@ -1,4 +1,3 @@
-using Com.Elroria.Millennium.Protobuf.Protocol;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Network;
 using ElroRia.Millennium.Network;
