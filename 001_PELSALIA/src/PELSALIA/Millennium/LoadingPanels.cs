@@ -1,6 +1,6 @@
 using System;
 using ElroRia.Moonshots.Shared;
-using ElroRia.MoonshotsShared;
+using PELSALIA.MoonshotsShared;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Com.Elroria.Millennium.Protobuf.Created;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
-using ElroRia.Common.Utils;
 using ElroRia.Millenium;
-using ElroRia.Millenium.Buffs;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Localization;
-using ElroRia.Millenium.Stats;
-using ElroRia.Millenium.Stats.Resources;
-using ElroRia.Millenium.Tracking.UITrackerHandlers;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Units.Metadata;

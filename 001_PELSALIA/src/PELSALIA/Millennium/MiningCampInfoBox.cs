@@ -4,13 +4,10 @@ namespace PELSALIA.Millennium {
 	using ElroRia.Millenium.WorldMap.Events;
 	using Com.Elroria.Millennium.Protobuf.Commons;
 	using Com.Elroria.Millennium.Protobuf.Marches;
-	using Com.Elroria.Millennium.Protobuf.Prospecting;
 	using Com.Elroria.Millennium.Protobuf.Worldmap;
 	using ElroRia.Millenium.Prospecting;
 	using ElroRia.Millenium.WorldMap;
-	using ElroRia.Moonshots.Millenium.Consumables.Loot;
 	using ElroRia.Moonshots.Shared;
-	using ElroRia.Moonshots.Shared.Registry;
 	using UnityEngine;
 	using UnityEngine.UI;
 

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using Com.Elroria.Millennium.Protobuf.Shared;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.Millenium.UI;
 using ElroRia.Moonshots.Shared;
-using ElroRia.Moonshots.Shared.Buildings;
 using MyNamespace;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Missions;
 using Com.Elroria.Millennium.Protobuf.Research;
-using Com.Elroria.Millennium.Protobuf.Units;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
@@ -24,7 +23,6 @@ using ElroRia.Millenium.Units.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
-using TriInspector;
 using UnityEngine;
 using AddOrUpdateTasksEvent = PELSALIA.Millennium.Tasks.AddOrUpdateTasksEvent;
 
