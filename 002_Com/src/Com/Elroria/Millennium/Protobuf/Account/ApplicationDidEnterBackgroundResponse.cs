@@ -13,7 +13,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account
   [global::System.Serializable]
   public class ApplicationDidEnterBackgroundResponse : IProtoBuf
   {
-    public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
           
     /// <summary>
     /// Deserializes into this object, so an error already set here is merged with the incoming one

@@ -13,7 +13,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account
   [global::System.Serializable]
   public class ApplicationDidEnterForegroundResponse : IProtoBuf
   {
-    public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
           
     /// <summary>
     /// Fills this object in place: an existing Error absorbs the incoming fields instead of being

@@ -10,7 +10,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account
 [global::System.Serializable]
   public class RegisterResponse : SilentOrbit.ProtocolBuffers.IProtoBuf
   {
-    public Com.Elroria.Millennium.Protobuf.Account.ErrorMessage Error;
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
     public string PlayerName;
     public long PlayerId;
@@ -81,9 +81,9 @@ namespace Com.Elroria.Millennium.Protobuf.Account
         // replacing it, following protobuf merge rules.
         case 10:
           if(instance.Error == null)
-            instance.Error = Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
           else
-            Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
           continue;
         case 18:
           instance.PlayerName = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
@@ -130,9 +130,9 @@ namespace Com.Elroria.Millennium.Protobuf.Account
       {
         case 10:
           if(instance.Error == null)
-            instance.Error = Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
           else
-            Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
           continue;
         case 18:
           instance.PlayerName = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
@@ -180,9 +180,9 @@ namespace Com.Elroria.Millennium.Protobuf.Account
       {
         case 10:
           if(instance.Error == null)
-            instance.Error = Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
           else
-            Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
           continue;
         case 18:
           instance.PlayerName = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
@@ -228,7 +228,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account
     {
       stream.WriteByte(10);
       ms.SetLength(0);
-      Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.Serialize(ms, instance.Error);
+      Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
       var __len = (uint)ms.Length;
       SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, __len);
       ms.WriteTo(stream);

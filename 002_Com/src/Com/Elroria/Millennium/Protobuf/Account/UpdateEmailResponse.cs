@@ -7,7 +7,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account {
 	[global::System.Serializable]
 	public class UpdateEmailResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf {
 
-		public global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
 		public UpdateEmailResponse() {}
 		
@@ -70,9 +70,9 @@ namespace Com.Elroria.Millennium.Protobuf.Account {
 					case 10:
 		        		// When field 1 repeats, the later data merges into the existing Error.
 		        		if (instance.Error == null)
-		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						// Other keys are read in full, since they may be multi-byte, and their
@@ -115,9 +115,9 @@ namespace Com.Elroria.Millennium.Protobuf.Account {
 				{
 					case 10:
 		        		if (instance.Error == null)
-		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -153,9 +153,9 @@ namespace Com.Elroria.Millennium.Protobuf.Account {
 				{
 					case 10:
 		        		if (instance.Error == null)
-		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -184,7 +184,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account {
 				stream.WriteByte((byte)10);
 				// The reused scratch stream is emptied so the measured length covers only Error.
 				msField.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.Serialize(msField, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				// The nested bytes are measured first because the length prefix must precede them.
 				uint length = (uint)msField.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length);

@@ -73,9 +73,9 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
             // A repeated field 1 merges into the existing ErrorMessage rather than replacing it,
             // as protobuf merge rules require.
             if (instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 16:
             // A varint is read as unsigned and cast, so a negative long written by Serialize comes
@@ -136,9 +136,9 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
         switch (keyByte) {
           case 10:
             if (instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 16:
             instance.ShieldSecondsRemaining = (long)pb::ProtocolParser.ReadUInt64(stream);
@@ -189,9 +189,9 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
         switch (keyByte) {
           case 10:
             if (instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 16:
             instance.ShieldSecondsRemaining = (long)pb::ProtocolParser.ReadUInt64(stream);
@@ -234,7 +234,7 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
         // Each nested message is written to the scratch stream first because its length must
         // precede its bytes.
         memStream.SetLength(0L);
-        global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.Serialize(memStream, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(memStream, instance.Error);
         uint num = (uint) memStream.Length;
         pb::ProtocolParser.WriteUInt32(stream, num);
         memStream.WriteTo(stream);

@@ -243,7 +243,7 @@ namespace Com.Elroria.Millennium.Protobuf.Base
         // Each embedded message is first written to the scratch stream because its byte length
         // must be written before its bytes.
         msTemp.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.Serialize(msTemp, instance.Error);
+        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msTemp, instance.Error);
         
         // Example: an Error that serializes to 5 bytes is written as 10, 5, then those 5 bytes.
         uint sizeError = (uint)msTemp.Length;

@@ -2,7 +2,7 @@
 namespace Com.Elroria.Millennium.Protobuf.Base {
   [global::System.Serializable]
   public class PlayerBaseQueryResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf {
-    public Com.Elroria.Millennium.Protobuf.Base.ErrorMessage Error;
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Commons.Stat> StatList;
     public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Building.Building> BuildingList;
     public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Building.BuildingTask> BuildingTaskList;
@@ -132,9 +132,9 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
             // object rather than replacing it, as protobuf merging of singular message fields
             // requires.
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.StatList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -294,9 +294,9 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.StatList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -436,9 +436,9 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.StatList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -553,7 +553,7 @@ namespace Com.Elroria.Millennium.Protobuf.Base {
         // Nested messages are written into the scratch stream first so their byte length is known,
         // because the length prefix has to come before the body.
         msField.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.Base.ErrorMessage.Serialize(msField, instance.Error);
+        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         // The length is cast to uint, so a nested message over 4 GB would get a wrong prefix.
         uint Aux_Length = (uint)msField.Length;
         global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, Aux_Length);

@@ -208,7 +208,7 @@ namespace Com.Elroria.Millennium.Protobuf.Building
               stream.WriteByte(10);
               // The scratch stream is reused, so it is truncated before every nested message.
               msField_Error.SetLength(0);
-              Com.Elroria.Millennium.Protobuf.Building.ErrorMessage.Serialize(msField_Error, instance.Error);
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField_Error, instance.Error);
               uint sizeField_Error = (uint)msField_Error.Length;
               ProtocolParser.WriteUInt32(stream, sizeField_Error);
               msField_Error.WriteTo(stream);

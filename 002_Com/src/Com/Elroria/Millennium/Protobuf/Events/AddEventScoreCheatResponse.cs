@@ -12,11 +12,11 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 	[global::System.Serializable]
 	public class AddEventScoreCheatResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf
 	{
-		public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
-		public global::Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId EventId;
+		public global::Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId EventId;
 
-		public global::Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking Ranking;
+		public global::Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking Ranking;
 		public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
 		{
 			return Deserialize(buffer, this);
@@ -71,21 +71,21 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 						// A repeated key merges into the existing sub-message instead of replacing
 						// it, following protobuf's last-one-wins merge for embedded messages.
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.EventId == null)
-							instance.EventId = Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.DeserializeLengthDelimited(stream);
+							instance.EventId = Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.DeserializeLengthDelimited(stream, instance.EventId);
+							Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.DeserializeLengthDelimited(stream, instance.EventId);
 						continue;
 					case 26:
 						if(instance.Ranking == null)
-							instance.Ranking = Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream);
+							instance.Ranking = Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream, instance.Ranking);
+							Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream, instance.Ranking);
 						continue;
 					default:
 						// Unknown or multi-byte keys are skipped by wire type, so replies from a
@@ -115,21 +115,21 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.EventId == null)
-							instance.EventId = Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.DeserializeLengthDelimited(stream);
+							instance.EventId = Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.DeserializeLengthDelimited(stream, instance.EventId);
+							Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.DeserializeLengthDelimited(stream, instance.EventId);
 						continue;
 					case 26:
 						if(instance.Ranking == null)
-							instance.Ranking = Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream);
+							instance.Ranking = Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream, instance.Ranking);
+							Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream, instance.Ranking);
 						continue;
 					default:
 						Key key = ProtocolParser.ReadKey((byte)t, stream);
@@ -160,21 +160,21 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.EventId == null)
-							instance.EventId = Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.DeserializeLengthDelimited(stream);
+							instance.EventId = Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.DeserializeLengthDelimited(stream, instance.EventId);
+							Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.DeserializeLengthDelimited(stream, instance.EventId);
 						continue;
 					case 26:
 						if(instance.Ranking == null)
-							instance.Ranking = Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream);
+							instance.Ranking = Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream, instance.Ranking);
+							Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.DeserializeLengthDelimited(stream, instance.Ranking);
 						continue;
 					default:
 						Key key = ProtocolParser.ReadKey((byte)t, stream);
@@ -203,7 +203,7 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 			{
 				stream.WriteByte(10);
 				msField.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.Serialize(msField, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				uint length = (uint)msField.Length;
 				ProtocolParser.WriteUInt32(stream, length);
 				msField.WriteTo(stream);
@@ -212,7 +212,7 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 			{
 				stream.WriteByte(18);
 				msField.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventId.Serialize(msField, instance.EventId);
+				Com.Elroria.Millennium.Protobuf.Events.ScheduledEventId.Serialize(msField, instance.EventId);
 				uint length = (uint)msField.Length;
 				ProtocolParser.WriteUInt32(stream, length);
 				msField.WriteTo(stream);
@@ -221,7 +221,7 @@ namespace Com.Elroria.Millennium.Protobuf.Events
 			{
 				stream.WriteByte(26);
 				msField.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Commons.ScheduledEventSimpleRanking.Serialize(msField, instance.Ranking);
+				Com.Elroria.Millennium.Protobuf.Events.ScheduledEventSimpleRanking.Serialize(msField, instance.Ranking);
 				uint length = (uint)msField.Length;
 				ProtocolParser.WriteUInt32(stream, length);
 				msField.WriteTo(stream);

@@ -63,9 +63,9 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
           // merged into the existing object rather than replacing it.
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           // Tag 18 is (field 2 << 3) | 2. Each occurrence adds one more Stat, so the list keeps
           // the order of the wire.
@@ -114,9 +114,9 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.StatList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -159,9 +159,9 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.StatList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -200,7 +200,7 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
         // 10, 5, followed by the five bytes.
         stream.WriteByte(10);
         msField.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         uint length = (uint)msField.Length;
         ProtocolParser.WriteUInt32(stream, length);
         msField.WriteTo(stream);
@@ -474,9 +474,9 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.Hero == null)
@@ -521,9 +521,9 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.Hero == null)
@@ -565,9 +565,9 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.Hero == null)
@@ -606,7 +606,7 @@ namespace Com.Elroria.Millennium.Protobuf.Hero {
       {
         stream.WriteByte(10);
         msField.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Hero.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         uint length = (uint)msField.Length;
         ProtocolParser.WriteUInt32(stream, length);
         msField.WriteTo(stream);

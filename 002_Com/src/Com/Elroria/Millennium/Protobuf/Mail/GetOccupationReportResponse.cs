@@ -13,7 +13,7 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
 	[global::System.Serializable]
 	public class GetOccupationReportResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf {
 		public Com.Elroria.Millennium.Protobuf.Mail.OccupationReport Report;
-		public Com.Elroria.Millennium.Protobuf.Error.ErrorMessage Error;
+		public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
 		public GetOccupationReportResponse() {
 		}
@@ -73,9 +73,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
 					// Key 18 is field 2, the error, with length-delimited type.
 					case 18:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						var key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -120,9 +120,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
 						continue;
 					case 18:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						var key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -161,9 +161,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
 						continue;
 					case 18:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						var key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -207,7 +207,7 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
 				stream.WriteByte(0x12);
 
 				msTemp.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.Serialize(msTemp, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msTemp, instance.Error);
 				var __size = (uint)msTemp.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, __size);
 				msTemp.WriteTo(stream);

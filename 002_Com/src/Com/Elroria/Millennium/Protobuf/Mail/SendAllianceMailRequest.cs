@@ -317,7 +317,7 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
   [global::System.Serializable]
   public class SendAllianceMailResponse : SilentOrbit.ProtocolBuffers.IProtoBuf {
 
-    public Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage Error;
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
     public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
     {
@@ -371,9 +371,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
           case 10:
             // A repeated error field is merged into the existing object instead of replacing it.
             if(instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           default:
             SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
@@ -409,9 +409,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           default:
             SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
@@ -446,9 +446,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           default:
             SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
@@ -476,7 +476,7 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
       {
         stream.WriteByte(10);
         msInstance.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.Serialize(msInstance, instance.Error);
+        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msInstance, instance.Error);
         uint length = (uint)msInstance.Length;
         SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length);
         msInstance.WriteTo(stream);

@@ -12,7 +12,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 	/// </summary>
 	[global::System.Serializable]
 	public class GetMarchesResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf {
-		public Com.Elroria.Millennium.Protobuf.Error.ErrorMessage Error;
+		public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 		public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Marches.March> Marches;
 		public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Player.Player> Players;
 		public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance> Alliances;
@@ -83,9 +83,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 						// A second Error field is merged into the existing object instead of
 						// replacing it, as protobuf does for embedded messages.
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					// Each occurrence of a repeated field adds one element, so Marches, Players
 					// and Alliances keep the order they had on the wire.
@@ -146,9 +146,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 				switch (keyByte) {
 					case 10:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						instance.Marches.Add(Com.Elroria.Millennium.Protobuf.Marches.March.DeserializeLengthDelimited(stream));
@@ -197,9 +197,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 				switch (keyByte) {
 					case 10:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						instance.Marches.Add(Com.Elroria.Millennium.Protobuf.Marches.March.DeserializeLengthDelimited(stream));
@@ -239,7 +239,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 				// Each nested message is written to the scratch stream first, because its length
 				// prefix must come before its bytes.
 				msTemp.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.Serialize(msTemp, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msTemp, instance.Error);
 				var __size = (uint)msTemp.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, __size);
 				msTemp.WriteTo(stream);

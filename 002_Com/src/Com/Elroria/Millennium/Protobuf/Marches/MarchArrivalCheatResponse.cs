@@ -7,7 +7,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
     /// Field 1 on the wire, written as key byte 10 (field 1, length-delimited). Left null when the
     /// reply carries no error.
     /// </summary>
-    public Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage Error;
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     /// <summary>
     /// Field 2 on the wire, key byte 18 (field 2, length-delimited). May be null; a reply can carry
     /// either field, both or neither.
@@ -86,9 +86,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 						// A repeated Error field merges into the existing object instead of
 						// replacing it, as protobuf requires for embedded messages.
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.March == null)
@@ -144,9 +144,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 				{
 					case 10:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.March == null)
@@ -193,9 +193,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 				{
 					case 10:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.March == null)
@@ -233,7 +233,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 				// Clears leftovers from the previous field, since the scratch stream is reused for
 				// every nested message.
 				msField.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.Serialize(msField, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				// The nested message is written to scratch first because its length prefix has to
 				// come before its bytes. Example: a 5-byte March becomes 18, 5, then the 5 bytes.
 				uint keyField_Length = (uint)msField.Length;

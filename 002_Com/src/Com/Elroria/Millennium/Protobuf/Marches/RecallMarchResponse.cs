@@ -1,7 +1,7 @@
 namespace Com.Elroria.Millennium.Protobuf.Marches {
     [global::System.Serializable]
     public class RecallMarchResponse : SilentOrbit.ProtocolBuffers.IProtoBuf {
-        public Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
         public Com.Elroria.Millennium.Protobuf.Marches.March March;
         public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> RemainingConsumable;
         public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Commons.Stat> StatList;
@@ -62,9 +62,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
                         // A repeated Error field merges into the existing object instead of
                         // replacing it, so later bytes overwrite only the sub-fields they carry.
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         if(instance.March == null)
@@ -118,9 +118,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
                         case -1: throw new global::System.IO.EndOfStreamException();
                         case 10:
                             if(instance.Error == null)
-                                instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                                instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                             else
-                                Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                                Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                             continue;
                         case 18:
                             if(instance.March == null)
@@ -171,9 +171,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
                         case -1: throw new global::System.IO.EndOfStreamException();
                         case 10:
                             if(instance.Error == null)
-                                instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                                instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                             else
-                                Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                                Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                             continue;
                         case 18:
                             if(instance.March == null)
@@ -217,7 +217,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
                 // Resetting the length clears the previous field's bytes, since the same scratch
                 // stream is used for every field.
                 msField_i.SetLength(0);
-                Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.Serialize(msField_i, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField_i, instance.Error);
                 uint msLen_i = (uint)msField_i.Length;
                 SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, msLen_i);
                 msField_i.WriteTo(stream);

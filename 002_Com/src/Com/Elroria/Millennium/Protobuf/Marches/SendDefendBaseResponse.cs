@@ -6,7 +6,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 	/// </summary>
 	[System.Serializable]
 	public class SendDefendBaseResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf {
-		public Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage Error;
+		public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
 		public Com.Elroria.Millennium.Protobuf.Marches.March March;
 
@@ -84,9 +84,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 						// A second occurrence is merged into the existing object instead of
 						// replacing it, as the wire format requires for embedded messages.
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.March == null)
@@ -138,9 +138,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 						continue;
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.March == null)
@@ -187,9 +187,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 						continue;
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.March == null)
@@ -224,7 +224,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
 			if (instance.Error != null) {
 				stream.WriteByte(0xa);
 				msField.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Marches.ErrorMessage.Serialize(msField, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				// Example: an Error of 7 bytes is written as 0x0A, 0x07, then the 7 bytes.
 				uint sizeError = (uint)msField.Length;
 				SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, sizeError);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Com.Elroria.Millennium.Protobuf.Exceptions;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using SilentOrbit.ProtocolBuffers;
 

@@ -4,11 +4,8 @@ using System.IO;
 using SilentOrbit.ProtocolBuffers;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using Com.Elroria.Millennium.Protobuf.Regions;
-using Com.Elroria.Millennium.Protobuf.Map;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using Com.Elroria.Millennium.Protobuf.Marches;
-using Com.Elroria.Millennium.Protobuf.Effects;
 
 namespace Com.Elroria.Millennium.Protobuf.Marches
 {

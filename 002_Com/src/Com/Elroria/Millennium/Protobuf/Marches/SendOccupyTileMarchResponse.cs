@@ -83,9 +83,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 						// An existing Error is merged with the incoming data rather than replaced,
 						// as protobuf does for repeated occurrences of a message field.
 						if(instance.Error == null)
-							instance.Error = global::ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.March == null)
@@ -146,9 +146,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 			{
 				case 10:
 					if(instance.Error == null)
-						instance.Error = global::ErrorMessage.DeserializeLengthDelimited(stream);
+						instance.Error = ErrorMessage.DeserializeLengthDelimited(stream);
 					else
-						global::ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+						ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 					continue;
 				case 18:
 					if(instance.March == null)
@@ -196,9 +196,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 			{
 				case 10:
 					if(instance.Error == null)
-						instance.Error = global::ErrorMessage.DeserializeLengthDelimited(stream);
+						instance.Error = ErrorMessage.DeserializeLengthDelimited(stream);
 					else
-						global::ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+						ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 					continue;
 				case 18:
 					if(instance.March == null)
@@ -242,7 +242,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 				// The scratch stream is reset before each field, otherwise the previous field's
 				// bytes would be written again.
 				msField1.SetLength(0);
-				global::ErrorMessage.Serialize(msField1, instance.Error);
+				ErrorMessage.Serialize(msField1, instance.Error);
 				uint length = (uint)msField1.Length;
 				ProtocolParser.WriteUInt32(stream, length);
 				msField1.WriteTo(stream);

@@ -68,9 +68,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
             // rather than replacing it. This follows the protobuf rule that later data for the
             // same field merges into earlier data.
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             // A repeated field appends one element per occurrence of its key. A list sent with
@@ -140,9 +140,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.ItemList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Quantity.DeserializeLengthDelimited(stream));
@@ -201,9 +201,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.ItemList.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Quantity.DeserializeLengthDelimited(stream));
@@ -251,7 +251,7 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         // The scratch buffer is truncated before every nested write, so a field never carries
         // leftover bytes from the previous one.
         msField.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         // Each nested message is written as key, then varint length, then body. The key byte 0xa
         // here is the same as the 10 matched when reading.
         uint length = (uint)msField.Length;

@@ -59,9 +59,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
           case 10:
             // A repeated nested field merges into the existing object instead of replacing it.
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.Quantity == null)
@@ -117,9 +117,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.Quantity == null)
@@ -166,9 +166,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         {
           case 10:
             if(instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.Quantity == null)
@@ -206,7 +206,7 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         // The buffer is cleared before each nested write so that each length reflects only the
         // current field.
         msField.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         uint length = (uint)msField.Length;
         global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length);
         msField.WriteTo(stream);

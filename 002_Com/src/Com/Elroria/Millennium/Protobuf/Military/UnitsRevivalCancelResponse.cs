@@ -1,7 +1,7 @@
 namespace Com.Elroria.Millennium.Protobuf.Military {
   [global::System.Serializable]
   public class UnitsRevivalCancelResponse : SilentOrbit.ProtocolBuffers.IProtoBuf {
-    public global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     public bool IsCanceled;
     public global::System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Commons.Stat> StatList;
 
@@ -57,9 +57,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
           // the incoming bytes merge into that same object instead of replacing it.
           case 10:
             if (instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           // Key byte 16 is field 2 with wire type 0. If the field is absent, IsCanceled stays
           // false because of the reset above.
@@ -111,9 +111,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         switch (keyByte) {
           case 10:
             if (instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 16:
             instance.IsCanceled = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
@@ -155,9 +155,9 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         switch (keyByte) {
           case 10:
             if (instance.Error == null)
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             else
-              global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 16:
             instance.IsCanceled = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
@@ -194,7 +194,7 @@ namespace Com.Elroria.Millennium.Protobuf.Military {
         // Clears bytes left from an earlier use of the pooled buffer. Without this, a stale tail
         // would be copied out as part of this field.
         msField.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Military.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         uint keyFieldLength1 = (uint)msField.Length;
         SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, keyFieldLength1);
         msField.WriteTo(stream);

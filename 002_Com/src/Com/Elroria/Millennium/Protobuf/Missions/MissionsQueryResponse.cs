@@ -62,9 +62,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
 					// it.
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 16:
 						// A negative value arrives as the 10-byte varint of its sign-extended
@@ -117,9 +117,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 16:
 						instance.SecondsUntilRefresh = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -162,9 +162,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 16:
 						instance.SecondsUntilRefresh = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -202,7 +202,7 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
 			{
 				stream.WriteByte(10);
 				msField_Error.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.Serialize(msField_Error, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField_Error, instance.Error);
 				uint num = (uint)msField_Error.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, num);
 				msField_Error.WriteTo(stream);

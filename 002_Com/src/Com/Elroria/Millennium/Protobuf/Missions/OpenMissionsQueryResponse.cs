@@ -9,7 +9,7 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
         /// <summary>
         /// Contains error data about this response.
         /// </summary>
-        public Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     
         /// <summary>
         /// Seconds until the planned refresh of the missions by the game.
@@ -106,9 +106,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
                     // wire type 2 (length-delimited), which holds the nested error message.
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     // 16 means field 2 as a varint. The next cases follow the same pattern: 24,
                     // 32, 40 and 48 are fields 3 to 6.
@@ -171,9 +171,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 16:
                         instance.SecondsUntilRefresh = (int)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -221,9 +221,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 16:
                         instance.SecondsUntilRefresh = (int)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -267,7 +267,7 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
                 // The pooled stream may still hold bytes from an earlier use, so it is cleared
                 // first.
                 msTemp.SetLength(0);
-                Com.Elroria.Millennium.Protobuf.Missions.ErrorMessage.Serialize(msTemp, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msTemp, instance.Error);
                 // The length prefix must be known before the nested body can be written, which is
                 // why the body is built in scratch first.
                 var bytesError = (uint)msTemp.Length;

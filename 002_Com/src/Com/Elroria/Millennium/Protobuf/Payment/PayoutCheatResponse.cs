@@ -9,7 +9,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
         /// <summary>
         /// Will contain an error if the offer was not completable.
         /// </summary>
-        public Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
         /// <summary>
         /// Fills this instance. An error block in the buffer is merged into any Error that is
@@ -76,9 +76,9 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
                     // reads its own length prefix.
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     default:
                         // Every other field is parsed by its full key and skipped.
@@ -117,9 +117,9 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     default:
                         var key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)val, stream);
@@ -151,9 +151,9 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     default:
                         var key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)val, stream);
@@ -180,7 +180,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
                 stream.WriteByte(10);
                 // Clears any leftover bytes in the pooled stream before reusing it.
                 msTemp.SetLength(0);
-                Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.Serialize(msTemp, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msTemp, instance.Error);
                 // The nested length is known only after writing to scratch, and it has to come
                 // before the body.
                 var bytesError = (uint)msTemp.Length;

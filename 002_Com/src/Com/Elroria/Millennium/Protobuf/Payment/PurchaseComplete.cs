@@ -14,7 +14,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
 	/// </summary>
 	[global::System.Serializable]
 	public class PurchaseComplete : SilentOrbit.ProtocolBuffers.IProtoBuf {
-		public Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage Error;
+		public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 		
 		public List<global::Com.Elroria.Millennium.Protobuf.Commons.Stat> StatList;
 		
@@ -91,9 +91,9 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
 					
 					case 10:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						
 						continue;
 					// 18 is field 2 with wire type 2. Each occurrence adds one stat, so duplicates
@@ -169,9 +169,9 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
 					
 					case 10:
 						if (instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						
 						continue;
 					case 18:
@@ -217,7 +217,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
 			{
 				stream.WriteByte(10);
 				msField_.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Payment.ErrorMessage.Serialize(msField_, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField_, instance.Error);
 				uint length = (uint)msField_.Length;
 				pb.ProtocolParser.WriteUInt32(stream, length);
 				msField_.WriteTo(stream);

@@ -4,7 +4,6 @@ using System.IO;
 
 namespace Com.Elroria.Millennium.Protobuf.Player
 {
-	[global::System.Serializable]
 	public partial class PlayerInventoryQueryResponse
 	{
 		

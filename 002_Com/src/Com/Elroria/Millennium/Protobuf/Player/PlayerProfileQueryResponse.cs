@@ -96,9 +96,9 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.Player == null)
@@ -199,9 +199,9 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.Player == null)
@@ -289,9 +289,9 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if(instance.Player == null)
@@ -372,7 +372,7 @@ namespace Com.Elroria.Millennium.Protobuf.Player
                 // Clears whatever the previous nested message left in the shared buffer. Without
                 // this, bytes from one message would leak into the next.
                 ms.SetLength(0);
-                Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.Serialize(ms, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
                 uint Errorkey = (uint)ms.Length;
                 ProtocolParser.WriteUInt32(stream, Errorkey);
                 ms.WriteTo(stream);

@@ -93,9 +93,9 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 						// A second error field is merged into the first instead of replacing it,
 						// following the protobuf rule for repeated embedded messages.
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited (stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited (stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited (stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited (stream, instance.Error);
 						continue;
 					case 18:
 						// Each occurrence of field 2 adds one buff, so the list grows across
@@ -147,9 +147,9 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 				
 					case 10:
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited (stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited (stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited (stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited (stream, instance.Error);
 						continue;
 					case 18:
 						instance.BuffList.Add (global::Com.Elroria.Millennium.Protobuf.Commons.ActiveBuff.DeserializeLengthDelimited (stream));
@@ -190,9 +190,9 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 				
 					case 10:
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited (stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited (stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.DeserializeLengthDelimited (stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited (stream, instance.Error);
 						continue;
 					case 18:
 						instance.BuffList.Add (global::Com.Elroria.Millennium.Protobuf.Commons.ActiveBuff.DeserializeLengthDelimited (stream));
@@ -225,7 +225,7 @@ namespace Com.Elroria.Millennium.Protobuf.Player
 				// The scratch stream is cleared before each nested message so leftover bytes from
 				// the previous one are not written out.
 				msField.SetLength (0);
-				global::Com.Elroria.Millennium.Protobuf.Player.ErrorMessage.Serialize (msField, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize (msField, instance.Error);
 				uint SerErrorLength = (uint)msField.Length;
 				ProtocolParser.WriteUInt32 (stream, SerErrorLength);
 				msField.WriteTo (stream);

@@ -10,7 +10,7 @@ namespace Com.Elroria.Millennium.Protobuf.Vault
   [global::System.Serializable]
   public class VaultQueryResponse : SilentOrbit.ProtocolBuffers.IProtoBuf
   {
-    public global::Com.Elroria.Protobuf.Commons.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
     public int VaultLevel;
 
@@ -96,9 +96,9 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
               // A repeated Error field is merged into the existing object instead of replacing it,
               // following protobuf merge rules.
               if(instance.Error == null)
-                instance.Error = global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
               else
-                global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
               continue;
             }
           case 16:
@@ -151,9 +151,9 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
           case 10:
             {
               if(instance.Error == null)
-                instance.Error = global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
               else
-                global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
               continue;
             }
           case 16:
@@ -200,9 +200,9 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
           case 10:
             {
               if(instance.Error == null)
-                instance.Error = global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
               else
-                global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
               continue;
             }
           case 16:
@@ -253,7 +253,7 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
         // The scratch stream is reused, so it is cleared before each nested message. Otherwise an
         // earlier field's bytes would be counted and written again.
         msField.SetLength(0);
-        global::Com.Elroria.Protobuf.Commons.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         // A nested message needs its length before its bytes, so it is serialized into scratch
         // first. Example: a 5-byte error body gives key 10, length 5, then 5 bytes.
         uint length = (uint)msField.Length;

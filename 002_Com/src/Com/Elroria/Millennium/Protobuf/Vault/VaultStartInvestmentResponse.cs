@@ -9,7 +9,7 @@ namespace Com.Elroria.Millennium.Protobuf.Vault
   [global::System.Serializable]
   public class VaultStartInvestmentResponse : SilentOrbit.ProtocolBuffers.IProtoBuf
   {
-    public global::Com.Elroria.Protobuf.Commons.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
     public global::Com.Elroria.Millennium.Protobuf.Vault.VaultInvestmentData VaultInvestment;
 
@@ -82,9 +82,9 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
           case 10:
             {
               if(instance.Error == null)
-                instance.Error = global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
               else
-                global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
               continue;
             }
           // Key 18 = field 2 * 8 + 2 (length-delimited). In this message the investment is field
@@ -139,9 +139,9 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
           case 10:
             {
               if(instance.Error == null)
-                instance.Error = global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
               else
-                global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
               continue;
             }
           case 18:
@@ -190,9 +190,9 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
           case 10:
             {
               if(instance.Error == null)
-                instance.Error = global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+                instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
               else
-                global::Com.Elroria.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
               continue;
             }
           case 18:
@@ -242,7 +242,7 @@ public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
         // Clears the scratch stream left over from an earlier use so that only this field's bytes
         // are measured.
         msField.SetLength(0);
-        global::Com.Elroria.Protobuf.Commons.ErrorMessage.Serialize(msField, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
         uint length = (uint)msField.Length;
         SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length);
         msField.WriteTo(stream);

@@ -158,7 +158,7 @@ namespace Com.Elroria.Millennium.Protobuf.Vault {
 
   [global::System.Serializable]
   public class VaultCollectInvestmentResponse : pb::IProtoBuf {
-    public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     /// <summary>
     /// A repeated field. Each element is sent as its own field-2 record, and parsing appends in
     /// wire order.
@@ -219,10 +219,10 @@ namespace Com.Elroria.Millennium.Protobuf.Vault {
             return instance;
           case 10:
             if(instance.Error == null) {
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             }
             else
-              global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           // Each tag 18 adds one Stat. Duplicates are all kept, and no record of one element is
           // merged into another.
@@ -267,10 +267,10 @@ namespace Com.Elroria.Millennium.Protobuf.Vault {
             throw new pbr::EndOfStreamException();
             case 10:
             if(instance.Error == null) {
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             }
             else
-              global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.ChangedStat.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -307,10 +307,10 @@ namespace Com.Elroria.Millennium.Protobuf.Vault {
             throw new pbr::EndOfStreamException();
             case 10:
             if(instance.Error == null) {
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             }
             else
-              global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             instance.ChangedStat.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Stat.DeserializeLengthDelimited(stream));
@@ -337,7 +337,7 @@ namespace Com.Elroria.Millennium.Protobuf.Vault {
       if (instance.Error != null) {
         stream.WriteByte(10);
         ms.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.Serialize(ms, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
         uint msLength = (uint)ms.Length;
         pb::ProtocolParser.WriteUInt32(stream, msLength);
         ms.WriteTo(stream);

@@ -171,11 +171,11 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 		/// <summary>
 		/// Field 1, length-delimited. Repeated occurrences merge into one ErrorMessage.
 		/// </summary>
-		public global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 		/// <summary>
 		/// Field 2, repeated. It is never null after decoding, but may be empty.
 		/// </summary>
-		public System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat> Parameters;
+		public System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat> Parameters;
 		
 		public GetBasePlacementParametersCheatResponse() {
 			
@@ -234,7 +234,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 		{
 			// Ensures a reply without parameters decodes to an empty list instead of null.
 			if(instance.Parameters == null)
-				instance.Parameters = new System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat>();
+				instance.Parameters = new System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat>();
 			while(true)
 			{
 				int keyByte = stream.ReadByte();
@@ -248,14 +248,14 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 						// Merging keeps the fields read from earlier occurrences of field 1
 						// instead of discarding them.
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					// Key 18 means field 2, wire type 2. Each occurrence adds one parameter entry,
 					// in wire order.
 					case 18:
-						instance.Parameters.Add(global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat.DeserializeLengthDelimited(stream));
+						instance.Parameters.Add(global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat.DeserializeLengthDelimited(stream));
 						continue;
 				}
 				
@@ -275,7 +275,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 		public static global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse instance)
 		{
 			if(instance.Parameters == null)
-				instance.Parameters = new System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat>();
+				instance.Parameters = new System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat>();
 			// The varint prefix is added to the current position to give an absolute end. For
 			// example, at position 20 with a prefix of 30, the message ends at 50.
 			long limit = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
@@ -299,12 +299,12 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
-						instance.Parameters.Add(global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat.DeserializeLengthDelimited(stream));
+						instance.Parameters.Add(global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat.DeserializeLengthDelimited(stream));
 						continue;
 				}
 				
@@ -322,7 +322,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 		public static global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse DeserializeLength(global::System.IO.Stream stream, int length, global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse instance)
 		{
 			if(instance.Parameters == null)
-				instance.Parameters = new System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat>();
+				instance.Parameters = new System.Collections.Generic.List<global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat>();
 			// This variant takes the length from the caller, so no prefix is read from the stream.
 			long limit = stream.Position + length;
 			while(true)
@@ -341,12 +341,12 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
-						instance.Parameters.Add(global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat.DeserializeLengthDelimited(stream));
+						instance.Parameters.Add(global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat.DeserializeLengthDelimited(stream));
 						continue;
 				}
 				
@@ -375,7 +375,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 				// The scratch stream is reused for the error and for every parameter entry, so it
 				// must be emptied before each one.
 				ms.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.ErrorMessage.Serialize(ms, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
 				uint size = (uint) ms.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, size);
 				ms.WriteTo(stream);
@@ -386,7 +386,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 			{
 				stream.WriteByte((byte) 18);
 				ms.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Worldmap.GetBasePlacementParametersCheatResponse.BasePlacementParameterCheat.Serialize(ms, i);
+				global::Com.Elroria.Millennium.Protobuf.Worldmap.BasePlacementParameterCheat.Serialize(ms, i);
 				uint size = (uint) ms.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, size);
 				ms.WriteTo(stream);

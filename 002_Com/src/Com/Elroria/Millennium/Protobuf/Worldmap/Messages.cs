@@ -233,7 +233,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 // This clears whatever the previous nested field left in the pooled scratch
                 // stream. Without it the length prefix and the bytes would include stale data.
                 msField.SetLength(0);
-                Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.Serialize(msField, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
                 // The nested message is buffered first because its varint length prefix must be
                 // written before its bytes.
                 uint length = (uint)msField.Length;

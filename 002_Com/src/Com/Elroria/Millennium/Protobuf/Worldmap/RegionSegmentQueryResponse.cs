@@ -6,7 +6,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
     [Serializable()]
 	public class RegionSegmentQueryResponse : SilentOrbit.ProtocolBuffers.IProtoBuf
     {
-        public Com.Elroria.Millennium.Protobuf.Error.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
         public System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject> WorldMapObject;
         public System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Marches.March> Marches;
         public System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Player.Player> Players;
@@ -89,9 +89,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                         // If field 1 appears more than once, the later copy is merged into the
                         // existing Error rather than replacing it.
                         if (instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         // Repeated fields append one element per occurrence. Passing an already
@@ -153,9 +153,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 {
                     case 10:
                         if (instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.WorldMapObject.Add(Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.DeserializeLengthDelimited(stream));
@@ -213,9 +213,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 {
                     case 10:
                         if (instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.WorldMapObject.Add(Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.DeserializeLengthDelimited(stream));
@@ -269,7 +269,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 // count has to be written before its content. SetLength(0) drops the previous
                 // element so its bytes are not written twice.
                 msField.SetLength(0);
-                Com.Elroria.Millennium.Protobuf.Error.ErrorMessage.Serialize(msField, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
                 // This is the nested message's length, not a position. It is written as a varint
                 // prefix, followed by the buffered bytes.
                 uint sizeLeadInPos = (uint)msField.Length;

@@ -76,9 +76,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
                         // Error object rather than replacing it. This follows protobuf's rule for
                         // repeated occurrences of a singular message field.
                         if (instance.Error == null) {
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         } else {
-                            global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         }
                         continue;
                     case 18:
@@ -145,9 +145,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
                 switch (key) {
                     case 10:
                         if (instance.Error == null) {
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         } else {
-                            global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         }
                         continue;
                     case 18:
@@ -208,9 +208,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
                 switch (key) {
                     case 10:
                         if (instance.Error == null) {
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         } else {
-                            global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         }
                         continue;
                     case 18:
@@ -266,7 +266,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
                 // nested message. Otherwise earlier bytes would leak into the next length and
                 // payload.
                 ms.SetLength(0L);
-                global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.Serialize(ms, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
                 uint length = ((uint)(ms.Length));
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, length);
                 ms.WriteTo(stream);

@@ -14,7 +14,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 	[global::System.Serializable]
 	public class RevealedVeinQueryResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf
 	{
-		public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 		public RevealedVeinPrivateMessage PrivateData;
 		public RevealedVeinPublicMessage PublicData;
 
@@ -84,9 +84,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 						// A repeated Error field is merged into the existing object. The same rule
 						// applies to PrivateData and PublicData below.
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.PrivateData == null)
@@ -137,9 +137,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 						throw new EndOfStreamException();
 					case 10:
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.PrivateData == null)
@@ -182,9 +182,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 						throw new EndOfStreamException();
 					case 10:
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.PrivateData == null)
@@ -226,7 +226,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 				// Clearing the stream before each sub-message keeps bytes from the previous one
 				// out of this field's length and body.
 				msField.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.Serialize(msField, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				// The length is taken after nested serialization, so the prefix matches the bytes
 				// copied next.
 				uint lengthField0 = (uint)msField.Length;

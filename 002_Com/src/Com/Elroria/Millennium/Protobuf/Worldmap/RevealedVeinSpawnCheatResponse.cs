@@ -16,7 +16,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
             return RevealedVeinSpawnCheatResponse.Deserialize(buffer, this);
         }
 
-        public global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage Error;
+        public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
         public long RevealedVeinId;
 
@@ -74,9 +74,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                         // The first Error seen is created. Any later field 1 merges into that
                         // existing object.
                         if (instance.Error == null)
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 16:
                         // The id is always present on the wire when written by Serialize. If the
@@ -110,9 +110,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                         {
                             case 10:
                                 if (instance.Error == null)
-                                    instance.Error = global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream);
+                                    instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                                 else
-                                    global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                                    global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                                 continue;
                             case 16:
                                 instance.RevealedVeinId = (long) SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -151,9 +151,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                         {
                             case 10:
                                 if (instance.Error == null)
-                                    instance.Error = global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream);
+                                    instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                                 else
-                                    global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                                    global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                                 continue;
                             case 16:
                                 instance.RevealedVeinId = (long) SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -195,7 +195,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 // The scratch buffer is cleared because the pool may hand back one that still
                 // holds earlier bytes.
                 ms.SetLength(0L);
-                global::Com.Elroria.Millennium.Protobuf.Mail.ErrorMessage.Serialize(ms, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
                 // The nested length comes first as a varint, then the body, as the
                 // length-delimited wire type requires.
                 uint num2 = (uint)ms.Length;

@@ -7,7 +7,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 	[global::System.Serializable]
 	public class UnsubscribeInterestAreaResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf {
 
-		public global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
 		public UnsubscribeInterestAreaResponse() {}
 		
@@ -72,9 +72,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 		        		// If field 1 appears more than once, later copies are merged into the
 		        		// existing Error rather than replacing it.
 		        		if (instance.Error == null)
-		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						// Any other key is decoded in full, since keys with field numbers above 15
@@ -121,9 +121,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 				{
 					case 10:
 		        		if (instance.Error == null)
-		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -159,9 +159,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 				{
 					case 10:
 		        		if (instance.Error == null)
-		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+		        			instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					default:
 						SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -191,7 +191,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 				// The scratch stream is cleared, so a previous use cannot leak bytes into this
 				// one.
 				msField.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.Serialize(msField, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				// Error is written to the scratch stream first because its length must come before
 				// its bytes.
 				uint length = (uint)msField.Length;

@@ -6,7 +6,7 @@ using pbr = global::System.IO;
 namespace Com.Elroria.Millennium.Protobuf.Worldmap {
   [global::System.Serializable]
   public class UpdateWorldMapBookmarkResponse : pb::IProtoBuf {
-    public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+    public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     public global::Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmark WorldMapBookmark;
 
     public UpdateWorldMapBookmarkResponse() {}
@@ -65,10 +65,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
             // A repeated field 1 is merged into the existing Error rather than overwriting it,
             // matching protobuf merge rules for embedded messages.
             if(instance.Error == null) {
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             }
             else
-              global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.WorldMapBookmark == null) {
@@ -111,10 +111,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
             throw new pbr::EndOfStreamException();
             case 10:
             if(instance.Error == null) {
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             }
             else
-              global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.WorldMapBookmark == null) {
@@ -153,10 +153,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
             throw new pbr::EndOfStreamException();
             case 10:
             if(instance.Error == null) {
-              instance.Error = global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+              instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
             }
             else
-              global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+              global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           case 18:
             if(instance.WorldMapBookmark == null) {
@@ -189,7 +189,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
         // The scratch buffer is reused for each field, so it is cleared first. Without this, bytes
         // from the previous field would be written again.
         ms.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.Serialize(ms, instance.Error);
+        global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
         // A nested message is written into scratch first because its length prefix must precede
         // its bytes and is not known until it has been encoded.
         uint msLength = (uint)ms.Length;

@@ -7,7 +7,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
     [global::System.Serializable]
     public class WorldMapObjectQueryResponse : SilentOrbit.ProtocolBuffers.IProtoBuf
     {
-        public Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
         public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject> WorldMapObject;
 
@@ -90,9 +90,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                     // follows protobuf merge rules for embedded messages.
                     case 10:
                         if (instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     // Key 18 is field 2, length-delimited. Each occurrence is a separate
                     // WorldMapObject, appended in the order received.
@@ -156,9 +156,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 {
                     case 10:
                         if (instance.Error == null)
-                            instance.Error = Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.WorldMapObject.Add(Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.DeserializeLengthDelimited(stream));
@@ -213,9 +213,9 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 				{
 				    case 10:
 					    if (instance.Error == null)
-						    instance.Error = Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream);
+						    instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 					    else
-						    Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+						    Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 					    continue;
 				    case 18:
 					    instance.WorldMapObject.Add(Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.DeserializeLengthDelimited(stream));
@@ -264,7 +264,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
                 // The buffer is reset before each nested message. Without this, the bytes of the
                 // previous element would be prefixed and copied again.
                 msField.SetLength(0L);
-                Com.Elroria.Millennium.Protobuf.Worldmap.ErrorMessage.Serialize(msField, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
                 // For example, an ErrorMessage that serializes to 12 bytes is written as key 10,
                 // then varint 12, then those 12 bytes.
                 uint msFieldLength = (uint)msField.Length;

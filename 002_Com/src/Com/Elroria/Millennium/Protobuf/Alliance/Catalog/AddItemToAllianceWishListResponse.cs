@@ -12,9 +12,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 	[global::System.Serializable]
 	public class AddItemToAllianceWishListResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf
 	{
-		public global::Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
-		public List<global::Com.Elroria.Millennium.Protobuf.Commons.WishedItem> Items;
+		public List<global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem> Items;
 
 		public List<global::Com.Elroria.Millennium.Protobuf.Commons.Quantity> AllianceStoreItems;
 		public SilentOrbit.ProtocolBuffers.IProtoBuf ToObject(byte[] buffer)
@@ -58,7 +58,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 			// even when they are empty. Deserializing into an existing instance appends to its
 			// lists instead of clearing them.
 			if(instance.Items == null)
-				instance.Items = new List<global::Com.Elroria.Millennium.Protobuf.Commons.WishedItem>();
+				instance.Items = new List<global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem>();
 			if(instance.AllianceStoreItems == null)
 				instance.AllianceStoreItems = new List<global::Com.Elroria.Millennium.Protobuf.Commons.Quantity>();
 			while (true)
@@ -71,14 +71,14 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						// Each occurrence of key 18 adds one element, so list order follows the
 						// order on the wire.
-						instance.Items.Add(Com.Elroria.Millennium.Protobuf.Commons.WishedItem.DeserializeLengthDelimited(stream));
+						instance.Items.Add(Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem.DeserializeLengthDelimited(stream));
 						continue;
 					case 26:
 						// Field 3 repeats the same way as field 2. One Quantity record is appended
@@ -98,7 +98,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 		public static AddItemToAllianceWishListResponse DeserializeLengthDelimited(Stream stream, AddItemToAllianceWishListResponse instance)
 		{
 			if(instance.Items == null)
-				instance.Items = new List<global::Com.Elroria.Millennium.Protobuf.Commons.WishedItem>();
+				instance.Items = new List<global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem>();
 			if(instance.AllianceStoreItems == null)
 				instance.AllianceStoreItems = new List<global::Com.Elroria.Millennium.Protobuf.Commons.Quantity>();
 			// Both lists are set up before the length is read, so they exist even when the body
@@ -114,12 +114,12 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
-						instance.Items.Add(Com.Elroria.Millennium.Protobuf.Commons.WishedItem.DeserializeLengthDelimited(stream));
+						instance.Items.Add(Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem.DeserializeLengthDelimited(stream));
 						continue;
 					case 26:
 						instance.AllianceStoreItems.Add(Com.Elroria.Millennium.Protobuf.Commons.Quantity.DeserializeLengthDelimited(stream));
@@ -140,7 +140,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 		public static AddItemToAllianceWishListResponse DeserializeLength(Stream stream, int length, AddItemToAllianceWishListResponse instance)
 		{
 			if(instance.Items == null)
-				instance.Items = new List<global::Com.Elroria.Millennium.Protobuf.Commons.WishedItem>();
+				instance.Items = new List<global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem>();
 			if(instance.AllianceStoreItems == null)
 				instance.AllianceStoreItems = new List<global::Com.Elroria.Millennium.Protobuf.Commons.Quantity>();
 			// The end offset is measured from the current position, which assumes a seekable
@@ -155,12 +155,12 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
-						instance.Items.Add(Com.Elroria.Millennium.Protobuf.Commons.WishedItem.DeserializeLengthDelimited(stream));
+						instance.Items.Add(Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem.DeserializeLengthDelimited(stream));
 						continue;
 					case 26:
 						instance.AllianceStoreItems.Add(Com.Elroria.Millennium.Protobuf.Commons.Quantity.DeserializeLengthDelimited(stream));
@@ -191,7 +191,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 			{
 				stream.WriteByte(10);
 				msField.SetLength(0);
-				Com.Elroria.Millennium.Protobuf.Commons.ErrorMessage.Serialize(msField, instance.Error);
+				Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
 				uint length = (uint)msField.Length;
 				ProtocolParser.WriteUInt32(stream, length);
 				msField.WriteTo(stream);
@@ -206,7 +206,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog
 					// The scratch stream is cleared for each element. Without this, every
 					// element's bytes would contain all the previous elements too.
 					msField.SetLength(0);
-					Com.Elroria.Millennium.Protobuf.Commons.WishedItem.Serialize(msField, element);
+					Com.Elroria.Millennium.Protobuf.Alliance.Catalog.WishedItem.Serialize(msField, element);
 					// The element's length must be measured in the scratch stream because the
 					// length prefix is written before the body.
 					uint length = (uint)msField.Length;

@@ -5,7 +5,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog {
 		/// Field 1 on the wire. When the reply carries an error, the item list is expected to be
 		/// absent or empty, but decoding does not enforce this.
 		/// </summary>
-		public global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage Error;
+		public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 		/// <summary>
 		/// Field 2, repeated. Every decode path creates this list when it is null, so after
 		/// decoding it is never null, though it may be empty.
@@ -88,9 +88,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog {
 						// If field 1 appears more than once, later occurrences merge into the same
 						// ErrorMessage instead of replacing it.
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					// Key 18 is (2 << 3) | 2, meaning field 2, length-delimited. Each occurrence
 					// adds one Quantity.
@@ -144,9 +144,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog {
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						instance.AllianceStoreItems.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Quantity.DeserializeLengthDelimited(stream));
@@ -187,9 +187,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog {
 				{
 					case 10:
 						if(instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						instance.AllianceStoreItems.Add(global::Com.Elroria.Millennium.Protobuf.Commons.Quantity.DeserializeLengthDelimited(stream));
@@ -222,7 +222,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Catalog {
 				// The scratch stream is shared across fields, so it is reset before each nested
 				// message is written.
 				ms.SetLength(0);
-				global::Com.Elroria.Millennium.Protobuf.Alliance.Catalog.GetAllianceStoreItemsResponse.ErrorMessage.Serialize(ms, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
 				uint size = (uint) ms.Length;
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, size);
 				ms.WriteTo(stream);

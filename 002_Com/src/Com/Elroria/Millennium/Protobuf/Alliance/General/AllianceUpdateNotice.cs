@@ -115,9 +115,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         // the later bytes overwrite only the sub-fields they contain. The other
                         // sub-fields keep their earlier values.
                         if(instance.UpdatedAlliance == null)
-                            instance.UpdatedAlliance = global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.DeserializeLengthDelimited(stream);
+                            instance.UpdatedAlliance = global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.DeserializeLengthDelimited(stream, instance.UpdatedAlliance);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream, instance.UpdatedAlliance);
                         continue;
                     case 16:
                         // The varint is read as unsigned and cast, so a negative id round-trips
@@ -127,9 +127,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         continue;
                     case 26:
                         if(instance.MemberJoined == null)
-                            instance.MemberJoined = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.MemberJoined = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.MemberJoined);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.MemberJoined);
                         continue;
                     case 34:
                         if(instance.MemberLeaved == null)
@@ -145,15 +145,15 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         continue;
                     case 50:
                         if(instance.OldAllianceLeader == null)
-                            instance.OldAllianceLeader = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.OldAllianceLeader = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.OldAllianceLeader);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.OldAllianceLeader);
                         continue;
                     case 58:
                         if(instance.UpdatedMember == null)
-                            instance.UpdatedMember = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.UpdatedMember = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.UpdatedMember);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.UpdatedMember);
                         continue;
                     case 66:
                         // Repeated fields append. Deserializing into an instance that already
@@ -235,18 +235,18 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                 switch (keyByte) {
                     case 10:
                         if(instance.UpdatedAlliance == null)
-                            instance.UpdatedAlliance = global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.DeserializeLengthDelimited(stream);
+                            instance.UpdatedAlliance = global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.DeserializeLengthDelimited(stream, instance.UpdatedAlliance);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream, instance.UpdatedAlliance);
                         continue;
                     case 16:
                         instance.DisbandedAllianceId = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
                         continue;
                     case 26:
                         if(instance.MemberJoined == null)
-                            instance.MemberJoined = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.MemberJoined = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.MemberJoined);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.MemberJoined);
                         continue;
                     case 34:
                         if(instance.MemberLeaved == null)
@@ -262,15 +262,15 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         continue;
                     case 50:
                         if(instance.OldAllianceLeader == null)
-                            instance.OldAllianceLeader = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.OldAllianceLeader = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.OldAllianceLeader);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.OldAllianceLeader);
                         continue;
                     case 58:
                         if(instance.UpdatedMember == null)
-                            instance.UpdatedMember = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.UpdatedMember = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.UpdatedMember);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.UpdatedMember);
                         continue;
                     case 66:
                         instance.Helps.Add(global::Com.Elroria.Millennium.Protobuf.Alliance.Help.AllianceHelp.DeserializeLengthDelimited(stream));
@@ -343,18 +343,18 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                 switch (keyByte) {
                     case 10:
                         if(instance.UpdatedAlliance == null)
-                            instance.UpdatedAlliance = global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.DeserializeLengthDelimited(stream);
+                            instance.UpdatedAlliance = global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.DeserializeLengthDelimited(stream, instance.UpdatedAlliance);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream, instance.UpdatedAlliance);
                         continue;
                     case 16:
                         instance.DisbandedAllianceId = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
                         continue;
                     case 26:
                         if(instance.MemberJoined == null)
-                            instance.MemberJoined = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.MemberJoined = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.MemberJoined);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.MemberJoined);
                         continue;
                     case 34:
                         if(instance.MemberLeaved == null)
@@ -370,15 +370,15 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         continue;
                     case 50:
                         if(instance.OldAllianceLeader == null)
-                            instance.OldAllianceLeader = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.OldAllianceLeader = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.OldAllianceLeader);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.OldAllianceLeader);
                         continue;
                     case 58:
                         if(instance.UpdatedMember == null)
-                            instance.UpdatedMember = global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream);
+                            instance.UpdatedMember = global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.DeserializeLengthDelimited(stream, instance.UpdatedMember);
+                            global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.DeserializeLengthDelimited(stream, instance.UpdatedMember);
                         continue;
                     case 66:
                         instance.Helps.Add(global::Com.Elroria.Millennium.Protobuf.Alliance.Help.AllianceHelp.DeserializeLengthDelimited(stream));
@@ -447,7 +447,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                 // Otherwise the previous field's bytes would be counted in the length and copied
                 // out again.
                 msField.SetLength(0);
-                global::Com.Elroria.Millennium.Protobuf.Alliance.General.Alliance.Serialize(msField, instance.UpdatedAlliance);
+                global::Com.Elroria.Millennium.Protobuf.Alliance.Alliance.Serialize(msField, instance.UpdatedAlliance);
                 uint lengthUpdatedAlliance = (uint)msField.Length;
                 // The length prefix is a varint. For example, a 300-byte body is written as the
                 // two bytes 0xAC 0x02, followed by the body.
@@ -463,7 +463,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
             {
                 stream.WriteByte(26);
                 msField.SetLength(0);
-                global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.Serialize(msField, instance.MemberJoined);
+                global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.Serialize(msField, instance.MemberJoined);
                 uint lengthMemberJoined = (uint)msField.Length;
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, lengthMemberJoined);
                 msField.WriteTo(stream);
@@ -493,7 +493,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
             {
                 stream.WriteByte(50);
                 msField.SetLength(0);
-                global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.Serialize(msField, instance.OldAllianceLeader);
+                global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.Serialize(msField, instance.OldAllianceLeader);
                 uint lengthOldAllianceLeader = (uint)msField.Length;
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, lengthOldAllianceLeader);
                 msField.WriteTo(stream);
@@ -503,7 +503,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
             {
                 stream.WriteByte(58);
                 msField.SetLength(0);
-                global::Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceMember.Serialize(msField, instance.UpdatedMember);
+                global::Com.Elroria.Millennium.Protobuf.Alliance.AllianceMember.Serialize(msField, instance.UpdatedMember);
                 uint lengthUpdatedMember = (uint)msField.Length;
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, lengthUpdatedMember);
                 msField.WriteTo(stream);

@@ -157,9 +157,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
           {
               
             if (instance.RallyCountTargetingMembers == null) {
-              instance.RallyCountTargetingMembers = Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.DeserializeLengthDelimited(stream);
+              instance.RallyCountTargetingMembers = Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.DeserializeLengthDelimited(stream);
             } else {
-              Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.DeserializeLengthDelimited(stream, instance.RallyCountTargetingMembers);
+              Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.DeserializeLengthDelimited(stream, instance.RallyCountTargetingMembers);
             }
 
             break;
@@ -250,9 +250,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
           {
               
             if (instance.RallyCountTargetingMembers == null) {
-              instance.RallyCountTargetingMembers = Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.DeserializeLengthDelimited(stream);
+              instance.RallyCountTargetingMembers = Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.DeserializeLengthDelimited(stream);
             } else {
-              Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.DeserializeLengthDelimited(stream, instance.RallyCountTargetingMembers);
+              Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.DeserializeLengthDelimited(stream, instance.RallyCountTargetingMembers);
             }
 
             break;
@@ -333,9 +333,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
           {
               
             if (instance.RallyCountTargetingMembers == null) {
-              instance.RallyCountTargetingMembers = Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.DeserializeLengthDelimited(stream);
+              instance.RallyCountTargetingMembers = Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.DeserializeLengthDelimited(stream);
             } else {
-              Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.DeserializeLengthDelimited(stream, instance.RallyCountTargetingMembers);
+              Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.DeserializeLengthDelimited(stream, instance.RallyCountTargetingMembers);
             }
 
             break;
@@ -414,7 +414,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
       {
         stream.WriteByte(42);
         msField.SetLength(0);
-        global::Com.Elroria.Millennium.Protobuf.Alliance.RalliesTargetingMembers.Serialize(msField, instance.RallyCountTargetingMembers);
+        global::Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesTargetingMembers.Serialize(msField, instance.RallyCountTargetingMembers);
         var length = (uint)msField.Length;
         pb::ProtocolParser.WriteUInt32(stream, length);
         msField.WriteTo(stream);

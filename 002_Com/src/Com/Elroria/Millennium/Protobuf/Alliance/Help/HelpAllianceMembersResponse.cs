@@ -15,7 +15,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help
         /// <summary>
         /// Field 1. Stays null when the message carries no error.
         /// </summary>
-        public global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage Error;
+        public global::Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 
         /// <summary>
         /// Field 2. Carries the id and reason of the help task that failed, when there is one.
@@ -141,9 +141,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help
                         // object already present instead of replacing it, which matches protobuf
                         // merge rules.
                         if(instance.Error == null)
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         if(instance.TaskFailed == null)
@@ -208,9 +208,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         if(instance.TaskFailed == null)
@@ -267,9 +267,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         if(instance.TaskFailed == null)
@@ -327,7 +327,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help
                 // The scratch stream is reused for every field, so it is emptied before each
                 // sub-message.
                 new_stream.SetLength(0);
-                global::Com.Elroria.Millennium.Protobuf.Alliance.Help.ErrorMessage.Serialize(new_stream, instance.Error);
+                global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(new_stream, instance.Error);
                 // Example: an error that serializes to 5 bytes is written as 10, then 5, then
                 // those 5 bytes.
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)new_stream.Length);

@@ -7,7 +7,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
     [global::System.Serializable]
     public class GetBlockedAlliancesResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf
     {
-        public Com.Elroria.Shared.Protobuf.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
         public System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance> BlockedAlliances;
         public GetBlockedAlliancesResponse()
         {
@@ -74,9 +74,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                         // A second copy of field 1 is merged into the existing error rather than
                         // replacing it, as the wire format requires for sub-messages.
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     // Key byte 18 is field 2 with wire type 2 (2 << 3 | 2); each occurrence
                     // appends one alliance, so duplicates are kept and order follows the stream.
@@ -117,9 +117,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.BlockedAlliances.Add(Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream));
@@ -153,9 +153,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.BlockedAlliances.Add(Com.Elroria.Millennium.Protobuf.Alliance.Alliance.DeserializeLengthDelimited(stream));
@@ -190,7 +190,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                 // The scratch stream is reused across fields, so it is cleared before each
                 // sub-message or earlier bytes would leak into the next one.
                 ms.SetLength(0);
-                Com.Elroria.Shared.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
                 // The length prefix must be the exact byte count of the encoded sub-message, e.g.
                 // a 7-byte alliance is written as 18, 7, then the 7 bytes.
                 uint SubLength = (uint)ms.Length;

@@ -7,7 +7,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
     [global::System.Serializable]
     public class GetBlockedPlayersResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf
     {
-        public Com.Elroria.Shared.Protobuf.ErrorMessage Error;
+        public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
         public System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Player.PlayerWithMight> BlockedPlayers;
         public GetBlockedPlayersResponse()
         {
@@ -70,9 +70,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                     // merged into the existing error.
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     // Key byte 18 is field 2, a length-prefixed player entry; each occurrence adds
                     // one entry in stream order, duplicates included.
@@ -109,9 +109,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.BlockedPlayers.Add(Com.Elroria.Millennium.Protobuf.Player.PlayerWithMight.DeserializeLengthDelimited(stream));
@@ -145,9 +145,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
                 {
                     case 10:
                         if(instance.Error == null)
-                            instance.Error = Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+                            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
                         else
-                            Com.Elroria.Shared.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+                            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
                         continue;
                     case 18:
                         instance.BlockedPlayers.Add(Com.Elroria.Millennium.Protobuf.Player.PlayerWithMight.DeserializeLengthDelimited(stream));
@@ -179,7 +179,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
             {
                 stream.WriteByte((byte)10);
                 ms.SetLength(0);
-                Com.Elroria.Shared.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
+                Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
                 uint SubLength = (uint)ms.Length;
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, SubLength);
                 ms.WriteTo(stream);

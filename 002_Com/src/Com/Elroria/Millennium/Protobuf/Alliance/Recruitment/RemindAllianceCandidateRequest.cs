@@ -9,7 +9,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
 [global::System.Serializable]
   public class RemindAllianceCandidateRequest : SilentOrbit.ProtocolBuffers.IProtoBuf
   {
-    public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AllianceInvitation> InvitationParameters;
+    public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation> InvitationParameters;
 
   #region IProtoBuf Members
   /// <summary>
@@ -60,7 +60,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
     // The list is created before reading, so after deserializing it is never null, even for empty
     // input.
     if(instance.InvitationParameters == null)
-      instance.InvitationParameters = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AllianceInvitation>();
+      instance.InvitationParameters = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation>();
     while (true)
     {
       int keyByte = stream.ReadByte();
@@ -70,7 +70,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       {
         case 10:
           // A repeated field, so every occurrence adds one entry in the order it was received.
-          instance.InvitationParameters.Add(Com.Elroria.Millennium.Protobuf.AllianceInvitation.DeserializeLengthDelimited(stream));
+          instance.InvitationParameters.Add(Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation.DeserializeLengthDelimited(stream));
           continue;
         // Unknown fields are skipped for forward compatibility. Field 0 means the stream is out of
         // sync.
@@ -90,7 +90,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
   public static RemindAllianceCandidateRequest DeserializeLengthDelimited(System.IO.Stream stream, RemindAllianceCandidateRequest instance)
   {
     if(instance.InvitationParameters == null)
-      instance.InvitationParameters = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AllianceInvitation>();
+      instance.InvitationParameters = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation>();
     // The length prefix is converted into an absolute stop position in the stream.
     long limit = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
     limit += stream.Position;
@@ -102,7 +102,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       switch(keyByte)
       {
         case 10:
-          instance.InvitationParameters.Add(Com.Elroria.Millennium.Protobuf.AllianceInvitation.DeserializeLengthDelimited(stream));
+          instance.InvitationParameters.Add(Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation.DeserializeLengthDelimited(stream));
           continue;
         default:
           SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -124,7 +124,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
   public static RemindAllianceCandidateRequest DeserializeLength(System.IO.Stream stream, int length, RemindAllianceCandidateRequest instance)
   {
     if(instance.InvitationParameters == null)
-      instance.InvitationParameters = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AllianceInvitation>();
+      instance.InvitationParameters = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation>();
     long limit = stream.Position + length;
     while (stream.Position < limit)
     {
@@ -134,7 +134,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       switch(keyByte)
       {
         case 10:
-          instance.InvitationParameters.Add(Com.Elroria.Millennium.Protobuf.AllianceInvitation.DeserializeLengthDelimited(stream));
+          instance.InvitationParameters.Add(Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation.DeserializeLengthDelimited(stream));
           continue;
         default:
           SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -171,7 +171,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       {
         stream.WriteByte(10);
         ms.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.AllianceInvitation.Serialize(ms, element_invitationParameters);
+        Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation.Serialize(ms, element_invitationParameters);
         var __len = (uint)ms.Length;
         SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, __len);
         ms.WriteTo(stream);

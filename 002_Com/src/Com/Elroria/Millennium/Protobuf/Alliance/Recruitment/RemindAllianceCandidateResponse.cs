@@ -9,8 +9,8 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
 [global::System.Serializable]
   public class RemindAllianceCandidateResponse : SilentOrbit.ProtocolBuffers.IProtoBuf
   {
-    public Com.Elroria.Millennium.Protobuf.Account.ErrorMessage Error;
-    public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate> PlayersWereReminded;
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
+    public global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate> PlayersWereReminded;
 
   #region IProtoBuf Members
   /// <summary>
@@ -60,7 +60,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
   {
     // The list is ensured before the loop, so readers can iterate it without a null check.
     if(instance.PlayersWereReminded == null)
-      instance.PlayersWereReminded = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate>();
+      instance.PlayersWereReminded = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate>();
     while (true)
     {
       int keyByte = stream.ReadByte();
@@ -71,13 +71,13 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
         // A second Error field merges into the first one rather than overwriting it.
         case 10:
           if(instance.Error == null)
-            instance.Error = Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
           else
-            Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
           continue;
         case 18:
           // Each field 2 entry is one candidate, kept in wire order.
-          instance.PlayersWereReminded.Add(Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate.DeserializeLengthDelimited(stream));
+          instance.PlayersWereReminded.Add(Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate.DeserializeLengthDelimited(stream));
           continue;
         default:
           SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -95,7 +95,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
   public static RemindAllianceCandidateResponse DeserializeLengthDelimited(System.IO.Stream stream, RemindAllianceCandidateResponse instance)
   {
     if(instance.PlayersWereReminded == null)
-      instance.PlayersWereReminded = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate>();
+      instance.PlayersWereReminded = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate>();
     // The end offset is the body length plus the position right after the prefix.
     long limit = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
     limit += stream.Position;
@@ -108,12 +108,12 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       {
         case 10:
           if(instance.Error == null)
-            instance.Error = Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
           else
-            Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
           continue;
         case 18:
-          instance.PlayersWereReminded.Add(Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate.DeserializeLengthDelimited(stream));
+          instance.PlayersWereReminded.Add(Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate.DeserializeLengthDelimited(stream));
           continue;
         default:
           SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -135,7 +135,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
   public static RemindAllianceCandidateResponse DeserializeLength(System.IO.Stream stream, int length, RemindAllianceCandidateResponse instance)
   {
     if(instance.PlayersWereReminded == null)
-      instance.PlayersWereReminded = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate>();
+      instance.PlayersWereReminded = new global::System.Collections.Generic.List<Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate>();
     // The caller gives the length, for example when it is already known from an outer message.
     long limit = stream.Position + length;
     while (stream.Position < limit)
@@ -147,12 +147,12 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       {
         case 10:
           if(instance.Error == null)
-            instance.Error = Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream);
+            instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
           else
-            Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
           continue;
         case 18:
-          instance.PlayersWereReminded.Add(Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate.DeserializeLengthDelimited(stream));
+          instance.PlayersWereReminded.Add(Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate.DeserializeLengthDelimited(stream));
           continue;
         default:
           SilentOrbit.ProtocolBuffers.Key key = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -187,7 +187,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
     {
       stream.WriteByte(10);
       ms.SetLength(0);
-      Com.Elroria.Millennium.Protobuf.Account.ErrorMessage.Serialize(ms, instance.Error);
+      Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(ms, instance.Error);
       var __len = (uint)ms.Length;
       SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, __len);
       ms.WriteTo(stream);
@@ -199,7 +199,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment
       {
         stream.WriteByte(18);
         ms.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.AlliancePlayerCandidate.Serialize(ms, element_playersWereReminded);
+        Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AlliancePlayerCandidate.Serialize(ms, element_playersWereReminded);
         var __len = (uint)ms.Length;
         SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, __len);
         ms.WriteTo(stream);

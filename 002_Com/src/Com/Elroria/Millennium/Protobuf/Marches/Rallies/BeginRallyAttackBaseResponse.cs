@@ -13,7 +13,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches.Rallies
 	[global::System.Serializable]
 	public class BeginRallyAttackBaseResponse : IProtoBuf
 	{
-		public Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage Error;
+		public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
 		public Com.Elroria.Millennium.Protobuf.Marches.March March;
 		public List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> UnitList;
 		/// <summary>
@@ -91,9 +91,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches.Rallies
 						// instead of replacing it, as protocol buffers require for embedded
 						// messages.
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.March == null)
@@ -154,9 +154,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches.Rallies
 				{
 					case 10:
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.March == null)
@@ -204,9 +204,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches.Rallies
 				{
 					case 10:
 						if (instance.Error == null)
-							instance.Error = global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.DeserializeLengthDelimited(stream);
+							instance.Error = global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
 						else
-							global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+							global::Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
 						continue;
 					case 18:
 						if (instance.March == null)
@@ -250,7 +250,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches.Rallies
 				// The scratch stream is cleared before each nested message, so one buffer serves
 				// every field.
 				_memStream.SetLength(0L);
-				global::Com.Elroria.Millennium.Protobuf.Marches.Rallies.ErrorMessage.Serialize(_memStream, instance.Error);
+				global::Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(_memStream, instance.Error);
 				uint num = (uint) _memStream.Length;
 				ProtocolParser.WriteUInt32(stream, num);
 				_memStream.WriteTo(stream);

@@ -1,0 +1,11 @@
+namespace Com.Elroria.Millennium.Protobuf {
+  /// <summary>
+  /// Error codes of ErrorMessage.Code.
+  /// </summary>
+  public enum ErrorCodes {
+    UNKNOWN = 0,
+    PlayerProfileAccountNotFound = 1,
+    PEACE_SHIELD_ACTIVE = 2,
+    JoinAllianceInvalidName = 3
+  }
+}
