@@ -5,5 +5,8 @@ namespace SilentOrbit.ProtocolBuffers
 	{
 		/// <summary>Fills this message from its serialized bytes and returns it.</summary>
 		IProtoBuf ToObject(byte[] buffer);
+
+		/// <summary>The serialized bytes of this message.</summary>
+		byte[] ToBytes();
 	}
 }
