@@ -1,0 +1,232 @@
+namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
+  #region Global Usings
+
+  using global::System;
+  using global::System.Text;
+  using global::System.IO;
+  using global::System.Collections.Generic;
+  using global::SilentOrbit.ProtocolBuffers;
+  
+  #endregion
+  
+  
+  #region Messages
+  
+  /// <summary>
+  /// The player after the alliance was disbanded.
+  /// </summary>
+  [global::System.Serializable]
+  public class DisbandAllianceResponse : IProtoBuf {
+    #region Fields
+    
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
+    
+    public Com.Elroria.Millennium.Protobuf.Player.Player Player;
+    
+    #endregion
+    
+    #region Constructors
+    
+    public DisbandAllianceResponse() {
+    }
+    
+    #endregion
+    
+    #region Object methods
+    
+    public IProtoBuf ToObject(byte[] buffer) {
+      return (IProtoBuf)DisbandAllianceResponse.Deserialize(buffer, this);
+    }
+    
+    #region Deserialize
+    
+    public static DisbandAllianceResponse Deserialize(Stream stream) {
+      var instance = new DisbandAllianceResponse();
+      Deserialize(stream, instance);
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse DeserializeLengthDelimited(Stream stream) {
+      var instance = new DisbandAllianceResponse();
+      DeserializeLengthDelimited(stream, instance);
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse DeserializeLength(Stream stream, int length) {
+      var instance = new DisbandAllianceResponse();
+      DeserializeLength(stream, length, instance);
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse Deserialize(byte[] buffer) {
+      var instance = new DisbandAllianceResponse();
+      using (var ms = new MemoryStream(buffer))
+        Deserialize(ms, instance);
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse Deserialize(byte[] buffer, DisbandAllianceResponse instance) {
+      using (var ms = new MemoryStream(buffer))
+        Deserialize(ms, instance);
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse Deserialize(Stream stream, DisbandAllianceResponse instance) {
+      while(true)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          break;
+        switch (keyByte)
+        {
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            continue;
+          case 18:
+            if (instance.Player == null)
+              instance.Player = Com.Elroria.Millennium.Protobuf.Player.Player.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.Player.Player.DeserializeLengthDelimited(stream, instance.Player);
+            continue;
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse DeserializeLengthDelimited(Stream stream, DisbandAllianceResponse instance) {
+      long limit = ProtocolParser.ReadUInt32(stream);
+      limit += stream.Position;
+      while(stream.Position < limit)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          throw new EndOfStreamException();
+        switch (keyByte)
+        {
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            continue;
+          case 18:
+            if (instance.Player == null)
+              instance.Player = Com.Elroria.Millennium.Protobuf.Player.Player.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.Player.Player.DeserializeLengthDelimited(stream, instance.Player);
+            continue;
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      if (stream.Position != limit)
+        throw new ProtocolBufferException("Read past max limit");
+      
+      return instance;
+    }
+    
+    public static DisbandAllianceResponse DeserializeLength(Stream stream, int length, DisbandAllianceResponse instance) {
+      long limit = stream.Position + length;
+      while(stream.Position < limit)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          throw new EndOfStreamException();
+        switch (keyByte)
+        {
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            continue;
+          case 18:
+            if (instance.Player == null)
+              instance.Player = Com.Elroria.Millennium.Protobuf.Player.Player.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.Player.Player.DeserializeLengthDelimited(stream, instance.Player);
+            continue;
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      if (stream.Position != limit)
+        throw new ProtocolBufferException("Read past max limit");
+      
+      return instance;
+    }
+    
+    #endregion
+    
+    
+    public byte[] ToBytes() {
+      return SerializeToBytes(this);
+    }
+    #region Serialize
+    
+    public static void Serialize(Stream stream, DisbandAllianceResponse instance) {
+      var msField = ProtocolParser.Stack.Pop();
+      
+      if (instance.Error != null)
+      {
+        stream.WriteByte(10);
+        msField.SetLength(0);
+        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
+        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+        msField.WriteTo(stream);
+      }
+      
+      if (instance.Player != null)
+      {
+        stream.WriteByte(18);
+        msField.SetLength(0);
+        Com.Elroria.Millennium.Protobuf.Player.Player.Serialize(msField, instance.Player);
+        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+        msField.WriteTo(stream);
+      }
+      ProtocolParser.Stack.Push(msField);
+    }
+    
+    public static byte[] SerializeToBytes(DisbandAllianceResponse instance) {
+      using(var ms = new MemoryStream())
+      {
+        Serialize(ms, instance);
+        return ms.ToArray();
+      }
+    }
+    
+    public static void SerializeLengthDelimited(Stream stream, DisbandAllianceResponse instance) {
+      byte[] buffer = SerializeToBytes(instance);
+      ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+      stream.Write(buffer, 0, buffer.Length);
+    }
+    #endregion
+    
+    #endregion
+  }
+  #endregion
+}

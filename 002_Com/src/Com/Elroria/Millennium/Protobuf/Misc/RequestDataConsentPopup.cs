@@ -1,0 +1,172 @@
+namespace Com.Elroria.Millennium.Protobuf.Misc {
+  #region Global Usings
+
+  using global::System;
+  using global::System.Text;
+  using global::System.IO;
+  using global::System.Collections.Generic;
+  using global::SilentOrbit.ProtocolBuffers;
+  
+  #endregion
+  
+  
+  #region Messages
+  
+  /// <summary>
+  /// Pushed when the player has to agree to data use.
+  /// </summary>
+  [global::System.Serializable]
+  public class RequestDataConsentPopup : IProtoBuf {
+    #region Fields
+    
+    #endregion
+    
+    #region Constructors
+    
+    public RequestDataConsentPopup() {
+    }
+    
+    #endregion
+    
+    #region Object methods
+    
+    public IProtoBuf ToObject(byte[] buffer) {
+      return (IProtoBuf)RequestDataConsentPopup.Deserialize(buffer, this);
+    }
+    
+    #region Deserialize
+    
+    public static RequestDataConsentPopup Deserialize(Stream stream) {
+      var instance = new RequestDataConsentPopup();
+      Deserialize(stream, instance);
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup DeserializeLengthDelimited(Stream stream) {
+      var instance = new RequestDataConsentPopup();
+      DeserializeLengthDelimited(stream, instance);
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup DeserializeLength(Stream stream, int length) {
+      var instance = new RequestDataConsentPopup();
+      DeserializeLength(stream, length, instance);
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup Deserialize(byte[] buffer) {
+      var instance = new RequestDataConsentPopup();
+      using (var ms = new MemoryStream(buffer))
+        Deserialize(ms, instance);
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup Deserialize(byte[] buffer, RequestDataConsentPopup instance) {
+      using (var ms = new MemoryStream(buffer))
+        Deserialize(ms, instance);
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup Deserialize(Stream stream, RequestDataConsentPopup instance) {
+      while(true)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          break;
+        switch (keyByte)
+        {
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup DeserializeLengthDelimited(Stream stream, RequestDataConsentPopup instance) {
+      long limit = ProtocolParser.ReadUInt32(stream);
+      limit += stream.Position;
+      while(stream.Position < limit)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          throw new EndOfStreamException();
+        switch (keyByte)
+        {
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      if (stream.Position != limit)
+        throw new ProtocolBufferException("Read past max limit");
+      
+      return instance;
+    }
+    
+    public static RequestDataConsentPopup DeserializeLength(Stream stream, int length, RequestDataConsentPopup instance) {
+      long limit = stream.Position + length;
+      while(stream.Position < limit)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          throw new EndOfStreamException();
+        switch (keyByte)
+        {
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      if (stream.Position != limit)
+        throw new ProtocolBufferException("Read past max limit");
+      
+      return instance;
+    }
+    
+    #endregion
+    
+    
+    public byte[] ToBytes() {
+      return SerializeToBytes(this);
+    }
+    #region Serialize
+    
+    public static void Serialize(Stream stream, RequestDataConsentPopup instance) {
+    }
+    
+    public static byte[] SerializeToBytes(RequestDataConsentPopup instance) {
+      using(var ms = new MemoryStream())
+      {
+        Serialize(ms, instance);
+        return ms.ToArray();
+      }
+    }
+    
+    public static void SerializeLengthDelimited(Stream stream, RequestDataConsentPopup instance) {
+      byte[] buffer = SerializeToBytes(instance);
+      ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+      stream.Write(buffer, 0, buffer.Length);
+    }
+    #endregion
+    
+    #endregion
+  }
+  #endregion
+}

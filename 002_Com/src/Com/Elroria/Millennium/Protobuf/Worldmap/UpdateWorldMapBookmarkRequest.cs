@@ -1,0 +1,248 @@
+namespace Com.Elroria.Millennium.Protobuf.Worldmap {
+  #region Global Usings
+
+  using global::System;
+  using global::System.Text;
+  using global::System.IO;
+  using global::System.Collections.Generic;
+  using global::SilentOrbit.ProtocolBuffers;
+  
+  #endregion
+  
+  
+  #region Messages
+  
+  /// <summary>
+  /// Changes a saved bookmark; fields as in CreateWorldMapBookmarkRequest, plus the bookmark id.
+  /// </summary>
+  [global::System.Serializable]
+  public class UpdateWorldMapBookmarkRequest : IProtoBuf {
+    #region Fields
+    
+    public WorldMapPosition WorldMapPosition;
+    
+    public string Name;
+    
+    public WorldMapBookmarkType Type;
+    
+    public long Id;
+    
+    #endregion
+    
+    #region Constructors
+    
+    public UpdateWorldMapBookmarkRequest() {
+    }
+    
+    #endregion
+    
+    #region Object methods
+    
+    public IProtoBuf ToObject(byte[] buffer) {
+      return (IProtoBuf)UpdateWorldMapBookmarkRequest.Deserialize(buffer, this);
+    }
+    
+    #region Deserialize
+    
+    public static UpdateWorldMapBookmarkRequest Deserialize(Stream stream) {
+      var instance = new UpdateWorldMapBookmarkRequest();
+      Deserialize(stream, instance);
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest DeserializeLengthDelimited(Stream stream) {
+      var instance = new UpdateWorldMapBookmarkRequest();
+      DeserializeLengthDelimited(stream, instance);
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest DeserializeLength(Stream stream, int length) {
+      var instance = new UpdateWorldMapBookmarkRequest();
+      DeserializeLength(stream, length, instance);
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest Deserialize(byte[] buffer) {
+      var instance = new UpdateWorldMapBookmarkRequest();
+      using (var ms = new MemoryStream(buffer))
+        Deserialize(ms, instance);
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest Deserialize(byte[] buffer, UpdateWorldMapBookmarkRequest instance) {
+      using (var ms = new MemoryStream(buffer))
+        Deserialize(ms, instance);
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest Deserialize(Stream stream, UpdateWorldMapBookmarkRequest instance) {
+      while(true)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          break;
+        switch (keyByte)
+        {
+          case 10:
+            if (instance.WorldMapPosition == null)
+              instance.WorldMapPosition = WorldMapPosition.DeserializeLengthDelimited(stream);
+            else
+              WorldMapPosition.DeserializeLengthDelimited(stream, instance.WorldMapPosition);
+            continue;
+          case 18:
+            instance.Name = ProtocolParser.ReadString(stream);
+            continue;
+          case 24:
+            instance.Type = (WorldMapBookmarkType)ProtocolParser.ReadUInt64(stream);
+            continue;
+          case 32:
+            instance.Id = (long)ProtocolParser.ReadUInt64(stream);
+            continue;
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest DeserializeLengthDelimited(Stream stream, UpdateWorldMapBookmarkRequest instance) {
+      long limit = ProtocolParser.ReadUInt32(stream);
+      limit += stream.Position;
+      while(stream.Position < limit)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          throw new EndOfStreamException();
+        switch (keyByte)
+        {
+          case 10:
+            if (instance.WorldMapPosition == null)
+              instance.WorldMapPosition = WorldMapPosition.DeserializeLengthDelimited(stream);
+            else
+              WorldMapPosition.DeserializeLengthDelimited(stream, instance.WorldMapPosition);
+            continue;
+          case 18:
+            instance.Name = ProtocolParser.ReadString(stream);
+            continue;
+          case 24:
+            instance.Type = (WorldMapBookmarkType)ProtocolParser.ReadUInt64(stream);
+            continue;
+          case 32:
+            instance.Id = (long)ProtocolParser.ReadUInt64(stream);
+            continue;
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      if (stream.Position != limit)
+        throw new ProtocolBufferException("Read past max limit");
+      
+      return instance;
+    }
+    
+    public static UpdateWorldMapBookmarkRequest DeserializeLength(Stream stream, int length, UpdateWorldMapBookmarkRequest instance) {
+      long limit = stream.Position + length;
+      while(stream.Position < limit)
+      {
+        int keyByte = stream.ReadByte();
+        if (keyByte==-1) 
+          throw new EndOfStreamException();
+        switch (keyByte)
+        {
+          case 10:
+            if (instance.WorldMapPosition == null)
+              instance.WorldMapPosition = WorldMapPosition.DeserializeLengthDelimited(stream);
+            else
+              WorldMapPosition.DeserializeLengthDelimited(stream, instance.WorldMapPosition);
+            continue;
+          case 18:
+            instance.Name = ProtocolParser.ReadString(stream);
+            continue;
+          case 24:
+            instance.Type = (WorldMapBookmarkType)ProtocolParser.ReadUInt64(stream);
+            continue;
+          case 32:
+            instance.Id = (long)ProtocolParser.ReadUInt64(stream);
+            continue;
+          default:
+          {
+            var key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            if (key.Field == 0)
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            ProtocolParser.SkipKey(stream, key);
+            continue;
+          }
+        }
+      }
+      if (stream.Position != limit)
+        throw new ProtocolBufferException("Read past max limit");
+      
+      return instance;
+    }
+    
+    #endregion
+    
+    
+    public byte[] ToBytes() {
+      return SerializeToBytes(this);
+    }
+    #region Serialize
+    
+    public static void Serialize(Stream stream, UpdateWorldMapBookmarkRequest instance) {
+      var msField = ProtocolParser.Stack.Pop();
+      
+      if (instance.WorldMapPosition != null)
+      {
+        stream.WriteByte(10);
+        msField.SetLength(0);
+        WorldMapPosition.Serialize(msField, instance.WorldMapPosition);
+        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+        msField.WriteTo(stream);
+      }
+      
+      if (instance.Name != null)
+      {
+        stream.WriteByte(18);
+        ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Name));
+      }
+      
+      stream.WriteByte(24);
+      ProtocolParser.WriteUInt64(stream, (ulong)instance.Type);
+      
+      stream.WriteByte(32);
+      ProtocolParser.WriteUInt64(stream, (ulong)instance.Id);
+      ProtocolParser.Stack.Push(msField);
+    }
+    
+    public static byte[] SerializeToBytes(UpdateWorldMapBookmarkRequest instance) {
+      using(var ms = new MemoryStream())
+      {
+        Serialize(ms, instance);
+        return ms.ToArray();
+      }
+    }
+    
+    public static void SerializeLengthDelimited(Stream stream, UpdateWorldMapBookmarkRequest instance) {
+      byte[] buffer = SerializeToBytes(instance);
+      ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
+      stream.Write(buffer, 0, buffer.Length);
+    }
+    #endregion
+    
+    #endregion
+  }
+  #endregion
+}
