@@ -1,4 +1,4 @@
-namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
+namespace Com.Elroria.Millennium.Protobuf.Leaderboard {
   #region Global Usings
 
   using global::System;
@@ -13,19 +13,17 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
   #region Messages
   
   /// <summary>
-  /// Answer to PlayTestTopPlayersOfSeasonQueryRequest.
+  /// Asks for the player's points in the running season.
   /// </summary>
   [global::System.Serializable]
-  public class PlayTestTopPlayersOfSeasonQueryResponse : IProtoBuf {
+  public class PlayTestCurrentPointsInSeasonQueryRequest : IProtoBuf {
     #region Fields
-    
-    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     
     #endregion
     
     #region Constructors
     
-    public PlayTestTopPlayersOfSeasonQueryResponse() {
+    public PlayTestCurrentPointsInSeasonQueryRequest() {
     }
     
     #endregion
@@ -33,43 +31,43 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     #region Object methods
     
     public IProtoBuf ToObject(byte[] buffer) {
-      return (IProtoBuf)PlayTestTopPlayersOfSeasonQueryResponse.Deserialize(buffer, this);
+      return (IProtoBuf)PlayTestCurrentPointsInSeasonQueryRequest.Deserialize(buffer, this);
     }
     
     #region Deserialize
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(Stream stream) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
+    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(Stream stream) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
       Deserialize(stream, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLengthDelimited(Stream stream) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
+    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLengthDelimited(Stream stream) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
       DeserializeLengthDelimited(stream, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLength(Stream stream, int length) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
+    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLength(Stream stream, int length) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
       DeserializeLength(stream, length, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(byte[] buffer) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
+    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(byte[] buffer) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(byte[] buffer, PlayTestTopPlayersOfSeasonQueryResponse instance) {
+    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(byte[] buffer, PlayTestCurrentPointsInSeasonQueryRequest instance) {
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
+    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
       while(true)
       {
         int keyByte = stream.ReadByte();
@@ -77,12 +75,6 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           break;
         switch (keyByte)
         {
-          case 10:
-            if (instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
-            else
-              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
-            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -97,7 +89,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
+    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
       long limit = ProtocolParser.ReadUInt32(stream);
       limit += stream.Position;
       while(stream.Position < limit)
@@ -107,12 +99,6 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
-          case 10:
-            if (instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
-            else
-              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
-            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -129,7 +115,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLength(Stream stream, int length, PlayTestTopPlayersOfSeasonQueryResponse instance) {
+    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLength(Stream stream, int length, PlayTestCurrentPointsInSeasonQueryRequest instance) {
       long limit = stream.Position + length;
       while(stream.Position < limit)
       {
@@ -138,12 +124,6 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
-          case 10:
-            if (instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
-            else
-              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
-            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -168,21 +148,10 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     }
     #region Serialize
     
-    public static void Serialize(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
-      var msField = ProtocolParser.Stack.Pop();
-      
-      if (instance.Error != null)
-      {
-        stream.WriteByte(10);
-        msField.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
-        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
-        msField.WriteTo(stream);
-      }
-      ProtocolParser.Stack.Push(msField);
+    public static void Serialize(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
     }
     
-    public static byte[] SerializeToBytes(PlayTestTopPlayersOfSeasonQueryResponse instance) {
+    public static byte[] SerializeToBytes(PlayTestCurrentPointsInSeasonQueryRequest instance) {
       using(var ms = new MemoryStream())
       {
         Serialize(ms, instance);
@@ -190,7 +159,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       }
     }
     
-    public static void SerializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
+    public static void SerializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
       byte[] buffer = SerializeToBytes(instance);
       ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
       stream.Write(buffer, 0, buffer.Length);

@@ -1,4 +1,4 @@
-namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
+namespace Com.Elroria.Millennium.Protobuf.Leaderboard {
   #region Global Usings
 
   using global::System;
@@ -13,17 +13,19 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
   #region Messages
   
   /// <summary>
-  /// Asks for the player's points in the running season.
+  /// Answer to PlayTestCurrentPointsInSeasonQueryRequest.
   /// </summary>
   [global::System.Serializable]
-  public class PlayTestCurrentPointsInSeasonQueryRequest : IProtoBuf {
+  public class PlayTestCurrentPointsInSeasonQueryResponse : IProtoBuf {
     #region Fields
+    
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     
     #endregion
     
     #region Constructors
     
-    public PlayTestCurrentPointsInSeasonQueryRequest() {
+    public PlayTestCurrentPointsInSeasonQueryResponse() {
     }
     
     #endregion
@@ -31,43 +33,43 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     #region Object methods
     
     public IProtoBuf ToObject(byte[] buffer) {
-      return (IProtoBuf)PlayTestCurrentPointsInSeasonQueryRequest.Deserialize(buffer, this);
+      return (IProtoBuf)PlayTestCurrentPointsInSeasonQueryResponse.Deserialize(buffer, this);
     }
     
     #region Deserialize
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(Stream stream) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
+    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(Stream stream) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
       Deserialize(stream, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLengthDelimited(Stream stream) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
+    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLengthDelimited(Stream stream) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
       DeserializeLengthDelimited(stream, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLength(Stream stream, int length) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
+    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLength(Stream stream, int length) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
       DeserializeLength(stream, length, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(byte[] buffer) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryRequest();
+    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(byte[] buffer) {
+      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(byte[] buffer, PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(byte[] buffer, PlayTestCurrentPointsInSeasonQueryResponse instance) {
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest Deserialize(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
       while(true)
       {
         int keyByte = stream.ReadByte();
@@ -75,6 +77,12 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           break;
         switch (keyByte)
         {
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -89,7 +97,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
       long limit = ProtocolParser.ReadUInt32(stream);
       limit += stream.Position;
       while(stream.Position < limit)
@@ -99,6 +107,12 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -115,7 +129,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryRequest DeserializeLength(Stream stream, int length, PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLength(Stream stream, int length, PlayTestCurrentPointsInSeasonQueryResponse instance) {
       long limit = stream.Position + length;
       while(stream.Position < limit)
       {
@@ -124,6 +138,12 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -148,10 +168,21 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     }
     #region Serialize
     
-    public static void Serialize(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static void Serialize(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
+      var msField = ProtocolParser.Stack.Pop();
+      
+      if (instance.Error != null)
+      {
+        stream.WriteByte(10);
+        msField.SetLength(0);
+        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
+        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+        msField.WriteTo(stream);
+      }
+      ProtocolParser.Stack.Push(msField);
     }
     
-    public static byte[] SerializeToBytes(PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static byte[] SerializeToBytes(PlayTestCurrentPointsInSeasonQueryResponse instance) {
       using(var ms = new MemoryStream())
       {
         Serialize(ms, instance);
@@ -159,7 +190,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       }
     }
     
-    public static void SerializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryRequest instance) {
+    public static void SerializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
       byte[] buffer = SerializeToBytes(instance);
       ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
       stream.Write(buffer, 0, buffer.Length);

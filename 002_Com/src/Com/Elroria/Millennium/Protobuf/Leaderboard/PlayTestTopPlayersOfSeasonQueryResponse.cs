@@ -1,4 +1,4 @@
-namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
+namespace Com.Elroria.Millennium.Protobuf.Leaderboard {
   #region Global Usings
 
   using global::System;
@@ -13,19 +13,19 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
   #region Messages
   
   /// <summary>
-  /// Asks for the best players of a season.
+  /// Answer to PlayTestTopPlayersOfSeasonQueryRequest.
   /// </summary>
   [global::System.Serializable]
-  public class PlayTestTopPlayersOfSeasonQueryRequest : IProtoBuf {
+  public class PlayTestTopPlayersOfSeasonQueryResponse : IProtoBuf {
     #region Fields
     
-    public long SeasonId;
+    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
     
     #endregion
     
     #region Constructors
     
-    public PlayTestTopPlayersOfSeasonQueryRequest() {
+    public PlayTestTopPlayersOfSeasonQueryResponse() {
     }
     
     #endregion
@@ -33,43 +33,43 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     #region Object methods
     
     public IProtoBuf ToObject(byte[] buffer) {
-      return (IProtoBuf)PlayTestTopPlayersOfSeasonQueryRequest.Deserialize(buffer, this);
+      return (IProtoBuf)PlayTestTopPlayersOfSeasonQueryResponse.Deserialize(buffer, this);
     }
     
     #region Deserialize
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(Stream stream) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
+    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(Stream stream) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
       Deserialize(stream, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLengthDelimited(Stream stream) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
+    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLengthDelimited(Stream stream) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
       DeserializeLengthDelimited(stream, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLength(Stream stream, int length) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
+    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLength(Stream stream, int length) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
       DeserializeLength(stream, length, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(byte[] buffer) {
-      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
+    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(byte[] buffer) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryResponse();
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(byte[] buffer, PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(byte[] buffer, PlayTestTopPlayersOfSeasonQueryResponse instance) {
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static PlayTestTopPlayersOfSeasonQueryResponse Deserialize(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
       while(true)
       {
         int keyByte = stream.ReadByte();
@@ -77,8 +77,11 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           break;
         switch (keyByte)
         {
-          case 8:
-            instance.SeasonId = (long)ProtocolParser.ReadUInt64(stream);
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           default:
           {
@@ -94,7 +97,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
       long limit = ProtocolParser.ReadUInt32(stream);
       limit += stream.Position;
       while(stream.Position < limit)
@@ -104,8 +107,11 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
-          case 8:
-            instance.SeasonId = (long)ProtocolParser.ReadUInt64(stream);
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           default:
           {
@@ -123,7 +129,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLength(Stream stream, int length, PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static PlayTestTopPlayersOfSeasonQueryResponse DeserializeLength(Stream stream, int length, PlayTestTopPlayersOfSeasonQueryResponse instance) {
       long limit = stream.Position + length;
       while(stream.Position < limit)
       {
@@ -132,8 +138,11 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
-          case 8:
-            instance.SeasonId = (long)ProtocolParser.ReadUInt64(stream);
+          case 10:
+            if (instance.Error == null)
+              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
+            else
+              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
             continue;
           default:
           {
@@ -159,13 +168,21 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     }
     #region Serialize
     
-    public static void Serialize(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static void Serialize(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
+      var msField = ProtocolParser.Stack.Pop();
       
-      stream.WriteByte(8);
-      ProtocolParser.WriteUInt64(stream, (ulong)instance.SeasonId);
+      if (instance.Error != null)
+      {
+        stream.WriteByte(10);
+        msField.SetLength(0);
+        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
+        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+        msField.WriteTo(stream);
+      }
+      ProtocolParser.Stack.Push(msField);
     }
     
-    public static byte[] SerializeToBytes(PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static byte[] SerializeToBytes(PlayTestTopPlayersOfSeasonQueryResponse instance) {
       using(var ms = new MemoryStream())
       {
         Serialize(ms, instance);
@@ -173,7 +190,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       }
     }
     
-    public static void SerializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
+    public static void SerializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryResponse instance) {
       byte[] buffer = SerializeToBytes(instance);
       ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
       stream.Write(buffer, 0, buffer.Length);

@@ -1,4 +1,4 @@
-namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
+namespace Com.Elroria.Millennium.Protobuf.Leaderboard {
   #region Global Usings
 
   using global::System;
@@ -13,19 +13,19 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
   #region Messages
   
   /// <summary>
-  /// Answer to PlayTestCurrentPointsInSeasonQueryRequest.
+  /// Asks for the best players of a season.
   /// </summary>
   [global::System.Serializable]
-  public class PlayTestCurrentPointsInSeasonQueryResponse : IProtoBuf {
+  public class PlayTestTopPlayersOfSeasonQueryRequest : IProtoBuf {
     #region Fields
     
-    public Com.Elroria.Millennium.Protobuf.ErrorMessage Error;
+    public long SeasonId;
     
     #endregion
     
     #region Constructors
     
-    public PlayTestCurrentPointsInSeasonQueryResponse() {
+    public PlayTestTopPlayersOfSeasonQueryRequest() {
     }
     
     #endregion
@@ -33,43 +33,43 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     #region Object methods
     
     public IProtoBuf ToObject(byte[] buffer) {
-      return (IProtoBuf)PlayTestCurrentPointsInSeasonQueryResponse.Deserialize(buffer, this);
+      return (IProtoBuf)PlayTestTopPlayersOfSeasonQueryRequest.Deserialize(buffer, this);
     }
     
     #region Deserialize
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(Stream stream) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
+    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(Stream stream) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
       Deserialize(stream, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLengthDelimited(Stream stream) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
+    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLengthDelimited(Stream stream) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
       DeserializeLengthDelimited(stream, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLength(Stream stream, int length) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
+    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLength(Stream stream, int length) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
       DeserializeLength(stream, length, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(byte[] buffer) {
-      var instance = new PlayTestCurrentPointsInSeasonQueryResponse();
+    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(byte[] buffer) {
+      var instance = new PlayTestTopPlayersOfSeasonQueryRequest();
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(byte[] buffer, PlayTestCurrentPointsInSeasonQueryResponse instance) {
+    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(byte[] buffer, PlayTestTopPlayersOfSeasonQueryRequest instance) {
       using (var ms = new MemoryStream(buffer))
         Deserialize(ms, instance);
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse Deserialize(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
+    public static PlayTestTopPlayersOfSeasonQueryRequest Deserialize(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
       while(true)
       {
         int keyByte = stream.ReadByte();
@@ -77,11 +77,8 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           break;
         switch (keyByte)
         {
-          case 10:
-            if (instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
-            else
-              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+          case 8:
+            instance.SeasonId = (long)ProtocolParser.ReadUInt64(stream);
             continue;
           default:
           {
@@ -97,7 +94,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
+    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
       long limit = ProtocolParser.ReadUInt32(stream);
       limit += stream.Position;
       while(stream.Position < limit)
@@ -107,11 +104,8 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
-          case 10:
-            if (instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
-            else
-              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+          case 8:
+            instance.SeasonId = (long)ProtocolParser.ReadUInt64(stream);
             continue;
           default:
           {
@@ -129,7 +123,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       return instance;
     }
     
-    public static PlayTestCurrentPointsInSeasonQueryResponse DeserializeLength(Stream stream, int length, PlayTestCurrentPointsInSeasonQueryResponse instance) {
+    public static PlayTestTopPlayersOfSeasonQueryRequest DeserializeLength(Stream stream, int length, PlayTestTopPlayersOfSeasonQueryRequest instance) {
       long limit = stream.Position + length;
       while(stream.Position < limit)
       {
@@ -138,11 +132,8 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
           throw new EndOfStreamException();
         switch (keyByte)
         {
-          case 10:
-            if (instance.Error == null)
-              instance.Error = Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream);
-            else
-              Com.Elroria.Millennium.Protobuf.ErrorMessage.DeserializeLengthDelimited(stream, instance.Error);
+          case 8:
+            instance.SeasonId = (long)ProtocolParser.ReadUInt64(stream);
             continue;
           default:
           {
@@ -168,21 +159,13 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
     }
     #region Serialize
     
-    public static void Serialize(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
-      var msField = ProtocolParser.Stack.Pop();
+    public static void Serialize(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
       
-      if (instance.Error != null)
-      {
-        stream.WriteByte(10);
-        msField.SetLength(0);
-        Com.Elroria.Millennium.Protobuf.ErrorMessage.Serialize(msField, instance.Error);
-        ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
-        msField.WriteTo(stream);
-      }
-      ProtocolParser.Stack.Push(msField);
+      stream.WriteByte(8);
+      ProtocolParser.WriteUInt64(stream, (ulong)instance.SeasonId);
     }
     
-    public static byte[] SerializeToBytes(PlayTestCurrentPointsInSeasonQueryResponse instance) {
+    public static byte[] SerializeToBytes(PlayTestTopPlayersOfSeasonQueryRequest instance) {
       using(var ms = new MemoryStream())
       {
         Serialize(ms, instance);
@@ -190,7 +173,7 @@ namespace Com.Elroria.Millennium.Protobuf.Playtestleaderboard {
       }
     }
     
-    public static void SerializeLengthDelimited(Stream stream, PlayTestCurrentPointsInSeasonQueryResponse instance) {
+    public static void SerializeLengthDelimited(Stream stream, PlayTestTopPlayersOfSeasonQueryRequest instance) {
       byte[] buffer = SerializeToBytes(instance);
       ProtocolParser.WriteUInt32(stream, (uint)buffer.Length);
       stream.Write(buffer, 0, buffer.Length);
