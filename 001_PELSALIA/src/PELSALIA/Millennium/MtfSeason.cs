@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Mtf;
+using Com.Elroria.Millennium.Protobuf.Events;
 using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.Shared;
 using Newtonsoft.Json;

@@ -1,4 +1,4 @@
-namespace ElroRia.Moonshots.CoreNetwork
+namespace ElroRia.Moonshots.Shared
 {
     /// <summary>
     /// Every command of the game by name, under the message id it is sent with (commands that share
