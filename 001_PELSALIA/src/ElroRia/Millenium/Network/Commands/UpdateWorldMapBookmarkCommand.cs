@@ -6,6 +6,7 @@ using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.WorldMap;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.ElroRia.Millenium.Scripts.Network.Events;
+using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Network.Exceptions;

@@ -4,6 +4,7 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.WorldMap;
 using System;

@@ -1,4 +1,4 @@
-namespace ElroRia.Moonshots.Shared
+namespace Com.Elroria.Millennium.Protobuf
 {
     /// <summary>
     /// Every command of the game by name, under the message id it is sent with (commands that share
