@@ -19,7 +19,9 @@ namespace Com.Elroria.Millennium.Protobuf.Mail
 			INTERCEPTIONS_UNLOCKED = 7,
 			ONE_TIME_REWARD = 8,
 			ALLIANCE_HELP_CHEST = 9,
-			EVENT_TOP_RANKING = 10
+			EVENT_TOP_RANKING = 10,
+			GAME_BONUS = 11,
+			MINIGAME = 12
 		}
 
 		public enum CompensationReason
@@ -39,7 +41,8 @@ namespace Com.Elroria.Millennium.Protobuf.Mail
 			WAS_INTERCEPTED = 7,
 			MINING_RIG_LEVEL_UP = 8,
 			FIRST_DELIVERY = 9,
-			BUILD_MANUFACTURE = 10
+			BUILD_MANUFACTURE = 10,
+			MAIN_BASE_SLOT_UNLOCK = 11
 		}
 
 		public string Id;
