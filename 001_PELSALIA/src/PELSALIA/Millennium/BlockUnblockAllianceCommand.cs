@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     class BlockUnblockAllianceCommand : ClientServerCommand<BlockUnblockAllianceRequest, BlockUnblockAllianceResponse>
     {
-        public BlockUnblockAllianceCommand(long allianceId, List<BlockUnblockAllianceParameters> targetAlliances) : base((int)MessageId.NETWORK_RPC_BLOCK_UNBLOCK_ALLIANCES) // 104
+        public BlockUnblockAllianceCommand(long allianceId, List<BlockUnblockAllianceParameters> targetAlliances) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_BLOCK_UNBLOCK_ALLIANCES) // 104
         {
             Request.AllianceId = allianceId;
             Request.TargetAlliances = targetAlliances;

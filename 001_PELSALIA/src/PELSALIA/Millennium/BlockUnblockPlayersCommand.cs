@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class BlockUnblockPlayersCommand : ClientServerCommand<BlockUnblockPlayerRequest, BlockUnblockPlayerResponse>
     {
-        public BlockUnblockPlayersCommand(long allianceId, List<BlockUnblockPlayerParameters> targetPlayers) : base((int)MessageId.NETWORK_RPC_BLOCK_UNBLOCK_PLAYERS) // 103
+        public BlockUnblockPlayersCommand(long allianceId, List<BlockUnblockPlayerParameters> targetPlayers) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_BLOCK_UNBLOCK_PLAYERS) // 103
         {
             Request.AllianceId = allianceId;
             Request.TargetPlayers = targetPlayers;

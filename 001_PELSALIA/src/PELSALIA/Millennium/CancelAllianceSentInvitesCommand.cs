@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         /// <param name="invitationParameters">Invitation Parameters</param>
         public CancelAllianceSentInvitesCommand(List<AllianceInvitation> invitationParameters) :
-            base((int)MessageId.AllianceCancelSentInvitesRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceCancelSentInvitesRequest)
         {
             // The list is assigned as is, not copied, so changes the caller makes to it before the
             // request is sent go out with it.

@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class ChangeAllianceLanguageCommand : ClientServerCommand<ChangeAllianceLanguageRequest, ChangeAllianceLanguageResponse>
     {
-        public ChangeAllianceLanguageCommand(long allianceId, int languageWodId) : base((int)MessageId.NETWORK_RPC_CHANGE_ALLIANCE_LANGUAGE) // 142
+        public ChangeAllianceLanguageCommand(long allianceId, int languageWodId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_CHANGE_ALLIANCE_LANGUAGE) // 142
         {
             Request.AllianceId = allianceId;
             Request.NewLanguageWodId = languageWodId;

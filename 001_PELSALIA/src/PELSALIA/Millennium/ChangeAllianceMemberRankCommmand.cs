@@ -13,7 +13,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class ChangeAllianceMemberRankCommmand : ClientServerCommand<ChangeAllianceMemberRankRequest, ChangeAllianceMemberRankResponse>
     {
-        public ChangeAllianceMemberRankCommmand(long allianceId, long promotedPlayerId, int rankWodId) : base((int)MessageId.NETWORK_RPC_CHANGE_ALLIANCE_MEMBER_RANK) // 94
+        public ChangeAllianceMemberRankCommmand(long allianceId, long promotedPlayerId, int rankWodId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_CHANGE_ALLIANCE_MEMBER_RANK) // 94
         {
             Request.AllianceId = allianceId;
             Request.PlayerId = promotedPlayerId;

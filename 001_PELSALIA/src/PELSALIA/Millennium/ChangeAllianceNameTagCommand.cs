@@ -25,7 +25,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         private ServerCreateAllianceError _serverCreateAllianceError = new ServerCreateAllianceError();
 
-        public ChangeAllianceNameTagCommand(long allianceId, int consumableWodId, string allianceTag = "", string allianceName = "", bool purchaseAndUse = false) : base((int)MessageId.NETWORK_RPC_CHANGE_ALLIANCE_NAME_TAG) // 99
+        public ChangeAllianceNameTagCommand(long allianceId, int consumableWodId, string allianceTag = "", string allianceName = "", bool purchaseAndUse = false) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_CHANGE_ALLIANCE_NAME_TAG) // 99
         {
             Request.AllianceId = allianceId;
             Request.ConsumableWodId = consumableWodId;

@@ -16,7 +16,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class ChangeAllianceSymbolCommand : ClientServerCommand<ChangeAllianceSymbolRequest, ChangeAllianceSymbolResponse>
     {
-        public ChangeAllianceSymbolCommand(long allianceId, int consumableWodId, int newSymbolWodId, bool purchaseAndUse) : base((int)MessageId.NETWORK_RPC_CHANGE_ALLIANCE_SYMBOL) // 139
+        public ChangeAllianceSymbolCommand(long allianceId, int consumableWodId, int newSymbolWodId, bool purchaseAndUse) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_CHANGE_ALLIANCE_SYMBOL) // 139
         {
             Request.AllianceId = allianceId;
             Request.ConsumableWodId = consumableWodId;

@@ -20,7 +20,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         private ServerCreateAllianceError _serverCreateAllianceError = new ServerCreateAllianceError();
 
-        public CreateAllianceCommand(string name, string description, int iconWodId, int languageWodId, string tag) : base((int)MessageId.NETWORK_RPC_CREATE_ALLIANCE) // 64
+        public CreateAllianceCommand(string name, string description, int iconWodId, int languageWodId, string tag) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_CREATE_ALLIANCE) // 64
         {
             Request.Name = name;
             Request.Description = description;

@@ -20,7 +20,7 @@ namespace PELSALIA.Millennium
         /// <param name="candidateId">Candidate Id</param>
         /// <param name="shouldAcceptApplication">Should accept application before or not.</param>
         public DecideAllianceCandidateApplicationCommand(long allianceId, long candidateId, AllianceApplicationDecision shouldAcceptApplication) :
-            base((int)MessageId.AllianceDecideCandidateApplicationRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceDecideCandidateApplicationRequest)
         {
             // The ids and the decision are copied into the request at construction; the command
             // holds no other state.

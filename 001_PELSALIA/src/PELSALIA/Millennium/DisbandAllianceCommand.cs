@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class DisbandAllianceCommand : ClientServerCommand<DisbandAllianceRequest, DisbandAllianceResponse>
     {
-        public DisbandAllianceCommand(long allianceId) : base((int)MessageId.NETWORK_RPC_DISBAND_ALLIANCE) // 96
+        public DisbandAllianceCommand(long allianceId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_DISBAND_ALLIANCE) // 96
         {
             Request.AllianceId = allianceId;
         }

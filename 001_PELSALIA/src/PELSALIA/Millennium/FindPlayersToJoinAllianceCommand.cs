@@ -20,7 +20,7 @@ namespace PELSALIA.Millennium
         /// <param name="allianceId">Alliance Id</param>
         /// <param name="playerNamePattern">Optional parameter representing the pattern chosen by the player to filter the list by their name. Can be null.</param>
         public FindPlayersToJoinAllianceCommand(long allianceId, string playerNamePattern) :
-            base((int)MessageId.AllianceFindPlayersToJoinAllianceRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceFindPlayersToJoinAllianceRequest)
         {
             this.Request.AllianceId = allianceId;
 

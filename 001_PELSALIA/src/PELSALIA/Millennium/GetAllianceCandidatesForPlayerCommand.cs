@@ -19,7 +19,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         /// <param name="allianceNamePattern">Name pattern of alliance to be searched</param>
         public GetAllianceCandidatesForPlayerCommand(string allianceNamePattern) :
-            base((int)MessageId.AllianceGetAllianceCandidatesForPlayerRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceGetAllianceCandidatesForPlayerRequest)
         {
             // A null or empty pattern leaves the field unset, so the search is not limited by
             // alliance name.

@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class GetAllianceHelpQueryCommand : ClientServerCommand<GetAllianceHelpRequest, GetAllianceHelpResponse>
     {
-        public GetAllianceHelpQueryCommand(long allianceId) : base((int)MessageId.NETWORK_RPC_GET_ALLIANCE_HELP) // 123
+        public GetAllianceHelpQueryCommand(long allianceId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_GET_ALLIANCE_HELP) // 123
         {
             Request.AllianceId = allianceId;
         }

@@ -13,7 +13,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class GetAllianceMembersQueryCommand : ClientServerCommand<GetAllianceMembersRequest, GetAllianceMembersResponse>
     {
-        public GetAllianceMembersQueryCommand(long allianceId) : base((int)MessageId.NETWORK_RPC_GET_ALLIANCE_MEMBERS) // 98
+        public GetAllianceMembersQueryCommand(long allianceId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_GET_ALLIANCE_MEMBERS) // 98
         {
             Request.AllianceId = allianceId;
         }

@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class GetAllianceQueryCommand : ClientServerCommand<GetAllianceRequest, GetAllianceResponse>
     {
-        public GetAllianceQueryCommand(long allianceId) : base((int)MessageId.NETWORK_RPC_GET_ALLIANCE) // 108
+        public GetAllianceQueryCommand(long allianceId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_GET_ALLIANCE) // 108
         {
             Request.AllianceId = allianceId;
         }

@@ -19,7 +19,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         /// <param name="allianceId">Alliance Id</param>
         public GetBlockedAllianceQueryCommand(long allianceId) :
-            base((int)MessageId.AllianceGetBlockedAlliancesRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceGetBlockedAlliancesRequest)
         {
             // Only the alliance id is sent; the server decides which blocked alliances are
             // returned.

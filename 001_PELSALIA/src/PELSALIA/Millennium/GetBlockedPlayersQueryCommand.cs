@@ -19,7 +19,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         /// <param name="allianceId">Alliance Id</param>
         public GetBlockedPlayersQueryCommand(long allianceId) :
-            base((int)MessageId.AllianceGetBlockedPlayersRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceGetBlockedPlayersRequest)
         {
             // Only the alliance id is sent; the reply holds the whole list of blocked players for
             // that alliance.

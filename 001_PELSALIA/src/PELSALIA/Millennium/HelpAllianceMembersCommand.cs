@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class HelpAllianceMembersCommand : ClientServerCommand<HelpAllianceMembersRequest, HelpAllianceMembersResponse>
     {
-        public HelpAllianceMembersCommand(long allianceId, List<long> taskWodIds) : base((int)MessageId.NETWORK_RPC_HELP_ALLIANCE_MEMBERS) // 122
+        public HelpAllianceMembersCommand(long allianceId, List<long> taskWodIds) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_HELP_ALLIANCE_MEMBERS) // 122
         {
             Request.AllianceId = allianceId;
             Request.TaskId = taskWodIds;

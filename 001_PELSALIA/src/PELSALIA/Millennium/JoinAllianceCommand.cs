@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
         /// Initializer
         /// </summary>
         /// <param name="allianceId">Alliance Id</param>
-        public JoinAllianceCommand(long allianceId) : base((int)MessageId.AllianceJoinAllianceRequest)
+        public JoinAllianceCommand(long allianceId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceJoinAllianceRequest)
         {
             this.Request.AllianceId = allianceId;
         }

@@ -15,7 +15,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class KickAllianceMemberCommand : ClientServerCommand<KickAllianceMembersRequest, KickAllianceMembersResponse>
     {
-        public KickAllianceMemberCommand(long allianceId, List<long> playerToKickIds) : base((int)MessageId.NETWORK_RPC_KICK_ALLIANCE_MEMBERS) // 97
+        public KickAllianceMemberCommand(long allianceId, List<long> playerToKickIds) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_KICK_ALLIANCE_MEMBERS) // 97
         {
             Request.AllianceId = allianceId;
             Request.PlayerToKickIds = playerToKickIds;

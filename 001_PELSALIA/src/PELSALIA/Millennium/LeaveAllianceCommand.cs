@@ -13,7 +13,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class LeaveAllianceCommand : ClientServerCommand<LeaveAllianceRequest, LeaveAllianceResponse>
     {
-        public LeaveAllianceCommand(long allianceId) : base((int)MessageId.NETWORK_RPC_LEAVE_ALLIANCE) // 93
+        public LeaveAllianceCommand(long allianceId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_LEAVE_ALLIANCE) // 93
         {
             Request.AllianceId = allianceId;
         }

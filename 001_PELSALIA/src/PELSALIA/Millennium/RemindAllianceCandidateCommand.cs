@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         /// <param name="invitationParameters">The invitation parameters</param>
         public RemindAllianceCandidateCommand(List<AllianceInvitation> invitationParameters) :
-            base((int)MessageId.AllianceRemindAllianceCandidateRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceRemindAllianceCandidateRequest)
         {
             // The list is passed by reference into the request, so the caller should not change it
             // after building the command.

@@ -16,7 +16,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class SeekForAllianceHelpCommand : ClientServerCommand<SeekForAllianceHelpRequest, SeekForAllianceHelpResponse>
     {
-        public SeekForAllianceHelpCommand(long allianceId, long id) : base((int)MessageId.NETWORK_RPC_SEEK_FOR_ALLIANCE_HELP) // 121
+        public SeekForAllianceHelpCommand(long allianceId, long id) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_SEEK_FOR_ALLIANCE_HELP) // 121
         {
             Request.AllianceId = allianceId;
             Request.TaskId = id;

@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         /// <param name="invitationParameters">The invitation parameters.</param>
         public SendAllianceInviteCommand(List<AllianceInvitation> invitationParameters) :
-            base((int)MessageId.AllianceSendAllianceInviteRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceSendAllianceInviteRequest)
         {
             // The list is passed into the request by reference, without a copy.
             this.Request.InvitationParameters = invitationParameters;

@@ -23,7 +23,7 @@ namespace PELSALIA.Millennium
         /// <param name="allianceId">Alliance Id</param>
         /// <param name="allowAutomaticRecruitment">Allow Alliance Open Recruitment Option</param>
         public SetAllianceOpenRecruitmentOptionCommand(long allianceId, OpenRecruitmentOption allowAutomaticRecruitment) :
-            base((int)MessageId.AllianceSetAllianceOpenRecruitmentOptionRequest)
+            base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AllianceSetAllianceOpenRecruitmentOptionRequest)
         {
             this.Request.AllianceId = allianceId;
             // The option value is passed through unchanged; the server decides how it affects

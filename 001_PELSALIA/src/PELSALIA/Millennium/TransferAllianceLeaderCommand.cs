@@ -13,7 +13,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     public class TransferAllianceLeaderCommand : ClientServerCommand<TransferAllianceLeaderRequest, TransferAllianceLeaderResponse>
     {
-        public TransferAllianceLeaderCommand(long allianceId, long newAllianceLeaderId) : base((int)MessageId.NETWORK_RPC_TRANSFER_ALLIANCE_LEADER) // 95
+        public TransferAllianceLeaderCommand(long allianceId, long newAllianceLeaderId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.NETWORK_RPC_TRANSFER_ALLIANCE_LEADER) // 95
         {
             Request.AllianceId = allianceId;
             Request.NewAllianceLeaderId = newAllianceLeaderId;

@@ -11,7 +11,7 @@ namespace ElroRia.Millennium.Network
         /// <summary>
         /// Initializes a new instance of the <see cref="ApplicationDidEnterBackgroundCommand"/> class.
         /// </summary>
-        public ApplicationDidEnterBackgroundCommand() : base((int)MessageId.AccountApplicationEnteredBackgroundRequest)
+        public ApplicationDidEnterBackgroundCommand() : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AccountApplicationEnteredBackgroundRequest)
         {
         }
 

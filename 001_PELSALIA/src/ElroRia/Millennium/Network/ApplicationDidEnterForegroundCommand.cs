@@ -11,7 +11,7 @@ namespace ElroRia.Millennium.Network
         /// <summary>
         /// Initializes a new instance of the <see cref="ApplicationDidEnterForegroundCommand"/> class.
         /// </summary>
-        public ApplicationDidEnterForegroundCommand() : base((int)MessageId.AccountApplicationEnteredForegroundRequest)
+        public ApplicationDidEnterForegroundCommand() : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.AccountApplicationEnteredForegroundRequest)
         {
         }
 

@@ -20,7 +20,7 @@ namespace ElroRia.Millenium.Network.Commands
     {
         private int _consumableId;
 
-        public ActivatePeaceShieldCommand(int consumableId) : base((int)MessageId.BaseActivatePeaceShieldRequest)
+        public ActivatePeaceShieldCommand(int consumableId) : base((int)global::ElroRia.Moonshots.CoreNetwork.MessageId.BaseActivatePeaceShieldRequest)
         {
             // The id is kept because the reply does not repeat it, and it is needed for the icon
             // and the effect text.
@@ -34,7 +34,7 @@ namespace ElroRia.Millenium.Network.Commands
         public override void ProcessMockResponse()
         {
             // The mock always fails with a CommandException.
-            throw new CommandException(new Com.Elroria.Millennium.Protobuf.ErrorMessage { Message = "Mock response not implemented" }, (int)MessageId.BaseActivatePeaceShieldRequest);
+            throw new CommandException(new Com.Elroria.Millennium.Protobuf.ErrorMessage { Message = "Mock response not implemented" }, (int)global::ElroRia.Moonshots.CoreNetwork.MessageId.BaseActivatePeaceShieldRequest);
         }
 
         public override void ProcessResponse(ActivatePeaceShieldResponse response)

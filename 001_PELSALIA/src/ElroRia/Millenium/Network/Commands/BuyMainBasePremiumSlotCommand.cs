@@ -13,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands
 	public class BuyMainBasePremiumSlotCommand : ClientServerCommand<BuyMainBasePremiumSlotRequest, BuyMainBasePremiumSlotResponse> 
 	{
 				
-		public BuyMainBasePremiumSlotCommand(Int32 slotWodId) : base((Int32)MessageId.BaseBuyMainBasePremiumSlotRequest) 
+		public BuyMainBasePremiumSlotCommand(Int32 slotWodId) : base((Int32)global::ElroRia.Moonshots.CoreNetwork.MessageId.BaseBuyMainBasePremiumSlotRequest) 
 		{
 			// Only the slot id is sent; the base is not set in the request.
 			Request.SlotWodId = slotWodId;

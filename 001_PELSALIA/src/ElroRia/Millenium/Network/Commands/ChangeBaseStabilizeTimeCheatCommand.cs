@@ -10,7 +10,7 @@ namespace ElroRia.Millenium.Network.Commands
 
 	public class ChangeBaseStabilizeTimeCheatCommand : ClientServerCommand<ChangeBaseStabilizeTimeCheatRequest, ChangeBaseStabilizeTimeCheatResponse>
 	{
-		public ChangeBaseStabilizeTimeCheatCommand(Int64 secondsUntilStabilized) : base((Int32)MessageId.BaseChangeBaseStabilizeTimeCheatRequest) 
+		public ChangeBaseStabilizeTimeCheatCommand(Int64 secondsUntilStabilized) : base((Int32)global::ElroRia.Moonshots.CoreNetwork.MessageId.BaseChangeBaseStabilizeTimeCheatRequest) 
 		{
 				// The base id is read when the command is built, not when the reply arrives.
 				Int64 baseId = Systems.Get<AccountSystem>().BaseId;
@@ -34,7 +34,7 @@ namespace ElroRia.Millenium.Network.Commands
                 {
                         // The message id is written out here instead of using the MessageId
                         // property.
-                        throw new CommandException(response.Error, (Int32)MessageId.BaseChangeBaseStabilizeTimeCheatRequest);
+                        throw new CommandException(response.Error, (Int32)global::ElroRia.Moonshots.CoreNetwork.MessageId.BaseChangeBaseStabilizeTimeCheatRequest);
                 }
 		}
 	}

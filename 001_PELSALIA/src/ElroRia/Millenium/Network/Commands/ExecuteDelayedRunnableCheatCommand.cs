@@ -10,7 +10,7 @@ namespace ElroRia.Millenium.Network.Commands
 
 	public class ExecuteDelayedRunnableCheatCommand : ClientServerCommand<ExecuteDelayedRunnableCheatRequest, ExecuteDelayedRunnableCheatResponse> 
 	{
-		public ExecuteDelayedRunnableCheatCommand(Int64 uniqueClassId, UniqueTimeManagerClassType uniqueTimeManagerClassType, Int64 secondsUntilExecution) : base((Int32)MessageId.ExecuteDelayedRunnableCheatRequest) 
+		public ExecuteDelayedRunnableCheatCommand(Int64 uniqueClassId, UniqueTimeManagerClassType uniqueTimeManagerClassType, Int64 secondsUntilExecution) : base((Int32)global::ElroRia.Moonshots.CoreNetwork.MessageId.ExecuteDelayedRunnableCheatRequest) 
 		{
 			// The id and class type together pick which delayed task the server runs early.
 			Request.UniqueClassId = uniqueClassId;
