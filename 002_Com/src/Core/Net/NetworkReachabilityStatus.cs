@@ -1,0 +1,9 @@
+namespace Core.Net
+{
+    public enum NetworkReachabilityStatus
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
+    }
+}
