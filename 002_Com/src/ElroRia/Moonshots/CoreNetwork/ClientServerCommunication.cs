@@ -10,8 +10,9 @@ namespace ElroRia.Moonshots.CoreNetwork
     /// <summary>
     /// The command traffic over one socket service: numbers each request, matches each response to
     /// its request by sequence number, hands notices to the registered IServerNotice by message id,
-    /// times out commands after MaxSecondsTimeOut and turns socket failures into events. Update must
-    /// be called once a frame on the main thread; every callback and event happens there.
+    /// times out commands after MaxSecondsTimeOut and turns socket failures into events. While
+    /// connected it runs in the frame loop (UpdatesManager), so every callback and event happens on
+    /// the main thread.
     /// </summary>
     public class ClientServerCommunication
     {
@@ -48,6 +49,7 @@ namespace ElroRia.Moonshots.CoreNetwork
             _host = host;
             _port = port;
             SetNetworkServiceCallbacks();
+            UpdatesManager.AddUpdate(Update);
 
             _connecting = new Promise();
             _connectStartedAt = Now;
@@ -64,6 +66,7 @@ namespace ElroRia.Moonshots.CoreNetwork
             if (NetworkService == null)
                 return;
 
+            UpdatesManager.RemoveUpdate(Update);
             RemoveNetworkServiceCallbacks();
             NetworkService.Disconnect();
             NetworkService = null;
@@ -122,12 +125,14 @@ namespace ElroRia.Moonshots.CoreNetwork
             }
         }
 
-        public void Update()
+        private void Update()
         {
             if (NetworkService == null)
                 return;
 
             NetworkService.Update();
+            if (NetworkService == null)
+                return;
 
             if (_connecting != null && Now - _connectStartedAt > MaxSecondsTimeOut)
             {

@@ -110,11 +110,5 @@ namespace ElroRia.Moonshots.CoreNetwork
         {
             Initialize().Then(OnReady, Debug.LogException);
         }
-
-        private void Update()
-        {
-            if (_clientServerCommunication != null)
-                _clientServerCommunication.Update();
-        }
     }
 }

@@ -1,0 +1,73 @@
+// Stand-in for the game's server: the queries the client sends right after login, answered from
+// the logged-in player's state.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Account;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Mtf;
+using Com.Elroria.Millennium.Protobuf.Payment;
+using Com.Elroria.Millennium.Protobuf.Player;
+using Com.Elroria.Millennium.Protobuf.Vault;
+
+namespace GameServer
+{
+    public static class PlayerHandlers
+    {
+        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+
+        public static void Register(Server server)
+        {
+            server.On<PlayerStatsQueryRequest>(27, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new PlayerStatsQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<Stat> stats = new List<Stat>();
+                foreach (KeyValuePair<int, double> stat in session.Player.Stats)
+                    stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+                return Reply.Ok(new PlayerStatsQueryResponse { StatList = stats }.ToBytes());
+            });
+
+            server.On<ChangeLanguageRequest>(75, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ChangeLanguageResponse { Error = NotLoggedIn }.ToBytes());
+
+                session.Player.Language = request.Language;
+                session.Player.Country = request.Country;
+                return Reply.Ok(new ChangeLanguageResponse().ToBytes());
+            });
+
+            server.On<OffersAvailableQueryRequest>(136, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new OffersAvailableQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                DateTime now = DateTime.UtcNow;
+                return Reply.Ok(new OffersAvailableQueryResponse
+                {
+                    OfferList = new List<Offer>(),
+                    SecondsUntilReset = (long)(now.Date.AddDays(1) - now).TotalSeconds
+                }.ToBytes());
+            });
+
+            server.On<VaultQueryRequest>(196, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new VaultQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                return Reply.Ok(new VaultQueryResponse { VaultLevel = session.Player.VaultLevel }.ToBytes());
+            });
+
+            server.On<CurrentSeasonQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeason, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                // No MTF season runs in this world: the answer carries no season.
+                return Reply.Ok(new CurrentSeasonQueryResponse().ToBytes());
+            });
+        }
+    }
+}

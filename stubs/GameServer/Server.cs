@@ -1,0 +1,145 @@
+// Stand-in for the game's server: the listener on 127.0.0.1 and the dispatch of each request to
+// the handler of its message id.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Com.Elroria.Millennium.Protobuf;
+using Core.Net;
+using SilentOrbit.ProtocolBuffers;
+
+namespace GameServer
+{
+    public delegate Reply Handler(Session session, byte[] body);
+
+    public class Server
+    {
+        private readonly Dictionary<int, Handler> _handlers = new Dictionary<int, Handler>();
+        private readonly object _worldLock = new object();
+        private TcpListener _listener;
+
+        public readonly World World;
+
+        public int Port
+        {
+            get { return ((IPEndPoint)_listener.LocalEndpoint).Port; }
+        }
+
+        public Server(World world)
+        {
+            World = world;
+            AccountHandlers.Register(this);
+            PlayerHandlers.Register(this);
+        }
+
+        /// <summary>
+        /// Adds the handler of one message id; the request body is decoded as TRequest.
+        /// </summary>
+        public void On<TRequest>(int messageId, Func<Session, TRequest, Reply> handle) where TRequest : IProtoBuf, new()
+        {
+            _handlers[messageId] = (session, body) =>
+            {
+                TRequest request = new TRequest();
+                request.ToObject(body);
+                return handle(session, request);
+            };
+        }
+
+        /// <summary>
+        /// Listens on 127.0.0.1 only; port 0 takes a free port (see Port).
+        /// </summary>
+        public void Start(int port)
+        {
+            _listener = new TcpListener(IPAddress.Loopback, port);
+            _listener.Start();
+            new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" }.Start();
+        }
+
+        public void Stop()
+        {
+            _listener.Stop();
+        }
+
+        private void AcceptLoop()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try
+                {
+                    client = _listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                Session session = new Session(client);
+                new Thread(() => Serve(session)) { IsBackground = true, Name = "GameServer session" }.Start();
+            }
+        }
+
+        private void Serve(Session session)
+        {
+            Log(session, "connected");
+            try
+            {
+                BinaryServerCommand frame;
+                while ((frame = BinaryServerCommand.ReadFrom(session.Stream)) != null)
+                {
+                    if (frame.Kind != BinaryServerCommand.REQUEST)
+                        continue;
+                    Reply reply = Dispatch(session, frame);
+                    session.Send(new BinaryServerCommand(BinaryServerCommand.RESPONSE, frame.MessageId, frame.Sequence, reply.ErrorCode, reply.Body));
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            Log(session, "disconnected");
+            session.Close();
+        }
+
+        private Reply Dispatch(Session session, BinaryServerCommand frame)
+        {
+            Handler handler;
+            lock (_worldLock)
+            {
+                if (!_handlers.TryGetValue(frame.MessageId, out handler))
+                {
+                    Log(session, string.Format("request {0} seq {1}: no handler", frame.MessageId, frame.Sequence));
+                    return UnknownCommand(frame.MessageId);
+                }
+
+                Reply reply = handler(session, frame.Data);
+                Log(session, string.Format("request {0} seq {1}: {2}", frame.MessageId, frame.Sequence,
+                    reply.ErrorCode == BinaryServerCommand.ERROR_NONE ? "ok" : "error " + reply.ErrorCode));
+                return reply;
+            }
+        }
+
+        /// <summary>
+        /// Responses carry their Error as field 1, so a body holding only that field reads as the
+        /// error of whichever response the client expects.
+        /// </summary>
+        private static Reply UnknownCommand(int messageId)
+        {
+            ErrorMessage error = new ErrorMessage { Code = ErrorCodes.UNKNOWN, Message = "No handler for message " + messageId };
+            using (MemoryStream body = new MemoryStream())
+            {
+                body.WriteByte(10);
+                ProtocolParser.WriteBytes(body, error.ToBytes());
+                return Reply.Fail(body.ToArray());
+            }
+        }
+
+        private static void Log(Session session, string text)
+        {
+            Console.WriteLine("{0:HH:mm:ss} [{1}] {2}", DateTime.Now, session, text);
+        }
+    }
+}

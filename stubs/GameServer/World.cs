@@ -1,0 +1,74 @@
+// Stand-in for the game's server: all players in memory, found by id, device id and email.
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+
+namespace GameServer
+{
+    public class World
+    {
+        private readonly Dictionary<long, PlayerState> _players = new Dictionary<long, PlayerState>();
+        private readonly Dictionary<string, PlayerState> _byDevice = new Dictionary<string, PlayerState>();
+        private readonly Dictionary<string, PlayerState> _byEmail = new Dictionary<string, PlayerState>(StringComparer.OrdinalIgnoreCase);
+        private long _lastId;
+
+        /// <summary>
+        /// The protobuf version the client was built with, given on the command line.
+        /// </summary>
+        public readonly string ProtoVersion;
+        public readonly int RegionId = 1;
+
+        public World(string protoVersion)
+        {
+            ProtoVersion = protoVersion;
+        }
+
+        public PlayerState Register(string deviceId, string email, string password, string language, string country)
+        {
+            long id = ++_lastId;
+            PlayerState player = new PlayerState
+            {
+                Id = id,
+                Name = "Player" + id,
+                DeviceId = deviceId,
+                Email = string.IsNullOrEmpty(email) ? null : email,
+                Password = password,
+                AuthenticationToken = NewToken(),
+                BaseId = id,
+                RegionId = RegionId,
+                Language = language,
+                Country = country,
+                VaultLevel = 1
+            };
+            _players[id] = player;
+            if (!string.IsNullOrEmpty(deviceId))
+                _byDevice[deviceId] = player;
+            if (player.Email != null)
+                _byEmail[player.Email] = player;
+            return player;
+        }
+
+        public PlayerState Find(long id)
+        {
+            PlayerState player;
+            return _players.TryGetValue(id, out player) ? player : null;
+        }
+
+        public PlayerState FindByDevice(string deviceId)
+        {
+            PlayerState player;
+            return !string.IsNullOrEmpty(deviceId) && _byDevice.TryGetValue(deviceId, out player) ? player : null;
+        }
+
+        public PlayerState FindByEmail(string email)
+        {
+            PlayerState player;
+            return !string.IsNullOrEmpty(email) && _byEmail.TryGetValue(email, out player) ? player : null;
+        }
+
+        private static string NewToken()
+        {
+            return Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
+        }
+    }
+}
