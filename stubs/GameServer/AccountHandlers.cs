@@ -55,7 +55,7 @@ namespace GameServer
                     }.ToBytes());
                 }
 
-                session.Player = player;
+                server.LogIn(session, player);
                 LoginResponse response = new LoginResponse
                 {
                     Player = new Com.Elroria.Millennium.Protobuf.Player.Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId },

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Account;
 using Core.Net;
 using SilentOrbit.ProtocolBuffers;
 
@@ -17,6 +18,7 @@ namespace GameServer
     public class Server
     {
         private readonly Dictionary<int, Handler> _handlers = new Dictionary<int, Handler>();
+        private readonly Dictionary<long, Session> _online = new Dictionary<long, Session>();
         private readonly object _worldLock = new object();
         private TcpListener _listener;
 
@@ -45,6 +47,29 @@ namespace GameServer
                 request.ToObject(body);
                 return handle(session, request);
             };
+        }
+
+        /// <summary>
+        /// Logs the player in on this session. A session where the same player was logged in gets a
+        /// LogoutUpdateNotice (205) and loses the player.
+        /// </summary>
+        public void LogIn(Session session, PlayerState player)
+        {
+            Session previous;
+            if (_online.TryGetValue(player.Id, out previous) && previous != session)
+            {
+                previous.Player = null;
+                Log(previous, "logged out: player " + player.Id + " logged in elsewhere");
+                try
+                {
+                    previous.Push(205, new LogoutUpdateNotice().ToBytes());
+                }
+                catch (IOException)
+                {
+                }
+            }
+            _online[player.Id] = session;
+            session.Player = player;
         }
 
         /// <summary>
@@ -101,6 +126,12 @@ namespace GameServer
             {
             }
             Log(session, "disconnected");
+            lock (_worldLock)
+            {
+                Session online;
+                if (session.Player != null && _online.TryGetValue(session.Player.Id, out online) && online == session)
+                    _online.Remove(session.Player.Id);
+            }
             session.Close();
         }
 
