@@ -1,4 +1,3 @@
-using System;
 using Core.Net;
 using SilentOrbit.ProtocolBuffers;
 using UnityEngine;
@@ -14,13 +13,6 @@ namespace ElroRia.Moonshots.CoreNetwork
         where TRequest : IProtoBuf, new()
         where TResponse : IProtoBuf, new()
     {
-        /// <summary>
-        /// Every generated message has a public ToBytes(); IProtoBuf does not declare it, so it is
-        /// bound once per request type.
-        /// </summary>
-        private static readonly Func<TRequest, byte[]> Serialize = (Func<TRequest, byte[]>)Delegate.CreateDelegate(
-            typeof(Func<TRequest, byte[]>), typeof(TRequest).GetMethod("ToBytes", Type.EmptyTypes));
-
         protected ClientServerCommand(int messageId)
         {
             MessageId = messageId;
@@ -33,7 +25,7 @@ namespace ElroRia.Moonshots.CoreNetwork
 
         public BinaryServerCommand GetBinaryCommand()
         {
-            return new BinaryServerCommand(BinaryServerCommand.REQUEST, MessageId, 0, 0, Serialize(Request));
+            return new BinaryServerCommand(BinaryServerCommand.REQUEST, MessageId, 0, 0, Request.ToBytes());
         }
 
         /// <summary>
