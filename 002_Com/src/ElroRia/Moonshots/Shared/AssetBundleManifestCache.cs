@@ -18,13 +18,19 @@ namespace ElroRia.Moonshots.Shared
 		public AssetBundleManifestCache(AssetBundleManifest manifest)
 		{
 			_manifest = manifest;
-			AllBundlesWithVariant = manifest.GetAllAssetBundlesWithVariant();
 
 			var allBundles = manifest.GetAllAssetBundles();
+			var withVariant = new List<string>();
 			for (int i = 0; i < allBundles.Length; i++)
 			{
 				_fullNames[GetAssetBundleNameNoHash(allBundles[i])] = allBundles[i];
+				// A variant is the extension of the name: "ui.hd" is bundle "ui" in variant "hd".
+				if (allBundles[i].IndexOf('.') >= 0)
+				{
+					withVariant.Add(allBundles[i]);
+				}
 			}
+			AllBundlesWithVariant = withVariant.ToArray();
 		}
 
 		public string[] AllBundlesWithVariant { get; private set; }
