@@ -4,7 +4,6 @@ using System;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Misc;
-using Com.Elroria.Millennium.Protobuf.Protocol;
 
 namespace GameServer
 {

@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Data.Processors;
 using ElroRia.Moonshots.CoreNetwork;
 
 
