@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ElroRia.Moonshots.Shared;
+using UnityEngine;
 using Xunit;
 
 namespace Millennium.Tests
 {
+	[Collection("Engine")]
 	public class FrameworkCoreTests
 	{
 		[Fact]
@@ -51,6 +54,43 @@ namespace Millennium.Tests
 
 			Assert.Equal(new[] { "step 2", "first", "all", "value 7", "sequence", "handled boom", "after" }, log);
 			Assert.Equal("no", rejection.Message);
+		}
+
+		[Fact]
+		public void SystemsResolvesASystemByInterface_AndASavedValueSurvivesANewStart()
+		{
+			var folder = Path.Combine(Path.GetTempPath(), "fw-core-" + Guid.NewGuid().ToString("N"));
+			Engine.Reset();
+			Engine.SetFolders(folder, folder, folder);
+
+			var saveSystem = StartSystems();
+			Assert.Same(saveSystem, Systems.Get<ISave>());
+			Systems.Get<ISave>().Save("PlayerId", 42L);
+			// Going to the background writes the save file.
+			Engine.Pause(true);
+
+			Engine.Reset();
+			StartSystems();
+			long playerId = 0;
+			Assert.True(Systems.Get<ISave>().Load("PlayerId", ref playerId));
+			Assert.Equal(42L, playerId);
+			Directory.Delete(folder, true);
+		}
+
+		/// <summary>
+		/// What the first scene holds: the Systems object with a SaveSystem child.
+		/// </summary>
+		static SaveSystem StartSystems()
+		{
+			var root = new GameObject("Systems");
+			root.SetActive(false);
+			var child = new GameObject("SaveSystem");
+			child.transform.SetParent(root.transform, false);
+			var saveSystem = child.AddComponent<SaveSystem>();
+			saveSystem.SetConfig(ScriptableObject.CreateInstance<SaveConfig>());
+			root.AddComponent<Systems>();
+			root.SetActive(true);
+			return saveSystem;
 		}
 	}
 }
