@@ -19,6 +19,7 @@ namespace GameServer
     {
         private readonly Dictionary<int, Handler> _handlers = new Dictionary<int, Handler>();
         private readonly Dictionary<long, Session> _online = new Dictionary<long, Session>();
+        private readonly List<Session> _sessions = new List<Session>();
         private readonly object _worldLock = new object();
         private TcpListener _listener;
 
@@ -73,6 +74,26 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Pushes a notice to every connected client.
+        /// </summary>
+        public void PushToAll(int messageId, byte[] body)
+        {
+            lock (_worldLock)
+            {
+                foreach (Session session in _sessions)
+                {
+                    try
+                    {
+                        session.Push(messageId, body);
+                    }
+                    catch (IOException)
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Listens on 127.0.0.1 only; port 0 takes a free port (see Port).
         /// </summary>
         public void Start(int port)
@@ -85,6 +106,11 @@ namespace GameServer
         public void Stop()
         {
             _listener.Stop();
+            lock (_worldLock)
+            {
+                foreach (Session session in _sessions)
+                    session.Close();
+            }
         }
 
         private void AcceptLoop()
@@ -108,6 +134,8 @@ namespace GameServer
         private void Serve(Session session)
         {
             Log(session, "connected");
+            lock (_worldLock)
+                _sessions.Add(session);
             try
             {
                 BinaryServerCommand frame;
@@ -128,6 +156,7 @@ namespace GameServer
             Log(session, "disconnected");
             lock (_worldLock)
             {
+                _sessions.Remove(session);
                 Session online;
                 if (session.Player != null && _online.TryGetValue(session.Player.Id, out online) && online == session)
                     _online.Remove(session.Player.Id);
