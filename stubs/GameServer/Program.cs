@@ -26,6 +26,9 @@ namespace GameServer
                 return 1;
             }
 
+            if (protoVersion == null)
+                Console.WriteLine("No --proto-version: the version check answers none, which the client reports as a mismatch");
+
             Server server = new Server(new World(protoVersion));
             server.Start(port);
             Console.WriteLine("Game server listening on 127.0.0.1:" + server.Port);

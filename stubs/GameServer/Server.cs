@@ -172,10 +172,19 @@ namespace GameServer
                 if (!_handlers.TryGetValue(frame.MessageId, out handler))
                 {
                     Log(session, string.Format("request {0} seq {1}: no handler", frame.MessageId, frame.Sequence));
-                    return UnknownCommand(frame.MessageId);
+                    return ErrorReply("No handler for message " + frame.MessageId);
                 }
 
-                Reply reply = handler(session, frame.Data);
+                Reply reply;
+                try
+                {
+                    reply = handler(session, frame.Data);
+                }
+                catch (Exception e)
+                {
+                    Log(session, string.Format("request {0} seq {1}: failed: {2}", frame.MessageId, frame.Sequence, e));
+                    return ErrorReply("Request " + frame.MessageId + " failed: " + e.Message);
+                }
                 Log(session, string.Format("request {0} seq {1}: {2}", frame.MessageId, frame.Sequence,
                     reply.ErrorCode == BinaryServerCommand.ERROR_NONE ? "ok" : "error " + reply.ErrorCode));
                 return reply;
@@ -186,9 +195,9 @@ namespace GameServer
         /// Responses carry their Error as field 1, so a body holding only that field reads as the
         /// error of whichever response the client expects.
         /// </summary>
-        private static Reply UnknownCommand(int messageId)
+        private static Reply ErrorReply(string message)
         {
-            ErrorMessage error = new ErrorMessage { Code = ErrorCodes.UNKNOWN, Message = "No handler for message " + messageId };
+            ErrorMessage error = new ErrorMessage { Code = ErrorCodes.UNKNOWN, Message = message };
             using (MemoryStream body = new MemoryStream())
             {
                 body.WriteByte(10);

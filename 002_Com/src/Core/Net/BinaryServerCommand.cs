@@ -8,9 +8,8 @@ namespace Core.Net
     /// server alike. On the stream a frame is a big-endian int32 length of what follows, then the
     /// kind byte, the message id, the sequence number and the error code (big-endian int32 each)
     /// and the protobuf body. A request carries its message id and a sequence number; the response
-    /// repeats that sequence number with an error code (ERROR_NONE, ERROR_FAILED when the command
-    /// failed and its body says why, ERROR_UNKNOWN_COMMAND when the server has no handler); a
-    /// notice carries its message id with sequence 0. Replies are matched by sequence number, since commands and notices share
+    /// repeats that sequence number with an error code (ERROR_NONE, or ERROR_FAILED when the
+    /// command failed and its body says why); a notice carries its message id with sequence 0. Replies are matched by sequence number, since commands and notices share
     /// message ids.
     /// </summary>
     public class BinaryServerCommand
@@ -21,7 +20,6 @@ namespace Core.Net
 
         public const int ERROR_NONE = 0;
         public const int ERROR_FAILED = 1;
-        public const int ERROR_UNKNOWN_COMMAND = 2;
 
         private const int HEADER_SIZE = 13;
         private const int MAX_FRAME_SIZE = 16 * 1024 * 1024;
