@@ -2,8 +2,6 @@ namespace ElroRia.Millenium.Monitoring
 {
     using PELSALIA.Millennium;
 
-    using ElroRia.Millenium.GameEventSystem;
-
     using Elroria.Core.Tracking;
 
     using Moonshots.CoreTracking;
