@@ -5,12 +5,19 @@ using UnityEngine.UI;
 namespace ElroRia.Moonshots.Shared
 {
     /// <summary>
-    /// The styled text of labels, over the TextMeshProUGUI on the same object. A text style sets
-    /// its font size and upper-casing; SetText localizes.
+    /// The styled text of labels, over the TextMeshProUGUI on the same object; it keeps the font
+    /// size and rich-text flag itself. A text style sets the font size and upper-casing; SetText
+    /// localizes.
     /// </summary>
     [RequireComponent(typeof(TextMeshProUGUI))]
     public class StyledTextMeshProUgui : MonoBehaviour, IStyledTextComponent
     {
+        [SerializeField]
+        private float _fontSize;
+
+        [SerializeField]
+        private bool _supportRichText;
+
         private TextMeshProUGUI _label;
         private bool _upperCase;
 
@@ -46,14 +53,14 @@ namespace ElroRia.Moonshots.Shared
 
         public float FontSize
         {
-            get { return Label.fontSize; }
-            set { Label.fontSize = value; }
+            get { return _fontSize; }
+            set { _fontSize = value; }
         }
 
         public bool SupportRichText
         {
-            get { return Label.richText; }
-            set { Label.richText = value; }
+            get { return _supportRichText; }
+            set { _supportRichText = value; }
         }
 
         public bool IsRaycastTarget

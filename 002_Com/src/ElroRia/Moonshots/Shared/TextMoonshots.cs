@@ -53,7 +53,6 @@ namespace ElroRia.Moonshots.Shared
 
         public void SetTextStyle(TextStyleConfig textStyle)
         {
-            Label.fontSize = textStyle.FontSize;
             if (textStyle.UpperCase && text != null)
             {
                 text = text.ToUpper();
