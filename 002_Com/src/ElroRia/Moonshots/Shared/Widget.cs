@@ -40,6 +40,8 @@ namespace ElroRia.Moonshots.Shared
 
         public ModularLayout ModularLayoutPrefab { get { return _layoutPrefab; } }
 
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
+
         /// <summary>
         /// The model exactly as it was handed to Initialize or UpdateData.
         /// </summary>
