@@ -10,7 +10,7 @@ namespace PELSALIA.Millennium
     /// Spawns the help triggers not yet seen and counts consecutive skips. When the count reaches
     /// the limit, it offers to turn help off.
     /// </summary>
-    [RequireComponent(typeof(EventHandler))]
+    [RequireComponent(typeof(ElroRia.Moonshots.Shared.EventHandler))]
     public class AssistanceTriggerSpawner : MonoBehaviour
     {
         const string MENU_SETTINGS_ACCESS_SEPARATOR = " > ";

@@ -11,7 +11,7 @@ namespace PELSALIA.Millennium
     /// Fires when a building with the configured characteristic is opened, either on an existing
     /// building or on its construction screen.
     /// </summary>
-    [RequireComponent(typeof(EventHandler))]
+    [RequireComponent(typeof(ElroRia.Moonshots.Shared.EventHandler))]
     public class BuildingAssistanceTrigger : AssistanceTrigger
     {
         [SerializeField, Tooltip("BuildingCharacteristicWodId that is opened to enable this trigger")]

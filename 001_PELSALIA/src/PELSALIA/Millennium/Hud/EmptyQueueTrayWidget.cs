@@ -18,7 +18,7 @@ using UnityEngine;
 
 namespace PELSALIA.Millennium.Hud
 {
-    [RequireComponent(typeof(EventHandler))]
+    [RequireComponent(typeof(ElroRia.Moonshots.Shared.EventHandler))]
     public class EmptyQueueTrayWidget : Widget<WidgetParameters>, IValidateAssetCallbackReceiver
     {
         /// <summary>

@@ -7,7 +7,7 @@ using ElroRia.Moonshots.Shared;
 
 namespace ElroRia.Millenium.Hud.Widgets
 {
-    [RequireComponent(typeof(EventHandler))]
+    [RequireComponent(typeof(ElroRia.Moonshots.Shared.EventHandler))]
     public class OnStateEventActivator : MonoBehaviour, IValidateAssetCallbackReceiver
     {
         [SerializeField]
