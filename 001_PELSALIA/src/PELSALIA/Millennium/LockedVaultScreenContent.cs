@@ -22,7 +22,7 @@ namespace PELSALIA.Millennium
             // The click is tracked first, then the shop opens, and the locked screen closes last
             // so the shop replaces it.
             EventsManager.SendEvent(new ShopClickTrackingEvent(ShopClickSource.Vault));
-            EventsManager.SendEvent<OpenScreenWithTabs>(new OpenScreenWithTabs().Set(_hCShopScreen.AssetName));
+            EventsManager.SendEvent(new OpenScreenWithTabs().Set(_hCShopScreen.AssetName));
             EventsManager.SendEvent<CloseScreen>(new CloseScreen().Set(_lockedVaultScreen.AssetName));
         }
     }

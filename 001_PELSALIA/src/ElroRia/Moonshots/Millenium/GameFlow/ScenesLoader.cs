@@ -227,7 +227,7 @@ namespace ElroRia.Moonshots.Millenium.GameFlow
             for (int i = 0; i < _scenesToLoadAfterLogin.Count; i++)
             {
                 // do not even attempt to reload if a scene is already being reloaded
-                if ((ScenesAfterLoginCurrentlyLoading.Count > i) && ScenesAfterLoginCurrentlyLoading[i].State == Statuses.InProgress)
+                if ((ScenesAfterLoginCurrentlyLoading.Count > i) && ScenesAfterLoginCurrentlyLoading[i].State == Statuses.Pending)
                 {
                     continue;
                 }
