@@ -4,7 +4,8 @@
 //     "components": [ { "type": "Full.Type.Name", "enabled": true, "fields": { "_field": value } } ],
 //     "children": [ { ...the same for each child, in order... } ] }
 // "UnityEngine.Transform"/"UnityEngine.RectTransform" entries set the object's transform
-// (fields such as localPosition, localScale, sizeDelta, anchorMin). Field values follow JsonFill;
+// (fields such as localPosition, localScale, sizeDelta, anchorMin); a component that another one
+// requires ([RequireComponent]) comes with it, and an entry of its type describes that one. Field values follow JsonFill;
 // a field holding an object of this prefab is the path of that object below the root ("" is the
 // root, "A/B" its child B of child A) and gets that object or its component of the field's type;
 // "@name" is another asset of the same folder (another prefab, a ScriptableObject, a sprite...).
@@ -50,6 +51,7 @@ namespace UnityEngine
 				go.tag = tag.GetString();
 			if (e.TryGetProperty("layer", out var layer))
 				go.layer = layer.GetInt32();
+			var described = new List<Component>();
 			if (e.TryGetProperty("components", out var components))
 				foreach (var c in components.EnumerateArray())
 				{
@@ -57,7 +59,9 @@ namespace UnityEngine
 					var type = TypeFinder.Find(typeName);
 					if (type == null || !typeof(Component).IsAssignableFrom(type))
 						throw new InvalidOperationException("Prefab " + defaultName + ": unknown component type " + typeName);
-					var component = type == typeof(Transform) ? go.transform : go.AddComponent(type);
+					// A component that an earlier one required is already there: the entry describes it.
+					var component = go._components.Find(x => x.GetType() == type && !described.Contains(x)) ?? go.AddComponent(type);
+					described.Add(component);
 					if (c.TryGetProperty("enabled", out var enabled) && component is Behaviour b)
 						b._enabled = enabled.GetBoolean();
 					if (c.TryGetProperty("fields", out var fields))
