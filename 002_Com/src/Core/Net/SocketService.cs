@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Core.Net
 {
@@ -40,7 +41,17 @@ namespace Core.Net
 
             TcpClient client = new TcpClient { NoDelay = true };
             _client = client;
-            client.ConnectAsync(host, port).ContinueWith(task =>
+            Task connect;
+            try
+            {
+                connect = client.ConnectAsync(host, port);
+            }
+            catch (Exception e)
+            {
+                Enqueue(connection, () => RaiseError(SocketConnectionErrors.CONNECT_FAILED, string.Format("Connect to {0}:{1} failed: {2}", host, port, e.Message)));
+                return;
+            }
+            connect.ContinueWith(task =>
             {
                 if (task.IsFaulted || task.IsCanceled)
                 {
