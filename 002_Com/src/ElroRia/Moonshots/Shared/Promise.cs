@@ -8,7 +8,7 @@ namespace ElroRia.Moonshots.Shared
 	/// Then run in the order they were added, at once if it has already settled. Then returns a new
 	/// promise that settles when the callback has run; a rejection passes down the chain to the
 	/// first Then with a failCallback, and that chain goes on resolved after it. An exception thrown
-	/// by a callback rejects the promise that Then returned.
+	/// by a callback is logged and rejects the promise that Then returned.
 	/// </summary>
 	public class Promise : IPromise, IRejectable
 	{
@@ -122,6 +122,7 @@ namespace ElroRia.Moonshots.Shared
 				}
 				catch (Exception ex)
 				{
+					UnityEngine.Debug.LogException(ex);
 					result.Reject(ex);
 				}
 			}, ex =>
@@ -139,6 +140,7 @@ namespace ElroRia.Moonshots.Shared
 				}
 				catch (Exception handlerException)
 				{
+					UnityEngine.Debug.LogException(handlerException);
 					result.Reject(handlerException);
 				}
 			});
