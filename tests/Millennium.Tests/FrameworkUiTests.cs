@@ -38,16 +38,16 @@ namespace Millennium.Tests
 	}
 
 	/// <summary>
-	/// Widgets through the project's own loaders: the game's Systems with the asset bundles, save,
-	/// update and localization systems, built from data files the way the engine stand-in reads
-	/// them, and the widget prefabs in an asset bundle folder.
+	/// The game's Systems with the asset bundles, save, update and localization systems, built
+	/// from data files the way the engine stand-in reads them, and the widget prefabs in an asset
+	/// bundle folder. Set up once for the tests of the class: the bundle manager keeps the
+	/// bundles it has loaded.
 	/// </summary>
-	[Collection("Engine")]
-	public class FrameworkUiTests : IDisposable
+	public class UiSystemsFixture : IDisposable
 	{
 		readonly string _root = Path.Combine(Path.GetTempPath(), "fw-ui-tests-" + Guid.NewGuid().ToString("N"));
 
-		public FrameworkUiTests()
+		public UiSystemsFixture()
 		{
 			Engine.Reset();
 			Write("persistent/.keep", "");
@@ -69,9 +69,9 @@ namespace Millennium.Tests
 			Write("scene/de-DE.txt", "title_hello\tHallo\nsettings\tEinstellungen\n");
 
 			// The asset bundles of the platform, with the manifest, the version and the asset database.
-			string bundles = "streaming/Linux/";
+			string bundles = "streaming/Standalone/";
 			Write(bundles + "version.json", "1");
-			Write(bundles + "Linux/AssetBundleManifest.json", @"{ ""bundles"": [
+			Write(bundles + "Standalone/AssetBundleManifest.json", @"{ ""bundles"": [
 				{ ""name"": ""__essentialfiles__/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" } ] }");
 			Write(bundles + "__essentialfiles__/assetbundles/AssetDatabaseReference.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetDatabaseReference"",
 				""_version"": ""1"", ""_assets"": [
@@ -95,7 +95,7 @@ namespace Millennium.Tests
 			Object.Instantiate(AssetBundle.LoadFromFile(Path.Combine(_root, "scene")).LoadAsset<GameObject>("Systems"));
 			bool ready = false;
 			Systems.Get<AssetBundlesSystem>().Initialize().Then(() => ready = true, e => throw e);
-			RunFramesUntil(() => ready);
+			FrameworkUiTests.RunFramesUntil(() => ready);
 		}
 
 		public void Dispose()
@@ -110,8 +110,15 @@ namespace Millennium.Tests
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, text);
 		}
+	}
 
-		static void RunFramesUntil(Func<bool> done)
+	/// <summary>
+	/// Widgets opened by their events through the project's own loaders.
+	/// </summary>
+	[Collection("Engine")]
+	public class FrameworkUiTests : IClassFixture<UiSystemsFixture>
+	{
+		internal static void RunFramesUntil(Func<bool> done)
 		{
 			for (int i = 0; i < 100 && !done(); i++)
 				Engine.RunFrame(0.1f);

@@ -13,5 +13,15 @@ namespace ElroRia.Moonshots.Shared
             transform.SetParent(parent, false);
             transform.localScale = Vector3.one;
         }
+
+        /// <summary>
+        /// Back to the parent's origin, unrotated, at scale one.
+        /// </summary>
+        public static void ResetTransform(this Transform transform)
+        {
+            transform.localPosition = Vector3.zero;
+            transform.localRotation = Quaternion.identity;
+            transform.localScale = Vector3.one;
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace ElroRia.Moonshots.Shared
         {
             // The loader exists only after PostAwakeSystem. GetWidget or ReturnWidget called
             // earlier hits a null loader.
-            _widgetLoader = new WidgetLoader(_assetdatabase, transform, _emptyPoolTransforms);
+            _widgetLoader = new WidgetLoader(_assetdatabase, transform);
         }
 
         public IPromise<Widget> GetWidget(string assetId, object model, Transform parent = null)
