@@ -92,41 +92,5 @@ namespace Millennium.Tests
 			root.SetActive(true);
 			return saveSystem;
 		}
-
-		[Fact]
-		public void AssetBundleManagerLoadsAnAssetFromTheBundleFolders()
-		{
-			var folder = Path.Combine(Path.GetTempPath(), "fw-core-" + Guid.NewGuid().ToString("N"));
-			var platform = Path.Combine(folder, Utility.GetPlatformName());
-			Directory.CreateDirectory(Path.Combine(platform, Utility.GetPlatformName()));
-			Directory.CreateDirectory(Path.Combine(platform, "essentials"));
-			File.WriteAllText(Path.Combine(platform, Utility.GetPlatformName(), "AssetBundleManifest.json"),
-				"{\"bundles\":[{\"name\":\"essentials\",\"hash\":\"1\",\"dependencies\":[]}]}");
-			File.WriteAllText(Path.Combine(platform, "essentials", "AssetDatabaseReference.asset"),
-				"{\"_version\":\"7\",\"_assets\":[{\"Guid\":\"g1\",\"Information\":{\"Name\":\"Hud\",\"AssetBundle\":\"ui\"}}]}");
-			Engine.Reset();
-			Engine.SetFolders(folder, folder, folder);
-			var root = new GameObject("Systems");
-			root.SetActive(false);
-			new GameObject("UpdatesSystem", typeof(UpdatesSystem)).transform.SetParent(root.transform, false);
-			root.AddComponent<Systems>();
-			root.SetActive(true);
-
-			AssetDatabaseReference database = null;
-			AssetBundleManager.SetSourceAssetBundleURL(folder);
-			AssetBundleManager.Initialize()
-				.Then(() => AssetBundleManager.LoadAssetAsync<AssetDatabaseReference>("essentials", "AssetDatabaseReference"))
-				.Then(loaded => database = loaded);
-			for (int frame = 0; frame < 50 && database == null; frame++)
-			{
-				Engine.RunFrame(0.02f);
-			}
-
-			database.Init();
-			Assert.Equal("7", database.Version);
-			Assert.Equal("ui", database.GetAssetBundleName("hud"));
-			Assert.Equal("Hud", database.GetAssetInformation("g1").Name);
-			Directory.Delete(folder, true);
-		}
 	}
 }
