@@ -72,7 +72,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
 
         protected override void AddListeners()
         {
-            Systems.Get<UpdatesSystem>().AddUpdate(UpdateWidgetDisplayIfQueued);
+            UpdatesSystem.AddUpdate(UpdateWidgetDisplayIfQueued);
             SetFulfilmentMonitors();
             AddDefaultListeners();
 
@@ -129,7 +129,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
             UpdatesSystem updatesSys = Systems.Get<UpdatesSystem>();
             if (updatesSys != null)
             {
-                updatesSys.RemoveUpdate(UpdateWidgetDisplayIfQueued);
+                UpdatesSystem.RemoveUpdate(UpdateWidgetDisplayIfQueued);
             }
 
             ClearCurrentFulfilmentMonitors();
