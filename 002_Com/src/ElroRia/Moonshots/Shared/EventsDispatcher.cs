@@ -46,10 +46,15 @@ namespace ElroRia.Moonshots.Shared
 		}
 
 		/// <summary>
-		/// Removes every listener that was added with the given context.
+		/// Removes every listener that was added with the given context (none for no context).
 		/// </summary>
 		public void RemoveAll(object context)
 		{
+			if (context == null)
+			{
+				return;
+			}
+
 			foreach (var list in _listeners.Values)
 			{
 				for (int i = list.Count - 1; i >= 0; i--)
