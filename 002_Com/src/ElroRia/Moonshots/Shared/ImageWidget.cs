@@ -133,7 +133,7 @@ namespace ElroRia.Moonshots.Shared
             }
         }
 
-        public void SetTypeToFill(Image.FillMethod fillMethod, int fillOrigin)
+        public void SetTypeToFill(Image.FillMethod fillMethod = Image.FillMethod.Horizontal, int fillOrigin = 0)
         {
             Model.ImageType = Image.Type.Filled;
 

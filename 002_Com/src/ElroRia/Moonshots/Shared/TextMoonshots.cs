@@ -1,35 +1,13 @@
-using TMPro;
-using UnityEngine;
+using UnityEngine.UI;
 
 namespace ElroRia.Moonshots.Shared
 {
     /// <summary>
-    /// A plain text over the TextMeshProUGUI on the same object. A text given by its localization
-    /// key follows language changes.
+    /// The framework's text. A text given by its localization key follows language changes.
     /// </summary>
-    [RequireComponent(typeof(TextMeshProUGUI))]
-    public class TextMoonshots : MonoBehaviour
+    public class TextMoonshots : Text
     {
-        private TextMeshProUGUI _label;
         private string _textLocalizationKey;
-
-        private TextMeshProUGUI Label
-        {
-            get
-            {
-                if (_label == null)
-                {
-                    _label = GetComponent<TextMeshProUGUI>();
-                }
-                return _label;
-            }
-        }
-
-        public string text
-        {
-            get { return Label.text; }
-            set { Label.text = value; }
-        }
 
         /// <summary>
         /// Shows the key's text and shows it again in each new language.
@@ -53,7 +31,8 @@ namespace ElroRia.Moonshots.Shared
 
         public void SetTextStyle(TextStyleConfig textStyle)
         {
-            if (textStyle.UpperCase && text != null)
+            fontSize = (int)textStyle.FontSize;
+            if (textStyle.UpperCase)
             {
                 text = text.ToUpper();
             }

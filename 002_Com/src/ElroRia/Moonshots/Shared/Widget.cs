@@ -166,8 +166,8 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// Instantiates the layout prefab under the widget. A widget without a layout prefab uses
-        /// a ModularLayout on its own object, if it has one.
+        /// Spawns the layout prefab under the widget. A widget without a layout prefab uses a
+        /// ModularLayout on its own object, if it has one. Dispose gives the layout back.
         /// </summary>
         protected virtual IPromise SpawnLayout()
         {
@@ -315,8 +315,8 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// Removes the listeners, disposes the spawned slot contents and the layout's spawnables,
-        /// and gives the widget back to the pool.
+        /// Removes the listeners, disposes the spawned slot contents, gives the layout back and
+        /// the widget back to the pool.
         /// </summary>
         public virtual void Dispose()
         {
@@ -342,6 +342,12 @@ namespace ElroRia.Moonshots.Shared
                 {
                     spawnable.OnLayoutDispose();
                 }
+                // A spawned layout goes back to the layout pool; the next initialize spawns one.
+                if (_layoutInstance.gameObject != gameObject)
+                {
+                    ModularLayoutLoader.Return(_layoutInstance);
+                }
+                _layoutInstance = null;
             }
 
             gameObject.SetActive(false);
