@@ -244,6 +244,19 @@ namespace ElroRia.Moonshots.Shared
             return Promise.All(promises);
         }
 
+        /// <summary>
+        /// Spawns each slot of the list with the parameters at the same index.
+        /// </summary>
+        public IPromise SpawnContentInLayout<TSlot>(IList<TSlot> slotContents, IList<object> parameters) where TSlot : SlotContent
+        {
+            var promises = new List<IPromise>();
+            for (int i = 0; i < slotContents.Count; i++)
+            {
+                promises.Add(SpawnContentInLayout(slotContents[i], i < parameters.Count ? parameters[i] : null));
+            }
+            return Promise.All(promises);
+        }
+
         public void DisposeSpecificSlotContent(SlotContent slotContent)
         {
             _spawnedContents.Remove(slotContent);
