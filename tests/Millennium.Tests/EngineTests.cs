@@ -6,6 +6,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
+// The engine stand-in, the events manager and the systems are static: no two tests run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Millennium.Tests
 {
 	/// <summary>Tests that run the engine stand-in's world share its static state: they run one at a time.</summary>
