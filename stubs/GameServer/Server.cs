@@ -1,0 +1,214 @@
+// Stand-in for the game's server: the listener on 127.0.0.1 and the dispatch of each request to
+// the handler of its message id.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Account;
+using Core.Net;
+using SilentOrbit.ProtocolBuffers;
+
+namespace GameServer
+{
+    public delegate Reply Handler(Session session, byte[] body);
+
+    public class Server
+    {
+        private readonly Dictionary<int, Handler> _handlers = new Dictionary<int, Handler>();
+        private readonly Dictionary<long, Session> _online = new Dictionary<long, Session>();
+        private readonly List<Session> _sessions = new List<Session>();
+        private readonly object _worldLock = new object();
+        private TcpListener _listener;
+
+        public readonly World World;
+
+        public int Port
+        {
+            get { return ((IPEndPoint)_listener.LocalEndpoint).Port; }
+        }
+
+        public Server(World world)
+        {
+            World = world;
+            AccountHandlers.Register(this);
+            PlayerHandlers.Register(this);
+        }
+
+        /// <summary>
+        /// Adds the handler of one message id; the request body is decoded as TRequest.
+        /// </summary>
+        public void On<TRequest>(int messageId, Func<Session, TRequest, Reply> handle) where TRequest : IProtoBuf, new()
+        {
+            _handlers[messageId] = (session, body) =>
+            {
+                TRequest request = new TRequest();
+                request.ToObject(body);
+                return handle(session, request);
+            };
+        }
+
+        /// <summary>
+        /// Logs the player in on this session. A session where the same player was logged in gets a
+        /// LogoutUpdateNotice (205) and loses the player.
+        /// </summary>
+        public void LogIn(Session session, PlayerState player)
+        {
+            Session previous;
+            if (_online.TryGetValue(player.Id, out previous) && previous != session)
+            {
+                previous.Player = null;
+                Log(previous, "logged out: player " + player.Id + " logged in elsewhere");
+                try
+                {
+                    previous.Push(205, new LogoutUpdateNotice().ToBytes());
+                }
+                catch (IOException)
+                {
+                }
+            }
+            _online[player.Id] = session;
+            session.Player = player;
+        }
+
+        /// <summary>
+        /// Pushes a notice to every connected client.
+        /// </summary>
+        public void PushToAll(int messageId, byte[] body)
+        {
+            lock (_worldLock)
+            {
+                foreach (Session session in _sessions)
+                {
+                    try
+                    {
+                        session.Push(messageId, body);
+                    }
+                    catch (IOException)
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Listens on 127.0.0.1 only; port 0 takes a free port (see Port).
+        /// </summary>
+        public void Start(int port)
+        {
+            _listener = new TcpListener(IPAddress.Loopback, port);
+            _listener.Start();
+            new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" }.Start();
+        }
+
+        public void Stop()
+        {
+            _listener.Stop();
+            lock (_worldLock)
+            {
+                foreach (Session session in _sessions)
+                    session.Close();
+            }
+        }
+
+        private void AcceptLoop()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try
+                {
+                    client = _listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                Session session = new Session(client);
+                new Thread(() => Serve(session)) { IsBackground = true, Name = "GameServer session" }.Start();
+            }
+        }
+
+        private void Serve(Session session)
+        {
+            Log(session, "connected");
+            lock (_worldLock)
+                _sessions.Add(session);
+            try
+            {
+                BinaryServerCommand frame;
+                while ((frame = BinaryServerCommand.ReadFrom(session.Stream)) != null)
+                {
+                    if (frame.Kind != BinaryServerCommand.REQUEST)
+                        continue;
+                    Reply reply = Dispatch(session, frame);
+                    session.Send(new BinaryServerCommand(BinaryServerCommand.RESPONSE, frame.MessageId, frame.Sequence, reply.ErrorCode, reply.Body));
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            Log(session, "disconnected");
+            lock (_worldLock)
+            {
+                _sessions.Remove(session);
+                Session online;
+                if (session.Player != null && _online.TryGetValue(session.Player.Id, out online) && online == session)
+                    _online.Remove(session.Player.Id);
+            }
+            session.Close();
+        }
+
+        private Reply Dispatch(Session session, BinaryServerCommand frame)
+        {
+            Handler handler;
+            lock (_worldLock)
+            {
+                if (!_handlers.TryGetValue(frame.MessageId, out handler))
+                {
+                    Log(session, string.Format("request {0} seq {1}: no handler", frame.MessageId, frame.Sequence));
+                    return ErrorReply("No handler for message " + frame.MessageId);
+                }
+
+                Reply reply;
+                try
+                {
+                    reply = handler(session, frame.Data);
+                }
+                catch (Exception e)
+                {
+                    Log(session, string.Format("request {0} seq {1}: failed: {2}", frame.MessageId, frame.Sequence, e));
+                    return ErrorReply("Request " + frame.MessageId + " failed: " + e.Message);
+                }
+                Log(session, string.Format("request {0} seq {1}: {2}", frame.MessageId, frame.Sequence,
+                    reply.ErrorCode == BinaryServerCommand.ERROR_NONE ? "ok" : "error " + reply.ErrorCode));
+                return reply;
+            }
+        }
+
+        /// <summary>
+        /// Responses carry their Error as field 1, so a body holding only that field reads as the
+        /// error of whichever response the client expects.
+        /// </summary>
+        private static Reply ErrorReply(string message)
+        {
+            ErrorMessage error = new ErrorMessage { Code = ErrorCodes.UNKNOWN, Message = message };
+            using (MemoryStream body = new MemoryStream())
+            {
+                body.WriteByte(10);
+                ProtocolParser.WriteBytes(body, error.ToBytes());
+                return Reply.Fail(body.ToArray());
+            }
+        }
+
+        private static void Log(Session session, string text)
+        {
+            Console.WriteLine("{0:HH:mm:ss} [{1}] {2}", DateTime.Now, session, text);
+        }
+    }
+}
