@@ -89,7 +89,7 @@ namespace Start
 		}
 
 		/// <summary>Data/ of the checkout the program runs from.</summary>
-		static string FindData()
+		public static string FindData()
 		{
 			for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
 				if (Directory.Exists(Path.Combine(dir.FullName, "Data", "Resources")))
