@@ -9,6 +9,6 @@ namespace ElroRia.Moonshots.Shared
 	public abstract class BalancingData : ScriptableObject
 	{
 		public abstract string Version { get; }
-		public abstract T GetItem<T>(List<T> items, int id) where T : class, IItemWod;
+		public abstract T GetItem<T>(IList<T> items, int id) where T : class, IItemWod;
 	}
 }
