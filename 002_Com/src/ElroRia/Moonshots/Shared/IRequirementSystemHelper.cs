@@ -33,9 +33,9 @@ namespace ElroRia.Moonshots.Shared
     }
 
     /// <summary>
-    /// Typed helper whose config is both balancing data and requirement balance data.
+    /// Typed helper that takes its config asset (the game config, or the buildings metadata).
     /// </summary>
-    public interface IRequirementSystemHelper<T> : IRequirementSystemHelper where T: BalancingData, IRequirementBalanceData
+    public interface IRequirementSystemHelper<T> : IRequirementSystemHelper where T: ScriptableObject
     {
         T Config { get; set; }
 
