@@ -143,6 +143,14 @@ namespace ElroRia.Moonshots.Shared
 			return String.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
 		}
 
+		/// <summary>
+		/// True when the number lies in the range, both ends included.
+		/// </summary>
+		public static bool Between(this double number, double min, double max)
+		{
+			return number >= min && number <= max;
+		}
+
 		public static bool Approximately(double num1, double num2)
 		{
 			return Math.Abs(num2 - num1) < APPROXIMATELY_EPSILON;

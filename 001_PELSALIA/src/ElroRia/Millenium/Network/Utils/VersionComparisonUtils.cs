@@ -28,12 +28,12 @@ namespace ElroRia.Millenium.Network.Utils
         }
 
         /// <summary>
-        /// Exact ordinal equality gives Match; any difference gives MatchButCustom, with no older
+        /// Exact ordinal equality gives Match; any difference gives DoesNotMatch, with no older
         /// or newer ordering.
         /// </summary>
         public static VersionComparison FromStringComparison(string referenceVersion, string comparedAgainst)
         {
-            return (VersionComparison) (string.Compare(referenceVersion, comparedAgainst, StringComparison.Ordinal) == 0 ? VersionComparison.Match : VersionComparison.MatchButCustom);
+            return (VersionComparison) (string.Compare(referenceVersion, comparedAgainst, StringComparison.Ordinal) == 0 ? VersionComparison.Match : VersionComparison.DoesNotMatch);
         }
     }
 }
