@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class PlayerState
+    public partial class PlayerState
     {
         public long Id;
         public string Name;
