@@ -91,7 +91,7 @@ namespace Opencoding.CommandHandlerSystem
 		/// quotes" keep spaces inside one argument). Each argument is converted to the handler's
 		/// parameter type; a trailing array parameter takes the remaining arguments, as many as
 		/// were typed, within what the registered ParamInfos describe (optional ones may be left
-		/// out; DefaultValue only prefills the console's input). Returns false, with the reason in
+		/// out, and then take their DefaultValue). Returns false, with the reason in
 		/// message, when the line is refused; the handler then is not called.
 		/// </summary>
 		public static bool Execute(string line, out string message)
@@ -182,10 +182,17 @@ namespace Opencoding.CommandHandlerSystem
 			if (hasTail)
 			{
 				Type elementType = types[types.Length - 1].GetElementType();
-				Array tail = Array.CreateInstance(elementType, given.Count - fixedCount);
+				Array tail = Array.CreateInstance(elementType, Math.Max(given.Count - fixedCount, described));
 				for (int i = 0; i < tail.Length; i++)
 				{
 					ParamInfo info = i < described ? command.ParamInfos[i] : null;
+					if (fixedCount + i >= given.Count)
+					{
+						// An optional argument left out takes its default value.
+						tail.SetValue(info.DefaultValue, i);
+						continue;
+					}
+
 					Type target = info != null && info.Type != null && elementType.IsAssignableFrom(info.Type) ? info.Type : elementType;
 					object value;
 					if (!Convert(given[fixedCount + i], target, fixedCount + i, command, out value, out message))
