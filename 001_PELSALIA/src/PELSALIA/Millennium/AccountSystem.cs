@@ -1,4 +1,5 @@
 using System;
+using Com.Elroria.Millennium.Protobuf.Account;
 using ElroRia.Millenium.Network;
 using ElroRia.Millenium.Scripts.Network.Events;
 using ElroRia.Moonshots.CoreNetwork;
@@ -35,7 +36,7 @@ namespace PELSALIA.Millennium
             get
             {
                 long id = 0;
-                _save.Load("PlayerId", out id);
+                _save.Load("PlayerId", ref id);
                 return id;
             }
             private set
@@ -56,7 +57,7 @@ namespace PELSALIA.Millennium
             get
             {
                 string name = string.Empty;
-                _save.Load("PlayerName", out name);
+                _save.Load("PlayerName", ref name);
                 return name;
             }
             private set { _save.Save("PlayerName", value); }
@@ -67,7 +68,7 @@ namespace PELSALIA.Millennium
             get
             {
                 string email = string.Empty;
-                _save.Load("PLAYER_EMAIL_SAVE_KEY", out email);
+                _save.Load("PLAYER_EMAIL_SAVE_KEY", ref email);
                 return email;
             }
             private set { _save.Save("PLAYER_EMAIL_SAVE_KEY", value); }
@@ -78,7 +79,7 @@ namespace PELSALIA.Millennium
             get
             {
                 string token = string.Empty;
-                _save.Load("SessionAuthToken", out token);
+                _save.Load("SessionAuthToken", ref token);
                 return token;
             }
             private set { _save.Save("SessionAuthToken", value); }
@@ -353,7 +354,7 @@ namespace PELSALIA.Millennium
 
         private void OnServerLoggedInPlayerEvent(ServerLoggedInPlayerEvent eventData)
         {
-            LoginData loginData = eventData.LoginData;
+            LoginResponse loginData = eventData.LoginData;
 
             // An empty token in the login data keeps the stored session token.
             if (!string.IsNullOrEmpty(loginData.AuthenticationToken))

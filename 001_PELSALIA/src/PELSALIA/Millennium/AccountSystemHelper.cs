@@ -163,7 +163,7 @@ namespace PELSALIA.Millennium {
             // description.
             var message = string.IsNullOrEmpty(email) ? "Please provide a valid e-mail" : _changePasswordDescKey.Text(email);
             var genericDialogParams = new GenericDialogParameters(title, message);
-            genericDialogParams.SetButtonConfig(GenericDialogButtonConfig.AFFIRMATIVE);
+            genericDialogParams.SetButtonConfig(GenericDialogButtonConfig.Ok);
             EventsManager.SendEvent(new OpenGenericDialog(genericDialogParams));
         }
 
@@ -173,7 +173,7 @@ namespace PELSALIA.Millennium {
             string validationMessage = string.Format(AccountValidationDesc.Text(), Systems.Get<AccountSystem>().PlayerEmail);
 
             var genericDialogParams = new GenericDialogParameters(AccountValidationTitle.Text(), validationMessage);
-            genericDialogParams.SetButtonConfig(GenericDialogButtonConfig.AFFIRMATIVE);
+            genericDialogParams.SetButtonConfig(GenericDialogButtonConfig.Ok);
             // The affirmative button gets an empty action, so pressing it only closes the dialog.
             genericDialogParams.SetButtonActions(() => { }, null, null);
 
