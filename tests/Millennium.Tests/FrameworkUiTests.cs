@@ -41,7 +41,7 @@ namespace Millennium.Tests
 	/// The game's Systems with the asset bundles, save, update and localization systems, built
 	/// from data files the way the engine stand-in reads them, and the widget prefabs in an asset
 	/// bundle folder. Set up once for the tests of the class: the bundle manager keeps the
-	/// bundles it has loaded.
+	/// bundles it has loaded (so the essential files have a bundle name of their own).
 	/// </summary>
 	public class UiSystemsFixture : IDisposable
 	{
@@ -60,7 +60,7 @@ namespace Millennium.Tests
 			Write("scene/SaveConfig.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.SaveConfig"" }");
 			Write("scene/Updates.prefab", @"{ ""components"": [ { ""type"": ""ElroRia.Moonshots.Shared.UpdatesSystem"" } ] }");
 			Write("scene/Bundles.prefab", @"{ ""components"": [ { ""type"": ""ElroRia.Moonshots.Shared.AssetBundlesSystem"", ""fields"": {
-				""config"": ""@BundlesConfig"", ""variants"": ""@Variants"", ""AssetBundleNameRoutesSpriteReference"": { ""_guid"": ""routes"" } } } ] }");
+				""config"": ""@BundlesConfig"", ""variants"": ""@Variants"", ""EssentialFilesBundle"": ""ui-tests-essentials/assetbundles"", ""AssetBundleNameRoutesSpriteReference"": { ""_guid"": ""routes"" } } } ] }");
 			Write("scene/BundlesConfig.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetBundlesConfig"", ""UseStreamingAssetsOnly"": true }");
 			Write("scene/Variants.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetBundlesVariants"" }");
 			Write("scene/Localization.prefab", @"{ ""components"": [ { ""type"": ""ElroRia.Moonshots.Shared.LocalizationSystem"",
@@ -72,14 +72,14 @@ namespace Millennium.Tests
 			string bundles = "streaming/Standalone/";
 			Write(bundles + "version.json", "1");
 			Write(bundles + "Standalone/AssetBundleManifest.json", @"{ ""bundles"": [
-				{ ""name"": ""__essentialfiles__/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" } ] }");
-			Write(bundles + "__essentialfiles__/assetbundles/AssetDatabaseReference.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetDatabaseReference"",
+				{ ""name"": ""ui-tests-essentials/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" } ] }");
+			Write(bundles + "ui-tests-essentials/assetbundles/AssetDatabaseReference.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetDatabaseReference"",
 				""_version"": ""1"", ""_assets"": [
-				{ ""Guid"": ""routes"", ""Information"": { ""Name"": ""Routes"", ""AssetBundle"": ""__essentialfiles__/assetbundles"" } },
+				{ ""Guid"": ""routes"", ""Information"": { ""Name"": ""Routes"", ""AssetBundle"": ""ui-tests-essentials/assetbundles"" } },
 				{ ""Guid"": ""screen"", ""Information"": { ""Name"": ""TestScreen"", ""AssetBundle"": ""widgets"" } },
 				{ ""Guid"": ""dialog"", ""Information"": { ""Name"": ""TestDialog"", ""AssetBundle"": ""widgets"" } },
 				{ ""Guid"": ""label"", ""Information"": { ""Name"": ""Label"", ""AssetBundle"": ""widgets"" } } ] }");
-			Write(bundles + "__essentialfiles__/assetbundles/Routes.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetBundleNameRoutes"" }");
+			Write(bundles + "ui-tests-essentials/assetbundles/Routes.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetBundleNameRoutes"" }");
 			Write(bundles + "widgets/TestScreen.prefab", @"{ ""components"": [
 				{ ""type"": ""UnityEngine.CanvasGroup"" }, { ""type"": ""UnityEngine.Canvas"" }, { ""type"": ""UnityEngine.UI.GraphicRaycaster"" },
 				{ ""type"": ""ElroRia.Moonshots.Shared.ModularLayout"" },
@@ -93,9 +93,8 @@ namespace Millennium.Tests
 				{ ""type"": ""Millennium.Tests.TestDialog"" } ] }");
 
 			Object.Instantiate(AssetBundle.LoadFromFile(Path.Combine(_root, "scene")).LoadAsset<GameObject>("Systems"));
-			bool ready = false;
-			Systems.Get<AssetBundlesSystem>().Initialize().Then(() => ready = true, e => throw e);
-			FrameworkUiTests.RunFramesUntil(() => ready);
+			// The localization system initializes the asset bundles system, then loads its language.
+			FrameworkUiTests.RunFramesUntil(() => Systems.Get<LocalizationSystem>().CurrentLanguage != null);
 		}
 
 		public void Dispose()

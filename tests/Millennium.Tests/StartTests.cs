@@ -46,7 +46,8 @@ namespace Millennium.Tests
 				try
 				{
 					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-					RunUntil(() => connected);
+					// The language is loaded from the shipped data once the asset bundles are initialized.
+					RunUntil(() => connected && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
 				}
 				finally
 				{
@@ -61,10 +62,57 @@ namespace Millennium.Tests
 
 		private static void RunUntil(Func<bool> done)
 		{
+			GameStart.RunUntil(done);
+		}
+	}
+
+	/// <summary>
+	/// Start's own set-up for the tests of every area (in a [Collection("Engine")] class): the
+	/// server stand-in on a free local port, then the first scene from the shipped data with a
+	/// save folder of the test's own, run frame by frame until the game has logged in.
+	/// </summary>
+	internal static class GameStart
+	{
+		/// <summary>The protobuf version of the client's settings (MillenniumSystem in Systems.prefab).</summary>
+		internal const string ProtoVersion = "develop.1";
+
+		internal static Server StartServer()
+		{
+			Server server = new Server(new GameServer.World(ProtoVersion));
+			server.Start(0);
+			return server;
+		}
+
+		/// <summary>
+		/// Engine.Reset, Start.Program.SetUp against the server's port, then frames until the
+		/// game's LoginSuccessEvent.
+		/// </summary>
+		internal static void StartAndLogIn(Server server, string saveFolder)
+		{
+			Engine.Reset();
+			bool loggedIn = false;
+			Action<LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
+			EventsManager.AddListener(onLoggedIn);
+			try
+			{
+				Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
+				// Also waits for the asset bundles (the language loads after them): a load cut off by
+				// the next Engine.Reset would leave the bundle manager's cache waiting for it.
+				RunUntil(() => loggedIn && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onLoggedIn);
+			}
+		}
+
+		/// <summary>Runs engine frames until done() holds; fails the test after the timeout.</summary>
+		internal static void RunUntil(Func<bool> done, double seconds = 10)
+		{
 			Stopwatch clock = Stopwatch.StartNew();
 			while (!done())
 			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
+				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(seconds), "timed out waiting");
 				Engine.RunFrame(0.02f);
 				Thread.Sleep(2);
 			}

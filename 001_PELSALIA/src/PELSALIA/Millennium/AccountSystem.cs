@@ -110,6 +110,8 @@ namespace PELSALIA.Millennium
                 .Add<ServerLoggedInPlayerEvent>(OnServerLoggedInPlayerEvent)
                 .Add<ServerLogoutUpdateNoticeEvent>(OnServerLogoutUpdateNoticeEvent)
                 .Add<AcceptGDPREvent>(OnAcceptGDPREvent);
+
+            AddCheats();
         }
 
         public void PostAwakeSystem()

@@ -25,7 +25,7 @@ namespace PELSALIA.Millennium
 
 		public void AwakeSystem()
 		{
-
+			AddCheats();
 		}
 
 		public void PostAwakeSystem()

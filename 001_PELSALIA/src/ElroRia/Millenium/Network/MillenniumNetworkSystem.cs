@@ -56,6 +56,7 @@ namespace ElroRia.Millenium.Network
             base.AwakeSystem();
 
             AddListeners();
+            AddCheats();
 
             Systems.Get<AssetBundlesSystem>().LoadAssetAsync<CommandsConfigurator>(_CommandsConfigRef).Then(SetCommandsConfig);
         }

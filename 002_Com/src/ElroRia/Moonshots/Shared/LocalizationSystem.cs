@@ -50,9 +50,13 @@ namespace ElroRia.Moonshots.Shared
             InitializeDependencies().Then(LoadCurrentLanguage);
         }
 
+        /// <summary>
+        /// The asset bundles system, which the languages and their configs load from; its loads
+        /// wait until it is initialized.
+        /// </summary>
         protected virtual IPromise InitializeDependencies()
         {
-            return Promise.Resolved();
+            return BundlesSystem.Initialize();
         }
 
         /// <summary>
