@@ -31,6 +31,8 @@ namespace PELSALIA.Millennium
             }
         }
 
+        public TValue this[TKey key] => Dictionary[key];
+
         public bool TryGetValue(TKey key, out TValue value)
         {
             return Dictionary.TryGetValue(key, out value);

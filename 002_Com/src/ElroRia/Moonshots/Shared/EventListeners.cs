@@ -27,9 +27,10 @@ namespace ElroRia.Moonshots.Shared
 			return this;
 		}
 
-		public void RemoveAll()
+		public EventListeners RemoveAll()
 		{
 			EventsManager.RemoveAll(_owner);
+			return this;
 		}
 	}
 }

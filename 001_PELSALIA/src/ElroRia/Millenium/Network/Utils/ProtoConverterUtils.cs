@@ -4,12 +4,8 @@ using Com.Elroria.Millennium.Protobuf.Commons;
 
 namespace ElroRia.Millenium.Network.Utils
 {
-    public class ProtoConverterUtils
+    public static class ProtoConverterUtils
     {
-        public ProtoConverterUtils()
-        {
-        }
-
         /// <summary>
         /// The input must not be null, because Count is read without a check.
         /// </summary>
@@ -28,7 +24,7 @@ namespace ElroRia.Millenium.Network.Utils
         /// <summary>
         /// A null input gives an empty list, not null.
         /// </summary>
-        public static List<Quantity> CreateProtoQuantityFromQuantityWodList(List<QuantityItemWod> quantityList)
+        public static List<Quantity> CreateProtoQuantityFromQuantityWodList(this List<QuantityItemWod> quantityList)
         {
             List<Quantity> result = new List<Quantity>();
 

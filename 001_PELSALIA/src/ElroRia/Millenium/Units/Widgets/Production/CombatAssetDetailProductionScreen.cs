@@ -232,8 +232,8 @@ namespace ElroRia.Millenium.Units.Widgets.Production
                     EventsManager.SendEvent<CloseActiveScreen>(null);
                 },
                 IsUnit
-                    ? HardCurrencyActionType.TrainingInstant
-                    : HardCurrencyActionType.TrapBuildingInstant,
+                    ? HardCurrencyActionType.TrainNow
+                    : HardCurrencyActionType.BuildNow,
                 null, -1, -1d
             );
         }

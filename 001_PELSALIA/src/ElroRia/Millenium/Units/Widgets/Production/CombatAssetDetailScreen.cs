@@ -108,7 +108,7 @@ namespace ElroRia.Millenium.Units.Widgets.Production {
 			// TrapsSystem.
 			IsUnit = (Systems.Get<UnitsSystem>().GetUnitWod(Model.UnitId) != null);
 			CombatAssetSystem = IsUnit ? (CombatAssetSystem) Systems.Get<UnitsSystem>() : Systems.Get<TrapsSystem>();
-			CurrentTaskType = IsUnit ? TaskTypeEnum.UNIT : TaskTypeEnum.TRAP;
+			CurrentTaskType = IsUnit ? TaskTypeEnum.Unit : TaskTypeEnum.Trap;
 			CombatAssetWod = CombatAssetSystem.GetCombatAssetWod(Model.UnitId);
 
 			UnitClassTitle.Parameters.RichText = true;

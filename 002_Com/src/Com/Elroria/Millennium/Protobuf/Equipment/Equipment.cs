@@ -29,6 +29,8 @@ namespace Com.Elroria.Millennium.Protobuf.Equipment {
     
     public long MightValue;
     
+    public bool IsWarForged;
+    
     #endregion
     
     #region Constructors
@@ -107,6 +109,9 @@ namespace Com.Elroria.Millennium.Protobuf.Equipment {
           case 40:
             instance.MightValue = (long)ProtocolParser.ReadUInt64(stream);
             continue;
+          case 48:
+            instance.IsWarForged = ProtocolParser.ReadBool(stream);
+            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -152,6 +157,9 @@ namespace Com.Elroria.Millennium.Protobuf.Equipment {
             continue;
           case 40:
             instance.MightValue = (long)ProtocolParser.ReadUInt64(stream);
+            continue;
+          case 48:
+            instance.IsWarForged = ProtocolParser.ReadBool(stream);
             continue;
           default:
           {
@@ -199,6 +207,9 @@ namespace Com.Elroria.Millennium.Protobuf.Equipment {
             continue;
           case 40:
             instance.MightValue = (long)ProtocolParser.ReadUInt64(stream);
+            continue;
+          case 48:
+            instance.IsWarForged = ProtocolParser.ReadBool(stream);
             continue;
           default:
           {
@@ -265,6 +276,9 @@ namespace Com.Elroria.Millennium.Protobuf.Equipment {
       
       stream.WriteByte(40);
       ProtocolParser.WriteUInt64(stream, (ulong)instance.MightValue);
+      
+      stream.WriteByte(48);
+      ProtocolParser.WriteBool(stream, instance.IsWarForged);
       ProtocolParser.Stack.Push(msField);
     }
     
