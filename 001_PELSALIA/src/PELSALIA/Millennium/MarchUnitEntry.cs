@@ -64,14 +64,14 @@ namespace PELSALIA.Millennium
 
         protected override void AddListeners()
         {
-            Listeners()
+            this.Listeners()
                 .Add<MarchSetupUpdatedEvent>(OnMarchSetupUpdatedEvent);
         }
 
 
         protected override void RemoveListeners()
         {
-            Listeners().RemoveAll();
+            this.Listeners().RemoveAll();
         }
 
 

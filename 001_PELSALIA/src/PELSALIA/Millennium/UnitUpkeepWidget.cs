@@ -95,12 +95,12 @@ namespace PELSALIA.Millennium
 			// all rules are assumed to target the same building characteristic. With no rules, the
 			// level stays 0 and the list stays empty.
 			if (_config.UpkeepScalingRules.Length > 0){
-				var item1 = _buildingsMetadata.BuildingLevels.GetItem<BuildingWod>(_config.UpkeepScalingRules[0].TargetBuildingLevelWodId);
+				var item1 = GameConfig.GetItem(_buildingsMetadata.BuildingLevels, _config.UpkeepScalingRules[0].TargetBuildingLevelWodId);
 				armyHousingLevel = Systems.Get<MillenniumBuildingSystem>().GetHighestLevelOfBuildingWithCharacteristic(item1.CharacteristicId);
 			}
 			for (int i=0; i < _config.UpkeepScalingRules.Length; ++i){
 				var rule = _config.UpkeepScalingRules[i];
-				var targetBuildingWod = _buildingsMetadata.BuildingLevels.GetItem<BuildingWod>(rule.TargetBuildingLevelWodId);
+				var targetBuildingWod = GameConfig.GetItem(_buildingsMetadata.BuildingLevels, rule.TargetBuildingLevelWodId);
 
 				// Only the rule whose building level equals the current highest level is shown,
 				// and the loop stops after it.

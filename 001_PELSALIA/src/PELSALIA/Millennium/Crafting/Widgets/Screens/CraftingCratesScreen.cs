@@ -81,7 +81,8 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens {
         _consumablesSystem.GetCoreIcon(consumableId),
         _consumablesSystem.GetConsumableTierColor(consumableId),
         OnConsumableClick,
-        ownAmount);
+        ownAmount,
+        false);
     }
 
     protected abstract void ApplyListParameters(ref List<object> paramsList, ref List<int> paramsIds);

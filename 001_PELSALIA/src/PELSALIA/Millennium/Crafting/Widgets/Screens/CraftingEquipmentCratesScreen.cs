@@ -5,7 +5,6 @@ using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using ConsumableHandlerSystem = PELSALIA.Millennium.Systems.ConsumableHandlerSystem;
 
 namespace PELSALIA.Millennium.Crafting.Widgets.Screens
 {

@@ -7,7 +7,6 @@ using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using ConsumableHandlerSystem = PELSALIA.Millennium.Systems.ConsumableHandlerSystem;
 
 namespace PELSALIA.Millennium.Crafting.Widgets.Screens
 {
