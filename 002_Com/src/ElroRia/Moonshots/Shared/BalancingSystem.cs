@@ -15,6 +15,8 @@ namespace ElroRia.Moonshots.Shared
 
 		public abstract IPromise LoadBalancing();
 
+		public abstract void AddOnConfigDownloadedCallback(Action callback);
+
 		public virtual void AwakeSystem() { }
 		public virtual void PostAwakeSystem() { }
 	}
@@ -37,6 +39,11 @@ namespace ElroRia.Moonshots.Shared
 			}
 
 			callback.Invoke(Config);
+		}
+
+		public override void AddOnConfigDownloadedCallback(Action callback)
+		{
+			AddOnConfigDownloadedCallback(_ => callback());
 		}
 
 		public override IPromise LoadBalancing()

@@ -84,13 +84,13 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         protected virtual void InitBalanceData()
         {
-            for (int i = 0; i < BalanceData.BuildingCharacteristics.Count; i++)
+            for (int i = 0; i < BalanceData.BuildingCharacteristics.Length; i++)
             {
                 IBuildingCharacteristicWod chars = BalanceData.BuildingCharacteristics[i];
 
                 // Characteristics with no Level 1 row are left out of every slot type and cannot
                 // be offered for building.
-                var buildingLevel0 = BalanceData.BuildingLevels.Find(temp => temp.CharacteristicId == chars.Id && temp.Level == 1);
+                var buildingLevel0 = Array.Find(BalanceData.BuildingLevels, temp => temp.CharacteristicId == chars.Id && temp.Level == 1);
 
                 if (buildingLevel0 != null)
                 {
@@ -104,14 +104,14 @@ namespace ElroRia.Moonshots.Shared
                 }
             }
 
-            for (int i = 0; i < BalanceData.BuildingSlots.Count; i++)
+            for (int i = 0; i < BalanceData.BuildingSlots.Length; i++)
             {
                 BuildingSlotIdToSlotType.Add(BalanceData.BuildingSlots[i].Id, BalanceData.BuildingSlots[i].SlotType);
             }
 
             var characteristicsToLevelsIdBinding = new Dictionary<int, List<IBuildingWod>>();
 
-            for (int i = 0; i < BalanceData.BuildingLevels.Count; i++)
+            for (int i = 0; i < BalanceData.BuildingLevels.Length; i++)
             {
                 var currentLevel = BalanceData.BuildingLevels[i];
 
@@ -532,7 +532,7 @@ namespace ElroRia.Moonshots.Shared
             int slotWithMostOrLeastUpgradedBuilding = INVALID_WOD_ID;
             int buildingSlotUpgradeLevel = INVALID_WOD_ID;
             int level0BuildingId = GetLevel0BuildingId(buildingLevelWodId);
-            for (int i = 0; i < BalanceData.BuildingSlots.Count; i++)
+            for (int i = 0; i < BalanceData.BuildingSlots.Length; i++)
             {
                 var buildingSlot = BalanceData.BuildingSlots[i];
                 var buildingInSlotId = GetBuildingId(buildingSlot.Id);
@@ -718,7 +718,7 @@ namespace ElroRia.Moonshots.Shared
             int buildingId = GetBuildingId(buildingSlotId);
 
             var currentBuilding = GetBuildingWod(buildingId);
-            var previousLevelBuilding = BalanceData.BuildingLevels.Find(temp => temp.NextLevelWodId == currentBuilding.Id);
+            var previousLevelBuilding = Array.Find(BalanceData.BuildingLevels, temp => temp.NextLevelWodId == currentBuilding.Id);
 
             return previousLevelBuilding != null ? previousLevelBuilding.Id : currentBuilding.Id;
         }
@@ -779,18 +779,21 @@ namespace ElroRia.Moonshots.Shared
 
 
     /// <summary>
-    /// Binds the lookups to a typed balancing config and builds the maps once it has been
-    /// downloaded.
+    /// Binds the lookups to a typed building data asset and builds the maps once the balancing
+    /// has been downloaded.
     /// </summary>
-    public abstract class BuildingSystem<T> : BuildingSystem where T : BalancingData, IBuildingBalanceData
+    public abstract class BuildingSystem<T> : BuildingSystem where T : UnityEngine.ScriptableObject, IBuildingBalanceData
     {
+        [UnityEngine.SerializeField]
+        private T _config;
+
         public T Config { get; private set; }
 
         public override void AwakeSystem()
         {
             base.AwakeSystem();
             // The maps stay empty until the config callback runs.
-            Systems.Get<BalancingSystem<T>>().AddOnConfigDownloadedCallback(OnConfigDownloaded);
+            Systems.Get<BalancingSystem>().AddOnConfigDownloadedCallback(() => OnConfigDownloaded(_config));
         }
 
 
@@ -812,8 +815,7 @@ namespace ElroRia.Moonshots.Shared
             }
             else
             {
-                var data = Config;
-                result = data.GetItem(Config.BuildingLevels, buildingId);
+                result = Array.Find(BalanceData.BuildingLevels, item => item.Id == buildingId);
                 if (result != null)
                 {
                     // Misses are not cached, so an unknown id is looked up again each time.
@@ -832,8 +834,7 @@ namespace ElroRia.Moonshots.Shared
             }
             else
             {
-                var data = Config;
-                result = data.GetItem(Config.BuildingCharacteristics, characteristicId);
+                result = Array.Find(BalanceData.BuildingCharacteristics, item => item.Id == characteristicId);
                 // Null results are cached too, so a missing characteristic stays null for this
                 // instance.
                 BuildingCharacteristics.Add(characteristicId, result);

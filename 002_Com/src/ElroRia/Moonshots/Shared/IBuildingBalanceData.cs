@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace ElroRia.Moonshots.Shared
 {
     /// <summary>
@@ -7,12 +5,12 @@ namespace ElroRia.Moonshots.Shared
     /// </summary>
     public interface IBuildingBalanceData
     {
-        List<IBuildingCharacteristicWod> BuildingCharacteristics { get; }
+        IBuildingCharacteristicWod[] BuildingCharacteristics { get; }
 
-        List<IBuildingWod> BuildingLevels { get; }
+        IBuildingWod[] BuildingLevels { get; }
 
-        List<IBuildingSlotWod> BuildingSlots { get; }
+        IBuildingSlotWod[] BuildingSlots { get; }
 
-        List<IBuildingSlotDataWod> BuildingSlotsData { get; }
+        IBuildingSlotDataWod[] BuildingSlotsData { get; }
     }
 }
