@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Data.Processors;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Cheats;
 using ElroRia.Millenium.WorldMap.Events;

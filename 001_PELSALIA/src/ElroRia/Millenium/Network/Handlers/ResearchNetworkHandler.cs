@@ -1,4 +1,3 @@
-using ElroRia.Millenium.Data.Processors;
 using ElroRia.Millenium.Research.Commands;
 using ElroRia.Millenium.Research.Events;
 using ElroRia.Moonshots.Shared;

@@ -28,6 +28,16 @@ namespace ElroRia.Millenium.Tasks.Widgets
             return Promise.Sequence(base.InitializeData, () => SpawnContentInLayout(CancelButton, CancelButton.Parameters));
         }
 
+        protected virtual string SetPrimaryDescription()
+        {
+            return Model.ActiveTask.PrimaryLabelText;
+        }
+
+        protected virtual string SetSecondaryDescription()
+        {
+            return Model.ActiveTask.SecondaryLabelText;
+        }
+
         private void OnCancel()
         {
             var affixes = Systems.Get<IAffixesHolder>().Affixes;
@@ -41,15 +51,15 @@ namespace ElroRia.Millenium.Tasks.Widgets
         /// <summary>
         /// Called only from the dialog's confirm callback.
         /// </summary>
-        protected void OnConfirmCancelDialog()
+        protected virtual void OnConfirmCancelDialog()
         {
             Model.ActiveTask.OnCancel();
         }
 		
 		/// <summary>
-		/// Sealed so screen variants cannot change help handling, which sends no click event here.
+		/// Sends no click event here.
 		/// </summary>
-		protected sealed override void OnHelp()
+		protected override void OnHelp()
 		{
 			if (Model.ActiveTask is IAllianceHelpEligibleTask helpEligibleTask)
 			{

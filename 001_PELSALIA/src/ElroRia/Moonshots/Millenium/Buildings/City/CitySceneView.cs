@@ -346,7 +346,7 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City
             else
             {
                 // A construction animation is added only for a level 1 building that has none yet.
-                // Upgrades get the speed-up state instead.
+                // Upgrades get the upgrade state instead.
                 var isAddConstruction = currentBuildingWod.Level == 1 && !slotView.IsConstructionAnimationAdded;
                 HandleBuildingWithTask(isFirstInitialization, slotView, currentBuildingWod, isAddConstruction);
             }
@@ -410,8 +410,8 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City
         {
             slotView.CurrentBuildingWod = currentBuildingWod;
             ConstructionAnimationState initialAnimState = isAddConstruction
-                ? ConstructionAnimationState.Construction
-                : ConstructionAnimationState.ConstructionSpeedUp;
+                ? ConstructionAnimationState.StartConstruction
+                : ConstructionAnimationState.StartUpgrade;
 
             // Despite the variable name, this checks for level 1, which is treated as a fresh
             // build with no previous-level model.
