@@ -12,7 +12,7 @@ namespace PELSALIA.Millennium
     {
         [SerializeField] private AssetReference _reinforceDialog;
 
-        protected override void OnSecondaryButtonPressed()
+        protected void OnSecondaryButtonPressed()
         {
             var reinforceDialogParameters = new ReinforceDialogParameters().Set(Model.WorldMapObject,
                 MarchType.MARCH_REINFORCE);

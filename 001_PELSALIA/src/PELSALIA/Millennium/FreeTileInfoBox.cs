@@ -32,7 +32,7 @@ namespace PELSALIA.Millennium
         /// <summary>
         /// The gather march is set up on this tile's coordinates, then the info box is closed.
         /// </summary>
-        protected override void OnAffirmativeButtonPressed()
+        protected void OnAffirmativeButtonPressed()
         {
             Systems.Get<MarchSystem>().MarchSetupHelper
                 .SetupMarch(MarchType.MARCH_GATHER, Model.Coordinates);

@@ -10,7 +10,6 @@ using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Moonshots.Shared;
-using State = Com.Elroria.Millennium.Protobuf.Commons.State;
 
 namespace PELSALIA.Millennium
 {

@@ -1,6 +1,7 @@
 using System;
 using PELSALIA.MoonshotsShared;
 using ElroRia.Millennium;
+using ElroRia.Millennium.Buffs;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;

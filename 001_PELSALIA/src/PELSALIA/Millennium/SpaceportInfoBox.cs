@@ -15,7 +15,7 @@ namespace PELSALIA.Millennium
         /// <summary>
         /// Marches to the spaceport closest to this box's coordinates.
         /// </summary>
-        protected override void OnSecondaryButtonPressed()
+        protected void OnSecondaryButtonPressed()
         {
             var worldMapSystem = Systems.Get<WorldMapSystem>();
             ElroRia.Millenium.WorldMap.WorldMapCoordinates spaceportTargetCoordinates =

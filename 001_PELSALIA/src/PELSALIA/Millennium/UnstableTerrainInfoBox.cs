@@ -17,7 +17,7 @@ namespace PELSALIA.Millennium
         /// Replaces the base text layout completely. The Titles and Texts lists must each have at
         /// least two entries.
         /// </summary>
-        protected override void UpdateTextParameters()
+        protected void UpdateTextParameters()
         {
             Titles[0].Parameters.LocId = Prefabs.InfoKey;
             // The tile description key is the affix formatted with the integer value of the object

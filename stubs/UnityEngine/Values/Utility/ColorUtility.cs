@@ -1,7 +1,7 @@
 // Engine stand-in: UnityEngine.ColorUtility (written from the project's callers).
 namespace UnityEngine
 {
-	public static class ColorUtility
+	public static partial class ColorUtility
 	{
 		public static string ToHtmlStringRGB(Color color)
 		{

@@ -5,6 +5,7 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
+using CreateWorldMapBookmarkEvent = PELSALIA.Millennium.CreateWorldMapBookmarkEvent;
 
 namespace ElroRia.Millenium.Network {
 	/// <summary>

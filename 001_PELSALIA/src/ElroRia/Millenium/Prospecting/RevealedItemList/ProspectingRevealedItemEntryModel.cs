@@ -2,6 +2,7 @@ using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.WorldMap.Metadata;
+using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Prospecting;
 using ElroRia.Moonshots.Shared;
 using System;
