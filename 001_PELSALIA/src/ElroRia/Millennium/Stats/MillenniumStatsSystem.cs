@@ -8,7 +8,6 @@ using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Balancing.Metadata;
 using Opencoding.CommandHandlerSystem;
 using UnityEngine;
-using StatModifierWod = Com.Elroria.Millennium.Protobuf.Commons.StatModifierWod;
 using StatWod = ElroRia.Millenium.Balancing.Metadata.StatWod;
 
 namespace ElroRia.Millennium.Stats

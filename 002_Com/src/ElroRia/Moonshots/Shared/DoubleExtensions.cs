@@ -151,7 +151,7 @@ namespace ElroRia.Moonshots.Shared
 			return number >= min && number <= max;
 		}
 
-		public static bool Approximately(double num1, double num2)
+		public static bool Approximately(this double num1, double num2)
 		{
 			return Math.Abs(num2 - num1) < APPROXIMATELY_EPSILON;
 		}

@@ -18,5 +18,13 @@ namespace ElroRia.Moonshots.Shared
 
 			return resultEnumerable;
 		}
+
+		public static TSource[] ToArray<TSource>(this ICollection<TSource> source)
+		{
+			var resultArray = new TSource[source.Count];
+			source.CopyTo(resultArray, 0);
+
+			return resultArray;
+		}
     }
 }

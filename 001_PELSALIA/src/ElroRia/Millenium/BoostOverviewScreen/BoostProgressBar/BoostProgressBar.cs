@@ -26,7 +26,7 @@ namespace ElroRia.Millenium.BoostOverviewScreen.BoostProgressBar
             // Each assignment overrides the previous one only for its own state; any other state
             // leaves the text empty.
             var value = state == BoostOverview.BoostEntryState.NONAPPLICABLE ? localizer.Text(_boostIsDisabledLocKey) : string.Empty;
-            value = state == BoostOverview.BoostEntryState.OFF ? localizer.Text(_boostIsOffLocKey) : value;
+            value = state == BoostOverview.BoostEntryState.INACTIVE ? localizer.Text(_boostIsOffLocKey) : value;
             // timeLeft is used only when ACTIVE and is ignored otherwise.
             value = state == BoostOverview.BoostEntryState.ACTIVE ? timeLeft.ToTimeString() : value;
             SetRightText(value);

@@ -114,7 +114,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
                 // With no shield, an aggressive march of the player shows the aggression state
                 // instead of plain inactive.
                 var disableBecauseOfAM = marchSystem.CountMarchesThatMatch(march => marchSystem.IsPlayerMarch(march) && marchSystem.IsMarchAggressive(march)) > 0;
-                boostProgressBar.SetBoostProgressBarState(disableBecauseOfAM ? BoostOverview.BoostEntryState.IN_AGGRESSION_MODE : BoostOverview.BoostEntryState.INACTIVE, 0, 0);
+                boostProgressBar.SetBoostProgressBarState(disableBecauseOfAM ? BoostOverview.BoostEntryState.NONAPPLICABLE : BoostOverview.BoostEntryState.INACTIVE, 0, 0);
             }
         }
 
