@@ -31,11 +31,6 @@ namespace PELSALIA.Millennium
             }
         }
 
-        public TValue this[TKey key]
-        {
-            get { return Dictionary[key]; }
-        }
-
         public bool TryGetValue(TKey key, out TValue value)
         {
             return Dictionary.TryGetValue(key, out value);

@@ -33,7 +33,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
 
         [SerializeField] private AssetReference _shopScreen;
         [SerializeField] private WodIdAsset _randomTeleportWodId;
-        [SerializeField] private PELSALIA.Millennium.ScriptableString _section;
+        [SerializeField] private ScriptableString _section;
 
         private ConsumablesSystem _consumableSystem;
         private InventorySystem _inventorySystem;

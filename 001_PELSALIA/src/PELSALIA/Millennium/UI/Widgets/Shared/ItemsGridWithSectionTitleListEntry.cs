@@ -94,7 +94,7 @@ namespace PELSALIA.Millennium.UI.Widgets.Shared
 			}
 		}
 
-		public override bool OnPrepareAsset()
+		public bool OnPrepareAsset()
 		{
 			// The prefab reference is dropped when the asset is prepared; InitializeData sets it
 			// again from the model.
