@@ -8,7 +8,6 @@ using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
-using Opencoding.CommandHandlers;
 
 namespace PELSALIA.Millennium
 {

@@ -65,7 +65,7 @@ namespace PELSALIA.MoonshotsShared
             base.Apply(value);
         }
 
-        private static Vector2 Lerp(Vector2 current, Vector2 initial, Vector2 from, Vector2 to, float t)
+        internal static Vector2 Lerp(Vector2 current, Vector2 initial, Vector2 from, Vector2 to, float t)
         {
             TweenUtility.LerpIfNotNaN(ref current.x, initial.x, from.x, to.x, t);
             TweenUtility.LerpIfNotNaN(ref current.y, initial.y, from.y, to.y, t);
