@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace PELSALIA.Millennium
 {

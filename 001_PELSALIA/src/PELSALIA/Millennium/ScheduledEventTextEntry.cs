@@ -3,6 +3,7 @@ namespace PELSALIA.Millennium
     using System;
     using ElroRia.Moonshots.Shared;
     using UnityEngine;
+    using UnityEngine.UI;
 
     using Object = UnityEngine.Object;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace ElroRia.Millenium.PlayerProfile
 {

@@ -3,7 +3,6 @@ using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
 using UnityEngine;
 using Com.Elroria.Millennium.Protobuf.Missions;
-using Quest = ElroRia.Millenium.Quest.Data.Quest;
 using Quests = ElroRia.Millenium.Quest.Data.Quests;
 using ElroRia.Moonshots;
 using ElroRia.Moonshots.CoreNetwork;
