@@ -1,0 +1,63 @@
+// Stand-in for the game's server: what it keeps of one player's quests, daily missions, vault
+// investment, scheduled-event points and profile.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Vault;
+
+namespace GameServer
+{
+    public partial class PlayerState
+    {
+        public class QuestState
+        {
+            public int WodId;
+            public double Progress;
+            public bool Collected;
+        }
+
+        public class MissionState
+        {
+            public long Id;
+            public QuestRules.Mission Rule;
+            public DateTime? FinishesAt;
+        }
+
+        public class Investment
+        {
+            public InvestmentOption Option;
+            public long Amount;
+            public double Interest;
+            public int Seconds;
+            public DateTime EndsAt;
+        }
+
+        /// <summary>
+        /// Null until the player's quests are first asked for; then filled from the rules.
+        /// </summary>
+        public List<QuestState> BaseQuests;
+        public List<QuestState> DailyQuests;
+        public DateTime DailyQuestsResetAt;
+        public bool DailyLootboxCollected;
+
+        public List<MissionState> DailyMissions;
+        public DateTime DailyMissionsRefreshAt;
+        public long LastMissionId;
+
+        public Investment VaultInvestment;
+
+        public string StatusMessage = string.Empty;
+        public int VisualWodId;
+
+        /// <summary>
+        /// Scheduled event id to the points the player scored in it.
+        /// </summary>
+        public readonly Dictionary<long, long> EventPoints = new Dictionary<long, long>();
+        public long MtfPoints;
+
+        public double Stat(int statId)
+        {
+            double value;
+            return Stats.TryGetValue(statId, out value) ? value : 0;
+        }
+    }
+}

@@ -1,0 +1,529 @@
+// Stand-in for the game's server: quests, daily missions, the vault, scheduled events and their
+// rankings, the MTF season and the player profile, answered from the player's state and the
+// world's QuestRules.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Account;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Events;
+using Com.Elroria.Millennium.Protobuf.Missions;
+using Com.Elroria.Millennium.Protobuf.Mtf;
+using Com.Elroria.Millennium.Protobuf.Player;
+using Com.Elroria.Millennium.Protobuf.Quests;
+using Com.Elroria.Millennium.Protobuf.Vault;
+
+namespace GameServer
+{
+    public static class QuestHandlers
+    {
+        public const int QuestUpdateNoticeId = 15;
+
+        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+
+        public static void Register(Server server)
+        {
+            QuestRules rules = server.World.QuestRules;
+
+            // Quests.
+            server.On<QuestQueryRequest>(89, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new QuestQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartQuests(player, rules);
+                UpdateProgress(player, rules);
+                return Reply.Ok(new QuestQueryResponse
+                {
+                    BaseQuestList = BaseQuestList(player.BaseQuests),
+                    DailyQuestList = DailyQuestList(player.DailyQuests, rules),
+                    DailyQuestsSecondsRemaining = SecondsUntil(player.DailyQuestsResetAt),
+                    LootboxAvailable = LootboxAvailable(player, rules)
+                }.ToBytes());
+            });
+
+            server.On<FinishQuestRequest>(90, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new FinishQuestResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartQuests(player, rules);
+                UpdateProgress(player, rules);
+                PlayerState.QuestState quest = Find(player.BaseQuests, request.QuestWodId) ?? Find(player.DailyQuests, request.QuestWodId);
+                QuestRules.Quest rule = rules.FindQuest(request.QuestWodId);
+                if (quest == null || rule == null || quest.Collected)
+                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such quest") }.ToBytes());
+                if (quest.Progress < rule.Amount)
+                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Quest not finished") }.ToBytes());
+
+                if (player.BaseQuests.Remove(quest) && rule.NextWodId != 0)
+                    player.BaseQuests.Add(new PlayerState.QuestState { WodId = rule.NextWodId });
+                else
+                    quest.Collected = true;
+                List<Stat> changed = AddStat(player, rule.RewardStatId, rule.RewardAmount);
+                PushQuestUpdates(session, player, rules);
+                return Reply.Ok(new FinishQuestResponse { FinishedQuestWodId = rule.WodId, StatList = changed }.ToBytes());
+            });
+
+            server.On<CompleteQuestCheatRequest>(510, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new CompleteQuestCheatResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartQuests(player, rules);
+                PlayerState.QuestState quest = Find(player.BaseQuests, request.QuestWodId) ?? Find(player.DailyQuests, request.QuestWodId);
+                QuestRules.Quest rule = rules.FindQuest(request.QuestWodId);
+                if (quest == null || rule == null)
+                    return Reply.Fail(new CompleteQuestCheatResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such quest") }.ToBytes());
+
+                quest.Progress = rule.Amount;
+                PushQuestUpdates(session, player, rules);
+                return Reply.Ok(new CompleteQuestCheatResponse { FinishedQuestWodId = rule.WodId }.ToBytes());
+            });
+
+            server.On<CollectDailyQuestLootboxRequest>(91, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new CollectDailyQuestLootboxResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartQuests(player, rules);
+                UpdateProgress(player, rules);
+                if (!LootboxAvailable(player, rules))
+                    return Reply.Fail(new CollectDailyQuestLootboxResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Daily quests not all collected") }.ToBytes());
+
+                player.DailyLootboxCollected = true;
+                return Reply.Ok(new CollectDailyQuestLootboxResponse
+                {
+                    ChangedStat = AddStat(player, rules.DailyLootboxRewardStatId, rules.DailyLootboxRewardAmount),
+                    CurrentInventory = new List<Quantity>(),
+                    Reward = new List<Quantity> { new Quantity { WodId = rules.DailyLootboxRewardStatId, Amount = (long)rules.DailyLootboxRewardAmount } }
+                }.ToBytes());
+            });
+
+            // Daily missions: started, finished when their time has run, then collected.
+            server.On<MissionsQueryRequest>(176, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new MissionsQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartMissions(player, rules);
+                List<MissionData> missions = new List<MissionData>();
+                foreach (PlayerState.MissionState mission in player.DailyMissions)
+                    missions.Add(Mission(mission));
+                return Reply.Ok(new MissionsQueryResponse
+                {
+                    Type = request.Type,
+                    MissionList = missions,
+                    SecondsUntilRefresh = (int)SecondsUntil(player.DailyMissionsRefreshAt)
+                }.ToBytes());
+            });
+
+            server.On<StartMissionQueryRequest>(179, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new StartMissionQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartMissions(player, rules);
+                PlayerState.MissionState mission = FindMission(player, request.Id);
+                if (mission == null || mission.FinishesAt != null)
+                    return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Mission not open") }.ToBytes());
+                foreach (PlayerState.MissionState other in player.DailyMissions)
+                    if (other.FinishesAt > DateTime.UtcNow)
+                        return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Another mission is running") }.ToBytes());
+
+                mission.FinishesAt = DateTime.UtcNow.AddSeconds(mission.Rule.Seconds);
+                return Reply.Ok(new StartMissionQueryResponse { Mission = Mission(mission) }.ToBytes());
+            });
+
+            server.On<CollectMissionRequest>(180, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new CollectMissionResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartMissions(player, rules);
+                PlayerState.MissionState mission = FindMission(player, request.Id);
+                if (mission == null || mission.FinishesAt == null || mission.FinishesAt > DateTime.UtcNow)
+                    return Reply.Fail(new CollectMissionResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Mission not finished") }.ToBytes());
+
+                player.DailyMissions.Remove(mission);
+                return Reply.Ok(new CollectMissionResponse
+                {
+                    Id = mission.Id,
+                    Type = MissionType.Daily,
+                    StatList = AddStat(player, mission.Rule.RewardStatId, mission.Rule.RewardAmount),
+                    ConsumableInventory = new List<Quantity>()
+                }.ToBytes());
+            });
+
+            // Vault: one investment at a time, of hard currency, within the level's option limits.
+            server.On<VaultStartInvestmentRequest>(197, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new VaultStartInvestmentResponse { Error = NotLoggedIn }.ToBytes());
+
+                QuestRules.VaultOption option = rules.FindVaultOption(player.VaultLevel, request.Option);
+                string refusal = player.VaultInvestment != null ? "An investment is already running"
+                    : option == null ? "Option not offered at this vault level"
+                    : request.InvestmentAmount < option.MinInvestment || request.InvestmentAmount > option.MaxInvestment ? "Amount outside the option's limits"
+                    : player.Stat(rules.HardCurrencyStatId) < request.InvestmentAmount ? "Not enough hard currency"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new VaultStartInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                player.VaultInvestment = new PlayerState.Investment
+                {
+                    Option = option.Option,
+                    Amount = request.InvestmentAmount,
+                    Interest = option.Interest,
+                    Seconds = option.Seconds,
+                    EndsAt = DateTime.UtcNow.AddSeconds(option.Seconds)
+                };
+                return Reply.Ok(new VaultStartInvestmentResponse
+                {
+                    VaultInvestment = Investment(player.VaultInvestment),
+                    ChangedStat = AddStat(player, rules.HardCurrencyStatId, -request.InvestmentAmount)
+                }.ToBytes());
+            });
+
+            server.On<VaultCollectInvestmentRequest>(199, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new VaultCollectInvestmentResponse { Error = NotLoggedIn }.ToBytes());
+                if (player.VaultInvestment == null || player.VaultInvestment.EndsAt > DateTime.UtcNow)
+                    return Reply.Fail(new VaultCollectInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No finished investment") }.ToBytes());
+
+                PlayerState.Investment investment = player.VaultInvestment;
+                player.VaultInvestment = null;
+                return Reply.Ok(new VaultCollectInvestmentResponse
+                {
+                    ChangedStat = AddStat(player, rules.HardCurrencyStatId, Math.Floor(investment.Amount * (1 + investment.Interest)))
+                }.ToBytes());
+            });
+
+            server.On<VaultWithdrawInvestmentRequest>(198, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new VaultWithdrawInvestmentResponse { Error = NotLoggedIn }.ToBytes());
+                if (player.VaultInvestment == null || player.VaultInvestment.EndsAt <= DateTime.UtcNow)
+                    return Reply.Fail(new VaultWithdrawInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No running investment") }.ToBytes());
+
+                // A withdrawn investment returns the amount without interest.
+                long amount = player.VaultInvestment.Amount;
+                player.VaultInvestment = null;
+                return Reply.Ok(new VaultWithdrawInvestmentResponse { ChangedStat = AddStat(player, rules.HardCurrencyStatId, amount) }.ToBytes());
+            });
+
+            server.On<VaultInvestmentTimeCheatRequest>(VaultInvestmentTimeCheatId, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new VaultInvestmentTimeCheatResponse { Error = NotLoggedIn }.ToBytes());
+                if (player.VaultInvestment == null)
+                    return Reply.Fail(new VaultInvestmentTimeCheatResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No running investment") }.ToBytes());
+
+                player.VaultInvestment.EndsAt = DateTime.UtcNow.AddSeconds(request.SecondsLeft);
+                return Reply.Ok(new VaultInvestmentTimeCheatResponse().ToBytes());
+            });
+
+            // Scheduled events of the player's region and their rankings.
+            server.On<EventsRequest>(159, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new EventsResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<ScheduledEvent> events = new List<ScheduledEvent>();
+                foreach (QuestRules.ScheduledEvent rule in rules.ScheduledEvents)
+                {
+                    if (SecondsUntil(rule.Start.AddSeconds(rule.SecondsDuration)) <= 0)
+                        continue;
+                    List<PlayerState> ranking = Ranking(server.World, rule.Id);
+                    int rank = ranking.IndexOf(player);
+                    events.Add(new ScheduledEvent
+                    {
+                        Id = new ScheduledEventId { Id = rule.Id, EventCharacteristicWodId = rule.CharacteristicWodId },
+                        Timing = new ScheduledEventTiming
+                        {
+                            SecondsDuration = rule.SecondsDuration,
+                            SecondsRelativeToStart = (int)(DateTime.UtcNow - rule.Start).TotalSeconds
+                        },
+                        Ranking = new ScheduledEventSimpleRanking { EventPoints = Points(player, rule.Id), EventRank = rank < 0 ? 0 : rank + 1 }
+                    });
+                }
+                return Reply.Ok(new EventsResponse { Events = events }.ToBytes());
+            });
+
+            server.On<EventRankingRequest>(160, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new EventRankingResponse { Error = NotLoggedIn }.ToBytes());
+
+                QuestRules.ScheduledEvent rule = null;
+                foreach (QuestRules.ScheduledEvent candidate in rules.ScheduledEvents)
+                    if (candidate.Id == request.Id)
+                        rule = candidate;
+                if (rule == null)
+                    return Reply.Fail(new EventRankingResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such event") }.ToBytes());
+
+                List<PlayerState> ranking = Ranking(server.World, rule.Id);
+                if (request.IsAllianceMemberRanking)
+                    ranking.RemoveAll(other => player.AllianceId == 0 || other.AllianceId != player.AllianceId);
+                return Reply.Ok(new EventRankingResponse
+                {
+                    EventId = new ScheduledEventId { Id = rule.Id, EventCharacteristicWodId = rule.CharacteristicWodId },
+                    Ranking = new ScheduledEventRanking { PlayersInRanking = Page(ranking, request.Offset, request.Limit, other => Points(other, rule.Id)) },
+                    IsAllianceMemberRanking = request.IsAllianceMemberRanking
+                }.ToBytes());
+            });
+
+            // MTF: the ranking of the current season (none runs unless the rules name one).
+            server.On<CurrentSeasonRankingQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeasonRanking, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new CurrentSeasonRankingQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<PlayerState> ranking = server.World.Players();
+                ranking.RemoveAll(other => other.MtfPoints <= 0);
+                ranking.Sort((a, b) => b.MtfPoints.CompareTo(a.MtfPoints));
+                return Reply.Ok(new CurrentSeasonRankingQueryResponse
+                {
+                    PlayersInRanking = Page(ranking, request.Offset, request.Limit, other => other.MtfPoints)
+                }.ToBytes());
+            });
+
+            // Player profile.
+            server.On<PlayerProfileQueryRequest>(127, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new PlayerProfileQueryResponse { Error = NotLoggedIn }.ToBytes());
+                PlayerState player = server.World.Find(request.PlayerId);
+                if (player == null)
+                    return Reply.Fail(new PlayerProfileQueryResponse { Error = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "No such player") }.ToBytes());
+
+                List<Stat> stats = new List<Stat>();
+                foreach (KeyValuePair<int, double> stat in player.Stats)
+                    stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+                return Reply.Ok(new PlayerProfileQueryResponse
+                {
+                    Player = new Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId, Icon = player.VisualWodId },
+                    VisualWodId = player.VisualWodId,
+                    Status = player.StatusMessage,
+                    Might = player.Stat(rules.MightStatId),
+                    Kills = player.Stat(rules.KillsStatId),
+                    ProfileStats = stats
+                }.ToBytes());
+            });
+
+            server.On<ChangePlayerStatusRequest>(120, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ChangePlayerStatusResponse { Error = NotLoggedIn }.ToBytes());
+                if (request.Message != null && request.Message.Length > rules.StatusMessageMaxLength)
+                    return Reply.Fail(new ChangePlayerStatusResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Status too long"), Message = session.Player.StatusMessage }.ToBytes());
+
+                session.Player.StatusMessage = request.Message ?? string.Empty;
+                return Reply.Ok(new ChangePlayerStatusResponse { Message = session.Player.StatusMessage }.ToBytes());
+            });
+        }
+
+        public const int VaultInvestmentTimeCheatId = 200;
+
+        private static void StartQuests(PlayerState player, QuestRules rules)
+        {
+            if (player.BaseQuests == null)
+            {
+                player.BaseQuests = new List<PlayerState.QuestState>();
+                foreach (int wodId in rules.FirstBaseQuests)
+                    player.BaseQuests.Add(new PlayerState.QuestState { WodId = wodId });
+            }
+            // Daily quests start again each day.
+            if (player.DailyQuests == null || player.DailyQuestsResetAt <= DateTime.UtcNow)
+            {
+                player.DailyQuests = new List<PlayerState.QuestState>();
+                foreach (QuestRules.Quest rule in rules.DailyQuests)
+                    player.DailyQuests.Add(new PlayerState.QuestState { WodId = rule.WodId });
+                player.DailyQuestsResetAt = DateTime.UtcNow.Date.AddDays(1);
+                player.DailyLootboxCollected = false;
+            }
+        }
+
+        /// <summary>
+        /// A quest's progress is the value of the stat it tracks; it never goes back.
+        /// </summary>
+        private static bool UpdateProgress(PlayerState player, QuestRules rules, PlayerState.QuestState quest)
+        {
+            QuestRules.Quest rule = rules.FindQuest(quest.WodId);
+            double progress = rule == null ? quest.Progress : Math.Min(rule.Amount, Math.Max(quest.Progress, player.Stat(rule.StatId)));
+            bool changed = progress != quest.Progress;
+            quest.Progress = progress;
+            return changed;
+        }
+
+        private static void UpdateProgress(PlayerState player, QuestRules rules)
+        {
+            foreach (PlayerState.QuestState quest in player.BaseQuests)
+                UpdateProgress(player, rules, quest);
+            foreach (PlayerState.QuestState quest in player.DailyQuests)
+                UpdateProgress(player, rules, quest);
+        }
+
+        /// <summary>
+        /// Pushes QuestUpdateNotice with the quests whose progress moved, and the base quests just
+        /// given.
+        /// </summary>
+        private static void PushQuestUpdates(Session session, PlayerState player, QuestRules rules)
+        {
+            List<PlayerState.QuestState> changedBase = new List<PlayerState.QuestState>();
+            foreach (PlayerState.QuestState quest in player.BaseQuests)
+                if (UpdateProgress(player, rules, quest) || quest.Progress == 0 || quest.Progress >= rules.FindQuest(quest.WodId).Amount)
+                    changedBase.Add(quest);
+            List<PlayerState.QuestState> changedDaily = new List<PlayerState.QuestState>();
+            foreach (PlayerState.QuestState quest in player.DailyQuests)
+                if (UpdateProgress(player, rules, quest))
+                    changedDaily.Add(quest);
+            session.Push(QuestUpdateNoticeId, new QuestUpdateNotice
+            {
+                ChangedBaseQuest = BaseQuestList(changedBase),
+                ChangedDailyQuest = DailyQuestList(changedDaily, rules)
+            }.ToBytes());
+        }
+
+        private static bool LootboxAvailable(PlayerState player, QuestRules rules)
+        {
+            if (player.DailyLootboxCollected || player.DailyQuests.Count == 0)
+                return false;
+            foreach (PlayerState.QuestState quest in player.DailyQuests)
+                if (!quest.Collected)
+                    return false;
+            return true;
+        }
+
+        private static List<BaseQuest> BaseQuestList(List<PlayerState.QuestState> quests)
+        {
+            List<BaseQuest> list = new List<BaseQuest>();
+            foreach (PlayerState.QuestState quest in quests)
+                list.Add(new BaseQuest { WodId = quest.WodId, Progress = quest.Progress });
+            return list;
+        }
+
+        private static List<DailyQuest> DailyQuestList(List<PlayerState.QuestState> quests, QuestRules rules)
+        {
+            List<DailyQuest> list = new List<DailyQuest>();
+            foreach (PlayerState.QuestState quest in quests)
+            {
+                QuestRules.Quest rule = rules.FindQuest(quest.WodId);
+                list.Add(new DailyQuest { WodId = quest.WodId, Progress = quest.Progress, Amount = rule.Amount, Finished = quest.Collected });
+            }
+            return list;
+        }
+
+        private static PlayerState.QuestState Find(List<PlayerState.QuestState> quests, int wodId)
+        {
+            foreach (PlayerState.QuestState quest in quests)
+                if (quest.WodId == wodId)
+                    return quest;
+            return null;
+        }
+
+        private static void StartMissions(PlayerState player, QuestRules rules)
+        {
+            if (player.DailyMissions != null && player.DailyMissionsRefreshAt > DateTime.UtcNow)
+                return;
+            // A refresh keeps the running and finished missions and offers the open ones anew.
+            List<PlayerState.MissionState> missions = new List<PlayerState.MissionState>();
+            if (player.DailyMissions != null)
+                missions.AddRange(player.DailyMissions.FindAll(mission => mission.FinishesAt != null));
+            foreach (QuestRules.Mission rule in rules.DailyMissions)
+                missions.Add(new PlayerState.MissionState { Id = ++player.LastMissionId, Rule = rule });
+            player.DailyMissions = missions;
+            player.DailyMissionsRefreshAt = DateTime.UtcNow.AddSeconds(rules.MissionsRefreshSeconds);
+        }
+
+        private static PlayerState.MissionState FindMission(PlayerState player, long id)
+        {
+            return player.DailyMissions.Find(mission => mission.Id == id);
+        }
+
+        private static MissionData Mission(PlayerState.MissionState mission)
+        {
+            long remaining = mission.FinishesAt == null ? mission.Rule.Seconds : SecondsUntil(mission.FinishesAt.Value);
+            return new MissionData
+            {
+                Id = mission.Id,
+                Type = MissionType.Daily,
+                State = mission.FinishesAt == null ? MissionState.Open : remaining > 0 ? MissionState.Started : MissionState.Finished,
+                Quality = mission.Rule.Quality,
+                Duration = mission.Rule.Seconds,
+                SecondsRemaining = (int)remaining,
+                RewardList = new List<Quantity> { new Quantity { WodId = mission.Rule.RewardStatId, Amount = mission.Rule.RewardAmount } }
+            };
+        }
+
+        private static VaultInvestmentData Investment(PlayerState.Investment investment)
+        {
+            return new VaultInvestmentData
+            {
+                InvestmentOption = investment.Option,
+                InvestmentAmount = investment.Amount,
+                InvestmentInterest = investment.Interest,
+                InvestmentSeconds = investment.Seconds,
+                InvestmentSecondsRemaining = SecondsUntil(investment.EndsAt)
+            };
+        }
+
+        private static long Points(PlayerState player, long eventId)
+        {
+            long points;
+            return player.EventPoints.TryGetValue(eventId, out points) ? points : 0;
+        }
+
+        /// <summary>
+        /// The players who scored in the event, best first.
+        /// </summary>
+        private static List<PlayerState> Ranking(World world, long eventId)
+        {
+            List<PlayerState> ranking = world.Players();
+            ranking.RemoveAll(other => Points(other, eventId) <= 0);
+            ranking.Sort((a, b) => Points(b, eventId).CompareTo(Points(a, eventId)));
+            return ranking;
+        }
+
+        private static List<RankingPlayer> Page(List<PlayerState> ranking, int offset, int limit, Func<PlayerState, long> points)
+        {
+            List<RankingPlayer> page = new List<RankingPlayer>();
+            for (int index = Math.Max(0, offset); index < ranking.Count && (limit <= 0 || page.Count < limit); index++)
+            {
+                PlayerState other = ranking[index];
+                page.Add(new RankingPlayer
+                {
+                    Position = index + 1,
+                    TotalPoints = points(other),
+                    Player = new Player { Id = other.Id, Name = other.Name, AllianceId = other.AllianceId, Icon = other.VisualWodId }
+                });
+            }
+            return page;
+        }
+
+        private static List<Stat> AddStat(PlayerState player, int statId, double amount)
+        {
+            player.Stats[statId] = player.Stat(statId) + amount;
+            return new List<Stat> { new Stat { StatId = statId, CurrentValue = player.Stats[statId] } };
+        }
+
+        private static long SecondsUntil(DateTime time)
+        {
+            return Math.Max(0, (long)Math.Ceiling((time - DateTime.UtcNow).TotalSeconds));
+        }
+    }
+}

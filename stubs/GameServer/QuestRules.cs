@@ -1,0 +1,115 @@
+// Stand-in for the game's server: its balancing of quests, daily missions, the vault, scheduled
+// events and the profile, as the server keeps it (a few entries; tests may change them).
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Vault;
+
+namespace GameServer
+{
+    public class QuestRules
+    {
+        public class Quest
+        {
+            public int WodId;
+            /// <summary>
+            /// The stat whose value is the quest's progress (e.g. a resource held).
+            /// </summary>
+            public int StatId;
+            public double Amount;
+            public int RewardStatId;
+            public double RewardAmount;
+            /// <summary>
+            /// The base quest given once this one is claimed; 0 ends the chain.
+            /// </summary>
+            public int NextWodId;
+        }
+
+        public class VaultOption
+        {
+            public int Level;
+            public InvestmentOption Option;
+            public long MinInvestment;
+            public long MaxInvestment;
+            public int Seconds;
+            public double Interest;
+        }
+
+        public class Mission
+        {
+            public int Quality;
+            public int Seconds;
+            public int RewardStatId;
+            public long RewardAmount;
+        }
+
+        public class ScheduledEvent
+        {
+            public long Id;
+            public int CharacteristicWodId;
+            public DateTime Start;
+            public int SecondsDuration;
+        }
+
+        public int HardCurrencyStatId = 1;
+        public int MightStatId = 2;
+        public int KillsStatId = 3;
+
+        public readonly List<Quest> BaseQuests = new List<Quest>
+        {
+            new Quest { WodId = 1001, StatId = 10, Amount = 100, RewardStatId = 1, RewardAmount = 50, NextWodId = 1002 },
+            new Quest { WodId = 1002, StatId = 10, Amount = 500, RewardStatId = 1, RewardAmount = 100 }
+        };
+
+        /// <summary>
+        /// The base quests every player starts with.
+        /// </summary>
+        public readonly List<int> FirstBaseQuests = new List<int> { 1001 };
+
+        public readonly List<Quest> DailyQuests = new List<Quest>
+        {
+            new Quest { WodId = 2001, StatId = 11, Amount = 3, RewardStatId = 1, RewardAmount = 10 }
+        };
+
+        public int DailyLootboxRewardStatId = 1;
+        public double DailyLootboxRewardAmount = 25;
+
+        public readonly List<VaultOption> VaultOptions = new List<VaultOption>
+        {
+            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 1000, Seconds = 3600, Interest = 0.1 },
+            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 5000, Seconds = 86400, Interest = 0.25 }
+        };
+
+        public readonly List<Mission> DailyMissions = new List<Mission>
+        {
+            new Mission { Quality = 1, Seconds = 600, RewardStatId = 1, RewardAmount = 5 },
+            new Mission { Quality = 2, Seconds = 1800, RewardStatId = 1, RewardAmount = 15 }
+        };
+
+        public int MissionsRefreshSeconds = 86400;
+        public int StatusMessageMaxLength = 100;
+
+        public readonly List<ScheduledEvent> ScheduledEvents = new List<ScheduledEvent>
+        {
+            new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
+        };
+
+        public Quest FindQuest(int wodId)
+        {
+            foreach (Quest quest in BaseQuests)
+                if (quest.WodId == wodId)
+                    return quest;
+            foreach (Quest quest in DailyQuests)
+                if (quest.WodId == wodId)
+                    return quest;
+            return null;
+        }
+
+        public VaultOption FindVaultOption(int level, InvestmentOption option)
+        {
+            foreach (VaultOption vaultOption in VaultOptions)
+                if (vaultOption.Level == level && vaultOption.Option == option)
+                    return vaultOption;
+            return null;
+        }
+    }
+}
