@@ -19,40 +19,6 @@ namespace PELSALIA.Millennium
         public List<GameStateEnum> NotAllowedGameStates = new List<GameStateEnum>();
     }
 
-    public class FloatingActionWidgetParameters : ScriptableObject, IWidgetModel
-    {
-    }
-
-    public class FloatingActionButtonBaseParameters : FloatingActionWidgetParameters
-    {
-        public LocalizationKey LocId;
-        public string LocalizedText;
-
-        /// <summary>
-        /// This action is only available during runtime.
-        /// </summary>
-        public Action Action { get; set; }
-    }
-
-    public class FloatingActionButtonDefaultParameters : FloatingActionButtonBaseParameters
-    {
-        public bool Enabled = true;
-        public bool Visible = true;
-        public DefaultButtonStyleConfig Style;
-        public DefaultButtonSizeConfig Size;
-
-        // Optional icon in button
-        public UnityEngine.Sprite OptionalInlineIcon;
-
-        // Optional text in addition to text
-        public string OptionalInlineText;
-
-        // Optional icon in optional icon field
-        public UnityEngine.Sprite Icon;
-        public ColorReference IconColor;
-        public int IconSize;
-    }
-
     [Serializable]
     public class HideOnWorldmapInfoBox
     {

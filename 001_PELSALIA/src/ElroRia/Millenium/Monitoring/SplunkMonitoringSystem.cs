@@ -112,7 +112,7 @@ namespace ElroRia.Millenium.Monitoring
             baseEvent.BuildNumber = string.Empty;
             baseEvent.DeviceModel = ProductValueHelper.DeviceModel;
             baseEvent.HeapSize = TrackingInfoHelper.DavlikHeapSize;
-            baseEvent.DeviceType = TrackingInfoHelper.GetDeviceType();
+            baseEvent.DeviceType = (DeviceType)TrackingInfoHelper.GetDeviceType();
             baseEvent.ProductModel = ProductModel;
             baseEvent.OperatingSystem = OSHelper.OS;
             baseEvent.OperatingVersion = OSHelper.Version;
