@@ -193,7 +193,7 @@ namespace PELSALIA.Millennium
                 {
                     // The cached state is updated only when some stat differs with the leader;
                     // otherwise the next call repeats this check.
-                    if (deploymentData.StatData.Exists(statData => !statData.ValueWithHero.Approximately(statData.ValueWithoutHero)))
+                    if (deploymentData.StatData.Exists(statData => !((double) statData.ValueWithHero).Approximately(statData.ValueWithoutHero)))
                     {
                         _hasHeroBoost = hasHeroBoost;
 

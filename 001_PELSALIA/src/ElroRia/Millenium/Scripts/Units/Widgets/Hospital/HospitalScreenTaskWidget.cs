@@ -25,12 +25,12 @@ namespace ElroRia.Millenium.Scripts.Units.Widgets.Hospital
     {
       UnitsSystem unitsSystem = Systems.Get<UnitsSystem>();
       // Expects a hospital task to be active while this widget is shown.
-      return string.Format("{0} units",unitsSystem.CurrentHospitalTask.GetUnitTotalAmount());
+      return string.Format("{0} units",unitsSystem.CurrentHospitalTask.UnitTotalAmount);
     }
 
     protected override void OnHelp()
     {
-      EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(Systems.Get<AllianceSystem>().AllianceId, Model.ActiveTask.Id));
+      EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(Systems.Get<AllianceSystem>().AllianceId, Model.ActiveTask.UniqueIdPerType));
     }
 
     protected override void OnConfirmCancelDialog()

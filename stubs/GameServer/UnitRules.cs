@@ -1,0 +1,107 @@
+// Stand-in for the game's server: its balancing of units, traps, the hospital, hero equipment
+// and crafting, as the server keeps it (a few entries; tests may change them). The ids are those
+// of the client's shipped balancing data.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class UnitRules
+    {
+        public class CombatAsset
+        {
+            public int WodId;
+            /// <summary>
+            /// Resource stat id to the amount one unit costs.
+            /// </summary>
+            public Dictionary<int, long> Costs = new Dictionary<int, long>();
+            public int SecondsPerUnit;
+            public Dictionary<int, long> HealingCosts = new Dictionary<int, long>();
+            public int HealingSecondsPerUnit;
+        }
+
+        public class Recipe
+        {
+            /// <summary>
+            /// The equipment level wod id the client asks to manufacture.
+            /// </summary>
+            public int EquipmentLevelWodId;
+            public int SlotWodId;
+            public Dictionary<int, long> Costs = new Dictionary<int, long>();
+            /// <summary>
+            /// How many materials the recipe takes (any material the player holds).
+            /// </summary>
+            public int MaterialCount;
+            public int Seconds;
+            public long Might;
+        }
+
+        public class Material
+        {
+            public int WodId;
+            public int Quality;
+            /// <summary>
+            /// The material of the next quality that fusing this one gives; 0 when it fuses no further.
+            /// </summary>
+            public int FusesInto;
+        }
+
+        public int HardCurrencyStatId = 1;
+        /// <summary>
+        /// Hard currency a started minute of a task costs to skip or to do at once.
+        /// </summary>
+        public int HardCurrencyPerMinute = 1;
+        public int TrainingQueues = 1;
+        /// <summary>
+        /// How many of one material a fusion takes.
+        /// </summary>
+        public int MaterialsPerFusion = 4;
+
+        public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>
+        {
+            { 101, new CombatAsset { WodId = 101, Costs = { { 10, 20 }, { 11, 10 } }, SecondsPerUnit = 6, HealingCosts = { { 10, 5 } }, HealingSecondsPerUnit = 2 } },
+            { 102, new CombatAsset { WodId = 102, Costs = { { 10, 40 }, { 11, 30 } }, SecondsPerUnit = 12, HealingCosts = { { 10, 10 } }, HealingSecondsPerUnit = 4 } }
+        };
+
+        public readonly Dictionary<int, CombatAsset> Traps = new Dictionary<int, CombatAsset>
+        {
+            { 201, new CombatAsset { WodId = 201, Costs = { { 10, 30 } }, SecondsPerUnit = 10 } }
+        };
+
+        public readonly Dictionary<int, Recipe> Recipes = new Dictionary<int, Recipe>
+        {
+            { 401, new Recipe { EquipmentLevelWodId = 401, SlotWodId = 301, Costs = { { 10, 100 } }, MaterialCount = 2, Seconds = 60, Might = 50 } }
+        };
+
+        public readonly Dictionary<int, Material> Materials = new Dictionary<int, Material>
+        {
+            { 501, new Material { WodId = 501, Quality = 1, FusesInto = 502 } },
+            { 502, new Material { WodId = 502, Quality = 2 } }
+        };
+
+        /// <summary>
+        /// Crate consumable wod id to what one crate holds: material crates give materials,
+        /// equipment crates give equipment of a recipe.
+        /// </summary>
+        public readonly Dictionary<int, Dictionary<int, long>> MaterialCrates = new Dictionary<int, Dictionary<int, long>>
+        {
+            { 601, new Dictionary<int, long> { { 501, 2 } } }
+        };
+
+        public readonly Dictionary<int, int> EquipmentCrates = new Dictionary<int, int>
+        {
+            { 602, 401 }
+        };
+
+        /// <summary>
+        /// The consumable a disassembly takes (0: none), and the share of the recipe's materials it
+        /// gives back.
+        /// </summary>
+        public int DisassembleConsumableWodId = 0;
+
+        public long HardCurrencyFor(long seconds)
+        {
+            return seconds <= 0 ? 0 : (long)Math.Ceiling(seconds / 60.0) * HardCurrencyPerMinute;
+        }
+    }
+}

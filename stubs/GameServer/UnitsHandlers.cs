@@ -1,0 +1,642 @@
+// Stand-in for the game's server: units (train, cancel, speed up, dismiss), the hospital (revive,
+// cancel, speed up, the hospitalize cheat), traps, hero equipment and crafting (manufacture,
+// crates, fusion, disassembly), answered from the request and the player's state.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Base;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Equipment;
+using Com.Elroria.Millennium.Protobuf.Hero;
+using Com.Elroria.Millennium.Protobuf.Materials;
+using Com.Elroria.Millennium.Protobuf.Military;
+using PELSALIA.Millennium.Network;
+using ProtoEquipment = Com.Elroria.Millennium.Protobuf.Equipment.Equipment;
+
+namespace GameServer
+{
+    public static class UnitsHandlers
+    {
+        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+
+        public static void Register(Server server)
+        {
+            UnitRules rules = server.World.UnitRules;
+
+            server.On<UnitsRecruitmentRequest>(PelsaliaRequestId.UNIT_TRAINING, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsRecruitmentResponse { Error = NotLoggedIn }.ToBytes());
+
+                UnitRules.CombatAsset unit;
+                string refusal = !rules.Units.TryGetValue(request.Quantity.WodId, out unit) ? "Unknown unit"
+                    : request.Quantity.Amount <= 0 ? "Nothing to train"
+                    : !request.IsInstant && player.UnitTasks.Count >= rules.TrainingQueues ? "All training queues are busy"
+                    : null;
+                long seconds = unit == null ? 0 : unit.SecondsPerUnit * request.Quantity.Amount;
+                List<Stat> stats = new List<Stat>();
+                Dictionary<int, long> paid = new Dictionary<int, long>();
+                if (refusal == null)
+                    refusal = Pay(player, rules, unit.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
+                if (refusal != null)
+                    return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                UnitsRecruitmentResponse response = new UnitsRecruitmentResponse { StatList = stats, IsInstant = request.IsInstant };
+                if (request.IsInstant)
+                {
+                    PlayerState.Add(player.Units, unit.WodId, request.Quantity.Amount);
+                    response.Quantity = Held(player.Units, unit.WodId);
+                }
+                else
+                {
+                    PlayerState.CombatTask task = NewTask(player, unit.WodId, request.Quantity.Amount, seconds, paid);
+                    player.UnitTasks.Add(task);
+                    response.UnitsTask = UnitsTask(task);
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<UnitsRecruitmentCancelRequest>(PelsaliaRequestId.UNIT_TRAINING_CANCEL, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsRecruitmentCancelResponse { Error = NotLoggedIn }.ToBytes());
+
+                PlayerState.CombatTask task = player.UnitTasks.Find(t => t.Id == request.TaskId);
+                if (task == null)
+                    return Reply.Fail(new UnitsRecruitmentCancelResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such training") }.ToBytes());
+
+                player.UnitTasks.Remove(task);
+                return Reply.Ok(new UnitsRecruitmentCancelResponse { IsCanceled = true, TaskId = task.Id, StatList = GiveBack(player, task.Paid) }.ToBytes());
+            });
+
+            server.On<UnitsRecruitmentTimeSkipRequest>(PelsaliaRequestId.UNIT_TRAINING_TIME_SKIP, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = NotLoggedIn }.ToBytes());
+
+                PlayerState.CombatTask task = player.UnitTasks.Find(t => t.Id == request.TaskId);
+                List<Stat> stats = new List<Stat>();
+                string refusal = task == null ? "No such training" : Skip(player, rules, request.UseHardCurrency, task.EndsAt, stats);
+                if (refusal != null)
+                    return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                player.UnitTasks.Remove(task);
+                PlayerState.Add(player.Units, task.WodId, task.Amount);
+                return Reply.Ok(new UnitsRecruitmentTimeSkipResponse
+                {
+                    TaskId = task.Id,
+                    UnitsQuantity = Held(player.Units, task.WodId),
+                    StatList = stats,
+                    ItemList = new List<Quantity>()
+                }.ToBytes());
+            });
+
+            server.On<UnitsDestroyRequest>(PelsaliaRequestId.UNIT_DESTROY, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsDestroyResponse { Error = NotLoggedIn }.ToBytes());
+
+                int wodId = request.Quantity.WodId;
+                if (request.Quantity.Amount <= 0 || PlayerState.Held(player.Units, wodId) < request.Quantity.Amount)
+                    return Reply.Fail(new UnitsDestroyResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Not so many units held") }.ToBytes());
+
+                PlayerState.Add(player.Units, wodId, -request.Quantity.Amount);
+                return Reply.Ok(new UnitsDestroyResponse { Quantity = Held(player.Units, wodId), StatList = new List<Stat>() }.ToBytes());
+            });
+
+            server.On<HospitalizeUnitsCheatRequest>(507, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new HospitalizeUnitsCheatResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<Quantity> hospitalized = new List<Quantity>();
+                foreach (Quantity unit in request.Units)
+                {
+                    long amount = Math.Min(unit.Amount, PlayerState.Held(player.Units, unit.WodId));
+                    PlayerState.Add(player.Units, unit.WodId, -amount);
+                    PlayerState.Add(player.Hospitalized, unit.WodId, amount);
+                    hospitalized.Add(Held(player.Hospitalized, unit.WodId));
+                }
+                return Reply.Ok(new HospitalizeUnitsCheatResponse { HospitalizedUnitsList = hospitalized }.ToBytes());
+            });
+
+            server.On<UnitsRevivalRequest>(PelsaliaRequestId.UNIT_REVIVAL, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsRevivalResponse { Error = NotLoggedIn }.ToBytes());
+
+                string refusal = request.UnitsToRevive.Count == 0 ? "Nothing to revive"
+                    : !request.IsInstant && player.HospitalTask != null ? "The hospital is busy"
+                    : null;
+                Dictionary<int, long> costs = new Dictionary<int, long>();
+                long seconds = 0;
+                foreach (Quantity unit in request.UnitsToRevive)
+                {
+                    UnitRules.CombatAsset rule;
+                    if (!rules.Units.TryGetValue(unit.WodId, out rule) || unit.Amount <= 0 || PlayerState.Held(player.Hospitalized, unit.WodId) < unit.Amount)
+                    {
+                        refusal = refusal ?? "Not so many wounded units";
+                        break;
+                    }
+                    foreach (KeyValuePair<int, long> cost in rule.HealingCosts)
+                        PlayerState.Add(costs, cost.Key, cost.Value * unit.Amount);
+                    seconds += rule.HealingSecondsPerUnit * unit.Amount;
+                }
+                List<Stat> stats = new List<Stat>();
+                Dictionary<int, long> paid = new Dictionary<int, long>();
+                if (refusal == null)
+                    refusal = Pay(player, rules, costs, 1, request.IsInstant ? seconds : 0, stats, paid);
+                if (refusal != null)
+                    return Reply.Fail(new UnitsRevivalResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                UnitsRevivalResponse response = new UnitsRevivalResponse
+                {
+                    IsInstant = request.IsInstant,
+                    UpdatedStats = stats,
+                    UpdatedBaseUnits = new List<Quantity>(),
+                    HospitalizedUnitsList = new List<Quantity>()
+                };
+                PlayerState.RevivalTask task = request.IsInstant ? null : new PlayerState.RevivalTask
+                {
+                    Id = ++player.LastTaskId,
+                    SecondsDuration = (int)seconds,
+                    EndsAt = DateTime.UtcNow.AddSeconds(seconds),
+                    Paid = paid
+                };
+                foreach (Quantity unit in request.UnitsToRevive)
+                {
+                    PlayerState.Add(player.Hospitalized, unit.WodId, -unit.Amount);
+                    if (task != null)
+                        PlayerState.Add(task.Units, unit.WodId, unit.Amount);
+                    else
+                        PlayerState.Add(player.Units, unit.WodId, unit.Amount);
+                    response.UpdatedBaseUnits.Add(Held(player.Units, unit.WodId));
+                    response.HospitalizedUnitsList.Add(Held(player.Hospitalized, unit.WodId));
+                }
+                if (task != null)
+                {
+                    player.HospitalTask = task;
+                    response.HospitalsTask = HospitalsTask(task);
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<UnitsRevivalCancelRequest>(PelsaliaRequestId.UNIT_REVIVAL_CANCEL, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsRevivalCancelResponse { Error = NotLoggedIn }.ToBytes());
+                PlayerState.RevivalTask task = player.HospitalTask;
+                if (task == null)
+                    return Reply.Fail(new UnitsRevivalCancelResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No revival to cancel") }.ToBytes());
+
+                player.HospitalTask = null;
+                foreach (KeyValuePair<int, long> unit in task.Units)
+                    PlayerState.Add(player.Hospitalized, unit.Key, unit.Value);
+                return Reply.Ok(new UnitsRevivalCancelResponse { IsCanceled = true, StatList = GiveBack(player, task.Paid) }.ToBytes());
+            });
+
+            server.On<UnitsRevivalTimeSkipRequest>(PelsaliaRequestId.UNIT_REVIVAL_TIME_SKIP, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = NotLoggedIn }.ToBytes());
+
+                PlayerState.RevivalTask task = player.HospitalTask;
+                List<Stat> stats = new List<Stat>();
+                string refusal = task == null ? "No revival running" : Skip(player, rules, request.UseHardCurrency, task.EndsAt, stats);
+                if (refusal != null)
+                    return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                player.HospitalTask = null;
+                UnitsRevivalTimeSkipResponse response = new UnitsRevivalTimeSkipResponse
+                {
+                    StatList = stats,
+                    ItemList = new List<Quantity>(),
+                    UnitsQuantity = new List<Quantity>(),
+                    HospitalizedUnitsList = new List<Quantity>()
+                };
+                foreach (KeyValuePair<int, long> unit in task.Units)
+                {
+                    PlayerState.Add(player.Units, unit.Key, unit.Value);
+                    response.UnitsQuantity.Add(Held(player.Units, unit.Key));
+                    response.HospitalizedUnitsList.Add(Held(player.Hospitalized, unit.Key));
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<TrapsConstructionRequest>(PelsaliaRequestId.TRAP_CONSTRUCTION, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new TrapsConstructionResponse { Error = NotLoggedIn }.ToBytes());
+
+                UnitRules.CombatAsset trap;
+                string refusal = !rules.Traps.TryGetValue(request.Quantity.WodId, out trap) ? "Unknown trap"
+                    : request.Quantity.Amount <= 0 ? "Nothing to build"
+                    : !request.IsInstant && player.TrapTask != null ? "Traps are already being built"
+                    : null;
+                long seconds = trap == null ? 0 : trap.SecondsPerUnit * request.Quantity.Amount;
+                List<Stat> stats = new List<Stat>();
+                Dictionary<int, long> paid = new Dictionary<int, long>();
+                if (refusal == null)
+                    refusal = Pay(player, rules, trap.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
+                if (refusal != null)
+                    return Reply.Fail(new TrapsConstructionResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                TrapsConstructionResponse response = new TrapsConstructionResponse { StatList = stats, IsInstant = request.IsInstant };
+                if (request.IsInstant)
+                {
+                    PlayerState.Add(player.Traps, trap.WodId, request.Quantity.Amount);
+                    response.Quantity = Held(player.Traps, trap.WodId);
+                }
+                else
+                {
+                    player.TrapTask = NewTask(player, trap.WodId, request.Quantity.Amount, seconds, paid);
+                    response.TrapsTask = TrapsTask(player.TrapTask);
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<TrapsConstructionCancelRequest>(58, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new TrapsConstructionCancelResponse { Error = NotLoggedIn }.ToBytes());
+                PlayerState.CombatTask task = player.TrapTask;
+                if (task == null)
+                    return Reply.Fail(new TrapsConstructionCancelResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No traps being built") }.ToBytes());
+
+                player.TrapTask = null;
+                return Reply.Ok(new TrapsConstructionCancelResponse { IsCanceled = true, StatList = GiveBack(player, task.Paid) }.ToBytes());
+            });
+
+            server.On<TrapsConstructionTimeSkipRequest>(PelsaliaRequestId.TRAPS_CONSTRUCTION_TIME_SKIP, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = NotLoggedIn }.ToBytes());
+
+                PlayerState.CombatTask task = player.TrapTask;
+                List<Stat> stats = new List<Stat>();
+                string refusal = task == null ? "No traps being built" : Skip(player, rules, request.UseHardCurrency, task.EndsAt, stats);
+                if (refusal != null)
+                    return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                player.TrapTask = null;
+                PlayerState.Add(player.Traps, task.WodId, task.Amount);
+                return Reply.Ok(new TrapsConstructionTimeSkipResponse
+                {
+                    TrapsQuantity = Held(player.Traps, task.WodId),
+                    StatList = stats,
+                    ItemList = new List<Quantity>()
+                }.ToBytes());
+            });
+
+            server.On<TrapsDestroyRequest>(PelsaliaRequestId.TRAPS_DESTROY, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new TrapsDestroyResponse { Error = NotLoggedIn }.ToBytes());
+
+                int wodId = request.Quantity.WodId;
+                if (request.Quantity.Amount <= 0 || PlayerState.Held(player.Traps, wodId) < request.Quantity.Amount)
+                    return Reply.Fail(new TrapsDestroyResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Not so many traps held") }.ToBytes());
+
+                PlayerState.Add(player.Traps, wodId, -request.Quantity.Amount);
+                return Reply.Ok(new TrapsDestroyResponse { Quantity = Held(player.Traps, wodId), StatList = new List<Stat>() }.ToBytes());
+            });
+
+            server.On<HeroEquipRequest>(191, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new HeroEquipResponse { Error = NotLoggedIn }.ToBytes());
+
+                PlayerState.OwnedEquipment equipment;
+                bool worn = player.HeroEquipment.Contains(request.EquipmentId);
+                string refusal = !player.Equipment.TryGetValue(request.EquipmentId, out equipment) ? "No such equipment"
+                    : request.EquipType == HeroEquipType.Equip && worn ? "Already worn"
+                    : request.EquipType == HeroEquipType.Unequip && !worn ? "Not worn"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new HeroEquipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                if (request.EquipType == HeroEquipType.Unequip)
+                {
+                    player.HeroEquipment.Remove(equipment.Id);
+                }
+                else
+                {
+                    // What the hero wears in the same slot comes off.
+                    int slot = rules.Recipes[equipment.LevelWodId].SlotWodId;
+                    player.HeroEquipment.RemoveAll(id => rules.Recipes[player.Equipment[id].LevelWodId].SlotWodId == slot);
+                    player.HeroEquipment.Add(equipment.Id);
+                }
+                return Reply.Ok(new HeroEquipResponse { EquipmentIdList = new List<long>(player.HeroEquipment), StatList = new List<Stat>() }.ToBytes());
+            });
+
+            server.On<ManufactureEquipmentRequest>(188, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new ManufactureEquipmentResponse { Error = NotLoggedIn }.ToBytes());
+
+                UnitRules.Recipe recipe;
+                Dictionary<int, long> needed = new Dictionary<int, long>();
+                foreach (int material in request.MaterialIdList)
+                    PlayerState.Add(needed, material, 1);
+                string refusal = !rules.Recipes.TryGetValue(request.EquipmentLevelWodId, out recipe) ? "Unknown equipment"
+                    : !request.InstantManufacturing && player.Crafting != null ? "Something is already being made"
+                    : request.MaterialIdList.Count != recipe.MaterialCount ? "Wrong number of materials"
+                    : null;
+                foreach (KeyValuePair<int, long> material in needed)
+                    if (refusal == null && PlayerState.Held(player.Materials, material.Key) < material.Value)
+                        refusal = "Not so many materials held";
+                List<Stat> stats = new List<Stat>();
+                if (refusal == null)
+                    refusal = Pay(player, rules, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, new Dictionary<int, long>());
+                if (refusal != null)
+                    return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                ManufactureEquipmentResponse response = new ManufactureEquipmentResponse { StatList = stats, MaterialList = new List<Quantity>() };
+                foreach (KeyValuePair<int, long> material in needed)
+                {
+                    PlayerState.Add(player.Materials, material.Key, -material.Value);
+                    response.MaterialList.Add(Held(player.Materials, material.Key));
+                }
+                if (request.InstantManufacturing)
+                {
+                    response.Equipment = ToProto(player.MakeEquipment(rules, recipe, request.MaterialIdList));
+                }
+                else
+                {
+                    player.Crafting = new PlayerState.CraftingTask
+                    {
+                        Id = ++player.LastTaskId,
+                        LevelWodId = recipe.EquipmentLevelWodId,
+                        Materials = new List<int>(request.MaterialIdList),
+                        SecondsDuration = recipe.Seconds,
+                        EndsAt = DateTime.UtcNow.AddSeconds(recipe.Seconds)
+                    };
+                    response.Task = new ManufacturingTask
+                    {
+                        TaskId = player.Crafting.Id,
+                        EquipmentLevelWodId = recipe.EquipmentLevelWodId,
+                        InputMaterials = new List<int>(request.MaterialIdList),
+                        TaskDuration = new TaskDuration { SecondsDuration = recipe.Seconds, SecondsUntilEnd = recipe.Seconds }
+                    };
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ConsumeMaterialCrateRequest>(193, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = NotLoggedIn }.ToBytes());
+
+                Dictionary<int, long> contents;
+                Quantity crate = request.CrateConsumable;
+                string refusal = !rules.MaterialCrates.TryGetValue(crate.WodId, out contents) ? "Not a material crate" : CrateRefusal(player, crate);
+                if (refusal != null)
+                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                PlayerState.Add(player.Crates, crate.WodId, -crate.Amount);
+                ConsumeMaterialCrateResponse response = new ConsumeMaterialCrateResponse
+                {
+                    AwardedMaterialList = new List<Quantity>(),
+                    ConsumableInventoryList = new List<Quantity> { Held(player.Crates, crate.WodId) }
+                };
+                foreach (KeyValuePair<int, long> material in contents)
+                {
+                    PlayerState.Add(player.Materials, material.Key, material.Value * crate.Amount);
+                    response.AwardedMaterialList.Add(new Quantity { WodId = material.Key, Amount = material.Value * crate.Amount });
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ConsumeEquipmentCrateRequest>(202, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = NotLoggedIn }.ToBytes());
+
+                int levelWodId;
+                Quantity crate = request.CrateConsumable;
+                string refusal = !rules.EquipmentCrates.TryGetValue(crate.WodId, out levelWodId) ? "Not an equipment crate" : CrateRefusal(player, crate);
+                if (refusal != null)
+                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                PlayerState.Add(player.Crates, crate.WodId, -crate.Amount);
+                ConsumeEquipmentCrateResponse response = new ConsumeEquipmentCrateResponse
+                {
+                    AwardedEquipment = new List<ProtoEquipment>(),
+                    ConsumableInventory = new List<Quantity> { Held(player.Crates, crate.WodId) }
+                };
+                for (long i = 0; i < crate.Amount; i++)
+                    response.AwardedEquipment.Add(ToProto(player.MakeEquipment(rules, rules.Recipes[levelWodId], new List<int>())));
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<FuseMaterialRequest>(195, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new FuseMaterialResponse { Error = NotLoggedIn }.ToBytes());
+
+                UnitRules.Material material;
+                string refusal = !rules.Materials.TryGetValue(request.MaterialWodId, out material) ? "Unknown material"
+                    : material.FusesInto == 0 ? "This material fuses no further"
+                    : PlayerState.Held(player.Materials, material.WodId) < rules.MaterialsPerFusion ? "Not enough of this material to fuse"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                PlayerState.Add(player.Materials, material.WodId, -rules.MaterialsPerFusion);
+                PlayerState.Add(player.Materials, material.FusesInto, 1);
+                return Reply.Ok(new FuseMaterialResponse
+                {
+                    NewMaterialWodId = material.FusesInto,
+                    MaterialInventory = new List<Quantity> { Held(player.Materials, material.WodId), Held(player.Materials, material.FusesInto) }
+                }.ToBytes());
+            });
+
+            server.On<DisassembleEquipmentRequest>(194, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new DisassembleEquipmentResponse { Error = NotLoggedIn }.ToBytes());
+
+                PlayerState.OwnedEquipment equipment;
+                string refusal = !player.Equipment.TryGetValue(request.EquipmentId, out equipment) ? "No such equipment"
+                    : player.HeroEquipment.Contains(request.EquipmentId) ? "The hero wears it"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new DisassembleEquipmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                // The materials it was made of come back.
+                player.Equipment.Remove(equipment.Id);
+                Dictionary<int, long> back = new Dictionary<int, long>();
+                foreach (int material in equipment.Materials)
+                    PlayerState.Add(back, material, 1);
+                DisassembleEquipmentResponse response = new DisassembleEquipmentResponse
+                {
+                    StatList = new List<Stat>(),
+                    ConsumableList = new List<Quantity>(),
+                    MaterialList = new List<Quantity>()
+                };
+                foreach (KeyValuePair<int, long> material in back)
+                {
+                    PlayerState.Add(player.Materials, material.Key, material.Value);
+                    response.MaterialList.Add(new Quantity { WodId = material.Key, Amount = material.Value });
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// The units, traps, wounded units and their tasks of the player's base, as the base query
+        /// answers them.
+        /// </summary>
+        public static void FillBase(PlayerState player, UnitRules rules, PlayerBaseQueryResponse response)
+        {
+            player.SettleTasks(DateTime.UtcNow, rules);
+            response.UnitsList = Quantities(player.Units);
+            response.TrapsList = Quantities(player.Traps);
+            response.HospitalizedUnitsList = Quantities(player.Hospitalized);
+            response.UnitsTaskList = player.UnitTasks.ConvertAll(UnitsTask);
+            response.TrapsTaskList = player.TrapTask == null ? new List<TrapsTask>() : new List<TrapsTask> { TrapsTask(player.TrapTask) };
+            response.HospitalsTaskList = player.HospitalTask == null ? new List<HospitalsTask>() : new List<HospitalsTask> { HospitalsTask(player.HospitalTask) };
+        }
+
+        private static List<Quantity> Quantities(Dictionary<int, long> amounts)
+        {
+            List<Quantity> list = new List<Quantity>();
+            foreach (KeyValuePair<int, long> amount in amounts)
+                list.Add(new Quantity { WodId = amount.Key, Amount = amount.Value });
+            return list;
+        }
+
+        private static PlayerState Settled(Session session, UnitRules rules)
+        {
+            if (session.Player != null)
+                session.Player.SettleTasks(DateTime.UtcNow, rules);
+            return session.Player;
+        }
+
+        /// <summary>
+        /// Takes costs × amount from the resources held, and the hard currency that skipping
+        /// `seconds` costs; refuses (taking nothing) when the player holds too little.
+        /// </summary>
+        private static string Pay(PlayerState player, UnitRules rules, Dictionary<int, long> costs, long amount, long seconds, List<Stat> stats, Dictionary<int, long> paid)
+        {
+            Dictionary<int, long> total = new Dictionary<int, long>();
+            foreach (KeyValuePair<int, long> cost in costs)
+                PlayerState.Add(total, cost.Key, cost.Value * amount);
+            PlayerState.Add(total, rules.HardCurrencyStatId, rules.HardCurrencyFor(seconds));
+            foreach (KeyValuePair<int, long> cost in total)
+                if (player.Stat(cost.Key) < cost.Value)
+                    return cost.Key == rules.HardCurrencyStatId ? "Not enough hard currency" : "Not enough resources";
+            foreach (KeyValuePair<int, long> cost in total)
+            {
+                player.Stats[cost.Key] = player.Stat(cost.Key) - cost.Value;
+                PlayerState.Add(paid, cost.Key, cost.Value);
+                stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
+            }
+            return null;
+        }
+
+        private static List<Stat> GiveBack(PlayerState player, Dictionary<int, long> paid)
+        {
+            List<Stat> stats = new List<Stat>();
+            foreach (KeyValuePair<int, long> cost in paid)
+            {
+                player.Stats[cost.Key] = player.Stat(cost.Key) + cost.Value;
+                stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
+            }
+            return stats;
+        }
+
+        /// <summary>
+        /// A speed-up finishes the task at once for the hard currency of its time left; speed-up
+        /// items are not kept by this server, so a skip without hard currency is refused.
+        /// </summary>
+        private static string Skip(PlayerState player, UnitRules rules, bool useHardCurrency, DateTime endsAt, List<Stat> stats)
+        {
+            if (!useHardCurrency)
+                return "No speed-up items held";
+            return Pay(player, rules, new Dictionary<int, long>(), 0, (long)Math.Ceiling((endsAt - DateTime.UtcNow).TotalSeconds), stats, new Dictionary<int, long>());
+        }
+
+        private static string CrateRefusal(PlayerState player, Quantity crate)
+        {
+            return crate.Amount <= 0 ? "Nothing to open"
+                : PlayerState.Held(player.Crates, crate.WodId) < crate.Amount ? "Not so many crates held"
+                : null;
+        }
+
+        private static PlayerState.CombatTask NewTask(PlayerState player, int wodId, long amount, long seconds, Dictionary<int, long> paid)
+        {
+            return new PlayerState.CombatTask
+            {
+                Id = ++player.LastTaskId,
+                WodId = wodId,
+                Amount = amount,
+                SecondsDuration = (int)seconds,
+                EndsAt = DateTime.UtcNow.AddSeconds(seconds),
+                Paid = paid
+            };
+        }
+
+        private static Quantity Held(Dictionary<int, long> amounts, int wodId)
+        {
+            return new Quantity { WodId = wodId, Amount = PlayerState.Held(amounts, wodId) };
+        }
+
+        private static TaskDuration Duration(int secondsDuration, DateTime endsAt)
+        {
+            return new TaskDuration
+            {
+                SecondsDuration = secondsDuration,
+                SecondsUntilEnd = Math.Max(0, (int)Math.Ceiling((endsAt - DateTime.UtcNow).TotalSeconds))
+            };
+        }
+
+        public static UnitsTask UnitsTask(PlayerState.CombatTask task)
+        {
+            return new UnitsTask { Id = task.Id, WodId = task.WodId, Amount = task.Amount, TaskDuration = Duration(task.SecondsDuration, task.EndsAt) };
+        }
+
+        public static TrapsTask TrapsTask(PlayerState.CombatTask task)
+        {
+            return new TrapsTask { Id = task.Id, WodId = task.WodId, Amount = task.Amount, TaskDuration = Duration(task.SecondsDuration, task.EndsAt) };
+        }
+
+        public static HospitalsTask HospitalsTask(PlayerState.RevivalTask task)
+        {
+            HospitalsTask proto = new HospitalsTask { Id = task.Id, UnitsList = new List<Quantity>(), TaskDuration = Duration(task.SecondsDuration, task.EndsAt) };
+            foreach (KeyValuePair<int, long> unit in task.Units)
+                proto.UnitsList.Add(new Quantity { WodId = unit.Key, Amount = unit.Value });
+            return proto;
+        }
+
+        private static ProtoEquipment ToProto(PlayerState.OwnedEquipment equipment)
+        {
+            return new ProtoEquipment
+            {
+                Id = equipment.Id,
+                EquipmentSpec = new EquipmentSpec { LevelWodId = equipment.LevelWodId, Quality = equipment.Quality },
+                CoreStats = new List<Stat>(),
+                BonusStats = new List<Stat>(),
+                MightValue = equipment.Might
+            };
+        }
+    }
+}
