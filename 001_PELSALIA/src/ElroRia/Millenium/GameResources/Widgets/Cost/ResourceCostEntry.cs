@@ -49,7 +49,7 @@ namespace ElroRia.Millenium.GameResources.Widgets.Cost
             return handler.GetIconWidget().Then(prefab =>
             {
                 _icon.Content = prefab;
-                return SpawnContentInLayout(_icon, iconParameters);
+                SpawnContentInLayout(_icon, iconParameters);
             });
         }
     }
