@@ -2,6 +2,7 @@ using UnityEngine;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Alliance.Widgets;
 using ElroRia.Moonshots.Shared;
+using AllianceInvitesTab = ElroRia.Millenium.Alliance.Widgets.AllianceInvitesTab;
 
 namespace PELSALIA.Millennium
 {

@@ -16,7 +16,7 @@ namespace PELSALIA.Millennium {
   using ElroRia.Millenium.WorldMap.Events;
   using ElroRia.Moonshots.Shared;
   using ElroRia.Moonshots.Millenium.Notifications;
-  using Com.Elroria.Millennium.Protobuf.Alliance.@event;
+  using AllianceInvitesTab = ElroRia.Millenium.Alliance.Widgets.AllianceInvitesTab;
 
   // ReSharper disable InconsistentNaming
   public class AllianceRecruitmentHandler : AllianceHandler {
