@@ -5,6 +5,8 @@
 set -e
 cd "$(dirname "$0")"
 PORT="${1:-7777}"
+# The chat server (prosody on 127.0.0.1:5222, installed if missing; it stays up for later starts).
+bash chat/start.sh
 dotnet build stubs/GameServer -v q -nologo
 dotnet build Start -v q -nologo
 # The server answers the version check with the protobuf version the client's settings hold.

@@ -1,0 +1,200 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Com.Elroria.Millennium.Protobuf.Account;
+using ElroRia.Millenium.Chat;
+using ElroRia.Moonshots.CoreNetwork;
+using PELSALIA.Millennium;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using PELSALIA.Millennium.Network;
+using UnityEngine;
+using Xunit;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// Chat over the game's MatriX connection with the shipped chat settings, against the local
+	/// chat server (prosody, started by chat/start.sh) and the game-server stand-in, which makes a
+	/// player's chat account on the game's chat registration check.
+	/// </summary>
+	[Collection("Engine")]
+	public class ChatTests : IDisposable
+	{
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "chat-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+
+		public ChatTests()
+		{
+			Engine.Reset();
+			_server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			_server.Stop();
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void RegisteredPlayerEntersAChannelSeesItsActiveUsersAndItsMessageArrives()
+		{
+			ISendCommand network = StartAndConnect();
+			ChatConfig config = Resources.Load<ChatConfig>("ChatConfig");
+			Assert.Equal(string.Empty, config.LicenseKey);
+
+			// First login: the chat server has no account yet (or one with an older password), so
+			// the game asks its server to register it and logs in again.
+			PlayerState alice = _server.World.Register("device-a", null, "pw", "en", "US");
+			LogIn(network, alice);
+			string password = ChatPassword(alice);
+			var aliceChat = new MatriXChatConnection(config);
+			bool authError = false;
+			aliceChat.SetOnAuthErrorListener(() => authError = true);
+			IPromise refused = aliceChat.Connect(alice.Id.ToString(), password, "Alice");
+			RunUntil(() => refused.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, refused.State);
+			Assert.True(authError);
+			Assert.False(aliceChat.IsConnected);
+
+			bool? registered = null;
+			Action<ServerChatRegistrationCheckedEvent> onChecked = e => registered = e.WasSuccessful;
+			EventsManager.AddListener(onChecked);
+			try
+			{
+				IPromise check = network.SendCommand(new ChatRegistrationCheckCommand(password));
+				RunUntil(() => check.State != Statuses.Pending);
+				Assert.Equal(Statuses.Resolved, check.State);
+				Assert.True(registered);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onChecked);
+			}
+			Connect(aliceChat, alice.Id.ToString(), password, "Alice");
+
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			var bobChat = new MatriXChatConnection(config);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
+
+			string channel = "region" + Guid.NewGuid().ToString("N");
+			Enter(aliceChat, channel);
+			Enter(bobChat, channel);
+			RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 2);
+			Assert.Equal(new[] { "Alice", "Bob" }, Sorted(aliceChat.ActiveUsersPerChannel[channel].ToArray()));
+
+			ChatMessage received = null;
+			bobChat.SetOnMessageReceivedListener(m => received = m);
+			aliceChat.SendMessage(channel, "Hello <alliance> & friends");
+			RunUntil(() => received != null);
+			Assert.Equal(channel, received.Channel);
+			Assert.Equal("Alice", received.User);
+			Assert.Equal("Hello <alliance> & friends", received.Text);
+
+			// Bob leaves: Alice sees one user left.
+			bobChat.LeaveChannel(channel);
+			RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 1);
+			aliceChat.Dispose();
+			bobChat.Dispose();
+		}
+
+		[Fact]
+		public void ChatRegistrationIsRefusedWithoutLoginOrWithAnotherPassword()
+		{
+			ISendCommand network = StartAndConnect();
+			PlayerState player = _server.World.Register("device-c", null, "pw", "en", "US");
+
+			IPromise anonymous = network.SendCommand(new ChatRegistrationCheckCommand(ChatPassword(player)));
+			RunUntil(() => anonymous.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, anonymous.State);
+
+			LogIn(network, player);
+			IPromise wrong = network.SendCommand(new ChatRegistrationCheckCommand("not-the-session-token"));
+			RunUntil(() => wrong.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, wrong.State);
+		}
+
+		private ISendCommand StartAndConnect()
+		{
+			bool connected = false;
+			Action<ConnectionSucceedEvent> onConnected = e => connected = true;
+			EventsManager.AddListener(onConnected);
+			try
+			{
+				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+				RunUntil(() => connected);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onConnected);
+			}
+			return Systems.Get<CoreNetworkSystem>();
+		}
+
+		private static void LogIn(ISendCommand network, PlayerState player)
+		{
+			IPromise login = network.SendCommand(new TokenLogin(player.Id, player.AuthenticationToken));
+			RunUntil(() => login.State != Statuses.Pending);
+			Assert.Equal(Statuses.Resolved, login.State);
+		}
+
+		private static string ChatPassword(PlayerState player)
+		{
+			return player.AuthenticationToken.Substring(0, Math.Min(32, player.AuthenticationToken.Length));
+		}
+
+		private static void Connect(IChatConnection chat, string login, string password, string nickname)
+		{
+			IPromise connected = chat.Connect(login, password, nickname);
+			RunUntil(() => connected.State != Statuses.Pending);
+			Assert.Equal(Statuses.Resolved, connected.State);
+			Assert.True(chat.IsConnected);
+		}
+
+		private static void Enter(IChatConnection chat, string channel)
+		{
+			IPromise entered = chat.EnterChannel(channel, string.Empty);
+			RunUntil(() => entered.State != Statuses.Pending);
+			Assert.Equal(Statuses.Resolved, entered.State);
+		}
+
+		private static string[] Sorted(string[] names)
+		{
+			Array.Sort(names, StringComparer.Ordinal);
+			return names;
+		}
+
+		/// <summary>
+		/// The login with the session token, until the game's LoginCommand comes into the build.
+		/// </summary>
+		private sealed class TokenLogin : ClientServerCommand<LoginRequest, LoginResponse>
+		{
+			public TokenLogin(long playerId, string token) : base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
+			{
+				Request.PlayerId = playerId;
+				Request.AuthenticationToken = token;
+			}
+
+			public override void ProcessResponse(LoginResponse response)
+			{
+				if (response.Error != null)
+					throw new ElroRia.Moonshots.Millenium.Network.Exceptions.CommandException(response.Error, MessageId);
+			}
+		}
+
+		private static void RunUntil(Func<bool> done)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!done())
+			{
+				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
+				Engine.RunFrame(0.02f);
+				Thread.Sleep(2);
+			}
+		}
+	}
+}
