@@ -8,7 +8,6 @@ using ElroRia.Millenium.Tasks;
 using ElroRia.Millenium.UI.Widgets.ProgressBars;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
-using Opencoding.CommandHandlers;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

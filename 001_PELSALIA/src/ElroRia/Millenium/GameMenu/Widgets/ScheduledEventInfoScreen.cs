@@ -8,7 +8,6 @@ using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using UnityEngine.UI;
-using ExtensionMethods = ElroRia.Moonshots.Shared.ExtensionMethods;
 
 namespace ElroRia.Millenium.GameMenu.Widgets
 {
