@@ -37,6 +37,7 @@ namespace GameServer
             PlayerHandlers.Register(this);
             UnitsHandlers.Register(this);
             QuestHandlers.Register(this);
+            ChatHandlers.Register(this);
         }
 
         /// <summary>
