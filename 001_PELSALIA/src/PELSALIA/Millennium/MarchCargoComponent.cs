@@ -1,3 +1,4 @@
+using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

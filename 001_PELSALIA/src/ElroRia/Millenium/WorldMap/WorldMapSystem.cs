@@ -23,7 +23,7 @@ namespace ElroRia.Millenium.WorldMap
 	{
 		[SerializeField] private WorldMapData _worldMapData;
 		[SerializeField] private WorldmapObjectsMetaData _worldmapObjectsMetaData;
-		[SerializeField] private WorldMapBookmarksController _bookmarksController;
+		[SerializeField] private PELSALIA.Millennium.WorldMapBookmarksController _bookmarksController;
 		/// <summary>Tiles asked for around the camera, in each direction.</summary>
 		[SerializeField] private Vector2 _querySize = new Vector2(30, 30);
 		/// <summary>Region shown before the player's base is known.</summary>
@@ -34,7 +34,7 @@ namespace ElroRia.Millenium.WorldMap
 
 		public WorldMapData WorldMapData => _worldMapData;
 		public ColorTileIds ColorTileIds => _worldMapData.ColorTileIds;
-		public WorldMapBookmarksController BookmarksController => _bookmarksController;
+		public PELSALIA.Millennium.WorldMapBookmarksController BookmarksController => _bookmarksController;
 
 		public WorldMapHelper WorldMapHelper { get; private set; }
 		public TeleportManager TeleportManager { get; private set; }

@@ -7,7 +7,7 @@ namespace ElroRia.Millenium.Scripts.Utils {
         /// <summary>
         /// True as soon as one element is null. An empty sequence gives false.
         /// </summary>
-        public static bool HasAnyNullElement(IEnumerable enumerable) {
+        public static bool HasAnyNullElement(this IEnumerable enumerable) {
             foreach (object obj in enumerable) {
                 if (obj == null)
                     return true;

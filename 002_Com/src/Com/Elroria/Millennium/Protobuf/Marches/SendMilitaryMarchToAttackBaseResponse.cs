@@ -9,7 +9,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 {
 	/// <summary>
 	/// Protocol buffer message for the server's answer to an attack-base march: an optional error,
-	/// the march, the units sent and the remaining shield time in seconds.
+	/// the march, the units sent, the remaining shield time in seconds and the player's changed stats.
 	/// </summary>
 	[global::System.Serializable]
 	public class SendMilitaryMarchToAttackBaseResponse : global::SilentOrbit.ProtocolBuffers.IProtoBuf
@@ -18,6 +18,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 		public March March;
 		public List<Quantity> UnitList;
 		public long ShieldSecondsRemaining;
+		public List<Stat> StatList;
 		public SendMilitaryMarchToAttackBaseResponse()
 		{
 		}
@@ -62,6 +63,8 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 			// callers get an empty list rather than null when the stream holds no units.
 			if (instance.UnitList == null)
 				instance.UnitList = new List<Quantity>();
+			if (instance.StatList == null)
+				instance.StatList = new List<Stat>();
 			while (true)
 			{
 				// Without an outer length this form reads until the stream ends, so it must only
@@ -96,6 +99,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 						// as ten bytes round-trips to the same long.
 						instance.ShieldSecondsRemaining = (long)ProtocolParser.ReadUInt64(stream);
 						continue;
+					case 42:
+						instance.StatList.Add(Stat.DeserializeLengthDelimited(stream));
+						continue;
 				default:
 					// Unknown fields, including multi-byte keys for field numbers above 15, are
 					// decoded and skipped so newer senders stay readable.
@@ -115,6 +121,8 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 		{
 			if (instance.UnitList == null)
 				instance.UnitList = new List<Quantity>();
+			if (instance.StatList == null)
+				instance.StatList = new List<Stat>();
 			// The length prefix is added to the current position to give an absolute end; this
 			// relies on the stream supporting Position.
 			long limit = ProtocolParser.ReadUInt32(stream);
@@ -155,6 +163,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 					case 32:
 						instance.ShieldSecondsRemaining = (long)ProtocolParser.ReadUInt64(stream);
 						continue;
+					case 42:
+						instance.StatList.Add(Stat.DeserializeLengthDelimited(stream));
+						continue;
 				default:
 					Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
 					uint field = key.Field;
@@ -170,6 +181,8 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 		{
 			if (instance.UnitList == null)
 				instance.UnitList = new List<Quantity>();
+			if (instance.StatList == null)
+				instance.StatList = new List<Stat>();
 			// Same as the length-prefixed form, except the caller supplies the length, for example
 			// 12 bytes from position 100 gives a limit of 112.
 			long limit = stream.Position + length;
@@ -204,6 +217,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 						continue;
 					case 32:
 						instance.ShieldSecondsRemaining = (long)ProtocolParser.ReadUInt64(stream);
+						continue;
+					case 42:
+						instance.StatList.Add(Stat.DeserializeLengthDelimited(stream));
 						continue;
 				default:
 					Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -261,6 +277,18 @@ namespace Com.Elroria.Millennium.Protobuf.Marches
 			// The shield time is always written, even when zero, unlike the nullable fields above.
 			stream.WriteByte(32);
 			ProtocolParser.WriteUInt64(stream, (ulong)instance.ShieldSecondsRemaining);
+			if (instance.StatList != null)
+			{
+				foreach (Stat element in instance.StatList)
+				{
+					stream.WriteByte(42);
+					msField.SetLength(0);
+					Stat.Serialize(msField, element);
+					uint length = (uint)msField.Length;
+					ProtocolParser.WriteUInt32(stream, length);
+					msField.WriteTo(stream);
+				}
+			}
 			ProtocolParser.Stack.Push(msField);
 		}
 		public static byte[] SerializeToBytes(SendMilitaryMarchToAttackBaseResponse instance)
