@@ -36,6 +36,7 @@ namespace GameServer
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
             ChatHandlers.Register(this);
+            AllianceHandlers.Register(this);
         }
 
         /// <summary>

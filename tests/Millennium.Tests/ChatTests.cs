@@ -42,7 +42,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void RegisteredPlayerEntersAChannelSeesItsActiveUsersAndItsMessageArrives()
 		{
-			ISendCommand network = StartAndConnect();
+			ISendCommand network = StartAndConnect(_server, _save);
 			ChatConfig config = Resources.Load<ChatConfig>("ChatConfig");
 			Assert.Equal(string.Empty, config.LicenseKey);
 
@@ -105,7 +105,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void ChatRegistrationIsRefusedWithoutLoginOrWithAnotherPassword()
 		{
-			ISendCommand network = StartAndConnect();
+			ISendCommand network = StartAndConnect(_server, _save);
 			PlayerState player = _server.World.Register("device-c", null, "pw", "en", "US");
 
 			IPromise anonymous = network.SendCommand(new ChatRegistrationCheckCommand(ChatPassword(player)));
@@ -118,14 +118,14 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, wrong.State);
 		}
 
-		private ISendCommand StartAndConnect()
+		internal static ISendCommand StartAndConnect(Server server, string save)
 		{
 			bool connected = false;
 			Action<ConnectionSucceedEvent> onConnected = e => connected = true;
 			EventsManager.AddListener(onConnected);
 			try
 			{
-				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+				Start.Program.SetUp(Start.Program.FindData(), save, server.Port);
 				RunUntil(() => connected);
 			}
 			finally
@@ -135,7 +135,7 @@ namespace Millennium.Tests
 			return Systems.Get<CoreNetworkSystem>();
 		}
 
-		private static void LogIn(ISendCommand network, PlayerState player)
+		internal static void LogIn(ISendCommand network, PlayerState player)
 		{
 			IPromise login = network.SendCommand(new TokenLogin(player.Id, player.AuthenticationToken));
 			RunUntil(() => login.State != Statuses.Pending);
@@ -171,7 +171,7 @@ namespace Millennium.Tests
 		/// <summary>
 		/// The login with the session token, until the game's LoginCommand comes into the build.
 		/// </summary>
-		private sealed class TokenLogin : ClientServerCommand<LoginRequest, LoginResponse>
+		internal sealed class TokenLogin : ClientServerCommand<LoginRequest, LoginResponse>
 		{
 			public TokenLogin(long playerId, string token) : base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
 			{
@@ -186,7 +186,7 @@ namespace Millennium.Tests
 			}
 		}
 
-		private static void RunUntil(Func<bool> done)
+		internal static void RunUntil(Func<bool> done)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
 			while (!done())

@@ -1,0 +1,132 @@
+// Stand-in for the game's server: the alliances, their members, ranks and applicants.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Alliance;
+using ProtoAlliance = Com.Elroria.Millennium.Protobuf.Alliance.Alliance;
+
+namespace GameServer
+{
+    public class AllianceState
+    {
+        public long Id;
+        public string Name;
+        public string Tag;
+        public string Description;
+        public string Headline;
+        public int LanguageWodId;
+        public int SymbolWodId;
+        public OpenRecruitmentOption Recruitment = OpenRecruitmentOption.Open;
+        public long LeaderId;
+        /// <summary>
+        /// Member ids in the order they came in.
+        /// </summary>
+        public readonly List<long> Members = new List<long>();
+        public readonly List<long> Applicants = new List<long>();
+    }
+
+    public partial class World
+    {
+        /// <summary>
+        /// The alliance ranks from lowest to highest: rank ids (the balancing's AllianceRanks ids)
+        /// whose value is their place; the last is the leader's.
+        /// </summary>
+        public static readonly int[] AllianceRanks = { 1, 2, 3, 4, 5 };
+        public const int MaxAllianceMembers = 50;
+
+        private readonly Dictionary<long, AllianceState> _alliances = new Dictionary<long, AllianceState>();
+        private long _lastAllianceId;
+
+        public static int LeaderRank { get { return AllianceRanks[AllianceRanks.Length - 1]; } }
+        public static int LowestRank { get { return AllianceRanks[0]; } }
+
+        public static int RankValue(int rankWodId)
+        {
+            return Array.IndexOf(AllianceRanks, rankWodId);
+        }
+
+        public AllianceState FindAlliance(long id)
+        {
+            AllianceState alliance;
+            return _alliances.TryGetValue(id, out alliance) ? alliance : null;
+        }
+
+        public bool AllianceNameTaken(string name, string tag)
+        {
+            foreach (AllianceState alliance in _alliances.Values)
+            {
+                if (string.Equals(alliance.Name, name, StringComparison.OrdinalIgnoreCase) ||
+                    string.Equals(alliance.Tag, tag, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
+        }
+
+        public AllianceState CreateAlliance(PlayerState leader, string name, string tag, string description, int languageWodId, int symbolWodId)
+        {
+            AllianceState alliance = new AllianceState
+            {
+                Id = ++_lastAllianceId,
+                Name = name,
+                Tag = tag,
+                Description = description,
+                LanguageWodId = languageWodId,
+                SymbolWodId = symbolWodId
+            };
+            _alliances[alliance.Id] = alliance;
+            AddMember(alliance, leader, LeaderRank);
+            return alliance;
+        }
+
+        public void AddMember(AllianceState alliance, PlayerState player, int rankWodId)
+        {
+            alliance.Applicants.Remove(player.Id);
+            alliance.Members.Add(player.Id);
+            if (rankWodId == LeaderRank)
+                alliance.LeaderId = player.Id;
+            player.AllianceId = alliance.Id;
+            player.AllianceRankWodId = rankWodId;
+        }
+
+        public void RemoveMember(AllianceState alliance, PlayerState player)
+        {
+            alliance.Members.Remove(player.Id);
+            player.AllianceId = 0;
+            player.AllianceRankWodId = 0;
+        }
+
+        public void Disband(AllianceState alliance)
+        {
+            foreach (long id in alliance.Members.ToArray())
+                RemoveMember(alliance, Find(id));
+            _alliances.Remove(alliance.Id);
+        }
+
+        public ProtoAlliance ToMessage(AllianceState alliance)
+        {
+            return new ProtoAlliance
+            {
+                AllianceId = alliance.Id,
+                AllianceName = alliance.Name,
+                AllianceTag = alliance.Tag,
+                AllianceDescription = alliance.Description,
+                AllianceHeadline = alliance.Headline,
+                AllianceLanguageWodId = alliance.LanguageWodId,
+                AllianceSymbolWodId = alliance.SymbolWodId,
+                AllianceOpenRecruitment = alliance.Recruitment,
+                AllianceLeader = ToMessage(Find(alliance.LeaderId)),
+                AllianceSize = new AllianceSize { CurrentAllianceSize = alliance.Members.Count },
+                AllianceStats = new List<Com.Elroria.Millennium.Protobuf.Commons.Stat>()
+            };
+        }
+
+        public Com.Elroria.Millennium.Protobuf.Player.Player ToMessage(PlayerState player)
+        {
+            return new Com.Elroria.Millennium.Protobuf.Player.Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId };
+        }
+
+        public AllianceMember ToMember(PlayerState player)
+        {
+            return new AllianceMember { Player = ToMessage(player), RankWodId = player.AllianceRankWodId };
+        }
+    }
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Com.Elroria.Millennium.Protobuf.Alliance;
+using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using PELSALIA.Millennium;
+using UnityEngine;
+using Xunit;
+using static Millennium.Tests.ChatTests;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// The alliance jobs through the game's own alliance commands, from Start's set-up, against the
+	/// game-server stand-in; the other players' part is played on the server's World.
+	/// </summary>
+	[Collection("Engine")]
+	public class AllianceTests : IDisposable
+	{
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "alliance-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Dictionary<Type, object> _last = new Dictionary<Type, object>();
+		private readonly List<Action> _removeListeners = new List<Action>();
+		private readonly ISendCommand _network;
+		private readonly PlayerState _player;
+
+		public AllianceTests()
+		{
+			Engine.Reset();
+			_server.Start(0);
+			Listen<ServerCreatedAllianceEvent>();
+			Listen<ServerJoinedAllianceEvent>();
+			Listen<ServerAllianceMembersUpdatedEvent>();
+			Listen<ServerAllianceMemberUpdatedEvent>();
+			Listen<ServerAllianceMemberKickedEvent>();
+			Listen<ServerDecidedAllianceCandidateApplicationEvent>();
+			Listen<ServerUpdatedPlayerSaveEvent>();
+			Listen<ServerAllianceLeftEvent>();
+			_network = StartAndConnect(_server, _save);
+			_player = _server.World.Register("device-player", null, "pw", "en", "US");
+			LogIn(_network, _player);
+		}
+
+		public void Dispose()
+		{
+			foreach (Action remove in _removeListeners)
+				remove();
+			Engine.Reset();
+			_server.Stop();
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void CreatedAllianceTakesMembersWhoseRanksTheLeaderChangesKicksAndDisbands()
+		{
+			Send(new CreateAllianceCommand("Knights", "We ride", 7, 1, "KNT"));
+			ServerCreatedAllianceEvent created = Event<ServerCreatedAllianceEvent>();
+			Assert.Equal("Knights", created.Alliance.AllianceName);
+			Assert.Equal(World.LeaderRank, created.AllianceRankWodId);
+			Assert.Equal(_player.Id, created.Alliance.AllianceLeader.Id);
+			long allianceId = created.Alliance.AllianceId;
+
+			PlayerState member = OtherPlayer();
+			_server.World.AddMember(_server.World.FindAlliance(allianceId), member, World.LowestRank);
+			Send(new GetAllianceMembersQueryCommand(allianceId));
+			Assert.Equal(new[] { _player.Id, member.Id },
+				Event<ServerAllianceMembersUpdatedEvent>().AllianceMembers.ConvertAll(m => m.Player.Id).ToArray());
+
+			Send(new ChangeAllianceMemberRankCommmand(allianceId, member.Id, World.AllianceRanks[2]));
+			Assert.Equal(World.AllianceRanks[2], Event<ServerAllianceMemberUpdatedEvent>().UpdatedMember.RankWodId);
+
+			Send(new KickAllianceMemberCommand(allianceId, new List<long> { member.Id }));
+			Assert.Equal(member.Id, Event<ServerAllianceMemberKickedEvent>().MemberKicked[0].Id);
+			Assert.Equal(0, member.AllianceId);
+
+			Send(new DisbandAllianceCommand(allianceId));
+			Assert.Null(_server.World.FindAlliance(allianceId));
+			Assert.Equal(0, Event<ServerUpdatedPlayerSaveEvent>().CurrentPlayer.AllianceId);
+		}
+
+		[Fact]
+		public void PlayerJoinsAnOpenAllianceAppliesToAClosedOneAndLeaves()
+		{
+			World world = _server.World;
+			AllianceState open = world.CreateAlliance(OtherPlayer(), "Open", "OPN", "", 1, 1);
+			AllianceState closed = world.CreateAlliance(OtherPlayer(), "Closed", "CLS", "", 1, 1);
+			closed.Recruitment = OpenRecruitmentOption.Closed;
+
+			Send(new JoinAllianceCommand(closed.Id));
+			Assert.Equal(0, Event<ServerJoinedAllianceEvent>().AllianceRankWodId);
+			Assert.Contains(_player.Id, closed.Applicants);
+			Assert.Equal(0, _player.AllianceId);
+
+			Send(new JoinAllianceCommand(open.Id));
+			Assert.Equal(World.LowestRank, Event<ServerJoinedAllianceEvent>().AllianceRankWodId);
+			Assert.Equal(open.Id, _player.AllianceId);
+
+			Send(new LeaveAllianceCommand(open.Id));
+			Assert.Equal(0, Event<ServerUpdatedPlayerSaveEvent>().CurrentPlayer.AllianceId);
+			Assert.DoesNotContain(_player.Id, open.Members);
+		}
+
+		[Fact]
+		public void OfficerDecidesApplicationsToItsAlliance()
+		{
+			World world = _server.World;
+			AllianceState alliance = world.CreateAlliance(_player, "Guard", "GRD", "", 1, 1);
+			PlayerState accepted = OtherPlayer();
+			PlayerState declined = OtherPlayer();
+			alliance.Applicants.Add(accepted.Id);
+			alliance.Applicants.Add(declined.Id);
+
+			Send(new DecideAllianceCandidateApplicationCommand(alliance.Id, accepted.Id, AllianceApplicationDecision.Accept));
+			Assert.Equal(accepted.Id, Event<ServerDecidedAllianceCandidateApplicationEvent>().NewAllianceMember.Player.Id);
+			Assert.Equal(alliance.Id, accepted.AllianceId);
+
+			Send(new DecideAllianceCandidateApplicationCommand(alliance.Id, declined.Id, AllianceApplicationDecision.Decline));
+			Assert.Equal(new List<long> { declined.Id }, Event<ServerDecidedAllianceCandidateApplicationEvent>().RejectedPlayerIds);
+			Assert.Empty(alliance.Applicants);
+			Assert.Equal(0, declined.AllianceId);
+		}
+
+		[Fact]
+		public void ImpossibleAllianceRequestsAreRefusedAndChangeNothing()
+		{
+			World world = _server.World;
+			PlayerState otherLeader = OtherPlayer();
+			AllianceState other = world.CreateAlliance(otherLeader, "Taken", "TKN", "", 1, 1);
+
+			Refused(new CreateAllianceCommand("taken", "", 1, 1, "NEW"));          // name taken
+			Refused(new CreateAllianceCommand("Fresh", "", 1, 1, ""));             // no tag
+			Refused(new GetAllianceMembersQueryCommand(other.Id + 100));           // no such alliance
+			Refused(new KickAllianceMemberCommand(other.Id, new List<long> { otherLeader.Id })); // not a member
+			Refused(new DisbandAllianceCommand(other.Id));
+
+			// A plain member may neither rank up, kick, disband nor decide applications; the
+			// leader may not leave while others remain.
+			world.AddMember(other, _player, World.LowestRank);
+			PlayerState applicant = OtherPlayer();
+			other.Applicants.Add(applicant.Id);
+			Refused(new ChangeAllianceMemberRankCommmand(other.Id, _player.Id, World.LeaderRank));
+			Refused(new KickAllianceMemberCommand(other.Id, new List<long> { otherLeader.Id }));
+			Refused(new DisbandAllianceCommand(other.Id));
+			Refused(new DecideAllianceCandidateApplicationCommand(other.Id, applicant.Id, AllianceApplicationDecision.Accept));
+			Refused(new CreateAllianceCommand("Second", "", 1, 1, "SEC"));         // already in one
+			Assert.Equal(World.LowestRank, _player.AllianceRankWodId);
+			Assert.Equal(2, other.Members.Count);
+			Assert.Contains(applicant.Id, other.Applicants);
+
+			world.RemoveMember(other, _player);
+			AllianceState mine = world.CreateAlliance(_player, "Mine", "MIN", "", 1, 1);
+			world.AddMember(mine, OtherPlayer(), World.LowestRank);
+			Refused(new LeaveAllianceCommand(mine.Id));
+			Assert.Equal(mine.Id, _player.AllianceId);
+		}
+
+		private PlayerState OtherPlayer()
+		{
+			return _server.World.Register("device-" + Guid.NewGuid().ToString("N"), null, "pw", "en", "US");
+		}
+
+		private void Listen<T>() where T : class, IGameEvent
+		{
+			Action<T> listener = e => _last[typeof(T)] = e;
+			EventsManager.AddListener(listener);
+			_removeListeners.Add(() => EventsManager.RemoveListener(listener));
+		}
+
+		private T Event<T>() where T : class, IGameEvent
+		{
+			object e;
+			Assert.True(_last.TryGetValue(typeof(T), out e), typeof(T).Name + " not sent");
+			_last.Remove(typeof(T));
+			return (T)e;
+		}
+
+		private void Send(IClientServerCommand command)
+		{
+			IPromise sent = _network.SendCommand(command);
+			RunUntil(() => sent.State != Statuses.Pending);
+			Assert.Equal(Statuses.Resolved, sent.State);
+		}
+
+		private void Refused(IClientServerCommand command)
+		{
+			IPromise sent = _network.SendCommand(command);
+			RunUntil(() => sent.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, sent.State);
+		}
+	}
+}
