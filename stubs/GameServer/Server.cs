@@ -37,6 +37,7 @@ namespace GameServer
             PlayerHandlers.Register(this);
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
+            QuestHandlers.Register(this);
         }
 
         /// <summary>

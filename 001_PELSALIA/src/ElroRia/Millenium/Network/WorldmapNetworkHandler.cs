@@ -1,10 +1,10 @@
-using ElroRia.Millenium.Data.Processors;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Cheats;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
+using CreateWorldMapBookmarkEvent = PELSALIA.Millennium.CreateWorldMapBookmarkEvent;
 
 namespace ElroRia.Millenium.Network {
 	/// <summary>
