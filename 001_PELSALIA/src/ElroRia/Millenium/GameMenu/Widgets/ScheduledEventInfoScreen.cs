@@ -7,7 +7,7 @@ using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using ExtensionMethods = ElroRia.Moonshots.Shared.ExtensionMethods;
+using UnityEngine.UI;
 
 namespace ElroRia.Millenium.GameMenu.Widgets
 {
