@@ -36,8 +36,9 @@ namespace GameServer
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
             UnitsHandlers.Register(this);
-            QuestHandlers.Register(this);
             ChatHandlers.Register(this);
+            AllianceHandlers.Register(this);
+            QuestHandlers.Register(this);
         }
 
         /// <summary>
