@@ -141,8 +141,7 @@ namespace ElroRia.Millenium.Units.Widgets.Hospital
                     {
                         EventsManager.SendEvent(new UnitsRevivalEvent().Set(unitsToRevive, true));
                     },
-                    HardCurrencyActionType.HealNow,
-                    null);
+                    HardCurrencyActionType.HealNow);
             }
             else
             {

@@ -233,8 +233,7 @@ namespace ElroRia.Millenium.Units.Widgets.Production
                 },
                 IsUnit
                     ? HardCurrencyActionType.TrainNow
-                    : HardCurrencyActionType.BuildNow,
-                null, -1, -1d
+                    : HardCurrencyActionType.BuildNow
             );
         }
 
