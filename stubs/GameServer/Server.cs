@@ -35,6 +35,10 @@ namespace GameServer
             World = world;
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
+            UnitsHandlers.Register(this);
+            ChatHandlers.Register(this);
+            AllianceHandlers.Register(this);
+            QuestHandlers.Register(this);
         }
 
         /// <summary>

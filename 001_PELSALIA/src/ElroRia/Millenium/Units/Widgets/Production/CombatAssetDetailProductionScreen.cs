@@ -232,9 +232,8 @@ namespace ElroRia.Millenium.Units.Widgets.Production
                     EventsManager.SendEvent<CloseActiveScreen>(null);
                 },
                 IsUnit
-                    ? HardCurrencyActionType.TrainingInstant
-                    : HardCurrencyActionType.TrapBuildingInstant,
-                null, -1, -1d
+                    ? HardCurrencyActionType.TrainNow
+                    : HardCurrencyActionType.BuildNow
             );
         }
 
