@@ -35,6 +35,7 @@ namespace GameServer
             World = world;
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
+            BuildingHandlers.Register(this);
             QuestHandlers.Register(this);
             ChatHandlers.Register(this);
         }

@@ -13,8 +13,8 @@ namespace ElroRia.Moonshots.Shared
     {
         public enum ServerListCompleteState
         {
-            ListIsComplete,
-            ListIsPartial
+            ServerListIsComplete,
+            ServerListIsPartial
         }
 
 
@@ -27,8 +27,8 @@ namespace ElroRia.Moonshots.Shared
 
         public enum TaskTerminationReason
         {
-            TaskCompleted,
-            TaskCancelled
+            Completed,
+            Cancelled
         }
 
 
@@ -74,7 +74,7 @@ namespace ElroRia.Moonshots.Shared
             _areBuildingsPresent = BuildingPresence.BuildingsWereUpdated;
 
             Buildings       = buildings;
-            IsListComplete  = (listCompleteState == ServerListCompleteState.ListIsComplete);
+            IsListComplete  = (listCompleteState == ServerListCompleteState.ServerListIsComplete);
 
             return this;
         }
@@ -85,7 +85,7 @@ namespace ElroRia.Moonshots.Shared
             _areTasksPresent = TasksPresence.TasksWereUpdated;
 
             UpdatedTasks    = tasksReceived;
-            IsListComplete  = (listCompleteState == ServerListCompleteState.ListIsComplete);
+            IsListComplete  = (listCompleteState == ServerListCompleteState.ServerListIsComplete);
 
             return this;
         }

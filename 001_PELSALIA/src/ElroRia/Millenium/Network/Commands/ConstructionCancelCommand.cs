@@ -44,7 +44,7 @@ namespace ElroRia.Millenium.Network.Commands
 
 			// The building state goes out together with the removal of the cancelled task, marked
 			// as canceled.
-			EventsManager.SendEvent<ServerBuildingsUpdatedEvent>(new ServerBuildingsUpdatedEvent().WithBuildings(response.Building.ToIBuildingList(), ServerBuildingsUpdatedEvent.ServerListCompleteState.ServerListIsPartial).WithTasksRemoved(new List<long> { response.Taskid }, ServerBuildingsUpdatedEvent.TaskTerminationReason.CANCELED));
+			EventsManager.SendEvent<ServerBuildingsUpdatedEvent>(new ServerBuildingsUpdatedEvent().WithBuildings(response.Building.ToIBuildingList(), ServerBuildingsUpdatedEvent.ServerListCompleteState.ServerListIsPartial).WithTasksRemoved(new List<long> { response.Taskid }, ServerBuildingsUpdatedEvent.TaskTerminationReason.Cancelled));
 			EventsManager.SendEvent<ServerStatsUpdatedEvent>(new ServerStatsUpdatedEvent().Set(response.StatList.ToValueStatList()));
 			EventsManager.SendEvent<ConstructionCancelSuccessEvent>(new ConstructionCancelSuccessEvent().Set(response.Building.SlotId, response.Building.WodId));
 		}

@@ -59,7 +59,7 @@ namespace ElroRia.Millenium.Network.Commands
 			bool taskFinished = response.BuildingTask == null;
 			if (taskFinished)
 			{
-				serverBuildingsUpdatedEvent.WithTasksRemoved(new List<long> { response.TaskId }, ServerBuildingsUpdatedEvent.TaskTerminationReason.FINISHED);
+				serverBuildingsUpdatedEvent.WithTasksRemoved(new List<long> { response.TaskId }, ServerBuildingsUpdatedEvent.TaskTerminationReason.Completed);
 				EventsManager.SendEvent<ServerSlotsUpdatedEvent>(new ServerSlotsUpdatedEvent().Set(response.SlotRestrictionWodIds));
 			}
 			else

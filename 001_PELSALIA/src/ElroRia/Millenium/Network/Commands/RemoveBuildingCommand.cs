@@ -53,7 +53,7 @@ namespace ElroRia.Millenium.Network.Commands
 			List<long> tasksToRemove = GetTasksToRemove();
 			if (tasksToRemove.Count > 0)
 			{
-				serverBuildingsUpdatedEvent.WithTasksRemoved(tasksToRemove, ServerBuildingsUpdatedEvent.TaskTerminationReason.CANCELED);
+				serverBuildingsUpdatedEvent.WithTasksRemoved(tasksToRemove, ServerBuildingsUpdatedEvent.TaskTerminationReason.Cancelled);
 			}
 			EventsManager.SendEvent<ServerBuildingsUpdatedEvent>(serverBuildingsUpdatedEvent);
 			EventsManager.SendEvent<ServerStatsUpdatedEvent>(new ServerStatsUpdatedEvent().Set(response.StatList.ToValueStatList()));

@@ -491,7 +491,7 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City
 
                     // BuySlot is passed only when the player has enough of the consumable.
                     // Otherwise the dialog points to the shop and has no purchase callback.
-                    ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType actionType = hasEnoughConsumable ? ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Clickable : ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.NotClickable_ShowShop;
+                    ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType actionType = hasEnoughConsumable ? ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use : ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.TakeToShop;
                     Action<int> purchaseCallback = null;
                     if (hasEnoughConsumable)
                     {

@@ -1,0 +1,443 @@
+// Stand-in for the game's server: the player's base (query), its buildings (construct, upgrade,
+// cancel, remove, time skip) and research (start, time skip, cancel), answered from the request,
+// the player's state and the building and research balancing.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Base;
+using Com.Elroria.Millennium.Protobuf.Building;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Research;
+using ProtoBuilding = Com.Elroria.Millennium.Protobuf.Building.Building;
+using ProtoBuildingTask = Com.Elroria.Millennium.Protobuf.Building.BuildingTask;
+using ProtoResearch = Com.Elroria.Millennium.Protobuf.Research.Research;
+using ProtoResearchTask = Com.Elroria.Millennium.Protobuf.Research.ResearchTask;
+
+namespace GameServer
+{
+    public static class BuildingHandlers
+    {
+        public static void Register(Server server)
+        {
+            World world = server.World;
+
+            server.On<PlayerBaseQueryRequest>(23, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                if (player == null)
+                    return Reply.Fail(new PlayerBaseQueryResponse { Error = Refused(refusal) }.ToBytes());
+
+                DateTime now = DateTime.UtcNow;
+                PlayerBaseQueryResponse response = new PlayerBaseQueryResponse
+                {
+                    StatList = AllStats(player),
+                    BuildingList = new List<ProtoBuilding>(),
+                    BuildingTaskList = new List<ProtoBuildingTask>(),
+                    ResearchList = new List<ProtoResearch>(),
+                    ResearchTaskList = new List<ProtoResearchTask>(),
+                    UnitsList = new List<Quantity>(),
+                    UnitsTaskList = new List<Com.Elroria.Millennium.Protobuf.Military.UnitsTask>(),
+                    TrapsList = new List<Quantity>(),
+                    TrapsTaskList = new List<Com.Elroria.Millennium.Protobuf.Military.TrapsTask>(),
+                    HospitalizedUnitsList = new List<Quantity>(),
+                    HospitalsTaskList = new List<Com.Elroria.Millennium.Protobuf.Military.HospitalsTask>(),
+                    StartedMissions = new List<Com.Elroria.Millennium.Protobuf.Missions.MissionData>(),
+                    SlotRestrictionWodIds = new List<int>(),
+                    UnlockedPremiumSlotWodIds = new List<int>()
+                };
+                foreach (KeyValuePair<int, int> building in player.Buildings)
+                    response.BuildingList.Add(new ProtoBuilding { SlotId = building.Key, WodId = building.Value });
+                foreach (PlayerState.TimedTask task in player.BuildingTasks)
+                    response.BuildingTaskList.Add(BuildingTaskOf(task, now));
+                foreach (KeyValuePair<int, int> research in player.Researches)
+                    response.ResearchList.Add(new ProtoResearch { CharacteristicWodId = research.Key, LevelWodId = research.Value });
+                foreach (PlayerState.TimedTask task in player.ResearchTasks)
+                    response.ResearchTaskList.Add(ResearchTaskOf(task, now));
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ConstructBuildingRequest>(25, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                BuildingRules rules = world.BuildingRules;
+                BuildingRules.Level level = null;
+                int previous = -1;
+                if (player != null)
+                    refusal = CanConstruct(rules, player, request.SlotId, request.WodId, out level, out previous);
+                if (refusal != null)
+                    return Reply.Fail(new ConstructBuildingResponse { Error = Refused(refusal) }.ToBytes());
+
+                Dictionary<int, double> price = new Dictionary<int, double>(level.Costs);
+                if (request.InstantConstruct)
+                    Add(price, rules.HardCurrencyStatId, rules.PriceOfTime(level.Seconds));
+                if (!CanPay(player, price))
+                    return Reply.Fail(new ConstructBuildingResponse { Error = Refused("Not enough resources") }.ToBytes());
+
+                DateTime now = DateTime.UtcNow;
+                ConstructBuildingResponse response = new ConstructBuildingResponse
+                {
+                    StatList = Pay(player, price),
+                    Building = new ProtoBuilding { SlotId = request.SlotId, WodId = level.Id },
+                    ConsumableList = new List<Quantity>(),
+                    SlotRestrictionWodIds = new List<int>()
+                };
+                player.Buildings[request.SlotId] = level.Id;
+                if (!request.InstantConstruct && level.Seconds > 0)
+                {
+                    PlayerState.TimedTask task = NewTask(player, level, now);
+                    task.SlotId = request.SlotId;
+                    task.PreviousWodId = previous;
+                    task.Paid = price;
+                    player.BuildingTasks.Add(task);
+                    response.BuildingTask = BuildingTaskOf(task, now);
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ConstructionCancelRequest>(31, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                PlayerState.TimedTask task = player != null ? player.BuildingTasks.Find(t => t.SlotId == request.SlotId) : null;
+                if (player != null && task == null)
+                    refusal = "No construction in slot " + request.SlotId;
+                if (refusal != null)
+                    return Reply.Fail(new ConstructionCancelResponse { Error = Refused(refusal) }.ToBytes());
+
+                player.BuildingTasks.Remove(task);
+                if (task.PreviousWodId == -1)
+                    player.Buildings.Remove(request.SlotId);
+                else
+                    player.Buildings[request.SlotId] = task.PreviousWodId;
+                return Reply.Ok(new ConstructionCancelResponse
+                {
+                    BaseId = request.BaseId,
+                    Building = new ProtoBuilding { SlotId = request.SlotId, WodId = task.PreviousWodId },
+                    StatList = Refund(player, task.Paid),
+                    Taskid = task.Id,
+                    IsCancelled = true
+                }.ToBytes());
+            });
+
+            server.On<ConstructionTimeSkipRequest>(32, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                PlayerState.TimedTask task = player != null ? player.BuildingTasks.Find(t => t.SlotId == request.SlotId) : null;
+                if (player != null && task == null)
+                    refusal = "No construction in slot " + request.SlotId;
+                else if (player != null && !request.UseHardCurrency)
+                    refusal = "Only hard currency skips time here";
+                Dictionary<int, double> price = null;
+                if (refusal == null)
+                {
+                    price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(DateTime.UtcNow)) } };
+                    if (!CanPay(player, price))
+                        refusal = "Not enough hard currency";
+                }
+                if (refusal != null)
+                    return Reply.Fail(new ConstructionTimeSkipResponse { Error = Refused(refusal) }.ToBytes());
+
+                player.BuildingTasks.Remove(task);
+                return Reply.Ok(new ConstructionTimeSkipResponse
+                {
+                    BaseId = request.BaseId,
+                    StatList = Pay(player, price),
+                    ItemList = new List<Quantity>(),
+                    TaskId = task.Id,
+                    SlotRestrictionWodIds = new List<int>()
+                }.ToBytes());
+            });
+
+            server.On<RemoveBuildingRequest>(30, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                int wodId = -1;
+                if (player != null && !player.Buildings.TryGetValue(request.SlotId, out wodId))
+                    refusal = "No building in slot " + request.SlotId;
+                else if (player != null && world.BuildingRules.Buildings[world.BuildingRules.BuildingLevels[wodId].CharacteristicId].MinQuantity > 0)
+                    refusal = "This building cannot be removed";
+                if (refusal != null)
+                    return Reply.Fail(new RemoveBuildingResponse { Error = Refused(refusal) }.ToBytes());
+
+                player.Buildings.Remove(request.SlotId);
+                player.BuildingTasks.RemoveAll(t => t.SlotId == request.SlotId);
+                return Reply.Ok(new RemoveBuildingResponse { BaseId = request.BaseId, StatList = new List<Stat>() }.ToBytes());
+            });
+
+            server.On<ResearchStartRequest>(84, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                BuildingRules rules = world.BuildingRules;
+                BuildingRules.Level level = null;
+                if (player != null)
+                {
+                    int done;
+                    level = player.Researches.TryGetValue(request.CharacteristicWodId, out done)
+                        ? (rules.ResearchLevels[done].NextId != -1 ? rules.ResearchLevels[rules.ResearchLevels[done].NextId] : null)
+                        : rules.FirstResearchLevel(request.CharacteristicWodId);
+                    if (level == null)
+                        refusal = "No further level of research " + request.CharacteristicWodId;
+                    else if (player.ResearchTasks.Exists(t => t.Target.CharacteristicId == request.CharacteristicWodId))
+                        refusal = "This research is already running";
+                    else if (!request.IsInstant && player.ResearchTasks.Count >= rules.ResearchQueues)
+                        refusal = "The research queue is full";
+                    else if (!RequirementsMet(rules, player, level))
+                        refusal = "Requirements not met";
+                }
+                Dictionary<int, double> price = null;
+                if (refusal == null)
+                {
+                    price = new Dictionary<int, double>(level.Costs);
+                    if (request.IsInstant)
+                        Add(price, rules.HardCurrencyStatId, rules.PriceOfTime(level.Seconds));
+                    if (!CanPay(player, price))
+                        refusal = "Not enough resources";
+                }
+                if (refusal != null)
+                    return Reply.Fail(new ResearchStartResponse { Error = Refused(refusal) }.ToBytes());
+
+                DateTime now = DateTime.UtcNow;
+                ResearchStartResponse response = new ResearchStartResponse { StatList = Pay(player, price) };
+                if (request.IsInstant || level.Seconds <= 0)
+                {
+                    player.Researches[level.CharacteristicId] = level.Id;
+                    response.Research = new ProtoResearch { CharacteristicWodId = level.CharacteristicId, LevelWodId = level.Id };
+                }
+                else
+                {
+                    PlayerState.TimedTask task = NewTask(player, level, now);
+                    task.Paid = price;
+                    player.ResearchTasks.Add(task);
+                    response.ResearchTask = ResearchTaskOf(task, now);
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ResearchTimeSkipRequest>(85, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                PlayerState.TimedTask task = player != null ? player.ResearchTasks.Find(t => t.Id == request.TaskId) : null;
+                if (player != null && task == null)
+                    refusal = "No research task " + request.TaskId;
+                else if (player != null && !request.UseHardCurrency)
+                    refusal = "Only hard currency skips time here";
+                Dictionary<int, double> price = null;
+                if (refusal == null)
+                {
+                    price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(DateTime.UtcNow)) } };
+                    if (!CanPay(player, price))
+                        refusal = "Not enough hard currency";
+                }
+                if (refusal != null)
+                    return Reply.Fail(new ResearchTimeSkipResponse { Error = Refused(refusal) }.ToBytes());
+
+                player.ResearchTasks.Remove(task);
+                player.Researches[task.Target.CharacteristicId] = task.Target.Id;
+                return Reply.Ok(new ResearchTimeSkipResponse
+                {
+                    Research = new ProtoResearch { CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id },
+                    TaskId = task.Id,
+                    StatList = Pay(player, price),
+                    ItemList = new List<Quantity>()
+                }.ToBytes());
+            });
+
+            server.On<ResearchCancelRequest>(86, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                PlayerState.TimedTask task = player != null ? player.ResearchTasks.Find(t => t.Id == request.TaskId) : null;
+                if (player != null && task == null)
+                    refusal = "No research task " + request.TaskId;
+                if (refusal != null)
+                    return Reply.Fail(new ResearchCancelResponse { Error = Refused(refusal) }.ToBytes());
+
+                player.ResearchTasks.Remove(task);
+                return Reply.Ok(new ResearchCancelResponse { IsCanceled = true, TaskId = task.Id, StatList = Refund(player, task.Paid) }.ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// The logged-in player whose base the request names, with its finished tasks settled; a
+        /// new base first gets its initial buildings and resources.
+        /// </summary>
+        private static PlayerState Base(World world, Session session, long baseId, out string refusal)
+        {
+            PlayerState player = session.Player;
+            refusal = player == null ? "Not logged in" : player.BaseId != baseId ? "Not your base: " + baseId : null;
+            if (refusal != null)
+                return null;
+
+            if (player.Buildings == null)
+            {
+                player.Buildings = new Dictionary<int, int>(world.BuildingRules.InitialBuildings);
+                foreach (KeyValuePair<int, double> resource in world.BuildingRules.StartingResources)
+                    Add(player.Stats, resource.Key, resource.Value);
+            }
+            DateTime now = DateTime.UtcNow;
+            player.BuildingTasks.RemoveAll(t => t.End <= now);
+            foreach (PlayerState.TimedTask task in player.ResearchTasks.FindAll(t => t.End <= now))
+            {
+                player.Researches[task.Target.CharacteristicId] = task.Target.Id;
+                player.ResearchTasks.Remove(task);
+            }
+            return player;
+        }
+
+        /// <summary>
+        /// Null when the level may be built in the slot: a first level in an empty slot of its type
+        /// (within the building's maximum), or the next level of the building the slot holds.
+        /// </summary>
+        private static string CanConstruct(BuildingRules rules, PlayerState player, int slotId, int wodId, out BuildingRules.Level level, out int previous)
+        {
+            previous = -1;
+            string slotType;
+            if (!rules.BuildingLevels.TryGetValue(wodId, out level))
+                return "Unknown building " + wodId;
+            if (!rules.Slots.TryGetValue(slotId, out slotType))
+                return "Unknown slot " + slotId;
+            BuildingRules.Characteristic building = rules.Buildings[level.CharacteristicId];
+            if (building.SlotType != slotType)
+                return "This building does not fit slot " + slotId;
+            if (player.BuildingTasks.Exists(t => t.SlotId == slotId))
+                return "Slot " + slotId + " is under construction";
+            if (player.BuildingTasks.Count >= rules.BuildingQueues)
+                return "The construction queue is full";
+
+            int current;
+            if (player.Buildings.TryGetValue(slotId, out current))
+            {
+                if (rules.BuildingLevels[current].NextId != wodId)
+                    return "Slot " + slotId + " holds another building or level";
+                previous = current;
+            }
+            else if (level.Number != 1)
+                return "Slot " + slotId + " is empty";
+            else
+            {
+                int count = 0;
+                foreach (int held in player.Buildings.Values)
+                    if (rules.BuildingLevels[held].CharacteristicId == level.CharacteristicId)
+                        count++;
+                if (count >= building.MaxQuantity)
+                    return "No more of this building may be built";
+            }
+            return RequirementsMet(rules, player, level) ? null : "Requirements not met";
+        }
+
+        private static bool RequirementsMet(BuildingRules rules, PlayerState player, BuildingRules.Level level)
+        {
+            foreach (int required in level.Requirements)
+            {
+                BuildingRules.Level needed;
+                if (rules.BuildingLevels.TryGetValue(required, out needed))
+                {
+                    bool owned = false;
+                    foreach (KeyValuePair<int, int> slot in player.Buildings)
+                    {
+                        // A building under construction counts at the level it had before.
+                        PlayerState.TimedTask task = player.BuildingTasks.Find(t => t.SlotId == slot.Key);
+                        int held = task != null ? task.PreviousWodId : slot.Value;
+                        BuildingRules.Level heldLevel;
+                        if (rules.BuildingLevels.TryGetValue(held, out heldLevel) && heldLevel.CharacteristicId == needed.CharacteristicId && heldLevel.Number >= needed.Number)
+                            owned = true;
+                    }
+                    if (!owned)
+                        return false;
+                }
+                else if (rules.ResearchLevels.TryGetValue(required, out needed))
+                {
+                    int done;
+                    if (!player.Researches.TryGetValue(needed.CharacteristicId, out done) || rules.ResearchLevels[done].Number < needed.Number)
+                        return false;
+                }
+                else
+                    return false;
+            }
+            return true;
+        }
+
+        private static PlayerState.TimedTask NewTask(PlayerState player, BuildingRules.Level level, DateTime now)
+        {
+            return new PlayerState.TimedTask { Id = ++player.LastTaskId, Target = level, Start = now, End = now.AddSeconds(level.Seconds) };
+        }
+
+        private static bool CanPay(PlayerState player, Dictionary<int, double> price)
+        {
+            foreach (KeyValuePair<int, double> cost in price)
+            {
+                double held;
+                player.Stats.TryGetValue(cost.Key, out held);
+                if (held < cost.Value)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Takes the price off the stats held; returns the stats changed.
+        /// </summary>
+        private static List<Stat> Pay(PlayerState player, Dictionary<int, double> price)
+        {
+            List<Stat> changed = new List<Stat>();
+            foreach (KeyValuePair<int, double> cost in price)
+            {
+                Add(player.Stats, cost.Key, -cost.Value);
+                changed.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
+            }
+            return changed;
+        }
+
+        /// <summary>
+        /// Gives back what a cancelled task cost; returns the stats changed.
+        /// </summary>
+        private static List<Stat> Refund(PlayerState player, Dictionary<int, double> paid)
+        {
+            Dictionary<int, double> back = new Dictionary<int, double>();
+            foreach (KeyValuePair<int, double> cost in paid)
+                back[cost.Key] = -cost.Value;
+            return Pay(player, back);
+        }
+
+        private static void Add(Dictionary<int, double> values, int id, double amount)
+        {
+            double held;
+            values.TryGetValue(id, out held);
+            values[id] = held + amount;
+        }
+
+        private static List<Stat> AllStats(PlayerState player)
+        {
+            List<Stat> stats = new List<Stat>();
+            foreach (KeyValuePair<int, double> stat in player.Stats)
+                stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+            return stats;
+        }
+
+        private static ProtoBuildingTask BuildingTaskOf(PlayerState.TimedTask task, DateTime now)
+        {
+            return new ProtoBuildingTask { Id = task.Id, SlotId = task.SlotId, TaskDuration = DurationOf(task, now) };
+        }
+
+        private static ProtoResearchTask ResearchTaskOf(PlayerState.TimedTask task, DateTime now)
+        {
+            return new ProtoResearchTask { Id = task.Id, CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id, TaskDuration = DurationOf(task, now) };
+        }
+
+        private static TaskDuration DurationOf(PlayerState.TimedTask task, DateTime now)
+        {
+            return new TaskDuration { SecondsDuration = (int)(task.End - task.Start).TotalSeconds, SecondsUntilEnd = task.SecondsUntilEnd(now) };
+        }
+
+        private static ErrorMessage Refused(string message)
+        {
+            return AccountHandlers.Error(ErrorCodes.UNKNOWN, message);
+        }
+    }
+}

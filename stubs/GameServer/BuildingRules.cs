@@ -1,0 +1,164 @@
+// Stand-in for the game's server: its balancing of buildings and research, read from the same data
+// files the client ships (Data/Resources/BuildingsMetadata.asset, ResearchMetadata.asset), plus the
+// server's own rules (starting resources, queues, the hard-currency price of time).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public class BuildingRules
+    {
+        public class Level
+        {
+            public int Id;
+            public int CharacteristicId;
+            public int Number;
+            public int NextId = -1;
+            public int Seconds;
+            public readonly Dictionary<int, double> Costs = new Dictionary<int, double>();
+            /// <summary>
+            /// Building or research level ids the player must own (that level or a higher one).
+            /// </summary>
+            public readonly List<int> Requirements = new List<int>();
+        }
+
+        public class Characteristic
+        {
+            public int Id;
+            public string SlotType;
+            public int MinQuantity;
+            public int MaxQuantity;
+        }
+
+        public readonly Dictionary<int, Level> BuildingLevels = new Dictionary<int, Level>();
+        public readonly Dictionary<int, Characteristic> Buildings = new Dictionary<int, Characteristic>();
+        /// <summary>
+        /// Slot id to the slot type it takes.
+        /// </summary>
+        public readonly Dictionary<int, string> Slots = new Dictionary<int, string>();
+        /// <summary>
+        /// Slot id to the building level a new base has there.
+        /// </summary>
+        public readonly Dictionary<int, int> InitialBuildings = new Dictionary<int, int>();
+        public readonly Dictionary<int, Level> ResearchLevels = new Dictionary<int, Level>();
+
+        public readonly Dictionary<int, double> StartingResources = new Dictionary<int, double> { { 1011003, 1000 }, { 1011004, 500 }, { 1, 100 } };
+        public int HardCurrencyStatId = 1;
+        /// <summary>
+        /// Hard currency asked per started minute of a task skipped or of an instant construction.
+        /// </summary>
+        public int HardCurrencyPerMinute = 1;
+        public int BuildingQueues = 1;
+        public int ResearchQueues = 1;
+
+        public static BuildingRules Load(string dataFolder)
+        {
+            BuildingRules rules = new BuildingRules();
+            string resources = Path.Combine(dataFolder, "Resources");
+            using (JsonDocument buildings = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "BuildingsMetadata.asset"))))
+            {
+                JsonElement root = buildings.RootElement;
+                foreach (JsonElement item in root.GetProperty("BuildingCharacteristics").EnumerateArray())
+                {
+                    Characteristic characteristic = new Characteristic
+                    {
+                        Id = Int(item, "_id"),
+                        SlotType = Text(item, "_slotType"),
+                        MinQuantity = Int(item, "_minQuantity"),
+                        MaxQuantity = Int(item, "_maxQuantity")
+                    };
+                    rules.Buildings[characteristic.Id] = characteristic;
+                }
+                foreach (JsonElement item in root.GetProperty("BuildingLevels").EnumerateArray())
+                {
+                    Level level = ReadLevel(item, "_characteristicId", "_upgradeId", "_constructionTime");
+                    rules.BuildingLevels[level.Id] = level;
+                }
+                foreach (JsonElement item in root.GetProperty("MainBaseSlots").EnumerateArray())
+                    rules.Slots[Int(item, "_id")] = Text(item, "_slotType");
+                foreach (JsonElement item in root.GetProperty("MainBaseSlotsInit").EnumerateArray())
+                    rules.InitialBuildings[Int(item, "_id")] = Int(item, "_buildingId");
+            }
+            using (JsonDocument research = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "ResearchMetadata.asset"))))
+            {
+                foreach (JsonProperty table in research.RootElement.EnumerateObject())
+                {
+                    if (!table.Name.EndsWith("Levels"))
+                        continue;
+                    foreach (JsonElement item in table.Value.EnumerateArray())
+                    {
+                        Level level = ReadLevel(item, "_targetCharacteristicWodId", "_nextResearchLevelWodId", "_researchTime");
+                        rules.ResearchLevels[level.Id] = level;
+                    }
+                }
+            }
+            return rules;
+        }
+
+        /// <summary>
+        /// Data/ of the checkout the server runs from.
+        /// </summary>
+        public static string FindData()
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                if (Directory.Exists(Path.Combine(dir.FullName, "Data", "Resources")))
+                    return Path.Combine(dir.FullName, "Data");
+            return "Data";
+        }
+
+        public Level FirstResearchLevel(int characteristicId)
+        {
+            foreach (Level level in ResearchLevels.Values)
+                if (level.CharacteristicId == characteristicId && level.Number == 1)
+                    return level;
+            return null;
+        }
+
+        public Level PreviousBuildingLevel(int levelId)
+        {
+            foreach (Level level in BuildingLevels.Values)
+                if (level.NextId == levelId)
+                    return level;
+            return null;
+        }
+
+        /// <summary>
+        /// Hard currency that buys the given seconds of a task.
+        /// </summary>
+        public long PriceOfTime(double seconds)
+        {
+            return (long)Math.Ceiling(Math.Max(0, seconds) / 60) * HardCurrencyPerMinute;
+        }
+
+        private static Level ReadLevel(JsonElement item, string characteristic, string next, string seconds)
+        {
+            Level level = new Level
+            {
+                Id = Int(item, "_id"),
+                CharacteristicId = Int(item, characteristic),
+                Number = Int(item, "_level"),
+                NextId = item.TryGetProperty(next, out JsonElement nextId) ? nextId.GetInt32() : -1,
+                Seconds = Int(item, seconds)
+            };
+            if (item.TryGetProperty("_costs", out JsonElement costs))
+                foreach (JsonElement cost in costs.EnumerateArray())
+                    level.Costs[Int(cost, "_id")] = cost.GetProperty("_quantity").GetDouble();
+            if (item.TryGetProperty("_requirements", out JsonElement requirements))
+                foreach (JsonElement requirement in requirements.EnumerateArray())
+                    level.Requirements.Add(Int(requirement, "_targetId"));
+            return level;
+        }
+
+        private static int Int(JsonElement item, string name)
+        {
+            return item.TryGetProperty(name, out JsonElement value) ? value.GetInt32() : 0;
+        }
+
+        private static string Text(JsonElement item, string name)
+        {
+            return item.TryGetProperty(name, out JsonElement value) ? value.GetString() : null;
+        }
+    }
+}
