@@ -36,8 +36,10 @@ namespace GameServer
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
             BuildingHandlers.Register(this);
-            QuestHandlers.Register(this);
+            UnitsHandlers.Register(this);
             ChatHandlers.Register(this);
+            AllianceHandlers.Register(this);
+            QuestHandlers.Register(this);
         }
 
         /// <summary>
