@@ -6,7 +6,6 @@ using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Mtf;
-using Com.Elroria.Millennium.Protobuf.Payment;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Vault;
 
@@ -37,19 +36,6 @@ namespace GameServer
                 session.Player.Language = request.Language;
                 session.Player.Country = request.Country;
                 return Reply.Ok(new ChangeLanguageResponse().ToBytes());
-            });
-
-            server.On<OffersAvailableQueryRequest>(136, (session, request) =>
-            {
-                if (session.Player == null)
-                    return Reply.Fail(new OffersAvailableQueryResponse { Error = NotLoggedIn }.ToBytes());
-
-                DateTime now = DateTime.UtcNow;
-                return Reply.Ok(new OffersAvailableQueryResponse
-                {
-                    OfferList = new List<Offer>(),
-                    SecondsUntilReset = (long)(now.Date.AddDays(1) - now).TotalSeconds
-                }.ToBytes());
             });
 
             server.On<VaultQueryRequest>(196, (session, request) =>

@@ -35,6 +35,7 @@ namespace GameServer
             World = world;
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
+            InventoryHandlers.Register(this);
         }
 
         /// <summary>

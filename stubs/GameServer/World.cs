@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 
 namespace GameServer
 {
-    public class World
+    public partial class World
     {
         private readonly Dictionary<long, PlayerState> _players = new Dictionary<long, PlayerState>();
         private readonly Dictionary<string, PlayerState> _byDevice = new Dictionary<string, PlayerState>();

@@ -1,0 +1,255 @@
+// Stand-in for the game's server: the inventory, the consumables shop and its boosts, the offers
+// and the paid purchases, answered from the world's consumables balancing and the player's state.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Payment;
+using Com.Elroria.Millennium.Protobuf.Player;
+using Core.Payment;
+using ElroRia.Millenium.Consumables.Metadata;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
+using PELSALIA.Millennium;
+
+namespace GameServer
+{
+    public static class InventoryHandlers
+    {
+        /// <summary>
+        /// The message id of the payment module's receipt check (MillenniumPaymentsSystem's VPP).
+        /// </summary>
+        public const int VerifyPurchaseMessageId = 1001;
+
+        private const int PurchaseCompleteMessageId = 137;
+
+        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+
+        public static void Register(Server server)
+        {
+            World world = server.World;
+
+            server.On<PlayerInventoryQueryRequest>(42, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new PlayerInventoryQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                // This world keeps no crafting materials or equipment: those lists are empty.
+                return Reply.Ok(new PlayerInventoryQueryResponse
+                {
+                    ConsumableList = session.Player.ConsumableList(),
+                    MaterialList = new List<Quantity>(),
+                    EquipmentList = new List<Com.Elroria.Millennium.Protobuf.Equipment.Equipment>()
+                }.ToBytes());
+            });
+
+            server.On<PlayerActiveBuffQueryRequest>(43, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new PlayerActiveBuffQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                return Reply.Ok(new PlayerActiveBuffQueryResponse { BuffList = session.Player.ActiveBuffs(DateTime.UtcNow) }.ToBytes());
+            });
+
+            server.On<PurchaseConsumablesRequest>(44, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new PurchaseConsumablesResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<int> changedStats = new List<int>();
+                string refusal = Buy(world, session.Player, request.InventoryList, changedStats);
+                if (refusal != null)
+                    return Reply.Fail(new PurchaseConsumablesResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                return Reply.Ok(new PurchaseConsumablesResponse
+                {
+                    InventoryList = session.Player.ConsumableList(),
+                    StatList = session.Player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            server.On<ActivateConsumablesRequest>(45, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ActivateConsumablesResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<int> changedStats = new List<int>();
+                string refusal = Use(world, session.Player, request.ToUse, request.PurchaseAndUse, changedStats);
+                if (refusal != null)
+                    return Reply.Fail(new ActivateConsumablesResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                return Reply.Ok(new ActivateConsumablesResponse
+                {
+                    CurrentInventory = session.Player.ConsumableList(),
+                    StatList = session.Player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            server.On<InventoryCheatRequest>(531, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new InventoryCheatResponse { Error = NotLoggedIn }.ToBytes());
+
+                // Only consumables are kept; no list clears them, InventoryAddOption adds, else removes.
+                if (request.InventoryList == null)
+                    session.Player.Consumables.Clear();
+                else
+                    foreach (Quantity quantity in request.InventoryList)
+                        session.Player.AddConsumables(quantity.WodId, request.InventoryAddOption ? quantity.Amount : -quantity.Amount);
+
+                return Reply.Ok(new InventoryCheatResponse
+                {
+                    ConsumableList = session.Player.ConsumableList(),
+                    MaterialList = new List<Quantity>(),
+                    EquipmentList = new List<Com.Elroria.Millennium.Protobuf.Equipment.Equipment>()
+                }.ToBytes());
+            });
+
+            server.On<OffersAvailableQueryRequest>(136, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new OffersAvailableQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                return Reply.Ok(Offers(world).ToBytes());
+            });
+
+            // A purchase the store reports paid: the custom data names the offer bought. The offer's
+            // contents are granted and pushed with PurchaseComplete before the answer.
+            server.On<VPPRequest>(VerifyPurchaseMessageId, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new VPPResponse { ResponseCode = (int)PaymentErrorCode.INVALID_ACCOUNT, PHPResponse = "Not logged in" }.ToBytes());
+
+                int offerWodId;
+                Offer offer = int.TryParse(request.CustomData, out offerWodId) ? world.FindOffer(offerWodId) : null;
+                if (offer == null || string.IsNullOrEmpty(request.Receipt))
+                    return Reply.Fail(new VPPResponse { ResponseCode = (int)PaymentErrorCode.PACKAGE_IS_NULL, PHPResponse = "No such offer" }.ToBytes());
+
+                List<int> changedStats = new List<int>();
+                foreach (Quantity content in offer.ContentList)
+                {
+                    if (world.FindConsumable(content.WodId) != null)
+                    {
+                        session.Player.AddConsumables(content.WodId, content.Amount);
+                    }
+                    else
+                    {
+                        session.Player.Stats[content.WodId] = session.Player.StatValue(content.WodId) + content.Amount;
+                        changedStats.Add(content.WodId);
+                    }
+                }
+
+                session.Push(PurchaseCompleteMessageId, new PurchaseComplete
+                {
+                    StatList = session.Player.StatList(changedStats),
+                    InventoryList = session.Player.ConsumableList(),
+                    PurchasedOfferWodId = offer.WodId,
+                    OffersAvailable = Offers(world)
+                }.ToBytes());
+                return Reply.Ok(new VPPResponse { ResponseCode = 0, PHPResponse = "OK" }.ToBytes());
+            });
+        }
+
+        private static OffersAvailableQueryResponse Offers(World world)
+        {
+            DateTime now = DateTime.UtcNow;
+            return new OffersAvailableQueryResponse
+            {
+                OfferList = new List<Offer>(world.Offers),
+                SecondsUntilReset = (long)(now.Date.AddDays(1) - now).TotalSeconds
+            };
+        }
+
+        /// <summary>
+        /// Buys the consumables at their player-store price; all or nothing. Returns why it was
+        /// refused, or null.
+        /// </summary>
+        private static string Buy(World world, PlayerState player, List<Quantity> toBuy, List<int> changedStats)
+        {
+            if (toBuy == null || toBuy.Count == 0)
+                return "Nothing to buy";
+
+            Dictionary<int, double> costs = new Dictionary<int, double>();
+            foreach (Quantity quantity in toBuy)
+            {
+                ConsumableWod consumable = world.FindConsumable(quantity.WodId);
+                if (consumable == null)
+                    return "Unknown consumable " + quantity.WodId;
+                if (quantity.Amount <= 0)
+                    return "Amount must be positive";
+                ConsumableStoreWod price = world.PlayerStorePrice(consumable);
+                if (price == null)
+                    return "Consumable " + quantity.WodId + " is not sold in the store";
+
+                double cost;
+                costs.TryGetValue(price.TargetCostWodId, out cost);
+                costs[price.TargetCostWodId] = cost + (double)price.Quantity * quantity.Amount;
+            }
+
+            foreach (KeyValuePair<int, double> cost in costs)
+                if (player.StatValue(cost.Key) < cost.Value)
+                    return "Not enough of currency " + cost.Key;
+
+            foreach (KeyValuePair<int, double> cost in costs)
+            {
+                player.Stats[cost.Key] = player.StatValue(cost.Key) - cost.Value;
+                changedStats.Add(cost.Key);
+            }
+            foreach (Quantity quantity in toBuy)
+                player.AddConsumables(quantity.WodId, quantity.Amount);
+            return null;
+        }
+
+        /// <summary>
+        /// Uses held consumables (bought first with purchaseAndUse): a pack adds its resource, a
+        /// timed buff runs (longer when it already runs). Other kinds are used through their own
+        /// requests (a time skip on its task). All or nothing; returns why it was refused, or null.
+        /// </summary>
+        private static string Use(World world, PlayerState player, List<Quantity> toUse, bool purchaseAndUse, List<int> changedStats)
+        {
+            if (toUse == null || toUse.Count == 0)
+                return "Nothing to use";
+
+            foreach (Quantity quantity in toUse)
+            {
+                ConsumableWod consumable = world.FindConsumable(quantity.WodId);
+                if (consumable == null)
+                    return "Unknown consumable " + quantity.WodId;
+                if (quantity.Amount <= 0)
+                    return "Amount must be positive";
+                ConsumableType type = world.ConsumableTypeOf(consumable);
+                if (type != ConsumableType.Pack && type != ConsumableType.TimedBuff)
+                    return "Consumable " + quantity.WodId + " is not used on its own";
+                if (!purchaseAndUse && player.ConsumableCount(quantity.WodId) < quantity.Amount)
+                    return "Not enough of consumable " + quantity.WodId;
+            }
+
+            if (purchaseAndUse)
+            {
+                string refusal = Buy(world, player, toUse, changedStats);
+                if (refusal != null)
+                    return refusal;
+            }
+
+            DateTime now = DateTime.UtcNow;
+            ConsumablesMetadata metadata = world.ConsumablesMetadata;
+            foreach (Quantity quantity in toUse)
+            {
+                ConsumableWod consumable = world.FindConsumable(quantity.WodId);
+                if (world.ConsumableTypeOf(consumable) == ConsumableType.Pack)
+                {
+                    PackWod pack = Array.Find(metadata.Packs, wod => wod.Id == consumable.TargetContentWodId);
+                    int resourceId = pack.PrimaryEffect.TargetResourceWodId;
+                    player.Stats[resourceId] = player.StatValue(resourceId) + (double)pack.PrimaryEffect.Value * quantity.Amount;
+                    changedStats.Add(resourceId);
+                }
+                else
+                {
+                    TimedBuffWod buff = Array.Find(metadata.TimedBuffs, wod => wod.Id == consumable.TargetContentWodId);
+                    player.ExtendBuff(buff.Id, buff.SecondaryEffect.DurationSeconds * quantity.Amount, now);
+                }
+                player.AddConsumables(quantity.WodId, -quantity.Amount);
+            }
+            return null;
+        }
+    }
+}
