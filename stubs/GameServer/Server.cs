@@ -39,6 +39,7 @@ namespace GameServer
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
             QuestHandlers.Register(this);
+            InventoryHandlers.Register(this);
         }
 
         /// <summary>
