@@ -54,7 +54,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         public bool IsAssetValid()
         {
-            return _assistanceSteps != null && !_assistanceSteps.HasAnyNullElement();
+            return _assistanceSteps != null && !CollectionUtils.HasAnyNullElement(_assistanceSteps);
         }
     }
 }

@@ -180,7 +180,7 @@ namespace PELSALIA.Millennium
         {
             // Disposal happens only when the Hide clip ends while a dispose callback is set and
             // the widget is visible.
-            if (eventEnum == BadgeAnimationEventEnum.Hide && _disposeCallback != null && Visible)
+            if (eventEnum == BadgeAnimationEventEnum.FadeOutEnd && _disposeCallback != null && Visible)
             {
                 SetTriggers(false, false, false, false);
                 _disposeCallback();

@@ -130,7 +130,7 @@ namespace PELSALIA.Millennium
                 _scaleAnimation.enabled = false;
                 // The scale is reset because disabling the animator leaves the last animated scale
                 // in place.
-                _rectTransform.localScale = Vector3.one;
+                _scaleAnimation.transform.localScale = Vector3.one;
             }
         }
 

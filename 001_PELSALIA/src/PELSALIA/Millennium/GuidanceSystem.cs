@@ -75,8 +75,8 @@ namespace PELSALIA.Millennium
             // afterwards.
             for (var i = 0; i < this._guideInstances.Length; i++)
             {
-                var guideInstance = this._guideInstances[i];
-                guideInstance.EndRunningGuide();
+                var guide = this._guideInstances[i];
+                guide.EndRunningGuide();
             }
             
             var questSystem = Systems.Get<QuestsSystem>();
@@ -95,8 +95,8 @@ namespace PELSALIA.Millennium
             
             // Any guidance value other than Direct maps to step-by-step guidance.
             var guideType = eventData.GuidanceToFollow == GuideQuestEvent.GuidanceType.Direct ?
-                SingleGuide.GuideType.DirectGuidance :
-                SingleGuide.GuideType.StepByStepGuidance;
+                SingleGuide.GuideType.Direct :
+                SingleGuide.GuideType.StepByStep;
 
             SingleGuide guideInstance;
             if (!TryGetGuide(this._guideInstances, questCategoryWodId, guideWodId, guideType, out guideInstance))

@@ -200,7 +200,7 @@ namespace PELSALIA.Millennium
 		{
 			// Places the hint past the highlight margin: above the target for Top and below it
 			// otherwise.
-			float verticalOffset = (eventData.HintVerticalAlign == HintVerticalAlign.Top ? eventData.HighlightMargin.Top :
+			float verticalOffset = (eventData.HintVerticalAlign == TutorialHint.VerticalAlign.Top ? eventData.HighlightMargin.Top :
 				-eventData.HighlightMargin.Bottom);
 	
 			TutorialHintParameters parameters = TutorialHintParameters.CreateFrom(eventData);
@@ -290,7 +290,7 @@ namespace PELSALIA.Millennium
 
 				// Anchors the hint at the top or bottom centre of the target, then shifts it by
 				// yOffset.
-				int alignValue = (hintParameters.HintVerticalAlign == HintVerticalAlign.Top) ? 1 : 0;
+				int alignValue = (hintParameters.HintVerticalAlign == TutorialHint.VerticalAlign.Top) ? 1 : 0;
 				hintRectTransform.anchorMin = new Vector2(0.5f, alignValue);
 				hintRectTransform.anchorMax = new Vector2(0.5f, alignValue);
 				hintRectTransform.anchoredPosition = new Vector2(0, yOffset);

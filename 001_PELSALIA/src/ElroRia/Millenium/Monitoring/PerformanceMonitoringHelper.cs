@@ -93,7 +93,7 @@ namespace ElroRia.Millenium.Monitoring
                     ResetTest(_mapTest);
                 }
 
-                if (_currentScene == GameStateEnum.BASE)
+                if (_currentScene == GameStateEnum.PLAYER_BASE)
                 {
                     if (_playerBaseTest != null)
                     {

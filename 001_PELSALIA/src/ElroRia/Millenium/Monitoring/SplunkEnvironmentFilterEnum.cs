@@ -10,5 +10,6 @@ namespace ElroRia.Millenium.Monitoring
         QaTest = 0x2,
         PreClient = 0x4,
         Live = 0x10,
+        All = Development | QaTest | PreClient | Live,
     }
 }

@@ -187,27 +187,27 @@ namespace ElroRia.Moonshots.Shared
             return Promise.Resolved();
         }
 
-        public IPromise SpawnContentInLayout(SlotContent slotContent)
+        public IPromise<Widget> SpawnContentInLayout(SlotContent slotContent)
         {
             return SpawnContentInLayout(slotContent, null);
         }
 
         /// <summary>
         /// Loads the slot's content widget into the layout slot named by SlotId and initializes it
-        /// with the parameters. The content must be of the type the slot field's SlotConstrain
-        /// allows, else the promise is rejected.
+        /// with the parameters; the promise hands the spawned widget on. The content must be of the
+        /// type the slot field's SlotConstrain allows, else the promise is rejected.
         /// </summary>
-        public IPromise SpawnContentInLayout(SlotContent slotContent, object parameters)
+        public IPromise<Widget> SpawnContentInLayout(SlotContent slotContent, object parameters)
         {
             if (slotContent == null || slotContent.Content == null)
             {
-                return Promise.Rejected(new ArgumentException("No content to spawn in " + Id));
+                return RejectedWidget(new ArgumentException("No content to spawn in " + Id));
             }
 
             var constrain = GetSlotConstrain(slotContent);
             if (constrain != null && !constrain.Allows(slotContent.Content))
             {
-                return Promise.Rejected(new ArgumentException(
+                return RejectedWidget(new ArgumentException(
                     string.Format("{0} is not allowed in slot {1} of {2}", slotContent.Content.GetType().Name, slotContent.SlotId, Id)));
             }
 
@@ -221,13 +221,20 @@ namespace ElroRia.Moonshots.Shared
                 DisposeSpecificSlotContent(slotContent);
             }
 
-            var promise = new Promise();
+            var promise = new Promise<Widget>();
             AssetProvider.GetWidget(slotContent.Content, parameters, parent).Then(widget =>
             {
                 slotContent.contentInstance = widget;
                 _spawnedContents.Add(slotContent);
-                promise.Resolve();
+                promise.Resolve(widget);
             }, promise.Reject);
+            return promise;
+        }
+
+        private static IPromise<Widget> RejectedWidget(Exception exception)
+        {
+            var promise = new Promise<Widget>();
+            promise.Reject(exception);
             return promise;
         }
 

@@ -8,7 +8,7 @@ namespace ElroRia.Millenium.Monitoring.Events
     public class NetworkCommandExceptionSplunkEvent : BaseSplunkEvent
     {
         public NetworkCommandExceptionSplunkEvent(int commandId, string errorMessage, string errorCode)
-            : base(SplunkEventEnum.NETWORK_COMMAND_EXCEPTION)
+            : base((int)SplunkEventEnum.NetworkCommandExceptionEvent)
         {
             CommandId = commandId;
             ErrorMessage = errorMessage;

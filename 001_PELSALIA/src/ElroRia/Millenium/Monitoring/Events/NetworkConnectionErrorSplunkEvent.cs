@@ -8,7 +8,7 @@ namespace ElroRia.Millenium.Monitoring.Events
     public class NetworkConnectionErrorSplunkEvent : BaseSplunkEvent
     {
         public NetworkConnectionErrorSplunkEvent(Core.Net.ConnectionError errorMessage)
-            : base(SplunkEventEnum.NETWORK_CONNECTION_ERROR)
+            : base((int)SplunkEventEnum.NetworkConectionErrorEvent)
         {
             ErrorMessage = errorMessage;
         }

@@ -11,7 +11,7 @@ namespace ElroRia.Millenium.Monitoring.Events
     public class PerformanceSplunkEvent : BaseSplunkEvent
     {
         public PerformanceSplunkEvent(AbstractMonitoringTest monitoringTest)
-            : base(SplunkEventEnum.PERFORMANCE_ISSUE)
+            : base((int)SplunkEventEnum.PerformanceSplunkEvent)
         {
             Fps = monitoringTest.GetFps();
             PerformanceEventType = monitoringTest.GetTestType();

@@ -8,7 +8,7 @@ namespace ElroRia.Millenium.Monitoring.Events
     public class SceneLoadedSplunkEvent : BaseSplunkEvent
     {
         public SceneLoadedSplunkEvent(string sceneName, string loadedTime)
-            : base(SplunkEventEnum.SCENE_LOADED)
+            : base((int)SplunkEventEnum.SceneLoadedSplunkEvent)
         {
             SceneName = sceneName;
             LoadedTime = loadedTime;

@@ -8,7 +8,7 @@ namespace ElroRia.Millenium.Monitoring.Events
     public class StartupLoadingSplunkEvent : OneOffSplunkEvent
     {
         public StartupLoadingSplunkEvent(double deltaTime)
-            : base(SplunkEventEnum.STARTUP_COMPLETE)
+            : base((int)SplunkEventEnum.StartupLoadingEvent)
         {
             DeltaTime = deltaTime;
         }

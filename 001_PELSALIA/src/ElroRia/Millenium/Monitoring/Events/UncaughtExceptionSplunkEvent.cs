@@ -21,7 +21,7 @@ namespace ElroRia.Millenium.Monitoring.Events
             string stackTrace,
             string lastEventsQueue,
             string additionalInfo)
-            : base(SplunkEventEnum.UNCAUGHT_EXCEPTION)
+            : base((int)SplunkEventEnum.UncaughtExceptionEvent)
         {
             ExceptionName = exceptionName;
             StackTrace = stackTrace;

@@ -13,7 +13,7 @@ namespace ElroRia.Millenium.Monitoring.Events
         /// Formats the message as "TypeName:Message". Throws if error or error.Exception is null.
         /// </summary>
         public WidgetExceptionSplunkEvent(WidgetExceptionEvent error)
-            : base(SplunkEventEnum.WIDGET_JS_EXCEPTION)
+            : base((int)SplunkEventEnum.WidgetExceptionEvent)
         {
             ErrorMessage = string.Format("{0}:{1}", error.Exception.GetType().Name, error.Exception.Message);
             ExtraInfo = error.ExtraInfo;

@@ -332,6 +332,14 @@ namespace ElroRia.Millenium.Notifications.Widgets
 			AnimateOut();
 		}
 
+		/// <summary>
+		/// Plays the tween back out, then releases the notice.
+		/// </summary>
+		protected void AnimateOut()
+		{
+			_tweener.ResumeBackward(Dispose);
+		}
+
 		protected IEnumerator FullAnimation()
 		{
 			if(_waitTime > 0)

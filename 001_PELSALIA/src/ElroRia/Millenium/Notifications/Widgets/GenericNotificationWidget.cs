@@ -97,6 +97,14 @@ namespace ElroRia.Millenium.Notifications.Widgets
 		}
 
 		/// <summary>
+		/// Plays the tween back out, then releases the notice.
+		/// </summary>
+		protected void AnimateOut()
+		{
+			_tweener.ResumeBackward(Dispose);
+		}
+
+		/// <summary>
 		/// Stops the tween without waiting for it to animate out, then releases the notice at once.
 		/// </summary>
 		public void EndImmediate()

@@ -69,7 +69,7 @@ namespace ElroRia.Moonshots.Millenium.Tracking
             get
             {
                 long localPlayerId = 0;
-                if (Systems.Get<ISave>().Load<long>("PlayerId", out localPlayerId))
+                if (Systems.Get<ISave>().Load<long>("PlayerId", ref localPlayerId))
                     return localPlayerId;
                 return 0;
             }
@@ -320,7 +320,7 @@ namespace ElroRia.Moonshots.Millenium.Tracking
         private bool TryUpdateGameVersion()
         {
             string prevGameVersion = string.Empty;
-            if (Systems.Get<ISave>().Load("ClientVersion", out prevGameVersion))
+            if (Systems.Get<ISave>().Load("ClientVersion", ref prevGameVersion))
             {
                 if (prevGameVersion != Application.version)
                 {
@@ -359,7 +359,7 @@ namespace ElroRia.Moonshots.Millenium.Tracking
             if (_sessionCount == -1)
             {
                 int playerSessions = 1;
-                if (Systems.Get<ISave>().Load("PlayerSessions", out playerSessions))
+                if (Systems.Get<ISave>().Load("PlayerSessions", ref playerSessions))
                 {
                     playerSessions++;
                     _sessionType = SessionType.Normal;

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.Json;
+using System.Threading;
+using ElroRia.Millenium.Network.Events;
+using ElroRia.Moonshots.CoreTracking;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using PushNotifications;
+using UnityEngine;
+using Xunit;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// The area's systems as Start brings them up from the shipped data: tracking and monitoring
+	/// post to the local addresses their settings name; notifications reach the device's
+	/// notifications plug-in stand-in.
+	/// </summary>
+	[Collection("Engine")]
+	public class HudTests : IDisposable
+	{
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "hud-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+
+		public HudTests()
+		{
+			Engine.Reset();
+			NativeNotifications.Reset();
+			_server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			NativeNotifications.Reset();
+			_server.Stop();
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void Tracking_PostsTheAppStartStep_AsTheFirstSessionThenAsTheNextOne()
+		{
+			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
+			{
+				for (int start = 1; start <= 2; start++)
+				{
+					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+					NameValueCollection step = RunUntilPosted(tracking, f => f["Funnel_state_name"] == "LOADING_STEP_APP_START");
+					Assert.Equal("142", step["eventId"]);
+					Assert.Equal(start == 1 ? "First" : "Normal", step["Session_type"]);
+					Assert.Equal(start.ToString(), step["Session_count"]);
+					Assert.Equal("31", step["GameId"]);
+					Engine.Reset();
+				}
+			}
+		}
+
+		[Fact]
+		public void Monitoring_PostsTheStartupLoadingTime()
+		{
+			using (var splunk = new FormListener(AssetField("SplunkEventsConfig", "SplunkUrl")))
+			{
+				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+				RunFrames(5);
+				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
+				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
+				Assert.Equal("31", posted["gameId"]);
+			}
+		}
+
+		[Fact]
+		public void PushRegistration_IsRenewedWithNewTags_AndLocalNotificationsReplaceOrCancelById()
+		{
+			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+			var notifications = Systems.Get<CoreNotificationSystem>();
+
+			notifications.RegisterForPushNotifications("42", new[] { "en" });
+			notifications.ReregisterForPushNotifications("42", new[] { "de" });
+			Assert.Equal("42", NativeNotifications.Current.Alias);
+			Assert.Equal(new[] { "de" }, NativeNotifications.Current.Tags);
+
+			notifications.LocalNotification("Build", "done", 1000, 7, false);
+			notifications.LocalNotification("Build", "done later", 2000, 7, false);
+			notifications.LocalNotification("Train", "done", 1500, 8, false);
+			Assert.Equal(2, NativeNotifications.Scheduled.Count);
+			Assert.Equal(2000, NativeNotifications.Scheduled[7].FireTime);
+			notifications.CancelLocalNotification(7);
+			Assert.Equal(new[] { 8 }, NativeNotifications.Scheduled.Keys.ToArray());
+		}
+
+		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
+		private static string SystemField(string child, string field)
+		{
+			using (var doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(Start.Program.FindData(), "Resources", "Systems.prefab")), new JsonDocumentOptions { AllowTrailingCommas = true }))
+			{
+				foreach (JsonElement system in doc.RootElement.GetProperty("children").EnumerateArray())
+				{
+					if (system.GetProperty("name").GetString() == child)
+						return system.GetProperty("components")[0].GetProperty("fields").GetProperty(field).GetString();
+				}
+			}
+			throw new InvalidOperationException(child + " is not in Systems.prefab");
+		}
+
+		/// <summary>A field of a shipped data asset.</summary>
+		private static string AssetField(string asset, string field)
+		{
+			string file = Directory.GetFiles(Start.Program.FindData(), asset + ".asset", SearchOption.AllDirectories).Single();
+			using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+				return doc.RootElement.GetProperty(field).GetString();
+		}
+
+		private static NameValueCollection RunUntilPosted(FormListener listener, Func<NameValueCollection, bool> match)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (true)
+			{
+				NameValueCollection found = listener.Received.FirstOrDefault(match);
+				if (found != null)
+					return found;
+				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting for a post");
+				Engine.RunFrame(0.02f);
+				Thread.Sleep(2);
+			}
+		}
+
+		private static void RunFrames(int frames)
+		{
+			for (int i = 0; i < frames; i++)
+				Engine.RunFrame(0.02f);
+		}
+
+		/// <summary>Receives the forms posted to a local address.</summary>
+		private sealed class FormListener : IDisposable
+		{
+			private readonly HttpListener _listener = new HttpListener();
+
+			public readonly ConcurrentQueue<NameValueCollection> Received = new ConcurrentQueue<NameValueCollection>();
+
+			public FormListener(string url)
+			{
+				Assert.StartsWith("http://127.0.0.1:", url);
+				_listener.Prefixes.Add(url.EndsWith("/") ? url : url + "/");
+				_listener.Start();
+				new Thread(Serve) { IsBackground = true }.Start();
+			}
+
+			private void Serve()
+			{
+				try
+				{
+					while (true)
+					{
+						HttpListenerContext context = _listener.GetContext();
+						using (var reader = new StreamReader(context.Request.InputStream))
+							Received.Enqueue(System.Web.HttpUtility.ParseQueryString(reader.ReadToEnd()));
+						context.Response.StatusCode = 200;
+						context.Response.Close();
+					}
+				}
+				catch (HttpListenerException)
+				{
+				}
+				catch (ObjectDisposedException)
+				{
+				}
+			}
+
+			public void Dispose()
+			{
+				_listener.Close();
+			}
+		}
+	}
+}
