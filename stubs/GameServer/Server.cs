@@ -40,6 +40,7 @@ namespace GameServer
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
             QuestHandlers.Register(this);
+            InventoryHandlers.Register(this);
         }
 
         /// <summary>
