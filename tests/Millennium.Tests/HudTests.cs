@@ -9,9 +9,10 @@ using System.Net;
 using System.Text.Json;
 using System.Threading;
 using ElroRia.Millenium.Network.Events;
-using ElroRia.Moonshots.CoreTracking;
+using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using PELSALIA.Millennium;
 using PushNotifications;
 using UnityEngine;
 using Xunit;
@@ -58,7 +59,10 @@ namespace Millennium.Tests
 					Assert.Equal(start == 1 ? "First" : "Normal", step["Session_type"]);
 					Assert.Equal(start.ToString(), step["Session_count"]);
 					Assert.Equal("31", step["GameId"]);
+					// The player closes the game, which saves, and starts it again.
+					Engine.Quit();
 					Engine.Reset();
+					while (tracking.Received.TryDequeue(out _)) { }
 				}
 			}
 		}
@@ -69,6 +73,10 @@ namespace Millennium.Tests
 			using (var splunk = new FormListener(AssetField("SplunkEventsConfig", "SplunkUrl")))
 			{
 				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+				// The loading flow opens the asset bundles; monitoring's settings come from them.
+				bool opened = false;
+				Systems.Get<AssetBundlesSystem>().Initialize().Then(() => opened = true);
+				RunUntil(() => opened);
 				RunFrames(5);
 				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
 				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
@@ -77,23 +85,25 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void PushRegistration_IsRenewedWithNewTags_AndLocalNotificationsReplaceOrCancelById()
+		public void Notifications_PushRegistrationIsRenewedWithNewTags_AndACancelledNotificationLeavesTheDevice()
 		{
 			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-			var notifications = Systems.Get<CoreNotificationSystem>();
+			var notifications = Systems.Get<NotificationSystem>();
 
 			notifications.RegisterForPushNotifications("42", new[] { "en" });
 			notifications.ReregisterForPushNotifications("42", new[] { "de" });
 			Assert.Equal("42", NativeNotifications.Current.Alias);
 			Assert.Equal(new[] { "de" }, NativeNotifications.Current.Tags);
 
-			notifications.LocalNotification("Build", "done", 1000, 7, false);
-			notifications.LocalNotification("Build", "done later", 2000, 7, false);
-			notifications.LocalNotification("Train", "done", 1500, 8, false);
-			Assert.Equal(2, NativeNotifications.Scheduled.Count);
-			Assert.Equal(2000, NativeNotifications.Scheduled[7].FireTime);
-			notifications.CancelLocalNotification(7);
-			Assert.Equal(new[] { 8 }, NativeNotifications.Scheduled.Keys.ToArray());
+			int vault = (int)LocalNotificationType.VAULT;
+			int building = (int)LocalNotificationType.BUILDING;
+			notifications.LocalNotification("Vault", "open", 1000, vault, false);
+			notifications.LocalNotification("Vault", "open later", 2000, vault, false);
+			notifications.LocalNotification("Building", "done", 1500, building, false);
+			Assert.Equal(2000, NativeNotifications.Scheduled[vault].FireTime);
+
+			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
+			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
 		}
 
 		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
@@ -127,6 +137,17 @@ namespace Millennium.Tests
 				if (found != null)
 					return found;
 				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting for a post");
+				Engine.RunFrame(0.02f);
+				Thread.Sleep(2);
+			}
+		}
+
+		private static void RunUntil(Func<bool> done)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!done())
+			{
+				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
 				Engine.RunFrame(0.02f);
 				Thread.Sleep(2);
 			}
