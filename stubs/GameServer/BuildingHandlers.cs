@@ -36,12 +36,6 @@ namespace GameServer
                     BuildingTaskList = new List<ProtoBuildingTask>(),
                     ResearchList = new List<ProtoResearch>(),
                     ResearchTaskList = new List<ProtoResearchTask>(),
-                    UnitsList = new List<Quantity>(),
-                    UnitsTaskList = new List<Com.Elroria.Millennium.Protobuf.Military.UnitsTask>(),
-                    TrapsList = new List<Quantity>(),
-                    TrapsTaskList = new List<Com.Elroria.Millennium.Protobuf.Military.TrapsTask>(),
-                    HospitalizedUnitsList = new List<Quantity>(),
-                    HospitalsTaskList = new List<Com.Elroria.Millennium.Protobuf.Military.HospitalsTask>(),
                     StartedMissions = new List<Com.Elroria.Millennium.Protobuf.Missions.MissionData>(),
                     SlotRestrictionWodIds = new List<int>(),
                     UnlockedPremiumSlotWodIds = new List<int>()
@@ -54,6 +48,7 @@ namespace GameServer
                     response.ResearchList.Add(new ProtoResearch { CharacteristicWodId = research.Key, LevelWodId = research.Value });
                 foreach (PlayerState.TimedTask task in player.ResearchTasks)
                     response.ResearchTaskList.Add(ResearchTaskOf(task, now));
+                UnitsHandlers.FillBase(player, world.UnitRules, response);
                 return Reply.Ok(response.ToBytes());
             });
 
