@@ -2,6 +2,7 @@
 // balancing data, and the shop offers on sale in this world.
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Payment;
+using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;

@@ -79,7 +79,8 @@ namespace Core.Payment
                 {
                     Fail(new PaymentErrorVO(PaymentErrorCode.INVALID_ACCOUNT, command.Response.PHPResponse));
                 }
-            }, exception => Fail(new PaymentErrorVO(PaymentErrorCode.INVALID_ACCOUNT, exception.Message)));
+            }, exception => Fail(new PaymentErrorVO(PaymentErrorCode.INVALID_ACCOUNT,
+                command.Response != null ? command.Response.PHPResponse : exception.Message)));
         }
 
         /// <summary>

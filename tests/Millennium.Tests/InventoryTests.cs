@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Com.Elroria.Millennium.Protobuf.Account;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Payment;
+using Com.Elroria.Millennium.Protobuf.Player;
+using Core;
+using Core.Payment;
+using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Millenium.Network.Commands;
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.CorePayments;
+using ElroRia.Moonshots.Millenium.Events;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using PELSALIA.Millennium;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// Inventory, boosts and the shop against the game-server stand-in on a free local port, with
+	/// the consumables balancing the client ships: the client's network system and payments system
+	/// log a player in and send the game's own commands.
+	/// </summary>
+	[Collection("Engine")]
+	public class InventoryTests : IDisposable
+	{
+		private const int HardCurrency = 101;
+		private const string Product = "package_gps_starter";
+
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "inventory-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly GameServer.World _world = new GameServer.World("develop.1");
+		private readonly Server _server;
+		private PlayerState _player;
+
+		public InventoryTests()
+		{
+			Engine.Reset();
+			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
+			Engine.SetFolders(_folder, _folder, _folder);
+			_world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+			_server = new Server(_world);
+			_server.Start(0);
+		}
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			_server.Stop();
+			Directory.Delete(_folder, true);
+		}
+
+		[Fact]
+		public void OfferBoughtThroughThePaymentModuleIsGrantedOnlyWhenPaid()
+		{
+			_world.Offers.Add(new Offer
+			{
+				WodId = 77,
+				NameId = "starter",
+				PackageId = "starter",
+				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 }, new Quantity { WodId = 3003, Amount = 2 } }
+			});
+			ISendCommand network = StartLoggedIn();
+			// The player pays in the store before the shop lists the store's products.
+			Modularity.InstallModule<CorePaymentModule>().Pay(Product, "$4.99", "USD");
+			GamePayments payments = new GameObject("Payments").AddComponent<GamePayments>();
+			payments.AwakeSystem();
+			IPromise initialized = payments.Initialize();
+			RunUntil(() => initialized.State != Statuses.Pending);
+			IGamePaymentPackage package = payments.GetPaymentPackage(Product);
+			package.CustomData = "77";
+
+			PurchaseCompleteEvent completed = null;
+			Action<PurchaseCompleteEvent> onCompleted = e => completed = e;
+			EventsManager.AddListener(onCompleted);
+			try
+			{
+				IPromise paid = payments.BuyPackage(package);
+				RunUntil(() => paid.State != Statuses.Pending);
+				Assert.Equal(Statuses.Resolved, paid.State);
+				Assert.Equal(4.99f, completed.Price);
+				Assert.Equal("USD", completed.Currency);
+				Assert.Equal(600, _player.StatValue(HardCurrency));
+				Assert.Equal(2, _player.ConsumableCount(3003));
+
+				// The store took one payment: buying again answers unpaid and grants nothing.
+				Exception failure = null;
+				IPromise unpaid = payments.BuyPackage(package);
+				unpaid.Then(() => { }, e => failure = e);
+				RunUntil(() => unpaid.State != Statuses.Pending);
+				Assert.IsType<PurchaseFailedException>(failure);
+				Assert.Equal(PaymentErrorCode.INVALID_ACCOUNT, ((PurchaseFailedException)failure).error.Code);
+				Assert.Equal(600, _player.StatValue(HardCurrency));
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onCompleted);
+			}
+		}
+
+		[Fact]
+		public void InventoryAndRunningBoostsComeFromThePlayersState()
+		{
+			ISendCommand network = StartLoggedIn();
+			_player.ExtendBuff(4201, 3600, DateTime.UtcNow);
+
+			List<ValueStat> inventory = null;
+			Action<ServerInventoryUpdatedEvent> onInventory = e => inventory = e.ConsumableInventory;
+			List<IActiveBuff> buffs = null;
+			Action<ServerActiveBuffsUpdatedEvent> onBuffs = e => buffs = e.ActiveBuffs;
+			EventsManager.AddListener(onInventory);
+			EventsManager.AddListener(onBuffs);
+			try
+			{
+				var add = new List<Quantity> { new Quantity { WodId = 3002, Amount = 3 } };
+				IPromise added = network.SendCommand(new InventoryCheatCommand(new InventoryCheatEvent().Set(add, true, InventoryType.CONSUMABLE)));
+				RunUntil(() => added.State != Statuses.Pending);
+				Assert.Equal(Statuses.Resolved, added.State);
+				Assert.Equal(3, inventory.Find(stat => stat.Id == 3002).Value);
+
+				IPromise queried = network.SendCommand(new PlayerActiveBuffQueryCommand());
+				RunUntil(() => queried.State != Statuses.Pending);
+				Assert.Equal(Statuses.Resolved, queried.State);
+				IActiveBuff boost = Assert.Single(buffs);
+				Assert.Equal(4201, boost.WodId);
+				Assert.InRange(boost.SecondsRemaining, 3590, 3600);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onInventory);
+				EventsManager.RemoveListener(onBuffs);
+			}
+		}
+
+		/// <summary>
+		/// The payments system as the game configures it: its receipt checks go to the server
+		/// under the game's message id.
+		/// </summary>
+		private class GamePayments : PaymentsSystem
+		{
+			protected override int VPPCommandId
+			{
+				get { return InventoryHandlers.VerifyPurchaseMessageId; }
+			}
+		}
+
+		/// <summary>
+		/// The login with the player id and password (the game's LoginCommand waits on AccountSystem).
+		/// </summary>
+		private class PasswordLogin : ClientServerCommand<LoginRequest, LoginResponse>
+		{
+			public PasswordLogin(long playerId, string password)
+				: base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
+			{
+				Request.PlayerId = playerId;
+				Request.Password = password;
+			}
+
+			public override void ProcessResponse(LoginResponse response)
+			{
+				if (response.Error != null)
+					throw new Exception(response.Error.Message);
+			}
+		}
+
+		/// <summary>
+		/// The systems object with the network system built from its prefab, connected, and a player
+		/// holding 100 hard currency logged in.
+		/// </summary>
+		private ISendCommand StartLoggedIn()
+		{
+			string resources = Path.Combine(_folder, "Resources");
+			File.WriteAllText(Path.Combine(resources, "Servers.json"),
+				"{\"NetworkConfigurations\":[{\"ServerName\":\"local\",\"Host\":\"127.0.0.1\",\"Port\":" + _server.Port + "}]}");
+			File.WriteAllText(Path.Combine(resources, "Systems.prefab"),
+				"{\"name\":\"Systems\",\"components\":[{\"type\":\"ElroRia.Moonshots.Shared.Systems\"}],\"children\":[" +
+				"{\"name\":\"Updates\",\"components\":[{\"type\":\"ElroRia.Moonshots.Shared.UpdatesSystem\"}]}," +
+				"{\"name\":\"Network\",\"components\":[{\"type\":\"ElroRia.Moonshots.CoreNetwork.CoreNetworkSystem\",\"fields\":" +
+				"{\"_networkServerConfigurations\":\"@Servers\",\"MaxSecondsTimeOut\":10}}]}]}");
+
+			bool connected = false;
+			Action<ConnectionSucceedEvent> onConnected = e => connected = true;
+			EventsManager.AddListener(onConnected);
+			try
+			{
+				Object.Instantiate(Resources.Load<GameObject>("Systems"));
+				RunUntil(() => connected);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onConnected);
+			}
+
+			_player = _world.Register("inventory-device", null, "secret", "en", "US");
+			_player.Stats[HardCurrency] = 100;
+			ISendCommand network = Systems.Get<ISendCommand>();
+			IPromise loggedIn = network.SendCommand(new PasswordLogin(_player.Id, "secret"));
+			RunUntil(() => loggedIn.State != Statuses.Pending);
+			Assert.Equal(Statuses.Resolved, loggedIn.State);
+			return network;
+		}
+
+		private static void RunUntil(Func<bool> done)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!done())
+			{
+				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
+				Engine.RunFrame(0.02f);
+				Thread.Sleep(2);
+			}
+		}
+	}
+}
