@@ -64,14 +64,14 @@ namespace PELSALIA.Millennium
 
         protected override void AddListeners()
         {
-            Listeners()
+            this.Listeners()
                 .Add<MarchSetupUpdatedEvent>(OnMarchSetupUpdatedEvent);
         }
 
 
         protected override void RemoveListeners()
         {
-            Listeners().RemoveAll();
+            this.Listeners().RemoveAll();
         }
 
 
@@ -193,7 +193,7 @@ namespace PELSALIA.Millennium
                 {
                     // The cached state is updated only when some stat differs with the leader;
                     // otherwise the next call repeats this check.
-                    if (deploymentData.StatData.Exists(statData => !statData.ValueWithHero.Approximately(statData.ValueWithoutHero)))
+                    if (deploymentData.StatData.Exists(statData => !((double) statData.ValueWithHero).Approximately(statData.ValueWithoutHero)))
                     {
                         _hasHeroBoost = hasHeroBoost;
 
