@@ -8,6 +8,7 @@ using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Moonshots.Shared;
 
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace ElroRia.Millenium.Hero.UI.Tabs
 {
