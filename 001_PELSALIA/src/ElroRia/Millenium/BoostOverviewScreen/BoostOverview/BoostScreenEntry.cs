@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Millenium.Consumables.Metadata;
+using ElroRia.Millenium.BoostOverviewScreen.ConsumableUseBoost;
 using PELSALIA.Millennium;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Millennium.Stats;

@@ -39,7 +39,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
       ConsumableType consumableType = consumablesSystem.GetConsumableType(Model.ConsumableWodId);
       // Unknown types spawn nothing and leave the icon name null, so OnInitialized then asks for a
       // null sprite id.
-      if (consumableType == ConsumableType.Unknown)
+      if (consumableType == ConsumableType.None)
       {
         return Promise.Resolved();
       }

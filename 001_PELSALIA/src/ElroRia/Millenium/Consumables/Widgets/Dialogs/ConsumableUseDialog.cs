@@ -187,7 +187,7 @@ namespace ElroRia.Millenium.Consumables.Widgets.Dialogs
 					// callback.
 					if (Model.ConsumableStoreId == _consumableSystem.PlayerStoreId)
 					{
-						var action = Model.ActionType == ConsumableEntry.ActionType.Buy ? HardCurrencyActionType.PurchaseInspect : HardCurrencyActionType.PurchaseConsume;
+						var action = Model.ActionType == ConsumableEntry.ActionType.Buy ? HardCurrencyActionType.BuyConsumable : HardCurrencyActionType.BuyAndUseConsumable;
 						Systems.Get<CurrencySystem>().TryHardCurrencyAction(Model.ConsumableId, _amount, OnButtonClicked, action);
 					}
 					else
