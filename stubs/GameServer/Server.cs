@@ -35,10 +35,12 @@ namespace GameServer
             World = world;
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
+            BuildingHandlers.Register(this);
             UnitsHandlers.Register(this);
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
             QuestHandlers.Register(this);
+            InventoryHandlers.Register(this);
         }
 
         /// <summary>
