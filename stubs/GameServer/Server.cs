@@ -37,6 +37,7 @@ namespace GameServer
             PlayerHandlers.Register(this);
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
+            MailHandlers.Register(this);
             QuestHandlers.Register(this);
         }
 
@@ -92,6 +93,26 @@ namespace GameServer
                     catch (IOException)
                     {
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pushes a notice to the player's client, if the player is online.
+        /// </summary>
+        public void PushTo(PlayerState player, int messageId, byte[] body)
+        {
+            lock (_worldLock)
+            {
+                Session session;
+                if (!_online.TryGetValue(player.Id, out session))
+                    return;
+                try
+                {
+                    session.Push(messageId, body);
+                }
+                catch (IOException)
+                {
                 }
             }
         }

@@ -67,7 +67,7 @@ namespace ElroRia.Millenium.Mail
             }
         }
 
-        private void AddResourceToList(Resources.ResourceModel model, List<object> listToAdd, List<Stat> resources)
+        private void AddResourceToList(ElroRia.Millennium.Stats.Resources.ResourceModel model, List<object> listToAdd, List<Stat> resources)
         {            
             // A null resource list is tolerated here, so every entry falls back to zero.
             Stat loot = (resources != null) ? resources.Find(temp => temp.StatId == model.PossessedStat.Id) : null;

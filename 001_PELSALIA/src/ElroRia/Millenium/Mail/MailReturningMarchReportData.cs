@@ -53,7 +53,7 @@ namespace ElroRia.Millenium.Mail
             }
         }
 
-        private void AddResourceToList(Resources.ResourceModel model, List<object> listToAdd, List<Stat> resources)
+        private void AddResourceToList(ElroRia.Millennium.Stats.Resources.ResourceModel model, List<object> listToAdd, List<Stat> resources)
         {
             // LootedResources must not be null here, because Find is called on it directly.
             Stat loot = resources.Find(temp => temp.StatId == model.PossessedStat.Id);

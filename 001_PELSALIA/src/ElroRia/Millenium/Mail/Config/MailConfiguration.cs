@@ -56,6 +56,12 @@ namespace ElroRia.Millenium.Mail.Config
         public List<WodIdAsset> IgnoreHeroBoostsWodIds;
 
         /// <summary>
+        /// The most mails a category's list shows.
+        /// </summary>
+        [SerializeField]
+        public int MaxShowedMailPerCategoryAmount = 50;
+
+        /// <summary>
         /// An empty filter list acts as a wildcard, so more specific entries must come before
         /// broader ones.
         /// </summary>

@@ -1,0 +1,186 @@
+// Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
+// save), answered from the mails the players hold in the World; a new mail is pushed to its
+// receivers (NewInboxMail notice).
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Mail;
+using ElroRia.Moonshots;
+
+namespace GameServer
+{
+    public static class MailHandlers
+    {
+        private const int NewInboxMailNotice = 153;
+        private const int DeleteMail = 151;
+        private const int GetPlayerMailDetails = 158;
+
+        public static void Register(Server server)
+        {
+            World world = server.World;
+
+            server.On<GetMailsRequest>((int)CommandId.GetMails, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetMailsResponse { Error = NotLoggedIn() }.ToBytes());
+
+                // Reports, notices and system mail are made by game events this server does not
+                // run, so only players' mail is held.
+                GetMailsResponse response = new GetMailsResponse
+                {
+                    Category = request.Category,
+                    Reports = new List<ReportMail>(),
+                    InboxMails = new List<InboxMail>(),
+                    Notices = new List<NoticeMail>(),
+                    AllianceMails = new List<PlayerMailHeader>(),
+                    SavedMails = new List<SavedMail>()
+                };
+                List<Category> categories = request.Category ?? new List<Category>();
+                foreach (MailEntry entry in session.Player.Mails)
+                {
+                    if (categories.Contains(entry.Category) && entry.Category == Category.Inbox)
+                        response.InboxMails.Add(new InboxMail { PlayerMailHeader = world.ToHeader(entry) });
+                    else if (categories.Contains(entry.Category) && entry.Category == Category.Alliance)
+                        response.AllianceMails.Add(world.ToHeader(entry));
+                    if (categories.Contains(Category.Saved) && entry.Saved)
+                        response.SavedMails.Add(entry.Category == Category.Alliance
+                            ? new SavedMail { AllianceMail = world.ToHeader(entry) }
+                            : new SavedMail { InboxMail = new InboxMail { PlayerMailHeader = world.ToHeader(entry) } });
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<MarkMailAsReadRequest>((int)CommandId.ReadMail, (session, request) =>
+            {
+                List<MailEntry> entries;
+                ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries);
+                if (error != null)
+                    return Reply.Fail(new MarkMailAsReadResponse { Error = error }.ToBytes());
+                foreach (MailEntry entry in entries)
+                    entry.Read = true;
+                return Reply.Ok(new MarkMailAsReadResponse().ToBytes());
+            });
+
+            server.On<DeleteMailRequest>(DeleteMail, (session, request) =>
+            {
+                List<MailEntry> entries;
+                ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries);
+                if (error != null)
+                    return Reply.Fail(new DeleteMailResponse { Error = error }.ToBytes());
+                foreach (MailEntry entry in entries)
+                    session.Player.Mails.Remove(entry);
+                return Reply.Ok(new DeleteMailResponse().ToBytes());
+            });
+
+            server.On<SendPlayerMailRequest>((int)CommandId.SendPlayerMail, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendPlayerMailResponse { Error = NotLoggedIn() }.ToBytes());
+
+                List<PlayerState> receivers = new List<PlayerState>();
+                List<string> unknown = new List<string>();
+                foreach (string name in request.ReceiverNames ?? new List<string>())
+                {
+                    PlayerState receiver = world.FindByName(name);
+                    if (receiver == null)
+                        unknown.Add(name);
+                    else if (receiver != session.Player && !receivers.Contains(receiver))
+                        receivers.Add(receiver);
+                }
+                ErrorMessage refused = unknown.Count > 0 ? Refused("Unknown receivers")
+                    : receivers.Count == 0 ? Refused("No receiver")
+                    : string.IsNullOrWhiteSpace(request.Text) ? Refused("No text")
+                    : null;
+                if (refused != null)
+                    return Reply.Fail(new SendPlayerMailResponse { Error = refused, UnknownNames = unknown }.ToBytes());
+
+                MailThread thread = world.SendMail(session.Player, receivers, request.Subject, request.Text, Category.Inbox);
+                foreach (PlayerState receiver in receivers)
+                    server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(receiver.FindMail(thread.Id)) } }.ToBytes());
+                return Reply.Ok(new SendPlayerMailResponse { UnknownNames = unknown }.ToBytes());
+            });
+
+            server.On<ReplyPlayerMailRequest>((int)CommandId.ReplyPlayerMail, (session, request) =>
+            {
+                MailEntry entry = session.Player != null ? session.Player.FindMail(request.MailId) : null;
+                ErrorMessage error = session.Player == null ? NotLoggedIn()
+                    : entry == null ? Refused("No mail " + request.MailId)
+                    : string.IsNullOrWhiteSpace(request.Text) ? Refused("No text")
+                    : null;
+                if (error != null)
+                    return Reply.Fail(new ReplyPlayerMailResponse { Error = error }.ToBytes());
+
+                if (!string.IsNullOrEmpty(request.ChangedSubject))
+                    entry.Thread.Subject = request.ChangedSubject;
+                world.Reply(session.Player, entry.Thread, request.Text);
+                foreach (long id in entry.Thread.Participants)
+                {
+                    PlayerState participant = world.Find(id);
+                    if (participant != session.Player)
+                        server.PushTo(participant, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(participant.FindMail(entry.Thread.Id)) } }.ToBytes());
+                }
+                return Reply.Ok(new ReplyPlayerMailResponse().ToBytes());
+            });
+
+            server.On<GetPlayerMailItemRequest>(GetPlayerMailDetails, (session, request) =>
+            {
+                MailEntry entry = session.Player != null ? session.Player.FindMail(request.MailId) : null;
+                ErrorMessage error = session.Player == null ? NotLoggedIn() : entry == null ? Refused("No mail " + request.MailId) : null;
+                return error != null
+                    ? Reply.Fail(new GetPlayerMailItemResponse { Error = error }.ToBytes())
+                    : Reply.Ok(new GetPlayerMailItemResponse { PlayerMailItem = world.ToItem(entry.Thread) }.ToBytes());
+            });
+
+            server.On<SaveMailRequest>((int)CommandId.SaveMail, (session, request) =>
+            {
+                List<MailEntry> entries;
+                ErrorMessage error = FindMails(session, new List<string> { request.MailId }, request.Category, out entries);
+                if (error != null)
+                    return Reply.Fail(new SaveMailResponse { Error = error }.ToBytes());
+                entries[0].Saved = true;
+                return Reply.Ok(new SaveMailResponse().ToBytes());
+            });
+
+            server.On<DeleteSavedMailRequest>((int)CommandId.DeleteSavedMail, (session, request) =>
+            {
+                List<MailEntry> entries;
+                ErrorMessage error = FindMails(session, request.MailId, Category.Saved, out entries);
+                if (error != null)
+                    return Reply.Fail(new DeleteSavedMailResponse { Error = error }.ToBytes());
+                foreach (MailEntry entry in entries)
+                    entry.Saved = false;
+                return Reply.Ok(new DeleteSavedMailResponse().ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// The player's mails of the ids, all of them in the category (Saved: saved ones of any);
+        /// an error when one is missing.
+        /// </summary>
+        private static ErrorMessage FindMails(Session session, List<string> ids, Category category, out List<MailEntry> entries)
+        {
+            entries = new List<MailEntry>();
+            if (session.Player == null)
+                return NotLoggedIn();
+            if (ids == null || ids.Count == 0)
+                return Refused("No mail given");
+            foreach (string id in ids)
+            {
+                MailEntry entry = session.Player.FindMail(id);
+                if (entry == null || (category == Category.Saved ? !entry.Saved : entry.Category != category))
+                    return Refused("No mail " + id + " in " + category);
+                entries.Add(entry);
+            }
+            return null;
+        }
+
+        private static ErrorMessage NotLoggedIn()
+        {
+            return AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+        }
+
+        private static ErrorMessage Refused(string why)
+        {
+            return AccountHandlers.Error(ErrorCodes.UNKNOWN, why);
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Com.Elroria.Millennium.Protobuf.Mail;
+using ElroRia.Millenium.Network.Events;
+using ElroRia.Millenium.Network.Commands;
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using static Millennium.Tests.ChatTests;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// Player mail through the game's mail commands (from Start's set-up), against the game-server
+	/// stand-in; the other player's part is played on the server's World.
+	/// </summary>
+	[Collection("Engine")]
+	public class MailTests : IDisposable
+	{
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "mail-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly ISendCommand _network;
+		private readonly PlayerState _player;
+		private readonly PlayerState _friend;
+
+		public MailTests()
+		{
+			Engine.Reset();
+			_server.Start(0);
+			_network = StartAndConnect(_server, _save);
+			_player = _server.World.Register("device-player", null, "pw", "en", "US");
+			_friend = _server.World.Register("device-friend", null, "pw", "en", "US");
+			LogIn(_network, _player);
+		}
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			_server.Stop();
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void ReceivedMailShowsInTheInboxUnreadThenReadThenDeleted()
+		{
+			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hello", "Meet at the gate", Category.Inbox);
+
+			ServerMailInboxUpdatedEvent inbox = null;
+			Action<ServerMailInboxUpdatedEvent> onInbox = e => inbox = e;
+			EventsManager.AddListener(onInbox);
+			try
+			{
+				Send(new UpdateMailsCommand(new List<Category> { Category.Inbox, Category.Alliance }));
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onInbox);
+			}
+			PlayerMailHeader header = Assert.Single(inbox.Mails).PlayerMailHeader;
+			Assert.Equal(thread.Id, header.Id);
+			Assert.Equal(_friend.Name, header.SenderName);
+			Assert.Equal("Hello", header.Subject);
+			Assert.Equal("Meet at the gate", header.Text);
+			Assert.False(header.Read);
+
+			Send(new ReadMailCommand(new List<string> { header.Id }, Category.Inbox));
+			Assert.True(_player.FindMail(thread.Id).Read);
+
+			Send(new DeleteMailCommand(new List<string> { header.Id }, Category.Inbox));
+			Assert.Null(_player.FindMail(thread.Id));
+			Assert.NotNull(_friend.FindMail(thread.Id));
+		}
+
+		[Fact]
+		public void ImpossibleMailRequestsAreRefused()
+		{
+			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hi", "Text", Category.Inbox);
+
+			Refused(new ReadMailCommand(new List<string> { "mail-unknown" }, Category.Inbox));
+			Refused(new DeleteMailCommand(new List<string> { thread.Id }, Category.Alliance));   // held in the inbox
+			Refused(new ReadMailCommand(new List<string>(), Category.Inbox));
+			Assert.False(_player.FindMail(thread.Id).Read);
+		}
+
+		private void Send(IClientServerCommand command)
+		{
+			IPromise sent = _network.SendCommand(command);
+			RunUntil(() => sent.State != Statuses.Pending);
+			Assert.Equal(Statuses.Resolved, sent.State);
+		}
+
+		private void Refused(IClientServerCommand command)
+		{
+			IPromise sent = _network.SendCommand(command);
+			RunUntil(() => sent.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, sent.State);
+		}
+	}
+}
