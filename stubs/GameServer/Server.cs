@@ -35,11 +35,13 @@ namespace GameServer
             World = world;
             AccountHandlers.Register(this);
             PlayerHandlers.Register(this);
+            BuildingHandlers.Register(this);
             UnitsHandlers.Register(this);
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
             MailHandlers.Register(this);
             QuestHandlers.Register(this);
+            InventoryHandlers.Register(this);
         }
 
         /// <summary>
