@@ -45,6 +45,12 @@ namespace GameServer
 
         public Investment VaultInvestment;
 
+        /// <summary>
+        /// Null until the player first asks for the special chests.
+        /// </summary>
+        public DateTime? SpecialChestsStartedAt;
+        public readonly HashSet<long> CollectedSpecialChests = new HashSet<long>();
+
         public string StatusMessage = string.Empty;
         public int VisualWodId;
 
@@ -53,11 +59,5 @@ namespace GameServer
         /// </summary>
         public readonly Dictionary<long, long> EventPoints = new Dictionary<long, long>();
         public long MtfPoints;
-
-        public double Stat(int statId)
-        {
-            double value;
-            return Stats.TryGetValue(statId, out value) ? value : 0;
-        }
     }
 }

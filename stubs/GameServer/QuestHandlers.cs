@@ -12,6 +12,7 @@ using Com.Elroria.Millennium.Protobuf.Mtf;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Quests;
 using Com.Elroria.Millennium.Protobuf.Vault;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
 
 namespace GameServer
 {
@@ -173,7 +174,7 @@ namespace GameServer
                 string refusal = player.VaultInvestment != null ? "An investment is already running"
                     : option == null ? "Option not offered at this vault level"
                     : request.InvestmentAmount < option.MinInvestment || request.InvestmentAmount > option.MaxInvestment ? "Amount outside the option's limits"
-                    : player.Stat(rules.HardCurrencyStatId) < request.InvestmentAmount ? "Not enough hard currency"
+                    : Held(player, rules.HardCurrencyStatId) < request.InvestmentAmount ? "Not enough hard currency"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new VaultStartInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
@@ -302,6 +303,54 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            // Special chests: each opens a while after the player first sees them, and is collected once.
+            server.On<SpecialChestQueryRequest>(185, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new SpecialChestQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                if (player.SpecialChestsStartedAt == null)
+                    player.SpecialChestsStartedAt = DateTime.UtcNow;
+                List<SpecialChest> chests = new List<SpecialChest>();
+                foreach (QuestRules.SpecialChest rule in rules.SpecialChests)
+                {
+                    if (player.CollectedSpecialChests.Contains(rule.Id))
+                        continue;
+                    chests.Add(new SpecialChest
+                    {
+                        Id = rule.Id,
+                        SecondsUntilCollect = SecondsUntil(player.SpecialChestsStartedAt.Value.AddSeconds(rule.Seconds)),
+                        Reward = new Quantity { WodId = rule.RewardStatId, Amount = rule.RewardAmount }
+                    });
+                }
+                return Reply.Ok(new SpecialChestQueryResponse { SpecialChest = chests }.ToBytes());
+            });
+
+            server.On<SpecialChestCollectRequest>(184, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new SpecialChestCollectResponse { Error = NotLoggedIn }.ToBytes());
+
+                List<QuestRules.SpecialChest> collected = new List<QuestRules.SpecialChest>();
+                foreach (long id in request.SpecialChestId)
+                {
+                    QuestRules.SpecialChest rule = rules.SpecialChests.Find(chest => chest.Id == id);
+                    if (rule == null || player.SpecialChestsStartedAt == null || player.CollectedSpecialChests.Contains(id) ||
+                        SecondsUntil(player.SpecialChestsStartedAt.Value.AddSeconds(rule.Seconds)) > 0)
+                        return Reply.Fail(new SpecialChestCollectResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Chest " + id + " cannot be collected") }.ToBytes());
+                    collected.Add(rule);
+                }
+                List<Stat> changed = new List<Stat>();
+                foreach (QuestRules.SpecialChest rule in collected)
+                {
+                    player.CollectedSpecialChests.Add(rule.Id);
+                    changed.AddRange(AddStat(player, rule.RewardStatId, rule.RewardAmount));
+                }
+                return Reply.Ok(new SpecialChestCollectResponse { StatList = changed, CurrentInventory = new List<Quantity>() }.ToBytes());
+            });
+
             // Player profile.
             server.On<PlayerProfileQueryRequest>(127, (session, request) =>
             {
@@ -319,8 +368,8 @@ namespace GameServer
                     Player = new Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId, Icon = player.VisualWodId },
                     VisualWodId = player.VisualWodId,
                     Status = player.StatusMessage,
-                    Might = player.Stat(rules.MightStatId),
-                    Kills = player.Stat(rules.KillsStatId),
+                    Might = Held(player, rules.MightStatId),
+                    Kills = Held(player, rules.KillsStatId),
                     ProfileStats = stats
                 }.ToBytes());
             });
@@ -364,7 +413,7 @@ namespace GameServer
         private static bool UpdateProgress(PlayerState player, QuestRules rules, PlayerState.QuestState quest)
         {
             QuestRules.Quest rule = rules.FindQuest(quest.WodId);
-            double progress = rule == null ? quest.Progress : Math.Min(rule.Amount, Math.Max(quest.Progress, player.Stat(rule.StatId)));
+            double progress = rule == null ? quest.Progress : Math.Min(rule.Amount, Math.Max(quest.Progress, Held(player, rule.StatId)));
             bool changed = progress != quest.Progress;
             quest.Progress = progress;
             return changed;
@@ -515,9 +564,15 @@ namespace GameServer
             return page;
         }
 
+        private static double Held(PlayerState player, int statId)
+        {
+            double value;
+            return player.Stats.TryGetValue(statId, out value) ? value : 0;
+        }
+
         private static List<Stat> AddStat(PlayerState player, int statId, double amount)
         {
-            player.Stats[statId] = player.Stat(statId) + amount;
+            player.Stats[statId] = Held(player, statId) + amount;
             return new List<Stat> { new Stat { StatId = statId, CurrentValue = player.Stats[statId] } };
         }
 

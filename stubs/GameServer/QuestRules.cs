@@ -50,6 +50,17 @@ namespace GameServer
             public int SecondsDuration;
         }
 
+        public class SpecialChest
+        {
+            public long Id;
+            /// <summary>
+            /// Seconds from the player's first chest query until the chest can be collected.
+            /// </summary>
+            public int Seconds;
+            public int RewardStatId;
+            public long RewardAmount;
+        }
+
         public int HardCurrencyStatId = 1;
         public int MightStatId = 2;
         public int KillsStatId = 3;
@@ -91,6 +102,12 @@ namespace GameServer
         public readonly List<ScheduledEvent> ScheduledEvents = new List<ScheduledEvent>
         {
             new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
+        };
+
+        public readonly List<SpecialChest> SpecialChests = new List<SpecialChest>
+        {
+            new SpecialChest { Id = 1, Seconds = 300, RewardStatId = 1, RewardAmount = 20 },
+            new SpecialChest { Id = 2, Seconds = 3600, RewardStatId = 1, RewardAmount = 100 }
         };
 
         public Quest FindQuest(int wodId)

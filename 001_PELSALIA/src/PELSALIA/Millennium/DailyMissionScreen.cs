@@ -140,7 +140,7 @@ namespace PELSALIA.Millennium
         // With at least one consumable the dialog offers "use"; with none it offers "buy" and no
         // use callback is passed.
         _hasConsumable = inventoryManager.GetConsumableCountById(_refreshConsumableId.Id) > 0;
-        var actionType = _hasConsumable ? ConsumableEntry.ActionType.USE : ConsumableEntry.ActionType.BUY;
+        var actionType = _hasConsumable ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.Buy;
         Action<int> action = _hasConsumable ? OnUseRefreshConsumable : (Action<int>)null;
       
         ConsumableUseDialogParameters consumableDialogParams = new ConsumableUseDialogParameters()
@@ -153,12 +153,12 @@ namespace PELSALIA.Millennium
       }
 
       /// <summary>
-      /// The dialog's int argument is not used; the refresh request carries only the mission type
-      /// and consumable id.
+      /// The dialog's int argument is not used; the refresh request carries the mission type and
+      /// consumable id, and buys none.
       /// </summary>
       private void OnUseRefreshConsumable(int value)
       {
-        EventsManager.SendEvent(new RefreshMissionTypeEvent().Set(_missionType, _refreshConsumableId.Id));
+        EventsManager.SendEvent(new RefreshMissionTypeEvent().Set(_missionType, _refreshConsumableId.Id, false));
       }
 
       private void OnMissionsUpdatedEvent(MissionsUpdatedEvent eventData)

@@ -78,7 +78,7 @@ namespace PELSALIA.Millennium
         {
             base.OnInitialized();
                         
-            if (Model.Type == MtfSeasonType.Player)
+            if (Model.Type == MtfSeasonType.Regional)
             {
                 _mtfSystem.QueryCurrentSeasonRankings();
             }
@@ -93,7 +93,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         private void OnCurrentSeasonUpdated(CurrentMtfSeasonUpdatedEvent eventData)
         {
-            if (Model.Type == MtfSeasonType.Player)
+            if (Model.Type == MtfSeasonType.Regional)
             {
                 UpdateRankEntries(eventData.Season);
             }

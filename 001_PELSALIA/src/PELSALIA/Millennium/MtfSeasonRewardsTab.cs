@@ -48,7 +48,7 @@ namespace PELSALIA.Millennium
         protected List<object> GetSeasonRewards()
         {
             var rewards = new List<object>();
-            if (Model.Type == MtfSeasonType.Solo)
+            if (Model.Type == MtfSeasonType.Regional)
             {
                 for (int i = 0; i < _mtfSystem.MtfSoloLeaderboards.Count; i++)
                 {

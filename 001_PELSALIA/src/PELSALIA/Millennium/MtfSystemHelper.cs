@@ -123,10 +123,10 @@ namespace PELSALIA.Millennium {
         /// <param name="id">CoreId for currencies or ResourceId for consumables</param>
         public string GetRewardName(long id) {
             // Consumable names are tried first. The stat resource is used only when no consumable
-            // name is found. The id is narrowed to int for the consumable lookup.
+            // name is found. The id is narrowed to int for both lookups.
             string rewardName = _consumablesSystem.GetName((int)id);
             if (String.IsNullOrEmpty(rewardName)) {
-                ResourceModel resource = _statsSystem.GetResourceModelByStatId(id);
+                ResourceModel resource = _statsSystem.GetResourceModelByStatId((int)id);
                 if (resource != null) {
                     rewardName = resource.Name;
                 }
@@ -138,7 +138,7 @@ namespace PELSALIA.Millennium {
         public string GetRewardSpriteId(long id) {
             string spriteId = _consumablesSystem.GetCoreIcon((int) id);
             if (String.IsNullOrEmpty(spriteId)) {
-                ResourceModel resource = _statsSystem.GetResourceModelByStatId(id);
+                ResourceModel resource = _statsSystem.GetResourceModelByStatId((int)id);
                 if (resource != null) {
                     spriteId = resource.IconId;
                 }

@@ -171,7 +171,7 @@ namespace PELSALIA.Millennium
             oneTimeRewardDialogParameters.Set(
                 GetLocalizedTitle(eventData.Trigger, eventData.AdditionalParameter),
                 GetLocalizedDesc(eventData.Trigger, eventData.AdditionalParameter),
-                rewards.ConvertAll(item => (IQuantityItemWod)item)).Set(eventData.Trigger);
+                rewards.ConvertAll(item => (IQuantityItemWod)item), null).Set(eventData.Trigger);
 
             var oneTimeRewardTriggerHandler = GetTriggerHandler(eventData.Trigger);
             if (oneTimeRewardTriggerHandler != null)

@@ -194,7 +194,7 @@ namespace PELSALIA.Millennium
 
                 // Dispose simple description.
                 if(descriptionWidget != null) _description.Dispose();
-                Assert.IsNull(_description.Current);
+                Assert.IsNull(_description.contentInstance);
 
             } 
             else 
@@ -213,7 +213,7 @@ namespace PELSALIA.Millennium
 
                 // Dispose progress.
                 if (progressWidget != null) _progress.Dispose();
-                Assert.IsNull(_progress.Current);
+                Assert.IsNull(_progress.contentInstance);
             }
 
             Assert.IsTrue((_description.Current != null) != (_progress.Current != null));

@@ -251,7 +251,7 @@ namespace PELSALIA.Millennium
 			if (ranking != null)
 			{
 				EventCharacteristicsWod eventCharacteristics = _scheduledEventsSystem.GetEventCharacteristics(scheduledEvent.Id.EventCharacteristicWodId);
-				if (eventCharacteristics.EventType == EventCharacteristicsType.Player)
+				if (eventCharacteristics.EventType == EventCharacteristicsType.Solo)
 				{
 					// A collapsed event shows at most ten rows; the expanded one shows every row
 					// it holds.

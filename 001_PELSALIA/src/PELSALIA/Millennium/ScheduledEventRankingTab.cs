@@ -71,8 +71,8 @@ namespace PELSALIA.Millennium
 			if (ranking != null)
 			{
 				var eventCharasteristics = _scheduledEventsSystem.GetEventCharacteristics(Model.ScheduledEvent.Id.EventCharacteristicWodId);
-				// Event types other than Player and Alliance produce no rows.
-				if (eventCharasteristics.EventType == EventCharacteristicsType.Player)
+				// Event types other than Solo and Alliance produce no rows.
+				if (eventCharasteristics.EventType == EventCharacteristicsType.Solo)
 				{
 					for (var i = 0; i < ranking.PlayersInRanking.Count; i++)
 					{

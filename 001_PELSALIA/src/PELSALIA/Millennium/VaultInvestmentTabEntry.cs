@@ -94,7 +94,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         public IPromise SpawnProgressbar()
         {
-            if (Model.InvestmentState == InvestmentState.Running)
+            if (Model.InvestmentState == InvestmentState.Ongoing)
             {
                 _updateHandler.StopUpdate();
                 _updateHandler.StartUpdate();

@@ -43,6 +43,16 @@ namespace PELSALIA.MoonshotsShared
             }
         }
 
+        /// <summary>
+        /// Tweens the given RectTransform instead of the one of this object; its state is taken
+        /// again at the next tween.
+        /// </summary>
+        public void SetRectTransform(RectTransform rectTransform)
+        {
+            _rectTransform = rectTransform;
+            _initialState = null;
+        }
+
         protected override TweenMoonshots BaseTween
         {
             get

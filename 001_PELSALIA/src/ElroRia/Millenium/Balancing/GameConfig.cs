@@ -115,6 +115,22 @@ namespace ElroRia.Millenium.Balancing
         [JsonProperty(PropertyName = "OfferPrices", Required = Required.Always)]
         public OfferPriceWod[] OfferPrices;
 
+        [Header("Mtf")]
+        [JsonProperty(PropertyName = "MtfHandInRewards", NullValueHandling = NullValueHandling.Ignore)]
+        public List<ElroRia.Millennium.MtfHandInRewardsWod> MtfHandInRewards;
+
+        [JsonProperty(PropertyName = "MtfMilestones", NullValueHandling = NullValueHandling.Ignore)]
+        public List<ElroRia.Millennium.MtfMilestoneWod> MtfMilestones;
+
+        [JsonProperty(PropertyName = "MtfAlliancesMilestones", NullValueHandling = NullValueHandling.Ignore)]
+        public List<ElroRia.Millennium.MtfMilestoneWod> MtfAlliancesMilestones;
+
+        [JsonProperty(PropertyName = "MtfSoloLeaderboards", NullValueHandling = NullValueHandling.Ignore)]
+        public List<ElroRia.Millennium.MtfSoloLeaderboardRewardWod> MtfSoloLeaderboards;
+
+        [JsonProperty(PropertyName = "MtfAllianceLeaderboards", NullValueHandling = NullValueHandling.Ignore)]
+        public List<ElroRia.Millennium.MtfAllianceLeaderboardRewardWod> MtfAllianceLeaderboards;
+
         /// <summary>
         /// Fixed at 300 seconds, five minutes, and not read from the JSON.
         /// </summary>

@@ -168,7 +168,7 @@ namespace ElroRia.Millenium.PlayerProfile
         {
             base.AddListeners();
 
-            Listeners()
+            this.Listeners()
                 .Add<ProfileIconEquippedEvent>(OnIconChanged)
                 .Add<ProfileStatusChangeCompleteEvent>(OnStatusChanged)
                 .Add<ChangePlayerNameResponseEvent>(OnNameChanged)
@@ -183,7 +183,7 @@ namespace ElroRia.Millenium.PlayerProfile
             base.RemoveListeners();
             // Drops every listener registered on this widget, not only the ones added in
             // AddListeners.
-            Listeners().RemoveAll();
+            this.Listeners().RemoveAll();
         }
 
         protected override IPromise OnDataChanged()

@@ -147,9 +147,9 @@ namespace ElroRia.Millenium.PlayerProfile
                 StatDisplayInfo statDisplayInfo = Model.DisplayEntry.DisplayInfos[i];
                 LabelParameters labelParameters = Default.Parameters.Clone();
                 // Comparison takes the formatter's value direction into account, so a lower value
-                // can count as Better; Neutral keeps the default text style.
+                // can count as Better; Equal keeps the default text style.
                 var compareStatValues = _formattingHelper.Compare(statDisplayInfo.Value, statDisplayInfo.InitValue, statDisplayInfo.Formatter.ValueDirection);
-                if(compareStatValues != ElroRia.Millennium.Stats.StatComparison.Neutral)
+                if(compareStatValues != ElroRia.Millennium.Stats.StatComparison.Equal)
                 {
                     labelParameters.TextStyle = (compareStatValues == ElroRia.Millennium.Stats.StatComparison.Better) ? Green : Red;
                 }

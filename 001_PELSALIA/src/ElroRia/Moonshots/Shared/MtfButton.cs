@@ -12,7 +12,7 @@ namespace ElroRia.Moonshots.Shared {
             // A shallow copy: the Action delegate is shared by the original and the clone.
             var cloned = new MtfButtonParameters {
                 LocId = LocId,
-                TitleText_DoNotUse = TitleText_DoNotUse,
+                LocalizedText = LocalizedText,
                 Action = Action
             };
             return cloned;

@@ -3,6 +3,6 @@ namespace ElroRia.Moonshots.Shared
     /// <summary>
     /// Sent when a dialog is shown while no dialog was open.
     /// </summary>
-    public class FirstDialogOpened : GameEvent
+    public class FirstDialogOpened : WidgetEvent
     {}
 }

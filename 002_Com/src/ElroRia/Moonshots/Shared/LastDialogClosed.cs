@@ -3,6 +3,6 @@ namespace ElroRia.Moonshots.Shared
     /// <summary>
     /// Sent when the last dialog has closed and no request is waiting.
     /// </summary>
-    public class LastDialogClosed : GameEvent
+    public class LastDialogClosed : WidgetEvent
     {}
 }

@@ -187,7 +187,7 @@ namespace ElroRia.Moonshots.Shared
             return Promise.Resolved();
         }
 
-        public IPromise SpawnContentInLayout(SlotContent slotContent)
+        public IPromise<Widget> SpawnContentInLayout(SlotContent slotContent)
         {
             return SpawnContentInLayout(slotContent, null);
         }
@@ -195,20 +195,23 @@ namespace ElroRia.Moonshots.Shared
         /// <summary>
         /// Loads the slot's content widget into the layout slot named by SlotId and initializes it
         /// with the parameters. The content must be of the type the slot field's SlotConstrain
-        /// allows, else the promise is rejected.
+        /// allows, else the promise is rejected. It resolves with the spawned widget.
         /// </summary>
-        public IPromise SpawnContentInLayout(SlotContent slotContent, object parameters)
+        public IPromise<Widget> SpawnContentInLayout(SlotContent slotContent, object parameters)
         {
+            var promise = new Promise<Widget>();
             if (slotContent == null || slotContent.Content == null)
             {
-                return Promise.Rejected(new ArgumentException("No content to spawn in " + Id));
+                promise.Reject(new ArgumentException("No content to spawn in " + Id));
+                return promise;
             }
 
             var constrain = GetSlotConstrain(slotContent);
             if (constrain != null && !constrain.Allows(slotContent.Content))
             {
-                return Promise.Rejected(new ArgumentException(
+                promise.Reject(new ArgumentException(
                     string.Format("{0} is not allowed in slot {1} of {2}", slotContent.Content.GetType().Name, slotContent.SlotId, Id)));
+                return promise;
             }
 
             var slot = GetSlot(slotContent.SlotId);
@@ -221,12 +224,11 @@ namespace ElroRia.Moonshots.Shared
                 DisposeSpecificSlotContent(slotContent);
             }
 
-            var promise = new Promise();
             AssetProvider.GetWidget(slotContent.Content, parameters, parent).Then(widget =>
             {
                 slotContent.contentInstance = widget;
                 _spawnedContents.Add(slotContent);
-                promise.Resolve();
+                promise.Resolve(widget);
             }, promise.Reject);
             return promise;
         }

@@ -80,7 +80,7 @@ namespace ElroRia.Millenium.GameMenu.Widgets
 
         protected override void AddListeners()
         {
-            Listeners()
+            this.Listeners()
                 .Add<ServerScheduledEventMemberRankingUpdatedEvent>(OnServerScheduledEventMemberRankingUpdatedEvent);
 
             base.AddListeners();
@@ -90,7 +90,7 @@ namespace ElroRia.Millenium.GameMenu.Widgets
         {
             // RemoveAll clears every listener on this screen, including any added later, not just
             // the ranking event.
-            Listeners().RemoveAll();
+            this.Listeners().RemoveAll();
             base.RemoveListeners();
         }
 

@@ -161,7 +161,7 @@ namespace ElroRia.Millenium.Quest.Widgets
 				Progressbar.As<ProgressBar>().SetPrimaryFillValue((float)_dailyQuest.Progress / (float)_dailyQuest.Amount);
 				Progressbar.As<ProgressBar>().SetLocalizedLeftText(
 					Systems.Get<QuestsSystem>().GetLocalizedAmountText(
-						(int) Mathf.Clamp(_dailyQuest.Progress, 0, _dailyQuest.Amount),
+						(int) Mathf.Clamp((float)_dailyQuest.Progress, 0, (float)_dailyQuest.Amount),
 						(int) _dailyQuest.Amount), null);
 			}
 		}

@@ -126,14 +126,14 @@ namespace ElroRia.Millenium.Quest.Widgets
         protected override void AddListeners()
         {
             base.AddListeners();
-            Listeners().Add<QuestsUpdatedEvent>(OnQuestsUpdated);
+            this.Listeners().Add<QuestsUpdatedEvent>(OnQuestsUpdated);
         }
 
         protected override void RemoveListeners()
         {
             base.RemoveListeners();
             // Removes all listeners of this widget, not just the one added here.
-            Listeners().RemoveAll();
+            this.Listeners().RemoveAll();
         }
 
         #endregion

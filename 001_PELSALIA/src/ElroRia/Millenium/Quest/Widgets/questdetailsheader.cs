@@ -172,14 +172,14 @@ namespace ElroRia.Millenium.Quest.Widgets
         protected override void AddListeners()
         {
             base.AddListeners();
-            Listeners().Add<QuestsUpdatedEvent>(OnQuestsUpdatedEvent);
+            this.Listeners().Add<QuestsUpdatedEvent>(OnQuestsUpdatedEvent);
         }
 
         protected override void RemoveListeners()
         {
             base.RemoveListeners();
             // Drops every listener this widget registered, not just the QuestsUpdatedEvent one.
-            Listeners().RemoveAll();
+            this.Listeners().RemoveAll();
         }
         #endregion
     }

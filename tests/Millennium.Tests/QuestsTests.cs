@@ -1,0 +1,271 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Com.Elroria.Millennium.Protobuf.Account;
+using Com.Elroria.Millennium.Protobuf.Vault;
+using ElroRia.Millenium.Network.Commands;
+using ElroRia.Millenium.Network.Commands.Quest;
+using ElroRia.Millenium.PlayerProfile;
+using ElroRia.Millenium.Quest.Events;
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Millenium.Network.Exceptions;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using PELSALIA.Millennium;
+using PELSALIA.Millennium.Server;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// Quests, the vault, daily missions and the profile: the game's own commands sent through the
+	/// network system to the game-server stand-in on a free local port, as a logged-in player; the
+	/// results are read from the events the commands raise.
+	/// </summary>
+	[Collection("Engine")]
+	public class QuestsTests : IDisposable
+	{
+		private const int HardCurrency = 1;
+		private const int TrackedStat = 10;
+
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly PlayerState _player;
+		private readonly ISendCommand _network;
+
+		public QuestsTests()
+		{
+			Engine.Reset();
+			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
+			Engine.SetFolders(_folder, _folder, _folder);
+			new GameObject("Updates").AddComponent<UpdatesSystem>();
+			_server.Start(0);
+			_player = _server.World.Register("device-quests", null, "secret", "en", "US");
+			_network = StartNetwork(_server.Port);
+			Assert.Equal(Statuses.Resolved, Send(new TokenLoginCommand(_player.Id, _player.AuthenticationToken)).State);
+		}
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			_server.Stop();
+			Directory.Delete(_folder, true);
+		}
+
+		[Fact]
+		public void FinishedQuestIsClaimedForItsRewardAndTheNextQuestFollows()
+		{
+			_player.Stats[TrackedStat] = 150;
+
+			ServerQuestsUpdatedEvent quests = Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
+			Assert.Equal(1001, quests.BaseQuests[0].WodId);
+			Assert.Equal(100, quests.BaseQuests[0].Progress);
+
+			ServerQuestFinishedEvent finished;
+			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent, ServerQuestFinishedEvent>(new FinishQuestCommand(1001), out finished);
+			Assert.Equal(1001, finished.BaseQuestId);
+			Assert.Equal(50, stats.Stats.Find(s => s.Id == HardCurrency).Value);
+
+			quests = Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
+			Assert.Single(quests.BaseQuests);
+			Assert.Equal(1002, quests.BaseQuests[0].WodId);
+			Assert.Equal(150, quests.BaseQuests[0].Progress);
+		}
+
+		[Fact]
+		public void VaultInvestmentTakesTheAmountAndPaysItBackWithInterestOnceItsTimeHasRun()
+		{
+			_server.World.QuestRules.FindVaultOption(1, InvestmentOption.OPTION_1).Seconds = 1;
+			_player.Stats[HardCurrency] = 500;
+
+			ServerVaultStartedInvestmentEvent started;
+			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent, ServerVaultStartedInvestmentEvent>(new VaultStartInvestmentCommand(100, InvestmentOption.OPTION_1), out started);
+			Assert.Equal(100, started.VaultInvestment.InvestmentAmount);
+			Assert.Equal(400, stats.Stats.Find(s => s.Id == HardCurrency).Value);
+
+			// Not yet ripe: collecting is refused.
+			Assert.IsType<CommandException>(Refused(new VaultCollectInvestmentCommand()));
+
+			Thread.Sleep(1100);
+			stats = Await<ServerStatsUpdatedEvent>(new VaultCollectInvestmentCommand());
+			Assert.Equal(510, stats.Stats.Find(s => s.Id == HardCurrency).Value);
+		}
+
+		[Fact]
+		public void DailyMissionIsStartedAndCollectedOnceItsTimeHasRun()
+		{
+			_server.World.QuestRules.DailyMissions[0].Seconds = 1;
+
+			ServerMissionsUpdatedEvent missions = Await<ServerMissionsUpdatedEvent>(new MissionsQueryCommand(Com.Elroria.Millennium.Protobuf.Missions.MissionType.Daily));
+			long id = missions.MissionList[0].Id;
+			ServerStartedMissionQueryEvent started = Await<ServerStartedMissionQueryEvent>(new StartMissionQueryCommand(id));
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.Missions.MissionState.Started, started.Mission.State);
+
+			Assert.IsType<CommandException>(Refused(new CollectMissionCommand(id)));
+			Thread.Sleep(1100);
+			ServerCollectedMissionEvent collected = Await<ServerCollectedMissionEvent>(new CollectMissionCommand(id));
+			Assert.Equal(id, collected.MissionId);
+			Assert.Equal(5, _player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void ProfileStatusIsChangedAndTheStatsAreShown()
+		{
+			_player.Stats[TrackedStat] = 42;
+
+			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand("Hello"));
+			Assert.Null(changed.Error);
+			Assert.Equal("Hello", changed.StatusMessage);
+
+			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent>(new UpdatePlayerStatsCommand());
+			Assert.Equal(42, stats.Stats.Find(s => s.Id == TrackedStat).Value);
+		}
+
+		[Fact]
+		public void ImpossibleRequestsAreRefused()
+		{
+			_player.Stats[HardCurrency] = 50;
+
+			// A quest not finished, and one the player does not have.
+			Assert.IsType<CommandException>(Refused(new FinishQuestCommand(1001)));
+			Assert.IsType<CommandException>(Refused(new FinishQuestCommand(1002)));
+
+			// More than held, more than the option allows, an option the level does not offer.
+			Assert.IsType<CommandException>(Refused(new VaultStartInvestmentCommand(100, InvestmentOption.OPTION_1)));
+			_player.Stats[HardCurrency] = 10000;
+			Assert.IsType<CommandException>(Refused(new VaultStartInvestmentCommand(2000, InvestmentOption.OPTION_1)));
+			Assert.IsType<CommandException>(Refused(new VaultStartInvestmentCommand(100, InvestmentOption.OPTION_3)));
+			// A second investment while one runs; withdrawing returns the amount without interest.
+			Assert.Equal(Statuses.Resolved, Send(new VaultStartInvestmentCommand(100, InvestmentOption.OPTION_1)).State);
+			Assert.IsType<CommandException>(Refused(new VaultStartInvestmentCommand(100, InvestmentOption.OPTION_1)));
+			Assert.Equal(Statuses.Resolved, Send(new VaultWithdrawInvestmentCommand()).State);
+			Assert.Equal(10000, _player.Stats[HardCurrency]);
+			Assert.IsType<CommandException>(Refused(new VaultCollectInvestmentCommand()));
+
+			// A mission that does not exist; a second one while one runs.
+			ServerMissionsUpdatedEvent missions = Await<ServerMissionsUpdatedEvent>(new MissionsQueryCommand(Com.Elroria.Millennium.Protobuf.Missions.MissionType.Daily));
+			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(999)));
+			Assert.Equal(Statuses.Resolved, Send(new StartMissionQueryCommand(missions.MissionList[0].Id)).State);
+			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(missions.MissionList[1].Id)));
+
+			// A status longer than the server takes comes back with an error and leaves the old one.
+			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand(new string('x', 101)), Statuses.Rejected);
+			Assert.NotNull(changed.Error);
+			Assert.Equal(string.Empty, _player.StatusMessage);
+		}
+
+		/// <summary>
+		/// Logs in with the player id and session token, as the client does on a later start.
+		/// </summary>
+		private class TokenLoginCommand : ClientServerCommand<LoginRequest, LoginResponse>
+		{
+			public TokenLoginCommand(long playerId, string token) : base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
+			{
+				Request.PlayerId = playerId;
+				Request.AuthenticationToken = token;
+			}
+
+			public override void ProcessResponse(LoginResponse response)
+			{
+				if (response.Error != null)
+					throw new CommandException(response.Error, MessageId);
+			}
+		}
+
+		/// <summary>
+		/// Sends the command, runs frames until it is answered and returns the event of type T it
+		/// raised.
+		/// </summary>
+		private T Await<T>(IClientServerCommand command, Statuses expected = Statuses.Resolved) where T : GameEvent
+		{
+			T received = null;
+			Action<T> onReceived = e => received = e;
+			EventsManager.AddListener(onReceived);
+			try
+			{
+				Assert.Equal(expected, Send(command).State);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onReceived);
+			}
+			Assert.NotNull(received);
+			return received;
+		}
+
+		private T Await<T, TAlso>(IClientServerCommand command, out TAlso also) where T : GameEvent where TAlso : GameEvent
+		{
+			TAlso alsoReceived = null;
+			Action<TAlso> onAlso = e => alsoReceived = e;
+			EventsManager.AddListener(onAlso);
+			try
+			{
+				T received = Await<T>(command);
+				Assert.NotNull(alsoReceived);
+				also = alsoReceived;
+				return received;
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onAlso);
+			}
+		}
+
+		private IPromise Send(IClientServerCommand command)
+		{
+			IPromise sent = _network.SendCommand(command);
+			RunUntil(() => sent.State != Statuses.Pending);
+			return sent;
+		}
+
+		private Exception Refused(IClientServerCommand command)
+		{
+			Exception failure = null;
+			IPromise sent = _network.SendCommand(command);
+			sent.Then(() => { }, e => failure = e);
+			RunUntil(() => sent.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, sent.State);
+			return failure;
+		}
+
+		private ISendCommand StartNetwork(int port)
+		{
+			string resources = Path.Combine(_folder, "Resources");
+			File.WriteAllText(Path.Combine(resources, "Servers.json"),
+				"{\"NetworkConfigurations\":[{\"ServerName\":\"local\",\"Host\":\"127.0.0.1\",\"Port\":" + port + "}]}");
+			File.WriteAllText(Path.Combine(resources, "Network.prefab"),
+				"{\"name\":\"Network\",\"components\":[{\"type\":\"ElroRia.Moonshots.CoreNetwork.CoreNetworkSystem\",\"fields\":" +
+				"{\"_networkServerConfigurations\":\"@Servers\",\"MaxSecondsTimeOut\":10}}]}");
+
+			CoreNetworkSystem network = Object.Instantiate(Resources.Load<GameObject>("Network")).GetComponent<CoreNetworkSystem>();
+			bool connected = false;
+			Action<ConnectionSucceedEvent> onConnected = e => connected = true;
+			EventsManager.AddListener(onConnected);
+			try
+			{
+				network.AwakeSystem();
+				network.PostAwakeSystem();
+				RunUntil(() => connected);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onConnected);
+			}
+			return network;
+		}
+
+		private static void RunUntil(Func<bool> done)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!done())
+			{
+				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
+				Engine.RunFrame(0.02f);
+				Thread.Sleep(2);
+			}
+		}
+	}
+}
