@@ -194,24 +194,21 @@ namespace ElroRia.Moonshots.Shared
 
         /// <summary>
         /// Loads the slot's content widget into the layout slot named by SlotId and initializes it
-        /// with the parameters. The content must be of the type the slot field's SlotConstrain
-        /// allows, else the promise is rejected. It resolves with the spawned widget.
+        /// with the parameters; the promise hands the spawned widget on. The content must be of the
+        /// type the slot field's SlotConstrain allows, else the promise is rejected.
         /// </summary>
         public IPromise<Widget> SpawnContentInLayout(SlotContent slotContent, object parameters)
         {
-            var promise = new Promise<Widget>();
             if (slotContent == null || slotContent.Content == null)
             {
-                promise.Reject(new ArgumentException("No content to spawn in " + Id));
-                return promise;
+                return RejectedWidget(new ArgumentException("No content to spawn in " + Id));
             }
 
             var constrain = GetSlotConstrain(slotContent);
             if (constrain != null && !constrain.Allows(slotContent.Content))
             {
-                promise.Reject(new ArgumentException(
+                return RejectedWidget(new ArgumentException(
                     string.Format("{0} is not allowed in slot {1} of {2}", slotContent.Content.GetType().Name, slotContent.SlotId, Id)));
-                return promise;
             }
 
             var slot = GetSlot(slotContent.SlotId);
@@ -224,12 +221,20 @@ namespace ElroRia.Moonshots.Shared
                 DisposeSpecificSlotContent(slotContent);
             }
 
+            var promise = new Promise<Widget>();
             AssetProvider.GetWidget(slotContent.Content, parameters, parent).Then(widget =>
             {
                 slotContent.contentInstance = widget;
                 _spawnedContents.Add(slotContent);
                 promise.Resolve(widget);
             }, promise.Reject);
+            return promise;
+        }
+
+        private static IPromise<Widget> RejectedWidget(Exception exception)
+        {
+            var promise = new Promise<Widget>();
+            promise.Reject(exception);
             return promise;
         }
 
