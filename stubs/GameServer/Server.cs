@@ -39,6 +39,7 @@ namespace GameServer
             UnitsHandlers.Register(this);
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
+            MailHandlers.Register(this);
             QuestHandlers.Register(this);
             InventoryHandlers.Register(this);
         }
@@ -95,6 +96,26 @@ namespace GameServer
                     catch (IOException)
                     {
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pushes a notice to the player's client, if the player is online.
+        /// </summary>
+        public void PushTo(PlayerState player, int messageId, byte[] body)
+        {
+            lock (_worldLock)
+            {
+                Session session;
+                if (!_online.TryGetValue(player.Id, out session))
+                    return;
+                try
+                {
+                    session.Push(messageId, body);
+                }
+                catch (IOException)
+                {
                 }
             }
         }
