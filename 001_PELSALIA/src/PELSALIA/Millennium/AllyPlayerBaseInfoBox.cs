@@ -14,7 +14,7 @@ namespace PELSALIA.Millennium
 
         protected void OnSecondaryButtonPressed()
         {
-            var reinforceDialogParameters = new ReinforceDialogParameters().Set(Model.WorldMapObject,
+            var reinforceDialogParameters = new ReinforceDialogParameters().Set(Model.WorldMapObject.Id,
                 MarchType.MARCH_REINFORCE);
 
             // The reinforce march targets the base shown in this box. The info box is disposed

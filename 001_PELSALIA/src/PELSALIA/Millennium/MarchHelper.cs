@@ -326,7 +326,7 @@ namespace PELSALIA.Millennium
             {
                 InventorySystem inventorySystem = Systems.Get<InventorySystem>();
                 bool haveRecallMarchConsumable = inventorySystem.GetConsumableCountById(_marchRecallConsumable.Id) > 0;
-                ConsumableEntry.ActionType actionType = haveRecallMarchConsumable ? ConsumableEntry.ActionType.USE : ConsumableEntry.ActionType.BUY_AND_USE;
+                ConsumableEntry.ActionType actionType = haveRecallMarchConsumable ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.BuyAndUse;
                 Action<Int32> action = haveRecallMarchConsumable ? (_) => OnUseRecallMarch(march) : (_) => OnBuyAndUseRecallMarch(march);
                 var dialogParams = new ConsumableUseDialogParameters().Set(action, actionType, _marchRecallConsumable.Id, Systems.Get<ConsumablesSystem>().PlayerStoreId);
                 EventsManager.SendEvent(new OpenDialog().Set(_consumableSliderDialog.AssetName, dialogParams, false));
@@ -396,7 +396,7 @@ namespace PELSALIA.Millennium
             {
                 _marchSystem.MarchSetupHelper.ValidateMarch(model, result =>
                 {
-                    if (result == ValidateResult.SUCCESS)
+                    if (result == ValidateResult.Success)
                     {
                         _marchSystem.MarchSetupHelper.SendMarch(model);
                     }

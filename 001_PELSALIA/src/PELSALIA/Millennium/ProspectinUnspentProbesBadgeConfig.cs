@@ -16,7 +16,7 @@ namespace PELSALIA.Millennium {
         public override void CheckForChanges() {
             double basicProbePossessed = Systems.Get<StatsSystem>().GetStatById(_basicProbePossessedStatId.Id).Value;
             double premiumProbePossessed = Systems.Get<StatsSystem>().GetStatById(_premiumProbePossessedStatId.Id).Value;
-            bool canProspect = Systems.Get<ProspectingSystem>().CanProspect() && IsNotGamestate;
+            bool canProspect = Systems.Get<ProspectingSystem>().CanProspect && IsNotGamestate;
             double newProbesCount = canProspect ? (basicProbePossessed + premiumProbePossessed) : 0;
 
             // The double sum is cut to int; for example 2.0 plus 3.0 gives 5.

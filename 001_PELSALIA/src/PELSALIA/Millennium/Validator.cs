@@ -24,9 +24,9 @@ namespace PELSALIA.Millennium {
                         ValidateStep(i + 1, model, result);
                     } else if (step.DialogData != null && step.DialogData.Title != null && step.DialogData.Message != null) {
                         var parameters = new GenericDialogParameters(step.DialogData);
-                        // YesNo: the first button skips this failure and runs the next step, the
+                        // OkCancel: the first button skips this failure and runs the next step, the
                         // second reports the failure. Any other config offers only the report.
-                        if (step.DialogData.ButtonConfig == GenericDialogButtonConfig.YesNo) {
+                        if (step.DialogData.ButtonConfig == GenericDialogButtonConfig.OkCancel) {
                             parameters.SetButtonActions(
                                 () => { ValidateStep(i + 1, model, result); }, 
                                 () => result(validateResult), 

@@ -130,7 +130,7 @@ namespace PELSALIA.Millennium
                     WorldMapCoordinates coordinates = _worldMapSystem.GetCoordinatesFromGlobalPosition(minX, maxZ);
 
                     // Modify the visible wordlmap rect
-                    _visibleRegion = new Rect(coordinates, size);
+                    _visibleRegion = new Rect((Vector2)coordinates, size);
                     _visibleRegionGlobal = new Rect(minX, minZ, size.x, size.y);
 
                     // The delta between the camera's global position and the region centre lets
@@ -187,7 +187,7 @@ namespace PELSALIA.Millennium
             // The rect keeps the size from the last zoom and is only re-centred here.
             Vector3 position = _worldMapSystem.CurrentGlobalPosition - _centerDelta;
             _visibleRegionGlobal.center = new Vector2(position.x, position.z);
-            _visibleRegion.center = _worldMapSystem.GetCoordinatesFromGlobalPosition(position.x, position.z);
+            _visibleRegion.center = (Vector2)_worldMapSystem.GetCoordinatesFromGlobalPosition(position.x, position.z);
 
             // The same event instance is reused for every update, so listeners must copy the
             // values they keep.

@@ -16,7 +16,6 @@ using ElroRia.Millenium.WorldMap.Widgets;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
-using CommandHandler = ElroRia.Moonshots.Shared.CommandHandler;
 using MarchSetupModel = PELSALIA.Millennium.MarchSetupModel;
 using MarchSetupState = PELSALIA.Millennium.MarchSetupState;
 using MarchSystem = PELSALIA.Millennium.MarchSystem;
@@ -494,7 +493,7 @@ namespace PELSALIA.Millennium
         public void OnShieldPressed(InfoBoxParameters model)
         {
             EventsManager.SendEvent<GoToEvent>(
-                new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, (int) BoostType.Invulnerable));
+                new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, (int) ElroRia.Moonshots.Millenium.Consumables.Metadata.ConsumableType.BasePeaceShields));
         }
 
         public void OnOccupyPressed(InfoBoxParameters model)

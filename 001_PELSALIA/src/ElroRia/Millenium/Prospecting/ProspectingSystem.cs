@@ -172,7 +172,7 @@ namespace ElroRia.Millenium.Prospecting {
             // revealed entry replaces the list item.
             ProspectingScanGridObjectManager.RemoveScanGridObjectLocation(revealedWorldMapObject);
             
-            ProspectingItemEntryModel lootObject = ProspectingItemEntryModel.CreateModelFromProtoObject(revealedWorldMapObject, isRevealed:true);
+            ProspectingItemEntryModel lootObject = ProspectingItemEntryModel.CreateModelFromProtoObject(revealedWorldMapObject, revealed:true);
             AddItemToRevealedList(lootObject);
         }
         void OnServerScanableWorldmapObjectsUpdatedEventReceived (ServerScanableWorldmapObjectsUpdatedEvent eventData)

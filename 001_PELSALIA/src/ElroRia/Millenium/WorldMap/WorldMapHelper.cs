@@ -168,7 +168,7 @@ namespace ElroRia.Millenium.WorldMap
                 {
                     var primaryId = CachedAllianceSystem.AllianceId;
                     attribution = primaryId != 0 && primaryId == trackedPlayer.AllianceId
-                        ? Attribution.Alliance
+                        ? Attribution.Ally
                         : Attribution.Enemy;
                 }
             }

@@ -65,7 +65,7 @@ namespace ElroRia.Millenium.WorldMap
         {
             _activeGameState = eventData.ActiveGameState;
 
-            if(_activeGameState == GameStateEnum.WorldMap)
+            if(_activeGameState == GameStateEnum.WORLD_MAP)
             {
                 foreach (var keyValuePair in _worldmapObjectViews)
                 {
@@ -210,7 +210,7 @@ namespace ElroRia.Millenium.WorldMap
         /// </summary>
         private void SpawnWorldmapObjectView(int worldmapObjectIndex, string assetId, int globalX, int globalY, WorldMapObject worldMapObject)
         {
-            if (!_pendingDownload.ContainsKey(worldmapObjectIndex) || _pendingDownload[worldmapObjectIndex].State == Statuses.Fullfilled)
+            if (!_pendingDownload.ContainsKey(worldmapObjectIndex) || _pendingDownload[worldmapObjectIndex].State == Statuses.Resolved)
             {
                 _pendingDownload[worldmapObjectIndex] = AssetProvider.GetPrefab(assetId)
                     .Then(gameobject =>
@@ -303,7 +303,7 @@ namespace ElroRia.Millenium.WorldMap
                 {
                     assetId += "_lvl";
 
-                    if (managedAsset.Type == WorldMapAssetType.Player)
+                    if (managedAsset.Type == WorldMapAssetType.PlayerBase)
                     {
                         assetId += Mathf.Clamp(worldMapObject.PlayerBaseData.Level, managedAsset.MinLevel, managedAsset.MaxLevel);
                     }

@@ -7,5 +7,12 @@ namespace ElroRia.Moonshots.Shared
 	/// </summary>
 	public class MoonshotsMonoBehaviour : MonoBehaviour
 	{
+		/// <summary>
+		/// The event listeners this behaviour adds (this.Listeners()), for subclasses that call it bare.
+		/// </summary>
+		protected EventListeners Listeners()
+		{
+			return EventHandlerExtensionMethods.Listeners(this);
+		}
 	}
 }

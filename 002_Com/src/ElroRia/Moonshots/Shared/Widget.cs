@@ -14,6 +14,14 @@ namespace ElroRia.Moonshots.Shared
     public class Widget : MonoBehaviour, IHasStringId, IClose, IOnInitializedCaller<Widget>
     {
         /// <summary>
+        /// The event listeners this widget adds (this.Listeners()), for subclasses that call it bare.
+        /// </summary>
+        protected EventListeners Listeners()
+        {
+            return EventHandlerExtensionMethods.Listeners(this);
+        }
+
+        /// <summary>
         /// Disposes a widget handed over by a promise, ignoring one already destroyed.
         /// </summary>
         public static readonly Action<Widget> SafeDisposeWidget = widget =>

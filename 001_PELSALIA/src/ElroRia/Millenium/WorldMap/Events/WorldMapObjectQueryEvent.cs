@@ -15,7 +15,7 @@ namespace ElroRia.Millenium.WorldMap.Events
         public bool ShouldIndicateIfEntitiesAreUnderAttack;
         public bool ShouldQueryTroopCapacity;
 
-        public WorldMapObjectQueryEvent Set(List<long> worldMapObjectIds, bool shouldIndicateIfEntitiesAreUnderAttack, bool shouldQueryTroopCapacity)
+        public WorldMapObjectQueryEvent Set(List<long> worldMapObjectIds, bool shouldIndicateIfEntitiesAreUnderAttack = false, bool shouldQueryTroopCapacity = false)
         {
             WorldMapObjectIds = worldMapObjectIds;
             ShouldIndicateIfEntitiesAreUnderAttack = shouldIndicateIfEntitiesAreUnderAttack;

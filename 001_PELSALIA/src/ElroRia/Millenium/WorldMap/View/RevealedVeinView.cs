@@ -54,9 +54,9 @@ namespace ElroRia.Millenium.WorldMap.View
             } else if (worldMapObject != null && worldMapObject.Position != null)
             {
                 var worldMapCoordinates = (WorldMapCoordinates)worldMapObject.Position;
-                if (Systems.Get<Prospecting.ProspectingSystem>().RevealedObjects.ContainsKey(worldMapCoordinates.DisplayString))
+                if (Systems.Get<ElroRia.Millenium.Prospecting.ProspectingSystem>().RevealedObjects.ContainsKey(worldMapCoordinates.DisplayString))
                 {
-                    var revealedObject = Systems.Get<Prospecting.ProspectingSystem>().RevealedObjects[worldMapCoordinates.DisplayString];
+                    var revealedObject = Systems.Get<ElroRia.Millenium.Prospecting.ProspectingSystem>().RevealedObjects[worldMapCoordinates.DisplayString];
                     veinLevelAndQualityWodId = revealedObject.ScannedLevelAndQualityWodId;
                 }
             }

@@ -213,9 +213,9 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Materials
 
         private void OnChangeGameStateEvent(GameStateChangedEvent eventData)
         {
-            // Flashing pauses while the game is in the background. On return it restarts from the
+            // Flashing pauses while the world map is not shown. On return it restarts from the
             // current step and registers the update again.
-            if (eventData.ActiveGameState == ActiveGameState.Background)
+            if (eventData.ActiveGameState != GameStateEnum.WORLD_MAP)
             {
                 UpdatesManager.RemoveUpdate(UpdateManager);
             }

@@ -2,6 +2,7 @@ using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using PELSALIA.Millennium.Behaviors.Runtime;
 using ElroRia.Millenium.WorldMap;
+using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using Action = BehaviorDesigner.Runtime.Tasks.Action;
 using SharedVariable = BehaviorDesigner.Runtime.SharedVariable;
