@@ -85,6 +85,34 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void FirstTimeTutorial_PlaysTheIntroToItsEnd_TrackedAsTutorialStartAndEnd()
+		{
+			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
+			{
+				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+				// The scene's tutorial objects: the manager with the first-time tutorial and the intro.
+				AssetBundle tutorials = AssetBundle.LoadFromFile(Path.Combine(Path.GetDirectoryName(ThisFile()), "Data", "Tutorial"));
+				UnityEngine.Object.Instantiate(tutorials.LoadAsset<GameObject>("TutorialScene"));
+				bool completed = false;
+				Action<CompleteFirstTimeExperienceEvent> onCompleted = e => completed = true;
+				EventsManager.AddListener(onCompleted);
+				try
+				{
+					RunFrames(2);
+					// What the manager sends once the HUD is ready.
+					EventsManager.SendEvent(new StartTutorialEvent().Set(tutorials.LoadAsset<Tutorial>("FirstTime")));
+					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
+					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
+					Assert.True(completed);
+				}
+				finally
+				{
+					EventsManager.RemoveListener(onCompleted);
+				}
+			}
+		}
+
+		[Fact]
 		public void Notifications_PushRegistrationIsRenewedWithNewTags_AndACancelledNotificationLeavesTheDevice()
 		{
 			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
@@ -151,6 +179,11 @@ namespace Millennium.Tests
 				Engine.RunFrame(0.02f);
 				Thread.Sleep(2);
 			}
+		}
+
+		private static string ThisFile([System.Runtime.CompilerServices.CallerFilePath] string path = null)
+		{
+			return path;
 		}
 
 		private static void RunFrames(int frames)
