@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the start-up dialogue (version check, account lookup, register,
-// login, echo), answered from the request and the accounts in the World.
+// login, echo) and the account's credentials (email, password, confirmation, data consent, logout),
+// answered from the request and the accounts in the World.
 using System;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
@@ -66,6 +67,100 @@ namespace GameServer
                 response.PlayerBaseId = new System.Collections.Generic.List<long> { player.BaseId };
                 return Reply.Ok(response.ToBytes());
             });
+
+            server.On<LogoutRequest>((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGOUT_REQ, (session, request) =>
+            {
+                server.LogOut(session);
+                return Reply.Ok(new LogoutResponse().ToBytes());
+            });
+
+            server.On<LinkEmailRequest>(167, (session, request) =>
+            {
+                string refusal = session.Player == null ? "Not logged in"
+                    : session.Player.Email != null ? "An email is linked already"
+                    : EmailRefusal(world, request.NewCredentials.Email, request.NewCredentials.Password);
+                if (refusal != null)
+                    return Reply.Fail(new LinkEmailResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                world.ChangeEmail(session.Player, request.NewCredentials.Email);
+                session.Player.Password = request.NewCredentials.Password;
+                return Reply.Ok(new LinkEmailResponse().ToBytes());
+            });
+
+            server.On<UpdateEmailRequest>((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_UPDATE_EMAIL_REQ, (session, request) =>
+            {
+                string refusal = session.Player == null ? "Not logged in"
+                    : session.Player.Password != request.UpdatedEmail.Password ? "Wrong password"
+                    : EmailRefusal(world, request.UpdatedEmail.Email, request.UpdatedEmail.Password);
+                if (refusal != null)
+                    return Reply.Fail(new UpdateEmailResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                world.ChangeEmail(session.Player, request.UpdatedEmail.Email);
+                session.Player.IsEmailConfirmed = false;
+                return Reply.Ok(new UpdateEmailResponse().ToBytes());
+            });
+
+            server.On<ResendConfirmEmailRequest>((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_RESEND_CONFIRM_EMAIL_REQ, (session, request) =>
+            {
+                string refusal = session.Player == null ? "Not logged in"
+                    : session.Player.Email == null ? "No email linked"
+                    : session.Player.IsEmailConfirmed ? "Email confirmed already" : null;
+                if (refusal != null)
+                    return Reply.Fail(new ResendConfirmEmailResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                return Reply.Ok(new ResendConfirmEmailResponse().ToBytes());
+            });
+
+            // The confirmation link of the mail, as the cheat follows it: the email counts as
+            // confirmed and the client hears it by the EmailConfirmedUpdate notice (183).
+            server.On<ConfirmEmailCheatRequest>(524, (session, request) =>
+            {
+                if (session.Player == null || session.Player.Email == null)
+                    return Reply.Fail(new ConfirmEmailCheatResponse { Error = Error(ErrorCodes.UNKNOWN, "No email linked") }.ToBytes());
+
+                session.Player.IsEmailConfirmed = true;
+                session.Push(183, new EmailConfirmedUpdateNotice().ToBytes());
+                return Reply.Ok(new ConfirmEmailCheatResponse().ToBytes());
+            });
+
+            server.On<ResetPasswordRequest>((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_RESET_PASSWORD_REQ, (session, request) =>
+            {
+                if (world.FindByEmail(request.Email) == null)
+                    return Reply.Fail(new ResetPasswordResponse { Error = Error(ErrorCodes.PlayerProfileAccountNotFound, "No account for " + request.Email) }.ToBytes());
+                return Reply.Ok(new ResetPasswordResponse().ToBytes());
+            });
+
+            server.On<ChangeAccountPasswordRequest>(47, (session, request) =>
+            {
+                string refusal = session.Player == null ? "Not logged in"
+                    : session.Player.Password != request.OldPassword ? "Wrong password"
+                    : string.IsNullOrEmpty(request.NewPassword) ? "Empty password" : null;
+                if (refusal != null)
+                    return Reply.Fail(new ChangeAccountPasswordResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+
+                session.Player.Password = request.NewPassword;
+                return Reply.Ok(new ChangeAccountPasswordResponse().ToBytes());
+            });
+
+            server.On<GivenDataConsentRequest>(540, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GivenDataConsentResponse { Error = Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in") }.ToBytes());
+
+                session.Player.DataConsentGiven = true;
+                return Reply.Ok(new GivenDataConsentResponse().ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// Why an email and password cannot become an account's credentials, or null.
+        /// </summary>
+        private static string EmailRefusal(World world, string email, string password)
+        {
+            if (string.IsNullOrEmpty(email) || !email.Contains("@"))
+                return "Invalid email";
+            if (string.IsNullOrEmpty(password))
+                return "Empty password";
+            return world.FindByEmail(email) != null ? "Email already registered" : null;
         }
 
         /// <summary>

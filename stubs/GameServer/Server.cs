@@ -81,6 +81,17 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The session's player logs out; the session stays open.
+        /// </summary>
+        public void LogOut(Session session)
+        {
+            Session online;
+            if (session.Player != null && _online.TryGetValue(session.Player.Id, out online) && online == session)
+                _online.Remove(session.Player.Id);
+            session.Player = null;
+        }
+
+        /// <summary>
         /// Pushes a notice to every connected client.
         /// </summary>
         public void PushToAll(int messageId, byte[] body)
