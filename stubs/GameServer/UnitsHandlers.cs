@@ -542,15 +542,21 @@ namespace GameServer
                 PlayerState.Add(total, cost.Key, cost.Value * amount);
             PlayerState.Add(total, rules.HardCurrencyStatId, rules.HardCurrencyFor(seconds));
             foreach (KeyValuePair<int, long> cost in total)
-                if (player.Stat(cost.Key) < cost.Value)
+                if (StatOf(player, cost.Key) < cost.Value)
                     return cost.Key == rules.HardCurrencyStatId ? "Not enough hard currency" : "Not enough resources";
             foreach (KeyValuePair<int, long> cost in total)
             {
-                player.Stats[cost.Key] = player.Stat(cost.Key) - cost.Value;
+                player.Stats[cost.Key] = StatOf(player, cost.Key) - cost.Value;
                 PlayerState.Add(paid, cost.Key, cost.Value);
                 stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
             }
             return null;
+        }
+
+        private static double StatOf(PlayerState player, int statId)
+        {
+            double value;
+            return player.Stats.TryGetValue(statId, out value) ? value : 0;
         }
 
         private static List<Stat> GiveBack(PlayerState player, Dictionary<int, long> paid)
@@ -558,7 +564,7 @@ namespace GameServer
             List<Stat> stats = new List<Stat>();
             foreach (KeyValuePair<int, long> cost in paid)
             {
-                player.Stats[cost.Key] = player.Stat(cost.Key) + cost.Value;
+                player.Stats[cost.Key] = StatOf(player, cost.Key) + cost.Value;
                 stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
             }
             return stats;
