@@ -1,5 +1,5 @@
 // Stand-in for the game's server: what it keeps of one player's units, traps, wounded units,
-// their tasks, and the player's equipment, materials and crates.
+// their tasks, and the player's equipment and materials.
 using System;
 using System.Collections.Generic;
 
@@ -70,10 +70,6 @@ namespace GameServer
         /// </summary>
         public readonly List<long> HeroEquipment = new List<long>();
         public readonly Dictionary<int, long> Materials = new Dictionary<int, long>();
-        /// <summary>
-        /// Crate consumable wod id to the amount held.
-        /// </summary>
-        public readonly Dictionary<int, long> Crates = new Dictionary<int, long>();
         public CraftingTask Crafting;
         public long LastEquipmentId;
 

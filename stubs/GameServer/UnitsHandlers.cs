@@ -10,6 +10,7 @@ using Com.Elroria.Millennium.Protobuf.Equipment;
 using Com.Elroria.Millennium.Protobuf.Hero;
 using Com.Elroria.Millennium.Protobuf.Materials;
 using Com.Elroria.Millennium.Protobuf.Military;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using PELSALIA.Millennium.Network;
 using ProtoEquipment = Com.Elroria.Millennium.Protobuf.Equipment.Equipment;
 
@@ -79,19 +80,23 @@ namespace GameServer
 
                 PlayerState.CombatTask task = player.UnitTasks.Find(t => t.Id == request.TaskId);
                 List<Stat> stats = new List<Stat>();
-                string refusal = task == null ? "No such training" : Skip(player, rules, request.UseHardCurrency, task.EndsAt, stats);
+                List<Quantity> items = new List<Quantity>();
+                string refusal = task == null ? "No such training" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
                 if (refusal != null)
                     return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
 
-                player.UnitTasks.Remove(task);
-                PlayerState.Add(player.Units, task.WodId, task.Amount);
-                return Reply.Ok(new UnitsRecruitmentTimeSkipResponse
+                UnitsRecruitmentTimeSkipResponse response = new UnitsRecruitmentTimeSkipResponse { TaskId = task.Id, StatList = stats, ItemList = items };
+                if (task.EndsAt > DateTime.UtcNow)
                 {
-                    TaskId = task.Id,
-                    UnitsQuantity = Held(player.Units, task.WodId),
-                    StatList = stats,
-                    ItemList = new List<Quantity>()
-                }.ToBytes());
+                    response.UnitsTask = UnitsTask(task);
+                }
+                else
+                {
+                    player.UnitTasks.Remove(task);
+                    PlayerState.Add(player.Units, task.WodId, task.Amount);
+                    response.UnitsQuantity = Held(player.Units, task.WodId);
+                }
+                return Reply.Ok(response.ToBytes());
             });
 
             server.On<UnitsDestroyRequest>(PelsaliaRequestId.UNIT_DESTROY, (session, request) =>
@@ -210,18 +215,24 @@ namespace GameServer
 
                 PlayerState.RevivalTask task = player.HospitalTask;
                 List<Stat> stats = new List<Stat>();
-                string refusal = task == null ? "No revival running" : Skip(player, rules, request.UseHardCurrency, task.EndsAt, stats);
+                List<Quantity> items = new List<Quantity>();
+                string refusal = task == null ? "No revival running" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
                 if (refusal != null)
                     return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
 
-                player.HospitalTask = null;
                 UnitsRevivalTimeSkipResponse response = new UnitsRevivalTimeSkipResponse
                 {
                     StatList = stats,
-                    ItemList = new List<Quantity>(),
+                    ItemList = items,
                     UnitsQuantity = new List<Quantity>(),
                     HospitalizedUnitsList = new List<Quantity>()
                 };
+                if (task.EndsAt > DateTime.UtcNow)
+                {
+                    response.HospitalsTask = HospitalsTask(task);
+                    return Reply.Ok(response.ToBytes());
+                }
+                player.HospitalTask = null;
                 foreach (KeyValuePair<int, long> unit in task.Units)
                 {
                     PlayerState.Add(player.Units, unit.Key, unit.Value);
@@ -285,18 +296,23 @@ namespace GameServer
 
                 PlayerState.CombatTask task = player.TrapTask;
                 List<Stat> stats = new List<Stat>();
-                string refusal = task == null ? "No traps being built" : Skip(player, rules, request.UseHardCurrency, task.EndsAt, stats);
+                List<Quantity> items = new List<Quantity>();
+                string refusal = task == null ? "No traps being built" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
                 if (refusal != null)
                     return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
 
-                player.TrapTask = null;
-                PlayerState.Add(player.Traps, task.WodId, task.Amount);
-                return Reply.Ok(new TrapsConstructionTimeSkipResponse
+                TrapsConstructionTimeSkipResponse response = new TrapsConstructionTimeSkipResponse { StatList = stats, ItemList = items };
+                if (task.EndsAt > DateTime.UtcNow)
                 {
-                    TrapsQuantity = Held(player.Traps, task.WodId),
-                    StatList = stats,
-                    ItemList = new List<Quantity>()
-                }.ToBytes());
+                    response.TrapsTask = TrapsTask(task);
+                }
+                else
+                {
+                    player.TrapTask = null;
+                    PlayerState.Add(player.Traps, task.WodId, task.Amount);
+                    response.TrapsQuantity = Held(player.Traps, task.WodId);
+                }
+                return Reply.Ok(response.ToBytes());
             });
 
             server.On<TrapsDestroyRequest>(PelsaliaRequestId.TRAPS_DESTROY, (session, request) =>
@@ -408,11 +424,11 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
 
-                PlayerState.Add(player.Crates, crate.WodId, -crate.Amount);
+                player.AddConsumables(crate.WodId, -crate.Amount);
                 ConsumeMaterialCrateResponse response = new ConsumeMaterialCrateResponse
                 {
                     AwardedMaterialList = new List<Quantity>(),
-                    ConsumableInventoryList = new List<Quantity> { Held(player.Crates, crate.WodId) }
+                    ConsumableInventoryList = new List<Quantity> { new Quantity { WodId = crate.WodId, Amount = player.ConsumableCount(crate.WodId) } }
                 };
                 foreach (KeyValuePair<int, long> material in contents)
                 {
@@ -434,11 +450,11 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
 
-                PlayerState.Add(player.Crates, crate.WodId, -crate.Amount);
+                player.AddConsumables(crate.WodId, -crate.Amount);
                 ConsumeEquipmentCrateResponse response = new ConsumeEquipmentCrateResponse
                 {
                     AwardedEquipment = new List<ProtoEquipment>(),
-                    ConsumableInventory = new List<Quantity> { Held(player.Crates, crate.WodId) }
+                    ConsumableInventory = new List<Quantity> { new Quantity { WodId = crate.WodId, Amount = player.ConsumableCount(crate.WodId) } }
                 };
                 for (long i = 0; i < crate.Amount; i++)
                     response.AwardedEquipment.Add(ToProto(player.MakeEquipment(rules, rules.Recipes[levelWodId], new List<int>())));
@@ -571,20 +587,46 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A speed-up finishes the task at once for the hard currency of its time left; speed-up
-        /// items are not kept by this server, so a skip without hard currency is refused.
+        /// Hard currency finishes the task at once for its time left; speed-up items held take
+        /// their seconds off its end. The items used are answered with the amounts left.
         /// </summary>
-        private static string Skip(PlayerState player, UnitRules rules, bool useHardCurrency, DateTime endsAt, List<Stat> stats)
+        private static string Skip(World world, PlayerState player, bool useHardCurrency, List<Quantity> itemsToUse, ref DateTime endsAt, List<Stat> stats, List<Quantity> itemsLeft)
         {
-            if (!useHardCurrency)
-                return "No speed-up items held";
-            return Pay(player, rules, new Dictionary<int, long>(), 0, (long)Math.Ceiling((endsAt - DateTime.UtcNow).TotalSeconds), stats, new Dictionary<int, long>());
+            DateTime now = DateTime.UtcNow;
+            if (useHardCurrency)
+            {
+                string refusal = Pay(player, world.UnitRules, new Dictionary<int, long>(), 0, (long)Math.Ceiling((endsAt - now).TotalSeconds), stats, new Dictionary<int, long>());
+                if (refusal == null)
+                    endsAt = now;
+                return refusal;
+            }
+            if (itemsToUse == null || itemsToUse.Count == 0)
+                return "Nothing to speed up with";
+
+            long seconds = 0;
+            foreach (Quantity item in itemsToUse)
+            {
+                ConsumableWod consumable = world.ConsumablesMetadata == null ? null : world.FindConsumable(item.WodId);
+                TimeSkipWod timeSkip = consumable == null ? null : Array.Find(world.ConsumablesMetadata.TimeSkips, wod => wod.Id == consumable.TargetContentWodId);
+                if (timeSkip == null)
+                    return "Not a speed-up item";
+                if (item.Amount <= 0 || player.ConsumableCount(item.WodId) < item.Amount)
+                    return "Not so many speed-up items held";
+                seconds += timeSkip.PrimaryEffect.TimeSkippedSeconds * item.Amount;
+            }
+            foreach (Quantity item in itemsToUse)
+            {
+                player.AddConsumables(item.WodId, -item.Amount);
+                itemsLeft.Add(new Quantity { WodId = item.WodId, Amount = player.ConsumableCount(item.WodId) });
+            }
+            endsAt = endsAt.AddSeconds(-seconds);
+            return null;
         }
 
         private static string CrateRefusal(PlayerState player, Quantity crate)
         {
             return crate.Amount <= 0 ? "Nothing to open"
-                : PlayerState.Held(player.Crates, crate.WodId) < crate.Amount ? "Not so many crates held"
+                : player.ConsumableCount(crate.WodId) < crate.Amount ? "Not so many crates held"
                 : null;
         }
 
