@@ -39,6 +39,7 @@ namespace GameServer
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
             QuestHandlers.Register(this);
+            WorldMapHandlers.Register(this);
         }
 
         /// <summary>

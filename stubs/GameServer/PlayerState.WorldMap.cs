@@ -1,0 +1,16 @@
+// Stand-in for the game's server: what it keeps of one player on the world map.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
+
+namespace GameServer
+{
+    public partial class PlayerState
+    {
+        public readonly List<WorldMapBookmark> Bookmarks = new List<WorldMapBookmark>();
+        public long LastBookmarkId;
+        /// <summary>The veins this player's scans found, hidden from the others until revealed.</summary>
+        public readonly HashSet<long> ScannedVeins = new HashSet<long>();
+        public DateTime ShieldUntil;
+    }
+}

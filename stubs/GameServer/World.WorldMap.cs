@@ -1,0 +1,263 @@
+// Stand-in for the game's server: the world map it keeps (bases, veins, marches) and the rules
+// that move them. Positions are tiles of a region; a march moves in a straight line at
+// MarchTilesPerSecond and is advanced whenever the map is read.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Marches;
+using Com.Elroria.Millennium.Protobuf.Military;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
+
+namespace GameServer
+{
+    public partial class World
+    {
+        public const int RegionWidth = 768;
+        public const int RegionHeight = 768;
+        public double MarchTilesPerSecond = 1;
+        public long PeaceShieldSeconds = 8 * 3600;
+        public int VeinWodId = 1;
+        public int ScanRadius = 20;
+        public int VeinsPerScan = 3;
+        /// <summary>The server's time; a test may move it on.</summary>
+        public Func<DateTime> Clock = () => DateTime.UtcNow;
+
+        public readonly Dictionary<long, WorldMapObject> MapObjects = new Dictionary<long, WorldMapObject>();
+        public readonly Dictionary<long, ServerMarch> Marches = new Dictionary<long, ServerMarch>();
+        private long _lastObjectId = 1000;
+        private long _lastMarchId;
+
+        public class ServerMarch
+        {
+            public March March;
+            public PlayerState Owner;
+            public WorldMapPosition From;
+            public WorldMapPosition To;
+            public DateTime Start;
+            public double Seconds;
+        }
+
+        /// <summary>
+        /// The player's base, placed on the first free tile from the middle of the region the
+        /// first time the map is asked for.
+        /// </summary>
+        public WorldMapObject BaseOf(PlayerState player)
+        {
+            WorldMapObject found;
+            if (MapObjects.TryGetValue(player.BaseId, out found))
+                return found;
+
+            WorldMapObject playerBase = new WorldMapObject
+            {
+                Id = player.BaseId,
+                Position = FreeTileNear(player.RegionId, RegionWidth / 2, RegionHeight / 2),
+                PlayerBaseData = new PlayerBaseData { Name = player.Name, OwnerId = player.Id, Level = 1 }
+            };
+            MapObjects[playerBase.Id] = playerBase;
+            return playerBase;
+        }
+
+        public WorldMapObject ObjectAt(WorldMapPosition position)
+        {
+            foreach (WorldMapObject mapObject in MapObjects.Values)
+                if (SameTile(mapObject.Position, position))
+                    return mapObject;
+            return null;
+        }
+
+        public static bool IsOnMap(WorldMapPosition position)
+        {
+            return position != null && position.TilePosition != null
+                && position.TilePosition.X >= 0 && position.TilePosition.X < RegionWidth
+                && position.TilePosition.Y >= 0 && position.TilePosition.Y < RegionHeight;
+        }
+
+        public static bool SameTile(WorldMapPosition a, WorldMapPosition b)
+        {
+            return a.RegionId == b.RegionId && a.TilePosition.X == b.TilePosition.X && a.TilePosition.Y == b.TilePosition.Y;
+        }
+
+        private WorldMapPosition FreeTileNear(int regionId, int x, int y)
+        {
+            for (int radius = 0; radius < RegionWidth; radius++)
+                for (int dy = -radius; dy <= radius; dy++)
+                    for (int dx = -radius; dx <= radius; dx++)
+                    {
+                        WorldMapPosition position = Position(regionId, x + dx, y + dy);
+                        if (IsOnMap(position) && ObjectAt(position) == null)
+                            return position;
+                    }
+            throw new InvalidOperationException("Region " + regionId + " is full");
+        }
+
+        private static WorldMapPosition Position(int regionId, int x, int y)
+        {
+            return new WorldMapPosition { RegionId = regionId, TilePosition = new TilePosition { X = x, Y = y } };
+        }
+
+        /// <summary>
+        /// Hides undiscovered veins from everyone but the player who scanned them.
+        /// </summary>
+        public List<WorldMapObject> ObjectsIn(PlayerState viewer, int regionId, TilePosition topLeft, TilePosition bottomRight)
+        {
+            List<WorldMapObject> found = new List<WorldMapObject>();
+            foreach (WorldMapObject mapObject in MapObjects.Values)
+            {
+                TilePosition tile = mapObject.Position.TilePosition;
+                if (mapObject.Position.RegionId == regionId && tile.X >= topLeft.X && tile.X <= bottomRight.X
+                    && tile.Y >= topLeft.Y && tile.Y <= bottomRight.Y && IsVisibleTo(viewer, mapObject))
+                    found.Add(mapObject);
+            }
+            return found;
+        }
+
+        private bool IsVisibleTo(PlayerState viewer, WorldMapObject mapObject)
+        {
+            return mapObject.UnrevealedVeinData == null || viewer.ScannedVeins.Contains(mapObject.Id);
+        }
+
+        /// <summary>
+        /// Scans the tiles around the base: VeinsPerScan new veins on free tiles within ScanRadius,
+        /// seen by this player only.
+        /// </summary>
+        public List<WorldMapObject> Scan(PlayerState player)
+        {
+            WorldMapPosition basePosition = BaseOf(player).Position;
+            Random random = new Random((int)(player.Id * 7919 + player.ScannedVeins.Count));
+            List<WorldMapObject> veins = new List<WorldMapObject>();
+            for (int i = 0; i < VeinsPerScan; i++)
+            {
+                WorldMapPosition position = FreeTileNear(basePosition.RegionId,
+                    basePosition.TilePosition.X + random.Next(-ScanRadius, ScanRadius + 1),
+                    basePosition.TilePosition.Y + random.Next(-ScanRadius, ScanRadius + 1));
+                WorldMapObject vein = new WorldMapObject
+                {
+                    Id = ++_lastObjectId,
+                    WodId = VeinWodId,
+                    Position = position,
+                    UnrevealedVeinData = new UnrevealedVeinData { RichnessWodId = 1 + random.Next(3) }
+                };
+                MapObjects[vein.Id] = vein;
+                player.ScannedVeins.Add(vein.Id);
+                veins.Add(vein);
+            }
+            return veins;
+        }
+
+        /// <summary>
+        /// Sends a march from the player's base to the target; null when the target is the base
+        /// itself or not on the map.
+        /// </summary>
+        public ServerMarch SendMarch(PlayerState player, MarchType type, WorldMapPosition target, long targetObjectId, List<Quantity> units)
+        {
+            WorldMapPosition from = BaseOf(player).Position;
+            if (!IsOnMap(target) || target.RegionId != from.RegionId || SameTile(from, target))
+                return null;
+
+            ServerMarch march = new ServerMarch
+            {
+                Owner = player,
+                March = new March
+                {
+                    MarchData = new MarchData { Id = ++_lastMarchId, OwningBaseId = player.BaseId, Type = type, PlayerId = player.Id, MarchStats = new List<Stat>() },
+                    TargetWorldMapObjectId = targetObjectId,
+                    AllianceId = player.AllianceId,
+                    TargetPlayerId = OwnerOf(targetObjectId)
+                }
+            };
+            march.March.MarchData.PrivateData = new PrivateData { Army = new Army { Units = units }, CanBeRecalled = true };
+            Move(march, from, target, MarchStatus.Outbound, Clock());
+            Marches[march.March.MarchData.Id] = march;
+            return march;
+        }
+
+        private long OwnerOf(long objectId)
+        {
+            WorldMapObject target;
+            return MapObjects.TryGetValue(objectId, out target) && target.PlayerBaseData != null ? target.PlayerBaseData.OwnerId : 0;
+        }
+
+        /// <summary>
+        /// Turns the march home from where it is now.
+        /// </summary>
+        public void Recall(ServerMarch march)
+        {
+            Move(march, PositionOf(march), BaseOf(march.Owner).Position, MarchStatus.ReturningHome, Clock());
+        }
+
+        private void Move(ServerMarch march, WorldMapPosition from, WorldMapPosition to, MarchStatus status, DateTime start)
+        {
+            march.From = from;
+            march.To = to;
+            march.Start = start;
+            double dx = to.TilePosition.X - from.TilePosition.X;
+            double dy = to.TilePosition.Y - from.TilePosition.Y;
+            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / MarchTilesPerSecond;
+            march.March.Status = status;
+            march.March.MovementData = new MovementData
+            {
+                OriginPosition = FloatPosition(from),
+                Segment = new List<WorldMapFloatSegment>
+                {
+                    new WorldMapFloatSegment { RegionId = to.RegionId, Source = FloatPosition(from).TileFloatPosition, Target = FloatPosition(to).TileFloatPosition, TerrainSpeedModifierOnSegment = 1 }
+                },
+                DefaultSpeed = (float)MarchTilesPerSecond,
+                MaxSpeed = (float)MarchTilesPerSecond
+            };
+            march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
+        }
+
+        private static WorldMapFloatPosition FloatPosition(WorldMapPosition position)
+        {
+            return new WorldMapFloatPosition { RegionId = position.RegionId, TileFloatPosition = new TileFloatPosition { X = position.TilePosition.X, Y = position.TilePosition.Y } };
+        }
+
+        private WorldMapPosition PositionOf(ServerMarch march)
+        {
+            double part = march.Seconds <= 0 ? 1 : Math.Min(1, (Clock() - march.Start).TotalSeconds / march.Seconds);
+            return Position(march.To.RegionId,
+                (int)Math.Round(march.From.TilePosition.X + (march.To.TilePosition.X - march.From.TilePosition.X) * part),
+                (int)Math.Round(march.From.TilePosition.Y + (march.To.TilePosition.Y - march.From.TilePosition.Y) * part));
+        }
+
+        /// <summary>
+        /// Brings every march up to the clock: an outbound march that has arrived gathers at a
+        /// vein or turns home; a march back home is over. Returns the marches that ended.
+        /// </summary>
+        public List<RemovedMarch> AdvanceMarches()
+        {
+            List<RemovedMarch> ended = new List<RemovedMarch>();
+            foreach (ServerMarch march in new List<ServerMarch>(Marches.Values))
+                AdvanceMarch(march, ended);
+            return ended;
+        }
+
+        /// <summary>
+        /// A march that arrived and turned home may be back already, so it is advanced again.
+        /// </summary>
+        private void AdvanceMarch(ServerMarch march, List<RemovedMarch> ended)
+        {
+            double elapsed = (Clock() - march.Start).TotalSeconds;
+            march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
+            if (elapsed < march.Seconds)
+                return;
+
+            WorldMapObject target;
+            if (march.March.Status == MarchStatus.ReturningHome)
+            {
+                Marches.Remove(march.March.MarchData.Id);
+                ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
+            }
+            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.GatherResources
+                && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
+            {
+                march.March.Status = MarchStatus.Gathering;
+            }
+            else if (march.March.Status == MarchStatus.Outbound)
+            {
+                Move(march, march.To, march.From, MarchStatus.ReturningHome, march.Start.AddSeconds(march.Seconds));
+                AdvanceMarch(march, ended);
+            }
+        }
+    }
+}

@@ -1,0 +1,352 @@
+// Stand-in for the game's server: the world map requests (map segments and objects, bookmarks,
+// teleport, peace shield, prospecting, marches), answered from the world and the player's state.
+using System;
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
+using Com.Elroria.Millennium.Protobuf.Base;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Marches;
+using Com.Elroria.Millennium.Protobuf.Player;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
+
+namespace GameServer
+{
+    public static class WorldMapHandlers
+    {
+        private const int InterestAreaUpdateNoticeId = 48;
+        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+
+        private static ErrorMessage Refused(string message)
+        {
+            return AccountHandlers.Error(ErrorCodes.UNKNOWN, message);
+        }
+
+        public static void Register(Server server)
+        {
+            World world = server.World;
+
+            server.On<RegionSegmentQueryRequest>(22, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new RegionSegmentQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                world.BaseOf(session.Player);
+                world.AdvanceMarches();
+                List<WorldMapObject> objects = world.ObjectsIn(session.Player, request.RegionId, request.TilePositionTopLeft, request.TilePositionBottomRight);
+                List<March> marches = new List<March>();
+                foreach (World.ServerMarch march in world.Marches.Values)
+                    if (march.To.RegionId == request.RegionId)
+                        marches.Add(march.March);
+                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = PlayersOf(world, objects), Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
+            });
+
+            Func<Session, WorldMapObjectQueryRequest, Reply> objectQuery = (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new WorldMapObjectQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                world.BaseOf(session.Player);
+                List<WorldMapObject> objects = new List<WorldMapObject>();
+                foreach (long id in request.WorldMapObjectIds)
+                {
+                    WorldMapObject found;
+                    if (world.MapObjects.TryGetValue(id, out found))
+                        objects.Add(found);
+                }
+                if (objects.Count == 0)
+                    return Reply.Fail(new WorldMapObjectQueryResponse { Error = Refused("No such world map object") }.ToBytes());
+                return Reply.Ok(new WorldMapObjectQueryResponse { WorldMapObject = objects }.ToBytes());
+            };
+            server.On(37, objectQuery);
+            server.On((int)GameCommands.WorldMapObjectQuery, objectQuery);
+
+            RegisterBookmarks(server);
+
+            server.On<TeleportPlayerBaseRequest>(24, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new TeleportPlayerBaseResponse { Error = NotLoggedIn }.ToBytes());
+
+                WorldMapObject playerBase = world.BaseOf(session.Player);
+                WorldMapPosition target = request.ToWorldMapPosition;
+                string refusal = request.BaseId != playerBase.Id ? "Not your base"
+                    : !World.IsOnMap(target) ? "Target is off the map"
+                    : target.RegionId != playerBase.Position.RegionId ? "Target is in another region"
+                    : world.ObjectAt(target) != null ? "Target tile is taken"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new TeleportPlayerBaseResponse { Error = Refused(refusal) }.ToBytes());
+
+                playerBase.Position = target;
+                server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
+                {
+                    AddedOrUpdatedWorldMapObject = new List<WorldMapObject> { playerBase },
+                    RemovedWorldMapObject = new List<RemovedWorldMapObject>(),
+                    AddedOrUpdatedMarch = new List<March>(),
+                    RemovedMarch = new List<RemovedMarch>(),
+                    Players = PlayersOf(world, new List<WorldMapObject> { playerBase }),
+                    Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>()
+                }.ToBytes());
+                return Reply.Ok(new TeleportPlayerBaseResponse
+                {
+                    TeleportedBase = playerBase,
+                    TeleportInformation = new TeleportInformation { TeleportStatus = TeleportStatus.Finished },
+                    ItemList = new List<Quantity>()
+                }.ToBytes());
+            });
+
+            server.On<ActivatePeaceShieldRequest>(649, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = NotLoggedIn }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = Refused("Not your base") }.ToBytes());
+
+                DateTime now = world.Clock();
+                session.Player.ShieldUntil = (session.Player.ShieldUntil > now ? session.Player.ShieldUntil : now).AddSeconds(world.PeaceShieldSeconds);
+                UpdateShield(world, session.Player);
+                return Reply.Ok(new ActivatePeaceShieldResponse
+                {
+                    ShieldSecondsRemaining = ShieldSeconds(world, session.Player),
+                    ShieldDurationSeconds = world.PeaceShieldSeconds,
+                    CurrentInventory = new List<Quantity>(),
+                    StatList = new List<Stat>()
+                }.ToBytes());
+            });
+
+            server.On<ScanVeinsRequest>(28, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ScanVeinsResponse { Error = NotLoggedIn }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new ScanVeinsResponse { Error = Refused("Not your base") }.ToBytes());
+
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = new List<Quantity>() }.ToBytes());
+            });
+
+            server.On<RevealScannedObjectRequest>(46, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new RevealScannedObjectResponse { Error = NotLoggedIn }.ToBytes());
+
+                WorldMapObject vein = World.IsOnMap(request.PositionToReveal) ? world.ObjectAt(request.PositionToReveal) : null;
+                double probes;
+                session.Player.Stats.TryGetValue(request.ProbeWodId, out probes);
+                string refusal = vein == null || vein.UnrevealedVeinData == null || !session.Player.ScannedVeins.Contains(vein.Id) ? "Nothing scanned there"
+                    : probes < 1 ? "No probe left"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new RevealScannedObjectResponse { Error = Refused(refusal) }.ToBytes());
+
+                session.Player.Stats[request.ProbeWodId] = probes - 1;
+                vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600 };
+                vein.UnrevealedVeinData = null;
+                return Reply.Ok(new RevealScannedObjectResponse
+                {
+                    WorldMapObject = vein,
+                    StatList = new List<Stat> { new Stat { StatId = request.ProbeWodId, CurrentValue = probes - 1 } },
+                    InventoryList = new List<Quantity>()
+                }.ToBytes());
+            });
+
+            RegisterMarches(server);
+        }
+
+        private static void RegisterBookmarks(Server server)
+        {
+            server.On<CreateWorldMapBookmarkRequest>(33, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = NotLoggedIn }.ToBytes());
+                string refusal = BookmarkRefusal(session.Player, request.WorldMapPosition, request.Name, 0);
+                if (refusal != null)
+                    return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = Refused(refusal) }.ToBytes());
+
+                WorldMapBookmark bookmark = new WorldMapBookmark { Id = ++session.Player.LastBookmarkId, WorldMapPosition = request.WorldMapPosition, Name = request.Name, Type = request.Type };
+                session.Player.Bookmarks.Add(bookmark);
+                return Reply.Ok(new CreateWorldMapBookmarkResponse { WorldMapBookmark = bookmark }.ToBytes());
+            });
+
+            server.On<UpdateWorldMapBookmarkRequest>((int)GameCommands.UpdateWorldMapBookmark, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new UpdateWorldMapBookmarkResponse { Error = NotLoggedIn }.ToBytes());
+                WorldMapBookmark bookmark = session.Player.Bookmarks.Find(b => b.Id == request.Id);
+                string refusal = bookmark == null ? "No such bookmark" : BookmarkRefusal(session.Player, request.WorldMapPosition, request.Name, request.Id);
+                if (refusal != null)
+                    return Reply.Fail(new UpdateWorldMapBookmarkResponse { Error = Refused(refusal) }.ToBytes());
+
+                bookmark.Name = request.Name;
+                bookmark.Type = request.Type;
+                bookmark.WorldMapPosition = request.WorldMapPosition;
+                return Reply.Ok(new UpdateWorldMapBookmarkResponse { WorldMapBookmark = bookmark }.ToBytes());
+            });
+
+            server.On<DeleteWorldMapBookmarksRequest>(35, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = NotLoggedIn }.ToBytes());
+                foreach (long id in request.WorldMapBookmarkIds)
+                    if (!session.Player.Bookmarks.Exists(b => b.Id == id))
+                        return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = Refused("No such bookmark " + id) }.ToBytes());
+
+                session.Player.Bookmarks.RemoveAll(b => request.WorldMapBookmarkIds.Contains(b.Id));
+                return Reply.Ok(new DeleteWorldMapBookmarksResponse { RemainingWorldMapBookmarkIds = session.Player.Bookmarks.ConvertAll(b => b.Id) }.ToBytes());
+            });
+
+            server.On<GetWorldMapBookmarksRequest>(36, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetWorldMapBookmarksResponse { Error = NotLoggedIn }.ToBytes());
+                return Reply.Ok(new GetWorldMapBookmarksResponse { WorldMapBookmark = new List<WorldMapBookmark>(session.Player.Bookmarks) }.ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// A bookmark needs a name no other bookmark of the player has and a tile on the map.
+        /// </summary>
+        private static string BookmarkRefusal(PlayerState player, WorldMapPosition position, string name, long ownId)
+        {
+            if (string.IsNullOrWhiteSpace(name))
+                return "Bookmark name is empty";
+            if (!World.IsOnMap(position))
+                return "Bookmark is off the map";
+            if (player.Bookmarks.Exists(b => b.Id != ownId && b.Name == name))
+                return "Bookmark name is taken";
+            return null;
+        }
+
+        private static void RegisterMarches(Server server)
+        {
+            World world = server.World;
+
+            server.On<SendGatheringMarchRequest>(50, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendGatheringMarchResponse { Error = NotLoggedIn }.ToBytes());
+                WorldMapObject vein;
+                world.MapObjects.TryGetValue(request.TargetVeinId, out vein);
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (vein == null || vein.RevealedVeinData == null ? "No revealed vein there" : null);
+                World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.GatherResources, vein.Position, vein.Id, request.UnitList) : null;
+                if (march == null)
+                    return Reply.Fail(new SendGatheringMarchResponse { Error = Refused(refusal ?? "Vein cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendMilitaryMarchToAttackBaseRequest>(51, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = NotLoggedIn }.ToBytes());
+                WorldMapObject target = null;
+                if (request.TargetBase != null)
+                    world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
+                PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
+                    : defender == session.Player ? "That is your own base"
+                    : defender != null && ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : null);
+                if (refusal != null)
+                    return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = Refused(refusal) }.ToBytes());
+                // An attack ends the attacker's own shield, once the player has agreed to it.
+                if (ShieldSeconds(world, session.Player) > 0)
+                {
+                    if (!request.ShouldBeAggressive)
+                        return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = AccountHandlers.Error(ErrorCodes.PEACE_SHIELD_ACTIVE, "Attacking ends your peace shield") }.ToBytes());
+                    session.Player.ShieldUntil = DateTime.MinValue;
+                    UpdateShield(world, session.Player);
+                }
+
+                World.ServerMarch march = world.SendMarch(session.Player, MarchType.Attack, target.Position, target.Id, request.UnitList);
+                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
+            });
+
+            server.On<GetPlayerMarchesRequest>(610, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetPlayerMarchesResponse { Error = NotLoggedIn }.ToBytes());
+                world.AdvanceMarches();
+                List<March> own = new List<March>();
+                List<March> incoming = new List<March>();
+                foreach (World.ServerMarch march in world.Marches.Values)
+                {
+                    if (march.Owner == session.Player)
+                        own.Add(march.March);
+                    else if (march.March.TargetPlayerId == session.Player.Id && march.March.Status == MarchStatus.Outbound)
+                        incoming.Add(march.March);
+                }
+                return Reply.Ok(new GetPlayerMarchesResponse
+                {
+                    Marches = own,
+                    IncomingMarch = incoming,
+                    DefendingBaseMarches = new List<March>(),
+                    Players = new List<Player> { PlayerOf(session.Player) },
+                    Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>()
+                }.ToBytes());
+            });
+
+            server.On<RecallMarchRequest>(615, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new RecallMarchResponse { Error = NotLoggedIn }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch march;
+                world.Marches.TryGetValue(request.MarchId, out march);
+                string refusal = march == null || march.Owner != session.Player ? "No such march"
+                    : march.March.Status == MarchStatus.ReturningHome ? "March is already returning"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new RecallMarchResponse { Error = Refused(refusal) }.ToBytes());
+
+                world.Recall(march);
+                return Reply.Ok(new RecallMarchResponse { March = march.March, RemainingConsumable = new List<Quantity>(), StatList = new List<Stat>() }.ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// A march leaves the player's own base with at least one unit.
+        /// </summary>
+        private static string MarchRefusal(World world, PlayerState player, WorldMapObjectPosition owningBase, List<Quantity> units)
+        {
+            if (owningBase == null || owningBase.ObjectId != world.BaseOf(player).Id)
+                return "Not your base";
+            if (units == null || units.Count == 0 || units.Exists(u => u.Amount <= 0))
+                return "A march needs units";
+            return null;
+        }
+
+        private static long ShieldSeconds(World world, PlayerState player)
+        {
+            return Math.Max(0, (long)Math.Ceiling((player.ShieldUntil - world.Clock()).TotalSeconds));
+        }
+
+        /// <summary>
+        /// The base on the map shows the shield.
+        /// </summary>
+        private static void UpdateShield(World world, PlayerState player)
+        {
+            PlayerBaseData data = world.BaseOf(player).PlayerBaseData;
+            data.ShieldSecondsRemaining = ShieldSeconds(world, player);
+            data.HasShield = data.ShieldSecondsRemaining > 0;
+        }
+
+        private static List<Player> PlayersOf(World world, List<WorldMapObject> objects)
+        {
+            List<Player> players = new List<Player>();
+            foreach (WorldMapObject mapObject in objects)
+            {
+                PlayerState owner = mapObject.PlayerBaseData != null ? world.Find(mapObject.PlayerBaseData.OwnerId) : null;
+                if (owner != null)
+                    players.Add(PlayerOf(owner));
+            }
+            return players;
+        }
+
+        private static Player PlayerOf(PlayerState player)
+        {
+            return new Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId };
+        }
+    }
+}
