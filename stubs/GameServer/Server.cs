@@ -42,6 +42,7 @@ namespace GameServer
             MailHandlers.Register(this);
             QuestHandlers.Register(this);
             InventoryHandlers.Register(this);
+            WorldMapHandlers.Register(this);
         }
 
         /// <summary>
