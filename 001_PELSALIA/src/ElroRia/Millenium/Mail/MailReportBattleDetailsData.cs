@@ -200,7 +200,7 @@ namespace ElroRia.Millenium.Mail
         /// <summary>
         /// Negative XP is clamped to zero, e.g. -20 shows as 0.
         /// </summary>
-        public double GainedXp => Mathf.Max(Report.XpGained, 0);
+        public double GainedXp => Mathf.Max((float)Report.XpGained, 0);
 
         public bool HasHero => !string.IsNullOrEmpty(HeroName);
         public bool IsSuporter => Report.ParticipantType == ParticipantType.ParticipantType_2_SupportAttacker || Report.ParticipantType == ParticipantType.ParticipantType_4_SupportDefender;

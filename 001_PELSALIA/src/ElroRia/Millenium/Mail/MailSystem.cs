@@ -260,7 +260,7 @@ namespace ElroRia.Millenium.Mail
 
         #region Texts and configuration
 
-        public static bool HasContentType(BaseMailConfiguration configuration, MailContentType contentType)
+        public bool HasContentType(BaseMailConfiguration configuration, MailContentType contentType)
         {
             return configuration != null && configuration.Content != null && configuration.Content.Contains(contentType);
         }
