@@ -394,7 +394,7 @@ namespace ElroRia.Millenium.Alliance
         {
             if (PlayerAlliance != null)
             {
-                return Systems.Get<AccountSystem>().PlayerId == PlayerAlliance.AllianceLeader.AllianceId;;
+                return Systems.Get<AccountSystem>().PlayerId == PlayerAlliance.AllianceLeader.Id;
             }
             return false;
         }
