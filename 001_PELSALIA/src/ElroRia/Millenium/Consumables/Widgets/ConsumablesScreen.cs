@@ -12,7 +12,6 @@ using ElroRia.Moonshots.Millenium.Inventory.Events;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
-using ScreenNames = PELSALIA.Millennium.UI.ScreenNames;
 
 namespace ElroRia.Millenium.Consumables.Widgets
 {
