@@ -124,6 +124,21 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            server.On<OpenMissionsQueryRequest>(177, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new OpenMissionsQueryResponse { Error = NotLoggedIn }.ToBytes());
+
+                StartMissions(player, rules);
+                return Reply.Ok(new OpenMissionsQueryResponse
+                {
+                    SecondsUntilRefresh = (int)SecondsUntil(player.DailyMissionsRefreshAt),
+                    OpenDailyMissions = player.DailyMissions.FindAll(mission => mission.FinishesAt == null).Count,
+                    FinishedDailyMissions = player.DailyMissions.FindAll(mission => mission.FinishesAt <= DateTime.UtcNow).Count
+                }.ToBytes());
+            });
+
             server.On<StartMissionQueryRequest>(179, (session, request) =>
             {
                 PlayerState player = session.Player;
@@ -262,6 +277,31 @@ namespace GameServer
                     });
                 }
                 return Reply.Ok(new EventsResponse { Events = events }.ToBytes());
+            });
+
+            server.On<EventHistoryRequest>(161, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new EventHistoryResponse { Error = NotLoggedIn }.ToBytes());
+
+                // The events that have ended, each with its final ranking.
+                List<ScheduledEventHistory> pastEvents = new List<ScheduledEventHistory>();
+                foreach (QuestRules.ScheduledEvent rule in rules.ScheduledEvents)
+                {
+                    if (SecondsUntil(rule.Start.AddSeconds(rule.SecondsDuration)) > 0)
+                        continue;
+                    ScheduledEventId id = new ScheduledEventId { Id = rule.Id, EventCharacteristicWodId = rule.CharacteristicWodId };
+                    pastEvents.Add(new ScheduledEventHistory
+                    {
+                        Event = new ScheduledEvent
+                        {
+                            Id = id,
+                            Timing = new ScheduledEventTiming { SecondsDuration = rule.SecondsDuration, SecondsRelativeToStart = (int)(DateTime.UtcNow - rule.Start).TotalSeconds }
+                        },
+                        Ranking = new ScheduledEventRanking { PlayersInRanking = Page(Ranking(server.World, rule.Id), 0, 0, other => Points(other, rule.Id)) }
+                    });
+                }
+                return Reply.Ok(new EventHistoryResponse { PastEvents = pastEvents }.ToBytes());
             });
 
             server.On<EventRankingRequest>(160, (session, request) =>

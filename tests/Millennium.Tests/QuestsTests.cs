@@ -112,6 +112,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ScheduledEventRankingListsThePlayersBestFirst()
+		{
+			PlayerState other = _server.World.Register("device-other", null, "secret", "en", "US");
+			other.EventPoints[1] = 300;
+			_player.EventPoints[1] = 120;
+
+			ServerScheduledEventRankingUpdatedEvent ranking = Await<ServerScheduledEventRankingUpdatedEvent>(new ScheduledEventRankingCommand(1, 0, 10, false));
+			Assert.Equal(new long[] { other.Id, _player.Id }, ranking.Ranking.PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
+			Assert.Equal(new long[] { 300, 120 }, ranking.Ranking.PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
+
+			// An event the server does not run is refused.
+			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));
+		}
+
+		[Fact]
 		public void ProfileStatusIsChangedAndTheStatsAreShown()
 		{
 			_player.Stats[TrackedStat] = 42;

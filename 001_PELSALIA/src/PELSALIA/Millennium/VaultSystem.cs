@@ -528,11 +528,11 @@ namespace PELSALIA.Millennium
             // is Locked even if no investment is active.
             if (FinishedInvestment != null)
             {
-                return FinishedInvestment.InvestmentOption == investmentOption ? InvestmentState.Finished : InvestmentState.Locked;
+                return FinishedInvestment.InvestmentOption == investmentOption ? InvestmentState.Completed : InvestmentState.Blocked;
             }
             else if (ActiveInvestment != null)
             {
-                return ActiveInvestment.InvestmentOption == investmentOption ? InvestmentState.Active : InvestmentState.Locked;
+                return ActiveInvestment.InvestmentOption == investmentOption ? InvestmentState.Ongoing : InvestmentState.Blocked;
             }
             
             return InvestmentState.Ready;

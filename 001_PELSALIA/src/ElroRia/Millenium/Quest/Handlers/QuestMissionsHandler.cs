@@ -473,8 +473,8 @@ namespace ElroRia.Millenium.Quest.Handlers
                 : Systems.Get<AllianceSystem>().NotificationAllianceMissionFinished.Id;
 
             LocalNotificationType missionType = mission.Type == MissionType.Daily
-                ? LocalNotificationType.DailyMissionFinished
-                : LocalNotificationType.AllianceMissionFinished;
+                ? LocalNotificationType.DAILYMISSION
+                : LocalNotificationType.ALLIANCEMISSION;
 
             // The reminder fires after the mission's SecondsRemaining.
             ScheduleLocalNotificationEvent scheduleEvent = new ScheduleLocalNotificationEvent().Set(resourceId, missionType, mission.SecondsRemaining);
@@ -484,8 +484,8 @@ namespace ElroRia.Millenium.Quest.Handlers
         protected void UpdateLocalNotification(MissionType missionType, MissionData mission)
         {
             LocalNotificationType localNotificationType = missionType == MissionType.Daily
-                ? LocalNotificationType.DailyMissionFinished
-                : LocalNotificationType.AllianceMissionFinished;
+                ? LocalNotificationType.DAILYMISSION
+                : LocalNotificationType.ALLIANCEMISSION;
 
             if (mission == null)
             {
@@ -512,8 +512,8 @@ namespace ElroRia.Millenium.Quest.Handlers
         private static void ScheduleRefreshNotification(MissionType missionType, long secondsRemaining)
         {
             LocalNotificationType localNotificationType = missionType == MissionType.Daily
-                ? LocalNotificationType.DailyMissionRefreshed
-                : LocalNotificationType.AllianceMissionFinished;
+                ? LocalNotificationType.DAILYMISSIONREFRESH
+                : LocalNotificationType.ALLIANCEMISSION;
 
             EventsManager.SendEvent(new CancelLocalNotificationEvent(localNotificationType));
             int resourceId = missionType == MissionType.Daily
