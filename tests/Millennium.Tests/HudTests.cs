@@ -40,6 +40,7 @@ namespace Millennium.Tests
 		public void Dispose()
 		{
 			Engine.Reset();
+			ForgetLoadedBundles();
 			NativeNotifications.Reset();
 			_server.Stop();
 			if (Directory.Exists(_save))
@@ -132,6 +133,19 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
 			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
+		}
+
+		/// <summary>
+		/// The bundle manager keeps what it loaded, and its loaded assets, for the app's life (in
+		/// static fields); the next test is another app, so they are forgotten as a new process would.
+		/// </summary>
+		private static void ForgetLoadedBundles()
+		{
+			foreach (var field in typeof(AssetBundleManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			{
+				if (field.GetValue(null) is System.Collections.IDictionary loaded)
+					loaded.Clear();
+			}
 		}
 
 		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
