@@ -69,7 +69,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Monitoring_PostsTheStartupLoadingTime()
+		public void Monitoring_PostsTheStartupLoadingTime_AndAnUncaughtExceptionWithTheEventsBeforeIt()
 		{
 			using (var splunk = new FormListener(AssetField("SplunkEventsConfig", "SplunkUrl")))
 			{
@@ -82,6 +82,12 @@ namespace Millennium.Tests
 				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
 				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
 				Assert.Equal("31", posted["gameId"]);
+
+				// An uncaught exception is reported with the events that led up to it.
+				UnityEngine.Debug.LogException(new InvalidOperationException("boom"));
+				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000");
+				Assert.Contains("InvalidOperationException", crash["exceptionName"]);
+				Assert.Contains("StartupLoadingEvent", crash["lastEventsQueue"]);
 			}
 		}
 
