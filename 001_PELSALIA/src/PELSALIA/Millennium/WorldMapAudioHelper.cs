@@ -33,7 +33,7 @@ namespace PELSALIA.Millennium
                     // update play it several times.
                     if (eventData.AddedOrUpdatedObjects[i].WodId == _mercBaseUnobtainiumVeinId.Id)
                     {
-                        Systems.Get<DynamicAudioSystem>().Play(_mercBaseUnobtainiumVeinSpawnSound, forceLoop: false, soundOrigin: null, foleyPlayStyleScripted: false);
+                        Systems.Get<DynamicAudioSystem>().Play(_mercBaseUnobtainiumVeinSpawnSound, loop: false, target: null);
                     }
                 }
             }

@@ -51,7 +51,7 @@ namespace ElroRia.Millenium.Audio
 
         private void ActivateTrigger(IGameEvent eventData, int id)
         {
-            _dynamicAudioSystem.Play(EventMappingsList[id].SoundToPlay, forceLoop: false, soundOrigin: null, foleyPlayStyleScripted: false);
+            _dynamicAudioSystem.Play(EventMappingsList[id].SoundToPlay, loop: false, target: null);
         }
     }
 }
