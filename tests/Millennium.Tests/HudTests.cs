@@ -40,6 +40,7 @@ namespace Millennium.Tests
 		public void Dispose()
 		{
 			Engine.Reset();
+			ForgetLoadedBundles();
 			NativeNotifications.Reset();
 			_server.Stop();
 			if (Directory.Exists(_save))
@@ -68,7 +69,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Monitoring_PostsTheStartupLoadingTime()
+		public void Monitoring_PostsTheStartupLoadingTime_AndAnUncaughtExceptionWithTheEventsBeforeIt()
 		{
 			using (var splunk = new FormListener(AssetField("SplunkEventsConfig", "SplunkUrl")))
 			{
@@ -81,6 +82,12 @@ namespace Millennium.Tests
 				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
 				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
 				Assert.Equal("31", posted["gameId"]);
+
+				// An uncaught exception is reported with the events that led up to it.
+				UnityEngine.Debug.LogException(new InvalidOperationException("boom"));
+				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000");
+				Assert.Contains("InvalidOperationException", crash["exceptionName"]);
+				Assert.Contains("StartupLoadingEvent", crash["lastEventsQueue"]);
 			}
 		}
 
@@ -132,6 +139,19 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
 			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
+		}
+
+		/// <summary>
+		/// The bundle manager keeps what it loaded, and its loaded assets, for the app's life (in
+		/// static fields); the next test is another app, so they are forgotten as a new process would.
+		/// </summary>
+		private static void ForgetLoadedBundles()
+		{
+			foreach (var field in typeof(AssetBundleManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			{
+				if (field.GetValue(null) is System.Collections.IDictionary loaded)
+					loaded.Clear();
+			}
 		}
 
 		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
