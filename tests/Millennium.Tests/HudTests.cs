@@ -76,7 +76,7 @@ namespace Millennium.Tests
 				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
 				// The loading flow opens the asset bundles; monitoring's settings come from them.
 				bool opened = false;
-				Systems.Get<AssetBundlesSystem>().Initialize().Then(() => opened = true);
+				Systems.Get<AssetBundlesSystem>().LoadAssetAsync<SplunkEventsConfig>("__essentialfiles__/assetbundles", "SplunkEventsConfig").Then(c => opened = true);
 				RunUntil(() => opened);
 				RunFrames(5);
 				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
