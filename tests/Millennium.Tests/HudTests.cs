@@ -9,6 +9,7 @@ using System.Net;
 using System.Text.Json;
 using System.Threading;
 using ElroRia.Millenium.Network.Events;
+using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;

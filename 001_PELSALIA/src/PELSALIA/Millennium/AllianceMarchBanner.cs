@@ -162,7 +162,7 @@ namespace PELSALIA.Millennium
             // Defending my own rally
             var buildingSystem = Systems.Get<MillenniumBuildingSystem>();
             var embassyAsset = buildingSystem.Helper.EmbassyCharacteristicId;
-            IBuildingWod embassyWOD = buildingSystem.GetBuildingOfCharacteristic(embassyAsset.Id);
+            IBuildingWod embassyWOD = buildingSystem.GetAnyBuildingOfCharacteristic(embassyAsset.Id);
             bool shouldOpenEmbassy = embassyWOD != null && !buildingSystem.IsBuildingUnderConstructionByCharacteristicId(embassyAsset.Id);
 
             if (shouldOpenEmbassy)

@@ -104,7 +104,7 @@ namespace PELSALIA.Millennium
         private bool CanShowRemoveLock()
         {
             return _currentState == State.Removing
-                && _gameStateTracker.GetCurrentGameState() == GameState.Normal
+                && _gameStateTracker.GetCurrentGameState() == GameStateEnum.PLAYER_BASE
                 && !_screenTracker.IsAnyScreenOpen();
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Alliance.Widgets;
+using AlliancePublicProfileScreen = ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen;
 using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen;
 using ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceLanguage;

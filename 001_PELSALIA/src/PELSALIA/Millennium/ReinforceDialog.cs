@@ -16,7 +16,7 @@ namespace PELSALIA.Millennium
     /// Confirms sending a march to a base and shows how much of the base's defence capacity is
     /// already occupied; the confirm button is hidden once the base is full.
     /// </summary>
-    public class ReinforceDialog: DialogWidget<ReinforceDialogParameters>
+    public class ReinforceDialog: DialogWidget<ReinforceDialogParameters>, ITrackerUpdateHandler
     {
         #region Editor Variables
 
@@ -46,7 +46,7 @@ namespace PELSALIA.Millennium
             Systems.Get<TrackerSystem>().Get<BaseDefenseCapacity>(Model.WorldMapObjectId);
             // Tracking must start before the dialog can receive
             // ServerBaseDefenseCapacityUpdateEvent for this object.
-            Systems.Get<TrackerSystem>().Track(Model.WorldMapObjectId, EntityType.BaseDefenseCapacity);
+            Systems.Get<TrackerSystem>().AddReference<BaseDefenseCapacity>(Model.WorldMapObjectId, this, Model.WorldMapObjectId);
             // The server's reply arrives as ServerWorldMapObjectQueryEvent and may change
             // Model.MarchType before the march is set up.
             EventsManager.SendEvent(new WorldMapObjectQueryEvent().Set(new List<long> {Model.WorldMapObjectId}));
@@ -132,6 +132,13 @@ namespace PELSALIA.Millennium
             }
         }
         
+        /// <summary>
+        /// The tracked values reach the dialog as ServerBaseDefenseCapacityUpdateEvent.
+        /// </summary>
+        public void OnTrackedUpdate(IEnumerable<long> references)
+        {
+        }
+
         private void OnServerBaseDefenseCapacityUpdateEvent(ServerBaseDefenseCapacityUpdateEvent eventData)
         {
             // Only the first entry that matches this object is applied, and the widgets are

@@ -376,7 +376,7 @@ namespace PELSALIA.Millennium
             // nothing of that characteristic is under construction, so an upgrade in progress past
             // level 1 does not hide the rally button.
             var isWarRoomFinished = buildingSystem.HasBuildingOfCharacteristic(warRoomID.Id) &&
-                                    (buildingSystem.GetBuildingOfCharacteristic(warRoomID.Id).Level > 1 ||
+                                    (buildingSystem.GetAnyBuildingOfCharacteristic(warRoomID.Id).Level > 1 ||
                                      !buildingSystem.IsBuildingUnderConstructionByCharacteristicId(warRoomID.Id));
 
             // Rally needs all four conditions: the local player is in an alliance, the target is a

@@ -2,6 +2,7 @@ using UnityEngine;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using ElroRia.Millenium.Alliance.Widgets;
+using AlliancePublicProfileScreen = ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Account.Widgets;
 using Com.Elroria.Millennium.Protobuf;

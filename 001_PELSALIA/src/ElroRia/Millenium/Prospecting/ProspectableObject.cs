@@ -64,7 +64,7 @@ namespace ElroRia.Millenium.Prospecting
         /// <summary>
         /// One instance reused for every successful probe.
         /// </summary>
-        private HapticFeedbackEvent _hapticFeedbackEvent = new HapticFeedbackEvent(HapticFeedbackType.DrillSuccess);
+        private HapticFeedbackEvent _hapticFeedbackEvent = new HapticFeedbackEvent(HapticFeedbackType.Success);
 
         [SerializeField]
         private Sprite _unknownIcon;
@@ -162,7 +162,7 @@ namespace ElroRia.Millenium.Prospecting
                     {
                         // Only the send probe event matters; the handler unsubscribes after the
                         // first one, so each click reveals once.
-                        if (animationEvent == ProspectingAnimationEventEnum.SendProbeEvent)
+                        if (animationEvent == ProspectingAnimationEventEnum.VeinProbeLanded)
                         {
                             SendProbeEvent(isPremium, position);
                             probeAnimationEvent.OnAnimationEvent -= onProbeAnimationEvent;

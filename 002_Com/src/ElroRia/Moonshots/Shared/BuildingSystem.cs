@@ -558,7 +558,7 @@ namespace ElroRia.Moonshots.Shared
             return CountAllBuildingsOfCharacteristic(buildingCharacteristicWodId) > 0;
         }
 
-        public IBuildingWod GetBuildingOfCharacteristic(int buildingCharacteristicWodId)
+        public IBuildingWod GetAnyBuildingOfCharacteristic(int buildingCharacteristicWodId)
         { 
             foreach (var building in BuildingsSlots.Values)
             {
@@ -578,6 +578,21 @@ namespace ElroRia.Moonshots.Shared
             }
 
             return null;
+        }
+
+        public List<IBuildingWod> GetAllBuildingsOfCharacteristic(int buildingCharacteristicWodId)
+        {
+            List<IBuildingWod> result = new List<IBuildingWod>();
+            foreach (var building in BuildingsSlots.Values)
+            {
+                var buildingWod = building.BuildingId > 0 ? GetBuildingWod(building.BuildingId) : null;
+                if (buildingWod != null && buildingWod.CharacteristicId == buildingCharacteristicWodId)
+                {
+                    result.Add(buildingWod);
+                }
+            }
+
+            return result;
         }
 
         public int CountAllBuildingsOfCharacteristic(int buildingCharacteristicWodId)

@@ -77,6 +77,11 @@ namespace ElroRia.Moonshots.Shared
             }
         }
 
+        public void SetCharacterLimit(int characterLimit)
+        {
+            _inputField.characterLimit = characterLimit;
+        }
+
         public override void Dispose()
         {
             _inputField.onValueChanged.RemoveAllListeners();

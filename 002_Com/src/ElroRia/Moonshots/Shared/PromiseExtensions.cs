@@ -30,5 +30,31 @@ namespace ElroRia.Moonshots.Shared
 			}, result.Reject);
 			return result;
 		}
+
+		/// <summary>
+		/// A promise that resolves the given number of seconds (game time) after this one has
+		/// resolved, or rejects with it.
+		/// </summary>
+		public static IPromise WaitForSeconds(this IPromise promise, float seconds)
+		{
+			var result = new Promise();
+			promise.Then(() =>
+			{
+				float end = UnityEngine.Time.time + seconds;
+				Action wait = null;
+				wait = () =>
+				{
+					if (UnityEngine.Time.time < end)
+					{
+						return;
+					}
+
+					UpdatesManager.RemoveUpdate(wait);
+					result.Resolve();
+				};
+				UpdatesManager.AddUpdate(wait);
+			}, result.Reject);
+			return result;
+		}
 	}
 }

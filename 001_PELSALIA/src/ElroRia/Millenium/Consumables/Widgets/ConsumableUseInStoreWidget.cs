@@ -240,11 +240,11 @@ namespace ElroRia.Millenium.Consumables.Widgets
                     bool hasInInventory = consumableSystem.GetUsableInInventory(Model.ConsumableId) && inventorySystem.GetConsumableCountById(Model.ConsumableId) > 0;
                     if (_isInBuyAction)
                     {
-                        actionType = consumableSystem.CanBuyConsumableFromPlayerStore(Model.ConsumableId) ? ConsumableEntry.ActionType.Buy : (hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.ShopForOtherSource);
+                        actionType = consumableSystem.CanBuyConsumableFromPlayerStore(Model.ConsumableId) ? ConsumableEntry.ActionType.Buy : (hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.TakeToShop);
                     }
                     else
                     {
-                        actionType = hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.ShopForOtherSource;
+                        actionType = hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.TakeToShop;
                     }
                     return actionType;
                 }

@@ -113,11 +113,11 @@ namespace ElroRia.Millenium.Consumables.Widgets
             bool hasInInventory = consumableSystem.GetUsableInInventory(consumableId) && inventorySystem.GetConsumableCountById(consumableId) > 0;
             if (_isStoreOpened)
             {
-                actionType = consumableSystem.CanBuyConsumableFromPlayerStore(consumableId) ? ConsumableEntry.ActionType.Buy : (hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.ShopForOtherSource);
+                actionType = consumableSystem.CanBuyConsumableFromPlayerStore(consumableId) ? ConsumableEntry.ActionType.Buy : (hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.TakeToShop);
             }
             else
             {
-                actionType = hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.ShopForOtherSource;
+                actionType = hasInInventory ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.TakeToShop;
             }
             return actionType;
         }

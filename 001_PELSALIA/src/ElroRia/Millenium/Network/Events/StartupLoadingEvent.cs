@@ -1,6 +1,6 @@
 using ElroRia.Moonshots.Shared;
 
-namespace ElroRia.Millenium.Network.Events
+namespace ElroRia.Moonshots.Millenium.Events
 {
     /// <summary>
     /// Sent once the start-up loading is done, with the seconds it took since the app started.

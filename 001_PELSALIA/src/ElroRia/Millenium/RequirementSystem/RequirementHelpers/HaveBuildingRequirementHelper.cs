@@ -229,7 +229,7 @@ namespace ElroRia.Millenium.RequirementSystem.RequirementHelpers
         public RequirementButtonType GetButtonType(long targetId, int quantity)
         {
             // Goto when any slot holds this building, otherwise Unlock.
-            return BuildingExistsInBase((int)targetId) ? RequirementButtonType.Goto : RequirementButtonType.Unlock;
+            return BuildingExistsInBase((int)targetId) ? RequirementButtonType.Goto : RequirementButtonType.Build;
         }
 
         bool BuildingExistsInBase(int targetId)

@@ -142,7 +142,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
             var callback = enoughAmount ? inventoryCallback : noInventoryCallback;
             // The action type must match the chosen callback so the dialog shows the same flow it
             // will run.
-            ConsumableEntry.ActionType actionType = enoughAmount ? ConsumableEntry.ActionType.UseAtLocation : ConsumableEntry.ActionType.BuyAndUse;
+            ConsumableEntry.ActionType actionType = enoughAmount ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.BuyAndUse;
             var parameter = new ConsumableUseDialogParameters().Set(callback, actionType, consumableId, ConsumablesSystem.PlayerStoreId, warning);
             EventsManager.SendEvent(new OpenDialog().Set(screen.AssetName, parameter));
         }

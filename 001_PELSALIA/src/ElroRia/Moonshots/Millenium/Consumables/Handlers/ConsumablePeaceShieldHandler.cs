@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.BoostOverviewScreen.BoostOverview;
+using BoostOverview = ElroRia.Millenium.BoostOverviewScreen.BoostOverview;
 using ElroRia.Millenium.BoostOverviewScreen.BoostProgressBar;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Millenium.Consumables.Metadata;

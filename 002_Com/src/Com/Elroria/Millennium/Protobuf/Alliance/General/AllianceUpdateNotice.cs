@@ -32,6 +32,8 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
         public List<pco.Stat> AllianceStats;
         public RalliesTargetingMembers RallyCountTargetingMembers;
         public RalliesCreatedData RalliesCreated;
+        public pb.AllianceHelp SingleAllianceHelpUpdate;
+        public bool HasAllianceHelpData;
 
         /// <summary>
         /// This parses into this same object, so existing sub-messages are merged and the lists are
@@ -188,6 +190,12 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         else
                             global::Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesCreatedData.DeserializeLengthDelimited(stream, instance.RalliesCreated);
                         continue;
+                    case 122:
+                        if(instance.SingleAllianceHelpUpdate == null)
+                            instance.SingleAllianceHelpUpdate = pb.AllianceHelp.DeserializeLengthDelimited(stream);
+                        else
+                            pb.AllianceHelp.DeserializeLengthDelimited(stream, instance.SingleAllianceHelpUpdate);
+                        continue;
                     // This branch covers unknown fields, known fields sent with an unexpected wire
                     // type, and multi-byte keys. ReadKey finishes decoding the varint key from
                     // this first byte. SkipKey then discards the value, so messages from a newer
@@ -200,6 +208,11 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         // of skipping garbage.
                         if (field == 0)
                             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+                        if (field == 16 && key.WireType == global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+                        {
+                            instance.HasAllianceHelpData = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+                            continue;
+                        }
                         global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
                         continue;
                 }
@@ -302,11 +315,22 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         else
                             global::Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesCreatedData.DeserializeLengthDelimited(stream, instance.RalliesCreated);
                         continue;
+                    case 122:
+                        if(instance.SingleAllianceHelpUpdate == null)
+                            instance.SingleAllianceHelpUpdate = pb.AllianceHelp.DeserializeLengthDelimited(stream);
+                        else
+                            pb.AllianceHelp.DeserializeLengthDelimited(stream, instance.SingleAllianceHelpUpdate);
+                        continue;
                     default:
                         global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                         uint field = key.Field;
                         if (field == 0)
                             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+                        if (field == 16 && key.WireType == global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+                        {
+                            instance.HasAllianceHelpData = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+                            continue;
+                        }
                         global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
                         continue;
                 }
@@ -410,11 +434,22 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                         else
                             global::Com.Elroria.Millennium.Protobuf.Alliance.General.RalliesCreatedData.DeserializeLengthDelimited(stream, instance.RalliesCreated);
                         continue;
+                    case 122:
+                        if(instance.SingleAllianceHelpUpdate == null)
+                            instance.SingleAllianceHelpUpdate = pb.AllianceHelp.DeserializeLengthDelimited(stream);
+                        else
+                            pb.AllianceHelp.DeserializeLengthDelimited(stream, instance.SingleAllianceHelpUpdate);
+                        continue;
                     default:
                         global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
                         uint field = key.Field;
                         if (field == 0)
                             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+                        if (field == 16 && key.WireType == global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+                        {
+                            instance.HasAllianceHelpData = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+                            continue;
+                        }
                         global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
                         continue;
                 }
@@ -579,6 +614,23 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
                 uint lengthRalliesCreated = (uint)msField.Length;
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, lengthRalliesCreated);
                 msField.WriteTo(stream);
+            }
+
+            if(instance.SingleAllianceHelpUpdate != null)
+            {
+                stream.WriteByte(122);
+                msField.SetLength(0);
+                pb.AllianceHelp.Serialize(msField, instance.SingleAllianceHelpUpdate);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+                msField.WriteTo(stream);
+            }
+
+            if(instance.HasAllianceHelpData)
+            {
+                // Field 16 needs a two-byte key: (16 << 3) | 0 = 128.
+                stream.WriteByte(128);
+                stream.WriteByte(1);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBool(stream, instance.HasAllianceHelpData);
             }
 
             global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(msField);
