@@ -86,6 +86,9 @@ namespace Millennium.Tests
 			communication.RegisterNotice(new LogoutUpdateServerNotice());
 			RunUntil(() => connected.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, connected.State);
+			// The server knows the connection once it has answered on it.
+			IPromise echo = communication.SendCommand(new ElroRia.Millennium.Network.EchoCommand());
+			RunUntil(() => echo.State != Statuses.Pending);
 
 			ServerLogoutUpdateNoticeEvent received = null;
 			Action<ServerLogoutUpdateNoticeEvent> onLogout = e => received = e;
