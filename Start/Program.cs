@@ -84,6 +84,7 @@ namespace Start
 				foreach (var server in servers.NetworkConfigurations)
 					server.Port = port;
 				Object.Instantiate(Resources.Load<GameObject>("Systems")).name = "Systems";
+				Object.Instantiate(Resources.Load<GameObject>("ScenesLoader")).name = "ScenesLoader";
 			});
 			SceneManager.LoadScene(0);
 		}

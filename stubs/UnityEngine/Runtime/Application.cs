@@ -1,6 +1,8 @@
 // Engine stand-in: UnityEngine.Application: the app's settings and folders (set by the host
 // through Engine), the log event, and the requests the app makes of the device (OpenURL, Quit),
 // which are recorded for the host.
+using System;
+
 namespace UnityEngine
 {
 	public static class Application
@@ -42,8 +44,16 @@ namespace UnityEngine
 
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
 		{
-			logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
-			logMessageReceived?.Invoke(condition, stackTrace, type);
+			// As in the engine, a log callback that throws does not break the code that logged.
+			try
+			{
+				logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
+				logMessageReceived?.Invoke(condition, stackTrace, type);
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("Exception in a log callback: " + e);
+			}
 		}
 	}
 }

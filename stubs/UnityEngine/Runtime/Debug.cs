@@ -33,7 +33,9 @@ namespace UnityEngine
 		{
 			string text = message is Exception e ? e.GetType().Name + ": " + e.Message : message?.ToString() ?? "Null";
 			string line = type == LogType.Log ? text : type + ": " + text;
-			if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
+			if (type == LogType.Exception)
+				Console.Error.WriteLine(line + Environment.NewLine + stackTrace);
+			else if (type == LogType.Error || type == LogType.Assert)
 				Console.Error.WriteLine(line);
 			else
 				Console.WriteLine(line);
