@@ -56,6 +56,24 @@ namespace Millennium.Tests
 				Assert.NotNull(Systems.Get<ISave>());
 				Assert.NotNull(Systems.Get<AssetBundlesSystem>());
 				Assert.NotNull(Systems.Get<LocalizationSystem>());
+
+				// The scene's network system is the game's own; a command sent through it resolves
+				// with the server's decoded answer.
+				Assert.IsType<ElroRia.Millenium.Network.MillenniumNetworkSystem>(Systems.Get<ISendCommand>());
+				bool? exists = null;
+				Action<PELSALIA.Millennium.AccountExistsForDeviceIdEvent> onExists = e => exists = e.Exists;
+				EventsManager.AddListener(onExists);
+				try
+				{
+					IPromise sent = Systems.Get<ISendCommand>().SendCommand(new PELSALIA.Millennium.AccountExistsForDeviceIdCommand("device-" + start));
+					RunUntil(() => sent.State != Statuses.Pending);
+					Assert.Equal(Statuses.Resolved, sent.State);
+					Assert.False(exists);
+				}
+				finally
+				{
+					EventsManager.RemoveListener(onExists);
+				}
 				Engine.Reset();
 			}
 		}
