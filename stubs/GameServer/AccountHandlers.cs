@@ -31,7 +31,7 @@ namespace GameServer
             server.On<RegisterRequest>((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_REGISTER_REQ, (session, request) =>
             {
                 if (world.FindByEmail(request.Email) != null)
-                    return Reply.Fail(new RegisterResponse { Error = Error(ErrorCodes.UNKNOWN, "Email already registered"), Email = request.Email }.ToBytes());
+                    return Reply.Fail(new RegisterResponse { Error = Refused("Email already registered"), Email = request.Email }.ToBytes());
 
                 PlayerState player = world.Register(request.DeviceId, request.Email, request.Password, request.Language, request.Country);
                 return Reply.Ok(new RegisterResponse
@@ -80,7 +80,7 @@ namespace GameServer
                     : session.Player.Email != null ? "An email is linked already"
                     : EmailRefusal(world, request.NewCredentials.Email, request.NewCredentials.Password);
                 if (refusal != null)
-                    return Reply.Fail(new LinkEmailResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new LinkEmailResponse { Error = Refused(refusal) }.ToBytes());
 
                 world.ChangeEmail(session.Player, request.NewCredentials.Email);
                 session.Player.Password = request.NewCredentials.Password;
@@ -93,7 +93,7 @@ namespace GameServer
                     : session.Player.Password != request.UpdatedEmail.Password ? "Wrong password"
                     : EmailRefusal(world, request.UpdatedEmail.Email, request.UpdatedEmail.Password);
                 if (refusal != null)
-                    return Reply.Fail(new UpdateEmailResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new UpdateEmailResponse { Error = Refused(refusal) }.ToBytes());
 
                 world.ChangeEmail(session.Player, request.UpdatedEmail.Email);
                 session.Player.IsEmailConfirmed = false;
@@ -106,7 +106,7 @@ namespace GameServer
                     : session.Player.Email == null ? "No email linked"
                     : session.Player.IsEmailConfirmed ? "Email confirmed already" : null;
                 if (refusal != null)
-                    return Reply.Fail(new ResendConfirmEmailResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new ResendConfirmEmailResponse { Error = Refused(refusal) }.ToBytes());
                 return Reply.Ok(new ResendConfirmEmailResponse().ToBytes());
             });
 
@@ -115,7 +115,7 @@ namespace GameServer
             server.On<ConfirmEmailCheatRequest>(524, (session, request) =>
             {
                 if (session.Player == null || session.Player.Email == null)
-                    return Reply.Fail(new ConfirmEmailCheatResponse { Error = Error(ErrorCodes.UNKNOWN, "No email linked") }.ToBytes());
+                    return Reply.Fail(new ConfirmEmailCheatResponse { Error = Refused("No email linked") }.ToBytes());
 
                 session.Player.IsEmailConfirmed = true;
                 session.Push(183, new EmailConfirmedUpdateNotice().ToBytes());
@@ -135,7 +135,7 @@ namespace GameServer
                     : session.Player.Password != request.OldPassword ? "Wrong password"
                     : string.IsNullOrEmpty(request.NewPassword) ? "Empty password" : null;
                 if (refusal != null)
-                    return Reply.Fail(new ChangeAccountPasswordResponse { Error = Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new ChangeAccountPasswordResponse { Error = Refused(refusal) }.ToBytes());
 
                 session.Player.Password = request.NewPassword;
                 return Reply.Ok(new ChangeAccountPasswordResponse().ToBytes());
@@ -193,6 +193,16 @@ namespace GameServer
         public static ErrorMessage Error(ErrorCodes code, string message)
         {
             return new ErrorMessage { Code = code, Message = message };
+        }
+
+        public static ErrorMessage NotLoggedIn()
+        {
+            return Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
+        }
+
+        public static ErrorMessage Refused(string why)
+        {
+            return Error(ErrorCodes.UNKNOWN, why);
         }
     }
 }

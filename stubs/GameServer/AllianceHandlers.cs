@@ -28,8 +28,8 @@ namespace GameServer
 
             server.On<CreateAllianceRequest>((int)Id.NETWORK_RPC_CREATE_ALLIANCE, (session, request) =>
             {
-                ErrorMessage error = session.Player == null ? NotLoggedIn()
-                    : session.Player.AllianceId > 0 ? Refused("Already in an alliance")
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
+                    : session.Player.AllianceId > 0 ? AccountHandlers.Refused("Already in an alliance")
                     : string.IsNullOrWhiteSpace(request.Name) || string.IsNullOrWhiteSpace(request.Tag) || world.AllianceNameTaken(request.Name, request.Tag)
                         ? AccountHandlers.Error(ErrorCodes.JoinAllianceInvalidName, "Name or tag empty or taken")
                         : null;
@@ -48,10 +48,10 @@ namespace GameServer
             server.On<JoinAllianceRequest>((int)Id.AllianceJoinAllianceRequest, (session, request) =>
             {
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
-                ErrorMessage error = session.Player == null ? NotLoggedIn()
-                    : alliance == null ? Refused("No alliance " + request.AllianceId)
-                    : session.Player.AllianceId > 0 ? Refused("Already in an alliance")
-                    : alliance.Members.Count >= World.MaxAllianceMembers ? Refused("The alliance is full")
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
+                    : alliance == null ? AccountHandlers.Refused("No alliance " + request.AllianceId)
+                    : session.Player.AllianceId > 0 ? AccountHandlers.Refused("Already in an alliance")
+                    : alliance.Members.Count >= World.MaxAllianceMembers ? AccountHandlers.Refused("The alliance is full")
                     : null;
                 if (error != null)
                     return Reply.Fail(new JoinAllianceResponse { Error = error }.ToBytes());
@@ -75,12 +75,12 @@ namespace GameServer
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
                 PlayerState candidate = world.Find(request.CandidateId);
                 bool withdraw = request.ShouldAcceptApplication == AllianceApplicationDecision.Withdraw;
-                ErrorMessage error = session.Player == null ? NotLoggedIn()
-                    : alliance == null || candidate == null || !alliance.Applicants.Contains(candidate.Id) ? Refused("No such application")
-                    : withdraw ? (candidate != session.Player ? Refused("Only the candidate withdraws an application") : null)
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
+                    : alliance == null || candidate == null || !alliance.Applicants.Contains(candidate.Id) ? AccountHandlers.Refused("No such application")
+                    : withdraw ? (candidate != session.Player ? AccountHandlers.Refused("Only the candidate withdraws an application") : null)
                     : OfficerError(session.Player, alliance)
-                      ?? (request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && candidate.AllianceId > 0 ? Refused("The candidate is in an alliance")
-                          : request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && alliance.Members.Count >= World.MaxAllianceMembers ? Refused("The alliance is full")
+                      ?? (request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && candidate.AllianceId > 0 ? AccountHandlers.Refused("The candidate is in an alliance")
+                          : request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && alliance.Members.Count >= World.MaxAllianceMembers ? AccountHandlers.Refused("The alliance is full")
                           : null);
                 if (error != null)
                     return Reply.Fail(new DecideAllianceCandidateApplicationResponse { Error = error }.ToBytes());
@@ -114,7 +114,7 @@ namespace GameServer
             server.On<GetAllianceRequest>((int)Id.NETWORK_RPC_GET_ALLIANCE, (session, request) =>
             {
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
-                ErrorMessage error = session.Player == null ? NotLoggedIn() : alliance == null ? Refused("No alliance " + request.AllianceId) : null;
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn() : alliance == null ? AccountHandlers.Refused("No alliance " + request.AllianceId) : null;
                 return error != null
                     ? Reply.Fail(new GetAllianceResponse { Error = error }.ToBytes())
                     : Reply.Ok(new GetAllianceResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
@@ -123,7 +123,7 @@ namespace GameServer
             server.On<GetAllianceMembersRequest>((int)Id.NETWORK_RPC_GET_ALLIANCE_MEMBERS, (session, request) =>
             {
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
-                ErrorMessage error = session.Player == null ? NotLoggedIn() : alliance == null ? Refused("No alliance " + request.AllianceId) : null;
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn() : alliance == null ? AccountHandlers.Refused("No alliance " + request.AllianceId) : null;
                 if (error != null)
                     return Reply.Fail(new GetAllianceMembersResponse { Error = error }.ToBytes());
 
@@ -139,10 +139,10 @@ namespace GameServer
                 PlayerState member = world.Find(request.PlayerId);
                 // Only a higher rank moves a lower one, and never up to or above its own rank.
                 ErrorMessage error = MemberError(session, alliance)
-                    ?? (member == null || member.AllianceId != alliance.Id ? Refused("Not a member")
-                        : World.RankValue(request.NewRankWodId) < 0 ? Refused("No rank " + request.NewRankWodId)
+                    ?? (member == null || member.AllianceId != alliance.Id ? AccountHandlers.Refused("Not a member")
+                        : World.RankValue(request.NewRankWodId) < 0 ? AccountHandlers.Refused("No rank " + request.NewRankWodId)
                         : World.RankValue(member.AllianceRankWodId) >= World.RankValue(session.Player.AllianceRankWodId) ||
-                          World.RankValue(request.NewRankWodId) >= World.RankValue(session.Player.AllianceRankWodId) ? Refused("Rank too low")
+                          World.RankValue(request.NewRankWodId) >= World.RankValue(session.Player.AllianceRankWodId) ? AccountHandlers.Refused("Rank too low")
                         : null);
                 if (error != null)
                     return Reply.Fail(new ChangeAllianceMemberRankResponse { Error = error }.ToBytes());
@@ -156,8 +156,8 @@ namespace GameServer
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
                 PlayerState member = world.Find(request.NewAllianceLeaderId);
                 ErrorMessage error = MemberError(session, alliance)
-                    ?? (alliance.LeaderId != session.Player.Id ? Refused("Only the leader hands over the lead")
-                        : member == null || member.AllianceId != alliance.Id || member == session.Player ? Refused("Not another member")
+                    ?? (alliance.LeaderId != session.Player.Id ? AccountHandlers.Refused("Only the leader hands over the lead")
+                        : member == null || member.AllianceId != alliance.Id || member == session.Player ? AccountHandlers.Refused("Not another member")
                         : null);
                 if (error != null)
                     return Reply.Fail(new TransferAllianceLeaderResponse { Error = error }.ToBytes());
@@ -184,9 +184,9 @@ namespace GameServer
                     {
                         PlayerState member = world.Find(id);
                         if (member == null || member.AllianceId != alliance.Id)
-                            error = Refused("Not a member: " + id);
+                            error = AccountHandlers.Refused("Not a member: " + id);
                         else if (World.RankValue(member.AllianceRankWodId) >= World.RankValue(session.Player.AllianceRankWodId))
-                            error = Refused("Rank too low to kick " + id);
+                            error = AccountHandlers.Refused("Rank too low to kick " + id);
                         else
                             kicked.Add(member);
                     }
@@ -207,7 +207,7 @@ namespace GameServer
             {
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
                 ErrorMessage error = MemberError(session, alliance)
-                    ?? (alliance.LeaderId == session.Player.Id && alliance.Members.Count > 1 ? Refused("The leader hands over the lead before leaving") : null);
+                    ?? (alliance.LeaderId == session.Player.Id && alliance.Members.Count > 1 ? AccountHandlers.Refused("The leader hands over the lead before leaving") : null);
                 if (error != null)
                     return Reply.Fail(new LeaveAllianceResponse { Error = error }.ToBytes());
 
@@ -223,7 +223,7 @@ namespace GameServer
             {
                 AllianceState alliance = world.FindAlliance(request.AllianceId);
                 ErrorMessage error = MemberError(session, alliance)
-                    ?? (alliance.LeaderId != session.Player.Id ? Refused("Only the leader disbands the alliance") : null);
+                    ?? (alliance.LeaderId != session.Player.Id ? AccountHandlers.Refused("Only the leader disbands the alliance") : null);
                 if (error != null)
                     return Reply.Fail(new DisbandAllianceResponse { Error = error }.ToBytes());
 
@@ -253,24 +253,14 @@ namespace GameServer
             });
         }
 
-        private static ErrorMessage NotLoggedIn()
-        {
-            return AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
-        }
-
-        private static ErrorMessage Refused(string why)
-        {
-            return AccountHandlers.Error(ErrorCodes.UNKNOWN, why);
-        }
-
         /// <summary>
         /// Null when the session's player is a member of the alliance.
         /// </summary>
         private static ErrorMessage MemberError(Session session, AllianceState alliance)
         {
             if (session.Player == null)
-                return NotLoggedIn();
-            return alliance == null || session.Player.AllianceId != alliance.Id ? Refused("Not a member of this alliance") : null;
+                return AccountHandlers.NotLoggedIn();
+            return alliance == null || session.Player.AllianceId != alliance.Id ? AccountHandlers.Refused("Not a member of this alliance") : null;
         }
 
         /// <summary>
@@ -278,7 +268,7 @@ namespace GameServer
         /// </summary>
         private static ErrorMessage OfficerError(PlayerState player, AllianceState alliance)
         {
-            return player.AllianceId != alliance.Id || player.AllianceRankWodId == World.LowestRank ? Refused("Rank too low") : null;
+            return player.AllianceId != alliance.Id || player.AllianceRankWodId == World.LowestRank ? AccountHandlers.Refused("Rank too low") : null;
         }
     }
 }

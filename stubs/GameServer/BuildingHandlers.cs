@@ -26,7 +26,7 @@ namespace GameServer
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
                 if (player == null)
-                    return Reply.Fail(new PlayerBaseQueryResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new PlayerBaseQueryResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 DateTime now = DateTime.UtcNow;
                 PlayerBaseQueryResponse response = new PlayerBaseQueryResponse
@@ -62,13 +62,13 @@ namespace GameServer
                 if (player != null)
                     refusal = CanConstruct(rules, player, request.SlotId, request.WodId, out level, out previous);
                 if (refusal != null)
-                    return Reply.Fail(new ConstructBuildingResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 Dictionary<int, double> price = new Dictionary<int, double>(level.Costs);
                 if (request.InstantConstruct)
                     Add(price, rules.HardCurrencyStatId, rules.PriceOfTime(level.Seconds));
                 if (!CanPay(player, price))
-                    return Reply.Fail(new ConstructBuildingResponse { Error = Refused("Not enough resources") }.ToBytes());
+                    return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused("Not enough resources") }.ToBytes());
 
                 DateTime now = DateTime.UtcNow;
                 ConstructBuildingResponse response = new ConstructBuildingResponse
@@ -99,7 +99,7 @@ namespace GameServer
                 if (player != null && task == null)
                     refusal = "No construction in slot " + request.SlotId;
                 if (refusal != null)
-                    return Reply.Fail(new ConstructionCancelResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ConstructionCancelResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.BuildingTasks.Remove(task);
                 if (task.PreviousWodId == -1)
@@ -133,7 +133,7 @@ namespace GameServer
                         refusal = "Not enough hard currency";
                 }
                 if (refusal != null)
-                    return Reply.Fail(new ConstructionTimeSkipResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ConstructionTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.BuildingTasks.Remove(task);
                 return Reply.Ok(new ConstructionTimeSkipResponse
@@ -156,7 +156,7 @@ namespace GameServer
                 else if (player != null && world.BuildingRules.Buildings[world.BuildingRules.BuildingLevels[wodId].CharacteristicId].MinQuantity > 0)
                     refusal = "This building cannot be removed";
                 if (refusal != null)
-                    return Reply.Fail(new RemoveBuildingResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new RemoveBuildingResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.Buildings.Remove(request.SlotId);
                 player.BuildingTasks.RemoveAll(t => t.SlotId == request.SlotId);
@@ -194,7 +194,7 @@ namespace GameServer
                         refusal = "Not enough resources";
                 }
                 if (refusal != null)
-                    return Reply.Fail(new ResearchStartResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ResearchStartResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 DateTime now = DateTime.UtcNow;
                 ResearchStartResponse response = new ResearchStartResponse { StatList = Pay(player, price) };
@@ -230,7 +230,7 @@ namespace GameServer
                         refusal = "Not enough hard currency";
                 }
                 if (refusal != null)
-                    return Reply.Fail(new ResearchTimeSkipResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ResearchTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.ResearchTasks.Remove(task);
                 player.Researches[task.Target.CharacteristicId] = task.Target.Id;
@@ -251,7 +251,7 @@ namespace GameServer
                 if (player != null && task == null)
                     refusal = "No research task " + request.TaskId;
                 if (refusal != null)
-                    return Reply.Fail(new ResearchCancelResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ResearchCancelResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.ResearchTasks.Remove(task);
                 return Reply.Ok(new ResearchCancelResponse { IsCanceled = true, TaskId = task.Id, StatList = Refund(player, task.Paid) }.ToBytes());
@@ -428,11 +428,6 @@ namespace GameServer
         private static TaskDuration DurationOf(PlayerState.TimedTask task, DateTime now)
         {
             return new TaskDuration { SecondsDuration = (int)(task.End - task.Start).TotalSeconds, SecondsUntilEnd = task.SecondsUntilEnd(now) };
-        }
-
-        private static ErrorMessage Refused(string message)
-        {
-            return AccountHandlers.Error(ErrorCodes.UNKNOWN, message);
         }
     }
 }

@@ -22,7 +22,6 @@ namespace GameServer
 
         private const int PurchaseCompleteMessageId = 137;
 
-        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
 
         public static void Register(Server server)
         {
@@ -31,7 +30,7 @@ namespace GameServer
             server.On<PlayerInventoryQueryRequest>(42, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new PlayerInventoryQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new PlayerInventoryQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 // This world keeps no crafting materials or equipment: those lists are empty.
                 return Reply.Ok(new PlayerInventoryQueryResponse
@@ -45,7 +44,7 @@ namespace GameServer
             server.On<PlayerActiveBuffQueryRequest>(43, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new PlayerActiveBuffQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new PlayerActiveBuffQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 return Reply.Ok(new PlayerActiveBuffQueryResponse { BuffList = session.Player.ActiveBuffs(DateTime.UtcNow) }.ToBytes());
             });
@@ -53,12 +52,12 @@ namespace GameServer
             server.On<PurchaseConsumablesRequest>(44, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new PurchaseConsumablesResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new PurchaseConsumablesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<int> changedStats = new List<int>();
                 string refusal = Buy(world, session.Player, request.InventoryList, changedStats);
                 if (refusal != null)
-                    return Reply.Fail(new PurchaseConsumablesResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new PurchaseConsumablesResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 return Reply.Ok(new PurchaseConsumablesResponse
                 {
@@ -70,12 +69,12 @@ namespace GameServer
             server.On<ActivateConsumablesRequest>(45, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new ActivateConsumablesResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ActivateConsumablesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<int> changedStats = new List<int>();
                 string refusal = Use(world, session.Player, request.ToUse, request.PurchaseAndUse, changedStats);
                 if (refusal != null)
-                    return Reply.Fail(new ActivateConsumablesResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new ActivateConsumablesResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 return Reply.Ok(new ActivateConsumablesResponse
                 {
@@ -87,7 +86,7 @@ namespace GameServer
             server.On<InventoryCheatRequest>(531, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new InventoryCheatResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new InventoryCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 // Only consumables are kept; no list clears them, InventoryAddOption adds, else removes.
                 if (request.InventoryList == null)
@@ -107,7 +106,7 @@ namespace GameServer
             server.On<OffersAvailableQueryRequest>(136, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new OffersAvailableQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new OffersAvailableQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 return Reply.Ok(Offers(world).ToBytes());
             });

@@ -21,7 +21,7 @@ namespace GameServer
             server.On<GetMailsRequest>((int)CommandId.GetMails, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new GetMailsResponse { Error = NotLoggedIn() }.ToBytes());
+                    return Reply.Fail(new GetMailsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 // Reports, notices and system mail are made by game events this server does not
                 // run, so only players' mail is held.
@@ -74,7 +74,7 @@ namespace GameServer
             server.On<SendPlayerMailRequest>((int)CommandId.SendPlayerMail, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new SendPlayerMailResponse { Error = NotLoggedIn() }.ToBytes());
+                    return Reply.Fail(new SendPlayerMailResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<PlayerState> receivers = new List<PlayerState>();
                 List<string> unknown = new List<string>();
@@ -86,9 +86,9 @@ namespace GameServer
                     else if (receiver != session.Player && !receivers.Contains(receiver))
                         receivers.Add(receiver);
                 }
-                ErrorMessage refused = unknown.Count > 0 ? Refused("Unknown receivers")
-                    : receivers.Count == 0 ? Refused("No receiver")
-                    : string.IsNullOrWhiteSpace(request.Text) ? Refused("No text")
+                ErrorMessage refused = unknown.Count > 0 ? AccountHandlers.Refused("Unknown receivers")
+                    : receivers.Count == 0 ? AccountHandlers.Refused("No receiver")
+                    : string.IsNullOrWhiteSpace(request.Text) ? AccountHandlers.Refused("No text")
                     : null;
                 if (refused != null)
                     return Reply.Fail(new SendPlayerMailResponse { Error = refused, UnknownNames = unknown }.ToBytes());
@@ -102,9 +102,9 @@ namespace GameServer
             server.On<ReplyPlayerMailRequest>((int)CommandId.ReplyPlayerMail, (session, request) =>
             {
                 MailEntry entry = session.Player != null ? session.Player.FindMail(request.MailId) : null;
-                ErrorMessage error = session.Player == null ? NotLoggedIn()
-                    : entry == null ? Refused("No mail " + request.MailId)
-                    : string.IsNullOrWhiteSpace(request.Text) ? Refused("No text")
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
+                    : entry == null ? AccountHandlers.Refused("No mail " + request.MailId)
+                    : string.IsNullOrWhiteSpace(request.Text) ? AccountHandlers.Refused("No text")
                     : null;
                 if (error != null)
                     return Reply.Fail(new ReplyPlayerMailResponse { Error = error }.ToBytes());
@@ -124,7 +124,7 @@ namespace GameServer
             server.On<GetPlayerMailItemRequest>(GetPlayerMailDetails, (session, request) =>
             {
                 MailEntry entry = session.Player != null ? session.Player.FindMail(request.MailId) : null;
-                ErrorMessage error = session.Player == null ? NotLoggedIn() : entry == null ? Refused("No mail " + request.MailId) : null;
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn() : entry == null ? AccountHandlers.Refused("No mail " + request.MailId) : null;
                 return error != null
                     ? Reply.Fail(new GetPlayerMailItemResponse { Error = error }.ToBytes())
                     : Reply.Ok(new GetPlayerMailItemResponse { PlayerMailItem = world.ToItem(entry.Thread) }.ToBytes());
@@ -160,27 +160,17 @@ namespace GameServer
         {
             entries = new List<MailEntry>();
             if (session.Player == null)
-                return NotLoggedIn();
+                return AccountHandlers.NotLoggedIn();
             if (ids == null || ids.Count == 0)
-                return Refused("No mail given");
+                return AccountHandlers.Refused("No mail given");
             foreach (string id in ids)
             {
                 MailEntry entry = session.Player.FindMail(id);
                 if (entry == null || (category == Category.Saved ? !entry.Saved : entry.Category != category))
-                    return Refused("No mail " + id + " in " + category);
+                    return AccountHandlers.Refused("No mail " + id + " in " + category);
                 entries.Add(entry);
             }
             return null;
-        }
-
-        private static ErrorMessage NotLoggedIn()
-        {
-            return AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
-        }
-
-        private static ErrorMessage Refused(string why)
-        {
-            return AccountHandlers.Error(ErrorCodes.UNKNOWN, why);
         }
     }
 }

@@ -13,14 +13,13 @@ namespace GameServer
 {
     public static class PlayerHandlers
     {
-        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
 
         public static void Register(Server server)
         {
             server.On<PlayerStatsQueryRequest>(27, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new PlayerStatsQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new PlayerStatsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<Stat> stats = new List<Stat>();
                 foreach (KeyValuePair<int, double> stat in session.Player.Stats)
@@ -31,7 +30,7 @@ namespace GameServer
             server.On<ChangeLanguageRequest>(75, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new ChangeLanguageResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ChangeLanguageResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 session.Player.Language = request.Language;
                 session.Player.Country = request.Country;
@@ -41,7 +40,7 @@ namespace GameServer
             server.On<VaultQueryRequest>(196, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new VaultQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new VaultQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 return Reply.Ok(new VaultQueryResponse { VaultLevel = session.Player.VaultLevel }.ToBytes());
             });
@@ -49,7 +48,7 @@ namespace GameServer
             server.On<CurrentSeasonQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeason, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 // No MTF season runs in this world: the answer carries no season.
                 return Reply.Ok(new CurrentSeasonQueryResponse().ToBytes());

@@ -20,7 +20,6 @@ namespace GameServer
     {
         public const int QuestUpdateNoticeId = 15;
 
-        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
 
         public static void Register(Server server)
         {
@@ -31,7 +30,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new QuestQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new QuestQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartQuests(player, rules);
                 UpdateProgress(player, rules);
@@ -48,16 +47,16 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new FinishQuestResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartQuests(player, rules);
                 UpdateProgress(player, rules);
                 PlayerState.QuestState quest = Find(player.BaseQuests, request.QuestWodId) ?? Find(player.DailyQuests, request.QuestWodId);
                 QuestRules.Quest rule = rules.FindQuest(request.QuestWodId);
                 if (quest == null || rule == null || quest.Collected)
-                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such quest") }.ToBytes());
+                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.Refused("No such quest") }.ToBytes());
                 if (quest.Progress < rule.Amount)
-                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Quest not finished") }.ToBytes());
+                    return Reply.Fail(new FinishQuestResponse { Error = AccountHandlers.Refused("Quest not finished") }.ToBytes());
 
                 if (player.BaseQuests.Remove(quest) && rule.NextWodId != 0)
                     player.BaseQuests.Add(new PlayerState.QuestState { WodId = rule.NextWodId });
@@ -72,13 +71,13 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new CompleteQuestCheatResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new CompleteQuestCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartQuests(player, rules);
                 PlayerState.QuestState quest = Find(player.BaseQuests, request.QuestWodId) ?? Find(player.DailyQuests, request.QuestWodId);
                 QuestRules.Quest rule = rules.FindQuest(request.QuestWodId);
                 if (quest == null || rule == null)
-                    return Reply.Fail(new CompleteQuestCheatResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such quest") }.ToBytes());
+                    return Reply.Fail(new CompleteQuestCheatResponse { Error = AccountHandlers.Refused("No such quest") }.ToBytes());
 
                 quest.Progress = rule.Amount;
                 PushQuestUpdates(session, player, rules);
@@ -89,12 +88,12 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new CollectDailyQuestLootboxResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new CollectDailyQuestLootboxResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartQuests(player, rules);
                 UpdateProgress(player, rules);
                 if (!LootboxAvailable(player, rules))
-                    return Reply.Fail(new CollectDailyQuestLootboxResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Daily quests not all collected") }.ToBytes());
+                    return Reply.Fail(new CollectDailyQuestLootboxResponse { Error = AccountHandlers.Refused("Daily quests not all collected") }.ToBytes());
 
                 player.DailyLootboxCollected = true;
                 return Reply.Ok(new CollectDailyQuestLootboxResponse
@@ -110,7 +109,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new MissionsQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new MissionsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartMissions(player, rules);
                 List<MissionData> missions = new List<MissionData>();
@@ -128,7 +127,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new OpenMissionsQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new OpenMissionsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartMissions(player, rules);
                 return Reply.Ok(new OpenMissionsQueryResponse
@@ -143,15 +142,15 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new StartMissionQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartMissions(player, rules);
                 PlayerState.MissionState mission = FindMission(player, request.Id);
                 if (mission == null || mission.FinishesAt != null)
-                    return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Mission not open") }.ToBytes());
+                    return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Refused("Mission not open") }.ToBytes());
                 foreach (PlayerState.MissionState other in player.DailyMissions)
                     if (other.FinishesAt > DateTime.UtcNow)
-                        return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Another mission is running") }.ToBytes());
+                        return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Refused("Another mission is running") }.ToBytes());
 
                 mission.FinishesAt = DateTime.UtcNow.AddSeconds(mission.Rule.Seconds);
                 return Reply.Ok(new StartMissionQueryResponse { Mission = Mission(mission) }.ToBytes());
@@ -161,12 +160,12 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new CollectMissionResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new CollectMissionResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 StartMissions(player, rules);
                 PlayerState.MissionState mission = FindMission(player, request.Id);
                 if (mission == null || mission.FinishesAt == null || mission.FinishesAt > DateTime.UtcNow)
-                    return Reply.Fail(new CollectMissionResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Mission not finished") }.ToBytes());
+                    return Reply.Fail(new CollectMissionResponse { Error = AccountHandlers.Refused("Mission not finished") }.ToBytes());
 
                 player.DailyMissions.Remove(mission);
                 return Reply.Ok(new CollectMissionResponse
@@ -183,7 +182,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new VaultStartInvestmentResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new VaultStartInvestmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 QuestRules.VaultOption option = rules.FindVaultOption(player.VaultLevel, request.Option);
                 string refusal = player.VaultInvestment != null ? "An investment is already running"
@@ -192,7 +191,7 @@ namespace GameServer
                     : Held(player, rules.HardCurrencyStatId) < request.InvestmentAmount ? "Not enough hard currency"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new VaultStartInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new VaultStartInvestmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.VaultInvestment = new PlayerState.Investment
                 {
@@ -213,9 +212,9 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new VaultCollectInvestmentResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new VaultCollectInvestmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 if (player.VaultInvestment == null || player.VaultInvestment.EndsAt > DateTime.UtcNow)
-                    return Reply.Fail(new VaultCollectInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No finished investment") }.ToBytes());
+                    return Reply.Fail(new VaultCollectInvestmentResponse { Error = AccountHandlers.Refused("No finished investment") }.ToBytes());
 
                 PlayerState.Investment investment = player.VaultInvestment;
                 player.VaultInvestment = null;
@@ -229,9 +228,9 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new VaultWithdrawInvestmentResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new VaultWithdrawInvestmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 if (player.VaultInvestment == null || player.VaultInvestment.EndsAt <= DateTime.UtcNow)
-                    return Reply.Fail(new VaultWithdrawInvestmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No running investment") }.ToBytes());
+                    return Reply.Fail(new VaultWithdrawInvestmentResponse { Error = AccountHandlers.Refused("No running investment") }.ToBytes());
 
                 // A withdrawn investment returns the amount without interest.
                 long amount = player.VaultInvestment.Amount;
@@ -243,9 +242,9 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new VaultInvestmentTimeCheatResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new VaultInvestmentTimeCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 if (player.VaultInvestment == null)
-                    return Reply.Fail(new VaultInvestmentTimeCheatResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No running investment") }.ToBytes());
+                    return Reply.Fail(new VaultInvestmentTimeCheatResponse { Error = AccountHandlers.Refused("No running investment") }.ToBytes());
 
                 player.VaultInvestment.EndsAt = DateTime.UtcNow.AddSeconds(request.SecondsLeft);
                 return Reply.Ok(new VaultInvestmentTimeCheatResponse().ToBytes());
@@ -256,7 +255,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new EventsResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new EventsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<ScheduledEvent> events = new List<ScheduledEvent>();
                 foreach (QuestRules.ScheduledEvent rule in rules.ScheduledEvents)
@@ -282,7 +281,7 @@ namespace GameServer
             server.On<EventHistoryRequest>(161, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new EventHistoryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new EventHistoryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 // The events that have ended, each with its final ranking.
                 List<ScheduledEventHistory> pastEvents = new List<ScheduledEventHistory>();
@@ -308,14 +307,14 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new EventRankingResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new EventRankingResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 QuestRules.ScheduledEvent rule = null;
                 foreach (QuestRules.ScheduledEvent candidate in rules.ScheduledEvents)
                     if (candidate.Id == request.Id)
                         rule = candidate;
                 if (rule == null)
-                    return Reply.Fail(new EventRankingResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such event") }.ToBytes());
+                    return Reply.Fail(new EventRankingResponse { Error = AccountHandlers.Refused("No such event") }.ToBytes());
 
                 List<PlayerState> ranking = Ranking(server.World, rule.Id);
                 if (request.IsAllianceMemberRanking)
@@ -332,7 +331,7 @@ namespace GameServer
             server.On<CurrentSeasonRankingQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeasonRanking, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new CurrentSeasonRankingQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new CurrentSeasonRankingQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<PlayerState> ranking = server.World.Players();
                 ranking.RemoveAll(other => other.MtfPoints <= 0);
@@ -348,7 +347,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new SpecialChestQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new SpecialChestQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 if (player.SpecialChestsStartedAt == null)
                     player.SpecialChestsStartedAt = DateTime.UtcNow;
@@ -371,7 +370,7 @@ namespace GameServer
             {
                 PlayerState player = session.Player;
                 if (player == null)
-                    return Reply.Fail(new SpecialChestCollectResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new SpecialChestCollectResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<QuestRules.SpecialChest> collected = new List<QuestRules.SpecialChest>();
                 foreach (long id in request.SpecialChestId)
@@ -379,7 +378,7 @@ namespace GameServer
                     QuestRules.SpecialChest rule = rules.SpecialChests.Find(chest => chest.Id == id);
                     if (rule == null || player.SpecialChestsStartedAt == null || player.CollectedSpecialChests.Contains(id) ||
                         SecondsUntil(player.SpecialChestsStartedAt.Value.AddSeconds(rule.Seconds)) > 0)
-                        return Reply.Fail(new SpecialChestCollectResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Chest " + id + " cannot be collected") }.ToBytes());
+                        return Reply.Fail(new SpecialChestCollectResponse { Error = AccountHandlers.Refused("Chest " + id + " cannot be collected") }.ToBytes());
                     collected.Add(rule);
                 }
                 List<Stat> changed = new List<Stat>();
@@ -395,7 +394,7 @@ namespace GameServer
             server.On<PlayerProfileQueryRequest>(127, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new PlayerProfileQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new PlayerProfileQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 PlayerState player = server.World.Find(request.PlayerId);
                 if (player == null)
                     return Reply.Fail(new PlayerProfileQueryResponse { Error = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "No such player") }.ToBytes());
@@ -417,9 +416,9 @@ namespace GameServer
             server.On<ChangePlayerStatusRequest>(120, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new ChangePlayerStatusResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ChangePlayerStatusResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 if (request.Message != null && request.Message.Length > rules.StatusMessageMaxLength)
-                    return Reply.Fail(new ChangePlayerStatusResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Status too long"), Message = session.Player.StatusMessage }.ToBytes());
+                    return Reply.Fail(new ChangePlayerStatusResponse { Error = AccountHandlers.Refused("Status too long"), Message = session.Player.StatusMessage }.ToBytes());
 
                 session.Player.StatusMessage = request.Message ?? string.Empty;
                 return Reply.Ok(new ChangePlayerStatusResponse { Message = session.Player.StatusMessage }.ToBytes());

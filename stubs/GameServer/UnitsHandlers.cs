@@ -18,7 +18,6 @@ namespace GameServer
 {
     public static class UnitsHandlers
     {
-        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
 
         public static void Register(Server server)
         {
@@ -28,7 +27,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsRecruitmentResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 UnitRules.CombatAsset unit;
                 string refusal = !rules.Units.TryGetValue(request.Quantity.WodId, out unit) ? "Unknown unit"
@@ -41,7 +40,7 @@ namespace GameServer
                 if (refusal == null)
                     refusal = Pay(player, rules, unit.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
                 if (refusal != null)
-                    return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 UnitsRecruitmentResponse response = new UnitsRecruitmentResponse { StatList = stats, IsInstant = request.IsInstant };
                 if (request.IsInstant)
@@ -62,11 +61,11 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsRecruitmentCancelResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsRecruitmentCancelResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 PlayerState.CombatTask task = player.UnitTasks.Find(t => t.Id == request.TaskId);
                 if (task == null)
-                    return Reply.Fail(new UnitsRecruitmentCancelResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No such training") }.ToBytes());
+                    return Reply.Fail(new UnitsRecruitmentCancelResponse { Error = AccountHandlers.Refused("No such training") }.ToBytes());
 
                 player.UnitTasks.Remove(task);
                 return Reply.Ok(new UnitsRecruitmentCancelResponse { IsCanceled = true, TaskId = task.Id, StatList = GiveBack(player, task.Paid) }.ToBytes());
@@ -76,14 +75,14 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 PlayerState.CombatTask task = player.UnitTasks.Find(t => t.Id == request.TaskId);
                 List<Stat> stats = new List<Stat>();
                 List<Quantity> items = new List<Quantity>();
                 string refusal = task == null ? "No such training" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
                 if (refusal != null)
-                    return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 UnitsRecruitmentTimeSkipResponse response = new UnitsRecruitmentTimeSkipResponse { TaskId = task.Id, StatList = stats, ItemList = items };
                 if (task.EndsAt > DateTime.UtcNow)
@@ -103,11 +102,11 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsDestroyResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsDestroyResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 int wodId = request.Quantity.WodId;
                 if (request.Quantity.Amount <= 0 || PlayerState.Held(player.Units, wodId) < request.Quantity.Amount)
-                    return Reply.Fail(new UnitsDestroyResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Not so many units held") }.ToBytes());
+                    return Reply.Fail(new UnitsDestroyResponse { Error = AccountHandlers.Refused("Not so many units held") }.ToBytes());
 
                 PlayerState.Add(player.Units, wodId, -request.Quantity.Amount);
                 return Reply.Ok(new UnitsDestroyResponse { Quantity = Held(player.Units, wodId), StatList = new List<Stat>() }.ToBytes());
@@ -117,7 +116,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new HospitalizeUnitsCheatResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new HospitalizeUnitsCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<Quantity> hospitalized = new List<Quantity>();
                 foreach (Quantity unit in request.Units)
@@ -134,7 +133,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsRevivalResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsRevivalResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 string refusal = request.UnitsToRevive.Count == 0 ? "Nothing to revive"
                     : !request.IsInstant && player.HospitalTask != null ? "The hospital is busy"
@@ -158,7 +157,7 @@ namespace GameServer
                 if (refusal == null)
                     refusal = Pay(player, rules, costs, 1, request.IsInstant ? seconds : 0, stats, paid);
                 if (refusal != null)
-                    return Reply.Fail(new UnitsRevivalResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new UnitsRevivalResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 UnitsRevivalResponse response = new UnitsRevivalResponse
                 {
@@ -196,10 +195,10 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsRevivalCancelResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsRevivalCancelResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 PlayerState.RevivalTask task = player.HospitalTask;
                 if (task == null)
-                    return Reply.Fail(new UnitsRevivalCancelResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No revival to cancel") }.ToBytes());
+                    return Reply.Fail(new UnitsRevivalCancelResponse { Error = AccountHandlers.Refused("No revival to cancel") }.ToBytes());
 
                 player.HospitalTask = null;
                 foreach (KeyValuePair<int, long> unit in task.Units)
@@ -211,14 +210,14 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 PlayerState.RevivalTask task = player.HospitalTask;
                 List<Stat> stats = new List<Stat>();
                 List<Quantity> items = new List<Quantity>();
                 string refusal = task == null ? "No revival running" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
                 if (refusal != null)
-                    return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 UnitsRevivalTimeSkipResponse response = new UnitsRevivalTimeSkipResponse
                 {
@@ -246,7 +245,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new TrapsConstructionResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new TrapsConstructionResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 UnitRules.CombatAsset trap;
                 string refusal = !rules.Traps.TryGetValue(request.Quantity.WodId, out trap) ? "Unknown trap"
@@ -259,7 +258,7 @@ namespace GameServer
                 if (refusal == null)
                     refusal = Pay(player, rules, trap.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
                 if (refusal != null)
-                    return Reply.Fail(new TrapsConstructionResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new TrapsConstructionResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 TrapsConstructionResponse response = new TrapsConstructionResponse { StatList = stats, IsInstant = request.IsInstant };
                 if (request.IsInstant)
@@ -279,10 +278,10 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new TrapsConstructionCancelResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new TrapsConstructionCancelResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 PlayerState.CombatTask task = player.TrapTask;
                 if (task == null)
-                    return Reply.Fail(new TrapsConstructionCancelResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "No traps being built") }.ToBytes());
+                    return Reply.Fail(new TrapsConstructionCancelResponse { Error = AccountHandlers.Refused("No traps being built") }.ToBytes());
 
                 player.TrapTask = null;
                 return Reply.Ok(new TrapsConstructionCancelResponse { IsCanceled = true, StatList = GiveBack(player, task.Paid) }.ToBytes());
@@ -292,14 +291,14 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 PlayerState.CombatTask task = player.TrapTask;
                 List<Stat> stats = new List<Stat>();
                 List<Quantity> items = new List<Quantity>();
                 string refusal = task == null ? "No traps being built" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
                 if (refusal != null)
-                    return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 TrapsConstructionTimeSkipResponse response = new TrapsConstructionTimeSkipResponse { StatList = stats, ItemList = items };
                 if (task.EndsAt > DateTime.UtcNow)
@@ -319,11 +318,11 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new TrapsDestroyResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new TrapsDestroyResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 int wodId = request.Quantity.WodId;
                 if (request.Quantity.Amount <= 0 || PlayerState.Held(player.Traps, wodId) < request.Quantity.Amount)
-                    return Reply.Fail(new TrapsDestroyResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, "Not so many traps held") }.ToBytes());
+                    return Reply.Fail(new TrapsDestroyResponse { Error = AccountHandlers.Refused("Not so many traps held") }.ToBytes());
 
                 PlayerState.Add(player.Traps, wodId, -request.Quantity.Amount);
                 return Reply.Ok(new TrapsDestroyResponse { Quantity = Held(player.Traps, wodId), StatList = new List<Stat>() }.ToBytes());
@@ -333,7 +332,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new HeroEquipResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new HeroEquipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 PlayerState.OwnedEquipment equipment;
                 bool worn = player.HeroEquipment.Contains(request.EquipmentId);
@@ -342,7 +341,7 @@ namespace GameServer
                     : request.EquipType == HeroEquipType.Unequip && !worn ? "Not worn"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new HeroEquipResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new HeroEquipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 if (request.EquipType == HeroEquipType.Unequip)
                 {
@@ -362,7 +361,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new ManufactureEquipmentResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 UnitRules.Recipe recipe;
                 Dictionary<int, long> needed = new Dictionary<int, long>();
@@ -379,7 +378,7 @@ namespace GameServer
                 if (refusal == null)
                     refusal = Pay(player, rules, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, new Dictionary<int, long>());
                 if (refusal != null)
-                    return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 ManufactureEquipmentResponse response = new ManufactureEquipmentResponse { StatList = stats, MaterialList = new List<Quantity>() };
                 foreach (KeyValuePair<int, long> material in needed)
@@ -416,13 +415,13 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 Dictionary<int, long> contents;
                 Quantity crate = request.CrateConsumable;
                 string refusal = !rules.MaterialCrates.TryGetValue(crate.WodId, out contents) ? "Not a material crate" : CrateRefusal(player, crate);
                 if (refusal != null)
-                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.AddConsumables(crate.WodId, -crate.Amount);
                 ConsumeMaterialCrateResponse response = new ConsumeMaterialCrateResponse
@@ -442,13 +441,13 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 int levelWodId;
                 Quantity crate = request.CrateConsumable;
                 string refusal = !rules.EquipmentCrates.TryGetValue(crate.WodId, out levelWodId) ? "Not an equipment crate" : CrateRefusal(player, crate);
                 if (refusal != null)
-                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.AddConsumables(crate.WodId, -crate.Amount);
                 ConsumeEquipmentCrateResponse response = new ConsumeEquipmentCrateResponse
@@ -465,7 +464,7 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new FuseMaterialResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 UnitRules.Material material;
                 string refusal = !rules.Materials.TryGetValue(request.MaterialWodId, out material) ? "Unknown material"
@@ -473,7 +472,7 @@ namespace GameServer
                     : PlayerState.Held(player.Materials, material.WodId) < rules.MaterialsPerFusion ? "Not enough of this material to fuse"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 PlayerState.Add(player.Materials, material.WodId, -rules.MaterialsPerFusion);
                 PlayerState.Add(player.Materials, material.FusesInto, 1);
@@ -488,14 +487,14 @@ namespace GameServer
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
-                    return Reply.Fail(new DisassembleEquipmentResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new DisassembleEquipmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 PlayerState.OwnedEquipment equipment;
                 string refusal = !player.Equipment.TryGetValue(request.EquipmentId, out equipment) ? "No such equipment"
                     : player.HeroEquipment.Contains(request.EquipmentId) ? "The hero wears it"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new DisassembleEquipmentResponse { Error = AccountHandlers.Error(ErrorCodes.UNKNOWN, refusal) }.ToBytes());
+                    return Reply.Fail(new DisassembleEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 // The materials it was made of come back.
                 player.Equipment.Remove(equipment.Id);

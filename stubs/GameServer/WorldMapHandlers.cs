@@ -14,12 +14,6 @@ namespace GameServer
     public static class WorldMapHandlers
     {
         private const int InterestAreaUpdateNoticeId = 48;
-        private static readonly ErrorMessage NotLoggedIn = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
-
-        private static ErrorMessage Refused(string message)
-        {
-            return AccountHandlers.Error(ErrorCodes.UNKNOWN, message);
-        }
 
         public static void Register(Server server)
         {
@@ -28,7 +22,7 @@ namespace GameServer
             server.On<RegionSegmentQueryRequest>(22, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new RegionSegmentQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new RegionSegmentQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 world.BaseOf(session.Player);
                 world.AdvanceMarches();
@@ -43,7 +37,7 @@ namespace GameServer
             Func<Session, WorldMapObjectQueryRequest, Reply> objectQuery = (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new WorldMapObjectQueryResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new WorldMapObjectQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 world.BaseOf(session.Player);
                 List<WorldMapObject> objects = new List<WorldMapObject>();
@@ -54,7 +48,7 @@ namespace GameServer
                         objects.Add(found);
                 }
                 if (objects.Count == 0)
-                    return Reply.Fail(new WorldMapObjectQueryResponse { Error = Refused("No such world map object") }.ToBytes());
+                    return Reply.Fail(new WorldMapObjectQueryResponse { Error = AccountHandlers.Refused("No such world map object") }.ToBytes());
                 return Reply.Ok(new WorldMapObjectQueryResponse { WorldMapObject = objects }.ToBytes());
             };
             server.On(37, objectQuery);
@@ -65,7 +59,7 @@ namespace GameServer
             server.On<TeleportPlayerBaseRequest>(24, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new TeleportPlayerBaseResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new TeleportPlayerBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 WorldMapObject playerBase = world.BaseOf(session.Player);
                 WorldMapPosition target = request.ToWorldMapPosition;
@@ -75,7 +69,7 @@ namespace GameServer
                     : world.ObjectAt(target) != null ? "Target tile is taken"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new TeleportPlayerBaseResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new TeleportPlayerBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 playerBase.Position = target;
                 server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
@@ -98,9 +92,9 @@ namespace GameServer
             server.On<ActivatePeaceShieldRequest>(649, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 if (request.BaseId != world.BaseOf(session.Player).Id)
-                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = Refused("Not your base") }.ToBytes());
+                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
 
                 DateTime now = world.Clock();
                 session.Player.ShieldUntil = (session.Player.ShieldUntil > now ? session.Player.ShieldUntil : now).AddSeconds(world.PeaceShieldSeconds);
@@ -117,9 +111,9 @@ namespace GameServer
             server.On<ScanVeinsRequest>(28, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new ScanVeinsResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 if (request.BaseId != world.BaseOf(session.Player).Id)
-                    return Reply.Fail(new ScanVeinsResponse { Error = Refused("Not your base") }.ToBytes());
+                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
 
                 return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = new List<Quantity>() }.ToBytes());
             });
@@ -127,7 +121,7 @@ namespace GameServer
             server.On<RevealScannedObjectRequest>(46, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new RevealScannedObjectResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new RevealScannedObjectResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 WorldMapObject vein = World.IsOnMap(request.PositionToReveal) ? world.ObjectAt(request.PositionToReveal) : null;
                 double probes;
@@ -136,7 +130,7 @@ namespace GameServer
                     : probes < 1 ? "No probe left"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new RevealScannedObjectResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new RevealScannedObjectResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 session.Player.Stats[request.ProbeWodId] = probes - 1;
                 vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600 };
@@ -157,10 +151,10 @@ namespace GameServer
             server.On<CreateWorldMapBookmarkRequest>(33, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 string refusal = BookmarkRefusal(session.Player, request.WorldMapPosition, request.Name, 0);
                 if (refusal != null)
-                    return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 WorldMapBookmark bookmark = new WorldMapBookmark { Id = ++session.Player.LastBookmarkId, WorldMapPosition = request.WorldMapPosition, Name = request.Name, Type = request.Type };
                 session.Player.Bookmarks.Add(bookmark);
@@ -170,11 +164,11 @@ namespace GameServer
             server.On<UpdateWorldMapBookmarkRequest>((int)GameCommands.UpdateWorldMapBookmark, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new UpdateWorldMapBookmarkResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new UpdateWorldMapBookmarkResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 WorldMapBookmark bookmark = session.Player.Bookmarks.Find(b => b.Id == request.Id);
                 string refusal = bookmark == null ? "No such bookmark" : BookmarkRefusal(session.Player, request.WorldMapPosition, request.Name, request.Id);
                 if (refusal != null)
-                    return Reply.Fail(new UpdateWorldMapBookmarkResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new UpdateWorldMapBookmarkResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 bookmark.Name = request.Name;
                 bookmark.Type = request.Type;
@@ -185,10 +179,10 @@ namespace GameServer
             server.On<DeleteWorldMapBookmarksRequest>(35, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 foreach (long id in request.WorldMapBookmarkIds)
                     if (!session.Player.Bookmarks.Exists(b => b.Id == id))
-                        return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = Refused("No such bookmark " + id) }.ToBytes());
+                        return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = AccountHandlers.Refused("No such bookmark " + id) }.ToBytes());
 
                 session.Player.Bookmarks.RemoveAll(b => request.WorldMapBookmarkIds.Contains(b.Id));
                 return Reply.Ok(new DeleteWorldMapBookmarksResponse { RemainingWorldMapBookmarkIds = session.Player.Bookmarks.ConvertAll(b => b.Id) }.ToBytes());
@@ -197,7 +191,7 @@ namespace GameServer
             server.On<GetWorldMapBookmarksRequest>(36, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new GetWorldMapBookmarksResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new GetWorldMapBookmarksResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 return Reply.Ok(new GetWorldMapBookmarksResponse { WorldMapBookmark = new List<WorldMapBookmark>(session.Player.Bookmarks) }.ToBytes());
             });
         }
@@ -223,14 +217,14 @@ namespace GameServer
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new SendGatheringMarchResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new SendGatheringMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 WorldMapObject vein;
                 world.MapObjects.TryGetValue(request.TargetVeinId, out vein);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (vein == null || vein.RevealedVeinData == null ? "No revealed vein there" : null);
                 World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.GatherResources, vein.Position, vein.Id, request.UnitList) : null;
                 if (march == null)
-                    return Reply.Fail(new SendGatheringMarchResponse { Error = Refused(refusal ?? "Vein cannot be reached") }.ToBytes());
+                    return Reply.Fail(new SendGatheringMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Vein cannot be reached") }.ToBytes());
 
                 return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
@@ -238,7 +232,7 @@ namespace GameServer
             server.On<SendMilitaryMarchToAttackBaseRequest>(51, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 WorldMapObject target = null;
                 if (request.TargetBase != null)
                     world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
@@ -249,7 +243,7 @@ namespace GameServer
                     : defender != null && ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
                     : null);
                 if (refusal != null)
-                    return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
                 // An attack ends the attacker's own shield, once the player has agreed to it.
                 if (ShieldSeconds(world, session.Player) > 0)
                 {
@@ -266,7 +260,7 @@ namespace GameServer
             server.On<GetPlayerMarchesRequest>(610, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new GetPlayerMarchesResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new GetPlayerMarchesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 world.AdvanceMarches();
                 List<March> own = new List<March>();
                 List<March> incoming = new List<March>();
@@ -290,7 +284,7 @@ namespace GameServer
             server.On<RecallMarchRequest>(615, (session, request) =>
             {
                 if (session.Player == null)
-                    return Reply.Fail(new RecallMarchResponse { Error = NotLoggedIn }.ToBytes());
+                    return Reply.Fail(new RecallMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 world.AdvanceMarches();
                 World.ServerMarch march;
                 world.Marches.TryGetValue(request.MarchId, out march);
@@ -298,7 +292,7 @@ namespace GameServer
                     : march.March.Status == MarchStatus.ReturningHome ? "March is already returning"
                     : null;
                 if (refusal != null)
-                    return Reply.Fail(new RecallMarchResponse { Error = Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new RecallMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 world.Recall(march);
                 return Reply.Ok(new RecallMarchResponse { March = march.March, RemainingConsumable = new List<Quantity>(), StatList = new List<Stat>() }.ToBytes());
