@@ -55,7 +55,7 @@ namespace Millennium.Tests
 			bool authError = false;
 			aliceChat.SetOnAuthErrorListener(() => authError = true);
 			IPromise refused = aliceChat.Connect(alice.Id.ToString(), password, "Alice");
-			RunUntil(() => refused.State != Statuses.Pending);
+			GameStart.RunUntil(() => refused.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, refused.State);
 			Assert.True(authError);
 			Assert.False(aliceChat.IsConnected);
@@ -66,7 +66,7 @@ namespace Millennium.Tests
 			try
 			{
 				IPromise check = network.SendCommand(new ChatRegistrationCheckCommand(password));
-				RunUntil(() => check.State != Statuses.Pending);
+				GameStart.RunUntil(() => check.State != Statuses.Pending);
 				Assert.Equal(Statuses.Resolved, check.State);
 				Assert.True(registered);
 			}
@@ -84,20 +84,20 @@ namespace Millennium.Tests
 			string channel = "region" + Guid.NewGuid().ToString("N");
 			Enter(aliceChat, channel);
 			Enter(bobChat, channel);
-			RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 2);
+			GameStart.RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 2);
 			Assert.Equal(new[] { "Alice", "Bob" }, Sorted(aliceChat.ActiveUsersPerChannel[channel].ToArray()));
 
 			ChatMessage received = null;
 			bobChat.SetOnMessageReceivedListener(m => received = m);
 			aliceChat.SendMessage(channel, "Hello <alliance> & friends");
-			RunUntil(() => received != null);
+			GameStart.RunUntil(() => received != null);
 			Assert.Equal(channel, received.Channel);
 			Assert.Equal("Alice", received.User);
 			Assert.Equal("Hello <alliance> & friends", received.Text);
 
 			// Bob leaves: Alice sees one user left.
 			bobChat.LeaveChannel(channel);
-			RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 1);
+			GameStart.RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 1);
 			aliceChat.Dispose();
 			bobChat.Dispose();
 		}
@@ -109,12 +109,12 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Register("device-c", null, "pw", "en", "US");
 
 			IPromise anonymous = network.SendCommand(new ChatRegistrationCheckCommand(ChatPassword(player)));
-			RunUntil(() => anonymous.State != Statuses.Pending);
+			GameStart.RunUntil(() => anonymous.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, anonymous.State);
 
 			LogIn(network, player);
 			IPromise wrong = network.SendCommand(new ChatRegistrationCheckCommand("not-the-session-token"));
-			RunUntil(() => wrong.State != Statuses.Pending);
+			GameStart.RunUntil(() => wrong.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, wrong.State);
 		}
 
@@ -126,7 +126,7 @@ namespace Millennium.Tests
 			try
 			{
 				Start.Program.SetUp(Start.Program.FindData(), save, server.Port);
-				RunUntil(() => connected);
+				GameStart.RunUntil(() => connected);
 			}
 			finally
 			{
@@ -138,7 +138,7 @@ namespace Millennium.Tests
 		internal static void LogIn(ISendCommand network, PlayerState player)
 		{
 			IPromise login = network.SendCommand(new TokenLogin(player.Id, player.AuthenticationToken));
-			RunUntil(() => login.State != Statuses.Pending);
+			GameStart.RunUntil(() => login.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, login.State);
 		}
 
@@ -150,7 +150,7 @@ namespace Millennium.Tests
 		private static void Connect(IChatConnection chat, string login, string password, string nickname)
 		{
 			IPromise connected = chat.Connect(login, password, nickname);
-			RunUntil(() => connected.State != Statuses.Pending);
+			GameStart.RunUntil(() => connected.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, connected.State);
 			Assert.True(chat.IsConnected);
 		}
@@ -158,7 +158,7 @@ namespace Millennium.Tests
 		private static void Enter(IChatConnection chat, string channel)
 		{
 			IPromise entered = chat.EnterChannel(channel, string.Empty);
-			RunUntil(() => entered.State != Statuses.Pending);
+			GameStart.RunUntil(() => entered.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, entered.State);
 		}
 
@@ -183,17 +183,6 @@ namespace Millennium.Tests
 			{
 				if (response.Error != null)
 					throw new ElroRia.Moonshots.Millenium.Network.Exceptions.CommandException(response.Error, MessageId);
-			}
-		}
-
-		internal static void RunUntil(Func<bool> done)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!done())
-			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
-				Engine.RunFrame(0.02f);
-				Thread.Sleep(2);
 			}
 		}
 	}

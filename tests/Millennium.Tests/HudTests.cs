@@ -78,7 +78,7 @@ namespace Millennium.Tests
 				// The loading flow opens the asset bundles; monitoring's settings come from them.
 				bool opened = false;
 				Systems.Get<AssetBundlesSystem>().LoadAssetAsync<SplunkEventsConfig>("__essentialfiles__/assetbundles", "SplunkEventsConfig").Then(c => opened = true);
-				RunUntil(() => opened);
+				GameStart.RunUntil(() => opened);
 				RunFrames(5);
 				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
 				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
@@ -186,17 +186,6 @@ namespace Millennium.Tests
 				if (found != null)
 					return found;
 				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting for a post");
-				Engine.RunFrame(0.02f);
-				Thread.Sleep(2);
-			}
-		}
-
-		private static void RunUntil(Func<bool> done)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!done())
-			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
 				Engine.RunFrame(0.02f);
 				Thread.Sleep(2);
 			}

@@ -72,7 +72,7 @@ namespace Millennium.Tests
 			GamePayments payments = new GameObject("Payments").AddComponent<GamePayments>();
 			payments.AwakeSystem();
 			IPromise initialized = payments.Initialize();
-			RunUntil(() => initialized.State != Statuses.Pending);
+			GameStart.RunUntil(() => initialized.State != Statuses.Pending);
 			IGamePaymentPackage package = payments.GetPaymentPackage(Product);
 			package.CustomData = "77";
 
@@ -82,7 +82,7 @@ namespace Millennium.Tests
 			try
 			{
 				IPromise paid = payments.BuyPackage(package);
-				RunUntil(() => paid.State != Statuses.Pending);
+				GameStart.RunUntil(() => paid.State != Statuses.Pending);
 				Assert.Equal(Statuses.Resolved, paid.State);
 				Assert.Equal(4.99f, completed.Price);
 				Assert.Equal("USD", completed.Currency);
@@ -93,7 +93,7 @@ namespace Millennium.Tests
 				Exception failure = null;
 				IPromise unpaid = payments.BuyPackage(package);
 				unpaid.Then(() => { }, e => failure = e);
-				RunUntil(() => unpaid.State != Statuses.Pending);
+				GameStart.RunUntil(() => unpaid.State != Statuses.Pending);
 				Assert.IsType<PurchaseFailedException>(failure);
 				Assert.Equal(PaymentErrorCode.INVALID_ACCOUNT, ((PurchaseFailedException)failure).error.Code);
 				Assert.Equal(600, _player.StatValue(HardCurrency));
@@ -120,12 +120,12 @@ namespace Millennium.Tests
 			{
 				var add = new List<Quantity> { new Quantity { WodId = 3002, Amount = 3 } };
 				IPromise added = network.SendCommand(new InventoryCheatCommand(new InventoryCheatEvent().Set(add, true, InventoryType.CONSUMABLE)));
-				RunUntil(() => added.State != Statuses.Pending);
+				GameStart.RunUntil(() => added.State != Statuses.Pending);
 				Assert.Equal(Statuses.Resolved, added.State);
 				Assert.Equal(3, inventory.Find(stat => stat.Id == 3002).Value);
 
 				IPromise queried = network.SendCommand(new PlayerActiveBuffQueryCommand());
-				RunUntil(() => queried.State != Statuses.Pending);
+				GameStart.RunUntil(() => queried.State != Statuses.Pending);
 				Assert.Equal(Statuses.Resolved, queried.State);
 				IActiveBuff boost = Assert.Single(buffs);
 				Assert.Equal(4201, boost.WodId);
@@ -190,7 +190,7 @@ namespace Millennium.Tests
 			try
 			{
 				Object.Instantiate(Resources.Load<GameObject>("Systems"));
-				RunUntil(() => connected);
+				GameStart.RunUntil(() => connected);
 			}
 			finally
 			{
@@ -201,20 +201,9 @@ namespace Millennium.Tests
 			_player.Stats[HardCurrency] = 100;
 			ISendCommand network = Systems.Get<ISendCommand>();
 			IPromise loggedIn = network.SendCommand(new PasswordLogin(_player.Id, "secret"));
-			RunUntil(() => loggedIn.State != Statuses.Pending);
+			GameStart.RunUntil(() => loggedIn.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, loggedIn.State);
 			return network;
-		}
-
-		private static void RunUntil(Func<bool> done)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!done())
-			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
-				Engine.RunFrame(0.02f);
-				Thread.Sleep(2);
-			}
 		}
 	}
 }

@@ -89,14 +89,14 @@ namespace Millennium.Tests
 		private void Send(IClientServerCommand command)
 		{
 			IPromise sent = _network.SendCommand(command);
-			RunUntil(() => sent.State != Statuses.Pending);
+			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, sent.State);
 		}
 
 		private void Refused(IClientServerCommand command)
 		{
 			IPromise sent = _network.SendCommand(command);
-			RunUntil(() => sent.State != Statuses.Pending);
+			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, sent.State);
 		}
 	}

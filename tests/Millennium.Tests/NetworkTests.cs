@@ -58,7 +58,7 @@ namespace Millennium.Tests
 			try
 			{
 				IPromise found = network.SendCommand(new AccountExistsForDeviceIdCommand("device-1"));
-				RunUntil(() => found.State != Statuses.Pending);
+				GameStart.RunUntil(() => found.State != Statuses.Pending);
 				Assert.Equal(Statuses.Resolved, found.State);
 				Assert.True(exists);
 			}
@@ -72,7 +72,7 @@ namespace Millennium.Tests
 			Exception failure = null;
 			IPromise refused = network.SendCommand(new OffersAvailableQueryCommand());
 			refused.Then(() => nextStep = true, e => failure = e);
-			RunUntil(() => refused.State != Statuses.Pending);
+			GameStart.RunUntil(() => refused.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, refused.State);
 			Assert.IsType<CommandException>(failure);
 			Assert.False(nextStep);
@@ -84,11 +84,11 @@ namespace Millennium.Tests
 			MillenniumClientServerCommunication communication = new MillenniumClientServerCommunication();
 			IPromise connected = communication.Initialize(new SocketService(), "127.0.0.1", _server.Port);
 			communication.RegisterNotice(new LogoutUpdateServerNotice());
-			RunUntil(() => connected.State != Statuses.Pending);
+			GameStart.RunUntil(() => connected.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, connected.State);
 			// The server knows the connection once it has answered on it.
 			IPromise echo = communication.SendCommand(new ElroRia.Millennium.Network.EchoCommand());
-			RunUntil(() => echo.State != Statuses.Pending);
+			GameStart.RunUntil(() => echo.State != Statuses.Pending);
 
 			ServerLogoutUpdateNoticeEvent received = null;
 			Action<ServerLogoutUpdateNoticeEvent> onLogout = e => received = e;
@@ -96,7 +96,7 @@ namespace Millennium.Tests
 			try
 			{
 				_server.PushToAll(205, new LogoutUpdateNotice().ToBytes());
-				RunUntil(() => received != null);
+				GameStart.RunUntil(() => received != null);
 				Assert.Equal(ServerLogoutUpdateNoticeEvent.LogoutReason.LoggedInOnAnotherDevice, received.Reason);
 			}
 			finally
@@ -121,7 +121,7 @@ namespace Millennium.Tests
 				try
 				{
 					IPromise echo = network.SendCommand(new ElroRia.Millennium.Network.EchoCommand());
-					RunUntil(() => echo.State != Statuses.Pending);
+					GameStart.RunUntil(() => echo.State != Statuses.Pending);
 					Assert.Equal(Statuses.Rejected, echo.State);
 					Assert.NotNull(timedOut);
 					Assert.Equal(500, timedOut.CommandId);
@@ -158,24 +158,13 @@ namespace Millennium.Tests
 			{
 				network.AwakeSystem();
 				network.PostAwakeSystem();
-				RunUntil(() => connected);
+				GameStart.RunUntil(() => connected);
 			}
 			finally
 			{
 				EventsManager.RemoveListener(onConnected);
 			}
 			return network;
-		}
-
-		private static void RunUntil(Func<bool> done)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!done())
-			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
-				Engine.RunFrame(0.02f);
-				Thread.Sleep(2);
-			}
 		}
 	}
 }

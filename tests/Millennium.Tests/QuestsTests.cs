@@ -232,7 +232,7 @@ namespace Millennium.Tests
 		private IPromise Send(IClientServerCommand command)
 		{
 			IPromise sent = _network.SendCommand(command);
-			RunUntil(() => sent.State != Statuses.Pending);
+			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			return sent;
 		}
 
@@ -241,7 +241,7 @@ namespace Millennium.Tests
 			Exception failure = null;
 			IPromise sent = _network.SendCommand(command);
 			sent.Then(() => { }, e => failure = e);
-			RunUntil(() => sent.State != Statuses.Pending);
+			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, sent.State);
 			return failure;
 		}
@@ -263,24 +263,13 @@ namespace Millennium.Tests
 			{
 				network.AwakeSystem();
 				network.PostAwakeSystem();
-				RunUntil(() => connected);
+				GameStart.RunUntil(() => connected);
 			}
 			finally
 			{
 				EventsManager.RemoveListener(onConnected);
 			}
 			return network;
-		}
-
-		private static void RunUntil(Func<bool> done)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!done())
-			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
-				Engine.RunFrame(0.02f);
-				Thread.Sleep(2);
-			}
 		}
 	}
 }

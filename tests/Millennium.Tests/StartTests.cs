@@ -47,7 +47,7 @@ namespace Millennium.Tests
 				{
 					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
 					// The language is loaded from the shipped data once the asset bundles are initialized.
-					RunUntil(() => connected && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
+					GameStart.RunUntil(() => connected && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
 				}
 				finally
 				{
@@ -66,7 +66,7 @@ namespace Millennium.Tests
 				try
 				{
 					IPromise sent = Systems.Get<ISendCommand>().SendCommand(new PELSALIA.Millennium.AccountExistsForDeviceIdCommand("device-" + start));
-					RunUntil(() => sent.State != Statuses.Pending);
+					GameStart.RunUntil(() => sent.State != Statuses.Pending);
 					Assert.Equal(Statuses.Resolved, sent.State);
 					Assert.False(exists);
 				}
@@ -76,11 +76,6 @@ namespace Millennium.Tests
 				}
 				Engine.Reset();
 			}
-		}
-
-		private static void RunUntil(Func<bool> done)
-		{
-			GameStart.RunUntil(done);
 		}
 	}
 
@@ -116,7 +111,7 @@ namespace Millennium.Tests
 				Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
 				// Also waits for the asset bundles (the language loads after them): a load cut off by
 				// the next Engine.Reset would leave the bundle manager's cache waiting for it.
-				RunUntil(() => loggedIn && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
+				GameStart.RunUntil(() => loggedIn && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
 			}
 			finally
 			{

@@ -161,7 +161,7 @@ namespace Millennium.Tests
 		private IPromise Send(IClientServerCommand command)
 		{
 			IPromise sent = _network.SendCommand(command);
-			RunUntil(() => sent.State != Statuses.Pending);
+			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			return sent;
 		}
 
@@ -201,24 +201,13 @@ namespace Millennium.Tests
 			{
 				network.AwakeSystem();
 				network.PostAwakeSystem();
-				RunUntil(() => connected);
+				GameStart.RunUntil(() => connected);
 			}
 			finally
 			{
 				EventsManager.RemoveListener(onConnected);
 			}
 			return network;
-		}
-
-		private static void RunUntil(Func<bool> done)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!done())
-			{
-				Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "timed out waiting");
-				Engine.RunFrame(0.02f);
-				Thread.Sleep(2);
-			}
 		}
 	}
 }
