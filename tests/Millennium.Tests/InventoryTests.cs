@@ -151,25 +151,6 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>
-		/// The login with the player id and password (the game's LoginCommand waits on AccountSystem).
-		/// </summary>
-		private class PasswordLogin : ClientServerCommand<LoginRequest, LoginResponse>
-		{
-			public PasswordLogin(long playerId, string password)
-				: base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
-			{
-				Request.PlayerId = playerId;
-				Request.Password = password;
-			}
-
-			public override void ProcessResponse(LoginResponse response)
-			{
-				if (response.Error != null)
-					throw new Exception(response.Error.Message);
-			}
-		}
-
-		/// <summary>
 		/// The systems object with the network system built from its prefab, connected, and a player
 		/// holding 100 hard currency logged in.
 		/// </summary>
@@ -200,7 +181,7 @@ namespace Millennium.Tests
 			_player = _world.Register("inventory-device", null, "secret", "en", "US");
 			_player.Stats[HardCurrency] = 100;
 			ISendCommand network = Systems.Get<ISendCommand>();
-			IPromise loggedIn = network.SendCommand(new PasswordLogin(_player.Id, "secret"));
+			IPromise loggedIn = network.SendCommand(new ChatTests.TokenLogin(_player.Id, _player.AuthenticationToken));
 			GameStart.RunUntil(() => loggedIn.State != Statuses.Pending);
 			Assert.Equal(Statuses.Resolved, loggedIn.State);
 			return network;

@@ -45,7 +45,7 @@ namespace Millennium.Tests
 			_server.Start(0);
 			_player = _server.World.Register("device-quests", null, "secret", "en", "US");
 			_network = StartNetwork(_server.Port);
-			Assert.Equal(Statuses.Resolved, Send(new TokenLoginCommand(_player.Id, _player.AuthenticationToken)).State);
+			Assert.Equal(Statuses.Resolved, Send(new ChatTests.TokenLogin(_player.Id, _player.AuthenticationToken)).State);
 		}
 
 		public void Dispose()
@@ -170,24 +170,6 @@ namespace Millennium.Tests
 			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand(new string('x', 101)), Statuses.Rejected);
 			Assert.NotNull(changed.Error);
 			Assert.Equal(string.Empty, _player.StatusMessage);
-		}
-
-		/// <summary>
-		/// Logs in with the player id and session token, as the client does on a later start.
-		/// </summary>
-		private class TokenLoginCommand : ClientServerCommand<LoginRequest, LoginResponse>
-		{
-			public TokenLoginCommand(long playerId, string token) : base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
-			{
-				Request.PlayerId = playerId;
-				Request.AuthenticationToken = token;
-			}
-
-			public override void ProcessResponse(LoginResponse response)
-			{
-				if (response.Error != null)
-					throw new CommandException(response.Error, MessageId);
-			}
 		}
 
 		/// <summary>

@@ -45,7 +45,7 @@ namespace Millennium.Tests
 			_server.Start(0);
 			_player = _server.World.Register("device-1", null, "secret", "en", "US");
 			_network = StartNetwork(_server.Port);
-			Assert.Equal(Statuses.Resolved, Send(new Login(_player.Id, "secret")).State);
+			Assert.Equal(Statuses.Resolved, Send(new ChatTests.TokenLogin(_player.Id, _player.AuthenticationToken)).State);
 		}
 
 		public void Dispose()
@@ -163,25 +163,6 @@ namespace Millennium.Tests
 			IPromise sent = _network.SendCommand(command);
 			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			return sent;
-		}
-
-		/// <summary>
-		/// Logs the connection in by player id and password (the game's own login command belongs
-		/// to the account part).
-		/// </summary>
-		private class Login : ClientServerCommand<LoginRequest, LoginResponse>
-		{
-			public Login(long playerId, string password) : base((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_LOGIN_REQ)
-			{
-				Request.PlayerId = playerId;
-				Request.Password = password;
-			}
-
-			public override void ProcessResponse(LoginResponse response)
-			{
-				if (response.Error != null)
-					throw new CommandException(response.Error, MessageId);
-			}
 		}
 
 		private ISendCommand StartNetwork(int port)
