@@ -10,25 +10,11 @@ namespace ElroRia.Moonshots.Shared
 		/// </summary>
 		public static IPromise WaitFrames(this IPromise promise, int frames)
 		{
-			var result = new Promise();
-			promise.Then(() =>
+			return ResolveAfter(promise, () =>
 			{
 				int remaining = frames;
-				Action countFrame = null;
-				countFrame = () =>
-				{
-					remaining--;
-					if (remaining > 0)
-					{
-						return;
-					}
-
-					UpdatesManager.RemoveUpdate(countFrame);
-					result.Resolve();
-				};
-				UpdatesManager.AddUpdate(countFrame);
-			}, result.Reject);
-			return result;
+				return () => --remaining <= 0;
+			});
 		}
 
 		/// <summary>
@@ -37,22 +23,35 @@ namespace ElroRia.Moonshots.Shared
 		/// </summary>
 		public static IPromise WaitForSeconds(this IPromise promise, float seconds)
 		{
+			return ResolveAfter(promise, () =>
+			{
+				float end = UnityEngine.Time.time + seconds;
+				return () => UnityEngine.Time.time >= end;
+			});
+		}
+
+		/// <summary>
+		/// Once the promise has resolved, startWaiting gives the condition that is checked on each
+		/// frame update; the result resolves on the first update where it holds.
+		/// </summary>
+		private static IPromise ResolveAfter(IPromise promise, Func<Func<bool>> startWaiting)
+		{
 			var result = new Promise();
 			promise.Then(() =>
 			{
-				float end = UnityEngine.Time.time + seconds;
-				Action wait = null;
-				wait = () =>
+				Func<bool> done = startWaiting();
+				Action check = null;
+				check = () =>
 				{
-					if (UnityEngine.Time.time < end)
+					if (!done())
 					{
 						return;
 					}
 
-					UpdatesManager.RemoveUpdate(wait);
+					UpdatesManager.RemoveUpdate(check);
 					result.Resolve();
 				};
-				UpdatesManager.AddUpdate(wait);
+				UpdatesManager.AddUpdate(check);
 			}, result.Reject);
 			return result;
 		}
