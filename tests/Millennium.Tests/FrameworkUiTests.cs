@@ -93,8 +93,8 @@ namespace Millennium.Tests
 				{ ""type"": ""Millennium.Tests.TestDialog"" } ] }");
 
 			Object.Instantiate(AssetBundle.LoadFromFile(Path.Combine(_root, "scene")).LoadAsset<GameObject>("Systems"));
-			// The localization system initializes the asset bundles system, then loads its language.
-			FrameworkUiTests.RunFramesUntil(() => Systems.Get<LocalizationSystem>().CurrentLanguage != null);
+			// The localization system initializes the asset bundles system, then loads its language's texts.
+			FrameworkUiTests.RunFramesUntil(() => Systems.Get<LocalizationSystem>().Contains("settings"));
 		}
 
 		public void Dispose()

@@ -2,9 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using ElroRia.Millenium.Balancing;
+using ElroRia.Millenium.Network;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using Opencoding.CommandHandlerSystem;
+using PELSALIA.Millennium;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +16,7 @@ namespace Millennium.Tests
 {
 	/// <summary>
 	/// Start's own set-up with the shipped data files, against the game-server stand-in on a free
-	/// local port: the first scene's systems come up and connect to the port given, on a first
-	/// start and on a second one with the saved state of the first.
+	/// local port: a first start registers the device, the next one logs in with the saved token.
 	/// </summary>
 	[Collection("Engine")]
 	public class StartTests : IDisposable
@@ -36,46 +39,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void FirstAndSecondStartBringUpTheSystemsAndConnectToTheServerOfTheirPort()
+		public void FirstStartRegistersTheDevice_TheNextStartLogsInWithTheSavedToken()
 		{
-			for (int start = 0; start < 2; start++)
-			{
-				bool connected = false;
-				Action<ConnectionSucceedEvent> onConnected = e => connected = true;
-				EventsManager.AddListener(onConnected);
-				try
-				{
-					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-					// The language is loaded from the shipped data once the asset bundles are initialized.
-					GameStart.RunUntil(() => connected && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
-				}
-				finally
-				{
-					EventsManager.RemoveListener(onConnected);
-				}
-				Assert.NotNull(Systems.Get<ISave>());
-				Assert.NotNull(Systems.Get<AssetBundlesSystem>());
-				Assert.NotNull(Systems.Get<LocalizationSystem>());
+			GameStart.FirstStart(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			Assert.False(string.IsNullOrEmpty(player.DeviceId));
+			Assert.Equal(player.Name, Systems.Get<AccountSystem>().PlayerName);
+			Assert.IsType<MillenniumNetworkSystem>(Systems.Get<ISendCommand>());
 
-				// The scene's network system is the game's own; a command sent through it resolves
-				// with the server's decoded answer.
-				Assert.IsType<ElroRia.Millenium.Network.MillenniumNetworkSystem>(Systems.Get<ISendCommand>());
-				bool? exists = null;
-				Action<PELSALIA.Millennium.AccountExistsForDeviceIdEvent> onExists = e => exists = e.Exists;
-				EventsManager.AddListener(onExists);
-				try
-				{
-					IPromise sent = Systems.Get<ISendCommand>().SendCommand(new PELSALIA.Millennium.AccountExistsForDeviceIdCommand("device-" + start));
-					GameStart.RunUntil(() => sent.State != Statuses.Pending);
-					Assert.Equal(Statuses.Resolved, sent.State);
-					Assert.False(exists);
-				}
-				finally
-				{
-					EventsManager.RemoveListener(onExists);
-				}
-				Engine.Reset();
-			}
+			GameStart.StartAndLogIn(_server, _save);
+			var account = Systems.Get<AccountSystem>();
+			Assert.Equal(player.Id, account.PlayerId);
+			Assert.Equal(player.AuthenticationToken, account.SessionAuthToken);
+			// After the login the network handlers run: the language handler tells the server the
+			// client's language.
+			GameStart.RunUntil(() => player.Language == "en");
 		}
 	}
 
@@ -97,11 +75,27 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>
-		/// Engine.Reset, Start.Program.SetUp against the server's port, then frames until the
-		/// game's LoginSuccessEvent.
+		/// A first start of the game on a new device: it registers. The tutorial scene is not
+		/// shipped, so the game's own FteSkip console command passes it, and the app closes (its
+		/// save is written).
+		/// </summary>
+		internal static void FirstStart(Server server, string saveFolder)
+		{
+			Engine.Reset();
+			Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
+			RunUntil(() => !string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName) && BalancingLoaded());
+			CommandHandlers.Execute("FteSkip", out string _);
+			Engine.Quit();
+		}
+
+		/// <summary>
+		/// Start.Program.SetUp against the server's port (after a first start if the save folder
+		/// is new), then frames until the game's LoginSuccessEvent.
 		/// </summary>
 		internal static void StartAndLogIn(Server server, string saveFolder)
 		{
+			if (!Directory.Exists(saveFolder) || Directory.GetFiles(saveFolder).Length == 0)
+				FirstStart(server, saveFolder);
 			Engine.Reset();
 			bool loggedIn = false;
 			Action<LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
@@ -109,15 +103,17 @@ namespace Millennium.Tests
 			try
 			{
 				Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
-				// Also waits for the asset bundles (the language loads after them): a load cut off by
+				// Also waits for the asset bundles (the balancing loads after them): a load cut off by
 				// the next Engine.Reset would leave the bundle manager's cache waiting for it.
-				GameStart.RunUntil(() => loggedIn && Systems.Get<LocalizationSystem>().CurrentLanguage != null);
+				RunUntil(() => loggedIn && BalancingLoaded());
 			}
 			finally
 			{
 				EventsManager.RemoveListener(onLoggedIn);
 			}
 		}
+
+		private static bool BalancingLoaded() => Systems.Get<MillenniumBalancingSystem>().Config != null;
 
 		/// <summary>Runs engine frames until done() holds; fails the test after the timeout.</summary>
 		internal static void RunUntil(Func<bool> done, double seconds = 10)

@@ -1,7 +1,7 @@
 // Engine stand-in: fills an object's fields from a JSON object by field name, the way the
 // engine's serializer reads an asset: numbers, strings, bools, enums (name or number), arrays
 // and lists, nested serializable classes and structs; a field holding an engine object gets the
-// object `resolve` finds for the string given.
+// object `resolve` finds for the string given, or a ScriptableObject written inline (a sub-asset).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,6 +66,13 @@ namespace UnityEngine
 		{
 			if (e.ValueKind == JsonValueKind.Null)
 				return t.IsValueType ? Activator.CreateInstance(t) : null;
+			if (typeof(ScriptableObject).IsAssignableFrom(t) && e.ValueKind == JsonValueKind.Object)
+			{
+				// A sub-asset written inline in the asset that holds it.
+				var sub = (Object)Activator.CreateInstance(t, true);
+				Fill(sub, e, resolve);
+				return sub;
+			}
 			if (typeof(Object).IsAssignableFrom(t))
 				return e.ValueKind == JsonValueKind.String ? resolve(e.GetString(), t) : null;
 			if (t == typeof(string))

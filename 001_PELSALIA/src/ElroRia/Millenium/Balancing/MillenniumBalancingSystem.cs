@@ -7,5 +7,12 @@ namespace ElroRia.Millenium.Balancing
     /// </summary>
     public class MillenniumBalancingSystem : BalancingSystem<GameConfigScriptable>
     {
+        /// <summary>
+        /// Loads the game's configuration once every system is awake, unless one was set on awake.
+        /// </summary>
+        public override void PostAwakeSystem()
+        {
+            LoadBalancing();
+        }
     }
 }

@@ -97,17 +97,11 @@ namespace ElroRia.Moonshots.CoreNetwork
                 return promise;
             }
 
-            if (NetworkService == null)
-            {
-                promise.Reject(new ServerConnectionException("No connection to send " + command.GetType().Name));
-                return promise;
-            }
-
             BinaryServerCommand frame = command.GetBinaryCommand();
             frame.Sequence = ++_lastSequence;
             _pending[frame.Sequence] = new PendingCommand { Command = command, Promise = promise, Frame = frame, SentAt = Now };
             command.LogRequest();
-            if (NetworkService.IsConnected)
+            if (NetworkService != null && NetworkService.IsConnected)
                 NetworkService.Send(frame);
             return promise;
         }

@@ -38,8 +38,22 @@ namespace ElroRia.Moonshots.Shared
 
         protected AssetBundlesSystem BundlesSystem { get { return Systems.Get<AssetBundlesSystem>(); } }
 
+        /// <summary>
+        /// The current language is known from the start: the saved choice, else the first
+        /// supported one. Its texts load once the dependencies are.
+        /// </summary>
         public virtual void AwakeSystem()
         {
+            var save = Save;
+            if (save != null)
+            {
+                save.Load(SAVE_KEY, ref m_currentLanguage);
+            }
+            var supportedLanguages = GetSupportedLanguages();
+            if (Array.IndexOf(supportedLanguages, m_currentLanguage) < 0 && supportedLanguages.Length > 0)
+            {
+                m_currentLanguage = supportedLanguages[0];
+            }
         }
 
         /// <summary>
@@ -60,15 +74,10 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// Loads m_currentLanguage, or the first supported language when it is not supported.
+        /// Loads the texts of m_currentLanguage.
         /// </summary>
         protected virtual void LoadCurrentLanguage()
         {
-            var supportedLanguages = GetSupportedLanguages();
-            if (Array.IndexOf(supportedLanguages, m_currentLanguage) < 0 && supportedLanguages.Length > 0)
-            {
-                m_currentLanguage = supportedLanguages[0];
-            }
             LoadLanguage(m_currentLanguage);
         }
 
