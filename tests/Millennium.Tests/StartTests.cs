@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Millenium.Network;
+using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
@@ -47,13 +48,15 @@ namespace Millennium.Tests
 			Assert.Equal(player.Name, Systems.Get<AccountSystem>().PlayerName);
 			Assert.IsType<MillenniumNetworkSystem>(Systems.Get<ISendCommand>());
 
+			player.Stats[10] = 1234;
 			GameStart.StartAndLogIn(_server, _save);
 			var account = Systems.Get<AccountSystem>();
 			Assert.Equal(player.Id, account.PlayerId);
 			Assert.Equal(player.AuthenticationToken, account.SessionAuthToken);
 			// After the login the network handlers run: the language handler tells the server the
-			// client's language.
-			GameStart.RunUntil(() => player.Language == "en");
+			// client's language, the profile handler queries the player's stats.
+			var metal = Systems.Get<MillenniumStatsSystem>().Resources.Find(r => r.PossessedStat.Id == 10);
+			GameStart.RunUntil(() => player.Language == "en" && metal.CurrentValue == 1234);
 		}
 	}
 
