@@ -87,7 +87,7 @@ namespace PELSALIA.Millennium {
             // With no linked e-mail the create-account dialog opens; with a linked but unconfirmed
             // one, the pending dialog offers resend or register again.
             if(!HasLinkedEmail()) {
-                EventsManager.SendEvent<ShowCreateAccountDialogEvent>();
+                EventsManager.SendEvent(new ShowCreateAccountDialogEvent(false) { ShowRegisterButton = true });
             } else if(!_accountSystem.IsEmailConfirmed) {
                 ConfirmationPendingDialogParameters.Message = AccountvalidationPendingDesc.Text(_accountSystem.PlayerEmail);
                 // Resend goes on the first button and register again on the third; the middle one

@@ -186,10 +186,6 @@ namespace PELSALIA.Millennium {
     public class ShowCreateAccountDialogEvent : GameEvent {
         public bool TryRegisterOnClose { get; private set; }
         public bool ShowRegisterButton { get; set; }
-        /// <summary>
-        /// A parameterless send of this event depends on the event system creating instances
-        /// without this constructor.
-        /// </summary>
         public ShowCreateAccountDialogEvent(bool tryRegisterOnClose) {
             this.TryRegisterOnClose = tryRegisterOnClose;
         }
