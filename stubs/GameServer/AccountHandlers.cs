@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the start-up dialogue (version check, account lookup, register,
-// login, echo) and the account's credentials (email, password, confirmation, data consent, logout),
-// answered from the request and the accounts in the World.
+// login, echo) and the account's credentials (email, password, confirmation, data consent, logout,
+// age cheat), answered from the request and the accounts in the World.
 using System;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
@@ -84,6 +84,7 @@ namespace GameServer
 
                 world.ChangeEmail(session.Player, request.NewCredentials.Email);
                 session.Player.Password = request.NewCredentials.Password;
+                session.Player.ConfirmationMailsSent++;
                 return Reply.Ok(new LinkEmailResponse().ToBytes());
             });
 
@@ -97,6 +98,7 @@ namespace GameServer
 
                 world.ChangeEmail(session.Player, request.UpdatedEmail.Email);
                 session.Player.IsEmailConfirmed = false;
+                session.Player.ConfirmationMailsSent++;
                 return Reply.Ok(new UpdateEmailResponse().ToBytes());
             });
 
@@ -107,6 +109,7 @@ namespace GameServer
                     : session.Player.IsEmailConfirmed ? "Email confirmed already" : null;
                 if (refusal != null)
                     return Reply.Fail(new ResendConfirmEmailResponse { Error = Refused(refusal) }.ToBytes());
+                session.Player.ConfirmationMailsSent++;
                 return Reply.Ok(new ResendConfirmEmailResponse().ToBytes());
             });
 
@@ -124,8 +127,10 @@ namespace GameServer
 
             server.On<ResetPasswordRequest>((int)GooglePlayServicesAccountHandlingMessageCode.ACC_MSGID_RESET_PASSWORD_REQ, (session, request) =>
             {
-                if (world.FindByEmail(request.Email) == null)
+                PlayerState player = world.FindByEmail(request.Email);
+                if (player == null)
                     return Reply.Fail(new ResetPasswordResponse { Error = Error(ErrorCodes.PlayerProfileAccountNotFound, "No account for " + request.Email) }.ToBytes());
+                player.PasswordResetMailsSent++;
                 return Reply.Ok(new ResetPasswordResponse().ToBytes());
             });
 
@@ -148,6 +153,17 @@ namespace GameServer
 
                 session.Player.DataConsentGiven = true;
                 return Reply.Ok(new GivenDataConsentResponse().ToBytes());
+            });
+
+            server.On<AgeAccountCheatRequest>(535, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new AgeAccountCheatResponse { Error = NotLoggedIn() }.ToBytes());
+                if (request.SecondsToAgeAccount <= 0)
+                    return Reply.Fail(new AgeAccountCheatResponse { Error = Refused("Seconds must be positive") }.ToBytes());
+
+                session.Player.CreatedAt = session.Player.CreatedAt.AddSeconds(-request.SecondsToAgeAccount);
+                return Reply.Ok(new AgeAccountCheatResponse().ToBytes());
             });
         }
 

@@ -21,11 +21,13 @@ namespace Millennium.Tests
 	{
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
+		private Server _restarted;
 
 		public void Dispose()
 		{
 			Engine.Reset();
 			_server.Stop();
+			_restarted?.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
 		}
@@ -67,22 +69,32 @@ namespace Millennium.Tests
 			}
 		}
 
-		/// <summary>Runs frames until the server's answer opened an error dialog; returns it.</summary>
-		private static OpenErrorDialog RunUntilErrorDialog(Action act)
+		/// <summary>Does act, then runs frames until the game sent a T; returns it (null for a bare T).</summary>
+		private static T RunUntilEvent<T>(Action act) where T : IGameEvent
 		{
-			OpenErrorDialog dialog = null;
-			Action<OpenErrorDialog> onError = e => dialog = e;
-			EventsManager.AddListener(onError);
+			bool sent = false;
+			T last = default(T);
+			Action<T> onEvent = e => { sent = true; last = e; };
+			EventsManager.AddListener(onEvent);
 			try
 			{
 				act();
-				GameStart.RunUntil(() => dialog != null);
-				return dialog;
+				GameStart.RunUntil(() => sent);
+				return last;
 			}
 			finally
 			{
-				EventsManager.RemoveListener(onError);
+				EventsManager.RemoveListener(onEvent);
 			}
+		}
+
+		private static OpenErrorDialog RunUntilErrorDialog(Action act) => RunUntilEvent<OpenErrorDialog>(act);
+
+		private static void RunUntilLoggedIn(Action act) => RunUntilEvent<LoginSuccessEvent>(act);
+
+		private static void Console(string line)
+		{
+			Assert.True(CommandHandlers.Execute(line, out string message), message);
 		}
 
 		[Fact]
@@ -105,16 +117,102 @@ namespace Millennium.Tests
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal(string.Empty, Account.PlayerName);
 
-			bool loggedIn = false;
-			Action<LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
-			EventsManager.AddListener(onLoggedIn);
 			// The login dialog's button.
-			Account.ManualLogin("bob@example.com", "pw-bob");
-			GameStart.RunUntil(() => loggedIn);
-			EventsManager.RemoveListener(onLoggedIn);
+			RunUntilLoggedIn(() => Account.ManualLogin("bob@example.com", "pw-bob"));
 			Assert.Equal(player.Id, Account.PlayerId);
 			Assert.Equal(player.Name, Account.PlayerName);
 			Assert.Equal("bob@example.com", Account.PlayerEmail);
+		}
+
+		[Fact]
+		public void ForgotPassword_TheServerMailsAResetLinkAndTheGameSaysWhereTo()
+		{
+			PlayerState player = LogInWithEmail("fay@example.com", "pw-fay");
+
+			// The forgot-password dialog's button; the account helper then opens its notice.
+			OpenGenericDialog notice = RunUntilEvent<OpenGenericDialog>(() => EventsManager.SendEvent(new ResetPasswordEvent("fay@example.com")));
+			Assert.Equal(1, player.PasswordResetMailsSent);
+			Assert.Equal("We sent a mail to fay@example.com to set a new password.", ((GenericDialogParameters)notice.Model).Message);
+		}
+
+		[Fact]
+		public void ChangeEmail_ResendTheConfirmation_ThenTheConfirmationNoticeArrives()
+		{
+			PlayerState player = LogInWithEmail("gil@example.com", "pw-gil");
+
+			// The change-email dialog's button.
+			RunUntilEvent<EmailUpdatedEvent>(() => EventsManager.SendEvent(new UpdateEmailEvent("gil2@example.com", "pw-gil")));
+			Assert.Equal("gil2@example.com", player.Email);
+			Assert.Equal("gil2@example.com", Account.PlayerEmail);
+			Assert.Equal(1, player.ConfirmationMailsSent);
+
+			// The account screen's resend button.
+			EventsManager.SendEvent<ResendEmailConfirmationEvent>(null);
+			GameStart.RunUntil(() => player.ConfirmationMailsSent == 2);
+
+			// The mail's link, as the console follows it: the server's EmailConfirmedUpdate notice.
+			Assert.False(Account.IsEmailConfirmed);
+			RunUntilEvent<EmailConfirmedEvent>(() => Console("Account-ConfirmEmail"));
+			Assert.True(Account.IsEmailConfirmed);
+			Assert.True(player.IsEmailConfirmed);
+		}
+
+		[Fact]
+		public void ChangePassword_TheNewPasswordLogsIn()
+		{
+			PlayerState player = LogInWithEmail("hal@example.com", "pw-hal");
+
+			RunUntilEvent<ServerChangedAccountPasswordEvent>(() => Systems.Get<ISendCommand>().SendCommand(new ChangeAccountPasswordCommand("pw-hal", "pw-hal2")));
+			Assert.Equal("pw-hal2", player.Password);
+		}
+
+		[Fact]
+		public void DataConsent_TheServerAsksAndThePlayerAccepts()
+		{
+			PlayerState player = LogIn();
+
+			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog.
+			RunUntilEvent<ShowGDPRDialogEvent>(() => _server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes()));
+			// The consent dialog's accept button.
+			EventsManager.SendEvent<AcceptGDPREvent>(null);
+			GameStart.RunUntil(() => player.DataConsentGiven);
+		}
+
+		[Fact]
+		public void SwitchAccount_FromTheConsole_TheGameRestartsAsTheOtherPlayer()
+		{
+			LogIn();
+			PlayerState other = _server.World.Register("other-device", null, "pw-other", "en", "US");
+
+			RunUntilLoggedIn(() => Console("Account-Change " + other.Id + " pw-other"));
+			GameStart.RunUntil(() => Account.PlayerId == other.Id);
+			Assert.Equal(other.Name, Account.PlayerName);
+			Assert.Equal(other.AuthenticationToken, Account.SessionAuthToken);
+
+			DateTime created = other.CreatedAt;
+			Console("Account-AgeAccount 3600");
+			GameStart.RunUntil(() => other.CreatedAt == created.AddHours(-1));
+		}
+
+		[Fact]
+		public void LostConnection_TheFirstSceneReloadsAndLogsInAgain()
+		{
+			PlayerState player = LogIn();
+			AccountSystem before = Account;
+
+			// The server restarts: the connection drops, the game reloads its first scene.
+			int port = _server.Port;
+			_server.Stop();
+			_restarted = new Server(_server.World);
+			_restarted.Start(port);
+			RunUntilLoggedIn(() => { });
+			Assert.NotSame(before, Account);
+			Assert.Equal(player.Id, Account.PlayerId);
+
+			// The server logs the player out (a login elsewhere): the game reconnects the same way.
+			before = Account;
+			RunUntilLoggedIn(() => _restarted.PushTo(player, 205, new Com.Elroria.Millennium.Protobuf.Account.LogoutUpdateNotice().ToBytes()));
+			Assert.NotSame(before, Account);
 		}
 
 		[Fact]
