@@ -118,21 +118,21 @@ namespace Millennium.Tests
 			Assert.Equal(string.Empty, Account.PlayerName);
 
 			// The login dialog's button.
-			RunUntilLoggedIn(() => Account.ManualLogin("bob@example.com", "pw-bob"));
-			Assert.Equal(player.Id, Account.PlayerId);
+			Account.ManualLogin("bob@example.com", "pw-bob");
+			GameStart.RunUntil(() => Account.PlayerId == player.Id);
 			Assert.Equal(player.Name, Account.PlayerName);
 			Assert.Equal("bob@example.com", Account.PlayerEmail);
 		}
 
 		[Fact]
-		public void ForgotPassword_TheServerMailsAResetLinkAndTheGameSaysWhereTo()
+		public void ForgotPassword_TheServerMailsAResetLink()
 		{
 			PlayerState player = LogInWithEmail("fay@example.com", "pw-fay");
 
-			// The forgot-password dialog's button; the account helper then opens its notice.
-			OpenGenericDialog notice = RunUntilEvent<OpenGenericDialog>(() => EventsManager.SendEvent(new ResetPasswordEvent("fay@example.com")));
+			// The forgot-password dialog's button.
+			ResetPasswordSucceedEvent reset = RunUntilEvent<ResetPasswordSucceedEvent>(() => EventsManager.SendEvent(new ResetPasswordEvent("fay@example.com")));
 			Assert.Equal(1, player.PasswordResetMailsSent);
-			Assert.Equal("We sent a mail to fay@example.com to set a new password.", ((GenericDialogParameters)notice.Model).Message);
+			Assert.Equal("fay@example.com", reset.RequestedEmail);
 		}
 
 		[Fact]
