@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using ElroRia.Millenium.Network;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -22,12 +24,14 @@ namespace Millennium.Tests
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
 		private Server _restarted;
+		private Gateway _gateway;
 
 		public void Dispose()
 		{
 			Engine.Reset();
 			_server.Stop();
 			_restarted?.Stop();
+			_gateway?.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
 		}
@@ -94,7 +98,7 @@ namespace Millennium.Tests
 
 		private static void Console(string line)
 		{
-			Assert.True(CommandHandlers.Execute(line, out string message), message);
+			Assert.True(CommandHandlers.Execute(line, out string message), line + ": " + message);
 		}
 
 		[Fact]
@@ -213,6 +217,85 @@ namespace Millennium.Tests
 			before = Account;
 			RunUntilLoggedIn(() => _restarted.PushTo(player, 205, new Com.Elroria.Millennium.Protobuf.Account.LogoutUpdateNotice().ToBytes()));
 			Assert.NotSame(before, Account);
+		}
+
+		[Fact]
+		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
+		{
+			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
+			_gateway = new Gateway(_server, "QA");
+			_gateway.Start(0);
+			LogOut();
+			// The scene's gateway setting names this gateway; the console switches it on.
+			typeof(GatewaySystem).GetField("_gateWayUrl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Systems.Get<GatewaySystem>(), _gateway.Url);
+			Console("SetUseGateway true");
+
+			// An email the gateway knows no account for is refused (HTTP 404) before any login.
+			bool done = false;
+			Account.ManualLogin("nobody@example.com", "x").Then(() => done = true);
+			GameStart.RunUntil(() => done);
+			Assert.Equal(0, _gateway.Lookups);
+			Assert.Equal(0, Account.PlayerId);
+
+			done = false;
+			Account.ManualLogin("ivy@example.com", "pw-ivy").Then(() => done = true);
+			GameStart.RunUntil(() => done);
+			Assert.Equal(player.Id, Account.PlayerId);
+			// Asked before the login and again for the account once logged in; the answer is saved.
+			Assert.Equal(2, _gateway.Lookups);
+			GatewayData saved = null;
+			Assert.True(Systems.Get<ISave>().Load("GATEWAY_DATA_SAVE_KEY", ref saved));
+			Assert.Equal(_server.Port.ToString(), saved.port);
+		}
+
+		[Fact]
+		public void ChooseLanguage_TextsFollowAndTheServerIsTold()
+		{
+			PlayerState player = LogIn();
+			LocalizationSystem localization = Systems.Get<LocalizationSystem>();
+			Assert.Equal("System", localization.Text("mail_system_sender"));
+			Assert.Equal(new[] { "en-US", "fr-FR" }, localization.GetSupportedLanguages());
+
+			// The language screen's confirm button.
+			localization.SetLanguage("fr-FR");
+			Assert.Equal("Système", localization.Text("mail_system_sender"));
+			GameStart.RunUntil(() => player.Language == "fr" && player.Country == "FR");
+
+			// The choice is kept: the next start is in French.
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.Equal("fr-FR", Systems.Get<LocalizationSystem>().CurrentLanguage);
+			Assert.Equal("Système", Systems.Get<LocalizationSystem>().Text("mail_system_sender"));
+		}
+
+		[Fact]
+		public void ConsoleCommands_SetServerBypassVersionCheckTutorialAndClearSave()
+		{
+			PlayerState player = LogIn();
+			ISave save = Systems.Get<ISave>();
+
+			// SetServer: the game reconnects from its first scene.
+			AccountSystem before = Account;
+			RunUntilLoggedIn(() => Console("SetServer 127.0.0.1 " + _server.Port));
+			Assert.NotSame(before, Account);
+			save = Systems.Get<ISave>();
+
+			Console("BypassVersionCheck");
+			bool versionCheckThrows = true;
+			Assert.True(save.Load("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", ref versionCheckThrows));
+			Assert.False(versionCheckThrows);
+
+			// FTEForce: the tutorial runs again on the next start; FteSkip passes it.
+			Console("FTEForce");
+			Assert.True(Systems.Get<MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
+			Console("FteSkip");
+			Assert.False(Systems.Get<MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
+
+			// ClearSaveFile: the next start is a first start, and registers again.
+			Console("ClearSaveFile");
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.NotEqual(player.Id, Account.PlayerId);
 		}
 
 		[Fact]
