@@ -216,7 +216,7 @@ namespace PELSALIA.Millennium
                 Assert.IsNull(_progress.contentInstance);
             }
 
-            Assert.IsTrue((_description.Current != null) != (_progress.Current != null));
+            Assert.IsTrue((_description.contentInstance != null) != (_progress.contentInstance != null));
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
     /// <summary>
     /// -1 in either id means no category chosen.
     /// </summary>
-    public class ConsumablesScreenParamters : ScreenParameters
+    public class ConsumablesScreenParamters : ScreenWithTabsParameters
     {
         public ConsumablesScreenParamters()
         {
@@ -28,6 +28,13 @@ namespace ElroRia.Millenium.Consumables.Widgets
 
         public int ConsumableCategoryId { get; private set; }
         public int ConsumableSubCategoryId { get; private set; }
+        public int ConsumableStoreId { get; private set; }
+        public ConsumablesScreenParamters Set(int consumableStoreId)
+        {
+            ConsumableStoreId = consumableStoreId;
+            return this;
+        }
+
         public ConsumablesScreenParamters Set(int consumableCategoryId, int consumableSubCategoryId)
         {
             ConsumableCategoryId = consumableCategoryId;

@@ -70,7 +70,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
             // Rebuild only when the purchase right flips, since each entry's action type depends
             // on it.
             if (_canCurrentlyPurchase != Systems.Get<AllianceSystem>().AllianceRightsRankHandler
-                .CanPurchaseFromStore())
+                .CanPurchaseFromCatalog())
             {
                 SubcategoryList.Parameters.EntriesParameters = GetItemsList(Model.ConsumableStoreId)
                     .ConvertAll(item => (object)item);
@@ -79,7 +79,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
                 // Stored after the rebuild so the next event compares against the state now on
                 // screen.
                 _canCurrentlyPurchase = Systems.Get<AllianceSystem>().AllianceRightsRankHandler
-                    .CanPurchaseFromStore();
+                    .CanPurchaseFromCatalog();
             }
         }
 

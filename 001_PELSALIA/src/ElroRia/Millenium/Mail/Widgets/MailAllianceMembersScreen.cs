@@ -39,7 +39,7 @@ namespace ElroRia.Millenium.Mail.Widgets
             {
                 // The alliance name and id fill the member slots, so this row means "send to the
                 // whole alliance".
-                var ownEntry = new AllianceMembersEntryParameters(allianceSystem.PlayerAlliance.AllianceName, allianceSystem.AllianceId)
+                var ownEntry = new AllianceMembersEntryParameters(allianceSystem.PlayerAlliance.AllianceName, allianceSystem.AllianceId, 0, 0)
                     .Set(OnMemberClicked);
             
                 // Added before the base entries, so the whole-alliance row sits at the top of the

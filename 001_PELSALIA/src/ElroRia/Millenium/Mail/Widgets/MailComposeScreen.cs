@@ -116,10 +116,10 @@ namespace ElroRia.Millenium.Mail.Widgets
             else if (serverSentMailEvent.UnknownNames != null && serverSentMailEvent.UnknownNames.Count > 0)
             {
                 // Only the first unknown name appears in the dialog, even when there are several.
-                var errorDialogParameters = new DialogParameters(_uidialogWrongReceiversTitleLocKey.Key, _uidialogWrongReceiversDescLocKey.Text(serverSentMailEvent.UnknownNames[0]));
+                var errorDialogParameters = new DialogParameters(_uidialogWrongReceiversTitleLocKey.Key, _uidialogWrongReceiversDescLocKey.Text(serverSentMailEvent.UnknownNames[0]), null);
                 EventsManager.SendEvent(new OpenDialog().Set(_unknownPlayersDialog.AssetName, errorDialogParameters, false));
             }
-            else if (serverSentMailEvent.Error.Code == DifferentAllianceErrorCode)
+            else if ((int)serverSentMailEvent.Error.Code == DifferentAllianceErrorCode)
             {
                 // With no mail being replied to, this error shows no dialog at all.
                 if (Model.Mail != null)
@@ -140,11 +140,11 @@ namespace ElroRia.Millenium.Mail.Widgets
                     DialogParameters errorDialogParameters;;
                     if (needsToJoin)
                     {
-                        errorDialogParameters = new DialogParameters(_uidialogReplyToAllianceIfMemberLeftTitleLocKey.Key, _uidialogReplyToAllianceIfMemberLeftDescLocKey.Key);
+                        errorDialogParameters = new DialogParameters(_uidialogReplyToAllianceIfMemberLeftTitleLocKey.Key, _uidialogReplyToAllianceIfMemberLeftDescLocKey.Key, null);
                     }
                     else
                     {
-                        errorDialogParameters = new DialogParameters(_uidialogReplyToAllianceIfNotInAllianceTitleLocKey.Key, _uidialogReplyToAllianceIfNotInAllianceDescLocKey.Key);
+                        errorDialogParameters = new DialogParameters(_uidialogReplyToAllianceIfNotInAllianceTitleLocKey.Key, _uidialogReplyToAllianceIfNotInAllianceDescLocKey.Key, null);
                     }
                     
                     // Every error dialog reuses the unknown-players dialog asset with different
@@ -155,7 +155,7 @@ namespace ElroRia.Millenium.Mail.Widgets
             else
             {
                 // Fallback for other errors: shows the server's message under a fixed title.
-                var errorDialogParameters = new DialogParameters("Warning", serverSentMailEvent.Error.Message);
+                var errorDialogParameters = new DialogParameters("Warning", serverSentMailEvent.Error.Message, null);
                 EventsManager.SendEvent(new OpenDialog().Set(_unknownPlayersDialog.AssetName, errorDialogParameters, false));
             }
         }

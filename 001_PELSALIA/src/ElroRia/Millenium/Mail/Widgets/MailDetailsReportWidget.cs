@@ -5,6 +5,7 @@ using ElroRia.Millenium.Mail.Events;
 using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
+using TextLink = PELSALIA.Millennium.TextLink;
 using UnityEngine;
 
 namespace ElroRia.Millenium.Mail.Widgets

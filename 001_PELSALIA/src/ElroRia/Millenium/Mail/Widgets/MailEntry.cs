@@ -101,7 +101,7 @@ namespace ElroRia.Millenium.Mail.Widgets
             Content.As<MailSubjectWidget>().UpdateDateTextColors(Model.MailData.IsRead ? _readTextColor : _unreadTextColor);
             // Unread mails from players get their own header colour. Once a mail is read, all
             // headers share one colour.
-            Content.As<MailSubjectWidget>().UpdateHeaderLine0Colors(Model.MailData.IsRead ? _readHeaderTextColor: Model.MailData is Models.MailPlayerData ? _unreadHeaderPlayerTextColor : _unreadHeaderTextColor);
+            Content.As<MailSubjectWidget>().UpdateHeaderLine0Colors(Model.MailData.IsRead ? _readHeaderTextColor: Model.MailData is MailPlayerData ? _unreadHeaderPlayerTextColor : _unreadHeaderTextColor);
         }
 
         private void OnOpenClick() => Model.ClickAction(Model.MailData);
@@ -129,7 +129,6 @@ namespace ElroRia.Millenium.Mail.Widgets
         {
             base.ApplyParameters(parameters);
             Content.Parameters.MailData = parameters.MailData;
-            Content.As<IMailContentWidget>().Parameters.MailDataType = typeof(Models.MailData);
             Content.As<MailSubjectWidget>().ApplyParameters(Content.Parameters);
             UpdateReadState();
             UpdateSelectState(Model.IsSelected);

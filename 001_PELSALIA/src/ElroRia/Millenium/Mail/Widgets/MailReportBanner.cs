@@ -2,6 +2,7 @@ using ElroRia.Millenium.Mail.Config;
 using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
+using TextLink = PELSALIA.Millennium.TextLink;
 #pragma warning disable 0649
 using UnityEngine;
 #pragma warning restore 0649

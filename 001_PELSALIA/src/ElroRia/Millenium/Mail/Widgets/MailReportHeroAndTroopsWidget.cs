@@ -38,11 +38,11 @@ namespace ElroRia.Millenium.Mail.Widgets
             
             // Creates one entry per unit in report order. An empty Units list still spawns the
             // list, which then has no rows.
-            for (int i = 0; i < _currentModel.Units.Count; i++)
+            for (int i = 0; i < _currentModel.Details.Troops.Count; i++)
             {
                 totalUnitsData.Add(new MailReportHeroAndTroopsUnitEntryParameters()
                 {
-                    Data = _currentModel.Units[i]
+                    Data = _currentModel.Details.Troops[i]
                 });
             }
             

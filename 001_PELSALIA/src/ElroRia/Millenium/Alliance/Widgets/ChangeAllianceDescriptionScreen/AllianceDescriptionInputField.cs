@@ -31,7 +31,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen
 
         protected override IPromise SpawnText()
         {
-            Alliance alliance = Systems.Get<AllianceSystem>().PlayerAlliance;
+            Com.Elroria.Millennium.Protobuf.Alliance.Alliance alliance = Systems.Get<AllianceSystem>().PlayerAlliance;
 
             _editedDescriptions = new Dictionary<int, string>();
 
@@ -127,7 +127,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen
         /// </summary>
         private string GetLocalizedOriginalTextAtIndex()
         {
-            Alliance alliance = Systems.Get<AllianceSystem>().PlayerAlliance;
+            Com.Elroria.Millennium.Protobuf.Alliance.Alliance alliance = Systems.Get<AllianceSystem>().PlayerAlliance;
 
             return CurrentTemplateIndex == 0
                 ? alliance.AllianceDescription

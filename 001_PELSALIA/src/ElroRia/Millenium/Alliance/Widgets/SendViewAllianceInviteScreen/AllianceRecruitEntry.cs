@@ -232,7 +232,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen
 		private void OnAccept()
 		{
 			var allianceSystem = Systems.Get<AllianceSystem>();
-			EventsManager.SendEvent(new DecideAllianceCandidateApplicationEvent().Set(allianceSystem.AllianceId, Model.MemberId));
+			EventsManager.SendEvent(new DecideAllianceCandidateApplicationEvent().Set(allianceSystem.AllianceId, Model.MemberId, AllianceApplicationDecision.Accept));
 		}
 
 		protected virtual void OnBlock()

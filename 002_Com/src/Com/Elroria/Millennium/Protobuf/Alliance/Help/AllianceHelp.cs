@@ -29,6 +29,8 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help {
     
     public HelpBar HelpBar;
     
+    public string AllianceMemberName;
+    
     #endregion
     
     #region Constructors
@@ -112,6 +114,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help {
             else
               HelpBar.DeserializeLengthDelimited(stream, instance.HelpBar);
             continue;
+          case 50:
+            instance.AllianceMemberName = ProtocolParser.ReadString(stream);
+            continue;
           default:
           {
             var key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -162,6 +167,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help {
               instance.HelpBar = HelpBar.DeserializeLengthDelimited(stream);
             else
               HelpBar.DeserializeLengthDelimited(stream, instance.HelpBar);
+            continue;
+          case 50:
+            instance.AllianceMemberName = ProtocolParser.ReadString(stream);
             continue;
           default:
           {
@@ -214,6 +222,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help {
               instance.HelpBar = HelpBar.DeserializeLengthDelimited(stream);
             else
               HelpBar.DeserializeLengthDelimited(stream, instance.HelpBar);
+            continue;
+          case 50:
+            instance.AllianceMemberName = ProtocolParser.ReadString(stream);
             continue;
           default:
           {
@@ -279,6 +290,12 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help {
         HelpBar.Serialize(msField, instance.HelpBar);
         ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
         msField.WriteTo(stream);
+      }
+      
+      if (instance.AllianceMemberName != null)
+      {
+        stream.WriteByte(50);
+        ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.AllianceMemberName));
       }
       ProtocolParser.Stack.Push(msField);
     }
