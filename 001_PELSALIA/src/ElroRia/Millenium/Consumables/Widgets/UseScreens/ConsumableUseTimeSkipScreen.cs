@@ -17,7 +17,7 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
 	{
 		protected override IPromise InitializeData()
 		{
-			return base.InitializeData().Then<IPromise>(() => this.SpawnContentInLayout(this.UseProgression, new TaskWidgetModel(base.Model.ActiveTask)), null);
+			return base.InitializeData().Then<Widget>(() => this.SpawnContentInLayout(this.UseProgression, new TaskWidgetModel(base.Model.ActiveTask)), null);
 		}
 
 		protected override void AddListeners()
