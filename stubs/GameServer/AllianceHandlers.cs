@@ -1,5 +1,6 @@
-// Stand-in for the game's server: alliances (create, join or apply, decide applications, open
-// recruitment, members and ranks, leadership, kick, leave, disband, help), answered from the
+// Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
+// open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
+// and symbol, asking and giving help on running tasks), answered from the
 // request and the alliances in the World.
 using System;
 using System.Collections.Generic;
@@ -10,6 +11,7 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Hierarchy;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using Com.Elroria.Millennium.Protobuf.Commons;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using Id = ElroRia.Moonshots.CoreNetwork.MessageId;
 using ProtoPlayer = Com.Elroria.Millennium.Protobuf.Player.Player;
 
@@ -21,6 +23,11 @@ namespace GameServer
         /// Help a player may give a day before the daily bar is full.
         /// </summary>
         private const int MaxDailyHelp = 30;
+        /// <summary>
+        /// Helps one task may receive, and the seconds each help takes off it.
+        /// </summary>
+        private const int MaxHelpsPerTask = 10;
+        private const int HelpSeconds = 60;
 
         public static void Register(Server server)
         {
@@ -56,9 +63,9 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new JoinAllianceResponse { Error = error }.ToBytes());
 
-                // An open alliance takes the player in at the lowest rank; any other records an
-                // application (rank 0) for its officers to decide.
-                if (alliance.Recruitment == OpenRecruitmentOption.Open)
+                // An open alliance, or one that invited the player, takes the player in at the
+                // lowest rank; any other records an application (rank 0) for its officers to decide.
+                if (alliance.Recruitment == OpenRecruitmentOption.Open || alliance.Invited.Contains(session.Player.Id))
                     world.AddMember(alliance, session.Player, World.LowestRank);
                 else if (!alliance.Applicants.Contains(session.Player.Id))
                     alliance.Applicants.Add(session.Player.Id);
@@ -238,19 +245,180 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new GetAllianceHelpResponse { Error = error }.ToBytes());
 
-                // This server keeps no building, research or hospital tasks, so no member has a
-                // task to ask help for.
-                DateTime now = DateTime.UtcNow;
                 return Reply.Ok(new GetAllianceHelpResponse
                 {
-                    Helps = new List<AllianceHelp>(),
-                    DailyFundsloyaltyHelpBar = new DailyAllianceHelpBar
-                    {
-                        MaxHelpThreshold = MaxDailyHelp,
-                        SecondsUntilReset = (long)(now.Date.AddDays(1) - now).TotalSeconds
-                    }
+                    Helps = HelpsFor(world, alliance, session.Player),
+                    DailyFundsloyaltyHelpBar = HelpBar(session.Player)
                 }.ToBytes());
             });
+
+            server.On<SeekForAllianceHelpRequest>((int)Id.NETWORK_RPC_SEEK_FOR_ALLIANCE_HELP, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                PlayerState.TimedTask task = null;
+                if (error == null)
+                {
+                    DateTime now = DateTime.UtcNow;
+                    task = session.Player.BuildingTasks.Find(t => t.Id == request.TaskId) ?? session.Player.ResearchTasks.Find(t => t.Id == request.TaskId);
+                    error = task == null || task.End <= now ? AccountHandlers.Refused("No running task " + request.TaskId)
+                        : alliance.Helps.Exists(help => help.Task == task) ? AccountHandlers.Refused("Help already asked for task " + request.TaskId)
+                        : null;
+                }
+                if (error != null)
+                    return Reply.Fail(new SeekForAllianceHelpResponse { Error = error }.ToBytes());
+
+                alliance.Helps.Add(new HelpRequest { MemberId = session.Player.Id, Task = task, IsResearch = session.Player.ResearchTasks.Contains(task) });
+                return Reply.Ok(new SeekForAllianceHelpResponse
+                {
+                    Helps = HelpsFor(world, alliance, session.Player),
+                    DailyFundsloyaltyHelpBar = HelpBar(session.Player)
+                }.ToBytes());
+            });
+
+            server.On<HelpAllianceMembersRequest>((int)Id.NETWORK_RPC_HELP_ALLIANCE_MEMBERS, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (request.TaskId == null || request.TaskId.Count == 0 ? AccountHandlers.Refused("No task to help") : null);
+                if (error != null)
+                    return Reply.Fail(new HelpAllianceMembersResponse { Error = error }.ToBytes());
+
+                // Each help takes HelpSeconds off a member's running task, once per helper and up to
+                // the task's limit; the first task that can take no help is told back as failed.
+                DateTime now = DateTime.UtcNow;
+                PlayerState player = session.Player;
+                HelpAllianceMembersResponse response = new HelpAllianceMembersResponse();
+                foreach (long taskId in request.TaskId)
+                {
+                    HelpRequest help = alliance.Helps.Find(h => h.Task.Id == taskId && h.MemberId != player.Id);
+                    FailReason? failed = help == null || help.Task.End <= now ? FailReason.TASK_FINISHED
+                        : help.Helpers.Count >= MaxHelpsPerTask || help.Helpers.Contains(player.Id) ? FailReason.HELP_LIMIT_REACHED
+                        : (FailReason?)null;
+                    if (failed != null)
+                    {
+                        if (response.TaskFailed == null)
+                            response.TaskFailed = new HelpFailed { TaskId = taskId, FailReason = failed.Value };
+                        continue;
+                    }
+                    help.Helpers.Add(player.Id);
+                    help.Task.End = help.Task.End.AddSeconds(-HelpSeconds);
+                    if (player.HelpDay != now.Date)
+                    {
+                        player.HelpDay = now.Date;
+                        player.HelpGiven = 0;
+                    }
+                    player.HelpGiven++;
+                }
+                alliance.Helps.RemoveAll(h => h.Task.End <= now || h.Helpers.Count >= MaxHelpsPerTask);
+                response.NewHelpsListVersion = HelpsFor(world, alliance, player);
+                response.DailyFundsloyaltyHelpBar = HelpBar(player);
+                response.StatList = new List<Stat>();
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ChangeAllianceDescriptionRequest>((int)GooglePlayServicesAllianceGeneralHandlingMessageCode.ALLIANCEGENERAL_MSGID_CHANGE_ALLIANCE_DESCRIPTION_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance);
+                if (error != null)
+                    return Reply.Fail(new ChangeAllianceDescriptionResponse { Error = error }.ToBytes());
+
+                alliance.Description = request.NewDescription;
+                return Reply.Ok(new ChangeAllianceDescriptionResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
+            });
+
+            server.On<ChangeAllianceHeadlineRequest>((int)GooglePlayServicesAllianceGeneralHandlingMessageCode.ALLIANCEGENERAL_MSGID_CHANGE_ALLIANCE_HEADLINE_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance);
+                if (error != null)
+                    return Reply.Fail(new ChangeAllianceHeadlineResponse { Error = error }.ToBytes());
+
+                alliance.Headline = request.NewHeadline;
+                return Reply.Ok(new ChangeAllianceHeadlineResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
+            });
+
+            server.On<ChangeAllianceSymbolRequest>((int)Id.NETWORK_RPC_CHANGE_ALLIANCE_SYMBOL, (session, request) =>
+            {
+                // A new symbol takes one symbol-change consumable, bought first when asked.
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                List<int> changedStats = new List<int>();
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance);
+                string refusal = error == null ? InventoryHandlers.TakeOrBuy(world, session.Player, request.ConsumableWodId, ConsumableType.ChangeAllianceSymbol, request.PurchaseAndUse, changedStats) : null;
+                if (error != null || refusal != null)
+                    return Reply.Fail(new ChangeAllianceSymbolResponse { Error = error ?? AccountHandlers.Refused(refusal) }.ToBytes());
+
+                alliance.SymbolWodId = request.NewSymbolWodId;
+                return Reply.Ok(new ChangeAllianceSymbolResponse
+                {
+                    Alliance = world.ToMessage(alliance),
+                    RemainingConsumable = session.Player.ConsumableList(),
+                    StatList = session.Player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            server.On<SendAllianceInviteRequest>((int)Id.AllianceSendAllianceInviteRequest, (session, request) =>
+            {
+                List<AllianceInvitation> invitations = request.InvitationParameters ?? new List<AllianceInvitation>();
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
+                    : invitations.Count == 0 ? AccountHandlers.Refused("Nobody to invite")
+                    : null;
+                foreach (AllianceInvitation invitation in invitations)
+                {
+                    AllianceState alliance = world.FindAlliance(invitation.AllianceId);
+                    PlayerState invited = world.Find(invitation.PlayerId);
+                    error = error ?? MemberError(session, alliance) ?? OfficerError(session.Player, alliance)
+                        ?? (invited == null || invited.AllianceId > 0 ? AccountHandlers.Refused("Player " + invitation.PlayerId + " cannot be invited") : null);
+                }
+                if (error != null)
+                    return Reply.Fail(new SendAllianceInviteResponse { Error = error }.ToBytes());
+
+                List<AlliancePlayerCandidate> invitedPlayers = new List<AlliancePlayerCandidate>();
+                foreach (AllianceInvitation invitation in invitations)
+                {
+                    AllianceState alliance = world.FindAlliance(invitation.AllianceId);
+                    if (!alliance.Invited.Contains(invitation.PlayerId))
+                        alliance.Invited.Add(invitation.PlayerId);
+                    invitedPlayers.Add(new AlliancePlayerCandidate { PlayerId = invitation.PlayerId, CandidateAction = AlliancePlayerCandidateState.InvitationPending });
+                }
+                return Reply.Ok(new SendAllianceInviteResponse { PlayersInvited = invitedPlayers }.ToBytes());
+            });
+        }
+
+        /// <summary>
+        /// The open helps a player may give: the other members' tasks it has not helped yet.
+        /// </summary>
+        private static List<AllianceHelp> HelpsFor(World world, AllianceState alliance, PlayerState player)
+        {
+            DateTime now = DateTime.UtcNow;
+            List<AllianceHelp> helps = new List<AllianceHelp>();
+            foreach (HelpRequest help in alliance.Helps)
+            {
+                if (help.MemberId == player.Id || help.Helpers.Contains(player.Id) || help.Task.End <= now)
+                    continue;
+                TaskDuration duration = new TaskDuration { SecondsDuration = (int)(help.Task.End - help.Task.Start).TotalSeconds, SecondsUntilEnd = help.Task.SecondsUntilEnd(now) };
+                helps.Add(new AllianceHelp
+                {
+                    AllianceMemberId = help.MemberId,
+                    AllianceMemberName = world.Find(help.MemberId).Name,
+                    BuildingTask = help.IsResearch ? null : new Com.Elroria.Millennium.Protobuf.Building.BuildingTask { Id = help.Task.Id, SlotId = help.Task.SlotId, TaskDuration = duration, CanRequestHelp = false },
+                    ResearchTask = help.IsResearch ? new Com.Elroria.Millennium.Protobuf.Research.ResearchTask { Id = help.Task.Id, CharacteristicWodId = help.Task.Target.CharacteristicId, LevelWodId = help.Task.Target.Id, TaskDuration = duration } : null,
+                    HelpBar = new HelpBar { ReceivedHelp = help.Helpers.Count, MaximumNumberOfHelp = MaxHelpsPerTask, AllianceHelpers = new List<long>(help.Helpers) }
+                });
+            }
+            return helps;
+        }
+
+        private static DailyAllianceHelpBar HelpBar(PlayerState player)
+        {
+            DateTime now = DateTime.UtcNow;
+            return new DailyAllianceHelpBar
+            {
+                GivenHelpAmount = player.HelpDay == now.Date ? player.HelpGiven : 0,
+                MaxHelpThreshold = MaxDailyHelp,
+                SecondsUntilReset = (long)(now.Date.AddDays(1) - now).TotalSeconds
+            };
         }
 
         /// <summary>

@@ -159,6 +159,23 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Takes one held consumable of the given kind, bought first with purchaseAndUse (a
+        /// rename, a new picture or symbol). Returns why it was refused, or null.
+        /// </summary>
+        internal static string TakeOrBuy(World world, PlayerState player, int consumableId, ConsumableType type, bool purchaseAndUse, List<int> changedStats)
+        {
+            ConsumableWod consumable = world.FindConsumable(consumableId);
+            if (consumable == null || world.ConsumableTypeOf(consumable) != type)
+                return "Consumable " + consumableId + " is no " + type;
+            if (!purchaseAndUse && player.ConsumableCount(consumableId) < 1)
+                return "Not enough of consumable " + consumableId;
+            string refusal = purchaseAndUse ? Buy(world, player, new List<Quantity> { new Quantity { WodId = consumableId, Amount = 1 } }, changedStats) : null;
+            if (refusal == null)
+                player.AddConsumables(consumableId, -1);
+            return refusal;
+        }
+
+        /// <summary>
         /// Buys the consumables at their player-store price; all or nothing. Returns why it was
         /// refused, or null.
         /// </summary>

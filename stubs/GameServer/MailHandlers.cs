@@ -13,6 +13,10 @@ namespace GameServer
         private const int NewInboxMailNotice = 153;
         private const int DeleteMail = 151;
         private const int GetPlayerMailDetails = 158;
+        /// <summary>
+        /// The error the compose screen shows as the receiver being outside the sender's alliance.
+        /// </summary>
+        private const ErrorCodes DifferentAlliance = (ErrorCodes)884;
 
         public static void Register(Server server)
         {
@@ -97,6 +101,36 @@ namespace GameServer
                 foreach (PlayerState receiver in receivers)
                     server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(receiver.FindMail(thread.Id)) } }.ToBytes());
                 return Reply.Ok(new SendPlayerMailResponse { UnknownNames = unknown }.ToBytes());
+            });
+
+            server.On<SendAllianceMailRequest>((int)CommandId.AllianceSendMail, (session, request) =>
+            {
+                // The receiver is one member of the sender's alliance, or the alliance's id for
+                // all its other members; any other id is of a different alliance.
+                PlayerState sender = session.Player;
+                AllianceState alliance = sender != null ? world.FindAlliance(sender.AllianceId) : null;
+                PlayerState single = world.Find(request.ReceiverPlayerId);
+                List<PlayerState> receivers = new List<PlayerState>();
+                if (alliance != null && request.ReceiverPlayerId == alliance.Id)
+                {
+                    foreach (long id in alliance.Members)
+                        if (id != sender.Id)
+                            receivers.Add(world.Find(id));
+                }
+                else if (alliance != null && single != null && single != sender && single.AllianceId == alliance.Id)
+                    receivers.Add(single);
+                ErrorMessage error = sender == null ? AccountHandlers.NotLoggedIn()
+                    : alliance == null || (receivers.Count == 0 && request.ReceiverPlayerId != alliance.Id) ? AccountHandlers.Error(DifferentAlliance, "The receiver is not in the sender's alliance")
+                    : receivers.Count == 0 ? AccountHandlers.Refused("No other member")
+                    : string.IsNullOrWhiteSpace(request.Text) ? AccountHandlers.Refused("No text")
+                    : null;
+                if (error != null)
+                    return Reply.Fail(new SendAllianceMailResponse { Error = error }.ToBytes());
+
+                MailThread thread = world.SendMail(sender, receivers, request.Subject, request.Text, Category.Alliance);
+                foreach (PlayerState receiver in receivers)
+                    server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(receiver.FindMail(thread.Id)) } }.ToBytes());
+                return Reply.Ok(new SendAllianceMailResponse().ToBytes());
             });
 
             server.On<ReplyPlayerMailRequest>((int)CommandId.ReplyPlayerMail, (session, request) =>

@@ -7,5 +7,10 @@ namespace GameServer
         /// The player's rank in its alliance (a rank id of World.AllianceRanks), 0 outside one.
         /// </summary>
         public int AllianceRankWodId;
+        /// <summary>
+        /// Help the player gave to alliance members on the day HelpDay (UTC date).
+        /// </summary>
+        public int HelpGiven;
+        public System.DateTime HelpDay;
     }
 }

@@ -3,6 +3,7 @@
 // world's QuestRules.
 using System;
 using System.Collections.Generic;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -422,6 +423,24 @@ namespace GameServer
 
                 session.Player.StatusMessage = request.Message ?? string.Empty;
                 return Reply.Ok(new ChangePlayerStatusResponse { Message = session.Player.StatusMessage }.ToBytes());
+            });
+
+            server.On<ChangePlayerVisualRequest>(119, (session, request) =>
+            {
+                // A new picture takes one picture-change consumable, bought first when asked.
+                List<int> changedStats = new List<int>();
+                string refusal = session.Player == null ? null
+                    : InventoryHandlers.TakeOrBuy(server.World, session.Player, request.ConsumableWodId, ConsumableType.ChangePlayerImage, request.PurchaseAndUse, changedStats);
+                if (session.Player == null || refusal != null)
+                    return Reply.Fail(new ChangePlayerVisualResponse { Error = session.Player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                session.Player.VisualWodId = request.VisualWodId;
+                return Reply.Ok(new ChangePlayerVisualResponse
+                {
+                    VisualWodId = request.VisualWodId,
+                    CurrentInventory = session.Player.ConsumableList(),
+                    StatList = session.Player.StatList(changedStats)
+                }.ToBytes());
             });
         }
 

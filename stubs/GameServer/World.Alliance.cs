@@ -22,6 +22,22 @@ namespace GameServer
         /// </summary>
         public readonly List<long> Members = new List<long>();
         public readonly List<long> Applicants = new List<long>();
+        /// <summary>
+        /// Players invited by the alliance's officers; an invited player joins even a closed one.
+        /// </summary>
+        public readonly List<long> Invited = new List<long>();
+        /// <summary>
+        /// The members' open requests for help on their running tasks.
+        /// </summary>
+        public readonly List<HelpRequest> Helps = new List<HelpRequest>();
+    }
+
+    public class HelpRequest
+    {
+        public long MemberId;
+        public PlayerState.TimedTask Task;
+        public bool IsResearch;
+        public readonly List<long> Helpers = new List<long>();
     }
 
     public partial class World
@@ -80,6 +96,7 @@ namespace GameServer
         public void AddMember(AllianceState alliance, PlayerState player, int rankWodId)
         {
             alliance.Applicants.Remove(player.Id);
+            alliance.Invited.Remove(player.Id);
             alliance.Members.Add(player.Id);
             if (rankWodId == LeaderRank)
                 alliance.LeaderId = player.Id;
@@ -90,6 +107,7 @@ namespace GameServer
         public void RemoveMember(AllianceState alliance, PlayerState player)
         {
             alliance.Members.Remove(player.Id);
+            alliance.Helps.RemoveAll(help => help.MemberId == player.Id);
             player.AllianceId = 0;
             player.AllianceRankWodId = 0;
         }
