@@ -19,7 +19,7 @@ namespace ElroRia.Millenium.Tasks.Events
 
         public bool BuyAndUse { get; private set; }
 
-        public TimeSkipTaskEvent Set(ITask task, Dictionary<int, int> neededConsumables, bool skipWithHardCurrency, bool buyAndUse)
+        public TimeSkipTaskEvent Set(ITask task, Dictionary<int, int> neededConsumables = null, bool skipWithHardCurrency = false, bool buyAndUse = false)
         {
             TaskType = task.Type;
             UniqueTaskId = task.UniqueId;

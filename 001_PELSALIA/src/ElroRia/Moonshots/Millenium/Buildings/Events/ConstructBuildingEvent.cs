@@ -11,7 +11,7 @@ namespace ElroRia.Moonshots.Millenium.Buildings.Events
         /// <summary>
         /// Ids are long here, unlike the int slot ids in the other events.
         /// </summary>
-        public ConstructBuildingEvent Set(long slotId, long buildingId, bool isInstant)
+        public ConstructBuildingEvent Set(long slotId, long buildingId, bool isInstant = false)
         {
             SlotId = slotId;
             BuildingId = buildingId;

@@ -51,6 +51,15 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
             TextAdjust();
         }
 
+        /// <summary>
+        /// The name and the amount show only for a real item, so an empty slot shows neither.
+        /// </summary>
+        protected void TextAdjust()
+        {
+            Name.Active = Model.ItemId != -1;
+            TopText.Active = Model.ItemId != -1;
+        }
+
         protected override void AddListeners()
         {
             base.AddListeners();

@@ -13,10 +13,10 @@ namespace ElroRia.Millenium.Hero.UI.Screens.HeroMakeover
         /// </summary>
         public bool PurchaseAndUse;
 
-        public HeroMakeoverScreenParameters(int consumableId, bool purchaseAndUse)
+        public HeroMakeoverScreenParameters(int consumableId, bool buyAndUse)
         {
             ConsumableId = consumableId;
-            PurchaseAndUse = purchaseAndUse;
+            PurchaseAndUse = buyAndUse;
         }
 
         public HeroMakeoverScreenParameters()
