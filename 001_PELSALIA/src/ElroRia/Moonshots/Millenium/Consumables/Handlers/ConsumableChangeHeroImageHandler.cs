@@ -30,7 +30,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
         {
             var screenParameters = new HeroMakeoverScreenParameters(
                 consumableId, 
-                purchaseAndUse: false);
+                buyAndUse: false);
 
             EventsManager.SendEvent(new OpenScreen().Set(_heroMakeoverScreen.AssetName, screenParameters));
         }
@@ -42,7 +42,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
         {
             var screenParameters = new HeroMakeoverScreenParameters(
                 consumableId, 
-                purchaseAndUse: true);
+                buyAndUse: true);
 
             EventsManager.SendEvent(new OpenScreen().Set(_heroMakeoverScreen.AssetName, screenParameters));
         }
