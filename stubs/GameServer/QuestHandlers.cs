@@ -328,6 +328,38 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            // MTF: the season running (none unless the rules name one), with the player's place and
+            // its alliance's by their points.
+            server.On<CurrentSeasonQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeason, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                QuestRules.ScheduledEvent season = rules.MtfSeason;
+                DateTime now = DateTime.UtcNow;
+                if (season == null || now < season.Start || now >= season.Start.AddSeconds(season.SecondsDuration))
+                    return Reply.Ok(new CurrentSeasonQueryResponse().ToBytes());
+
+                List<PlayerState> ranking = server.World.Players();
+                ranking.Sort((a, b) => b.MtfPoints.CompareTo(a.MtfPoints));
+                int place = ranking.IndexOf(player);
+                CurrentSeasonQueryResponse response = new CurrentSeasonQueryResponse
+                {
+                    Season = new Season { Id = season.Id, SecondsSinceStart = (long)(now - season.Start).TotalSeconds, SecondsDuration = season.SecondsDuration },
+                    PlayerRanking = Page(ranking, place, 1, other => other.MtfPoints)[0]
+                };
+                AllianceState alliance = server.World.FindAlliance(player.AllianceId);
+                if (alliance != null)
+                {
+                    long points = 0;
+                    foreach (long id in alliance.Members)
+                        points += server.World.Find(id).MtfPoints;
+                    response.AllianceRanking = new RankingAlliance { TotalPoints = points, Alliance = server.World.ToMessage(alliance) };
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
             // MTF: the ranking of the current season (none runs unless the rules name one).
             server.On<CurrentSeasonRankingQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeasonRanking, (session, request) =>
             {

@@ -61,6 +61,11 @@ namespace GameServer
             public long RewardAmount;
         }
 
+        /// <summary>
+        /// The MTF season running; none unless set.
+        /// </summary>
+        public ScheduledEvent MtfSeason;
+
         public int HardCurrencyStatId = 1;
         public int MightStatId = 2;
         public int KillsStatId = 3;
