@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Alliance;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
+using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
@@ -20,6 +21,8 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class AllianceTests : IDisposable
 	{
+		private const int SymbolChange = 3006;
+
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "alliance-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = new Server(new GameServer.World("develop.1"));
 		private readonly Dictionary<Type, object> _last = new Dictionary<Type, object>();
@@ -39,6 +42,7 @@ namespace Millennium.Tests
 			Listen<ServerDecidedAllianceCandidateApplicationEvent>();
 			Listen<ServerUpdatedPlayerSaveEvent>();
 			Listen<ServerAllianceLeftEvent>();
+			Listen<ServerAllianceUpdatedEvent>();
 			_network = StartAndConnect(_server, _save);
 			_player = _server.World.Register("device-player", null, "pw", "en", "US");
 			LogIn(_network, _player);
@@ -122,6 +126,31 @@ namespace Millennium.Tests
 			Assert.Equal(new List<long> { declined.Id }, Event<ServerDecidedAllianceCandidateApplicationEvent>().RejectedPlayerIds);
 			Assert.Empty(alliance.Applicants);
 			Assert.Equal(0, declined.AllianceId);
+		}
+
+		[Fact]
+		public void OfficerChangesTheTextsBuysANewSymbolAndInvitesAPlayerWhoJoinsTheClosedAlliance()
+		{
+			World world = _server.World;
+			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+			AllianceState alliance = world.CreateAlliance(_player, "Guard", "GRD", "", 1, 1);
+			alliance.Recruitment = OpenRecruitmentOption.Closed;
+			_player.Stats[101] = 250;
+
+			Send(new ChangeAllianceHeadlineCommand(alliance.Id, "Recruiting"));
+			Send(new ChangeAllianceDescriptionCommand(alliance.Id, "We ride at dawn"));
+			Send(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 9, true));
+			Assert.Equal(9, Event<ServerAllianceUpdatedEvent>().UpdatedAlliance.AllianceSymbolWodId);
+			Assert.Equal(new object[] { "Recruiting", "We ride at dawn", 50.0 }, new object[] { alliance.Headline, alliance.Description, _player.StatValue(101) });
+			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, true));   // 200 not held
+			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, false));  // none held
+			Assert.Equal(9, alliance.SymbolWodId);
+
+			PlayerState invited = OtherPlayer();
+			Send(new SendAllianceInviteCommand(new List<AllianceInvitation> { new AllianceInvitation { AllianceId = alliance.Id, PlayerId = invited.Id } }));
+			Assert.Contains(invited.Id, alliance.Invited);
+			world.RemoveMember(alliance, _player);
+			Refused(new ChangeAllianceHeadlineCommand(alliance.Id, "Not mine"));
 		}
 
 		[Fact]

@@ -11,6 +11,7 @@ using Core;
 using Core.Payment;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Network.Commands;
+using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.CorePayments;
 using ElroRia.Moonshots.Millenium.Events;
@@ -33,6 +34,7 @@ namespace Millennium.Tests
 	{
 		private const int HardCurrency = 101;
 		private const string Product = "package_gps_starter";
+		private const int PictureChange = 3005;
 
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "inventory-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly GameServer.World _world = new GameServer.World("develop.1");
@@ -136,6 +138,30 @@ namespace Millennium.Tests
 				EventsManager.RemoveListener(onInventory);
 				EventsManager.RemoveListener(onBuffs);
 			}
+		}
+
+		[Fact]
+		public void NewProfilePictureIsBoughtWithHardCurrencyOnlyWhileItIsHeld()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			PlayerState player = _world.Players()[0];
+			player.Stats[HardCurrency] = 150;
+			ISendCommand network = Systems.Get<ISendCommand>();
+
+			Assert.Equal(Statuses.Resolved, Sent(network, new PlayerProfileChangeVisualCommand(7, PictureChange, true)));
+			Assert.Equal(7, Systems.Get<PlayerProfileSystem>().PlayerEquippedIconId);
+			Assert.Equal(50, player.StatValue(HardCurrency));
+			// 100 is not held for a second one, and none is held to use.
+			Assert.Equal(Statuses.Rejected, Sent(network, new PlayerProfileChangeVisualCommand(8, PictureChange, true)));
+			Assert.Equal(Statuses.Rejected, Sent(network, new PlayerProfileChangeVisualCommand(8, PictureChange, false)));
+			Assert.Equal(7, player.VisualWodId);
+		}
+
+		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
+		{
+			IPromise sent = network.SendCommand(command);
+			GameStart.RunUntil(() => sent.State != Statuses.Pending);
+			return sent.State;
 		}
 
 		/// <summary>

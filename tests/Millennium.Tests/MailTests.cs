@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using ElroRia.Millenium.Network.Events;
+using ElroRia.Millenium.Mail.Events;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -73,6 +74,31 @@ namespace Millennium.Tests
 			Send(new DeleteMailCommand(new List<string> { header.Id }, Category.Inbox));
 			Assert.Null(_player.FindMail(thread.Id));
 			Assert.NotNull(_friend.FindMail(thread.Id));
+		}
+
+		[Fact]
+		public void AllianceMailGoesToTheWholeAllianceAndIsRefusedOutsideIt()
+		{
+			AllianceState alliance = _server.World.CreateAlliance(_player, "Guard", "GRD", "", 1, 1);
+			_server.World.AddMember(alliance, _friend, World.LowestRank);
+			PlayerState outsider = _server.World.Register("device-outsider", null, "pw", "en", "US");
+
+			Send(new SendAlliancePlayerMailCommand(new SendMailRequestEvent().Set("Gate", "Hold it").SetAllianceReceiver(alliance.Id)));
+			Assert.Equal(Category.Alliance, Assert.Single(_friend.Mails).Category);
+
+			ServerSentMailEvent sent = null;
+			Action<ServerSentMailEvent> onSent = e => sent = e;
+			EventsManager.AddListener(onSent);
+			try
+			{
+				Refused(new SendAlliancePlayerMailCommand(new SendMailRequestEvent().Set("Hi", "There").SetAllianceReceiver(outsider.Id)));
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onSent);
+			}
+			Assert.Equal(884, (int)sent.Error.Code);   // the compose screen's "not in that alliance"
+			Assert.Empty(outsider.Mails);
 		}
 
 		[Fact]
