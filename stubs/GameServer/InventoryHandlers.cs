@@ -159,6 +159,36 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Uses time skips (bought first with purchaseAndUse); skipped is the seconds they take
+        /// off. All or nothing; returns why it was refused, or null.
+        /// </summary>
+        internal static string SkipTime(World world, PlayerState player, List<Quantity> toUse, bool purchaseAndUse, List<int> changedStats, out long skipped)
+        {
+            skipped = 0;
+            if (toUse == null || toUse.Count == 0)
+                return "No time skip to use";
+            foreach (Quantity quantity in toUse)
+            {
+                ConsumableWod consumable = world.FindConsumable(quantity.WodId);
+                if (consumable == null || world.ConsumableTypeOf(consumable) != ConsumableType.TimeSkip || quantity.Amount <= 0)
+                    return "Consumable " + quantity.WodId + " is no time skip";
+                if (!purchaseAndUse && player.ConsumableCount(quantity.WodId) < quantity.Amount)
+                    return "Not enough of consumable " + quantity.WodId;
+            }
+            string refusal = purchaseAndUse ? Buy(world, player, toUse, changedStats) : null;
+            if (refusal != null)
+                return refusal;
+            foreach (Quantity quantity in toUse)
+            {
+                ConsumableWod consumable = world.FindConsumable(quantity.WodId);
+                TimeSkipWod skip = Array.Find(world.ConsumablesMetadata.TimeSkips, wod => wod.Id == consumable.TargetContentWodId);
+                skipped += (long)skip.PrimaryEffect.TimeSkippedSeconds * quantity.Amount;
+                player.AddConsumables(quantity.WodId, -quantity.Amount);
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Takes one held consumable of the given kind, bought first with purchaseAndUse (a
         /// rename, a new picture or symbol). Returns why it was refused, or null.
         /// </summary>

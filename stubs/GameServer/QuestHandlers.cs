@@ -157,6 +157,72 @@ namespace GameServer
                 return Reply.Ok(new StartMissionQueryResponse { Mission = Mission(mission) }.ToBytes());
             });
 
+            server.On<MissionTimeSkipRequest>(178, (session, request) =>
+            {
+                // A running mission is shortened by held (or bought) time skips, or finished at
+                // once for one hard currency a minute left.
+                PlayerState player = session.Player;
+                PlayerState.MissionState mission = player != null ? FindMission(player, request.Id) : null;
+                DateTime now = DateTime.UtcNow;
+                List<int> changedStats = new List<int>();
+                string refusal = player == null ? "Not logged in"
+                    : mission == null || mission.FinishesAt == null || mission.FinishesAt <= now ? "Mission not running"
+                    : request.UseHardCurrency ? null
+                    : InventoryHandlers.SkipTime(server.World, player, request.ConsumablesToUse, request.PurchaseAndUse, changedStats, out long skipped) ?? Skip(mission, skipped);
+                if (refusal == null && request.UseHardCurrency)
+                {
+                    double cost = Math.Ceiling((mission.FinishesAt.Value - now).TotalMinutes);
+                    refusal = Held(player, rules.HardCurrencyStatId) < cost ? "Not enough hard currency" : null;
+                    if (refusal == null)
+                    {
+                        AddStat(player, rules.HardCurrencyStatId, -cost);
+                        changedStats.Add(rules.HardCurrencyStatId);
+                        mission.FinishesAt = now;
+                    }
+                }
+                if (refusal != null)
+                    return Reply.Fail(new MissionTimeSkipResponse { Error = player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                return Reply.Ok(new MissionTimeSkipResponse
+                {
+                    Mission = Mission(mission),
+                    StatList = player.StatList(changedStats),
+                    ItemList = player.ConsumableList()
+                }.ToBytes());
+            });
+
+            server.On<RefreshMissionTypeRequest>(181, (session, request) =>
+            {
+                // The open missions are offered anew at once for a mission refresh consumable.
+                PlayerState player = session.Player;
+                List<int> changedStats = new List<int>();
+                string refusal = player == null ? "Not logged in"
+                    : InventoryHandlers.TakeOrBuy(server.World, player, request.ConsumableWodId, ConsumableType.MissionRefresh, request.PurchaseAndUse, changedStats);
+                if (refusal != null)
+                    return Reply.Fail(new RefreshMissionTypeResponse { Error = player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.DailyMissionsRefreshAt = DateTime.UtcNow;
+                StartMissions(player, rules);
+                return Reply.Ok(new RefreshMissionTypeResponse
+                {
+                    Type = request.Type,
+                    MissionList = player.DailyMissions.ConvertAll(Mission),
+                    ConsumablesList = player.ConsumableList(),
+                    StatList = player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            server.On<CompleteMissionRequest>(204, (session, request) =>
+            {
+                // Cheat: the running mission finishes now.
+                PlayerState.MissionState running = session.Player == null || session.Player.DailyMissions == null ? null
+                    : session.Player.DailyMissions.Find(mission => mission.FinishesAt > DateTime.UtcNow);
+                if (running == null)
+                    return Reply.Fail(new CompleteMissionResponse().ToBytes());
+                running.FinishesAt = DateTime.UtcNow;
+                return Reply.Ok(new CompleteMissionResponse().ToBytes());
+            });
+
             server.On<CollectMissionRequest>(180, (session, request) =>
             {
                 PlayerState player = session.Player;
@@ -592,6 +658,12 @@ namespace GameServer
         private static PlayerState.MissionState FindMission(PlayerState player, long id)
         {
             return player.DailyMissions.Find(mission => mission.Id == id);
+        }
+
+        private static string Skip(PlayerState.MissionState mission, long seconds)
+        {
+            mission.FinishesAt = mission.FinishesAt.Value.AddSeconds(-seconds);
+            return null;
         }
 
         private static MissionData Mission(PlayerState.MissionState mission)

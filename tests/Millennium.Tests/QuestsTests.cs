@@ -95,9 +95,10 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void DailyMissionIsStartedAndCollectedOnceItsTimeHasRun()
+		public void DailyMissionIsStartedFinishedForHardCurrencyAndCollected()
 		{
-			_server.World.QuestRules.DailyMissions[0].Seconds = 1;
+			_server.World.QuestRules.DailyMissions[0].Seconds = 600;
+			_player.Stats[HardCurrency] = 10;
 
 			ServerMissionsUpdatedEvent missions = Await<ServerMissionsUpdatedEvent>(new MissionsQueryCommand(Com.Elroria.Millennium.Protobuf.Missions.MissionType.Daily));
 			long id = missions.MissionList[0].Id;
@@ -105,7 +106,8 @@ namespace Millennium.Tests
 			Assert.Equal(Com.Elroria.Millennium.Protobuf.Missions.MissionState.Started, started.Mission.State);
 
 			Assert.IsType<CommandException>(Refused(new CollectMissionCommand(id)));
-			Thread.Sleep(1100);
+			// Ten minutes left cost ten hard currency to finish at once.
+			Assert.Equal(Statuses.Resolved, Send(new MissionTimeSkipCommand(id, null, true, false)).State);
 			ServerCollectedMissionEvent collected = Await<ServerCollectedMissionEvent>(new CollectMissionCommand(id));
 			Assert.Equal(id, collected.MissionId);
 			Assert.Equal(5, _player.Stats[HardCurrency]);
