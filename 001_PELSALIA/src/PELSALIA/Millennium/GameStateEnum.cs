@@ -12,6 +12,9 @@ namespace PELSALIA.Millennium
         WORLD_MAP,
 
         ///<value>Value for when the game is in prospecting state</value>
-        PROSPECTING
+        PROSPECTING,
+
+        ///<value>Value for while a tutorial holds the game (set by its ChangeGameStateTutorialInstruction)</value>
+        Tutorial
     }
 }

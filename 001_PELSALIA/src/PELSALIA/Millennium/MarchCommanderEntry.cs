@@ -95,7 +95,7 @@ namespace PELSALIA.Millennium
             var isReinforcingHero = Model.MarchSetupModel.MarchType == MarchType.Reinforce ||
                                     Model.MarchSetupModel.MarchType == MarchType.Restore || 
                                     Model.MarchSetupModel.MarchType == MarchType.LiberationReinforce;
-            var isHeroAvailable = _heroSystem.HeroStatus == HeroStatus.Available && !isReinforcingHero;
+            var isHeroAvailable = _heroSystem.HeroStatus == HeroStatus.InBase && !isReinforcingHero;
             Icon.As<ImageWidget>().UpdateData(Icon.Parameters);
             _layoutInstance.GetSlot(_border).GetComponent<ImageMoonshots>().ColorReference = isHeroAvailable ? _borderOn : _borderOff;
             

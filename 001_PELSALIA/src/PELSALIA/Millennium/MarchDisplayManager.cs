@@ -239,7 +239,7 @@ namespace PELSALIA.Millennium
                     // Attack vehicles get the attack display; all others the plain move display.
                     var attack = vehiclePrefabs.Attack;
                     AddMarchDisplay(attack ? new MarchDisplayVehicleAttack(march, attribution, _marchDisplayPrefabs, _marchDisplayTracker) : new MarchDisplayVehicleMove(march, attribution, _marchDisplayPrefabs, _marchDisplayTracker));
-                    AddMarchDisplay(new MarchDisplayArrows(march, attribution, _marchDisplayPrefabs));
+                    AddMarchDisplay(new MarchDisplayArrows(march, attribution, _marchDisplayPrefabs, true));
 
                     if (ShouldShowMeetingPoint(march))
                     {

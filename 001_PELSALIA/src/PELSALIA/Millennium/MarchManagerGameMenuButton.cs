@@ -15,7 +15,7 @@ namespace PELSALIA.Millennium
         {
             get
             {
-                List<IMarch> playerMarches = Systems.Get<MarchSystem>().GetPlayerMarches();
+                var playerMarches = Systems.Get<MarchSystem>().GetPlayerMarches();
                 return playerMarches.Count <= 0;
             }
         }

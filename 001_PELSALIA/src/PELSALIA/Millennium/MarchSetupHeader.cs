@@ -228,8 +228,8 @@ namespace PELSALIA.Millennium
 			double synergy = MarchSystem.MarchHelper.GetSynergyGathering(UnitMinerClass.Id, MinerCount);
 			double coef = Systems.Get<WorldMapSystem>().WorldMapHelper.GetUnobtainiumExtractionRateCoef(Model.MarchSetupModel.Target);
 			double extractionRateWithSynergy = synergy * coef / MinerCount;
-			MiningRate.ValueWithHero *= extractionRateWithSynergy;
-			MiningRate.ValueWithoutHero *= extractionRateWithSynergy;
+			MiningRate.ValueWithHero = (long)(MiningRate.ValueWithHero * extractionRateWithSynergy);
+			MiningRate.ValueWithoutHero = (long)(MiningRate.ValueWithoutHero * extractionRateWithSynergy);
 		}
 
 		/// <summary>
@@ -280,7 +280,7 @@ namespace PELSALIA.Millennium
 		protected void UpdateTexts(LabelSlotContent title, LabelSlotContent text, Com.Elroria.Millennium.Protobuf.Marches.DeploymentStatData statData, bool visible)
 		{
 			// Hero styling is used only when a hero is assigned and actually changes this stat.
-			bool isHeroImportant = Model.MarchSetupModel.HeroId != 0 && !statData.ValueWithHero.Approximately(statData.ValueWithoutHero);
+			bool isHeroImportant = Model.MarchSetupModel.HeroId != 0 && !((double)statData.ValueWithHero).Approximately(statData.ValueWithoutHero);
 
 			text.Parameters.TextStyle = isHeroImportant ? HeroTextStyle : DefaultTextStyle;
 			text.As<LabelWidget>().Visible = visible;

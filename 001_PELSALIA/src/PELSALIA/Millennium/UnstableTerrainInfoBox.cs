@@ -19,18 +19,18 @@ namespace PELSALIA.Millennium
         /// </summary>
         protected void UpdateTextParameters()
         {
-            Titles[0].Parameters.LocId = Prefabs.InfoKey;
+            UpdateText(Titles[0], new LabelParameters { LocId = Prefabs.InfoKey });
             // The tile description key is the affix formatted with the integer value of the object
             // type.
-            Texts[0].Parameters.Text = LocalizationSystem.Text(Prefabs.TileInfoAffix.Format((int)Model.WorldMapObjectType));
+            UpdateText(Texts[0], new LabelParameters { Text = LocalizationSystem.Text(Prefabs.TileInfoAffix.Format((int)Model.WorldMapObjectType)) });
 
-            Titles[1].Parameters.LocId = DwellKey;
+            UpdateText(Titles[1], new LabelParameters { LocId = DwellKey });
 
             // The dwell entry shows the teleport manager's initial random-teleport time, formatted
             // with DwellFormat.
             var timerInit = Systems.Get<WorldMapSystem>().TeleportManager.RandomTeleportTimeInit;
-            Texts[1].Parameters.Text =
-                Systems.Get<MillenniumLocalizationSystem>().FormattedNumber(timerInit, LocalizationSystem.Text(DwellFormat));
+            UpdateText(Texts[1], new LabelParameters { Text =
+                Systems.Get<MillenniumLocalizationSystem>().FormattedNumber(timerInit, LocalizationSystem.Text(DwellFormat)) });
         }
     }
 }

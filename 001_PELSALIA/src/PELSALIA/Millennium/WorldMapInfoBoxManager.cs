@@ -103,7 +103,7 @@ namespace PELSALIA.Millennium
 		/// </summary>
 		protected override IPromise InitializeData()
 		{
-			if (Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState() == GameState.Tutorial)
+			if (Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState() == GameStateEnum.Tutorial)
 			{
 				return Promise.Resolved().WaitFrames(1).Then(delegate
 				{

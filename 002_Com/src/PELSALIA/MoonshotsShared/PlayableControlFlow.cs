@@ -10,7 +10,7 @@ namespace PELSALIA.MoonshotsShared
     public class PlayableControlFlow : PlayableMoonshots
     {
         [SerializeField]
-        protected List<PlayableMoonshots> Playables = new List<PlayableMoonshots>();
+        public List<PlayableMoonshots> Playables = new List<PlayableMoonshots>();
 
         public override PlayableMoonshots Stop()
         {

@@ -17,7 +17,7 @@ namespace ElroRia.Millenium.Utils {
         /// </summary>
         private static readonly Dictionary<string, Shader> SHADERS = new Dictionary<string, Shader>();
 
-        public static void ApplyShaders(GameObject gameObject) {
+        public static void ApplyShaders(this GameObject gameObject) {
         }
 
         private static void ApplyShaderGraphic(Graphic graphic) {

@@ -20,7 +20,7 @@ namespace ElroRia.Moonshots.Shared
             ActOfWarButtonParameters clone = new ActOfWarButtonParameters
             {
                 LocId = LocId,
-                TitleText_DoNotUse = TitleText_DoNotUse,
+                LocalizedText = LocalizedText,
                 Action = Action,
             };
 

@@ -23,5 +23,14 @@ namespace ElroRia.Moonshots.Shared
 
 			return rgba;
 		}
+
+		/// <summary>
+		/// The same colour with the alpha given.
+		/// </summary>
+		public static Color SetAlpha(this Color color, float alpha)
+		{
+			color.a = alpha;
+			return color;
+		}
 	}
 }

@@ -109,5 +109,40 @@ namespace ElroRia.Moonshots.Shared
 			}
 			return true;
 		}
+
+		/// <summary>
+		/// The part of the segment from start to end that lies inside the rect, by the same
+		/// clipping as above; false when none of it does.
+		/// </summary>
+		public static bool Intersects(this Rect rect, Vector2 start, Vector2 end, out Vector2 clippedStart, out Vector2 clippedEnd)
+		{
+			Vector2 line = end - start;
+			float[] towardsEdge = { -line.x, line.x, -line.y, line.y };
+			float[] distanceToEdge = { start.x - rect.xMin, rect.xMax - start.x, start.y - rect.yMin, rect.yMax - start.y };
+			float enter = 0f;
+			float exit = 1f;
+			for (int edge = 0; edge < 4; edge++)
+			{
+				if (towardsEdge[edge] == 0)
+				{
+					if (distanceToEdge[edge] < 0)
+					{
+						enter = 1f;
+						exit = 0f;
+					}
+					continue;
+				}
+
+				float boundary = distanceToEdge[edge] / towardsEdge[edge];
+				if (towardsEdge[edge] < 0)
+					enter = Mathf.Max(enter, boundary);
+				else
+					exit = Mathf.Min(exit, boundary);
+			}
+
+			clippedStart = start + line * enter;
+			clippedEnd = start + line * exit;
+			return enter <= exit;
+		}
 	}
 }

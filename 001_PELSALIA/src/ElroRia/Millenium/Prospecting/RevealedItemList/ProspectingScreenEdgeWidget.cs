@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;

@@ -39,7 +39,7 @@ namespace ElroRia.Millenium.WorldMap.View
 		private long GetSavedLong(string key)
 		{
 			long timestamp = 0L;
-			Systems.Get<ISave>().Load(key, out timestamp);
+			Systems.Get<ISave>().Load(key, ref timestamp);
 
 			return timestamp;
 		}

@@ -65,7 +65,7 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 		private void AutoDisposeIfWrongGameState()
 		{
 			IGameStateTrackingSystem gameStateTrackingSystem = Systems.Get<IGameStateTrackingSystem>();
-			if (gameStateTrackingSystem.GetCurrentGameState() == GameState.Tutorial)
+			if (gameStateTrackingSystem.GetCurrentGameState() == GameStateEnum.Tutorial)
 			{
 				StartCoroutine(DisposeDelayed());
 			}

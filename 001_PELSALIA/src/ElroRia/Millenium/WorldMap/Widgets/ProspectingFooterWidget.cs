@@ -271,7 +271,7 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 
 		    var model = new TreasureFeedbackWidgetModel
 		    {
-				TargetPos = targetTransform,
+				TargetTransform = targetTransform,
 				ConsumableWodId = eventData.RewardWodId
 		    };
 
@@ -489,7 +489,7 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 				UpdateProbes();
                 EventsManager.SendEvent<DeepScanEvent>( null );
 
-			}, null );
+			}, HardCurrencyActionType.Scan );
 		}
 		#endregion
 	}

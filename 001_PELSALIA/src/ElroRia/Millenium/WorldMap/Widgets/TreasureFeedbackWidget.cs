@@ -94,7 +94,7 @@ namespace ElroRia.Millenium.WorldMap.Widgets
             ConsumableType consumableType = consumablesSystem.GetConsumableType(Model.ConsumableWodId);
 
             // Unknown consumable ids yield no icon but still resolve, so the widget still flies.
-            if (consumableType != ConsumableType.Invalid)
+            if (consumableType != ConsumableType.None)
             {
                 ItemParameters parameters = new ItemParameters() { ItemId = Model.ConsumableWodId };
 

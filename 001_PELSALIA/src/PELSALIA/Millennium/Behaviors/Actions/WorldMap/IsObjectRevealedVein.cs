@@ -37,16 +37,16 @@ namespace PELSALIA.Millennium.Behaviors.Actions.WorldMap
 			{
 				var helper = _prospectingSystem.ProspectingHelper;
 				// Each flag adds a filter; with both inputs false any revealed vein succeeds.
-				var revealedVeinFilters = ProspectingHelper.RevealedVeinFilter.None;
+				var revealedVeinFilters = ProspectingHelper.RevealedVeinFilter.TakeAllVeins;
 
 				if (InputIsVeinUnoccuppied)
 				{
-					revealedVeinFilters |= ProspectingHelper.RevealedVeinFilter.Occupied;
+					revealedVeinFilters |= ProspectingHelper.RevealedVeinFilter.IgnoreVeinsOccupiedByMarches;
 				}
 
 				if (InputIsVeinUntargeted)
 				{
-					revealedVeinFilters |= ProspectingHelper.RevealedVeinFilter.Targeted;
+					revealedVeinFilters |= ProspectingHelper.RevealedVeinFilter.IgnoreVeinsTargetedByMarches;
 				}
 
 				// The helper reports whether the filters exclude the vein, so a false result means

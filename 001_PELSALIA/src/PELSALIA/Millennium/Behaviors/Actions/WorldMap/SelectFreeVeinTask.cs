@@ -35,8 +35,8 @@ namespace PELSALIA.Millennium.Behaviors.Actions.WorldMap
             // from here.
             ProspectingHelper.RevealedVeinFilter revealedVeinFilter =
                 (ProspectingHelper.RevealedVeinFilter) (InputUntargetedOnlyVein
-                    ? ProspectingHelper.RevealedVeinFilter.NonTargeted
-                    : ProspectingHelper.RevealedVeinFilter.None);
+                    ? ProspectingHelper.RevealedVeinFilter.IgnoreVeinsTargetedByMarches
+                    : ProspectingHelper.RevealedVeinFilter.TakeAllVeins);
             var allRevealedVeins = prospectingHelper.GetAllRevealedVeinsInScanningArea(revealedVeinFilter);
 
             // Sorting by distance puts the closest vein at index 0, so that is the one picked.
