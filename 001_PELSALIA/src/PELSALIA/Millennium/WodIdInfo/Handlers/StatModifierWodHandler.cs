@@ -44,7 +44,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
         {
             var stat = System.GetStatById(itemId);
             if (stat != null)
-                return stat.Value;
+                return (long)stat.Value;
 
             return 0;
         }

@@ -54,7 +54,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
             // Missing stats count as zero owned.
             var stat = System.GetStatById(itemId);
             if (stat != null)
-                return stat.Value;
+                return (long)stat.Value;
 
             return 0;
         }
