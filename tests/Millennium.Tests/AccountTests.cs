@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Reflection;
 using ElroRia.Millenium.Network;
+using ElroRia.Millenium.PlayerName.Events;
+using ElroRia.Moonshots.Millenium.Consumables;
+using ElroRia.Moonshots.Millenium.Consumables.Handlers;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -25,6 +29,18 @@ namespace Millennium.Tests
 		private readonly Server _server = GameStart.StartServer();
 		private Server _restarted;
 		private Gateway _gateway;
+
+		/// <summary>The rename consumable of the shipped consumables balancing.</summary>
+		private const int RenameConsumable = 3010;
+
+		public AccountTests()
+		{
+			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+		}
+
+		/// <summary>The rename dialog's button: the rename consumable's handler.</summary>
+		private static ChangePlayerNameResponseEvent Rename(string name) => RunUntilEvent<ChangePlayerNameResponseEvent>(() =>
+			Systems.Get<ConsumablesSystem>().GetHandler<ConsumableRenameHandler>(ConsumableType.RenamePlayer).RenamePlayer(RenameConsumable, name, false));
 
 		public void Dispose()
 		{
@@ -168,6 +184,18 @@ namespace Millennium.Tests
 
 			RunUntilEvent<ServerChangedAccountPasswordEvent>(() => Systems.Get<ISendCommand>().SendCommand(new ChangeAccountPasswordCommand("pw-hal", "pw-hal2")));
 			Assert.Equal("pw-hal2", player.Password);
+		}
+
+		[Fact]
+		public void RenamePlayer_WithARenameConsumable()
+		{
+			PlayerState player = LogIn();
+			player.AddConsumables(RenameConsumable, 1);
+
+			Assert.Null(Rename("Zed").Error);
+			Assert.Equal("Zed", player.Name);
+			Assert.Equal(0, player.ConsumableCount(RenameConsumable));
+			Assert.Equal("Zed", Account.PlayerName);
 		}
 
 		[Fact]
@@ -315,6 +343,14 @@ namespace Millennium.Tests
 			RunUntilErrorDialog(() => EventsManager.SendEvent(new ResetPasswordEvent("nobody@example.com")));
 			Assert.Equal("cy@example.com", player.Email);
 			Assert.Equal("pw-cy", player.Password);
+
+			// A rename needs a rename consumable held, and a name no other player has.
+			Assert.NotNull(Rename("Cy").Error);
+			player.AddConsumables(RenameConsumable, 1);
+			Assert.NotNull(Rename(other.Name).Error);
+			Assert.NotNull(Rename("  ").Error);
+			Assert.Equal(1, player.ConsumableCount(RenameConsumable));
+			Assert.Equal(player.Name, Account.PlayerName);
 
 			// A login with a wrong password is refused and the player stays logged out.
 			LogOut();
