@@ -137,11 +137,14 @@ namespace UnityEngine
 				kind = NaturalType(file);
 			if (typeof(Component).IsAssignableFrom(kind))
 				kind = typeof(GameObject);
-			if (kind == typeof(ScriptableObject) || (typeof(ScriptableObject).IsAssignableFrom(kind) && kind.IsAbstract))
+			if (typeof(ScriptableObject).IsAssignableFrom(kind))
 			{
+				// A "$type" names the asset's own class, which may be a subclass of the type asked for.
 				var named = ReadTypeName(file);
-				kind = named != null ? TypeFinder.Find(named) : null;
-				if (kind == null)
+				var own = named != null ? TypeFinder.Find(named) : null;
+				if (own != null && kind.IsAssignableFrom(own))
+					kind = own;
+				else if (kind == typeof(ScriptableObject) || kind.IsAbstract)
 					return null;
 			}
 
