@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using ElroRia.Millenium.Buildings;
+using ElroRia.Millenium.Research;
+using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.UnlockTree.Data;
+using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using UnityEngine;
@@ -43,6 +47,80 @@ namespace Millennium.Tests
 			Assert.Same(line, economy.TreeLines[4901]);
 			Assert.Equal(3, line.LineCoordinateList.Count);
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
+		}
+
+		private const int Laboratory = 300201, Metal = 1011003, Crystal = 1011004, HardCurrency = 1;
+
+		private PlayerState LogIn()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			// The city scene that asks for the base after the login is not shipped: its event instead.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+		}
+
+		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
+
+		[Fact]
+		public void BuildingConstructedInASlotPaysItsCostAndRunsUntilSpedUpWithHardCurrency()
+		{
+			PlayerState player = LogIn();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
+			GameStart.RunUntil(() => buildings.GetBuildingId(2) == Laboratory && Task("BUILDING") != null);
+			Assert.True(buildings.IsBuildingUnderFirstConstruction(2));
+			Assert.Equal(800, player.Stats[Metal]);
+			Assert.Equal(400, player.Stats[Crystal]);
+
+			// The speed-up button's path: the task system asks the task to skip with hard currency.
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), null, true));
+			GameStart.RunUntil(() => Task("BUILDING") == null);
+			Assert.False(buildings.IsBuildingUnderConstruction(2));
+			Assert.Empty(player.BuildingTasks);
+			Assert.Equal(99, player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void CancelledConstructionEmptiesTheSlotAndGivesTheCostBack()
+		{
+			PlayerState player = LogIn();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Laboratory));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+
+			Task("BUILDING").OnCancel();
+			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.SlotHasBuilding(3));
+			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.False(player.Buildings.ContainsKey(3));
+		}
+
+		[Fact]
+		public void ResearchStartsOnlyWithItsBuildingRequirementAndEndsWhenItsTimerRunsOut()
+		{
+			PlayerState player = LogIn();
+			var research = Systems.Get<ResearchSystem>();
+			Assert.True(research.IsNextLevelRequirementLocked(4001));
+
+			// Refused while the laboratory is missing; the laboratory then built at once is answered after it.
+			research.StartResearch(4001, false);
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
+			Assert.Empty(player.ResearchTasks);
+			Assert.Null(Task("RESEARCH"));
+			Assert.Equal(800, player.Stats[Metal]);
+
+			Assert.False(research.IsNextLevelRequirementLocked(4001));
+			research.StartResearch(4001, false);
+			GameStart.RunUntil(() => Task("RESEARCH") != null);
+			Assert.Equal(700, player.Stats[Metal]);
+
+			// The server's clock runs the research out; the client's timer then asks for the base.
+			player.ResearchTasks[0].End = DateTime.UtcNow;
+			Task("RESEARCH").SecondsLeft = 0;
+			GameStart.RunUntil(() => research.DoesPlayerOwnResearchLevel(400101));
+			Assert.Null(Task("RESEARCH"));
 		}
 	}
 }

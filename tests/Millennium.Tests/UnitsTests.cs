@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Millenium.Tasks.Events;
+using ElroRia.Millenium.Units;
+using ElroRia.Millenium.Units.Events;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using UnitsSystem = PELSALIA.Millennium.UnitsSystem;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// Units, traps and the hospital as Start brings their systems up, against the game-server
+	/// stand-in on a free local port: the player's requests go out as the game's own events.
+	/// </summary>
+	[Collection("Engine")]
+	public class UnitsTests : IDisposable
+	{
+		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11;
+
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = GameStart.StartServer();
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			_server.Stop();
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
+		}
+
+		private PlayerState LogIn()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			// The city scene that asks for the base after the login is not shipped: its event instead.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().SlotHasBuilding(1));
+			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+			player.Stats[Metal] = 1000;
+			player.Stats[Crystal] = 1000;
+			return player;
+		}
+
+		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
+
+		[Fact]
+		public void UnitsTrainedPayTheirCostAndJoinTheArmyWhenTheTaskIsSpedUp()
+		{
+			PlayerState player = LogIn();
+			var units = Systems.Get<UnitsSystem>();
+
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
+			GameStart.RunUntil(() => Task("UNIT") != null);
+			Assert.Equal(900, player.Stats[Metal]);
+			Assert.Equal(0, units.GetOwnedCount(Rifleman));
+
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5 && Task("UNIT") == null);
+			Assert.Equal(5, player.Units[Rifleman]);
+		}
+
+		[Fact]
+		public void CancelledTrainingGivesTheCostBack_DismissedUnitsLeaveTheArmy()
+		{
+			PlayerState player = LogIn();
+			var units = Systems.Get<UnitsSystem>();
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
+			GameStart.RunUntil(() => Task("UNIT") != null);
+
+			Task("UNIT").OnCancel();
+			GameStart.RunUntil(() => Task("UNIT") == null);
+			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.Empty(player.UnitTasks);
+
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 4L), true));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 4);
+			EventsManager.SendEvent(new UnitsDestroyEvent().Set(new QuantityItemWod(Rifleman, 3L)));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 1);
+			Assert.Equal(1, player.Units[Rifleman]);
+		}
+
+		[Fact]
+		public void TrapsAreBuiltAsATaskAndDestroyed()
+		{
+			PlayerState player = LogIn();
+			var traps = Systems.Get<TrapsSystem>();
+
+			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 2L), false));
+			GameStart.RunUntil(() => Task("TRAP") != null);
+			Assert.Equal(940, player.Stats[Metal]);
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("TRAP"), null, true));
+			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2);
+
+			EventsManager.SendEvent(new TrapsDestroyEvent().Set(new QuantityItemWod(Mine, 2L)));
+			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 0);
+			Assert.Equal(0, PlayerState.Held(player.Traps, Mine));
+		}
+
+		[Fact]
+		public void RequestsTheServerRefusesLeaveTheArmyAndResourcesAsTheyWere()
+		{
+			PlayerState player = LogIn();
+			var units = Systems.Get<UnitsSystem>();
+			player.Stats[Metal] = 30;
+
+			// Each refused request is followed by one the server grants; the answers come in order.
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 2L), false));
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 1L), false));
+			GameStart.RunUntil(() => Task("UNIT") != null);
+			Assert.Equal(10, player.Stats[Metal]);
+
+			// The only training queue is busy, and there is no unit to dismiss.
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 1L), false));
+			EventsManager.SendEvent(new UnitsDestroyEvent().Set(new QuantityItemWod(Rifleman, 1L)));
+			Task("UNIT").OnCancel();
+			GameStart.RunUntil(() => Task("UNIT") == null);
+			Assert.Empty(player.UnitTasks);
+			Assert.Equal(30, player.Stats[Metal]);
+			Assert.Equal(0, units.GetOwnedCount(Rifleman));
+		}
+	}
+}
