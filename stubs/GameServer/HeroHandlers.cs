@@ -1,0 +1,121 @@
+// Stand-in for the game's server: the hero query and its customization (first choice of name and
+// look; later changes use up a consumable the player holds, or buy it at the store's price).
+using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Hero;
+using ElroRia.Millenium.Consumables.Metadata;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
+
+namespace GameServer
+{
+    public static class HeroHandlers
+    {
+        public static void Register(Server server)
+        {
+            World world = server.World;
+
+            server.On<HeroQueryRequest>(71, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new HeroQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                return Reply.Ok(new HeroQueryResponse
+                {
+                    Hero = HeroOf(player),
+                    StatList = new List<Stat>(),
+                    Skills = new List<HeroSkill>(),
+                    EquipmentIdList = new List<long>(player.HeroEquipment)
+                }.ToBytes());
+            });
+
+            server.On<HeroFirstCustomizationRequest>(62, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                string refusal = player == null ? null : player.HeroCustomized ? "The hero was customized already" : NameRefusal(request.Name);
+                if (player == null)
+                    return Reply.Fail(new HeroFirstCustomizationResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (refusal != null)
+                    return Reply.Fail(new HeroFirstCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.HeroName = request.Name;
+                player.HeroVisualWodId = request.VisualWodId;
+                player.HeroCustomized = true;
+                return Reply.Ok(new HeroFirstCustomizationResponse { Hero = HeroOf(player), StatList = new List<Stat>(), Skills = new List<HeroSkill>() }.ToBytes());
+            });
+
+            server.On<HeroNameCustomizationRequest>(79, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new HeroNameCustomizationResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                List<Stat> stats = new List<Stat>();
+                string refusal = NameRefusal(request.Name) ?? UseUp(world, player, request.ConsumableWodId, request.PurchaseAndUse, stats);
+                if (refusal != null)
+                    return Reply.Fail(new HeroNameCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.HeroName = request.Name;
+                return Reply.Ok(new HeroNameCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
+            });
+
+            server.On<HeroVisualCustomizationRequest>(80, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new HeroVisualCustomizationResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                List<Stat> stats = new List<Stat>();
+                string refusal = request.VisualWodId == player.HeroVisualWodId ? "The hero already looks so"
+                    : UseUp(world, player, request.ConsumableWodId, request.PurchaseAndUse, stats);
+                if (refusal != null)
+                    return Reply.Fail(new HeroVisualCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.HeroVisualWodId = request.VisualWodId;
+                return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
+            });
+        }
+
+        private static Hero HeroOf(PlayerState player)
+        {
+            return new Hero
+            {
+                Id = player.Id,
+                State = player.HeroCustomized ? HeroState.CUSTOMIZED : HeroState.INITIAL,
+                VisualWodId = player.HeroVisualWodId,
+                Name = player.HeroName
+            };
+        }
+
+        private static string NameRefusal(string name)
+        {
+            return string.IsNullOrWhiteSpace(name) ? "The hero needs a name" : name.Length > 20 ? "The name is too long" : null;
+        }
+
+        /// <summary>
+        /// Takes one of the consumable the player holds, or with purchaseAndUse pays its store price.
+        /// </summary>
+        private static string UseUp(World world, PlayerState player, int consumableId, bool purchaseAndUse, List<Stat> stats)
+        {
+            if (!purchaseAndUse)
+            {
+                if (player.ConsumableCount(consumableId) < 1)
+                    return "Not enough of consumable " + consumableId;
+                player.AddConsumables(consumableId, -1);
+                return null;
+            }
+
+            ConsumableWod consumable = world.FindConsumable(consumableId);
+            ConsumableStoreWod price = consumable != null ? world.PlayerStorePrice(consumable) : null;
+            if (price == null)
+                return "Consumable " + consumableId + " is not sold in the store";
+            if (player.StatValue(price.TargetCostWodId) < (double)price.Quantity)
+                return "Not enough of currency " + price.TargetCostWodId;
+            player.Stats[price.TargetCostWodId] = player.StatValue(price.TargetCostWodId) - (double)price.Quantity;
+            stats.AddRange(player.StatList(new[] { price.TargetCostWodId }));
+            return null;
+        }
+
+        private static List<Quantity> Remaining(PlayerState player, int consumableId)
+        {
+            return new List<Quantity> { new Quantity { WodId = consumableId, Amount = player.ConsumableCount(consumableId) } };
+        }
+    }
+}
