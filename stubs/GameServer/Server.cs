@@ -37,6 +37,7 @@ namespace GameServer
             PlayerHandlers.Register(this);
             BuildingHandlers.Register(this);
             UnitsHandlers.Register(this);
+            HeroHandlers.Register(this);
             ChatHandlers.Register(this);
             AllianceHandlers.Register(this);
             MailHandlers.Register(this);
