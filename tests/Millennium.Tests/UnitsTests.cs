@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Millenium.Hero;
+using ElroRia.Millenium.Hero.Events;
+using ElroRia.Millenium.Hero.Events.HeroNameCustomization;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
@@ -121,6 +124,35 @@ namespace Millennium.Tests
 			Assert.Empty(player.UnitTasks);
 			Assert.Equal(30, player.Stats[Metal]);
 			Assert.Equal(0, units.GetOwnedCount(Rifleman));
+		}
+
+		[Fact]
+		public void HeroIsCustomizedOnFirstViewThenRenamedWithTheRenameItem()
+		{
+			PlayerState player = LogIn();
+			var hero = Systems.Get<HeroSystem>();
+
+			// The hero screen asks for the hero; a hero not yet customized gets the default name and look.
+			EventsManager.SendEvent<HeroQueryEvent>(null);
+			GameStart.RunUntil(() => hero.HeroHasBeenCustomized);
+			Assert.Equal("Abraham", hero.Name);
+			Assert.Equal(5801, player.HeroVisualWodId);
+
+			// Without the rename item, or with an empty name, the server refuses and the name stays.
+			var refusals = new List<string>();
+			Action<HeroNameCustomizationResponseEvent> onAnswer = e => refusals.Add(e.Error?.Message);
+			EventsManager.AddListener(onAnswer);
+			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("Ada", 3101, false));
+			GameStart.RunUntil(() => refusals.Count == 1);
+			player.AddConsumables(3101, 1);
+			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("", 3101, false));
+			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("Grace", 3101, false));
+			GameStart.RunUntil(() => hero.Name == "Grace");
+			EventsManager.RemoveListener(onAnswer);
+			Assert.Equal(3, refusals.Count);
+			Assert.NotNull(refusals[0]);
+			Assert.NotNull(refusals[1]);
+			Assert.Equal(0, player.ConsumableCount(3101));
 		}
 	}
 }
