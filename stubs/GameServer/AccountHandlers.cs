@@ -55,6 +55,9 @@ namespace GameServer
                     }.ToBytes());
                 }
 
+                if (player.Banned)
+                    return Reply.Fail(new LoginResponse { Error = Refused("Banned") }.ToBytes());
+
                 server.LogIn(session, player);
                 LoginResponse response = new LoginResponse
                 {

@@ -21,5 +21,10 @@ namespace GameServer
         /// </summary>
         public int ConfirmationMailsSent;
         public int PasswordResetMailsSent;
+
+        /// <summary>
+        /// A banned player is kicked (KickUpdate, 113) and refused at login.
+        /// </summary>
+        public bool Banned;
     }
 }

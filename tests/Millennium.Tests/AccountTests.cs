@@ -227,7 +227,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LostConnection_TheFirstSceneReloadsAndLogsInAgain()
+		public void LostConnectionLogoutOrKick_TheFirstSceneReloadsAndLogsInAgain()
 		{
 			PlayerState player = LogIn();
 			AccountSystem before = Account;
@@ -245,6 +245,14 @@ namespace Millennium.Tests
 			before = Account;
 			RunUntilLoggedIn(() => _restarted.PushTo(player, 205, new Com.Elroria.Millennium.Protobuf.Account.LogoutUpdateNotice().ToBytes()));
 			Assert.NotSame(before, Account);
+
+			// A banned player is kicked: the game reloads and the server refuses its login; the error
+			// dialog's button makes the game forget the account and ask for another.
+			player.Banned = true;
+			OpenErrorDialog refused = RunUntilErrorDialog(() => _restarted.PushTo(player, 113, new Com.Elroria.Millennium.Protobuf.Account.KickUpdateNotice().ToBytes()));
+			RunUntilEvent<ShowCreateAccountDialogEvent>(refused.OnError);
+			Assert.Equal(string.Empty, Account.SessionAuthToken);
+			Assert.Equal(string.Empty, Account.PlayerName);
 		}
 
 		[Fact]
