@@ -224,6 +224,14 @@ namespace Millennium.Tests
 			DateTime created = other.CreatedAt;
 			Console("Account-AgeAccount 3600");
 			GameStart.RunUntil(() => other.CreatedAt == created.AddHours(-1));
+
+			// A player's base selected on the map (its info box), then logged into with the
+			// development password.
+			PlayerState third = _server.World.Register("third-device", null, AccountSystem.DEVELOPMENT_PASSWORD, "en", "US");
+			AccountSystem.LastSelectedPlayerId = third.Id;
+			Console("Account-LogIntoLastPlayerSelected");
+			GameStart.RunUntil(() => Account.PlayerId == third.Id);
+			AccountSystem.LastSelectedPlayerId = 0;
 		}
 
 		[Fact]
