@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the start-up dialogue (version check, account lookup, register,
-// login, echo) and the account's credentials (email, password, confirmation, data consent, logout,
+// login, echo, app in the background and back) and the account's credentials (email, password, confirmation, data consent, logout,
 // age cheat), answered from the request and the accounts in the World.
 using System;
 using Com.Elroria.Millennium.Protobuf;
@@ -20,6 +20,22 @@ namespace GameServer
                 ServerInstance = Environment.ProcessId,
                 ZoneId = world.RegionId
             }.ToBytes()));
+
+            server.On<ApplicationDidEnterBackgroundRequest>(637, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ApplicationDidEnterBackgroundResponse { Error = NotLoggedIn() }.ToBytes());
+                session.Player.InBackground = true;
+                return Reply.Ok(new ApplicationDidEnterBackgroundResponse().ToBytes());
+            });
+
+            server.On<ApplicationDidEnterForegroundRequest>(638, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ApplicationDidEnterForegroundResponse { Error = NotLoggedIn() }.ToBytes());
+                session.Player.InBackground = false;
+                return Reply.Ok(new ApplicationDidEnterForegroundResponse().ToBytes());
+            });
 
             server.On<EchoRequest>(500, (session, request) => Reply.Ok(new EchoResponse { Msg = request.Msg }.ToBytes()));
 

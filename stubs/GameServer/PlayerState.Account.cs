@@ -26,5 +26,10 @@ namespace GameServer
         /// A banned player is kicked (KickUpdate, 113) and refused at login.
         /// </summary>
         public bool Banned;
+
+        /// <summary>
+        /// Set while the player's app is in the background (637), cleared back in the foreground (638).
+        /// </summary>
+        public bool InBackground;
     }
 }

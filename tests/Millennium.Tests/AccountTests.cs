@@ -264,6 +264,17 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AppToTheBackgroundAndBack_TheServerIsTold()
+		{
+			PlayerState player = LogIn();
+
+			Engine.Pause(true);
+			GameStart.RunUntil(() => player.InBackground);
+			Engine.Pause(false);
+			GameStart.RunUntil(() => !player.InBackground);
+		}
+
+		[Fact]
 		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
 		{
 			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
