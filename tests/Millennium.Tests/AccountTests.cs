@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
 using ElroRia.Millenium.PlayerName.Events;
 using ElroRia.Moonshots.Millenium.Consumables;
@@ -311,9 +312,13 @@ namespace Millennium.Tests
 			Assert.Equal("System", localization.Text("mail_system_sender"));
 			Assert.Equal(new[] { "en-US", "fr-FR" }, localization.GetSupportedLanguages());
 
+			LanguageLocalizerSystem languages = Systems.Get<LanguageLocalizerSystem>();
+			Assert.Equal("French", languages.GetLocalizedLanguageName("fr"));
+
 			// The language screen's confirm button.
 			localization.SetLanguage("fr-FR");
 			Assert.Equal("Système", localization.Text("mail_system_sender"));
+			Assert.Equal("Français", languages.GetLocalizedLanguageName("fr"));
 			GameStart.RunUntil(() => player.Language == "fr" && player.Country == "FR");
 
 			// The choice is kept: the next start is in French.
