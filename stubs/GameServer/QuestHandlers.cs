@@ -157,6 +157,72 @@ namespace GameServer
                 return Reply.Ok(new StartMissionQueryResponse { Mission = Mission(mission) }.ToBytes());
             });
 
+            server.On<MissionTimeSkipRequest>(178, (session, request) =>
+            {
+                // A running mission is shortened by held (or bought) time skips, or finished at
+                // once for one hard currency a minute left.
+                PlayerState player = session.Player;
+                PlayerState.MissionState mission = player != null ? FindMission(player, request.Id) : null;
+                DateTime now = DateTime.UtcNow;
+                List<int> changedStats = new List<int>();
+                string refusal = player == null ? "Not logged in"
+                    : mission == null || mission.FinishesAt == null || mission.FinishesAt <= now ? "Mission not running"
+                    : request.UseHardCurrency ? null
+                    : InventoryHandlers.SkipTime(server.World, player, request.ConsumablesToUse, request.PurchaseAndUse, changedStats, out long skipped) ?? Skip(mission, skipped);
+                if (refusal == null && request.UseHardCurrency)
+                {
+                    double cost = Math.Ceiling((mission.FinishesAt.Value - now).TotalMinutes);
+                    refusal = Held(player, rules.HardCurrencyStatId) < cost ? "Not enough hard currency" : null;
+                    if (refusal == null)
+                    {
+                        AddStat(player, rules.HardCurrencyStatId, -cost);
+                        changedStats.Add(rules.HardCurrencyStatId);
+                        mission.FinishesAt = now;
+                    }
+                }
+                if (refusal != null)
+                    return Reply.Fail(new MissionTimeSkipResponse { Error = player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                return Reply.Ok(new MissionTimeSkipResponse
+                {
+                    Mission = Mission(mission),
+                    StatList = player.StatList(changedStats),
+                    ItemList = player.ConsumableList()
+                }.ToBytes());
+            });
+
+            server.On<RefreshMissionTypeRequest>(181, (session, request) =>
+            {
+                // The open missions are offered anew at once for a mission refresh consumable.
+                PlayerState player = session.Player;
+                List<int> changedStats = new List<int>();
+                string refusal = player == null ? "Not logged in"
+                    : InventoryHandlers.TakeOrBuy(server.World, player, request.ConsumableWodId, ConsumableType.MissionRefresh, request.PurchaseAndUse, changedStats);
+                if (refusal != null)
+                    return Reply.Fail(new RefreshMissionTypeResponse { Error = player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.DailyMissionsRefreshAt = DateTime.UtcNow;
+                StartMissions(player, rules);
+                return Reply.Ok(new RefreshMissionTypeResponse
+                {
+                    Type = request.Type,
+                    MissionList = player.DailyMissions.ConvertAll(Mission),
+                    ConsumablesList = player.ConsumableList(),
+                    StatList = player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            server.On<CompleteMissionRequest>(204, (session, request) =>
+            {
+                // Cheat: the running mission finishes now.
+                PlayerState.MissionState running = session.Player == null || session.Player.DailyMissions == null ? null
+                    : session.Player.DailyMissions.Find(mission => mission.FinishesAt > DateTime.UtcNow);
+                if (running == null)
+                    return Reply.Fail(new CompleteMissionResponse().ToBytes());
+                running.FinishesAt = DateTime.UtcNow;
+                return Reply.Ok(new CompleteMissionResponse().ToBytes());
+            });
+
             server.On<CollectMissionRequest>(180, (session, request) =>
             {
                 PlayerState player = session.Player;
@@ -326,6 +392,38 @@ namespace GameServer
                     Ranking = new ScheduledEventRanking { PlayersInRanking = Page(ranking, request.Offset, request.Limit, other => Points(other, rule.Id)) },
                     IsAllianceMemberRanking = request.IsAllianceMemberRanking
                 }.ToBytes());
+            });
+
+            // MTF: the season running (none unless the rules name one), with the player's place and
+            // its alliance's by their points.
+            server.On<CurrentSeasonQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeason, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                QuestRules.ScheduledEvent season = rules.MtfSeason;
+                DateTime now = DateTime.UtcNow;
+                if (season == null || now < season.Start || now >= season.Start.AddSeconds(season.SecondsDuration))
+                    return Reply.Ok(new CurrentSeasonQueryResponse().ToBytes());
+
+                List<PlayerState> ranking = server.World.Players();
+                ranking.Sort((a, b) => b.MtfPoints.CompareTo(a.MtfPoints));
+                int place = ranking.IndexOf(player);
+                CurrentSeasonQueryResponse response = new CurrentSeasonQueryResponse
+                {
+                    Season = new Season { Id = season.Id, SecondsSinceStart = (long)(now - season.Start).TotalSeconds, SecondsDuration = season.SecondsDuration },
+                    PlayerRanking = Page(ranking, place, 1, other => other.MtfPoints)[0]
+                };
+                AllianceState alliance = server.World.FindAlliance(player.AllianceId);
+                if (alliance != null)
+                {
+                    long points = 0;
+                    foreach (long id in alliance.Members)
+                        points += server.World.Find(id).MtfPoints;
+                    response.AllianceRanking = new RankingAlliance { TotalPoints = points, Alliance = server.World.ToMessage(alliance) };
+                }
+                return Reply.Ok(response.ToBytes());
             });
 
             // MTF: the ranking of the current season (none runs unless the rules name one).
@@ -560,6 +658,12 @@ namespace GameServer
         private static PlayerState.MissionState FindMission(PlayerState player, long id)
         {
             return player.DailyMissions.Find(mission => mission.Id == id);
+        }
+
+        private static string Skip(PlayerState.MissionState mission, long seconds)
+        {
+            mission.FinishesAt = mission.FinishesAt.Value.AddSeconds(-seconds);
+            return null;
         }
 
         private static MissionData Mission(PlayerState.MissionState mission)
