@@ -178,7 +178,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Turns the march home from where it is now.
+        /// Turns the march home from where it is now. Each change of a march raises its version,
+        /// which the client compares to keep the newest.
         /// </summary>
         public void Recall(ServerMarch march)
         {
@@ -194,6 +195,7 @@ namespace GameServer
             double dy = to.TilePosition.Y - from.TilePosition.Y;
             march.Seconds = Math.Sqrt(dx * dx + dy * dy) / MarchTilesPerSecond;
             march.March.Status = status;
+            march.March.Version++;
             march.March.MovementData = new MovementData
             {
                 OriginPosition = FloatPosition(from),
@@ -252,6 +254,7 @@ namespace GameServer
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
                 march.March.Status = MarchStatus.Gathering;
+                march.March.Version++;
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {

@@ -67,10 +67,11 @@ namespace GameServer
                     : !World.IsOnMap(target) ? "Target is off the map"
                     : target.RegionId != playerBase.Position.RegionId ? "Target is in another region"
                     : world.ObjectAt(target) != null ? "Target tile is taken"
-                    : null;
+                    : ItemRefusal(session.Player, request.ConsumableWodId);
                 if (refusal != null)
                     return Reply.Fail(new TeleportPlayerBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
+                UseItem(session.Player, request.ConsumableWodId);
                 playerBase.Position = target;
                 server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
                 {
@@ -85,7 +86,7 @@ namespace GameServer
                 {
                     TeleportedBase = playerBase,
                     TeleportInformation = new TeleportInformation { TeleportStatus = TeleportStatus.Finished },
-                    ItemList = new List<Quantity>()
+                    ItemList = session.Player.ConsumableList()
                 }.ToBytes());
             });
 
@@ -93,9 +94,11 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                if (request.BaseId != world.BaseOf(session.Player).Id)
-                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+                string shieldRefusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base" : ItemRefusal(session.Player, request.ConsumableWodId);
+                if (shieldRefusal != null)
+                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.Refused(shieldRefusal) }.ToBytes());
 
+                UseItem(session.Player, request.ConsumableWodId);
                 DateTime now = world.Clock();
                 session.Player.ShieldUntil = (session.Player.ShieldUntil > now ? session.Player.ShieldUntil : now).AddSeconds(world.PeaceShieldSeconds);
                 UpdateShield(world, session.Player);
@@ -103,7 +106,7 @@ namespace GameServer
                 {
                     ShieldSecondsRemaining = ShieldSeconds(world, session.Player),
                     ShieldDurationSeconds = world.PeaceShieldSeconds,
-                    CurrentInventory = new List<Quantity>(),
+                    CurrentInventory = session.Player.ConsumableList(),
                     StatList = new List<Stat>()
                 }.ToBytes());
             });
@@ -309,6 +312,20 @@ namespace GameServer
             if (units == null || units.Count == 0 || units.Exists(u => u.Amount <= 0))
                 return "A march needs units";
             return null;
+        }
+
+        /// <summary>
+        /// A teleport or a shield paid with an item (consumable id 0: none) needs one held.
+        /// </summary>
+        private static string ItemRefusal(PlayerState player, int consumableId)
+        {
+            return consumableId != 0 && player.ConsumableCount(consumableId) < 1 ? "No item " + consumableId + " left" : null;
+        }
+
+        private static void UseItem(PlayerState player, int consumableId)
+        {
+            if (consumableId != 0)
+                player.AddConsumables(consumableId, -1);
         }
 
         private static long ShieldSeconds(World world, PlayerState player)

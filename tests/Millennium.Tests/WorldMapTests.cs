@@ -1,194 +1,167 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
-using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.Network.Commands;
-using Assets.ElroRia.Millenium.Scripts.Network.Events;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
+using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
-using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
 {
 	/// <summary>
-	/// The world map's commands, sent by the game's network system to the game-server stand-in on
-	/// a free local port, as a logged-in player: the map around the base, the objects by id, the
-	/// player's marches moving with the server's clock, and the refusals.
+	/// The world map jobs as the player does them, from Start's set-up logged in to the game-server
+	/// stand-in: the base's place and the map around it, bookmarks, teleport, marches moving with
+	/// the server's clock; then the refusals they rest on.
 	/// </summary>
 	[Collection("Engine")]
 	public class WorldMapTests : IDisposable
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "worldmap-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "worldmap-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = GameStart.StartServer();
 		private DateTime _now = new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc);
-		private ISendCommand _network;
-		private PlayerState _player;
+		private readonly PlayerState _player;
+		private readonly WorldMapSystem _worldMap;
 
 		public WorldMapTests()
 		{
-			Engine.Reset();
-			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
-			Engine.SetFolders(_folder, _folder, _folder);
-			new GameObject("Updates").AddComponent<UpdatesSystem>();
 			_server.World.Clock = () => _now;
-			_server.Start(0);
-			_player = _server.World.Register("device-1", null, "secret", "en", "US");
-			_network = StartNetwork(_server.Port);
-			Assert.Equal(Statuses.Resolved, Send(new ChatTests.TokenLogin(_player.Id, _player.AuthenticationToken)).State);
+			GameStart.StartAndLogIn(_server, _save);
+			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			_worldMap = Systems.Get<WorldMapSystem>();
+			// The login asks for the base's place.
+			GameStart.RunUntil(() => _worldMap.IsPlayerAbleToAccessWorldmap);
 		}
 
 		public void Dispose()
 		{
 			Engine.Reset();
 			_server.Stop();
-			Directory.Delete(_folder, true);
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
 		}
 
 		[Fact]
-		public void TheSegmentAroundTheBaseHoldsTheBaseWithItsOwnerAndTheBaseIsFoundById()
+		public void TheMapAroundTheBaseHoldsTheBaseWhereTheServerPutIt()
 		{
-			ServerRegionSegmentUpdatedEvent segment = null;
-			ServerPlayersUpdateEvent players = null;
-			Action<ServerRegionSegmentUpdatedEvent> onSegment = e => segment = e;
-			Action<ServerPlayersUpdateEvent> onPlayers = e => players = e;
-			EventsManager.AddListener(onSegment);
-			EventsManager.AddListener(onPlayers);
-			try
-			{
-				Assert.Equal(Statuses.Resolved, Send(new RegionSegmentQueryCommand(_player.RegionId, Rect.MinMaxRect(354, 354, 414, 414))).State);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onSegment);
-				EventsManager.RemoveListener(onPlayers);
-			}
-			WorldMapObject playerBase = Assert.Single(segment.WorldMapObjects);
-			Assert.Equal(_player.BaseId, playerBase.Id);
-			Assert.Equal(_player.Id, playerBase.PlayerBaseData.OwnerId);
-			Assert.Equal(_player.Name, Assert.Single(players.Players).Name);
+			WorldMapObject serverBase = _server.World.BaseOf(_player);
+			Assert.Equal(serverBase.Position.TilePosition.X, _worldMap.PlayerBasePosition.X);
+			Assert.Equal(serverBase.Position.TilePosition.Y, _worldMap.PlayerBasePosition.Y);
 
-			// A segment elsewhere in the region is empty.
-			segment = null;
-			EventsManager.AddListener(onSegment);
-			try
-			{
-				Send(new RegionSegmentQueryCommand(_player.RegionId, Rect.MinMaxRect(0, 0, 20, 20)));
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onSegment);
-			}
-			Assert.Empty(segment.WorldMapObjects);
+			_worldMap.WorldmapObjectsRequest(_worldMap.PlayerBasePosition);
+			GameStart.RunUntil(() => _worldMap.GetObjectById(serverBase.Id) != null);
+			Assert.Equal(_player.Id, _worldMap.GetObjectAt(_worldMap.PlayerBasePosition).PlayerBaseData.OwnerId);
 
-			ServerWorldMapObjectQueryEvent found = null;
-			Action<ServerWorldMapObjectQueryEvent> onFound = e => found = e;
-			EventsManager.AddListener(onFound);
-			try
-			{
-				Send(new WorldMapObjectQueryCommand(new List<long> { _player.BaseId }, false, false));
-				Assert.Equal(playerBase.Position.TilePosition.X, Assert.Single(found.WorldMapObjects).Position.TilePosition.X);
-
-				IPromise unknown = Send(new WorldMapObjectQueryCommand(new List<long> { 424242 }, false, false));
-				Assert.Equal(Statuses.Rejected, unknown.State);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onFound);
-			}
+			Assert.Equal(Statuses.Rejected, Send(new WorldMapObjectQueryCommand(new List<long> { 424242 }, false, false)).State);
 		}
 
 		[Fact]
-		public void AMarchMovesWithTheServersClockReturnsHomeAndEndsAndIsRecalledOnlyOnce()
+		public void BookmarksAreCreatedEditedListedAndDeleted()
 		{
-			WorldMapObject playerBase = _server.World.BaseOf(_player);
-			WorldMapPosition target = new WorldMapPosition { RegionId = playerBase.Position.RegionId, TilePosition = new TilePosition { X = playerBase.Position.TilePosition.X + 30, Y = playerBase.Position.TilePosition.Y + 40 } };
-			long marchId = _server.World.SendMarch(_player, MarchType.Attack, target, 0, new List<Quantity> { new Quantity { WodId = 1, Amount = 10 } }).March.MarchData.Id;
+			PELSALIA.Millennium.WorldMapBookmarksController bookmarks = _worldMap.BookmarksController;
+			WorldMapCoordinates place = new WorldMapCoordinates(_player.RegionId, 10, 20);
+			EventsManager.SendEvent(new CreateWorldMapBookmarkEvent().Set("Mine", WorldMapBookmarkType.Enemy, place));
+			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Exists(b => b.Name == "Mine"));
+			long id = bookmarks.GetWorldMapBookmarksList().Find(b => b.Name == "Mine").Id;
 
-			// 50 tiles at one tile a second: half way after 25 s, there after 50, home after 100.
-			_now = _now.AddSeconds(25);
-			March march = Assert.Single(PlayerMarches());
-			Assert.Equal(MarchStatus.Outbound, march.Status);
-			Assert.Equal(25, march.DurationData.SecondsSinceStart);
-			Assert.Equal(50, march.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new UpdateWorldMapBookmarkEvent().Set(id, "Home", WorldMapBookmarkType.FriendOrAlly, place));
+			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Exists(b => b.Id == id && b.Name == "Home"));
 
-			_now = _now.AddSeconds(30);
-			Assert.Equal(MarchStatus.ReturningHome, Assert.Single(PlayerMarches()).Status);
+			// A second start lists what the server keeps.
+			EventsManager.SendEvent(new GetWorldMapBookmarksEvent());
+			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1);
+			Assert.Equal(WorldMapBookmarkType.FriendOrAlly, bookmarks.GetWorldMapBookmarksList()[0].Type);
 
-			// Already on its way back: a recall is refused.
-			IPromise recall = Send(new RecallMarchCommand(_player.BaseId, marchId, 0, false));
-			Assert.Equal(Statuses.Rejected, recall.State);
+			EventsManager.SendEvent(new DeleteWorldMapBookmarkEvent().Set(new List<long> { id }));
+			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
+			Assert.Empty(_player.Bookmarks);
+		}
 
-			_now = _now.AddSeconds(60);
-			Assert.Empty(PlayerMarches());
+		[Fact]
+		public void TheBaseTeleportsToAFreeTileOfItsRegionPayingTheItem()
+		{
+			const int teleportItem = 4401;
+			_player.AddConsumables(teleportItem, 1);
+			WorldMapCoordinates target = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 5, _worldMap.PlayerBasePosition.Y);
+			EventsManager.SendEvent(new TeleportPlayerBaseEvent().Set(teleportItem, target));
+			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == target.X);
+			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
+			Assert.Equal(_player.BaseId, _worldMap.GetObjectAt(target).Id);
+			Assert.Equal(0, _player.ConsumableCount(teleportItem));
+		}
 
-			// A march recalled half way turns home from where it is.
-			long second = _server.World.SendMarch(_player, MarchType.Attack, target, 0, new List<Quantity> { new Quantity { WodId = 1, Amount = 10 } }).March.MarchData.Id;
-			_now = _now.AddSeconds(25);
-			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, second, 0, false)).State);
-			March recalled = Assert.Single(PlayerMarches());
-			Assert.Equal(MarchStatus.ReturningHome, recalled.Status);
-			Assert.Equal(25, recalled.DurationData.SecondsDuration);
+		[Fact]
+		public void AGatheringMarchGoesToARevealedVeinMovesWithTheClockAndIsRecalled()
+		{
+			WorldMapObject vein = _server.World.Scan(_player)[0];
+			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
+			vein.UnrevealedVeinData = null;
+			MarchSystem marches = Systems.Get<MarchSystem>();
+
+			Assert.Equal(Statuses.Resolved, Send(new SendGatheringMarchCommand(Gathering(vein.Id))).State);
+			March sent = Assert.Single(marches.GetPlayerMarches());
+			Assert.Equal(MarchStatus.Outbound, sent.Status);
+
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
+			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, sent.MarchData.Id, 0, false)).State);
+			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
+			Assert.Equal(MarchStatus.ReturningHome, Assert.Single(marches.GetPlayerMarches()).Status);
+
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
+			Assert.Empty(marches.GetPlayerMarches());
+		}
+
+		[Fact]
+		public void ImpossibleRequestsAreRefused()
+		{
+			WorldMapCoordinates free = new WorldMapCoordinates(_player.RegionId, 30, 30);
+			// Teleport: without the item, onto a taken tile, into another region.
+			Assert.Equal(Statuses.Rejected, Send(new TeleportPlayerBaseCommand(4401, free)).State);
+			_player.AddConsumables(4401, 3);
+			Assert.Equal(Statuses.Rejected, Send(new TeleportPlayerBaseCommand(4401, _worldMap.PlayerBasePosition)).State);
+			Assert.Equal(Statuses.Rejected, Send(new TeleportPlayerBaseCommand(4401, new WorldMapCoordinates(_player.RegionId + 1, 30, 30))).State);
+			Assert.Equal(3, _player.ConsumableCount(4401));
+
+			// Bookmarks: an empty or taken name, off the map, an unknown id.
+			EventsManager.SendEvent(new CreateWorldMapBookmarkEvent().Set("A", WorldMapBookmarkType.Enemy, free));
+			GameStart.RunUntil(() => _worldMap.BookmarksController.GetWorldMapBookmarksList().Count == 1);
+			Assert.Equal(Statuses.Rejected, Send(new CreateWorldMapBookmarkCommand(free, "A", WorldMapBookmarkType.Enemy)).State);
+			Assert.Equal(Statuses.Rejected, Send(new CreateWorldMapBookmarkCommand(free, " ", WorldMapBookmarkType.Enemy)).State);
+			Assert.Equal(Statuses.Rejected, Send(new CreateWorldMapBookmarkCommand(new WorldMapCoordinates(_player.RegionId, -1, 5), "B", WorldMapBookmarkType.Enemy)).State);
+			Assert.Equal(Statuses.Rejected, Send(new DeleteWorldMapBookmarkCommand(new List<long> { 424242 })).State);
+			Assert.Single(_player.Bookmarks);
+
+			// Marches: no units, no revealed vein there; a recall of a march that does not exist.
+			List<WorldMapObject> veins = _server.World.Scan(_player);
+			veins[1].RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
+			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[0].Id))).State);
+			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 0))).State);
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, 424242, 0, false)).State);
+			Assert.Empty(_server.World.Marches);
 		}
 
-		private List<March> PlayerMarches()
+		private static IPromise Send(IClientServerCommand command)
 		{
-			ServerUpdatePlayerMarchesEvent marches = null;
-			Action<ServerUpdatePlayerMarchesEvent> onMarches = e => marches = e;
-			EventsManager.AddListener(onMarches);
-			try
-			{
-				Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onMarches);
-			}
-			return marches.Marches;
-		}
-
-		private IPromise Send(IClientServerCommand command)
-		{
-			IPromise sent = _network.SendCommand(command);
+			IPromise sent = Systems.Get<ISendCommand>().SendCommand(command);
 			GameStart.RunUntil(() => sent.State != Statuses.Pending);
 			return sent;
 		}
 
-		private ISendCommand StartNetwork(int port)
+		/// <summary>The march set-up's model of a gathering march from the player's base.</summary>
+		private MarchSetupModel Gathering(long veinId, long units = 10)
 		{
-			string resources = Path.Combine(_folder, "Resources");
-			File.WriteAllText(Path.Combine(resources, "Servers.json"),
-				"{\"NetworkConfigurations\":[{\"ServerName\":\"local\",\"Host\":\"127.0.0.1\",\"Port\":" + port + "}]}");
-			File.WriteAllText(Path.Combine(resources, "Network.prefab"),
-				"{\"name\":\"Network\",\"components\":[{\"type\":\"ElroRia.Moonshots.CoreNetwork.CoreNetworkSystem\",\"fields\":" +
-				"{\"_networkServerConfigurations\":\"@Servers\",\"MaxSecondsTimeOut\":10}}]}");
-
-			CoreNetworkSystem network = Object.Instantiate(Resources.Load<GameObject>("Network")).GetComponent<CoreNetworkSystem>();
-			bool connected = false;
-			Action<ConnectionSucceedEvent> onConnected = e => connected = true;
-			EventsManager.AddListener(onConnected);
-			try
-			{
-				network.AwakeSystem();
-				network.PostAwakeSystem();
-				GameStart.RunUntil(() => connected);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onConnected);
-			}
-			return network;
+			MarchSetupModel model = new MarchSetupModel { MarchType = MarchType.GatherResources, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = veinId };
+			if (units > 0)
+				model.Units[1] = units;
+			return model;
 		}
 	}
 }

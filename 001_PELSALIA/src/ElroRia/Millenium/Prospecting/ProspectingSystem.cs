@@ -105,6 +105,11 @@ namespace ElroRia.Millenium.Prospecting {
         /// </summary>
         public double ScanCostHardCurrency { get {return ScanCosts != null && ScanCosts.Count > 0 ? ScanCosts[0].Value : 0; } }
         public bool CanProspect { get { return IsRadarReady() && !IsRegeneratingVeins(); } }
+        /// <summary>
+        /// The world map (the first-time flow's second scenario) opens once the player's base has
+        /// its place on it.
+        /// </summary>
+        public bool CanAccessWorldMapInScenario2 { get { return Systems.Get<WorldMapSystem>().IsPlayerAbleToAccessWorldmap; } }
         public bool CanSendProbe { get { return _statsSystem.GetStatById(SelectedProbe).Value >= 1; } }
         public double BasicProbesAmmountDouble { get { return _statsSystem.GetStatValueById(BasicProbePossessedStatId); } }
         public double BasicProbesCapacityDouble { get { return _statsSystem.GetStatValueById(BasicProbeCapacityStatId); } }

@@ -7,6 +7,7 @@ using ElroRia.Millenium.Scripts.WorldMap.Materials;
 using ElroRia.Millenium.WorldMap.Data;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Millennium.Stats;
+using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
 using UnityEngine;
@@ -70,6 +71,8 @@ namespace ElroRia.Millenium.WorldMap
 			CurrentCoordinates = PlayerBasePosition;
 			CurrentGlobalPosition = GetGlobalPosition(PlayerBasePosition);
 			EventsManager.AddListener<ServerRegionSegmentUpdatedEvent>(OnServerRegionSegmentUpdatedEvent);
+			EventsManager.AddListener<ServerTeleportedPlayerBaseEvent>(OnServerTeleportedPlayerBaseEvent);
+			EventsManager.AddListener<LoginSuccessEvent>(OnLoginSuccessEvent);
 		}
 
 		public void PostAwakeSystem()
@@ -79,6 +82,29 @@ namespace ElroRia.Millenium.WorldMap
 		private void OnDestroy()
 		{
 			EventsManager.RemoveListener<ServerRegionSegmentUpdatedEvent>(OnServerRegionSegmentUpdatedEvent);
+			EventsManager.RemoveListener<ServerTeleportedPlayerBaseEvent>(OnServerTeleportedPlayerBaseEvent);
+			EventsManager.RemoveListener<LoginSuccessEvent>(OnLoginSuccessEvent);
+		}
+
+		/// <summary>
+		/// Each login asks where the player's base stands.
+		/// </summary>
+		private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
+		{
+			EventsManager.SendEvent(new PlayerBasePositionEvent());
+		}
+
+		/// <summary>
+		/// The teleported base is the player's base at its new tile; the map and its listeners
+		/// follow.
+		/// </summary>
+		private void OnServerTeleportedPlayerBaseEvent(ServerTeleportedPlayerBaseEvent eventData)
+		{
+			WorldMapObject teleportedBase = eventData.TeleportedBase;
+			OwnPlayerBasesDictionary[teleportedBase.Id] = teleportedBase;
+			PlayerBasePosition = (WorldMapCoordinates)teleportedBase.Position;
+			StoreObject(teleportedBase);
+			EventsManager.SendEvent(new UpdatePlayerBasePositionEvent().Set(PlayerBasePosition, eventData.TeleportInformation, eventData.ShouldFocusCameraOnTarget));
 		}
 
 		public void SetHelper(WorldMapHelper helper)
