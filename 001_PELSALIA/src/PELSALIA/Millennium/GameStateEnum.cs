@@ -12,6 +12,9 @@ namespace PELSALIA.Millennium
         WORLD_MAP,
 
         ///<value>Value for when the game is in prospecting state</value>
-        PROSPECTING
+        PROSPECTING,
+
+        ///<value>Value for before the game has entered any state</value>
+        UNDEFINED
     }
 }

@@ -24,7 +24,7 @@ namespace PELSALIA.Millennium
 
             if (contentWidget != null)
             {
-                EventsManager.SendEvent(new FeedbackFunnelTrackingEvent().Set(FeedbackSource.Store, contentWidget.FeedbackInput));
+                EventsManager.SendEvent(new FeedbackFunnelTrackingEvent().Set(FeedbackSource.RATING_FEEDBACK, contentWidget.FeedbackInput));
             }
             
             base.OnAffirmative();

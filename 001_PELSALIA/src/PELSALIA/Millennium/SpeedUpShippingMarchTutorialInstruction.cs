@@ -39,7 +39,7 @@ namespace PELSALIA.Millennium
             var marchSystem = Systems.Get<MarchSystem>();
             // The march must already exist on the client; a missing march fails here rather than
             // sending an update.
-            var march = marchSystem.GetMarch(_march.MarchId.Id).RequireNotNull();
+            var march = CodeContract.RequireNotNull(marchSystem.GetMarch(_march.MarchId.Id));
             
             // Must run before the update is built, since it fills the duration, speed and segment
             // fields used below.

@@ -5,13 +5,13 @@ using UnityEngine;
 namespace PELSALIA.Millennium
 {
 	/// <summary>
-	/// Maybe leaves the widget's interactable or visible state as it is; the other values force it.
+	/// Default leaves the widget's interactable or visible state as it is; the other values force it.
 	/// </summary>
 	[CreateAssetMenu(menuName = "ScriptableObjects/Tutorial/Effects/WidgetState")]
 	public class WidgetStateTutorialEffect : ScriptableObject
 	{
 		public UnavailableCoverTutorialEffect UnavailableCover;
-		public Ternary Interactable = Ternary.Maybe;
-		public Ternary Visible = Ternary.Maybe;
+		public Ternary Interactable = Ternary.Default;
+		public Ternary Visible = Ternary.Default;
 	}
 }

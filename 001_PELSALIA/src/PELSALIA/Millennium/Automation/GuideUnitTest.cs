@@ -119,7 +119,7 @@ namespace PELSALIA.Millennium.Automation
             var worldObjectClickable = transformToTap.gameObject.GetComponent<IWorldObjectClickable>()
                                        ?? transformToTap.gameObject.GetComponentInParent<IWorldObjectClickable>();
 
-            worldObjectClickable?.OnWorldObjectClicked();
+            worldObjectClickable?.OnWorldObjectClicked(new InputEvent(EventSystem.current, default));
         }
         
         private void TapOnUiTransform(Transform transformToTap)

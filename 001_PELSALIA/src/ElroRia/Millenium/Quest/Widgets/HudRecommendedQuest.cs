@@ -23,7 +23,7 @@ namespace ElroRia.Millenium.Quest.Widgets
       private PlayableMoonshots _fadeIn;
 
       private int _currentRecommendedId;
-      private GameStateEnum _currentGameState;
+      private GameStateEnum _currentGameState = GameStateEnum.UNDEFINED;
       private bool _areScreensOpen;
       private bool _areDialogsOpen;
       private bool _isInfoBoxOpen;

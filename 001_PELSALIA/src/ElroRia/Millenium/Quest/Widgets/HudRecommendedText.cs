@@ -434,7 +434,7 @@ namespace ElroRia.Millenium.Quest.Widgets
 
                 // Only a pending completion from PlayCompleteFromWorldmap slides out, and only
                 // outside the Worldmap state; otherwise listeners are told the animation finished.
-                if (_slideOutOnCompleteAll && _currentGameState != PELSALIA.Millennium.GameStateEnum.Worldmap)
+                if (_slideOutOnCompleteAll && _currentGameState != PELSALIA.Millennium.GameStateEnum.WORLD_MAP)
                 {
                     _coroutiner.StartCoroutine(SlideOutAgain());
                     // Passes a fresh iterator, so the coroutine started above keeps running.
@@ -452,7 +452,7 @@ namespace ElroRia.Millenium.Quest.Widgets
         {
             yield return WaitForSeconds;
             // Rechecked after the wait because the game state can change during the delay.
-            if (_currentGameState != PELSALIA.Millennium.GameStateEnum.Worldmap)
+            if (_currentGameState != PELSALIA.Millennium.GameStateEnum.WORLD_MAP)
             {
                 _slideOut.Play(() =>
                 {

@@ -31,7 +31,7 @@ namespace PELSALIA.Millennium.Behaviors.Actions
             // loop is a set query.
             var typesWodIds = GetTimeSkipTypeWodIds(_consumablesSystem, InputTimeSkipTypes);
 
-            var timeSkipWodIds = _consumablesSystem.GetConsumablesByType(ConsumableType.TimeSkip);
+            var timeSkipWodIds = _consumablesSystem.GetConsumablesByType(ConsumableType.TimeSkip, ConsumablesSystem.ConsumableSource.AnySource);
 
             for (int i = 0; i < timeSkipWodIds.Count; i++)
             {

@@ -68,7 +68,7 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap
 			// Built once and reused, so each jump-to-coordinates press sends the same dialog
 			// request.
 			_openRegionInputDialog = new OpenDialog()
-				.Set(_regionInputDialog.AssetName, new DialogWithRegionCoordinatesParameters().Set(OnGoToWorldMap));
+				.Set(_regionInputDialog.AssetName, new DialogWithRegionCoordinatesParameters().Set(OnGoToWorldMap, null));
 		}
 
 		/// <summary>
