@@ -14,6 +14,9 @@ namespace PELSALIA.Millennium
         ///<value>Value for when the game is in prospecting state</value>
         PROSPECTING,
 
+        ///<value>Value for while a tutorial holds the game (set by its ChangeGameStateTutorialInstruction)</value>
+        Tutorial,
+
         ///<value>Value for before the game has entered any state</value>
         UNDEFINED
     }
