@@ -13,6 +13,7 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using Helpshift;
 using PELSALIA.Millennium;
 using PushNotifications;
 using UnityEngine;
@@ -43,6 +44,7 @@ namespace Millennium.Tests
 			Engine.Reset();
 			ForgetLoadedBundles();
 			NativeNotifications.Reset();
+			AppsFlyer.Reset();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -140,6 +142,36 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
 			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
+		}
+
+		[Fact]
+		public void Support_TheGameMenusContactUsButton_OpensTheFaqsWithThePlayersIdsOnTheTicket()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
+			sdk.Calls.Clear();
+			GameMenuButtonSerializable contactUs = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "ContactUsGameMenuButton").Then(b => contactUs = b);
+			GameStart.RunUntil(() => contactUs != null);
+
+			contactUs.DoAction();
+			int faqs = sdk.Calls.FindIndex(c => c.Key == "showFAQs");
+			var fields = (Dictionary<string, string[]>)((Dictionary<string, object>)sdk.Calls[faqs].Value[0])["hs-custom-issue-field"];
+			Assert.Equal(Systems.Get<AccountSystem>().PlayerId.ToString(), fields["Player ID"][1]);
+			// The ticket's metadata is brought up to date just before the FAQs open.
+			var metaData = (Dictionary<string, object>)sdk.Calls[faqs - 1].Value[0];
+			Assert.Equal(fields["Player ID"][1], metaData["PlayerID"]);
+		}
+
+		[Fact]
+		public void AppsFlyer_IsStartedAtLoginUnderThePlayersId()
+		{
+			GameStart.FirstStart(_server, _save);
+			AppsFlyer.Reset();
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.StartsWith("31-72-", AppsFlyer.CustomerUserId);
+			Assert.EndsWith("-" + Systems.Get<AccountSystem>().PlayerId, AppsFlyer.CustomerUserId);
+			Assert.Contains(AppsFlyer.Calls, c => c.Key == "init");
 		}
 
 		/// <summary>
