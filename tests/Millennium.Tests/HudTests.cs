@@ -88,8 +88,7 @@ namespace Millennium.Tests
 
 				// An uncaught exception is reported with the events that led up to it.
 				UnityEngine.Debug.LogException(new InvalidOperationException("boom"));
-				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000");
-				Assert.Contains("InvalidOperationException", crash["exceptionName"]);
+				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000" && f["exceptionName"].Contains("InvalidOperationException"));
 				Assert.Contains("StartupLoadingEvent", crash["lastEventsQueue"]);
 			}
 		}
