@@ -122,15 +122,12 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Notifications_PushRegistrationIsRenewedWithNewTags_AndACancelledNotificationLeavesTheDevice()
+		public void Notifications_TheLoginRegistersForPushUnderThePlayersId_AndACancelledNotificationLeavesTheDevice()
 		{
-			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+			GameStart.StartAndLogIn(_server, _save);
 			var notifications = Systems.Get<NotificationSystem>();
-
-			notifications.RegisterForPushNotifications("42", new[] { "en" });
-			notifications.ReregisterForPushNotifications("42", new[] { "de" });
-			Assert.Equal("42", NativeNotifications.Current.Alias);
-			Assert.Equal(new[] { "de" }, NativeNotifications.Current.Tags);
+			Assert.Equal(Systems.Get<AccountSystem>().PlayerId.ToString(), NativeNotifications.Current.Alias);
+			Assert.Equal(new[] { "en-us" }, NativeNotifications.Current.Tags);
 
 			int vault = (int)LocalNotificationType.VAULT;
 			int building = (int)LocalNotificationType.BUILDING;
