@@ -8,7 +8,9 @@ using System.Linq;
 using System.Net;
 using System.Text.Json;
 using System.Threading;
+using ElroRia.Millenium.Hud.Widgets.HudHeader;
 using ElroRia.Millenium.Network.Events;
+using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
@@ -138,6 +140,35 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
 			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
+		}
+
+		[Fact]
+		public void HudHeader_ShowsThePlayersResources_AndFollowsTheirChange()
+		{
+			GameStart.FirstStart(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			player.Stats[10] = 1234;
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(10).CurrentValue == 1234);
+
+			// The header's resource bar, spawned by the game's widget loader from its shipped view.
+			Widget header = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<HudHeaderResources>("hud", "HudHeaderResources")
+				.Then(prefab => AssetProvider.GetWidget(prefab, new HudHeaderResourcesParameters(), null).Then(w => header = w));
+			GameStart.RunUntil(() => header != null && header.GetComponentsInChildren<HudHeaderResourceEntry>().Length == Systems.Get<MillenniumStatsSystem>().Resources.Count);
+			HudHeaderResourceEntry metal = header.GetComponentsInChildren<HudHeaderResourceEntry>().Single(e => e.Model.ResourceId == 10);
+			Func<string> shown = () => metal.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
+			// The amount goes through the label's localization, as every label text does.
+			Func<double, string> asShown = amount => Systems.Get<LocalizationSystem>().Text(amount.ToQuantityString());
+			GameStart.RunUntil(() => shown() == asShown(1234));
+
+			// The server's amount changes; the game's next stats query brings it to the header.
+			player.Stats[10] = 2500;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => shown() == asShown(2500));
+			// Closed as its owner closes it: its labels stop following the language.
+			header.Dispose();
 		}
 
 		[Fact]

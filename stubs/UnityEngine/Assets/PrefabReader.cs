@@ -7,7 +7,8 @@
 // (fields such as localPosition, localScale, sizeDelta, anchorMin); a component that another one
 // requires ([RequireComponent]) comes with it, and an entry of its type describes that one. Field values follow JsonFill;
 // a field holding an object of this prefab is the path of that object below the root ("" is the
-// root, "A/B" its child B of child A) and gets that object or its component of the field's type;
+// root, "A/B" its child B of child A) and gets that object or its component of the field's type
+// ("A/B#Full.Type.Name": its component of that type, for a field typed Object or an interface);
 // "@name" is another asset of the same folder (another prefab, a ScriptableObject, a sprite...).
 using System;
 using System.Collections.Generic;
@@ -26,6 +27,13 @@ namespace UnityEngine
 			{
 				if (s.StartsWith("@"))
 					return AssetLoader.Load(folder, s.Substring(1), t);
+				int hash = s.IndexOf('#');
+				if (hash >= 0)
+				{
+					// "path#Full.Type.Name": that component of the object, for a field of a wider type.
+					t = TypeFinder.Find(s.Substring(hash + 1)) ?? t;
+					s = s.Substring(0, hash);
+				}
 				var tr = s.Length == 0 || s == "." ? root.transform : root.transform.Find(s);
 				if (tr == null)
 				{
