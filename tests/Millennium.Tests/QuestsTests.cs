@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -7,7 +8,9 @@ using Com.Elroria.Millennium.Protobuf.Vault;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.PlayerProfile;
+using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
+using ElroRia.Millenium.Quest.Handlers;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
@@ -34,7 +37,7 @@ namespace Millennium.Tests
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = new Server(new GameServer.World("develop.1"));
 		private readonly PlayerState _player;
-		private readonly ISendCommand _network;
+		private ISendCommand _network;
 
 		public QuestsTests()
 		{
@@ -73,6 +76,18 @@ namespace Millennium.Tests
 			Assert.Single(quests.BaseQuests);
 			Assert.Equal(1002, quests.BaseQuests[0].WodId);
 			Assert.Equal(150, quests.BaseQuests[0].Progress);
+		}
+
+		[Fact]
+		public void QuestBookFromTheStartShowsTheServersQuestDone()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			_network = Systems.Get<ISendCommand>();
+			_server.World.Players().Find(p => p != _player).Stats[TrackedStat] = 150;
+			QuestBaseQuestHandler book = Systems.Get<QuestsSystem>().BaseQuestHandler;
+
+			Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
+			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
 		}
 
 		[Fact]
