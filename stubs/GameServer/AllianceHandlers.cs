@@ -1,7 +1,7 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
 // open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
-// and symbol, asking and giving help on running tasks), answered from the
-// request and the alliances in the World.
+// and symbol, asking and giving help on running tasks, blocked alliances and players), answered
+// from the request and the alliances in the World.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
@@ -13,7 +13,9 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using Id = ElroRia.Moonshots.CoreNetwork.MessageId;
+using ProtoAlliance = Com.Elroria.Millennium.Protobuf.Alliance.Alliance;
 using ProtoPlayer = Com.Elroria.Millennium.Protobuf.Player.Player;
+using PlayerWithMight = Com.Elroria.Millennium.Protobuf.Player.PlayerWithMight;
 
 namespace GameServer
 {
@@ -59,6 +61,7 @@ namespace GameServer
                     : alliance == null ? AccountHandlers.Refused("No alliance " + request.AllianceId)
                     : session.Player.AllianceId > 0 ? AccountHandlers.Refused("Already in an alliance")
                     : alliance.Members.Count >= World.MaxAllianceMembers ? AccountHandlers.Refused("The alliance is full")
+                    : alliance.BlockedPlayers.Contains(session.Player.Id) ? AccountHandlers.Refused("Blocked by the alliance")
                     : null;
                 if (error != null)
                     return Reply.Fail(new JoinAllianceResponse { Error = error }.ToBytes());
@@ -358,6 +361,67 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            server.On<BlockUnblockAllianceRequest>((int)Id.NETWORK_RPC_BLOCK_UNBLOCK_ALLIANCES, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance);
+                foreach (BlockUnblockAllianceParameters target in request.TargetAlliances ?? new List<BlockUnblockAllianceParameters>())
+                    error = error ?? (world.FindAlliance(target.TargetAllianceId) == null || target.TargetAllianceId == alliance.Id ? AccountHandlers.Refused("No other alliance " + target.TargetAllianceId) : null);
+                if (error != null)
+                    return Reply.Fail(new BlockUnblockAllianceResponse { Error = error }.ToBytes());
+
+                foreach (BlockUnblockAllianceParameters target in request.TargetAlliances ?? new List<BlockUnblockAllianceParameters>())
+                {
+                    alliance.BlockedAlliances.Remove(target.TargetAllianceId);
+                    if (target.ShouldBlockAlliance == AllianceBlockAlliance.Block)
+                        alliance.BlockedAlliances.Add(target.TargetAllianceId);
+                }
+                return Reply.Ok(new BlockUnblockAllianceResponse { BlockedAlliances = BlockedAlliances(world, alliance) }.ToBytes());
+            });
+
+            server.On<GetBlockedAlliancesRequest>((int)Id.AllianceGetBlockedAlliancesRequest, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                return error != null
+                    ? Reply.Fail(new GetBlockedAlliancesResponse { Error = error }.ToBytes())
+                    : Reply.Ok(new GetBlockedAlliancesResponse { BlockedAlliances = BlockedAlliances(world, alliance) }.ToBytes());
+            });
+
+            server.On<BlockUnblockPlayerRequest>((int)Id.NETWORK_RPC_BLOCK_UNBLOCK_PLAYERS, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance);
+                foreach (BlockUnblockPlayerParameters target in request.TargetPlayers ?? new List<BlockUnblockPlayerParameters>())
+                {
+                    PlayerState player = world.Find(target.TargetPlayerId);
+                    error = error ?? (player == null || player.AllianceId == alliance.Id ? AccountHandlers.Refused("No outside player " + target.TargetPlayerId) : null);
+                }
+                if (error != null)
+                    return Reply.Fail(new BlockUnblockPlayerResponse { Error = error }.ToBytes());
+
+                // A blocked player's application and invitation end.
+                foreach (BlockUnblockPlayerParameters target in request.TargetPlayers ?? new List<BlockUnblockPlayerParameters>())
+                {
+                    alliance.BlockedPlayers.Remove(target.TargetPlayerId);
+                    if (target.ShouldBlockPlayer != AllianceBlockPlayer.TargetShouldBeBlocked)
+                        continue;
+                    alliance.BlockedPlayers.Add(target.TargetPlayerId);
+                    alliance.Applicants.Remove(target.TargetPlayerId);
+                    alliance.Invited.Remove(target.TargetPlayerId);
+                }
+                return Reply.Ok(new BlockUnblockPlayerResponse { BlockedPlayers = BlockedPlayers(world, alliance) }.ToBytes());
+            });
+
+            server.On<GetBlockedPlayersRequest>((int)Id.AllianceGetBlockedPlayersRequest, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                return error != null
+                    ? Reply.Fail(new GetBlockedPlayersResponse { Error = error }.ToBytes())
+                    : Reply.Ok(new GetBlockedPlayersResponse { BlockedPlayers = BlockedPlayers(world, alliance) }.ToBytes());
+            });
+
             server.On<SendAllianceInviteRequest>((int)Id.AllianceSendAllianceInviteRequest, (session, request) =>
             {
                 List<AllianceInvitation> invitations = request.InvitationParameters ?? new List<AllianceInvitation>();
@@ -408,6 +472,20 @@ namespace GameServer
                 });
             }
             return helps;
+        }
+
+        private static List<ProtoAlliance> BlockedAlliances(World world, AllianceState alliance)
+        {
+            List<ProtoAlliance> blocked = new List<ProtoAlliance>();
+            foreach (long id in alliance.BlockedAlliances)
+                if (world.FindAlliance(id) != null)
+                    blocked.Add(world.ToMessage(world.FindAlliance(id)));
+            return blocked;
+        }
+
+        private static List<PlayerWithMight> BlockedPlayers(World world, AllianceState alliance)
+        {
+            return alliance.BlockedPlayers.ConvertAll(id => new PlayerWithMight { Player = world.ToMessage(world.Find(id)) });
         }
 
         private static DailyAllianceHelpBar HelpBar(PlayerState player)

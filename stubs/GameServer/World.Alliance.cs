@@ -30,6 +30,11 @@ namespace GameServer
         /// The members' open requests for help on their running tasks.
         /// </summary>
         public readonly List<HelpRequest> Helps = new List<HelpRequest>();
+        /// <summary>
+        /// Alliances and players the officers blocked; a blocked player may not join or apply.
+        /// </summary>
+        public readonly List<long> BlockedAlliances = new List<long>();
+        public readonly List<long> BlockedPlayers = new List<long>();
     }
 
     public class HelpRequest

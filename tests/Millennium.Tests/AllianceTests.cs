@@ -149,6 +149,8 @@ namespace Millennium.Tests
 			PlayerState invited = OtherPlayer();
 			Send(new SendAllianceInviteCommand(new List<AllianceInvitation> { new AllianceInvitation { AllianceId = alliance.Id, PlayerId = invited.Id } }));
 			Assert.Contains(invited.Id, alliance.Invited);
+			Send(new BlockUnblockPlayersCommand(alliance.Id, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = invited.Id } }));
+			Assert.Equal(new object[] { false, true }, new object[] { alliance.Invited.Contains(invited.Id), alliance.BlockedPlayers.Contains(invited.Id) });
 			world.RemoveMember(alliance, _player);
 			Refused(new ChangeAllianceHeadlineCommand(alliance.Id, "Not mine"));
 		}
@@ -165,6 +167,9 @@ namespace Millennium.Tests
 			Refused(new GetAllianceMembersQueryCommand(other.Id + 100));           // no such alliance
 			Refused(new KickAllianceMemberCommand(other.Id, new List<long> { otherLeader.Id })); // not a member
 			Refused(new DisbandAllianceCommand(other.Id));
+			other.BlockedPlayers.Add(_player.Id);
+			Refused(new JoinAllianceCommand(other.Id));                          // blocked by it
+			other.BlockedPlayers.Clear();
 
 			// A plain member may neither rank up, kick, disband nor decide applications; the
 			// leader may not leave while others remain.
