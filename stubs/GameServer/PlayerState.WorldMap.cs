@@ -12,5 +12,7 @@ namespace GameServer
         /// <summary>The veins this player's scans found, hidden from the others until revealed.</summary>
         public readonly HashSet<long> ScannedVeins = new HashSet<long>();
         public DateTime ShieldUntil;
+        /// <summary>When the player's next free scan is due.</summary>
+        public DateTime NextFreeScan;
     }
 }

@@ -19,6 +19,9 @@ namespace GameServer
         public int VeinWodId = 1;
         public int ScanRadius = 20;
         public int VeinsPerScan = 3;
+        public int FreeScanCooldownSeconds = 3600;
+        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
+        public int DeepScanCost = 50;
         /// <summary>The server's time; a test may move it on.</summary>
         public Func<DateTime> Clock = () => DateTime.UtcNow;
 

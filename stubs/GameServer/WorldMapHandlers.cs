@@ -115,10 +115,43 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                if (request.BaseId != world.BaseOf(session.Player).Id)
-                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+                string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
+                    : world.Clock() < session.Player.NextFreeScan ? "The free scan is not due yet"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = new List<Quantity>() }.ToBytes());
+                session.Player.NextFreeScan = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<DeepScanRequest>(29, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                int currency = world.BuildingRules.HardCurrencyStatId;
+                string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
+                    : session.Player.StatValue(currency) < world.DeepScanCost ? "Not enough hard currency"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                session.Player.Stats[currency] = session.Player.StatValue(currency) - world.DeepScanCost;
+                return Reply.Ok(new DeepScanResponse
+                {
+                    WorldMapObject = world.Scan(session.Player),
+                    NextScanCost = ScanCost(world),
+                    SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player),
+                    StatList = session.Player.StatList(new[] { currency }),
+                    StatsConsumed = new List<Stat> { new Stat { StatId = currency, CurrentValue = world.DeepScanCost } }
+                }.ToBytes());
+            });
+
+            server.On<ScanInfoQueryRequest>(118, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ScanInfoQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<RevealScannedObjectRequest>(46, (session, request) =>
@@ -326,6 +359,16 @@ namespace GameServer
         {
             if (consumableId != 0)
                 player.AddConsumables(consumableId, -1);
+        }
+
+        private static List<Quantity> ScanCost(World world)
+        {
+            return new List<Quantity> { new Quantity { WodId = world.BuildingRules.HardCurrencyStatId, Amount = world.DeepScanCost } };
+        }
+
+        private static long NextFreeScanSeconds(World world, PlayerState player)
+        {
+            return Math.Max(0, (long)Math.Ceiling((player.NextFreeScan - world.Clock()).TotalSeconds));
         }
 
         private static long ShieldSeconds(World world, PlayerState player)

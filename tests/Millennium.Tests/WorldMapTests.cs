@@ -4,9 +4,13 @@ using System.IO;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
+using System.Linq;
 using ElroRia.Millenium.Network.Commands;
+using ElroRia.Millenium.Prospecting;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.WorldMap;
+using ElroRia.Millenium.WorldMap.Events;
+using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
@@ -120,6 +124,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
+		{
+			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			EventsManager.SendEvent(new ScanVeinsEvent());
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 3);
+
+			// Before the free scan is due, a deep scan pays hard currency for new finds.
+			_player.Stats[1] = 60;
+			EventsManager.SendEvent(new DeepScanEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
+			Assert.Equal(3, prospecting.RevealedObjects.Count);
+			Assert.Equal(6, _player.ScannedVeins.Count);
+
+			_player.Stats[40] = 1;
+			prospecting.SetSelectedProbe(40);
+			var found = prospecting.RevealedObjects.Values.First();
+			EventsManager.SendEvent(new RevealScannedObjectEvent().Set(found.WorldMapCoords));
+			// A revealed vein leaves the list of finds for the map.
+			GameStart.RunUntil(() => !prospecting.RevealedObjects.ContainsKey(found.WorldMapCoords.DisplayString));
+			Assert.NotNull(_server.World.MapObjects[found.Id].RevealedVeinData);
+			Assert.Equal(0, _player.StatValue(40));
+		}
+
+		[Fact]
 		public void ImpossibleRequestsAreRefused()
 		{
 			WorldMapCoordinates free = new WorldMapCoordinates(_player.RegionId, 30, 30);
@@ -146,6 +174,13 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 0))).State);
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, 424242, 0, false)).State);
 			Assert.Empty(_server.World.Marches);
+
+			// Prospecting: a second free scan before its time, a deep scan without the currency,
+			// a reveal without a probe.
+			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
+			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 40)).State);
 		}
 
 		private static IPromise Send(IClientServerCommand command)
