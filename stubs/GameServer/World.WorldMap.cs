@@ -38,6 +38,8 @@ namespace GameServer
             public WorldMapPosition To;
             public DateTime Start;
             public double Seconds;
+            /// <summary>Times the march's speed; each speed-up doubles it.</summary>
+            public double SpeedFactor = 1;
         }
 
         /// <summary>
@@ -189,6 +191,15 @@ namespace GameServer
             Move(march, PositionOf(march), BaseOf(march.Owner).Position, MarchStatus.ReturningHome, Clock());
         }
 
+        /// <summary>
+        /// Doubles the march's speed for the rest of its way, from where it is now.
+        /// </summary>
+        public void SpeedUp(ServerMarch march)
+        {
+            march.SpeedFactor *= 2;
+            Move(march, PositionOf(march), march.To, march.March.Status, Clock());
+        }
+
         private void Move(ServerMarch march, WorldMapPosition from, WorldMapPosition to, MarchStatus status, DateTime start)
         {
             march.From = from;
@@ -196,7 +207,7 @@ namespace GameServer
             march.Start = start;
             double dx = to.TilePosition.X - from.TilePosition.X;
             double dy = to.TilePosition.Y - from.TilePosition.Y;
-            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / MarchTilesPerSecond;
+            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * march.SpeedFactor);
             march.March.Status = status;
             march.March.Version++;
             march.March.MovementData = new MovementData
@@ -207,7 +218,7 @@ namespace GameServer
                     new WorldMapFloatSegment { RegionId = to.RegionId, Source = FloatPosition(from).TileFloatPosition, Target = FloatPosition(to).TileFloatPosition, TerrainSpeedModifierOnSegment = 1 }
                 },
                 DefaultSpeed = (float)MarchTilesPerSecond,
-                MaxSpeed = (float)MarchTilesPerSecond
+                MaxSpeed = (float)(MarchTilesPerSecond * march.SpeedFactor)
             };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
         }
@@ -227,7 +238,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein or turns home; a march back home is over. Returns the marches that ended.
+        /// vein, stays on the tile it occupies or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -257,6 +268,11 @@ namespace GameServer
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
                 march.March.Status = MarchStatus.Gathering;
+                march.March.Version++;
+            }
+            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.OccupyTile)
+            {
+                march.March.Status = MarchStatus.Stationed;
                 march.March.Version++;
             }
             else if (march.March.Status == MarchStatus.Outbound)

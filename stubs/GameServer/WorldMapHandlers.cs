@@ -293,6 +293,59 @@ namespace GameServer
                 return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
             });
 
+            server.On<SendScoutingMarchRequest>(174, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject target;
+                world.MapObjects.TryGetValue(request.TargetBaseId, out target);
+                PlayerState owner = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = request.OwningBase == null || request.OwningBase.ObjectId != world.BaseOf(session.Player).Id ? "Not your base"
+                    : target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
+                    : owner == session.Player ? "That is your own base"
+                    : owner != null && ShieldSeconds(world, owner) > 0 ? "Target is under a peace shield"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                // Scouts go without units.
+                World.ServerMarch march = world.SendMarch(session.Player, MarchType.Scout, target.Position, target.Id, new List<Quantity>());
+                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = new List<Stat>(), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendOccupyTileMarchRequest>(74, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (!World.IsOnMap(request.TileToOccupy) ? "Tile is off the map"
+                    : world.ObjectAt(request.TileToOccupy) != null ? "Tile is taken"
+                    : null);
+                World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.OccupyTile, request.TileToOccupy, 0, request.UnitList) : null;
+                if (march == null)
+                    return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SpeedUpMarchRequest>(61, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch march;
+                world.Marches.TryGetValue(request.MarchId, out march);
+                string refusal = march == null || march.Owner != session.Player ? "No such march"
+                    : march.March.Status != MarchStatus.Outbound && march.March.Status != MarchStatus.ReturningHome ? "March is not moving"
+                    : ItemRefusal(session.Player, request.ConsumableWodId);
+                if (refusal != null)
+                    return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                UseItem(session.Player, request.ConsumableWodId);
+                world.SpeedUp(march);
+                return Reply.Ok(new SpeedUpMarchResponse { March = march.March, StatList = new List<Stat>(), CurrentInventory = session.Player.ConsumableList() }.ToBytes());
+            });
+
             server.On<GetPlayerMarchesRequest>(610, (session, request) =>
             {
                 if (session.Player == null)

@@ -124,6 +124,34 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ScoutsGoToAnotherBaseAndAnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
+			Assert.Equal(Statuses.Resolved, Send(new SendScoutingMarchCommand(scout)).State);
+			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
+
+			const int speedUpItem = 4402;
+			_player.AddConsumables(speedUpItem, 1);
+			MarchSetupModel occupy = Gathering(0);
+			occupy.MarchType = MarchType.OccupyTile;
+			occupy.TargetCoordinates = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
+			Assert.Equal(Statuses.Resolved, Send(new SendOccupyTileMarchCommand(occupy)).State);
+			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
+
+			// Half way, the item doubles the speed for the 20 tiles left.
+			_now = _now.AddSeconds(20);
+			Assert.Equal(Statuses.Resolved, Send(new SpeedUpMarchCommand(_player.BaseId, occupying, speedUpItem, false)).State);
+			Assert.Equal(10, marches.GetMarch(occupying).DurationData.SecondsDuration);
+			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
+
+			_now = _now.AddSeconds(10);
+			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
+			Assert.Equal(MarchStatus.Stationed, marches.GetMarch(occupying).Status);
+		}
+
+		[Fact]
 		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
@@ -173,6 +201,17 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[0].Id))).State);
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 0))).State);
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, 424242, 0, false)).State);
+			Assert.Equal(Statuses.Rejected, Send(new SpeedUpMarchCommand(_player.BaseId, 424242, 0, false)).State);
+			// A scout of one's own base or of a shielded one; an occupation of a taken tile.
+			PlayerState other = _server.World.Register("device-2", null, "secret", "en", "US");
+			other.ShieldUntil = _now.AddHours(1);
+			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = _server.World.BaseOf(other).Id };
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(scout)).State);
+			scout.TargetWorldMapObjectId = _player.BaseId;
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(scout)).State);
+			MarchSetupModel occupy = Gathering(0);
+			occupy.TargetCoordinates = (WorldMapCoordinates)veins[1].Position;
+			Assert.Equal(Statuses.Rejected, Send(new SendOccupyTileMarchCommand(occupy)).State);
 			Assert.Empty(_server.World.Marches);
 
 			// Prospecting: a second free scan before its time, a deep scan without the currency,
