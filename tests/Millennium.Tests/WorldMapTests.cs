@@ -4,9 +4,13 @@ using System.IO;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
+using System.Linq;
 using ElroRia.Millenium.Network.Commands;
+using ElroRia.Millenium.Prospecting;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.WorldMap;
+using ElroRia.Millenium.WorldMap.Events;
+using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
@@ -120,6 +124,58 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ScoutsGoToAnotherBaseAndAnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
+			Assert.Equal(Statuses.Resolved, Send(new SendScoutingMarchCommand(scout)).State);
+			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
+
+			const int speedUpItem = 4402;
+			_player.AddConsumables(speedUpItem, 1);
+			MarchSetupModel occupy = Gathering(0);
+			occupy.MarchType = MarchType.OccupyTile;
+			occupy.TargetCoordinates = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
+			Assert.Equal(Statuses.Resolved, Send(new SendOccupyTileMarchCommand(occupy)).State);
+			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
+
+			// Half way, the item doubles the speed for the 20 tiles left.
+			_now = _now.AddSeconds(20);
+			Assert.Equal(Statuses.Resolved, Send(new SpeedUpMarchCommand(_player.BaseId, occupying, speedUpItem, false)).State);
+			Assert.Equal(10, marches.GetMarch(occupying).DurationData.SecondsDuration);
+			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
+
+			_now = _now.AddSeconds(10);
+			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
+			Assert.Equal(MarchStatus.Stationed, marches.GetMarch(occupying).Status);
+		}
+
+		[Fact]
+		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
+		{
+			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			EventsManager.SendEvent(new ScanVeinsEvent());
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 3);
+
+			// Before the free scan is due, a deep scan pays hard currency for new finds.
+			_player.Stats[1] = 60;
+			EventsManager.SendEvent(new DeepScanEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
+			Assert.Equal(3, prospecting.RevealedObjects.Count);
+			Assert.Equal(6, _player.ScannedVeins.Count);
+
+			_player.Stats[40] = 1;
+			prospecting.SetSelectedProbe(40);
+			var found = prospecting.RevealedObjects.Values.First();
+			EventsManager.SendEvent(new RevealScannedObjectEvent().Set(found.WorldMapCoords));
+			// A revealed vein leaves the list of finds for the map.
+			GameStart.RunUntil(() => !prospecting.RevealedObjects.ContainsKey(found.WorldMapCoords.DisplayString));
+			Assert.NotNull(_server.World.MapObjects[found.Id].RevealedVeinData);
+			Assert.Equal(0, _player.StatValue(40));
+		}
+
+		[Fact]
 		public void ImpossibleRequestsAreRefused()
 		{
 			WorldMapCoordinates free = new WorldMapCoordinates(_player.RegionId, 30, 30);
@@ -145,7 +201,25 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[0].Id))).State);
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 0))).State);
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, 424242, 0, false)).State);
+			Assert.Equal(Statuses.Rejected, Send(new SpeedUpMarchCommand(_player.BaseId, 424242, 0, false)).State);
+			// A scout of one's own base or of a shielded one; an occupation of a taken tile.
+			PlayerState other = _server.World.Register("device-2", null, "secret", "en", "US");
+			other.ShieldUntil = _now.AddHours(1);
+			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = _server.World.BaseOf(other).Id };
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(scout)).State);
+			scout.TargetWorldMapObjectId = _player.BaseId;
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(scout)).State);
+			MarchSetupModel occupy = Gathering(0);
+			occupy.TargetCoordinates = (WorldMapCoordinates)veins[1].Position;
+			Assert.Equal(Statuses.Rejected, Send(new SendOccupyTileMarchCommand(occupy)).State);
 			Assert.Empty(_server.World.Marches);
+
+			// Prospecting: a second free scan before its time, a deep scan without the currency,
+			// a reveal without a probe.
+			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
+			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 40)).State);
 		}
 
 		private static IPromise Send(IClientServerCommand command)
