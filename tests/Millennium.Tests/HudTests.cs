@@ -25,8 +25,8 @@ namespace Millennium.Tests
 {
 	/// <summary>
 	/// The area's systems as Start brings them up from the shipped data: tracking and monitoring
-	/// post to the local addresses their settings name; notifications reach the device's
-	/// notifications plug-in stand-in.
+	/// post to the local addresses their settings name; notifications, support and AppsFlyer reach
+	/// their plug-in stand-ins; the HUD's resource bar shows the player's values from the server.
 	/// </summary>
 	[Collection("Engine")]
 	public class HudTests : IDisposable
