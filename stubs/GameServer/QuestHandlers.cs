@@ -441,6 +441,33 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            // MTF: the alliances of the current season by the sum of their members' points.
+            server.On<CurrentSeasonRankingAllianceQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeasonRankingAlliance, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new CurrentSeasonRankingAllianceQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                Func<AllianceState, long> points = alliance =>
+                {
+                    long sum = 0;
+                    foreach (long id in alliance.Members)
+                        sum += server.World.Find(id).MtfPoints;
+                    return sum;
+                };
+                List<AllianceState> ranking = server.World.Alliances();
+                ranking.RemoveAll(alliance => points(alliance) <= 0);
+                ranking.Sort((a, b) => points(b).CompareTo(points(a)));
+                List<RankingAlliance> page = new List<RankingAlliance>();
+                for (int index = Math.Max(0, request.Offset); index < ranking.Count && (request.Limit <= 0 || page.Count < request.Limit); index++)
+                    page.Add(new RankingAlliance { Position = index + 1, TotalPoints = points(ranking[index]), Alliance = server.World.ToMessage(ranking[index]) });
+                return Reply.Ok(new CurrentSeasonRankingAllianceQueryResponse { AlliancesInRanking = page }.ToBytes());
+            });
+
+            // The closed seasons and the play-test point queries carry nothing back but an error.
+            server.On<ClosedSeasonsQueryRequest>((int)MtfProtocolMessageId.MtfSeasonListQueryId, (session, request) =>
+                session.Player == null ? Reply.Fail(new ClosedSeasonsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes())
+                    : Reply.Ok(new ClosedSeasonsQueryResponse().ToBytes()));
+
             // Special chests: each opens a while after the player first sees them, and is collected once.
             server.On<SpecialChestQueryRequest>(185, (session, request) =>
             {

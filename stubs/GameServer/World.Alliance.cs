@@ -65,6 +65,11 @@ namespace GameServer
             return Array.IndexOf(AllianceRanks, rankWodId);
         }
 
+        public List<AllianceState> Alliances()
+        {
+            return new List<AllianceState>(_alliances.Values);
+        }
+
         public AllianceState FindAlliance(long id)
         {
             AllianceState alliance;
