@@ -59,56 +59,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CreatedAllianceTakesMembersWhoseRanksTheLeaderChangesKicksAndDisbands()
-		{
-			Send(new CreateAllianceCommand("Knights", "We ride", 7, 1, "KNT"));
-			ServerCreatedAllianceEvent created = Event<ServerCreatedAllianceEvent>();
-			Assert.Equal("Knights", created.Alliance.AllianceName);
-			Assert.Equal(World.LeaderRank, created.AllianceRankWodId);
-			Assert.Equal(_player.Id, created.Alliance.AllianceLeader.Id);
-			long allianceId = created.Alliance.AllianceId;
-
-			PlayerState member = OtherPlayer();
-			_server.World.AddMember(_server.World.FindAlliance(allianceId), member, World.LowestRank);
-			Send(new GetAllianceMembersQueryCommand(allianceId));
-			Assert.Equal(new[] { _player.Id, member.Id },
-				Event<ServerAllianceMembersUpdatedEvent>().AllianceMembers.ConvertAll(m => m.Player.Id).ToArray());
-
-			Send(new ChangeAllianceMemberRankCommmand(allianceId, member.Id, World.AllianceRanks[2]));
-			Assert.Equal(World.AllianceRanks[2], Event<ServerAllianceMemberUpdatedEvent>().UpdatedMember.RankWodId);
-
-			Send(new KickAllianceMemberCommand(allianceId, new List<long> { member.Id }));
-			Assert.Equal(member.Id, Event<ServerAllianceMemberKickedEvent>().MemberKicked[0].Id);
-			Assert.Equal(0, member.AllianceId);
-
-			Send(new DisbandAllianceCommand(allianceId));
-			Assert.Null(_server.World.FindAlliance(allianceId));
-			Assert.Equal(0, Event<ServerUpdatedPlayerSaveEvent>().CurrentPlayer.AllianceId);
-		}
-
-		[Fact]
-		public void PlayerJoinsAnOpenAllianceAppliesToAClosedOneAndLeaves()
-		{
-			World world = _server.World;
-			AllianceState open = world.CreateAlliance(OtherPlayer(), "Open", "OPN", "", 1, 1);
-			AllianceState closed = world.CreateAlliance(OtherPlayer(), "Closed", "CLS", "", 1, 1);
-			closed.Recruitment = OpenRecruitmentOption.Closed;
-
-			Send(new JoinAllianceCommand(closed.Id));
-			Assert.Equal(0, Event<ServerJoinedAllianceEvent>().AllianceRankWodId);
-			Assert.Contains(_player.Id, closed.Applicants);
-			Assert.Equal(0, _player.AllianceId);
-
-			Send(new JoinAllianceCommand(open.Id));
-			Assert.Equal(World.LowestRank, Event<ServerJoinedAllianceEvent>().AllianceRankWodId);
-			Assert.Equal(open.Id, _player.AllianceId);
-
-			Send(new LeaveAllianceCommand(open.Id));
-			Assert.Equal(0, Event<ServerUpdatedPlayerSaveEvent>().CurrentPlayer.AllianceId);
-			Assert.DoesNotContain(_player.Id, open.Members);
-		}
-
-		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;

@@ -126,7 +126,8 @@ namespace Millennium.Tests
 			try
 			{
 				Start.Program.SetUp(Start.Program.FindData(), save, server.Port);
-				GameStart.RunUntil(() => connected);
+				// The systems take their settings from the balancing, which loads after the bundles.
+				GameStart.RunUntil(() => connected && GameStart.BalancingLoaded());
 			}
 			finally
 			{

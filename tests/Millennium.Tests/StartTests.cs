@@ -116,7 +116,7 @@ namespace Millennium.Tests
 			}
 		}
 
-		private static bool BalancingLoaded() => Systems.Get<MillenniumBalancingSystem>().Config != null;
+		internal static bool BalancingLoaded() => Systems.Get<MillenniumBalancingSystem>().Config != null;
 
 		/// <summary>Runs engine frames until done() holds; fails the test after the timeout.</summary>
 		internal static void RunUntil(Func<bool> done, double seconds = 10)
