@@ -20,8 +20,11 @@ namespace GameServer
         public int ScanRadius = 20;
         public int VeinsPerScan = 3;
         public int FreeScanCooldownSeconds = 3600;
+        public int RallySetUpSeconds = 300;
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
         public int DeepScanCost = 50;
+        /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
+        public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>
         public Func<DateTime> Clock = () => DateTime.UtcNow;
 
@@ -176,10 +179,55 @@ namespace GameServer
             return march;
         }
 
+        /// <summary>
+        /// A rally waits RallySetUpSeconds at its leader's base for the alliance's marches to join,
+        /// then sets out to the target with every joined unit.
+        /// </summary>
+        public ServerMarch BeginRally(PlayerState leader, WorldMapObject target, List<Quantity> units)
+        {
+            ServerMarch rally = SendMarch(leader, MarchType.Rally, target.Position, target.Id, units);
+            if (rally == null)
+                return null;
+            rally.March.Status = MarchStatus.SettingUp;
+            rally.Seconds = RallySetUpSeconds;
+            rally.March.DurationData = new DurationData { SecondsDuration = RallySetUpSeconds };
+            rally.March.RallyData = new RallyData { Marches = new List<MarchData> { rally.March.MarchData } };
+            return rally;
+        }
+
+        /// <summary>
+        /// A march of the leader's alliance to the leader's base, counted in the rally once there.
+        /// </summary>
+        public ServerMarch JoinRally(PlayerState player, ServerMarch rally, List<Quantity> units)
+        {
+            ServerMarch join = SendMarch(player, MarchType.Join, BaseOf(rally.Owner).Position, rally.Owner.BaseId, units);
+            if (join != null)
+                join.March.TargetMarchId = rally.March.MarchData.Id;
+            return join;
+        }
+
         private long OwnerOf(long objectId)
         {
             WorldMapObject target;
             return MapObjects.TryGetValue(objectId, out target) && target.PlayerBaseData != null ? target.PlayerBaseData.OwnerId : 0;
+        }
+
+        /// <summary>
+        /// The set-up is over: the joined marches' units go with the rally, which leaves for its
+        /// target.
+        /// </summary>
+        private void SetOutRally(ServerMarch rally, List<RemovedMarch> ended)
+        {
+            foreach (MarchData joined in rally.March.RallyData.Marches)
+            {
+                ServerMarch join;
+                if (joined.Id == rally.March.MarchData.Id || !Marches.TryGetValue(joined.Id, out join))
+                    continue;
+                rally.March.MarchData.PrivateData.Army.Units.AddRange(join.March.MarchData.PrivateData.Army.Units);
+                Marches.Remove(joined.Id);
+                ended.Add(new RemovedMarch { MarchId = joined.Id, Reason = MarchRemovalReason.Completed });
+            }
+            Move(rally, rally.From, rally.To, MarchStatus.Outbound, rally.Start.AddSeconds(rally.Seconds));
         }
 
         /// <summary>
@@ -257,9 +305,16 @@ namespace GameServer
             march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
             if (elapsed < march.Seconds)
                 return;
+            if (march.March.Status == MarchStatus.Outbound && Arrived != null)
+                Arrived(march);
 
             WorldMapObject target;
-            if (march.March.Status == MarchStatus.ReturningHome)
+            if (march.March.Status == MarchStatus.SettingUp)
+            {
+                SetOutRally(march, ended);
+                AdvanceMarch(march, ended);
+            }
+            else if (march.March.Status == MarchStatus.ReturningHome)
             {
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
@@ -269,6 +324,17 @@ namespace GameServer
             {
                 march.March.Status = MarchStatus.Gathering;
                 march.March.Version++;
+            }
+            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
+            {
+                march.March.Status = MarchStatus.Stationed;
+                march.March.Version++;
+                ServerMarch rally;
+                if (Marches.TryGetValue(march.March.TargetMarchId, out rally) && rally.March.Status == MarchStatus.SettingUp)
+                {
+                    rally.March.RallyData.Marches.Add(march.March.MarchData);
+                    rally.March.Version++;
+                }
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.OccupyTile)
             {

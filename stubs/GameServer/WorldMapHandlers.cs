@@ -6,6 +6,8 @@ using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
+using Com.Elroria.Millennium.Protobuf.Marches.Rallies;
+using Com.Elroria.Millennium.Protobuf.Alliance.Rallies;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 
@@ -14,6 +16,7 @@ namespace GameServer
     public static class WorldMapHandlers
     {
         private const int InterestAreaUpdateNoticeId = 48;
+        private const int MarchBattleArrivalNoticeId = 186;
 
         public static void Register(Server server)
         {
@@ -249,6 +252,11 @@ namespace GameServer
         private static void RegisterMarches(Server server)
         {
             World world = server.World;
+            world.Arrived = march =>
+            {
+                if (march.March.MarchData.Type == MarchType.Attack || march.March.MarchData.Type == MarchType.Rally)
+                    Battle(server, march);
+            };
 
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
             {
@@ -346,6 +354,75 @@ namespace GameServer
                 return Reply.Ok(new SpeedUpMarchResponse { March = march.March, StatList = new List<Stat>(), CurrentInventory = session.Player.ConsumableList() }.ToBytes());
             });
 
+            server.On<BeginRallyAttackBaseRequest>(602, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject target = null;
+                if (request.TargetBase != null)
+                    world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
+                PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (session.Player.AllianceId == 0 ? "A rally needs an alliance"
+                    : defender == null ? "No base there"
+                    : defender == session.Player || defender.AllianceId == session.Player.AllianceId ? "That base is your alliance's"
+                    : ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : null);
+                if (refusal != null)
+                    return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList);
+                return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendParticipateInRallyAttackBaseMarchRequest>(128, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch rally;
+                world.Marches.TryGetValue(request.TargetMarchId, out rally);
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
+                    : rally.Owner == session.Player ? "That is your own rally"
+                    : session.Player.AllianceId == 0 || rally.Owner.AllianceId != session.Player.AllianceId ? "Not your alliance's rally"
+                    : null);
+                World.ServerMarch join = refusal == null ? world.JoinRally(session.Player, rally, request.UnitList) : null;
+                if (join == null)
+                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The rally cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<GetAllianceRalliesRequest>(606, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetAllianceRalliesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (request.AllianceId == 0 || request.AllianceId != session.Player.AllianceId)
+                    return Reply.Fail(new GetAllianceRalliesResponse { Error = AccountHandlers.Refused("Not your alliance") }.ToBytes());
+
+                // The alliance's rallies with the marches joining them, and the rallies against its members.
+                world.AdvanceMarches();
+                List<March> rallies = new List<March>();
+                List<March> incoming = new List<March>();
+                List<Player> players = new List<Player>();
+                foreach (World.ServerMarch march in world.Marches.Values)
+                {
+                    bool own = march.Owner.AllianceId == request.AllianceId;
+                    bool rallyMarch = march.March.MarchData.Type == MarchType.Rally || march.March.MarchData.Type == MarchType.Join;
+                    PlayerState targeted = world.Find(march.March.TargetPlayerId);
+                    if (own && rallyMarch)
+                        rallies.Add(march.March);
+                    else if (march.March.MarchData.Type == MarchType.Rally && targeted != null && targeted.AllianceId == request.AllianceId)
+                        incoming.Add(march.March);
+                    else
+                        continue;
+                    if (!players.Exists(p => p.Id == march.Owner.Id))
+                        players.Add(PlayerOf(march.Owner));
+                }
+                return Reply.Ok(new GetAllianceRalliesResponse { Marches = rallies, IncomingMarch = incoming, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
+            });
+
             server.On<GetPlayerMarchesRequest>(610, (session, request) =>
             {
                 if (session.Player == null)
@@ -386,6 +463,45 @@ namespace GameServer
                 world.Recall(march);
                 return Reply.Ok(new RecallMarchResponse { March = march.March, RemainingConsumable = new List<Quantity>(), StatList = new List<Stat>() }.ToBytes());
             });
+        }
+
+        /// <summary>
+        /// An attack that reaches a player's base fights the units at home: the side with more
+        /// units wins and keeps the share of its units the other side did not match. Both players
+        /// are told (MarchBattleArrival notice).
+        /// </summary>
+        private static void Battle(Server server, World.ServerMarch march)
+        {
+            WorldMapObject target;
+            server.World.MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target);
+            PlayerState defender = target != null && target.PlayerBaseData != null ? server.World.Find(target.PlayerBaseData.OwnerId) : null;
+            if (defender == null)
+                return;
+
+            long attack = 0;
+            foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
+                attack += unit.Amount;
+            long defense = 0;
+            foreach (long amount in defender.Units.Values)
+                defense += amount;
+            bool attackerWon = attack > defense;
+            int attackerLeft = attackerWon ? (int)((attack - defense) * 100 / attack) : 0;
+            int defenderLeft = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense);
+            foreach (PlayerState side in new[] { march.Owner, defender })
+            {
+                PlayerState enemy = side == defender ? march.Owner : defender;
+                server.PushTo(side, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
+                {
+                    EnemyIsAttacker = side == defender,
+                    AttackerWon = attackerWon,
+                    AttackerMightLeftPercentage = attackerLeft,
+                    DefenderMightLeftPercentage = defenderLeft,
+                    EnemyPlayerId = enemy.Id,
+                    EnemyName = enemy.Name,
+                    ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
+                    CombatPosition = target.Position
+                }.ToBytes());
+            }
         }
 
         /// <summary>

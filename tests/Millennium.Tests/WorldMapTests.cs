@@ -152,6 +152,57 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnAttackArrivesAtAnotherBaseAndTheMoreUnitsWin()
+		{
+			PlayerState defender = _server.World.Register("device-2", null, "secret", "en", "US");
+			defender.Units[1] = 3;
+			MarchSetupModel attack = Gathering(0);
+			attack.MarchType = MarchType.Attack;
+			attack.Target = _server.World.BaseOf(defender);
+			Assert.Equal(Statuses.Resolved, Send(new SendMilitaryMarchToAttackBaseCommand(attack)).State);
+			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
+			Assert.False(battles.DidAttack(defender.Id));
+
+			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
+			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
+			Assert.True(battles.DidWinAttackAgainst(defender.Id));
+			Assert.True(battles.DidWinAttackAgainst((WorldMapCoordinates)attack.Target.Position));
+		}
+
+		[Fact]
+		public void AnAllyJoinsARallyWhichSetsOutWithTheJoinedUnitsAfterItsSetUp()
+		{
+			PlayerState leader = _server.World.Register("device-2", null, "secret", "en", "US");
+			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
+			leader.AllianceId = _player.AllianceId = 77;
+			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } }).March.MarchData.Id;
+			MarchSystem marches = Systems.Get<MarchSystem>();
+
+			MarchSetupModel join = Gathering(0);
+			join.TargetMarchId = rally;
+			Assert.Equal(Statuses.Resolved, Send(new SendParticipateInRallyAttackBaseMarchCommand(join)).State);
+			long joined = Assert.Single(marches.GetPlayerMarches()).MarchData.Id;
+
+			// Once there, the march is one of the rally's participants.
+			_now = _now.AddSeconds(60);
+			Assert.Equal(Statuses.Resolved, Send(new GetAllianceRalliesCommand(77)).State);
+			Assert.Contains(marches.GetMarch(rally).RallyData.Marches, m => m.Id == joined);
+			Assert.Equal(MarchStatus.SettingUp, marches.GetMarch(rally).Status);
+
+			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
+			Assert.Equal(Statuses.Resolved, Send(new GetAllianceRalliesCommand(77)).State);
+			Assert.Equal(MarchStatus.Outbound, marches.GetMarch(rally).Status);
+			Assert.Equal(15, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
+
+			// A rally needs an alliance; only the own alliance's rallies are listed.
+			_player.AllianceId = 0;
+			MarchSetupModel ownRally = Gathering(0);
+			ownRally.Target = _server.World.BaseOf(enemy);
+			Assert.Equal(Statuses.Rejected, Send(new BeginRallyAttackBaseCommand(ownRally)).State);
+			Assert.Equal(Statuses.Rejected, Send(new GetAllianceRalliesCommand(77)).State);
+		}
+
+		[Fact]
 		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
