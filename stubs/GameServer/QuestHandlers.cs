@@ -3,6 +3,7 @@
 // world's QuestRules.
 using System;
 using System.Collections.Generic;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -154,6 +155,72 @@ namespace GameServer
 
                 mission.FinishesAt = DateTime.UtcNow.AddSeconds(mission.Rule.Seconds);
                 return Reply.Ok(new StartMissionQueryResponse { Mission = Mission(mission) }.ToBytes());
+            });
+
+            server.On<MissionTimeSkipRequest>(178, (session, request) =>
+            {
+                // A running mission is shortened by held (or bought) time skips, or finished at
+                // once for one hard currency a minute left.
+                PlayerState player = session.Player;
+                PlayerState.MissionState mission = player != null ? FindMission(player, request.Id) : null;
+                DateTime now = DateTime.UtcNow;
+                List<int> changedStats = new List<int>();
+                string refusal = player == null ? "Not logged in"
+                    : mission == null || mission.FinishesAt == null || mission.FinishesAt <= now ? "Mission not running"
+                    : request.UseHardCurrency ? null
+                    : InventoryHandlers.SkipTime(server.World, player, request.ConsumablesToUse, request.PurchaseAndUse, changedStats, out long skipped) ?? Skip(mission, skipped);
+                if (refusal == null && request.UseHardCurrency)
+                {
+                    double cost = Math.Ceiling((mission.FinishesAt.Value - now).TotalMinutes);
+                    refusal = Held(player, rules.HardCurrencyStatId) < cost ? "Not enough hard currency" : null;
+                    if (refusal == null)
+                    {
+                        AddStat(player, rules.HardCurrencyStatId, -cost);
+                        changedStats.Add(rules.HardCurrencyStatId);
+                        mission.FinishesAt = now;
+                    }
+                }
+                if (refusal != null)
+                    return Reply.Fail(new MissionTimeSkipResponse { Error = player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                return Reply.Ok(new MissionTimeSkipResponse
+                {
+                    Mission = Mission(mission),
+                    StatList = player.StatList(changedStats),
+                    ItemList = player.ConsumableList()
+                }.ToBytes());
+            });
+
+            server.On<RefreshMissionTypeRequest>(181, (session, request) =>
+            {
+                // The open missions are offered anew at once for a mission refresh consumable.
+                PlayerState player = session.Player;
+                List<int> changedStats = new List<int>();
+                string refusal = player == null ? "Not logged in"
+                    : InventoryHandlers.TakeOrBuy(server.World, player, request.ConsumableWodId, ConsumableType.MissionRefresh, request.PurchaseAndUse, changedStats);
+                if (refusal != null)
+                    return Reply.Fail(new RefreshMissionTypeResponse { Error = player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.DailyMissionsRefreshAt = DateTime.UtcNow;
+                StartMissions(player, rules);
+                return Reply.Ok(new RefreshMissionTypeResponse
+                {
+                    Type = request.Type,
+                    MissionList = player.DailyMissions.ConvertAll(Mission),
+                    ConsumablesList = player.ConsumableList(),
+                    StatList = player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            server.On<CompleteMissionRequest>(204, (session, request) =>
+            {
+                // Cheat: the running mission finishes now.
+                PlayerState.MissionState running = session.Player == null || session.Player.DailyMissions == null ? null
+                    : session.Player.DailyMissions.Find(mission => mission.FinishesAt > DateTime.UtcNow);
+                if (running == null)
+                    return Reply.Fail(new CompleteMissionResponse().ToBytes());
+                running.FinishesAt = DateTime.UtcNow;
+                return Reply.Ok(new CompleteMissionResponse().ToBytes());
             });
 
             server.On<CollectMissionRequest>(180, (session, request) =>
@@ -327,6 +394,38 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            // MTF: the season running (none unless the rules name one), with the player's place and
+            // its alliance's by their points.
+            server.On<CurrentSeasonQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeason, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                QuestRules.ScheduledEvent season = rules.MtfSeason;
+                DateTime now = DateTime.UtcNow;
+                if (season == null || now < season.Start || now >= season.Start.AddSeconds(season.SecondsDuration))
+                    return Reply.Ok(new CurrentSeasonQueryResponse().ToBytes());
+
+                List<PlayerState> ranking = server.World.Players();
+                ranking.Sort((a, b) => b.MtfPoints.CompareTo(a.MtfPoints));
+                int place = ranking.IndexOf(player);
+                CurrentSeasonQueryResponse response = new CurrentSeasonQueryResponse
+                {
+                    Season = new Season { Id = season.Id, SecondsSinceStart = (long)(now - season.Start).TotalSeconds, SecondsDuration = season.SecondsDuration },
+                    PlayerRanking = Page(ranking, place, 1, other => other.MtfPoints)[0]
+                };
+                AllianceState alliance = server.World.FindAlliance(player.AllianceId);
+                if (alliance != null)
+                {
+                    long points = 0;
+                    foreach (long id in alliance.Members)
+                        points += server.World.Find(id).MtfPoints;
+                    response.AllianceRanking = new RankingAlliance { TotalPoints = points, Alliance = server.World.ToMessage(alliance) };
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
             // MTF: the ranking of the current season (none runs unless the rules name one).
             server.On<CurrentSeasonRankingQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeasonRanking, (session, request) =>
             {
@@ -341,6 +440,33 @@ namespace GameServer
                     PlayersInRanking = Page(ranking, request.Offset, request.Limit, other => other.MtfPoints)
                 }.ToBytes());
             });
+
+            // MTF: the alliances of the current season by the sum of their members' points.
+            server.On<CurrentSeasonRankingAllianceQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeasonRankingAlliance, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new CurrentSeasonRankingAllianceQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                Func<AllianceState, long> points = alliance =>
+                {
+                    long sum = 0;
+                    foreach (long id in alliance.Members)
+                        sum += server.World.Find(id).MtfPoints;
+                    return sum;
+                };
+                List<AllianceState> ranking = server.World.Alliances();
+                ranking.RemoveAll(alliance => points(alliance) <= 0);
+                ranking.Sort((a, b) => points(b).CompareTo(points(a)));
+                List<RankingAlliance> page = new List<RankingAlliance>();
+                for (int index = Math.Max(0, request.Offset); index < ranking.Count && (request.Limit <= 0 || page.Count < request.Limit); index++)
+                    page.Add(new RankingAlliance { Position = index + 1, TotalPoints = points(ranking[index]), Alliance = server.World.ToMessage(ranking[index]) });
+                return Reply.Ok(new CurrentSeasonRankingAllianceQueryResponse { AlliancesInRanking = page }.ToBytes());
+            });
+
+            // The closed seasons and the play-test point queries carry nothing back but an error.
+            server.On<ClosedSeasonsQueryRequest>((int)MtfProtocolMessageId.MtfSeasonListQueryId, (session, request) =>
+                session.Player == null ? Reply.Fail(new ClosedSeasonsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes())
+                    : Reply.Ok(new ClosedSeasonsQueryResponse().ToBytes()));
 
             // Special chests: each opens a while after the player first sees them, and is collected once.
             server.On<SpecialChestQueryRequest>(185, (session, request) =>
@@ -422,6 +548,24 @@ namespace GameServer
 
                 session.Player.StatusMessage = request.Message ?? string.Empty;
                 return Reply.Ok(new ChangePlayerStatusResponse { Message = session.Player.StatusMessage }.ToBytes());
+            });
+
+            server.On<ChangePlayerVisualRequest>(119, (session, request) =>
+            {
+                // A new picture takes one picture-change consumable, bought first when asked.
+                List<int> changedStats = new List<int>();
+                string refusal = session.Player == null ? null
+                    : InventoryHandlers.TakeOrBuy(server.World, session.Player, request.ConsumableWodId, ConsumableType.ChangePlayerImage, request.PurchaseAndUse, changedStats);
+                if (session.Player == null || refusal != null)
+                    return Reply.Fail(new ChangePlayerVisualResponse { Error = session.Player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused(refusal) }.ToBytes());
+
+                session.Player.VisualWodId = request.VisualWodId;
+                return Reply.Ok(new ChangePlayerVisualResponse
+                {
+                    VisualWodId = request.VisualWodId,
+                    CurrentInventory = session.Player.ConsumableList(),
+                    StatList = session.Player.StatList(changedStats)
+                }.ToBytes());
             });
         }
 
@@ -541,6 +685,12 @@ namespace GameServer
         private static PlayerState.MissionState FindMission(PlayerState player, long id)
         {
             return player.DailyMissions.Find(mission => mission.Id == id);
+        }
+
+        private static string Skip(PlayerState.MissionState mission, long seconds)
+        {
+            mission.FinishesAt = mission.FinishesAt.Value.AddSeconds(-seconds);
+            return null;
         }
 
         private static MissionData Mission(PlayerState.MissionState mission)
