@@ -19,6 +19,12 @@ namespace GameServer
         public int VeinWodId = 1;
         public int ScanRadius = 20;
         public int VeinsPerScan = 3;
+        public int FreeScanCooldownSeconds = 3600;
+        public int RallySetUpSeconds = 300;
+        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
+        public int DeepScanCost = 50;
+        /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
+        public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>
         public Func<DateTime> Clock = () => DateTime.UtcNow;
 
@@ -35,6 +41,8 @@ namespace GameServer
             public WorldMapPosition To;
             public DateTime Start;
             public double Seconds;
+            /// <summary>Times the march's speed; each speed-up doubles it.</summary>
+            public double SpeedFactor = 1;
         }
 
         /// <summary>
@@ -171,6 +179,33 @@ namespace GameServer
             return march;
         }
 
+        /// <summary>
+        /// A rally waits RallySetUpSeconds at its leader's base for the alliance's marches to join,
+        /// then sets out to the target with every joined unit.
+        /// </summary>
+        public ServerMarch BeginRally(PlayerState leader, WorldMapObject target, List<Quantity> units)
+        {
+            ServerMarch rally = SendMarch(leader, MarchType.Rally, target.Position, target.Id, units);
+            if (rally == null)
+                return null;
+            rally.March.Status = MarchStatus.SettingUp;
+            rally.Seconds = RallySetUpSeconds;
+            rally.March.DurationData = new DurationData { SecondsDuration = RallySetUpSeconds };
+            rally.March.RallyData = new RallyData { Marches = new List<MarchData> { rally.March.MarchData } };
+            return rally;
+        }
+
+        /// <summary>
+        /// A march of the leader's alliance to the leader's base, counted in the rally once there.
+        /// </summary>
+        public ServerMarch JoinRally(PlayerState player, ServerMarch rally, List<Quantity> units)
+        {
+            ServerMarch join = SendMarch(player, MarchType.Join, BaseOf(rally.Owner).Position, rally.Owner.BaseId, units);
+            if (join != null)
+                join.March.TargetMarchId = rally.March.MarchData.Id;
+            return join;
+        }
+
         private long OwnerOf(long objectId)
         {
             WorldMapObject target;
@@ -178,11 +213,39 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Turns the march home from where it is now.
+        /// The set-up is over: the joined marches' units go with the rally, which leaves for its
+        /// target.
+        /// </summary>
+        private void SetOutRally(ServerMarch rally, List<RemovedMarch> ended)
+        {
+            foreach (MarchData joined in rally.March.RallyData.Marches)
+            {
+                ServerMarch join;
+                if (joined.Id == rally.March.MarchData.Id || !Marches.TryGetValue(joined.Id, out join))
+                    continue;
+                rally.March.MarchData.PrivateData.Army.Units.AddRange(join.March.MarchData.PrivateData.Army.Units);
+                Marches.Remove(joined.Id);
+                ended.Add(new RemovedMarch { MarchId = joined.Id, Reason = MarchRemovalReason.Completed });
+            }
+            Move(rally, rally.From, rally.To, MarchStatus.Outbound, rally.Start.AddSeconds(rally.Seconds));
+        }
+
+        /// <summary>
+        /// Turns the march home from where it is now. Each change of a march raises its version,
+        /// which the client compares to keep the newest.
         /// </summary>
         public void Recall(ServerMarch march)
         {
             Move(march, PositionOf(march), BaseOf(march.Owner).Position, MarchStatus.ReturningHome, Clock());
+        }
+
+        /// <summary>
+        /// Doubles the march's speed for the rest of its way, from where it is now.
+        /// </summary>
+        public void SpeedUp(ServerMarch march)
+        {
+            march.SpeedFactor *= 2;
+            Move(march, PositionOf(march), march.To, march.March.Status, Clock());
         }
 
         private void Move(ServerMarch march, WorldMapPosition from, WorldMapPosition to, MarchStatus status, DateTime start)
@@ -192,8 +255,9 @@ namespace GameServer
             march.Start = start;
             double dx = to.TilePosition.X - from.TilePosition.X;
             double dy = to.TilePosition.Y - from.TilePosition.Y;
-            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / MarchTilesPerSecond;
+            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * march.SpeedFactor);
             march.March.Status = status;
+            march.March.Version++;
             march.March.MovementData = new MovementData
             {
                 OriginPosition = FloatPosition(from),
@@ -202,7 +266,7 @@ namespace GameServer
                     new WorldMapFloatSegment { RegionId = to.RegionId, Source = FloatPosition(from).TileFloatPosition, Target = FloatPosition(to).TileFloatPosition, TerrainSpeedModifierOnSegment = 1 }
                 },
                 DefaultSpeed = (float)MarchTilesPerSecond,
-                MaxSpeed = (float)MarchTilesPerSecond
+                MaxSpeed = (float)(MarchTilesPerSecond * march.SpeedFactor)
             };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
         }
@@ -222,7 +286,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein or turns home; a march back home is over. Returns the marches that ended.
+        /// vein, stays on the tile it occupies or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -241,9 +305,16 @@ namespace GameServer
             march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
             if (elapsed < march.Seconds)
                 return;
+            if (march.March.Status == MarchStatus.Outbound && Arrived != null)
+                Arrived(march);
 
             WorldMapObject target;
-            if (march.March.Status == MarchStatus.ReturningHome)
+            if (march.March.Status == MarchStatus.SettingUp)
+            {
+                SetOutRally(march, ended);
+                AdvanceMarch(march, ended);
+            }
+            else if (march.March.Status == MarchStatus.ReturningHome)
             {
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
@@ -252,6 +323,23 @@ namespace GameServer
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
                 march.March.Status = MarchStatus.Gathering;
+                march.March.Version++;
+            }
+            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
+            {
+                march.March.Status = MarchStatus.Stationed;
+                march.March.Version++;
+                ServerMarch rally;
+                if (Marches.TryGetValue(march.March.TargetMarchId, out rally) && rally.March.Status == MarchStatus.SettingUp)
+                {
+                    rally.March.RallyData.Marches.Add(march.March.MarchData);
+                    rally.March.Version++;
+                }
+            }
+            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.OccupyTile)
+            {
+                march.March.Status = MarchStatus.Stationed;
+                march.March.Version++;
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {

@@ -6,6 +6,8 @@ using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
+using Com.Elroria.Millennium.Protobuf.Marches.Rallies;
+using Com.Elroria.Millennium.Protobuf.Alliance.Rallies;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 
@@ -14,6 +16,7 @@ namespace GameServer
     public static class WorldMapHandlers
     {
         private const int InterestAreaUpdateNoticeId = 48;
+        private const int MarchBattleArrivalNoticeId = 186;
 
         public static void Register(Server server)
         {
@@ -67,10 +70,11 @@ namespace GameServer
                     : !World.IsOnMap(target) ? "Target is off the map"
                     : target.RegionId != playerBase.Position.RegionId ? "Target is in another region"
                     : world.ObjectAt(target) != null ? "Target tile is taken"
-                    : null;
+                    : ItemRefusal(session.Player, request.ConsumableWodId);
                 if (refusal != null)
                     return Reply.Fail(new TeleportPlayerBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
+                UseItem(session.Player, request.ConsumableWodId);
                 playerBase.Position = target;
                 server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
                 {
@@ -85,7 +89,7 @@ namespace GameServer
                 {
                     TeleportedBase = playerBase,
                     TeleportInformation = new TeleportInformation { TeleportStatus = TeleportStatus.Finished },
-                    ItemList = new List<Quantity>()
+                    ItemList = session.Player.ConsumableList()
                 }.ToBytes());
             });
 
@@ -93,9 +97,11 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                if (request.BaseId != world.BaseOf(session.Player).Id)
-                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+                string shieldRefusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base" : ItemRefusal(session.Player, request.ConsumableWodId);
+                if (shieldRefusal != null)
+                    return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.Refused(shieldRefusal) }.ToBytes());
 
+                UseItem(session.Player, request.ConsumableWodId);
                 DateTime now = world.Clock();
                 session.Player.ShieldUntil = (session.Player.ShieldUntil > now ? session.Player.ShieldUntil : now).AddSeconds(world.PeaceShieldSeconds);
                 UpdateShield(world, session.Player);
@@ -103,7 +109,7 @@ namespace GameServer
                 {
                     ShieldSecondsRemaining = ShieldSeconds(world, session.Player),
                     ShieldDurationSeconds = world.PeaceShieldSeconds,
-                    CurrentInventory = new List<Quantity>(),
+                    CurrentInventory = session.Player.ConsumableList(),
                     StatList = new List<Stat>()
                 }.ToBytes());
             });
@@ -112,10 +118,43 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                if (request.BaseId != world.BaseOf(session.Player).Id)
-                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+                string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
+                    : world.Clock() < session.Player.NextFreeScan ? "The free scan is not due yet"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = new List<Quantity>() }.ToBytes());
+                session.Player.NextFreeScan = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<DeepScanRequest>(29, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                int currency = world.BuildingRules.HardCurrencyStatId;
+                string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
+                    : session.Player.StatValue(currency) < world.DeepScanCost ? "Not enough hard currency"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                session.Player.Stats[currency] = session.Player.StatValue(currency) - world.DeepScanCost;
+                return Reply.Ok(new DeepScanResponse
+                {
+                    WorldMapObject = world.Scan(session.Player),
+                    NextScanCost = ScanCost(world),
+                    SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player),
+                    StatList = session.Player.StatList(new[] { currency }),
+                    StatsConsumed = new List<Stat> { new Stat { StatId = currency, CurrentValue = world.DeepScanCost } }
+                }.ToBytes());
+            });
+
+            server.On<ScanInfoQueryRequest>(118, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new ScanInfoQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<RevealScannedObjectRequest>(46, (session, request) =>
@@ -213,6 +252,11 @@ namespace GameServer
         private static void RegisterMarches(Server server)
         {
             World world = server.World;
+            world.Arrived = march =>
+            {
+                if (march.March.MarchData.Type == MarchType.Attack || march.March.MarchData.Type == MarchType.Rally)
+                    Battle(server, march);
+            };
 
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
             {
@@ -255,6 +299,128 @@ namespace GameServer
 
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Attack, target.Position, target.Id, request.UnitList);
                 return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
+            });
+
+            server.On<SendScoutingMarchRequest>(174, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject target;
+                world.MapObjects.TryGetValue(request.TargetBaseId, out target);
+                PlayerState owner = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = request.OwningBase == null || request.OwningBase.ObjectId != world.BaseOf(session.Player).Id ? "Not your base"
+                    : target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
+                    : owner == session.Player ? "That is your own base"
+                    : owner != null && ShieldSeconds(world, owner) > 0 ? "Target is under a peace shield"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                // Scouts go without units.
+                World.ServerMarch march = world.SendMarch(session.Player, MarchType.Scout, target.Position, target.Id, new List<Quantity>());
+                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = new List<Stat>(), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendOccupyTileMarchRequest>(74, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (!World.IsOnMap(request.TileToOccupy) ? "Tile is off the map"
+                    : world.ObjectAt(request.TileToOccupy) != null ? "Tile is taken"
+                    : null);
+                World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.OccupyTile, request.TileToOccupy, 0, request.UnitList) : null;
+                if (march == null)
+                    return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SpeedUpMarchRequest>(61, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch march;
+                world.Marches.TryGetValue(request.MarchId, out march);
+                string refusal = march == null || march.Owner != session.Player ? "No such march"
+                    : march.March.Status != MarchStatus.Outbound && march.March.Status != MarchStatus.ReturningHome ? "March is not moving"
+                    : ItemRefusal(session.Player, request.ConsumableWodId);
+                if (refusal != null)
+                    return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                UseItem(session.Player, request.ConsumableWodId);
+                world.SpeedUp(march);
+                return Reply.Ok(new SpeedUpMarchResponse { March = march.March, StatList = new List<Stat>(), CurrentInventory = session.Player.ConsumableList() }.ToBytes());
+            });
+
+            server.On<BeginRallyAttackBaseRequest>(602, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject target = null;
+                if (request.TargetBase != null)
+                    world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
+                PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (session.Player.AllianceId == 0 ? "A rally needs an alliance"
+                    : defender == null ? "No base there"
+                    : defender == session.Player || defender.AllianceId == session.Player.AllianceId ? "That base is your alliance's"
+                    : ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : null);
+                if (refusal != null)
+                    return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList);
+                return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendParticipateInRallyAttackBaseMarchRequest>(128, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch rally;
+                world.Marches.TryGetValue(request.TargetMarchId, out rally);
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
+                    : rally.Owner == session.Player ? "That is your own rally"
+                    : session.Player.AllianceId == 0 || rally.Owner.AllianceId != session.Player.AllianceId ? "Not your alliance's rally"
+                    : null);
+                World.ServerMarch join = refusal == null ? world.JoinRally(session.Player, rally, request.UnitList) : null;
+                if (join == null)
+                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The rally cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<GetAllianceRalliesRequest>(606, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetAllianceRalliesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (request.AllianceId == 0 || request.AllianceId != session.Player.AllianceId)
+                    return Reply.Fail(new GetAllianceRalliesResponse { Error = AccountHandlers.Refused("Not your alliance") }.ToBytes());
+
+                // The alliance's rallies with the marches joining them, and the rallies against its members.
+                world.AdvanceMarches();
+                List<March> rallies = new List<March>();
+                List<March> incoming = new List<March>();
+                List<Player> players = new List<Player>();
+                foreach (World.ServerMarch march in world.Marches.Values)
+                {
+                    bool own = march.Owner.AllianceId == request.AllianceId;
+                    bool rallyMarch = march.March.MarchData.Type == MarchType.Rally || march.March.MarchData.Type == MarchType.Join;
+                    PlayerState targeted = world.Find(march.March.TargetPlayerId);
+                    if (own && rallyMarch)
+                        rallies.Add(march.March);
+                    else if (march.March.MarchData.Type == MarchType.Rally && targeted != null && targeted.AllianceId == request.AllianceId)
+                        incoming.Add(march.March);
+                    else
+                        continue;
+                    if (!players.Exists(p => p.Id == march.Owner.Id))
+                        players.Add(PlayerOf(march.Owner));
+                }
+                return Reply.Ok(new GetAllianceRalliesResponse { Marches = rallies, IncomingMarch = incoming, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
             });
 
             server.On<GetPlayerMarchesRequest>(610, (session, request) =>
@@ -300,6 +466,45 @@ namespace GameServer
         }
 
         /// <summary>
+        /// An attack that reaches a player's base fights the units at home: the side with more
+        /// units wins and keeps the share of its units the other side did not match. Both players
+        /// are told (MarchBattleArrival notice).
+        /// </summary>
+        private static void Battle(Server server, World.ServerMarch march)
+        {
+            WorldMapObject target;
+            server.World.MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target);
+            PlayerState defender = target != null && target.PlayerBaseData != null ? server.World.Find(target.PlayerBaseData.OwnerId) : null;
+            if (defender == null)
+                return;
+
+            long attack = 0;
+            foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
+                attack += unit.Amount;
+            long defense = 0;
+            foreach (long amount in defender.Units.Values)
+                defense += amount;
+            bool attackerWon = attack > defense;
+            int attackerLeft = attackerWon ? (int)((attack - defense) * 100 / attack) : 0;
+            int defenderLeft = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense);
+            foreach (PlayerState side in new[] { march.Owner, defender })
+            {
+                PlayerState enemy = side == defender ? march.Owner : defender;
+                server.PushTo(side, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
+                {
+                    EnemyIsAttacker = side == defender,
+                    AttackerWon = attackerWon,
+                    AttackerMightLeftPercentage = attackerLeft,
+                    DefenderMightLeftPercentage = defenderLeft,
+                    EnemyPlayerId = enemy.Id,
+                    EnemyName = enemy.Name,
+                    ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
+                    CombatPosition = target.Position
+                }.ToBytes());
+            }
+        }
+
+        /// <summary>
         /// A march leaves the player's own base with at least one unit.
         /// </summary>
         private static string MarchRefusal(World world, PlayerState player, WorldMapObjectPosition owningBase, List<Quantity> units)
@@ -309,6 +514,30 @@ namespace GameServer
             if (units == null || units.Count == 0 || units.Exists(u => u.Amount <= 0))
                 return "A march needs units";
             return null;
+        }
+
+        /// <summary>
+        /// A teleport or a shield paid with an item (consumable id 0: none) needs one held.
+        /// </summary>
+        private static string ItemRefusal(PlayerState player, int consumableId)
+        {
+            return consumableId != 0 && player.ConsumableCount(consumableId) < 1 ? "No item " + consumableId + " left" : null;
+        }
+
+        private static void UseItem(PlayerState player, int consumableId)
+        {
+            if (consumableId != 0)
+                player.AddConsumables(consumableId, -1);
+        }
+
+        private static List<Quantity> ScanCost(World world)
+        {
+            return new List<Quantity> { new Quantity { WodId = world.BuildingRules.HardCurrencyStatId, Amount = world.DeepScanCost } };
+        }
+
+        private static long NextFreeScanSeconds(World world, PlayerState player)
+        {
+            return Math.Max(0, (long)Math.Ceiling((player.NextFreeScan - world.Clock()).TotalSeconds));
         }
 
         private static long ShieldSeconds(World world, PlayerState player)

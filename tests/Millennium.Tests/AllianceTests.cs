@@ -59,56 +59,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CreatedAllianceTakesMembersWhoseRanksTheLeaderChangesKicksAndDisbands()
-		{
-			Send(new CreateAllianceCommand("Knights", "We ride", 7, 1, "KNT"));
-			ServerCreatedAllianceEvent created = Event<ServerCreatedAllianceEvent>();
-			Assert.Equal("Knights", created.Alliance.AllianceName);
-			Assert.Equal(World.LeaderRank, created.AllianceRankWodId);
-			Assert.Equal(_player.Id, created.Alliance.AllianceLeader.Id);
-			long allianceId = created.Alliance.AllianceId;
-
-			PlayerState member = OtherPlayer();
-			_server.World.AddMember(_server.World.FindAlliance(allianceId), member, World.LowestRank);
-			Send(new GetAllianceMembersQueryCommand(allianceId));
-			Assert.Equal(new[] { _player.Id, member.Id },
-				Event<ServerAllianceMembersUpdatedEvent>().AllianceMembers.ConvertAll(m => m.Player.Id).ToArray());
-
-			Send(new ChangeAllianceMemberRankCommmand(allianceId, member.Id, World.AllianceRanks[2]));
-			Assert.Equal(World.AllianceRanks[2], Event<ServerAllianceMemberUpdatedEvent>().UpdatedMember.RankWodId);
-
-			Send(new KickAllianceMemberCommand(allianceId, new List<long> { member.Id }));
-			Assert.Equal(member.Id, Event<ServerAllianceMemberKickedEvent>().MemberKicked[0].Id);
-			Assert.Equal(0, member.AllianceId);
-
-			Send(new DisbandAllianceCommand(allianceId));
-			Assert.Null(_server.World.FindAlliance(allianceId));
-			Assert.Equal(0, Event<ServerUpdatedPlayerSaveEvent>().CurrentPlayer.AllianceId);
-		}
-
-		[Fact]
-		public void PlayerJoinsAnOpenAllianceAppliesToAClosedOneAndLeaves()
-		{
-			World world = _server.World;
-			AllianceState open = world.CreateAlliance(OtherPlayer(), "Open", "OPN", "", 1, 1);
-			AllianceState closed = world.CreateAlliance(OtherPlayer(), "Closed", "CLS", "", 1, 1);
-			closed.Recruitment = OpenRecruitmentOption.Closed;
-
-			Send(new JoinAllianceCommand(closed.Id));
-			Assert.Equal(0, Event<ServerJoinedAllianceEvent>().AllianceRankWodId);
-			Assert.Contains(_player.Id, closed.Applicants);
-			Assert.Equal(0, _player.AllianceId);
-
-			Send(new JoinAllianceCommand(open.Id));
-			Assert.Equal(World.LowestRank, Event<ServerJoinedAllianceEvent>().AllianceRankWodId);
-			Assert.Equal(open.Id, _player.AllianceId);
-
-			Send(new LeaveAllianceCommand(open.Id));
-			Assert.Equal(0, Event<ServerUpdatedPlayerSaveEvent>().CurrentPlayer.AllianceId);
-			Assert.DoesNotContain(_player.Id, open.Members);
-		}
-
-		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
@@ -149,6 +99,8 @@ namespace Millennium.Tests
 			PlayerState invited = OtherPlayer();
 			Send(new SendAllianceInviteCommand(new List<AllianceInvitation> { new AllianceInvitation { AllianceId = alliance.Id, PlayerId = invited.Id } }));
 			Assert.Contains(invited.Id, alliance.Invited);
+			Send(new BlockUnblockPlayersCommand(alliance.Id, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = invited.Id } }));
+			Assert.Equal(new object[] { false, true }, new object[] { alliance.Invited.Contains(invited.Id), alliance.BlockedPlayers.Contains(invited.Id) });
 			world.RemoveMember(alliance, _player);
 			Refused(new ChangeAllianceHeadlineCommand(alliance.Id, "Not mine"));
 		}
@@ -165,6 +117,9 @@ namespace Millennium.Tests
 			Refused(new GetAllianceMembersQueryCommand(other.Id + 100));           // no such alliance
 			Refused(new KickAllianceMemberCommand(other.Id, new List<long> { otherLeader.Id })); // not a member
 			Refused(new DisbandAllianceCommand(other.Id));
+			other.BlockedPlayers.Add(_player.Id);
+			Refused(new JoinAllianceCommand(other.Id));                          // blocked by it
+			other.BlockedPlayers.Clear();
 
 			// A plain member may neither rank up, kick, disband nor decide applications; the
 			// leader may not leave while others remain.

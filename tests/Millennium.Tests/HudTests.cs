@@ -8,11 +8,14 @@ using System.Linq;
 using System.Net;
 using System.Text.Json;
 using System.Threading;
+using ElroRia.Millenium.Hud.Widgets.HudHeader;
 using ElroRia.Millenium.Network.Events;
+using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using Helpshift;
 using PELSALIA.Millennium;
 using PushNotifications;
 using UnityEngine;
@@ -22,8 +25,8 @@ namespace Millennium.Tests
 {
 	/// <summary>
 	/// The area's systems as Start brings them up from the shipped data: tracking and monitoring
-	/// post to the local addresses their settings name; notifications reach the device's
-	/// notifications plug-in stand-in.
+	/// post to the local addresses their settings name; notifications, support and AppsFlyer reach
+	/// their plug-in stand-ins; the HUD's resource bar shows the player's values from the server.
 	/// </summary>
 	[Collection("Engine")]
 	public class HudTests : IDisposable
@@ -43,6 +46,7 @@ namespace Millennium.Tests
 			Engine.Reset();
 			ForgetLoadedBundles();
 			NativeNotifications.Reset();
+			AppsFlyer.Reset();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -86,8 +90,7 @@ namespace Millennium.Tests
 
 				// An uncaught exception is reported with the events that led up to it.
 				UnityEngine.Debug.LogException(new InvalidOperationException("boom"));
-				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000");
-				Assert.Contains("InvalidOperationException", crash["exceptionName"]);
+				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000" && f["exceptionName"].Contains("InvalidOperationException"));
 				Assert.Contains("StartupLoadingEvent", crash["lastEventsQueue"]);
 			}
 		}
@@ -121,15 +124,12 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Notifications_PushRegistrationIsRenewedWithNewTags_AndACancelledNotificationLeavesTheDevice()
+		public void Notifications_TheLoginRegistersForPushUnderThePlayersId_AndACancelledNotificationLeavesTheDevice()
 		{
-			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+			GameStart.StartAndLogIn(_server, _save);
 			var notifications = Systems.Get<NotificationSystem>();
-
-			notifications.RegisterForPushNotifications("42", new[] { "en" });
-			notifications.ReregisterForPushNotifications("42", new[] { "de" });
-			Assert.Equal("42", NativeNotifications.Current.Alias);
-			Assert.Equal(new[] { "de" }, NativeNotifications.Current.Tags);
+			Assert.Equal(Systems.Get<AccountSystem>().PlayerId.ToString(), NativeNotifications.Current.Alias);
+			Assert.Equal(new[] { "en-us" }, NativeNotifications.Current.Tags);
 
 			int vault = (int)LocalNotificationType.VAULT;
 			int building = (int)LocalNotificationType.BUILDING;
@@ -140,6 +140,65 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
 			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
+		}
+
+		[Fact]
+		public void HudHeader_ShowsThePlayersResources_AndFollowsTheirChange()
+		{
+			GameStart.FirstStart(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			player.Stats[10] = 1234;
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(10).CurrentValue == 1234);
+
+			// The header's resource bar, spawned by the game's widget loader from its shipped view.
+			Widget header = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<HudHeaderResources>("hud", "HudHeaderResources")
+				.Then(prefab => AssetProvider.GetWidget(prefab, new HudHeaderResourcesParameters(), null).Then(w => header = w));
+			GameStart.RunUntil(() => header != null && header.GetComponentsInChildren<HudHeaderResourceEntry>().Length == Systems.Get<MillenniumStatsSystem>().Resources.Count);
+			HudHeaderResourceEntry metal = header.GetComponentsInChildren<HudHeaderResourceEntry>().Single(e => e.Model.ResourceId == 10);
+			Func<string> shown = () => metal.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
+			// The amount goes through the label's localization, as every label text does.
+			Func<double, string> asShown = amount => Systems.Get<LocalizationSystem>().Text(amount.ToQuantityString());
+			GameStart.RunUntil(() => shown() == asShown(1234));
+
+			// The server's amount changes; the game's next stats query brings it to the header.
+			player.Stats[10] = 2500;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => shown() == asShown(2500));
+			// Closed as its owner closes it: its labels stop following the language.
+			header.Dispose();
+		}
+
+		[Fact]
+		public void Support_TheGameMenusContactUsButton_OpensTheFaqsWithThePlayersIdsOnTheTicket()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
+			sdk.Calls.Clear();
+			GameMenuButtonSerializable contactUs = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "ContactUsGameMenuButton").Then(b => contactUs = b);
+			GameStart.RunUntil(() => contactUs != null);
+
+			contactUs.DoAction();
+			int faqs = sdk.Calls.FindIndex(c => c.Key == "showFAQs");
+			var fields = (Dictionary<string, string[]>)((Dictionary<string, object>)sdk.Calls[faqs].Value[0])["hs-custom-issue-field"];
+			Assert.Equal(Systems.Get<AccountSystem>().PlayerId.ToString(), fields["Player ID"][1]);
+			// The ticket's metadata is brought up to date just before the FAQs open.
+			var metaData = (Dictionary<string, object>)sdk.Calls[faqs - 1].Value[0];
+			Assert.Equal(fields["Player ID"][1], metaData["PlayerID"]);
+		}
+
+		[Fact]
+		public void AppsFlyer_IsStartedAtLoginUnderThePlayersId()
+		{
+			GameStart.FirstStart(_server, _save);
+			AppsFlyer.Reset();
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.StartsWith("31-72-", AppsFlyer.CustomerUserId);
+			Assert.EndsWith("-" + Systems.Get<AccountSystem>().PlayerId, AppsFlyer.CustomerUserId);
+			Assert.Contains(AppsFlyer.Calls, c => c.Key == "init");
 		}
 
 		/// <summary>
