@@ -69,8 +69,13 @@ namespace ElroRia.Moonshots.Shared
         {
         }
 
+        /// <summary>
+        /// A widget destroyed without being closed (its scene unloaded) stops listening too.
+        /// </summary>
         protected virtual void OnDestroy()
         {
+            if (_isInitialized)
+                RemoveListeners();
         }
 
         /// <summary>
