@@ -48,6 +48,7 @@ namespace GameServer
             public List<int> Materials = new List<int>();
             public int SecondsDuration;
             public DateTime EndsAt;
+            public Dictionary<int, long> Paid = new Dictionary<int, long>();
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: units (train, cancel, speed up, dismiss), the hospital (revive,
 // cancel, speed up, the hospitalize cheat), traps, hero equipment and crafting (manufacture,
-// crates, fusion, disassembly), answered from the request and the player's state.
+// crates, fusion, disassembly, cancel and speed-up), answered from the request and the player's state.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
@@ -375,8 +375,9 @@ namespace GameServer
                     if (refusal == null && PlayerState.Held(player.Materials, material.Key) < material.Value)
                         refusal = "Not so many materials held";
                 List<Stat> stats = new List<Stat>();
+                Dictionary<int, long> paid = new Dictionary<int, long>();
                 if (refusal == null)
-                    refusal = Pay(player, rules, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, new Dictionary<int, long>());
+                    refusal = Pay(player, rules, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, paid);
                 if (refusal != null)
                     return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
@@ -398,7 +399,8 @@ namespace GameServer
                         LevelWodId = recipe.EquipmentLevelWodId,
                         Materials = new List<int>(request.MaterialIdList),
                         SecondsDuration = recipe.Seconds,
-                        EndsAt = DateTime.UtcNow.AddSeconds(recipe.Seconds)
+                        EndsAt = DateTime.UtcNow.AddSeconds(recipe.Seconds),
+                        Paid = paid
                     };
                     response.Task = new ManufacturingTask
                     {
@@ -407,6 +409,57 @@ namespace GameServer
                         InputMaterials = new List<int>(request.MaterialIdList),
                         TaskDuration = new TaskDuration { SecondsDuration = recipe.Seconds, SecondsUntilEnd = recipe.Seconds }
                     };
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ManufactureEquipmentCancelRequest>(190, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new ManufactureEquipmentCancelResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                PlayerState.CraftingTask task = player.Crafting;
+                if (task == null || task.Id != request.TaskId)
+                    return Reply.Fail(new ManufactureEquipmentCancelResponse { Error = AccountHandlers.Refused("No such crafting") }.ToBytes());
+
+                player.Crafting = null;
+                ManufactureEquipmentCancelResponse response = new ManufactureEquipmentCancelResponse { StatList = GiveBack(player, task.Paid), MaterialList = new List<Quantity>() };
+                foreach (int material in new HashSet<int>(task.Materials))
+                {
+                    PlayerState.Add(player.Materials, material, task.Materials.FindAll(m => m == material).Count);
+                    response.MaterialList.Add(Held(player.Materials, material));
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
+            server.On<ManufactureEquipmentTimeSkipRequest>(189, (session, request) =>
+            {
+                PlayerState player = Settled(session, rules);
+                if (player == null)
+                    return Reply.Fail(new ManufactureEquipmentTimeSkipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                PlayerState.CraftingTask task = player.Crafting;
+                List<Stat> stats = new List<Stat>();
+                List<Quantity> items = new List<Quantity>();
+                string refusal = task == null || task.Id != request.TaskId ? "No such crafting"
+                    : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
+                if (refusal != null)
+                    return Reply.Fail(new ManufactureEquipmentTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                ManufactureEquipmentTimeSkipResponse response = new ManufactureEquipmentTimeSkipResponse { StatList = stats, ItemList = items };
+                if (task.EndsAt > DateTime.UtcNow)
+                {
+                    response.Task = new ManufacturingTask
+                    {
+                        TaskId = task.Id,
+                        EquipmentLevelWodId = task.LevelWodId,
+                        InputMaterials = new List<int>(task.Materials),
+                        TaskDuration = new TaskDuration { SecondsDuration = task.SecondsDuration, SecondsUntilEnd = (int)Math.Ceiling((task.EndsAt - DateTime.UtcNow).TotalSeconds) }
+                    };
+                }
+                else
+                {
+                    player.Crafting = null;
+                    response.Equipment = ToProto(player.MakeEquipment(rules, rules.Recipes[task.LevelWodId], task.Materials));
                 }
                 return Reply.Ok(response.ToBytes());
             });
