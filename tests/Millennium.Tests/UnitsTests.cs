@@ -9,6 +9,8 @@ using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
 using ElroRia.Moonshots.Shared;
+using PELSALIA.Millennium.Crafting;
+using PELSALIA.Millennium.Crafting.Events;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -153,6 +155,24 @@ namespace Millennium.Tests
 			Assert.NotNull(refusals[0]);
 			Assert.NotNull(refusals[1]);
 			Assert.Equal(0, player.ConsumableCount(3101));
+		}
+
+		[Fact]
+		public void EquipmentBeingCraftedIsCancelledForItsMaterialsAndCost()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.Materials[501] = 2;
+
+			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
+			GameStart.RunUntil(() => crafting.CurrentTask != null);
+			Assert.Equal(900, player.Stats[Metal]);
+			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
+
+			EventsManager.SendEvent(new CraftingCancelTaskRequestEvent().Set(crafting.CurrentTask.UniqueIdPerType));
+			GameStart.RunUntil(() => player.Crafting == null && crafting.CurrentTask == null);
+			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.Equal(2, player.Materials[501]);
 		}
 	}
 }
