@@ -30,6 +30,11 @@ namespace GameServer
         /// The members' open requests for help on their running tasks.
         /// </summary>
         public readonly List<HelpRequest> Helps = new List<HelpRequest>();
+        /// <summary>
+        /// Alliances and players the officers blocked; a blocked player may not join or apply.
+        /// </summary>
+        public readonly List<long> BlockedAlliances = new List<long>();
+        public readonly List<long> BlockedPlayers = new List<long>();
     }
 
     public class HelpRequest
@@ -58,6 +63,11 @@ namespace GameServer
         public static int RankValue(int rankWodId)
         {
             return Array.IndexOf(AllianceRanks, rankWodId);
+        }
+
+        public List<AllianceState> Alliances()
+        {
+            return new List<AllianceState>(_alliances.Values);
         }
 
         public AllianceState FindAlliance(long id)

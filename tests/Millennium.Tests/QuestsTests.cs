@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -7,7 +8,9 @@ using Com.Elroria.Millennium.Protobuf.Vault;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.PlayerProfile;
+using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
+using ElroRia.Millenium.Quest.Handlers;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
@@ -34,7 +37,7 @@ namespace Millennium.Tests
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = new Server(new GameServer.World("develop.1"));
 		private readonly PlayerState _player;
-		private readonly ISendCommand _network;
+		private ISendCommand _network;
 
 		public QuestsTests()
 		{
@@ -76,6 +79,18 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void QuestBookFromTheStartShowsTheServersQuestDone()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			_network = Systems.Get<ISendCommand>();
+			_server.World.Players().Find(p => p != _player).Stats[TrackedStat] = 150;
+			QuestBaseQuestHandler book = Systems.Get<QuestsSystem>().BaseQuestHandler;
+
+			Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
+			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
+		}
+
+		[Fact]
 		public void VaultInvestmentTakesTheAmountAndPaysItBackWithInterestOnceItsTimeHasRun()
 		{
 			_server.World.QuestRules.FindVaultOption(1, InvestmentOption.OPTION_1).Seconds = 1;
@@ -95,9 +110,10 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void DailyMissionIsStartedAndCollectedOnceItsTimeHasRun()
+		public void DailyMissionIsStartedFinishedForHardCurrencyAndCollected()
 		{
-			_server.World.QuestRules.DailyMissions[0].Seconds = 1;
+			_server.World.QuestRules.DailyMissions[0].Seconds = 600;
+			_player.Stats[HardCurrency] = 10;
 
 			ServerMissionsUpdatedEvent missions = Await<ServerMissionsUpdatedEvent>(new MissionsQueryCommand(Com.Elroria.Millennium.Protobuf.Missions.MissionType.Daily));
 			long id = missions.MissionList[0].Id;
@@ -105,7 +121,8 @@ namespace Millennium.Tests
 			Assert.Equal(Com.Elroria.Millennium.Protobuf.Missions.MissionState.Started, started.Mission.State);
 
 			Assert.IsType<CommandException>(Refused(new CollectMissionCommand(id)));
-			Thread.Sleep(1100);
+			// Ten minutes left cost ten hard currency to finish at once.
+			Assert.Equal(Statuses.Resolved, Send(new MissionTimeSkipCommand(id, null, true, false)).State);
 			ServerCollectedMissionEvent collected = Await<ServerCollectedMissionEvent>(new CollectMissionCommand(id));
 			Assert.Equal(id, collected.MissionId);
 			Assert.Equal(5, _player.Stats[HardCurrency]);

@@ -15,6 +15,9 @@ namespace PELSALIA.Millennium
         PROSPECTING,
 
         ///<value>Value for while a tutorial holds the game (set by its ChangeGameStateTutorialInstruction)</value>
-        Tutorial
+        Tutorial,
+
+        ///<value>Value for before the game has entered any state</value>
+        UNDEFINED
     }
 }

@@ -1,0 +1,362 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ElroRia.Millenium.Network;
+using ElroRia.Millenium.PlayerName.Events;
+using ElroRia.Moonshots.Millenium.Consumables;
+using ElroRia.Moonshots.Millenium.Consumables.Handlers;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
+using ElroRia.Millenium.UI.Events.Dialog;
+using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Shared;
+using GameServer;
+using Opencoding.CommandHandlerSystem;
+using PELSALIA.Millennium;
+using UnityEngine;
+using Xunit;
+
+namespace Millennium.Tests
+{
+	/// <summary>
+	/// The account jobs from Start's set-up against the server stand-in, as the player does them:
+	/// the events the account dialogs' buttons send, the account system's own methods and the
+	/// debug console's commands.
+	/// </summary>
+	[Collection("Engine")]
+	public class AccountTests : IDisposable
+	{
+		private readonly string _save = Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly Server _server = GameStart.StartServer();
+		private Server _restarted;
+		private Gateway _gateway;
+
+		/// <summary>The rename consumable of the shipped consumables balancing.</summary>
+		private const int RenameConsumable = 3010;
+
+		public AccountTests()
+		{
+			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+		}
+
+		/// <summary>The rename dialog's button: the rename consumable's handler.</summary>
+		private static ChangePlayerNameResponseEvent Rename(string name) => RunUntilEvent<ChangePlayerNameResponseEvent>(() =>
+			Systems.Get<ConsumablesSystem>().GetHandler<ConsumableRenameHandler>(ConsumableType.RenamePlayer).RenamePlayer(RenameConsumable, name, false));
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			_server.Stop();
+			_restarted?.Stop();
+			_gateway?.Stop();
+			if (Directory.Exists(_save))
+				Directory.Delete(_save, true);
+		}
+
+		private static AccountSystem Account => Systems.Get<AccountSystem>();
+
+		private PlayerState LogIn()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			return _server.World.Find(Account.PlayerId);
+		}
+
+		/// <summary>The player has linked an email and password to the account.</summary>
+		private PlayerState LogInWithEmail(string email, string password)
+		{
+			PlayerState player = LogIn();
+			_server.World.ChangeEmail(player, email);
+			player.Password = password;
+			return player;
+		}
+
+		/// <summary>
+		/// Logs out (the account screen's button): the saved account is forgotten and the first
+		/// scene reloads; with no account the game asks for the create-account dialog.
+		/// </summary>
+		private static void LogOut()
+		{
+			bool askedForAccount = false;
+			Action<ShowCreateAccountDialogEvent> onAsked = e => askedForAccount = true;
+			EventsManager.AddListener(onAsked);
+			try
+			{
+				Account.DisconnectAccount();
+				GameStart.RunUntil(() => askedForAccount);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onAsked);
+			}
+		}
+
+		/// <summary>Does act, then runs frames until the game sent a T; returns it (null for a bare T).</summary>
+		private static T RunUntilEvent<T>(Action act) where T : IGameEvent
+		{
+			bool sent = false;
+			T last = default(T);
+			Action<T> onEvent = e => { sent = true; last = e; };
+			EventsManager.AddListener(onEvent);
+			try
+			{
+				act();
+				GameStart.RunUntil(() => sent);
+				return last;
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onEvent);
+			}
+		}
+
+		private static OpenErrorDialog RunUntilErrorDialog(Action act) => RunUntilEvent<OpenErrorDialog>(act);
+
+		private static void RunUntilLoggedIn(Action act) => RunUntilEvent<LoginSuccessEvent>(act);
+
+		private static void Console(string line)
+		{
+			Assert.True(CommandHandlers.Execute(line, out string message), line + ": " + message);
+		}
+
+		[Fact]
+		public void CreateAccount_LinksEmailAndPasswordToThePlayersAccount()
+		{
+			PlayerState player = LogIn();
+
+			// The register dialog's button.
+			EventsManager.SendEvent(new RegistrationQueryEvent("ann@example.com", "secret1"));
+			GameStart.RunUntil(() => Account.PlayerEmail == "ann@example.com");
+			Assert.Equal("ann@example.com", player.Email);
+			Assert.Equal("secret1", player.Password);
+		}
+
+		[Fact]
+		public void LogOut_ThenLogInByEmailAndPassword()
+		{
+			PlayerState player = LogInWithEmail("bob@example.com", "pw-bob");
+			LogOut();
+			Assert.Equal(0, Account.PlayerId);
+			Assert.Equal(string.Empty, Account.PlayerName);
+
+			// The login dialog's button.
+			Account.ManualLogin("bob@example.com", "pw-bob");
+			GameStart.RunUntil(() => Account.PlayerId == player.Id);
+			Assert.Equal(player.Name, Account.PlayerName);
+			Assert.Equal("bob@example.com", Account.PlayerEmail);
+		}
+
+		[Fact]
+		public void ForgotPassword_TheServerMailsAResetLink()
+		{
+			PlayerState player = LogInWithEmail("fay@example.com", "pw-fay");
+
+			// The forgot-password dialog's button.
+			ResetPasswordSucceedEvent reset = RunUntilEvent<ResetPasswordSucceedEvent>(() => EventsManager.SendEvent(new ResetPasswordEvent("fay@example.com")));
+			Assert.Equal(1, player.PasswordResetMailsSent);
+			Assert.Equal("fay@example.com", reset.RequestedEmail);
+		}
+
+		[Fact]
+		public void ChangeEmail_ResendTheConfirmation_ThenTheConfirmationNoticeArrives()
+		{
+			PlayerState player = LogInWithEmail("gil@example.com", "pw-gil");
+
+			// The change-email dialog's button.
+			RunUntilEvent<EmailUpdatedEvent>(() => EventsManager.SendEvent(new UpdateEmailEvent("gil2@example.com", "pw-gil")));
+			Assert.Equal("gil2@example.com", player.Email);
+			Assert.Equal("gil2@example.com", Account.PlayerEmail);
+			Assert.Equal(1, player.ConfirmationMailsSent);
+
+			// The account screen's resend button.
+			EventsManager.SendEvent<ResendEmailConfirmationEvent>(null);
+			GameStart.RunUntil(() => player.ConfirmationMailsSent == 2);
+
+			// The mail's link, as the console follows it: the server's EmailConfirmedUpdate notice.
+			Assert.False(Account.IsEmailConfirmed);
+			RunUntilEvent<EmailConfirmedEvent>(() => Console("Account-ConfirmEmail"));
+			Assert.True(Account.IsEmailConfirmed);
+			Assert.True(player.IsEmailConfirmed);
+		}
+
+		[Fact]
+		public void ChangePassword_TheNewPasswordLogsIn()
+		{
+			PlayerState player = LogInWithEmail("hal@example.com", "pw-hal");
+
+			RunUntilEvent<ServerChangedAccountPasswordEvent>(() => Systems.Get<ISendCommand>().SendCommand(new ChangeAccountPasswordCommand("pw-hal", "pw-hal2")));
+			Assert.Equal("pw-hal2", player.Password);
+		}
+
+		[Fact]
+		public void RenamePlayer_WithARenameConsumable()
+		{
+			PlayerState player = LogIn();
+			player.AddConsumables(RenameConsumable, 1);
+
+			Assert.Null(Rename("Zed").Error);
+			Assert.Equal("Zed", player.Name);
+			Assert.Equal(0, player.ConsumableCount(RenameConsumable));
+			Assert.Equal("Zed", Account.PlayerName);
+		}
+
+		[Fact]
+		public void DataConsent_TheServerAsksAndThePlayerAccepts()
+		{
+			PlayerState player = LogIn();
+
+			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog.
+			RunUntilEvent<ShowGDPRDialogEvent>(() => _server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes()));
+			// The consent dialog's accept button.
+			EventsManager.SendEvent<AcceptGDPREvent>(null);
+			GameStart.RunUntil(() => player.DataConsentGiven);
+		}
+
+		[Fact]
+		public void SwitchAccount_FromTheConsole_TheGameRestartsAsTheOtherPlayer()
+		{
+			LogIn();
+			PlayerState other = _server.World.Register("other-device", null, "pw-other", "en", "US");
+
+			RunUntilLoggedIn(() => Console("Account-Change " + other.Id + " pw-other"));
+			GameStart.RunUntil(() => Account.PlayerId == other.Id);
+			Assert.Equal(other.Name, Account.PlayerName);
+			Assert.Equal(other.AuthenticationToken, Account.SessionAuthToken);
+
+			DateTime created = other.CreatedAt;
+			Console("Account-AgeAccount 3600");
+			GameStart.RunUntil(() => other.CreatedAt == created.AddHours(-1));
+		}
+
+		[Fact]
+		public void LostConnection_TheFirstSceneReloadsAndLogsInAgain()
+		{
+			PlayerState player = LogIn();
+			AccountSystem before = Account;
+
+			// The server restarts: the connection drops, the game reloads its first scene.
+			int port = _server.Port;
+			_server.Stop();
+			_restarted = new Server(_server.World);
+			_restarted.Start(port);
+			RunUntilLoggedIn(() => { });
+			Assert.NotSame(before, Account);
+			Assert.Equal(player.Id, Account.PlayerId);
+
+			// The server logs the player out (a login elsewhere): the game reconnects the same way.
+			before = Account;
+			RunUntilLoggedIn(() => _restarted.PushTo(player, 205, new Com.Elroria.Millennium.Protobuf.Account.LogoutUpdateNotice().ToBytes()));
+			Assert.NotSame(before, Account);
+		}
+
+		[Fact]
+		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
+		{
+			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
+			_gateway = new Gateway(_server, "QA");
+			_gateway.Start(0);
+			LogOut();
+			// The scene's gateway setting names this gateway; the console switches it on.
+			typeof(GatewaySystem).GetField("_gateWayUrl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Systems.Get<GatewaySystem>(), _gateway.Url);
+			Console("SetUseGateway true");
+
+			// An email the gateway knows no account for is refused (HTTP 404) before any login.
+			bool done = false;
+			Account.ManualLogin("nobody@example.com", "x").Then(() => done = true);
+			GameStart.RunUntil(() => done);
+			Assert.Equal(0, _gateway.Lookups);
+			Assert.Equal(0, Account.PlayerId);
+
+			done = false;
+			Account.ManualLogin("ivy@example.com", "pw-ivy").Then(() => done = true);
+			GameStart.RunUntil(() => done);
+			Assert.Equal(player.Id, Account.PlayerId);
+			// Asked before the login and again for the account once logged in; the answer is saved.
+			Assert.Equal(2, _gateway.Lookups);
+			GatewayData saved = null;
+			Assert.True(Systems.Get<ISave>().Load("GATEWAY_DATA_SAVE_KEY", ref saved));
+			Assert.Equal(_server.Port.ToString(), saved.port);
+		}
+
+		[Fact]
+		public void ChooseLanguage_TextsFollowAndTheServerIsTold()
+		{
+			PlayerState player = LogIn();
+			LocalizationSystem localization = Systems.Get<LocalizationSystem>();
+			Assert.Equal("System", localization.Text("mail_system_sender"));
+			Assert.Equal(new[] { "en-US", "fr-FR" }, localization.GetSupportedLanguages());
+
+			// The language screen's confirm button.
+			localization.SetLanguage("fr-FR");
+			Assert.Equal("Système", localization.Text("mail_system_sender"));
+			GameStart.RunUntil(() => player.Language == "fr" && player.Country == "FR");
+
+			// The choice is kept: the next start is in French.
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.Equal("fr-FR", Systems.Get<LocalizationSystem>().CurrentLanguage);
+			Assert.Equal("Système", Systems.Get<LocalizationSystem>().Text("mail_system_sender"));
+		}
+
+		[Fact]
+		public void ConsoleCommands_SetServerBypassVersionCheckTutorialAndClearSave()
+		{
+			PlayerState player = LogIn();
+			ISave save = Systems.Get<ISave>();
+
+			// SetServer: the game reconnects from its first scene.
+			AccountSystem before = Account;
+			RunUntilLoggedIn(() => Console("SetServer 127.0.0.1 " + _server.Port));
+			Assert.NotSame(before, Account);
+			save = Systems.Get<ISave>();
+
+			Console("BypassVersionCheck");
+			bool versionCheckThrows = true;
+			Assert.True(save.Load("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", ref versionCheckThrows));
+			Assert.False(versionCheckThrows);
+
+			// FTEForce: the tutorial runs again on the next start; FteSkip passes it.
+			Console("FTEForce");
+			Assert.True(Systems.Get<MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
+			Console("FteSkip");
+			Assert.False(Systems.Get<MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
+
+			// ClearSaveFile: the next start is a first start, and registers again.
+			Console("ClearSaveFile");
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.NotEqual(player.Id, Account.PlayerId);
+		}
+
+		[Fact]
+		public void RefusedAccountRequests_OpenTheServersErrorAndChangeNothing()
+		{
+			PlayerState player = LogInWithEmail("cy@example.com", "pw-cy");
+			PlayerState other = _server.World.Register("other-device", "dee@example.com", "pw-dee", "en", "US");
+
+			// An email another account has is refused, for linking as for changing.
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new RegistrationQueryEvent("dee@example.com", "x")));
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new UpdateEmailEvent("dee@example.com", "pw-cy")));
+			// The email change asks for the account's password.
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new UpdateEmailEvent("cy2@example.com", "wrong")));
+			// A password change with a wrong old password.
+			RunUntilErrorDialog(() => Systems.Get<ISendCommand>().SendCommand(new ChangeAccountPasswordCommand("wrong", "new")));
+			// No account has the email to reset.
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new ResetPasswordEvent("nobody@example.com")));
+			Assert.Equal("cy@example.com", player.Email);
+			Assert.Equal("pw-cy", player.Password);
+
+			// A rename needs a rename consumable held, and a name no other player has.
+			Assert.NotNull(Rename("Cy").Error);
+			player.AddConsumables(RenameConsumable, 1);
+			Assert.NotNull(Rename(other.Name).Error);
+			Assert.NotNull(Rename("  ").Error);
+			Assert.Equal(1, player.ConsumableCount(RenameConsumable));
+			Assert.Equal(player.Name, Account.PlayerName);
+
+			// A login with a wrong password is refused and the player stays logged out.
+			LogOut();
+			RunUntilErrorDialog(() => Account.ManualLogin("cy@example.com", "wrong"));
+			Assert.Equal(0, Account.PlayerId);
+			Assert.Equal("dee@example.com", other.Email);
+		}
+	}
+}
