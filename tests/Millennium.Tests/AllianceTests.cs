@@ -85,13 +85,13 @@ namespace Millennium.Tests
 			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			AllianceState alliance = world.CreateAlliance(_player, "Guard", "GRD", "", 1, 1);
 			alliance.Recruitment = OpenRecruitmentOption.Closed;
-			_player.Stats[101] = 250;
+			_player.Stats[1] = 250;
 
 			Send(new ChangeAllianceHeadlineCommand(alliance.Id, "Recruiting"));
 			Send(new ChangeAllianceDescriptionCommand(alliance.Id, "We ride at dawn"));
 			Send(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 9, true));
 			Assert.Equal(9, Event<ServerAllianceUpdatedEvent>().UpdatedAlliance.AllianceSymbolWodId);
-			Assert.Equal(new object[] { "Recruiting", "We ride at dawn", 50.0 }, new object[] { alliance.Headline, alliance.Description, _player.StatValue(101) });
+			Assert.Equal(new object[] { "Recruiting", "We ride at dawn", 50.0 }, new object[] { alliance.Headline, alliance.Description, _player.StatValue(1) });
 			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, true));   // 200 not held
 			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, false));  // none held
 			Assert.Equal(9, alliance.SymbolWodId);

@@ -32,7 +32,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class InventoryTests : IDisposable
 	{
-		private const int HardCurrency = 101;
+		private const int HardCurrency = 1;
 		private const string Product = "package_gps_starter";
 		private const int PictureChange = 3005;
 
