@@ -68,9 +68,11 @@ namespace UnityEngine
 				return t.IsValueType ? Activator.CreateInstance(t) : null;
 			if (typeof(ScriptableObject).IsAssignableFrom(t) && e.ValueKind == JsonValueKind.Object)
 			{
-				// A sub-asset written inline in the asset that holds it.
-				var sub = (Object)Activator.CreateInstance(t, true);
+				// A sub-asset written inline in the asset that holds it; it gets the messages of a
+				// loaded asset, as one read from its own file does.
+				var sub = (ScriptableObject)Activator.CreateInstance(t, true);
 				Fill(sub, e, resolve);
+				ScriptableObject.Loaded(sub);
 				return sub;
 			}
 			if (typeof(Object).IsAssignableFrom(t))
