@@ -24,7 +24,7 @@ namespace Millennium.Tests
 		private const int SymbolChange = 3006;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "alliance-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Server _server = GameStart.StartServer();
 		private readonly Dictionary<Type, object> _last = new Dictionary<Type, object>();
 		private readonly List<Action> _removeListeners = new List<Action>();
 		private readonly ISendCommand _network;
@@ -33,7 +33,6 @@ namespace Millennium.Tests
 		public AllianceTests()
 		{
 			Engine.Reset();
-			_server.Start(0);
 			Listen<ServerCreatedAllianceEvent>();
 			Listen<ServerJoinedAllianceEvent>();
 			Listen<ServerAllianceMembersUpdatedEvent>();

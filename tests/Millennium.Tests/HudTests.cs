@@ -32,13 +32,12 @@ namespace Millennium.Tests
 	public class HudTests : IDisposable
 	{
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "hud-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Server _server = GameStart.StartServer();
 
 		public HudTests()
 		{
 			Engine.Reset();
 			NativeNotifications.Reset();
-			_server.Start(0);
 		}
 
 		public void Dispose()

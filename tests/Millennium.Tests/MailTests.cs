@@ -22,7 +22,7 @@ namespace Millennium.Tests
 	public class MailTests : IDisposable
 	{
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "mail-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Server _server = GameStart.StartServer();
 		private readonly ISendCommand _network;
 		private readonly PlayerState _player;
 		private readonly PlayerState _friend;
@@ -30,7 +30,6 @@ namespace Millennium.Tests
 		public MailTests()
 		{
 			Engine.Reset();
-			_server.Start(0);
 			_network = StartAndConnect(_server, _save);
 			_player = _server.World.Register("device-player", null, "pw", "en", "US");
 			_friend = _server.World.Register("device-friend", null, "pw", "en", "US");

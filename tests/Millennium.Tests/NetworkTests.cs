@@ -28,7 +28,7 @@ namespace Millennium.Tests
 	public class NetworkTests : IDisposable
 	{
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "network-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Server _server = GameStart.StartServer();
 
 		public NetworkTests()
 		{
@@ -36,7 +36,6 @@ namespace Millennium.Tests
 			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
 			Engine.SetFolders(_folder, _folder, _folder);
 			new GameObject("Updates").AddComponent<UpdatesSystem>();
-			_server.Start(0);
 		}
 
 		public void Dispose()

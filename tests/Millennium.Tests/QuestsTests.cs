@@ -35,7 +35,7 @@ namespace Millennium.Tests
 		private const int TrackedStat = 10;
 
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Server _server = GameStart.StartServer();
 		private readonly PlayerState _player;
 		private ISendCommand _network;
 
@@ -45,7 +45,6 @@ namespace Millennium.Tests
 			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
 			Engine.SetFolders(_folder, _folder, _folder);
 			new GameObject("Updates").AddComponent<UpdatesSystem>();
-			_server.Start(0);
 			_player = _server.World.Register("device-quests", null, "secret", "en", "US");
 			_network = StartNetwork(_server.Port);
 			Assert.Equal(Statuses.Resolved, Send(new ChatTests.TokenLogin(_player.Id, _player.AuthenticationToken)).State);

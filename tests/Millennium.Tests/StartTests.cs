@@ -23,12 +23,11 @@ namespace Millennium.Tests
 	public class StartTests : IDisposable
 	{
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = new Server(new GameServer.World("develop.1"));
+		private readonly Server _server = GameStart.StartServer();
 
 		public StartTests()
 		{
 			Engine.Reset();
-			_server.Start(0);
 		}
 
 		public void Dispose()
