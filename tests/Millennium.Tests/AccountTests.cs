@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
@@ -83,6 +84,12 @@ namespace Millennium.Tests
 			{
 				Account.DisconnectAccount();
 				GameStart.RunUntil(() => askedForAccount);
+				// The first scene asks at its ScenesLoadedEvent; Start loads no scene for the scenes
+				// loader to wait on, so that comes before the asset bundles are ready and the dialog's
+				// name is not known yet: asked again, as the game does, once they are.
+				GameStart.RunUntil(GameStart.BalancingLoaded);
+				if (!UnityEngine.Object.FindObjectsOfType<PlayerCreateAccountDialog>().Any(d => d.IsInitialized))
+					EventsManager.SendEvent(new ShowCreateAccountDialogEvent(true) { ShowRegisterButton = false });
 			}
 			finally
 			{
@@ -113,6 +120,36 @@ namespace Millennium.Tests
 
 		private static void RunUntilLoggedIn(Action act) => RunUntilEvent<LoginSuccessEvent>(act);
 
+		/// <summary>The dialog or screen of type T once the game has opened it.</summary>
+		private static T Opened<T>() where T : Widget
+		{
+			T opened = null;
+			GameStart.RunUntil(() => (opened = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(w => w.IsInitialized && w.gameObject.activeInHierarchy)) != null);
+			return opened;
+		}
+
+		/// <summary>Presses one of a dialog's action bar buttons, as the player can: only when it is enabled.</summary>
+		private static void Press(Widget dialog, Func<DialogActionBar, DefaultButtonWidget> button)
+		{
+			DefaultButtonWidget pressed = button(dialog.GetComponentInChildren<DialogActionBar>());
+			Assert.True(pressed.Interactable && pressed.Visible);
+			pressed.GetButton().onClick.Invoke();
+		}
+
+		/// <summary>Types into a form's email or password field and leaves it.</summary>
+		private static void Type(Widget form, UnityEngine.UI.InputField.ContentType field, string text)
+		{
+			UnityEngine.UI.InputField input = form.GetComponentsInChildren<UnityEngine.UI.InputField>().Single(f => f.contentType == field);
+			input.text = text;
+			input.onEndEdit.Invoke(text);
+		}
+
+		private static void TypeEmailAndPassword(Widget form, string email, string password)
+		{
+			Type(form, UnityEngine.UI.InputField.ContentType.EmailAddress, email);
+			Type(form, UnityEngine.UI.InputField.ContentType.Password, password);
+		}
+
 		private static void Console(string line)
 		{
 			Assert.True(CommandHandlers.Execute(line, out string message), line + ": " + message);
@@ -123,9 +160,13 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 
-			// The register dialog's button.
-			EventsManager.SendEvent(new RegistrationQueryEvent("ann@example.com", "secret1"));
-			GameStart.RunUntil(() => Account.PlayerEmail == "ann@example.com");
+			// The account screen of a player with no email asks for the create-account dialog.
+			EventsManager.SendEvent(new ShowCreateAccountDialogEvent(false) { ShowRegisterButton = true });
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.AffirmativeButton);
+			PlayerRegisterAccountDialog register = Opened<PlayerRegisterAccountDialog>();
+			TypeEmailAndPassword(register, "ann@example.com", "secret1");
+			Press(register, bar => bar.AffirmativeButton);
+			GameStart.RunUntil(() => Account.PlayerEmail == "ann@example.com" && !register.IsInitialized);
 			Assert.Equal("ann@example.com", player.Email);
 			Assert.Equal("secret1", player.Password);
 		}
@@ -138,8 +179,11 @@ namespace Millennium.Tests
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal(string.Empty, Account.PlayerName);
 
-			// The login dialog's button.
-			Account.ManualLogin("bob@example.com", "pw-bob");
+			// The create-account dialog's login button, then the login dialog's.
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			TypeEmailAndPassword(login, "bob@example.com", "pw-bob");
+			Press(login, bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => Account.PlayerId == player.Id);
 			Assert.Equal(player.Name, Account.PlayerName);
 			Assert.Equal("bob@example.com", Account.PlayerEmail);
@@ -148,10 +192,17 @@ namespace Millennium.Tests
 		[Fact]
 		public void ForgotPassword_TheServerMailsAResetLink()
 		{
-			PlayerState player = LogInWithEmail("fay@example.com", "pw-fay");
+			LogIn();
+			PlayerState player = _server.World.Register("fay-device", "fay@example.com", "pw-fay", "en", "US");
 
-			// The forgot-password dialog's button.
-			ResetPasswordSucceedEvent reset = RunUntilEvent<ResetPasswordSucceedEvent>(() => EventsManager.SendEvent(new ResetPasswordEvent("fay@example.com")));
+			// On a new device: the create-account dialog's login button, the login dialog's
+			// forgot-password button, then the forgot-password dialog's send button.
+			EventsManager.SendEvent(new ShowCreateAccountDialogEvent(false) { ShowRegisterButton = true });
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			Press(Opened<PlayerLoginDialog>(), bar => bar.SecondaryButton);
+			PlayerForgotPasswordDialog forgot = Opened<PlayerForgotPasswordDialog>();
+			Type(forgot, UnityEngine.UI.InputField.ContentType.EmailAddress, "fay@example.com");
+			ResetPasswordSucceedEvent reset = RunUntilEvent<ResetPasswordSucceedEvent>(() => Press(forgot, bar => bar.AffirmativeButton));
 			Assert.Equal(1, player.PasswordResetMailsSent);
 			Assert.Equal("fay@example.com", reset.RequestedEmail);
 		}
@@ -161,8 +212,11 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogInWithEmail("gil@example.com", "pw-gil");
 
-			// The change-email dialog's button.
-			RunUntilEvent<EmailUpdatedEvent>(() => EventsManager.SendEvent(new UpdateEmailEvent("gil2@example.com", "pw-gil")));
+			// The account screen's change-email action opens the dialog; its confirm button.
+			EventsManager.SendEvent(new OpenDialog().Set("PlayerChangeEmailDialog"));
+			PlayerChangeEmailDialog change = Opened<PlayerChangeEmailDialog>();
+			TypeEmailAndPassword(change, "gil2@example.com", "pw-gil");
+			RunUntilEvent<EmailUpdatedEvent>(() => Press(change, bar => bar.AffirmativeButton));
 			Assert.Equal("gil2@example.com", player.Email);
 			Assert.Equal("gil2@example.com", Account.PlayerEmail);
 			Assert.Equal(1, player.ConfirmationMailsSent);
@@ -386,7 +440,10 @@ namespace Millennium.Tests
 
 			// A login with a wrong password is refused and the player stays logged out.
 			LogOut();
-			RunUntilErrorDialog(() => Account.ManualLogin("cy@example.com", "wrong"));
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			TypeEmailAndPassword(login, "cy@example.com", "wrong");
+			RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton));
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal("dee@example.com", other.Email);
 		}

@@ -224,6 +224,9 @@ namespace ElroRia.Moonshots.Shared
 		}
 		
 		public IPromise<Widget> GetWidget(string assetId, object model, Transform parent = null) {
+			if (OnInitialized.State == PromiseState.Pending) {
+				return OnInitialized.Then(() => GetWidget(assetId, model, parent));
+			}
 
 			IPromise<Widget> result = _widgetLoader.GetAsset(assetId, model, parent);
 
