@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using ElroRia.Millenium.Account.Widgets;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
 using ElroRia.Millenium.PlayerName.Events;
@@ -40,9 +41,18 @@ namespace Millennium.Tests
 			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 		}
 
-		/// <summary>The rename dialog's button: the rename consumable's handler.</summary>
-		private static ChangePlayerNameResponseEvent Rename(string name) => RunUntilEvent<ChangePlayerNameResponseEvent>(() =>
-			Systems.Get<ConsumablesSystem>().GetHandler<ConsumableRenameHandler>(ConsumableType.RenamePlayer).RenamePlayer(RenameConsumable, name, false));
+		/// <summary>
+		/// The rename dialog (opened as the profile's rename button does, with a rename consumable
+		/// held, unless it is still open): types the name and presses its rename button.
+		/// </summary>
+		private static ChangePlayerNameResponseEvent Rename(string name)
+		{
+			if (!UnityEngine.Object.FindObjectsOfType<PlayerRenameDialog>().Any(d => d.IsInitialized))
+				Systems.Get<ConsumablesSystem>().UseConsumableFromInventory(RenameConsumable, 1);
+			PlayerRenameDialog dialog = Opened<PlayerRenameDialog>();
+			dialog.GetComponentInChildren<UnityEngine.UI.InputField>().text = name;
+			return RunUntilEvent<ChangePlayerNameResponseEvent>(() => Press(dialog, bar => bar.AffirmativeButton));
+		}
 
 		public void Dispose()
 		{
@@ -258,11 +268,14 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 
-			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog.
-			RunUntilEvent<ShowGDPRDialogEvent>(() => _server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes()));
-			// The consent dialog's accept button.
-			EventsManager.SendEvent<AcceptGDPREvent>(null);
-			GameStart.RunUntil(() => player.DataConsentGiven);
+			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog
+			// with the terms and privacy links in its text.
+			_server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes());
+			PlayerGDPRDialog consent = Opened<PlayerGDPRDialog>();
+			Assert.Contains(consent.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Terms of Service") && t.text.Contains("Privacy Policy"));
+			// Its accept button.
+			Press(consent, bar => bar.AffirmativeButton);
+			GameStart.RunUntil(() => player.DataConsentGiven && !consent.IsInitialized);
 		}
 
 		[Fact]
