@@ -6,6 +6,7 @@ using ElroRia.Millenium.Account.Widgets;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
 using ElroRia.Millenium.PlayerName.Events;
+using ElroRia.Millenium.Quest.Widgets;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
@@ -382,8 +383,13 @@ namespace Millennium.Tests
 			LanguageLocalizerSystem languages = Systems.Get<LanguageLocalizerSystem>();
 			Assert.Equal("French", languages.GetLocalizedLanguageName("fr"));
 
-			// The language screen's confirm button.
-			localization.SetLanguage("fr-FR");
+			// The settings' language screen: the player picks French and confirms.
+			EventsManager.SendEvent(new OpenScreen().Set("ChooseLocalizationLanguageScreen"));
+			ChooseLocalizationLanguageScreen screen = Opened<ChooseLocalizationLanguageScreen>();
+			AllianceLanguageEntry french = screen.GetComponentsInChildren<AllianceLanguageEntry>()
+				.Single(e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text == "Français");
+			french.GetComponentInChildren<ExpandingButton>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			screen.GetComponentInChildren<DefaultButtonWidget>().GetButton().onClick.Invoke();
 			Assert.Equal("Système", localization.Text("mail_system_sender"));
 			Assert.Equal("Français", languages.GetLocalizedLanguageName("fr"));
 			GameStart.RunUntil(() => player.Language == "fr" && player.Country == "FR");
