@@ -139,6 +139,21 @@ namespace Millennium.Tests
 			return opened;
 		}
 
+		/// <summary>The account screen, as the HUD's account button opens it.</summary>
+		private static AccountManagementScreen OpenAccountScreen()
+		{
+			EventsManager.SendEvent(new OpenScreen().Set("AccountManagementScreen"));
+			return Opened<AccountManagementScreen>();
+		}
+
+		/// <summary>Presses the button of a screen that shows the text.</summary>
+		private static void Press(Widget screen, string text)
+		{
+			DefaultButtonWidget button = screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
+			Assert.True(button.Interactable);
+			button.GetButton().onClick.Invoke();
+		}
+
 		/// <summary>Presses one of a dialog's action bar buttons, as the player can: only when it is enabled.</summary>
 		private static void Press(Widget dialog, Func<DialogActionBar, DefaultButtonWidget> button)
 		{
@@ -171,8 +186,8 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 
-			// The account screen of a player with no email asks for the create-account dialog.
-			EventsManager.SendEvent(new ShowCreateAccountDialogEvent(false) { ShowRegisterButton = true });
+			// The account screen of a player with no email opens the create-account dialog.
+			OpenAccountScreen();
 			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.AffirmativeButton);
 			PlayerRegisterAccountDialog register = Opened<PlayerRegisterAccountDialog>();
 			TypeEmailAndPassword(register, "ann@example.com", "secret1");
@@ -206,9 +221,9 @@ namespace Millennium.Tests
 			LogIn();
 			PlayerState player = _server.World.Register("fay-device", "fay@example.com", "pw-fay", "en", "US");
 
-			// On a new device: the create-account dialog's login button, the login dialog's
-			// forgot-password button, then the forgot-password dialog's send button.
-			EventsManager.SendEvent(new ShowCreateAccountDialogEvent(false) { ShowRegisterButton = true });
+			// On a new device: the account screen's create-account dialog, its login button, the
+			// login dialog's forgot-password button, then the forgot-password dialog's send button.
+			OpenAccountScreen();
 			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
 			Press(Opened<PlayerLoginDialog>(), bar => bar.SecondaryButton);
 			PlayerForgotPasswordDialog forgot = Opened<PlayerForgotPasswordDialog>();
@@ -241,6 +256,27 @@ namespace Millennium.Tests
 			RunUntilEvent<EmailConfirmedEvent>(() => Console("Account-ConfirmEmail"));
 			Assert.True(Account.IsEmailConfirmed);
 			Assert.True(player.IsEmailConfirmed);
+		}
+
+		[Fact]
+		public void AccountScreen_OfAConfirmedAccount_ChangePasswordMailsAResetLink_LogOutAsksForAnAccount()
+		{
+			PlayerState player = LogInWithEmail("joe@example.com", "pw-joe");
+			player.IsEmailConfirmed = true;
+			// The next start's login brings the account's email and its confirmation.
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+
+			AccountManagementScreen screen = OpenAccountScreen();
+			Assert.Contains(screen.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "joe@example.com");
+			RunUntilEvent<ResetPasswordSucceedEvent>(() => Press(screen, "Change password"));
+			Assert.Equal(1, player.PasswordResetMailsSent);
+
+			// The log-out button asks for confirmation (a generic dialog) whose yes disconnects.
+			OpenGenericDialog confirm = RunUntilEvent<OpenGenericDialog>(() => Press(screen, "Log out"));
+			RunUntilEvent<ShowCreateAccountDialogEvent>(((GenericDialogParameters)confirm.Model).Affirmative);
+			Assert.Equal(0, Account.PlayerId);
+			Assert.Equal(string.Empty, Account.PlayerEmail);
 		}
 
 		[Fact]

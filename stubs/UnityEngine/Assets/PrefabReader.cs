@@ -8,7 +8,8 @@
 // requires ([RequireComponent]) comes with it, and an entry of its type describes that one. Field values follow JsonFill;
 // a field holding an object of this prefab is the path of that object below the root ("" is the
 // root, "A/B" its child B of child A) and gets that object or its component of the field's type
-// ("A/B#Full.Type.Name": its component of that type, for a field typed Object or an interface);
+// ("A/B#Full.Type.Name": its component of that type, for a field typed Object or an interface;
+// "A/B#1": its second component of the field's type, where it has several);
 // "@name" is another asset of the same folder (another prefab, a ScriptableObject, a sprite...).
 using System;
 using System.Collections.Generic;
@@ -28,10 +29,13 @@ namespace UnityEngine
 				if (s.StartsWith("@"))
 					return AssetLoader.Load(folder, s.Substring(1), t);
 				int hash = s.IndexOf('#');
+				int index = 0;
 				if (hash >= 0)
 				{
-					// "path#Full.Type.Name": that component of the object, for a field of a wider type.
-					t = TypeFinder.Find(s.Substring(hash + 1)) ?? t;
+					// "path#Full.Type.Name": that component of the object, for a field of a wider type;
+					// "path#n": the object's n-th (from 0) component of the field's type.
+					if (!int.TryParse(s.Substring(hash + 1), out index))
+						t = TypeFinder.Find(s.Substring(hash + 1)) ?? t;
 					s = s.Substring(0, hash);
 				}
 				var tr = s.Length == 0 || s == "." ? root.transform : root.transform.Find(s);
@@ -42,7 +46,7 @@ namespace UnityEngine
 				}
 				if (t == typeof(GameObject) || t == typeof(Object))
 					return tr.gameObject;
-				return tr.gameObject.GetComponent(t);
+				return index == 0 ? tr.gameObject.GetComponent(t) : tr.gameObject.GetComponents(t)[index];
 			}
 			foreach (var (target, fields) in pending)
 				JsonFill.Fill(target, fields, Resolve);
