@@ -247,8 +247,10 @@ namespace Millennium.Tests
 			Assert.Equal("gil2@example.com", Account.PlayerEmail);
 			Assert.Equal(1, player.ConfirmationMailsSent);
 
-			// The account screen's resend button.
-			EventsManager.SendEvent<ResendEmailConfirmationEvent>(null);
+			// The account screen of an unconfirmed email offers to resend the confirmation (a
+			// generic dialog): its resend button.
+			OpenGenericDialog pending = RunUntilEvent<OpenGenericDialog>(() => OpenAccountScreen());
+			((GenericDialogParameters)pending.Model).Affirmative();
 			GameStart.RunUntil(() => player.ConfirmationMailsSent == 2);
 
 			// The mail's link, as the console follows it: the server's EmailConfirmedUpdate notice.
@@ -473,6 +475,21 @@ namespace Millennium.Tests
 			PlayerState player = LogInWithEmail("cy@example.com", "pw-cy");
 			PlayerState other = _server.World.Register("other-device", "dee@example.com", "pw-dee", "en", "US");
 
+			// The register form takes no invalid email nor a password out of 5 to 24 characters.
+			OpenAccountScreen();
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.AffirmativeButton);
+			PlayerRegisterAccountDialog register = Opened<PlayerRegisterAccountDialog>();
+			DefaultButtonWidget registerButton = register.GetComponentInChildren<DialogActionBar>().AffirmativeButton;
+			TypeEmailAndPassword(register, "cy-at-example", "secret1");
+			Assert.False(registerButton.Interactable);
+			TypeEmailAndPassword(register, "cy3@example.com", "abc");
+			Assert.False(registerButton.Interactable);
+			TypeEmailAndPassword(register, "cy3@example.com", new string('a', 25));
+			Assert.False(registerButton.Interactable);
+			TypeEmailAndPassword(register, "cy3@example.com", "abcde");
+			Assert.True(registerButton.Interactable);
+			register.Close();
+
 			// An email another account has is refused, for linking as for changing.
 			RunUntilErrorDialog(() => EventsManager.SendEvent(new RegistrationQueryEvent("dee@example.com", "x")));
 			RunUntilErrorDialog(() => EventsManager.SendEvent(new UpdateEmailEvent("dee@example.com", "pw-cy")));
@@ -490,6 +507,10 @@ namespace Millennium.Tests
 			player.AddConsumables(RenameConsumable, 1);
 			Assert.NotNull(Rename(other.Name).Error);
 			Assert.NotNull(Rename("  ").Error);
+			// The dialog shows the refusal and stays open, its button off until the name changes.
+			PlayerRenameDialog rename = Opened<PlayerRenameDialog>();
+			Assert.False(rename.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Interactable);
+			Assert.True(rename.GetComponentInChildren<ElroRia.Millenium.Commons.Widgets.StringRename.StringRenameContent>().ErrorMessageHolder.activeSelf);
 			Assert.Equal(1, player.ConsumableCount(RenameConsumable));
 			Assert.Equal(player.Name, Account.PlayerName);
 
