@@ -421,8 +421,12 @@ namespace Millennium.Tests
 			LanguageLocalizerSystem languages = Systems.Get<LanguageLocalizerSystem>();
 			Assert.Equal("French", languages.GetLocalizedLanguageName("fr"));
 
-			// The settings' language screen: the player picks French and confirms.
-			EventsManager.SendEvent(new OpenScreen().Set("ChooseLocalizationLanguageScreen"));
+			// The settings' language button (a shipped Setting) opens the language screen; the
+			// player picks French and confirms.
+			Setting languageSetting = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<Setting>("account", "LanguageSetting").Then(setting => languageSetting = setting);
+			GameStart.RunUntil(() => languageSetting != null);
+			languageSetting.Action();
 			ChooseLocalizationLanguageScreen screen = Opened<ChooseLocalizationLanguageScreen>();
 			AllianceLanguageEntry french = screen.GetComponentsInChildren<AllianceLanguageEntry>()
 				.Single(e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text == "Français");
