@@ -216,6 +216,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LogOut_ThenPlayLater_TheDeviceGetsANewGuestAccount()
+		{
+			PlayerState player = LogIn();
+			LogOut();
+
+			// The create-account dialog's later button asks whether to go on as a guest (a generic
+			// dialog); its yes registers.
+			OpenGenericDialog areYouSure = RunUntilEvent<OpenGenericDialog>(() => Press(Opened<PlayerCreateAccountDialog>(), bar => bar.NegativeButton));
+			((GenericDialogParameters)areYouSure.Model).Affirmative();
+			GameStart.RunUntil(() => Account.PlayerId != 0);
+			Assert.NotEqual(player.Id, Account.PlayerId);
+			Assert.Equal(_server.World.Find(Account.PlayerId).Name, Account.PlayerName);
+		}
+
+		[Fact]
 		public void ForgotPassword_TheServerMailsAResetLink()
 		{
 			LogIn();
