@@ -5,7 +5,9 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Threading;
+using ElroRia.Millenium.Balancing;
 using ElroRia.Moonshots.CoreNetwork;
+using Systems = ElroRia.Moonshots.Shared.Systems;
 using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -78,13 +80,21 @@ namespace Start
 			dataFolder = Path.GetFullPath(dataFolder);
 			Directory.CreateDirectory(saveFolder);
 			Engine.SetFolders(dataFolder, Path.GetFullPath(saveFolder), Path.Combine(dataFolder, "StreamingAssets"));
+			bool appStart = true;
 			Engine.RegisterScene("Start", () =>
 			{
 				var servers = Resources.Load<NetworkServerConfigurations>("Servers");
 				foreach (var server in servers.NetworkConfigurations)
 					server.Port = port;
 				Object.Instantiate(Resources.Load<GameObject>("Systems")).name = "Systems";
-				Object.Instantiate(Resources.Load<GameObject>("ScenesLoader")).name = "ScenesLoader";
+				// The scenes the loader loads first are not shipped; at the app's start, loading them
+				// would take until the asset bundles and the balancing are ready, so the loader starts then.
+				Action startLoader = () => Object.Instantiate(Resources.Load<GameObject>("ScenesLoader")).name = "ScenesLoader";
+				if (appStart)
+					Systems.Get<MillenniumBalancingSystem>().AddOnConfigDownloadedCallback(startLoader);
+				else
+					startLoader();
+				appStart = false;
 			});
 			SceneManager.LoadScene(0);
 		}
