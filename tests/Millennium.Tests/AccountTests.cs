@@ -8,8 +8,6 @@ using ElroRia.Millenium.Network;
 using ElroRia.Millenium.PlayerName.Events;
 using ElroRia.Millenium.Quest.Widgets;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.Consumables.Handlers;
-using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
