@@ -214,6 +214,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LogInOverTheGuestAccount_TheWarningDialogAsksFirst()
+		{
+			LogIn();
+			PlayerState other = _server.World.Register("kim-device", "kim@example.com", "pw-kim", "en", "US");
+
+			// The account screen's create-account dialog, its login button, the login dialog's.
+			OpenAccountScreen();
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			TypeEmailAndPassword(login, "kim@example.com", "pw-kim");
+			Press(login, bar => bar.AffirmativeButton);
+			// The device plays a guest account: the warning dialog's continue button.
+			Press(Opened<WarningDialog>(), bar => bar.AffirmativeButton);
+			GameStart.RunUntil(() => Account.PlayerId == other.Id);
+			Assert.Equal("kim@example.com", Account.PlayerEmail);
+		}
+
+		[Fact]
 		public void LogOut_ThenPlayLater_TheDeviceGetsANewGuestAccount()
 		{
 			PlayerState player = LogIn();
