@@ -129,11 +129,12 @@ namespace Millennium.Tests
 
 		private static void RunUntilLoggedIn(Action act) => RunUntilEvent<LoginSuccessEvent>(act);
 
-		/// <summary>The dialog or screen of type T once the game has opened it.</summary>
+		/// <summary>The dialog or screen of type T once the game has opened it (not one a newer dialog hides).</summary>
 		private static T Opened<T>() where T : Widget
 		{
 			T opened = null;
-			GameStart.RunUntil(() => (opened = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(w => w.IsInitialized && w.gameObject.activeInHierarchy)) != null);
+			GameStart.RunUntil(() => (opened = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(w => w.IsInitialized && w.gameObject.activeInHierarchy
+				&& w.transform.parent.name != "Inactive")) != null);
 			return opened;
 		}
 
@@ -239,8 +240,8 @@ namespace Millennium.Tests
 
 			// The create-account dialog's later button asks whether to go on as a guest (a generic
 			// dialog); its yes registers.
-			OpenGenericDialog areYouSure = RunUntilEvent<OpenGenericDialog>(() => Press(Opened<PlayerCreateAccountDialog>(), bar => bar.NegativeButton));
-			((GenericDialogParameters)areYouSure.Model).Affirmative();
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.NegativeButton);
+			Press(Opened<GenericDialog>(), bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => Account.PlayerId != 0);
 			Assert.NotEqual(player.Id, Account.PlayerId);
 			Assert.Equal(_server.World.Find(Account.PlayerId).Name, Account.PlayerName);
@@ -274,14 +275,18 @@ namespace Millennium.Tests
 			PlayerChangeEmailDialog change = Opened<PlayerChangeEmailDialog>();
 			TypeEmailAndPassword(change, "gil2@example.com", "pw-gil");
 			RunUntilEvent<EmailUpdatedEvent>(() => Press(change, bar => bar.AffirmativeButton));
+			// The account helper tells where the confirmation went; its OK button.
+			GenericDialog sent = Opened<GenericDialog>();
+			Assert.Contains(sent.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "We sent a confirmation mail to gil2@example.com.");
+			Press(sent, bar => bar.AffirmativeButton);
 			Assert.Equal("gil2@example.com", player.Email);
 			Assert.Equal("gil2@example.com", Account.PlayerEmail);
 			Assert.Equal(1, player.ConfirmationMailsSent);
 
 			// The account screen of an unconfirmed email offers to resend the confirmation (a
 			// generic dialog): its resend button.
-			OpenGenericDialog pending = RunUntilEvent<OpenGenericDialog>(() => OpenAccountScreen());
-			((GenericDialogParameters)pending.Model).Affirmative();
+			OpenAccountScreen();
+			Press(Opened<GenericDialog>(), bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => player.ConfirmationMailsSent == 2);
 
 			// The mail's link, as the console follows it: the server's EmailConfirmedUpdate notice.
@@ -304,10 +309,16 @@ namespace Millennium.Tests
 			Assert.Contains(screen.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "joe@example.com");
 			RunUntilEvent<ResetPasswordSucceedEvent>(() => Press(screen, "Change password"));
 			Assert.Equal(1, player.PasswordResetMailsSent);
+			// The notice of the mail: its OK button.
+			GenericDialog mailed = Opened<GenericDialog>();
+			Assert.Contains(mailed.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "We sent a mail to joe@example.com to set a new password.");
+			Press(mailed, bar => bar.AffirmativeButton);
+			GameStart.RunUntil(() => !mailed.IsInitialized);
 
 			// The log-out button asks for confirmation (a generic dialog) whose yes disconnects.
-			OpenGenericDialog confirm = RunUntilEvent<OpenGenericDialog>(() => Press(screen, "Log out"));
-			RunUntilEvent<ShowCreateAccountDialogEvent>(((GenericDialogParameters)confirm.Model).Affirmative);
+			Press(screen, "Log out");
+			GenericDialog confirm = Opened<GenericDialog>();
+			RunUntilEvent<ShowCreateAccountDialogEvent>(() => Press(confirm, bar => bar.AffirmativeButton));
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal(string.Empty, Account.PlayerEmail);
 		}
