@@ -16,6 +16,7 @@ using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using Helpshift;
+using Opencoding.CommandHandlerSystem;
 using PELSALIA.Millennium;
 using PushNotifications;
 using UnityEngine;
@@ -198,6 +199,53 @@ namespace Millennium.Tests
 			Assert.StartsWith("31-72-", AppsFlyer.CustomerUserId);
 			Assert.EndsWith("-" + Systems.Get<AccountSystem>().PlayerId, AppsFlyer.CustomerUserId);
 			Assert.Contains(AppsFlyer.Calls, c => c.Key == "init");
+		}
+
+		[Fact]
+		public void Audio_TheMusicPlays_AndTheMusicAndSoundSettingsMuteTheMixer_AlsoAtTheNextStart()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			MusicManager music = UnityEngine.Object.FindObjectOfType<MusicManager>();
+			Assert.NotNull(music.GetComponent<AudioSource>().clip);
+			UnityEngine.Audio.AudioMixer mixer = Systems.Get<DynamicAudioSystem>().MasterMixer;
+			Assert.False(mixer.GetFloat("MusicVolume", out _));
+
+			// What the settings' toggles do.
+			Resources.Load<Setting>("MusicSetting").SetValue(false);
+			Resources.Load<Setting>("SfxSetting").SetValue(false);
+			Assert.True(mixer.GetFloat("MusicVolume", out float musicVolume) && musicVolume == -80f);
+			Assert.True(mixer.GetFloat("UIVolume", out float uiVolume) && uiVolume == -80f);
+
+			// The settings are saved: the next start comes up muted, until the music is turned on.
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+			mixer = Systems.Get<DynamicAudioSystem>().MasterMixer;
+			Assert.True(mixer.GetFloat("MusicVolume", out _) && mixer.GetFloat("SfxVolume", out _));
+			Resources.Load<Setting>("MusicSetting").SetValue(true);
+			Assert.False(mixer.GetFloat("MusicVolume", out _));
+			Assert.True(mixer.GetFloat("SfxVolume", out _));
+		}
+
+		[Fact]
+		public void Badge_TheAccountButtonShowsAnUnconfirmedEmail_UntilTheEmailIsConfirmed()
+		{
+			GameStart.FirstStart(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			_server.World.ChangeEmail(player, "badge@example.com");
+			GameStart.StartAndLogIn(_server, _save);
+
+			Widget button = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<ExpandingButton>("hud", "AccountButton")
+				.Then(prefab => AssetProvider.GetWidget(prefab, new ExpandingButtonParameters(), null).Then(w => button = w));
+			Func<BadgeWidget> badge = () => button.GetComponentInChildren<BadgeWidget>();
+			GameStart.RunUntil(() => button != null && badge() != null);
+			Assert.Equal("1", badge().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+
+			// The confirmation link of the mail, as the console's cheat follows it; the server's notice takes the badge off.
+			CommandHandlers.Execute("Account-ConfirmEmail", out string _);
+			GameStart.RunUntil(() => badge() == null);
+			Assert.True(player.IsEmailConfirmed);
+			button.Dispose();
 		}
 
 		/// <summary>

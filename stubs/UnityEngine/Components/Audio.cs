@@ -82,7 +82,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-	public class AudioMixer : Object
+	public partial class AudioMixer : Object
 	{
 		readonly Dictionary<string, float> _values = new Dictionary<string, float>();
 
