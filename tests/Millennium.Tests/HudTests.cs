@@ -235,8 +235,10 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, _save);
 
 			Widget button = null;
-			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<ExpandingButton>("hud", "AccountButton")
-				.Then(prefab => AssetProvider.GetWidget(prefab, new ExpandingButtonParameters(), null).Then(w => button = w));
+			AssetBundlesSystem bundles = Systems.Get<AssetBundlesSystem>();
+			bundles.LoadAssetAsync<ExpandingButtonTypeConfig>("hud", "ButtonType").Then(type => bundles.LoadAssetAsync<ButtonStyleConfig>("hud", "ButtonStyle")
+				.Then(style => bundles.LoadAssetAsync<ExpandingButton>("hud", "AccountButton")
+				.Then(prefab => AssetProvider.GetWidget(prefab, new ExpandingButtonParameters { Type = type, Style = style }, null).Then(w => button = w))));
 			Func<BadgeWidget> badge = () => button.GetComponentInChildren<BadgeWidget>();
 			GameStart.RunUntil(() => button != null && badge() != null);
 			Assert.Equal("1", badge().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
