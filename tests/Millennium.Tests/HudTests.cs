@@ -143,6 +143,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Notifications_AConstructionSchedulesItsEndOnTheDevice_AndItsCancelTakesItOff()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			int building = (int)LocalNotificationType.BUILDING;
+			double started = TimestampUtil.CurrentTime;
+
+			// A laboratory (60 s to build) in slot 2.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
+			GameStart.RunUntil(() => NativeNotifications.Scheduled.ContainsKey(building));
+			Assert.InRange(NativeNotifications.Scheduled[building].FireTime - started, 58, 61);
+
+			Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").OnCancel();
+			GameStart.RunUntil(() => !NativeNotifications.Scheduled.ContainsKey(building));
+		}
+
+		[Fact]
 		public void HudHeader_ShowsThePlayersResources_AndFollowsTheirChange()
 		{
 			GameStart.FirstStart(_server, _save);
