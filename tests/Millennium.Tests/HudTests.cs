@@ -268,6 +268,37 @@ namespace Millennium.Tests
 			button.Dispose();
 		}
 
+		[Fact]
+		public void Automation_TheConsoleRunsOneQuestsGuide_AndTheQuestBatchRunsEachQuestsGuidesInTurn()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			var guided = new List<string>();
+			int notImplemented = 0;
+			Action<GuideQuestEvent> onGuide = e => guided.Add(e.QuestLevelWodId + " " + e.GuidanceToFollow);
+			Action<GuideNotImplementedEvent> onNotImplemented = e => notImplemented++;
+			EventsManager.AddListener(onGuide);
+			EventsManager.AddListener(onNotImplemented);
+			try
+			{
+				Assert.True(CommandHandlers.Execute("GuidanceRun gather_food_2 StepByStep", out string refused), refused);
+				Assert.Equal(new[] { "1002 StepByStep" }, guided);
+				Assert.Equal(1, notImplemented);
+
+				// The batch waits for each guide's end before the next one; no guide is shipped, so each ends as not implemented.
+				guided.Clear();
+				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
+				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
+				GameStart.RunUntil(() => !runner.enabled);
+				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
+				Assert.Equal(5, notImplemented);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onGuide);
+				EventsManager.RemoveListener(onNotImplemented);
+			}
+		}
+
 		/// <summary>
 		/// The bundle manager keeps what it loaded, and its loaded assets, for the app's life (in
 		/// static fields); the next test is another app, so they are forgotten as a new process would.
