@@ -299,6 +299,53 @@ namespace Millennium.Tests
 			}
 		}
 
+		[Fact]
+		public void RateUs_ALowRatingAsksForFeedbackThatIsTracked_FiveStarsOpenTheStore()
+		{
+			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
+			{
+				GameStart.StartAndLogIn(_server, _save);
+				Widget shown = null;
+				Action<DialogOpened> onOpened = e => shown = e.Widget;
+				EventsManager.AddListener(onOpened);
+				try
+				{
+					Func<string, Widget> open = name =>
+					{
+						shown = null;
+						// What the HUD's rate-us button sends.
+						EventsManager.SendEvent(new OpenDialog().Set(name, new DialogParameters()));
+						GameStart.RunUntil(() => shown != null);
+						return shown;
+					};
+					Action<Widget> affirm = dialog => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+					// The player gives two stars; fewer than four open the feedback dialog instead of the store.
+					Widget rating = open("RateUsDialog");
+					rating.GetComponentInChildren<RateUsDialogContent>().GetComponentsInChildren<ExpandingButton>()[1].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+					shown = null;
+					affirm(rating);
+					GameStart.RunUntil(() => shown is RateUsFeedbackDialog);
+					Widget feedback = shown;
+					feedback.GetComponentInChildren<UnityEngine.UI.InputField>().onEndEdit.Invoke("Too few units");
+					affirm(feedback);
+					Assert.Equal("Too few units", RunUntilPosted(tracking, f => f["Feedback_data"] != null)["Feedback_data"]);
+					Assert.Empty(Engine.OpenedUrls);
+
+					// Five stars, the dialog's choice until the player taps another, open the store's page.
+					affirm(open("RateUsDialog"));
+					Assert.Contains("details?id=", Assert.Single(Engine.OpenedUrls));
+					bool rated = false;
+					Systems.Get<SaveSystem>().Load("HasRatedApp", ref rated);
+					Assert.True(rated);
+				}
+				finally
+				{
+					EventsManager.RemoveListener(onOpened);
+				}
+			}
+		}
+
 		/// <summary>
 		/// The bundle manager keeps what it loaded, and its loaded assets, for the app's life (in
 		/// static fields); the next test is another app, so they are forgotten as a new process would.
