@@ -220,7 +220,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Audio_TheMusicPlays_AndTheMusicAndSoundSettingsMuteTheMixer_AlsoAtTheNextStart()
+		public void Audio_TheMusicPlaysAndEventsPlayTheirSounds_TheSettingsMuteTheMixer_AlsoAtTheNextStart()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			MusicManager music = UnityEngine.Object.FindObjectOfType<MusicManager>();
@@ -242,6 +242,14 @@ namespace Millennium.Tests
 			Resources.Load<Setting>("MusicSetting").SetValue(true);
 			Assert.False(mixer.GetFloat("MusicVolume", out _));
 			Assert.True(mixer.GetFloat("SfxVolume", out _));
+
+			// A construction the server starts plays its sound on the audio system's sources.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
+			Func<AudioSource> sound = () => Systems.Get<DynamicAudioSystem>().GetComponentsInChildren<AudioSource>().FirstOrDefault(s => s.gameObject.name == "BuildingConstructed");
+			GameStart.RunUntil(() => sound() != null);
+			Assert.Equal("BuildingConstructed", sound().clip.name);
 		}
 
 		[Fact]
