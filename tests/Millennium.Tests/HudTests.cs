@@ -60,10 +60,10 @@ namespace Millennium.Tests
 				for (int start = 1; start <= 2; start++)
 				{
 					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-					NameValueCollection step = RunUntilPosted(tracking, f => f["Funnel_state_name"] == "LOADING_STEP_APP_START");
+					// Matched on its count: a post of an earlier test's start may still arrive late on a busy machine.
+					NameValueCollection step = RunUntilPosted(tracking, f => f["Funnel_state_name"] == "LOADING_STEP_APP_START" && f["Session_count"] == start.ToString());
 					Assert.Equal("142", step["eventId"]);
 					Assert.Equal(start == 1 ? "First" : "Normal", step["Session_type"]);
-					Assert.Equal(start.ToString(), step["Session_count"]);
 					Assert.Equal("31", step["GameId"]);
 					// The player closes the game, which saves, and starts it again.
 					Engine.Quit();
