@@ -190,7 +190,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Support_TheGameMenusContactUsButton_OpensTheFaqsWithThePlayersIdsOnTheTicket()
+		public void GameMenu_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
@@ -206,6 +206,13 @@ namespace Millennium.Tests
 			// The ticket's metadata is brought up to date just before the FAQs open.
 			var metaData = (Dictionary<string, object>)sdk.Calls[faqs - 1].Value[0];
 			Assert.Equal(fields["Player ID"][1], metaData["PlayerID"]);
+
+			// The menu's account button opens the account screen.
+			GameMenuButtonSerializable account = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "AccountGameMenuButton").Then(b => account = b);
+			GameStart.RunUntil(() => account != null);
+			account.DoAction();
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AccountManagementScreen>().Any(w => w.IsInitialized && w.gameObject.activeInHierarchy));
 		}
 
 		[Fact]
@@ -225,7 +232,7 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, _save);
 			MusicManager music = UnityEngine.Object.FindObjectOfType<MusicManager>();
 			Assert.NotNull(music.GetComponent<AudioSource>().clip);
-			UnityEngine.Audio.AudioMixer mixer = Systems.Get<DynamicAudioSystem>().MasterMixer;
+			UnityEngine.Audio.AudioMixer mixer = Resources.Load<UnityEngine.Audio.AudioMixer>("MasterMixer");
 			Assert.False(mixer.GetFloat("MusicVolume", out _));
 
 			// What the settings' toggles do.
@@ -237,7 +244,7 @@ namespace Millennium.Tests
 			// The settings are saved: the next start comes up muted, until the music is turned on.
 			Engine.Quit();
 			GameStart.StartAndLogIn(_server, _save);
-			mixer = Systems.Get<DynamicAudioSystem>().MasterMixer;
+			mixer = Resources.Load<UnityEngine.Audio.AudioMixer>("MasterMixer");
 			Assert.True(mixer.GetFloat("MusicVolume", out _) && mixer.GetFloat("SfxVolume", out _));
 			Resources.Load<Setting>("MusicSetting").SetValue(true);
 			Assert.False(mixer.GetFloat("MusicVolume", out _));
