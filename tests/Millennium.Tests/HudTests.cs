@@ -216,6 +216,40 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void GameMenu_TheLaboratoryButtonStaysLockedUntilALaboratoryIsBuilt_ThenGoesToIt()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			GameMenuButtonSerializable laboratory = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "LaboratoryGameMenuButton").Then(b => laboratory = b);
+			GameStart.RunUntil(() => laboratory != null);
+			var goTo = new List<ElroRia.Millenium.UI.GoTo.Events.GoToEvent>();
+			Action<ElroRia.Millenium.UI.GoTo.Events.GoToEvent> onGoTo = e => goTo.Add(e);
+			EventsManager.AddListener(onGoTo);
+			try
+			{
+				Assert.True(laboratory.IsLocked);
+				laboratory.DoAction();
+				Assert.Empty(goTo);
+
+				// Built at once with hard currency.
+				EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201, true));
+				GameStart.RunUntil(() => buildings.GetBuildingId(2) == 300201);
+				Assert.False(laboratory.IsLocked);
+				laboratory.DoAction();
+				var sent = Assert.Single(goTo);
+				Assert.Equal(ElroRia.Millenium.UI.GoTo.GoToType.GoToBuildingScreen, sent.Type);
+				Assert.Equal(3002, sent.TargetWodId);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onGoTo);
+			}
+		}
+
+		[Fact]
 		public void AppsFlyer_IsStartedAtLoginUnderThePlayersId()
 		{
 			GameStart.FirstStart(_server, _save);
