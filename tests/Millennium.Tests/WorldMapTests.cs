@@ -67,23 +67,33 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void BookmarksAreCreatedEditedListedAndDeleted()
+		public void ABookmarkIsCreatedAndEditedInItsDialogsThenListedAndDeleted()
 		{
 			PELSALIA.Millennium.WorldMapBookmarksController bookmarks = _worldMap.BookmarksController;
 			WorldMapCoordinates place = new WorldMapCoordinates(_player.RegionId, 10, 20);
-			EventsManager.SendEvent(new CreateWorldMapBookmarkEvent().Set("Mine", WorldMapBookmarkType.Enemy, place));
+			// The info box's bookmark button: no bookmark there yet, so the create dialog.
+			EventsManager.SendEvent(new OpenDialog().Set("CreateBookmarkDialog", new BookmarkDialogParameters(place)));
+			CreateBookmarkDialog create = Opened<CreateBookmarkDialog>();
+			Assert.Contains("X:10 Y:20", create.GetComponentsInChildren<LabelWidget>().Single(l => l.transform.parent.name == "Coordinates").GetComponent<TMPro.TextMeshProUGUI>().text);
+			create.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Mine";
+			Toggle(create, "Enemy").isOn = true;
+			Press(create);
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Exists(b => b.Name == "Mine"));
-			long id = bookmarks.GetWorldMapBookmarksList().Find(b => b.Name == "Mine").Id;
+			Assert.Equal(WorldMapBookmarkType.Enemy, Assert.Single(_player.Bookmarks).Type);
 
-			EventsManager.SendEvent(new UpdateWorldMapBookmarkEvent().Set(id, "Home", WorldMapBookmarkType.FriendOrAlly, place));
-			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Exists(b => b.Id == id && b.Name == "Home"));
+			// The button again: now the edit dialog, filled with the bookmark.
+			EventsManager.SendEvent(new OpenDialog().Set("EditBookmarkDialog", new BookmarkDialogParameters(place)));
+			EditBookmarkDialog edit = Opened<EditBookmarkDialog>();
+			Assert.Equal("Mine", edit.GetComponentInChildren<UnityEngine.UI.InputField>().text);
+			edit.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Home";
+			Toggle(edit, "Friend").isOn = true;
+			Press(edit);
+			GameStart.RunUntil(() => _player.Bookmarks.Exists(b => b.Name == "Home" && b.Type == WorldMapBookmarkType.Friend));
 
 			// A second start lists what the server keeps.
 			EventsManager.SendEvent(new GetWorldMapBookmarksEvent());
-			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1);
-			Assert.Equal(WorldMapBookmarkType.FriendOrAlly, bookmarks.GetWorldMapBookmarksList()[0].Type);
-
-			EventsManager.SendEvent(new DeleteWorldMapBookmarkEvent().Set(new List<long> { id }));
+			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1 && bookmarks.GetWorldMapBookmarksList()[0].Name == "Home");
+			EventsManager.SendEvent(new DeleteWorldMapBookmarkEvent().Set(new List<long> { bookmarks.GetWorldMapBookmarksList()[0].Id }));
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
 			Assert.Empty(_player.Bookmarks);
 		}
@@ -271,6 +281,26 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 40)).State);
+		}
+
+		/// <summary>The dialog of that type once the dialog manager has shown it.</summary>
+		private static T Opened<T>() where T : Widget
+		{
+			T dialog = null;
+			GameStart.RunUntil(() => (dialog = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(d => d.IsInitialized && d.gameObject.activeInHierarchy)) != null);
+			return dialog;
+		}
+
+		private static UnityEngine.UI.Toggle Toggle(Widget dialog, string slot)
+		{
+			return dialog.GetComponentsInChildren<UnityEngine.UI.Toggle>().Single(t => t.transform.parent.name == slot);
+		}
+
+		/// <summary>Presses the dialog's affirmative button and waits until the dialog is gone.</summary>
+		private static void Press(Widget dialog)
+		{
+			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !dialog.IsInitialized);
 		}
 
 		private static IPromise Send(IClientServerCommand command)

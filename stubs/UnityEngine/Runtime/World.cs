@@ -183,6 +183,8 @@ namespace UnityEngine
 
 		internal static IEnumerable<Type> RequiredComponents(Type type)
 		{
+			// As in the engine, a base class's requirement holds for its subclasses too.
+			for (; type != null; type = type.BaseType)
 			foreach (var data in type.GetCustomAttributesData())
 			{
 				if (data.AttributeType.Name != "RequireComponent")
