@@ -119,18 +119,19 @@ namespace Millennium.Tests
 			vein.UnrevealedVeinData = null;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
-			Assert.Equal(Statuses.Resolved, Send(new SendGatheringMarchCommand(Gathering(vein.Id))).State);
+			SendMarch(Gathering(vein.Id));
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
-			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, sent.MarchData.Id, 0, false)).State);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.Equal(MarchStatus.ReturningHome, Assert.Single(marches.GetPlayerMarches()).Status);
+			// The recall dialog's button.
+			EventsManager.SendEvent(new RecallMarchEvent().Set(_player.BaseId, sent.MarchData.Id, 0, false));
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.ReturningHome);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.Empty(marches.GetPlayerMarches());
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
 		}
 
 		[Fact]
@@ -138,8 +139,7 @@ namespace Millennium.Tests
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
-			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
-			Assert.Equal(Statuses.Resolved, Send(new SendScoutingMarchCommand(scout)).State);
+			SendMarch(new MarchSetupModel { MarchType = MarchType.Scouting, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id });
 			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
 
 			const int speedUpItem = 4402;
@@ -147,18 +147,19 @@ namespace Millennium.Tests
 			MarchSetupModel occupy = Gathering(0);
 			occupy.MarchType = MarchType.OccupyTile;
 			occupy.TargetCoordinates = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
-			Assert.Equal(Statuses.Resolved, Send(new SendOccupyTileMarchCommand(occupy)).State);
+			SendMarch(occupy);
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
 			// Half way, the item doubles the speed for the 20 tiles left.
 			_now = _now.AddSeconds(20);
-			Assert.Equal(Statuses.Resolved, Send(new SpeedUpMarchCommand(_player.BaseId, occupying, speedUpItem, false)).State);
-			Assert.Equal(10, marches.GetMarch(occupying).DurationData.SecondsDuration);
+			// The speed-up screen's item.
+			EventsManager.SendEvent(new SpeedUpMarchEvent().Set(_player.BaseId, speedUpItem, occupying));
+			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
 
 			_now = _now.AddSeconds(10);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.Equal(MarchStatus.Stationed, marches.GetMarch(occupying).Status);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
 		}
 
 		[Fact]
@@ -169,13 +170,13 @@ namespace Millennium.Tests
 			MarchSetupModel attack = Gathering(0);
 			attack.MarchType = MarchType.Attack;
 			attack.Target = _server.World.BaseOf(defender);
-			Assert.Equal(Statuses.Resolved, Send(new SendMilitaryMarchToAttackBaseCommand(attack)).State);
+			SendMarch(attack);
 			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
 			Assert.False(battles.DidAttack(defender.Id));
 
 			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.True(battles.DidWinAttackAgainst(defender.Id));
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => battles.DidWinAttackAgainst(defender.Id));
 			Assert.True(battles.DidWinAttackAgainst((WorldMapCoordinates)attack.Target.Position));
 		}
 
@@ -189,19 +190,20 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
 			MarchSetupModel join = Gathering(0);
+			join.MarchType = MarchType.RallyAttack;
 			join.TargetMarchId = rally;
-			Assert.Equal(Statuses.Resolved, Send(new SendParticipateInRallyAttackBaseMarchCommand(join)).State);
+			SendMarch(join);
 			long joined = Assert.Single(marches.GetPlayerMarches()).MarchData.Id;
 
 			// Once there, the march is one of the rally's participants.
 			_now = _now.AddSeconds(60);
-			Assert.Equal(Statuses.Resolved, Send(new GetAllianceRalliesCommand(77)).State);
-			Assert.Contains(marches.GetMarch(rally).RallyData.Marches, m => m.Id == joined);
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			GameStart.RunUntil(() => marches.GetMarch(rally)?.RallyData.Marches.Exists(m => m.Id == joined) == true);
 			Assert.Equal(MarchStatus.SettingUp, marches.GetMarch(rally).Status);
 
 			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
-			Assert.Equal(Statuses.Resolved, Send(new GetAllianceRalliesCommand(77)).State);
-			Assert.Equal(MarchStatus.Outbound, marches.GetMarch(rally).Status);
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
 			Assert.Equal(15, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
@@ -301,6 +303,15 @@ namespace Millennium.Tests
 		{
 			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>What the march set-up's send button does once the march is validated; waits for the march.</summary>
+		private static void SendMarch(MarchSetupModel model)
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			int before = marches.GetPlayerMarches().Count;
+			marches.MarchSetupHelper.SendMarch(model);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count > before);
 		}
 
 		private static IPromise Send(IClientServerCommand command)
