@@ -286,7 +286,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein, stays on the tile it occupies or turns home; a march back home is over. Returns the marches that ended.
+        /// vein, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -336,7 +336,7 @@ namespace GameServer
                     rally.March.Version++;
                 }
             }
-            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.OccupyTile)
+            else if (march.March.Status == MarchStatus.Outbound && (march.March.MarchData.Type == MarchType.OccupyTile || march.March.MarchData.Type == MarchType.RallyDefMove))
             {
                 march.March.Status = MarchStatus.Stationed;
                 march.March.Version++;

@@ -336,6 +336,26 @@ namespace GameServer
                 return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
+            server.On<SendDefendBaseRequest>(87, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject target = null;
+                if (request.TargetBase != null)
+                    world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
+                PlayerState ally = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (ally == null ? "No base there"
+                    : ally == session.Player ? "That is your own base"
+                    : session.Player.AllianceId == 0 || ally.AllianceId != session.Player.AllianceId ? "Not your alliance's base"
+                    : null);
+                if (refusal != null)
+                    return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                World.ServerMarch march = world.SendMarch(session.Player, MarchType.RallyDefMove, target.Position, target.Id, request.UnitList);
+                return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
             server.On<SpeedUpMarchRequest>(61, (session, request) =>
             {
                 if (session.Player == null)
@@ -484,6 +504,13 @@ namespace GameServer
             long defense = 0;
             foreach (long amount in defender.Units.Values)
                 defense += amount;
+            // The alliance's marches stationed at the base defend it too.
+            foreach (World.ServerMarch defending in server.World.Marches.Values)
+            {
+                if (defending.March.MarchData.Type == MarchType.RallyDefMove && defending.March.Status == MarchStatus.Stationed && defending.March.TargetWorldMapObjectId == target.Id)
+                    foreach (Quantity unit in defending.March.MarchData.PrivateData.Army.Units)
+                        defense += unit.Amount;
+            }
             bool attackerWon = attack > defense;
             int attackerLeft = attackerWon ? (int)((attack - defense) * 100 / attack) : 0;
             int defenderLeft = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense);

@@ -181,6 +181,43 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMarchDefendsAnAllysBaseAndTheDefendersOfABaseCountInItsBattle()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			PlayerState ally = _server.World.Register("device-2", null, "secret", "en", "US");
+			ally.AllianceId = _player.AllianceId = 77;
+			MarchSetupModel defend = Gathering(0);
+			defend.MarchType = MarchType.RallyDefMove;
+			defend.Target = _server.World.BaseOf(ally);
+			SendMarch(defend);
+			March defending = Assert.Single(marches.GetPlayerMarches());
+			_now = _now.AddSeconds(defending.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(defending.MarchData.Id).Status == MarchStatus.Stationed);
+
+			// An enemy's base, defended by its ally's 8 units besides its own 3: the 10 attackers lose.
+			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
+			PlayerState enemyAlly = _server.World.Register("device-4", null, "secret", "en", "US");
+			enemy.Units[1] = 3;
+			enemy.AllianceId = enemyAlly.AllianceId = 88;
+			WorldMapObject enemyBase = _server.World.BaseOf(enemy);
+			World.ServerMarch guard = _server.World.SendMarch(enemyAlly, MarchType.RallyDefMove, enemyBase.Position, enemyBase.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 8 } });
+			_now = _now.AddSeconds(guard.Seconds);
+			MarchSetupModel attack = Gathering(0);
+			attack.MarchType = MarchType.Attack;
+			attack.Target = enemyBase;
+			SendMarch(attack);
+			_now = _now.AddSeconds(marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.Attack).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id));
+			Assert.False(marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
+
+			// Only an ally's base is defended.
+			defend.Target = enemyBase;
+			Assert.Equal(Statuses.Rejected, Send(new SendDefendBaseMarchCommand(defend)).State);
+		}
+
+		[Fact]
 		public void AnAllyJoinsARallyWhichSetsOutWithTheJoinedUnitsAfterItsSetUp()
 		{
 			PlayerState leader = _server.World.Register("device-2", null, "secret", "en", "US");

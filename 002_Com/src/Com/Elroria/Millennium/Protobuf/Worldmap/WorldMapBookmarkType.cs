@@ -1,17 +1,18 @@
 namespace Com.Elroria.Millennium.Protobuf.Worldmap {
   /// <summary>
-  /// Kind of bookmark.
+  /// Kind of bookmark: favorite, friend or enemy, each named as the code beside it names it
+  /// (the dialog's toggles, the list's filters, the friend-or-ally sample).
   /// </summary>
   public enum WorldMapBookmarkType {
     BookmarkFavorite = 0,
     BookmarkFriend = 1,
     BookmarkEnemy = 2,
-    Favorite = 3,
-    Friend = 4,
-    Enemy = 5,
-    Favorites = 6,
-    Friends = 7,
-    Enemies = 8,
-    FriendOrAlly = 9
+    Favorite = 0,
+    Friend = 1,
+    Enemy = 2,
+    Favorites = 0,
+    Friends = 1,
+    Enemies = 2,
+    FriendOrAlly = 1
   }
 }
