@@ -206,6 +206,17 @@ namespace GameServer
             return join;
         }
 
+        /// <summary>
+        /// A march sent to where another march is now, to fight it there.
+        /// </summary>
+        public ServerMarch Intercept(PlayerState player, ServerMarch target, List<Quantity> units)
+        {
+            ServerMarch march = SendMarch(player, MarchType.KickDefOutsideBase, PositionOf(target), 0, units);
+            if (march != null)
+                march.March.TargetMarchId = target.March.MarchData.Id;
+            return march;
+        }
+
         private long OwnerOf(long objectId)
         {
             WorldMapObject target;

@@ -2,6 +2,7 @@
 // teleport, peace shield, prospecting, marches), answered from the world and the player's state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -256,6 +257,8 @@ namespace GameServer
             {
                 if (march.March.MarchData.Type == MarchType.Attack || march.March.MarchData.Type == MarchType.Rally)
                     Battle(server, march);
+                else if (march.March.MarchData.Type == MarchType.KickDefOutsideBase)
+                    InterceptionBattle(server, march);
             };
 
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
@@ -354,6 +357,24 @@ namespace GameServer
 
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.RallyDefMove, target.Position, target.Id, request.UnitList);
                 return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendInterceptingMarchRequest>(77, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch target;
+                world.Marches.TryGetValue(request.TargetMarchId, out target);
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (target == null || (target.March.Status != MarchStatus.Outbound && target.March.Status != MarchStatus.ReturningHome) ? "No moving march there"
+                    : target.Owner == session.Player || (session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId) ? "That march is your alliance's"
+                    : null);
+                World.ServerMarch march = refusal == null ? world.Intercept(session.Player, target, request.UnitList) : null;
+                if (march == null)
+                    return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The march cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SpeedUpMarchRequest>(61, (session, request) =>
@@ -527,6 +548,37 @@ namespace GameServer
                     EnemyName = enemy.Name,
                     ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
                     CombatPosition = target.Position
+                }.ToBytes());
+            }
+        }
+
+        /// <summary>
+        /// The interceptors meet the march they were sent to; the more units win, and a beaten
+        /// march turns home from there.
+        /// </summary>
+        private static void InterceptionBattle(Server server, World.ServerMarch march)
+        {
+            World.ServerMarch target;
+            if (!server.World.Marches.TryGetValue(march.March.TargetMarchId, out target))
+                return;
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            bool attackerWon = attack > defense;
+            if (attackerWon && target.March.Status == MarchStatus.Outbound)
+                server.World.Recall(target);
+            foreach (PlayerState side in new[] { march.Owner, target.Owner })
+            {
+                PlayerState enemy = side == target.Owner ? march.Owner : target.Owner;
+                server.PushTo(side, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
+                {
+                    EnemyIsAttacker = side == target.Owner,
+                    AttackerWon = attackerWon,
+                    AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
+                    DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
+                    EnemyPlayerId = enemy.Id,
+                    EnemyName = enemy.Name,
+                    ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
+                    CombatPosition = march.To
                 }.ToBytes());
             }
         }

@@ -218,6 +218,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnEnemyMarchIsInterceptedOnItsWayAndTurnedBack()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
+			PlayerState victim = _server.World.Register("device-3", null, "secret", "en", "US");
+			WorldMapObject far = _server.World.BaseOf(victim);
+			far.Position = new WorldMapPosition { RegionId = _player.RegionId, TilePosition = new TilePosition { X = _worldMap.PlayerBasePosition.X + 300, Y = _worldMap.PlayerBasePosition.Y } };
+			World.ServerMarch raid = _server.World.SendMarch(enemy, MarchType.Attack, far.Position, far.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
+
+			MarchSetupModel intercept = Gathering(0);
+			intercept.MarchType = MarchType.KickDefOutsideBase;
+			intercept.TargetMarchId = raid.March.MarchData.Id;
+			SendMarch(intercept);
+			_now = _now.AddSeconds(Assert.Single(marches.GetPlayerMarches()).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
+			Assert.Equal(MarchStatus.ReturningHome, raid.March.Status);
+
+			// The alliance's own marches are not intercepted.
+			enemy.AllianceId = _player.AllianceId = 77;
+			Assert.Equal(Statuses.Rejected, Send(new SendInterceptionMarchCommand(intercept)).State);
+		}
+
+		[Fact]
 		public void AnAllyJoinsARallyWhichSetsOutWithTheJoinedUnitsAfterItsSetUp()
 		{
 			PlayerState leader = _server.World.Register("device-2", null, "secret", "en", "US");
