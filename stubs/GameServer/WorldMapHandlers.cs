@@ -420,19 +420,25 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                world.AdvanceMarches();
-                World.ServerMarch rally;
-                world.Marches.TryGetValue(request.TargetMarchId, out rally);
-                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
-                    ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
-                    : rally.Owner == session.Player ? "That is your own rally"
-                    : session.Player.AllianceId == 0 || rally.Owner.AllianceId != session.Player.AllianceId ? "Not your alliance's rally"
-                    : null);
-                World.ServerMarch join = refusal == null ? world.JoinRally(session.Player, rally, request.UnitList) : null;
+                string refusal;
+                World.ServerMarch join = JoinRally(world, session.Player, request.OwningBase, request.TargetMarchId, request.UnitList, out refusal);
                 if (join == null)
-                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The rally cannot be reached") }.ToBytes());
+                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            // A rally reinforced by a march of its alliance, as a participant.
+            server.On<SendReinforceMarchRequest>(83, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                string refusal;
+                World.ServerMarch join = JoinRally(world, session.Player, request.OwningBase, request.TargetMarchId, request.UnitList, out refusal);
+                if (join == null)
+                    return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<GetAllianceRalliesRequest>(606, (session, request) =>
@@ -581,6 +587,26 @@ namespace GameServer
                     CombatPosition = march.To
                 }.ToBytes());
             }
+        }
+
+        /// <summary>
+        /// Sends the player's march to the alliance's rally in set-up; null, with the reason, when
+        /// it cannot join.
+        /// </summary>
+        private static World.ServerMarch JoinRally(World world, PlayerState player, WorldMapObjectPosition owningBase, long rallyId, List<Quantity> units, out string refusal)
+        {
+            world.AdvanceMarches();
+            World.ServerMarch rally;
+            world.Marches.TryGetValue(rallyId, out rally);
+            refusal = MarchRefusal(world, player, owningBase, units)
+                ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
+                : rally.Owner == player ? "That is your own rally"
+                : player.AllianceId == 0 || rally.Owner.AllianceId != player.AllianceId ? "Not your alliance's rally"
+                : null);
+            World.ServerMarch join = refusal == null ? world.JoinRally(player, rally, units) : null;
+            if (join == null && refusal == null)
+                refusal = "The rally cannot be reached";
+            return join;
         }
 
         /// <summary>

@@ -255,6 +255,11 @@ namespace Millennium.Tests
 			join.TargetMarchId = rally;
 			SendMarch(join);
 			long joined = Assert.Single(marches.GetPlayerMarches()).MarchData.Id;
+			// A second march reinforces it (the rally's own reinforce command).
+			MarchSetupModel reinforce = Gathering(0);
+			reinforce.MarchType = MarchType.RallyJoinMove;
+			reinforce.TargetMarchId = rally;
+			SendMarch(reinforce);
 
 			// Once there, the march is one of the rally's participants.
 			_now = _now.AddSeconds(60);
@@ -265,7 +270,7 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
 			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
 			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
-			Assert.Equal(15, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
+			Assert.Equal(25, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
