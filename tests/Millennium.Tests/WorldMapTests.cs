@@ -67,7 +67,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void ABookmarkIsCreatedAndEditedInItsDialogsThenListedAndDeleted()
+		public void ABookmarkIsCreatedAndEditedInItsDialogsThenDeletedFromTheBookmarkList()
 		{
 			PELSALIA.Millennium.WorldMapBookmarksController bookmarks = _worldMap.BookmarksController;
 			WorldMapCoordinates place = new WorldMapCoordinates(_player.RegionId, 10, 20);
@@ -93,9 +93,17 @@ namespace Millennium.Tests
 			// A second start lists what the server keeps.
 			EventsManager.SendEvent(new GetWorldMapBookmarksEvent());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1 && bookmarks.GetWorldMapBookmarksList()[0].Name == "Home");
-			EventsManager.SendEvent(new DeleteWorldMapBookmarkEvent().Set(new List<long> { bookmarks.GetWorldMapBookmarksList()[0].Id }));
+
+			// The map's bookmark list: its entry's delete button, then the dialog's OK.
+			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
+			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
+			WorldMapBookmarkEntry entry = Assert.Single(list.GetComponentsInChildren<WorldMapBookmarkEntry>());
+			Assert.Contains(entry.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Home"));
+			entry.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "Delete").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
 			Assert.Empty(_player.Bookmarks);
+			GameStart.RunUntil(() => list.GetComponentsInChildren<WorldMapBookmarkEntry>().Length == 0);
 		}
 
 		[Fact]
