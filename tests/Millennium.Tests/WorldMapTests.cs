@@ -94,12 +94,21 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetWorldMapBookmarksEvent());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1 && bookmarks.GetWorldMapBookmarksList()[0].Name == "Home");
 
-			// The map's bookmark list: its entry's delete button, then the dialog's OK.
+			// The map's bookmark list: its entry's go-to button takes the map there.
+			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
+			WorldMapBookmarkEntry entry = Assert.Single(Opened<WorldMapBookmarkScreen>().GetComponentsInChildren<WorldMapBookmarkEntry>());
+			Assert.Contains(entry.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Home"));
+			WorldMapCoordinates shown = null;
+			Action<ChangeWorldMapPositionEvent> onMove = e => shown = e.WorldMapCoordiantes;
+			EventsManager.AddListener(onMove);
+			Button(entry, "GoTo").onClick.Invoke();
+			EventsManager.RemoveListener(onMove);
+			Assert.Equal(place, shown);
+
+			// Its delete button, then the dialog's OK.
 			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
 			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
-			WorldMapBookmarkEntry entry = Assert.Single(list.GetComponentsInChildren<WorldMapBookmarkEntry>());
-			Assert.Contains(entry.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Home"));
-			entry.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "Delete").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Button(Assert.Single(list.GetComponentsInChildren<WorldMapBookmarkEntry>()), "Delete").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
 			Assert.Empty(_player.Bookmarks);
@@ -370,6 +379,11 @@ namespace Millennium.Tests
 		private static UnityEngine.UI.Toggle Toggle(Widget dialog, string slot)
 		{
 			return dialog.GetComponentsInChildren<UnityEngine.UI.Toggle>().Single(t => t.transform.parent.name == slot);
+		}
+
+		private static UnityEngine.UI.Button Button(Widget widget, string slot)
+		{
+			return widget.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == slot).GetComponent<UnityEngine.UI.Button>();
 		}
 
 		/// <summary>Presses the dialog's affirmative button and waits until the dialog is gone.</summary>
