@@ -179,7 +179,7 @@ namespace GameServer
                         refusal = "No further level of research " + request.CharacteristicWodId;
                     else if (player.ResearchTasks.Exists(t => t.Target.CharacteristicId == request.CharacteristicWodId))
                         refusal = "This research is already running";
-                    else if (!request.IsInstant && player.ResearchTasks.Count >= rules.ResearchQueues)
+                    else if (!request.IsInstant && player.ResearchTasks.Count >= BuildingRules.Queues(player, rules.ResearchQueuesStatId, rules.ResearchQueues))
                         refusal = "The research queue is full";
                     else if (!RequirementsMet(rules, player, level))
                         refusal = "Requirements not met";
@@ -302,7 +302,7 @@ namespace GameServer
                 return "This building does not fit slot " + slotId;
             if (player.BuildingTasks.Exists(t => t.SlotId == slotId))
                 return "Slot " + slotId + " is under construction";
-            if (player.BuildingTasks.Count >= rules.BuildingQueues)
+            if (player.BuildingTasks.Count >= BuildingRules.Queues(player, rules.BuildingQueuesStatId, rules.BuildingQueues))
                 return "The construction queue is full";
 
             int current;

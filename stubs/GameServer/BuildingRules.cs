@@ -50,8 +50,22 @@ namespace GameServer
         /// Hard currency asked per started minute of a task skipped or of an instant construction.
         /// </summary>
         public int HardCurrencyPerMinute = 1;
+        /// <summary>
+        /// Queues a player has without its stat (number of building / research queues) set.
+        /// </summary>
         public int BuildingQueues = 1;
         public int ResearchQueues = 1;
+        public int BuildingQueuesStatId = 8203;
+        public int ResearchQueuesStatId = 8204;
+
+        /// <summary>
+        /// The player's number of queues of the stat, or the default when the stat is not held.
+        /// </summary>
+        public static int Queues(PlayerState player, int statId, int fallback)
+        {
+            double held;
+            return player.Stats.TryGetValue(statId, out held) ? (int)held : fallback;
+        }
 
         public static BuildingRules Load(string dataFolder)
         {

@@ -3,6 +3,7 @@ using System.IO;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Tasks.Events;
+using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
@@ -49,7 +50,7 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Metal = 1011003, Crystal = 1011004, HardCurrency = 1;
+		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203;
 
 		private PlayerState LogIn()
 		{
@@ -58,6 +59,22 @@ namespace Millennium.Tests
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+		}
+
+		private static void RunUntilErrorDialog(Action act)
+		{
+			bool shown = false;
+			Action<OpenErrorDialog> onError = e => shown = true;
+			EventsManager.AddListener(onError);
+			try
+			{
+				act();
+				GameStart.RunUntil(() => shown);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onError);
+			}
 		}
 
 		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
@@ -121,6 +138,78 @@ namespace Millennium.Tests
 			Task("RESEARCH").SecondsLeft = 0;
 			GameStart.RunUntil(() => research.DoesPlayerOwnResearchLevel(400101));
 			Assert.Null(Task("RESEARCH"));
+		}
+
+		[Fact]
+		public void UpgradedCommandCenterRaisesItsLevel_ARemovedBuildingLeavesItsSlot_TheCommandCenterStays()
+		{
+			PlayerState player = LogIn();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+
+			// The upgrade tab's timed button: the slot's next level.
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, buildings.GetNextLevelBuildingId(1)));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			Assert.Equal(300102, player.Buildings[1]);
+			Assert.Equal(500, player.Stats[Metal]);
+			player.BuildingTasks[0].End = DateTime.UtcNow;
+			Task("BUILDING").SecondsLeft = 0;
+			GameStart.RunUntil(() => Task("BUILDING") == null && buildings.GetBuildingId(1) == 300102 && !buildings.IsBuildingUnderConstruction(1));
+
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery, true));
+			GameStart.RunUntil(() => buildings.GetBuildingId(3) == Refinery);
+			EventsManager.SendEvent(new RemoveBuildingEvent().Set(3));
+			GameStart.RunUntil(() => !buildings.SlotHasBuilding(3));
+			Assert.False(player.Buildings.ContainsKey(3));
+
+			// A building the base must keep is refused with the error dialog: it stays on both sides.
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new RemoveBuildingEvent().Set(1)));
+			Assert.Equal(300102, buildings.GetBuildingId(1));
+			Assert.Equal(300102, player.Buildings[1]);
+		}
+
+		[Fact]
+		public void ResearchSpedUpWithHardCurrencyEndsAtOnce_ACancelledOneGivesItsCostBack()
+		{
+			PlayerState player = LogIn();
+			var research = Systems.Get<ResearchSystem>();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
+
+			research.StartResearch(4001, false);
+			GameStart.RunUntil(() => Task("RESEARCH") != null);
+			double hardCurrency = player.Stats[HardCurrency];
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("RESEARCH"), null, true));
+			GameStart.RunUntil(() => Task("RESEARCH") == null && research.DoesPlayerOwnResearchLevel(400101));
+			Assert.Equal(hardCurrency - 2, player.Stats[HardCurrency]);
+
+			// Refining needs mining level 1, owned now.
+			research.StartResearch(4002, false);
+			GameStart.RunUntil(() => Task("RESEARCH") != null);
+			Assert.Equal(300, player.Stats[Crystal]);
+			Task("RESEARCH").OnCancel();
+			GameStart.RunUntil(() => Task("RESEARCH") == null);
+			Assert.Equal(400, player.Stats[Crystal]);
+			Assert.Empty(player.ResearchTasks);
+			Assert.False(research.DoesPlayerOwnResearchLevel(400201));
+		}
+
+		[Fact]
+		public void ASecondBuildingQueueRunsTwoConstructions_AFullQueueIsRefused()
+		{
+			PlayerState player = LogIn();
+			player.Stats[BuildingQueues] = 2;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			var tasks = Systems.Get<ITaskSystem>();
+			GameStart.RunUntil(() => tasks.CountAvailableQueuesForType("BUILDING") == 2);
+
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery));
+			GameStart.RunUntil(() => tasks.CountTasksForType("BUILDING") == 2);
+			Assert.Equal(0, tasks.CountAvailableQueuesForType("BUILDING"));
+
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new ConstructBuildingEvent().Set(4, Refinery)));
+			Assert.False(player.Buildings.ContainsKey(4));
+			Assert.Equal(2, player.BuildingTasks.Count);
 		}
 	}
 }
