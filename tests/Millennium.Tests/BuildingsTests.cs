@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using ElroRia.Millenium.Buildings;
+using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
+using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.UI.Events.Dialog;
@@ -9,6 +11,7 @@ using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Millennium.Tests
@@ -138,6 +141,28 @@ namespace Millennium.Tests
 			Task("RESEARCH").SecondsLeft = 0;
 			GameStart.RunUntil(() => research.DoesPlayerOwnResearchLevel(400101));
 			Assert.Null(Task("RESEARCH"));
+		}
+
+		private static T Shown<T>() where T : Widget
+		{
+			T widget = Object.FindObjectOfType<T>();
+			return widget != null && widget.IsInitialized ? widget : null;
+		}
+
+		private static void Press(Widget buttonWidget) => buttonWidget.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+		[Fact]
+		public void ConstructionScreenOfAnEmptySlot_ItsTimedButtonBuildsTheLaboratory()
+		{
+			PlayerState player = LogIn();
+			// What the building list's laboratory entry sends for the empty slot 2.
+			EventsManager.SendEvent(new OpenScreen().Set("BuildingConstructionScreen", new BuildingConstructionScreenParameters().Set(2, Laboratory)));
+			GameStart.RunUntil(() => Shown<BuildingConstructionTab>() != null);
+
+			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			Assert.Equal(Laboratory, player.Buildings[2]);
+			Assert.Equal(800, player.Stats[Metal]);
 		}
 
 		[Fact]
