@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using ElroRia.Millenium.Buildings;
+using ElroRia.Millenium.Buildings.Events;
+using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
 using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Research;
@@ -152,11 +155,14 @@ namespace Millennium.Tests
 		private static void Press(Widget buttonWidget) => buttonWidget.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
 		[Fact]
-		public void ConstructionScreenOfAnEmptySlot_ItsTimedButtonBuildsTheLaboratory()
+		public void EmptySlotOpensTheBuildingList_TheLaboratoryEntryOpensItsConstructionScreen_WhoseTimedButtonBuildsIt()
 		{
 			PlayerState player = LogIn();
-			// What the building list's laboratory entry sends for the empty slot 2.
-			EventsManager.SendEvent(new OpenScreen().Set("BuildingConstructionScreen", new BuildingConstructionScreenParameters().Set(2, Laboratory)));
+			// The city slot's tap: the UI helper opens the building list of an empty slot.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(2));
+			GameStart.RunUntil(() => Shown<BuildingListScreen>() != null);
+			BuildingEntry laboratory = Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().Single(e => e.GetWodId() == Laboratory);
+			laboratory.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<BuildingConstructionTab>() != null);
 
 			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
