@@ -7,12 +7,15 @@ using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
 using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Research;
+using ElroRia.Millenium.Research.UI.Screens;
+using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -168,6 +171,31 @@ namespace Millennium.Tests
 			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 			Assert.Equal(Laboratory, player.Buildings[2]);
+			Assert.Equal(800, player.Stats[Metal]);
+		}
+
+		[Fact]
+		public void GoToResearchLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_AndItsTaskCancelButtonCancelsIt()
+		{
+			PlayerState player = LogIn();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
+
+			// The console's go-to command sends the go-to event a text link or quest button sends.
+			CommandHandlers.Execute("GoTo GoToResearch 4001", out string _);
+			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
+			ResearchDetailsScreen screen = Shown<ResearchDetailsScreen>();
+			Press(screen.transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("RESEARCH") != null && Shown<ScreenTaskWidget>() != null);
+			Assert.Equal(700, player.Stats[Metal]);
+			Assert.Single(player.ResearchTasks);
+
+			// The header's task widget: its cancel button asks first; the dialog's confirm cancels.
+			Press(Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Task("RESEARCH") == null);
+			Assert.Empty(player.ResearchTasks);
 			Assert.Equal(800, player.Stats[Metal]);
 		}
 
