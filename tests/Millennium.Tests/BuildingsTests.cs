@@ -175,7 +175,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void GoToResearchLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_AndItsTaskCancelButtonCancelsIt()
+		public void GoToResearchLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
 		{
 			PlayerState player = LogIn();
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
@@ -197,6 +197,13 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("RESEARCH") == null);
 			Assert.Empty(player.ResearchTasks);
 			Assert.Equal(800, player.Stats[Metal]);
+
+			// The instant button: the research is done at once for its cost and hard currency.
+			double hardCurrency = player.Stats[HardCurrency];
+			Press(screen.transform.Find("Actions/Instant").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Systems.Get<ResearchSystem>().DoesPlayerOwnResearchLevel(400101));
+			Assert.Null(Task("RESEARCH"));
+			Assert.Equal(hardCurrency - 2, player.Stats[HardCurrency]);
 		}
 
 		[Fact]
