@@ -49,6 +49,7 @@ namespace GameServer
                 foreach (PlayerState.TimedTask task in player.ResearchTasks)
                     response.ResearchTaskList.Add(ResearchTaskOf(task, now));
                 UnitsHandlers.FillBase(player, world.UnitRules, response);
+                response.ShieldSecondsRemaining = response.ShieldDurationSeconds = WorldMapHandlers.ShieldSeconds(world, player);
                 return Reply.Ok(response.ToBytes());
             });
 

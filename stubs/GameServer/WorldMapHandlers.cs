@@ -109,7 +109,7 @@ namespace GameServer
                 return Reply.Ok(new ActivatePeaceShieldResponse
                 {
                     ShieldSecondsRemaining = ShieldSeconds(world, session.Player),
-                    ShieldDurationSeconds = world.PeaceShieldSeconds,
+                    ShieldDurationSeconds = ShieldSeconds(world, session.Player),
                     CurrentInventory = session.Player.ConsumableList(),
                     StatList = new List<Stat>()
                 }.ToBytes());
@@ -645,7 +645,11 @@ namespace GameServer
             return Math.Max(0, (long)Math.Ceiling((player.NextFreeScan - world.Clock()).TotalSeconds));
         }
 
-        private static long ShieldSeconds(World world, PlayerState player)
+        /// <summary>
+        /// The seconds the player's peace shield has left; the client reads the shield's duration
+        /// from now too, so a base query and an activation answer both with it.
+        /// </summary>
+        internal static long ShieldSeconds(World world, PlayerState player)
         {
             return Math.Max(0, (long)Math.Ceiling((player.ShieldUntil - world.Clock()).TotalSeconds));
         }

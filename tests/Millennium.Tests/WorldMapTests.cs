@@ -8,6 +8,7 @@ using System.Linq;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Prospecting;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
+using ElroRia.Millenium.UI.Widgets.Dialogs;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Millennium.Stats;
@@ -126,6 +127,32 @@ namespace Millennium.Tests
 			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
 			Assert.Equal(_player.BaseId, _worldMap.GetObjectAt(target).Id);
 			Assert.Equal(0, _player.ConsumableCount(teleportItem));
+		}
+
+		[Fact]
+		public void APeaceShieldItemShieldsTheBaseAndAnotherOneWhileShieldedIsConfirmedInItsDialog()
+		{
+			const int shieldItem = 4601;
+			_player.AddConsumables(shieldItem, 2);
+			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
+			var shield = consumables.GetHandler<ElroRia.Moonshots.Millenium.Consumables.Handlers.ConsumablePeaceShieldHandler>();
+			int shieldUpdates = 0;
+			Action<ServerUpdatedShieldDurationEvent> onShield = e => shieldUpdates++;
+			EventsManager.AddListener(onShield);
+			// The item's use button in the inventory; the activation, then the base's query, tell the shield.
+			consumables.UseConsumableFromInventory(shieldItem, 1);
+			GameStart.RunUntil(() => shieldUpdates == 2);
+			EventsManager.RemoveListener(onShield);
+			Assert.True(shield.IsActive);
+			Assert.Equal(_now.AddSeconds(_server.World.PeaceShieldSeconds), _player.ShieldUntil);
+
+			// Shielded already: the dialog asks first, and its OK adds the next shield.
+			consumables.UseConsumableFromInventory(shieldItem, 1);
+			PeaceShieldConfirmationDialog confirm = Opened<PeaceShieldConfirmationDialog>();
+			Assert.Equal(1, _player.ConsumableCount(shieldItem));
+			Press(confirm);
+			GameStart.RunUntil(() => _player.ConsumableCount(shieldItem) == 0);
+			Assert.Equal(_now.AddSeconds(2 * _server.World.PeaceShieldSeconds), _player.ShieldUntil);
 		}
 
 		[Fact]
