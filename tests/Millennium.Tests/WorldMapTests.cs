@@ -23,8 +23,9 @@ namespace Millennium.Tests
 {
 	/// <summary>
 	/// The world map jobs as the player does them, from Start's set-up logged in to the game-server
-	/// stand-in: the base's place and the map around it, bookmarks, teleport, marches moving with
-	/// the server's clock; then the refusals they rest on.
+	/// stand-in: the base's place and the map around it, bookmarks in their dialogs and list,
+	/// teleport, the peace shield, marches sent by the game's events and moving with the server's
+	/// clock; then the refusals they rest on.
 	/// </summary>
 	[Collection("Engine")]
 	public class WorldMapTests : IDisposable
