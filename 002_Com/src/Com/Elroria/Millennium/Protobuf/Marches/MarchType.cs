@@ -1,6 +1,7 @@
 namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
-  /// What a march was sent to do.
+  /// What a march was sent to do. A scouting march has one number under the names the code
+  /// gives it (the set-up's, the send table's, the march data's).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -19,7 +20,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     Mining = 13,
     Resource = 14,
     Restore = 15,
-    Scouting = 16,
+    Scouting = 2,
     Monster = 17,
     Conquer = 18,
     Extract = 19,
@@ -53,12 +54,12 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MarchRallyPlayerBase = 47,
     MarchReinforcePlayerBase = 48,
     MarchResourceDepositOccupy = 49,
-    MarchScout = 50,
+    MarchScout = 2,
     MarchTeleportTo = 51,
     MobilizationAttack = 52,
     MobilizationEvacuation = 53,
     Mt14 = 54,
-    MtScout = 55,
+    MtScout = 2,
     NestMining = 56,
     NomadBaseAttack = 57,
     PrelateAssault = 58,
