@@ -8,6 +8,7 @@ using System.Linq;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Prospecting;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
+using ElroRia.Millenium.UI.Widgets.Dialogs;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Millennium.Stats;
@@ -22,8 +23,9 @@ namespace Millennium.Tests
 {
 	/// <summary>
 	/// The world map jobs as the player does them, from Start's set-up logged in to the game-server
-	/// stand-in: the base's place and the map around it, bookmarks, teleport, marches moving with
-	/// the server's clock; then the refusals they rest on.
+	/// stand-in: the base's place and the map around it, bookmarks in their dialogs and list,
+	/// teleport, the peace shield, marches sent by the game's events and moving with the server's
+	/// clock; then the refusals they rest on.
 	/// </summary>
 	[Collection("Engine")]
 	public class WorldMapTests : IDisposable
@@ -67,25 +69,52 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void BookmarksAreCreatedEditedListedAndDeleted()
+		public void ABookmarkIsCreatedAndEditedInItsDialogsThenDeletedFromTheBookmarkList()
 		{
 			PELSALIA.Millennium.WorldMapBookmarksController bookmarks = _worldMap.BookmarksController;
 			WorldMapCoordinates place = new WorldMapCoordinates(_player.RegionId, 10, 20);
-			EventsManager.SendEvent(new CreateWorldMapBookmarkEvent().Set("Mine", WorldMapBookmarkType.Enemy, place));
+			// The info box's bookmark button: no bookmark there yet, so the create dialog.
+			EventsManager.SendEvent(new OpenDialog().Set("CreateBookmarkDialog", new BookmarkDialogParameters(place)));
+			CreateBookmarkDialog create = Opened<CreateBookmarkDialog>();
+			Assert.Contains("X:10 Y:20", create.GetComponentsInChildren<LabelWidget>().Single(l => l.transform.parent.name == "Coordinates").GetComponent<TMPro.TextMeshProUGUI>().text);
+			create.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Mine";
+			Toggle(create, "Enemy").isOn = true;
+			Press(create);
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Exists(b => b.Name == "Mine"));
-			long id = bookmarks.GetWorldMapBookmarksList().Find(b => b.Name == "Mine").Id;
+			Assert.Equal(WorldMapBookmarkType.Enemy, Assert.Single(_player.Bookmarks).Type);
 
-			EventsManager.SendEvent(new UpdateWorldMapBookmarkEvent().Set(id, "Home", WorldMapBookmarkType.FriendOrAlly, place));
-			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Exists(b => b.Id == id && b.Name == "Home"));
+			// The button again: now the edit dialog, filled with the bookmark.
+			EventsManager.SendEvent(new OpenDialog().Set("EditBookmarkDialog", new BookmarkDialogParameters(place)));
+			EditBookmarkDialog edit = Opened<EditBookmarkDialog>();
+			Assert.Equal("Mine", edit.GetComponentInChildren<UnityEngine.UI.InputField>().text);
+			edit.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Home";
+			Toggle(edit, "Friend").isOn = true;
+			Press(edit);
+			GameStart.RunUntil(() => _player.Bookmarks.Exists(b => b.Name == "Home" && b.Type == WorldMapBookmarkType.Friend));
 
 			// A second start lists what the server keeps.
 			EventsManager.SendEvent(new GetWorldMapBookmarksEvent());
-			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1);
-			Assert.Equal(WorldMapBookmarkType.FriendOrAlly, bookmarks.GetWorldMapBookmarksList()[0].Type);
+			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 1 && bookmarks.GetWorldMapBookmarksList()[0].Name == "Home");
 
-			EventsManager.SendEvent(new DeleteWorldMapBookmarkEvent().Set(new List<long> { id }));
+			// The map's bookmark list: its entry's go-to button takes the map there.
+			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
+			WorldMapBookmarkEntry entry = Assert.Single(Opened<WorldMapBookmarkScreen>().GetComponentsInChildren<WorldMapBookmarkEntry>());
+			Assert.Contains(entry.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Home"));
+			WorldMapCoordinates shown = null;
+			Action<ChangeWorldMapPositionEvent> onMove = e => shown = e.WorldMapCoordiantes;
+			EventsManager.AddListener(onMove);
+			Button(entry, "GoTo").onClick.Invoke();
+			EventsManager.RemoveListener(onMove);
+			Assert.Equal(place, shown);
+
+			// Its delete button, then the dialog's OK.
+			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
+			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
+			Button(Assert.Single(list.GetComponentsInChildren<WorldMapBookmarkEntry>()), "Delete").onClick.Invoke();
+			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
 			Assert.Empty(_player.Bookmarks);
+			GameStart.RunUntil(() => list.GetComponentsInChildren<WorldMapBookmarkEntry>().Length == 0);
 		}
 
 		[Fact]
@@ -102,6 +131,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void APeaceShieldItemShieldsTheBaseAndAnotherOneWhileShieldedIsConfirmedInItsDialog()
+		{
+			const int shieldItem = 4601;
+			_player.AddConsumables(shieldItem, 2);
+			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
+			var shield = consumables.GetHandler<ElroRia.Moonshots.Millenium.Consumables.Handlers.ConsumablePeaceShieldHandler>();
+			int shieldUpdates = 0;
+			Action<ServerUpdatedShieldDurationEvent> onShield = e => shieldUpdates++;
+			EventsManager.AddListener(onShield);
+			// The item's use button in the inventory; the activation, then the base's query, tell the shield.
+			consumables.UseConsumableFromInventory(shieldItem, 1);
+			GameStart.RunUntil(() => shieldUpdates == 2);
+			EventsManager.RemoveListener(onShield);
+			Assert.True(shield.IsActive);
+			Assert.Equal(_now.AddSeconds(_server.World.PeaceShieldSeconds), _player.ShieldUntil);
+
+			// Shielded already: the dialog asks first, and its OK adds the next shield.
+			consumables.UseConsumableFromInventory(shieldItem, 1);
+			PeaceShieldConfirmationDialog confirm = Opened<PeaceShieldConfirmationDialog>();
+			Assert.Equal(1, _player.ConsumableCount(shieldItem));
+			Press(confirm);
+			GameStart.RunUntil(() => _player.ConsumableCount(shieldItem) == 0);
+			Assert.Equal(_now.AddSeconds(2 * _server.World.PeaceShieldSeconds), _player.ShieldUntil);
+		}
+
+		[Fact]
 		public void AGatheringMarchGoesToARevealedVeinMovesWithTheClockAndIsRecalled()
 		{
 			WorldMapObject vein = _server.World.Scan(_player)[0];
@@ -109,18 +164,19 @@ namespace Millennium.Tests
 			vein.UnrevealedVeinData = null;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
-			Assert.Equal(Statuses.Resolved, Send(new SendGatheringMarchCommand(Gathering(vein.Id))).State);
+			SendMarch(Gathering(vein.Id));
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
-			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, sent.MarchData.Id, 0, false)).State);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.Equal(MarchStatus.ReturningHome, Assert.Single(marches.GetPlayerMarches()).Status);
+			// The recall dialog's button.
+			EventsManager.SendEvent(new RecallMarchEvent().Set(_player.BaseId, sent.MarchData.Id, 0, false));
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.ReturningHome);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.Empty(marches.GetPlayerMarches());
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
 		}
 
 		[Fact]
@@ -128,8 +184,7 @@ namespace Millennium.Tests
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
-			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
-			Assert.Equal(Statuses.Resolved, Send(new SendScoutingMarchCommand(scout)).State);
+			SendMarch(new MarchSetupModel { MarchType = MarchType.Scouting, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id });
 			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
 
 			const int speedUpItem = 4402;
@@ -137,18 +192,19 @@ namespace Millennium.Tests
 			MarchSetupModel occupy = Gathering(0);
 			occupy.MarchType = MarchType.OccupyTile;
 			occupy.TargetCoordinates = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
-			Assert.Equal(Statuses.Resolved, Send(new SendOccupyTileMarchCommand(occupy)).State);
+			SendMarch(occupy);
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
 			// Half way, the item doubles the speed for the 20 tiles left.
 			_now = _now.AddSeconds(20);
-			Assert.Equal(Statuses.Resolved, Send(new SpeedUpMarchCommand(_player.BaseId, occupying, speedUpItem, false)).State);
-			Assert.Equal(10, marches.GetMarch(occupying).DurationData.SecondsDuration);
+			// The speed-up screen's item.
+			EventsManager.SendEvent(new SpeedUpMarchEvent().Set(_player.BaseId, speedUpItem, occupying));
+			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
 
 			_now = _now.AddSeconds(10);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.Equal(MarchStatus.Stationed, marches.GetMarch(occupying).Status);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
 		}
 
 		[Fact]
@@ -159,14 +215,75 @@ namespace Millennium.Tests
 			MarchSetupModel attack = Gathering(0);
 			attack.MarchType = MarchType.Attack;
 			attack.Target = _server.World.BaseOf(defender);
-			Assert.Equal(Statuses.Resolved, Send(new SendMilitaryMarchToAttackBaseCommand(attack)).State);
+			SendMarch(attack);
 			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
 			Assert.False(battles.DidAttack(defender.Id));
 
 			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
-			Assert.Equal(Statuses.Resolved, Send(new GetPlayerMarchesCommand()).State);
-			Assert.True(battles.DidWinAttackAgainst(defender.Id));
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => battles.DidWinAttackAgainst(defender.Id));
 			Assert.True(battles.DidWinAttackAgainst((WorldMapCoordinates)attack.Target.Position));
+		}
+
+		[Fact]
+		public void AMarchDefendsAnAllysBaseAndTheDefendersOfABaseCountInItsBattle()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			PlayerState ally = _server.World.Register("device-2", null, "secret", "en", "US");
+			ally.AllianceId = _player.AllianceId = 77;
+			MarchSetupModel defend = Gathering(0);
+			defend.MarchType = MarchType.RallyDefMove;
+			defend.Target = _server.World.BaseOf(ally);
+			SendMarch(defend);
+			March defending = Assert.Single(marches.GetPlayerMarches());
+			_now = _now.AddSeconds(defending.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(defending.MarchData.Id).Status == MarchStatus.Stationed);
+
+			// An enemy's base, defended by its ally's 8 units besides its own 3: the 10 attackers lose.
+			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
+			PlayerState enemyAlly = _server.World.Register("device-4", null, "secret", "en", "US");
+			enemy.Units[1] = 3;
+			enemy.AllianceId = enemyAlly.AllianceId = 88;
+			WorldMapObject enemyBase = _server.World.BaseOf(enemy);
+			World.ServerMarch guard = _server.World.SendMarch(enemyAlly, MarchType.RallyDefMove, enemyBase.Position, enemyBase.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 8 } });
+			_now = _now.AddSeconds(guard.Seconds);
+			MarchSetupModel attack = Gathering(0);
+			attack.MarchType = MarchType.Attack;
+			attack.Target = enemyBase;
+			SendMarch(attack);
+			_now = _now.AddSeconds(marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.Attack).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id));
+			Assert.False(marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
+
+			// Only an ally's base is defended.
+			defend.Target = enemyBase;
+			Assert.Equal(Statuses.Rejected, Send(new SendDefendBaseMarchCommand(defend)).State);
+		}
+
+		[Fact]
+		public void AnEnemyMarchIsInterceptedOnItsWayAndTurnedBack()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
+			PlayerState victim = _server.World.Register("device-3", null, "secret", "en", "US");
+			WorldMapObject far = _server.World.BaseOf(victim);
+			far.Position = new WorldMapPosition { RegionId = _player.RegionId, TilePosition = new TilePosition { X = _worldMap.PlayerBasePosition.X + 300, Y = _worldMap.PlayerBasePosition.Y } };
+			World.ServerMarch raid = _server.World.SendMarch(enemy, MarchType.Attack, far.Position, far.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
+
+			MarchSetupModel intercept = Gathering(0);
+			intercept.MarchType = MarchType.KickDefOutsideBase;
+			intercept.TargetMarchId = raid.March.MarchData.Id;
+			SendMarch(intercept);
+			_now = _now.AddSeconds(Assert.Single(marches.GetPlayerMarches()).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
+			Assert.Equal(MarchStatus.ReturningHome, raid.March.Status);
+
+			// The alliance's own marches are not intercepted.
+			enemy.AllianceId = _player.AllianceId = 77;
+			Assert.Equal(Statuses.Rejected, Send(new SendInterceptionMarchCommand(intercept)).State);
 		}
 
 		[Fact]
@@ -179,20 +296,26 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
 			MarchSetupModel join = Gathering(0);
+			join.MarchType = MarchType.RallyAttack;
 			join.TargetMarchId = rally;
-			Assert.Equal(Statuses.Resolved, Send(new SendParticipateInRallyAttackBaseMarchCommand(join)).State);
+			SendMarch(join);
 			long joined = Assert.Single(marches.GetPlayerMarches()).MarchData.Id;
+			// A second march reinforces it (the rally's own reinforce command).
+			MarchSetupModel reinforce = Gathering(0);
+			reinforce.MarchType = MarchType.RallyJoinMove;
+			reinforce.TargetMarchId = rally;
+			SendMarch(reinforce);
 
 			// Once there, the march is one of the rally's participants.
 			_now = _now.AddSeconds(60);
-			Assert.Equal(Statuses.Resolved, Send(new GetAllianceRalliesCommand(77)).State);
-			Assert.Contains(marches.GetMarch(rally).RallyData.Marches, m => m.Id == joined);
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			GameStart.RunUntil(() => marches.GetMarch(rally)?.RallyData.Marches.Exists(m => m.Id == joined) == true);
 			Assert.Equal(MarchStatus.SettingUp, marches.GetMarch(rally).Status);
 
 			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
-			Assert.Equal(Statuses.Resolved, Send(new GetAllianceRalliesCommand(77)).State);
-			Assert.Equal(MarchStatus.Outbound, marches.GetMarch(rally).Status);
-			Assert.Equal(15, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
+			Assert.Equal(25, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
@@ -271,6 +394,40 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 40)).State);
+		}
+
+		/// <summary>The dialog of that type once the dialog manager has shown it.</summary>
+		private static T Opened<T>() where T : Widget
+		{
+			T dialog = null;
+			GameStart.RunUntil(() => (dialog = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(d => d.IsInitialized && d.gameObject.activeInHierarchy)) != null);
+			return dialog;
+		}
+
+		private static UnityEngine.UI.Toggle Toggle(Widget dialog, string slot)
+		{
+			return dialog.GetComponentsInChildren<UnityEngine.UI.Toggle>().Single(t => t.transform.parent.name == slot);
+		}
+
+		private static UnityEngine.UI.Button Button(Widget widget, string slot)
+		{
+			return widget.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == slot).GetComponent<UnityEngine.UI.Button>();
+		}
+
+		/// <summary>Presses the dialog's affirmative button and waits until the dialog is gone.</summary>
+		private static void Press(Widget dialog)
+		{
+			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>What the march set-up's send button does once the march is validated; waits for the march.</summary>
+		private static void SendMarch(MarchSetupModel model)
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			int before = marches.GetPlayerMarches().Count;
+			marches.MarchSetupHelper.SendMarch(model);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count > before);
 		}
 
 		private static IPromise Send(IClientServerCommand command)
