@@ -138,10 +138,13 @@ namespace Millennium.Tests
 			return opened;
 		}
 
-		/// <summary>The account screen, as the HUD's account button opens it.</summary>
+		/// <summary>The account screen, as the game menu's account button opens it.</summary>
 		private static AccountManagementScreen OpenAccountScreen()
 		{
-			EventsManager.SendEvent(new OpenScreen().Set("AccountManagementScreen"));
+			GameMenuButtonSerializable account = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "AccountGameMenuButton").Then(b => account = b);
+			GameStart.RunUntil(() => account != null);
+			account.DoAction();
 			return Opened<AccountManagementScreen>();
 		}
 
