@@ -1,7 +1,8 @@
 // Engine stand-in: fills an object's fields from a JSON object by field name, the way the
 // engine's serializer reads an asset: numbers, strings, bools, enums (name or number), arrays
 // and lists, nested serializable classes and structs; a field holding an engine object gets the
-// object `resolve` finds for the string given, or a ScriptableObject written inline (a sub-asset).
+// object `resolve` finds for the string given, or a ScriptableObject written inline (a sub-asset);
+// an object written inline may name its subclass in "$type".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +39,7 @@ namespace UnityEngine
 				}
 				Debug.LogWarning("Data file: " + type.FullName + " has no field '" + prop.Name + "'");
 			}
+			Cloner.FillNulls(target, 0);
 			if (target is ISerializationCallbackReceiver receiver)
 				receiver.OnAfterDeserialize();
 		}
@@ -66,6 +68,13 @@ namespace UnityEngine
 		{
 			if (e.ValueKind == JsonValueKind.Null)
 				return t.IsValueType ? Activator.CreateInstance(t) : null;
+			if (e.ValueKind == JsonValueKind.Object && e.TryGetProperty("$type", out var named)
+				&& TypeFinder.Find(named.GetString()) is Type chosen && t.IsAssignableFrom(chosen) && chosen != t)
+			{
+				// "$type" (a full type name) picks a subclass of the field's type.
+				t = chosen;
+				existing = null;
+			}
 			if (typeof(ScriptableObject).IsAssignableFrom(t) && e.ValueKind == JsonValueKind.Object)
 			{
 				// A sub-asset written inline in the asset that holds it; it gets the messages of a

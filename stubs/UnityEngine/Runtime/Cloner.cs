@@ -119,7 +119,28 @@ namespace UnityEngine
 				if (ok)
 					f.SetValue(to, value);
 			}
+			FillNulls(to, 0);
 			(to as ISerializationCallbackReceiver)?.OnAfterDeserialize();
+		}
+
+		/// <summary>
+		/// The engine's serializer leaves no serialized string, array, list or serializable class
+		/// null: each gets an empty one, nested to its depth limit (engine objects stay null).
+		/// </summary>
+		internal static void FillNulls(object target, int depth)
+		{
+			if (depth > 10)
+				return;
+			foreach (var f in SerializedFields(target.GetType()))
+			{
+				var t = f.FieldType;
+				if (t.IsValueType || typeof(Object).IsAssignableFrom(t) || f.GetValue(target) != null || HasAttribute(f, "SerializeReference"))
+					continue;
+				object value = t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : New(t);
+				f.SetValue(target, value);
+				if (!(value is string) && !(value is IList))
+					FillNulls(value, depth + 1);
+			}
 		}
 
 		/// <summary>The fields the engine's serializer keeps for a type, base classes included.</summary>
