@@ -381,12 +381,10 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                ManufactureEquipmentResponse response = new ManufactureEquipmentResponse { StatList = stats, MaterialList = new List<Quantity>() };
                 foreach (KeyValuePair<int, long> material in needed)
-                {
                     PlayerState.Add(player.Materials, material.Key, -material.Value);
-                    response.MaterialList.Add(Held(player.Materials, material.Key));
-                }
+                // The client takes the material list as its whole material inventory.
+                ManufactureEquipmentResponse response = new ManufactureEquipmentResponse { StatList = stats, MaterialList = Quantities(player.Materials) };
                 if (request.InstantManufacturing)
                 {
                     response.Equipment = ToProto(player.MakeEquipment(rules, recipe, request.MaterialIdList));
@@ -423,12 +421,9 @@ namespace GameServer
                     return Reply.Fail(new ManufactureEquipmentCancelResponse { Error = AccountHandlers.Refused("No such crafting") }.ToBytes());
 
                 player.Crafting = null;
-                ManufactureEquipmentCancelResponse response = new ManufactureEquipmentCancelResponse { StatList = GiveBack(player, task.Paid), MaterialList = new List<Quantity>() };
-                foreach (int material in new HashSet<int>(task.Materials))
-                {
-                    PlayerState.Add(player.Materials, material, task.Materials.FindAll(m => m == material).Count);
-                    response.MaterialList.Add(Held(player.Materials, material));
-                }
+                foreach (int material in task.Materials)
+                    PlayerState.Add(player.Materials, material, 1);
+                ManufactureEquipmentCancelResponse response = new ManufactureEquipmentCancelResponse { StatList = GiveBack(player, task.Paid), MaterialList = Quantities(player.Materials) };
                 return Reply.Ok(response.ToBytes());
             });
 
@@ -532,7 +527,7 @@ namespace GameServer
                 return Reply.Ok(new FuseMaterialResponse
                 {
                     NewMaterialWodId = material.FusesInto,
-                    MaterialInventory = new List<Quantity> { Held(player.Materials, material.WodId), Held(player.Materials, material.FusesInto) }
+                    MaterialInventory = Quantities(player.Materials)
                 }.ToBytes());
             });
 

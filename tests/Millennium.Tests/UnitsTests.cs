@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Equipment;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
@@ -8,6 +10,7 @@ using ElroRia.Millenium.Hero.Events.HeroNameCustomization;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
+using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
@@ -173,6 +176,74 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => player.Crafting == null && crafting.CurrentTask == null);
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.Equal(2, player.Materials[501]);
+		}
+
+		[Fact]
+		public void WoundedUnitsAreRevivedInTheHospitalForTheirHealingCost()
+		{
+			PlayerState player = LogIn();
+			var units = Systems.Get<UnitsSystem>();
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 6L), true));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6);
+			// The debug console's HospitalizeUnits sends the army to the hospital with this event.
+			EventsManager.SendEvent(new PELSALIA.Millennium.HospitalizeUnitsCheatEvent().Set(new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } }));
+			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 4);
+			long metal = (long)player.Stats[Metal];
+
+			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 3L) }, false));
+			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
+			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
+
+			// Sped up with hard currency: the revived units are back in the army.
+			player.Stats[1] = 10;
+			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
+			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
+		}
+
+		[Fact]
+		public void EquipmentCraftedIsWornByTheHeroThenDisassembledForItsMaterials()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.Materials[501] = 2;
+			player.Stats[1] = 10;
+
+			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
+			GameStart.RunUntil(() => crafting.CurrentTask != null);
+			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
+			Assert.Equal(401, rifle.EquipmentSpec.LevelWodId);
+
+			EventsManager.SendEvent(new HeroEquipItemRequestEvent().Set(rifle.Id, true));
+			GameStart.RunUntil(() => crafting.IsEquipmentEquipped(rifle.Id));
+			Assert.Equal(rifle.Id, crafting.GetPlayerEquippedEquipmentIdBySlot(301));
+			// Worn equipment is not taken apart.
+			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
+			EventsManager.SendEvent(new HeroEquipItemRequestEvent().Set(rifle.Id, false));
+			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id));
+			Assert.True(player.Equipment.ContainsKey(rifle.Id));
+
+			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			Assert.Empty(player.Equipment);
+		}
+
+		[Fact]
+		public void CratesGiveMaterialsAndEquipment()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.AddConsumables(601, 2);
+			player.AddConsumables(602, 1);
+
+			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 2));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 4);
+			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
 		}
 	}
 }

@@ -1,20 +1,21 @@
 namespace Com.Elroria.Millennium.Protobuf.Player {
   /// <summary>
-  /// Which part of the inventory a query or cheat is about.
+  /// Which part of the inventory a query or cheat is about. The callers name each part in
+  /// several spellings; the spellings of one part are one value.
   /// </summary>
   public enum InventoryType {
     NONE = 0,
     CONSUMABLE = 1,
     MATERIAL = 2,
     EQUIPMENT = 3,
-    CRAFTING_MATERIALS = 4,
+    CRAFTING_MATERIALS = MATERIAL,
     All = 5,
-    Consumables = 6,
-    Craftingmaterial = 7,
-    Equipment = 8,
-    InventoryConsumable = 9,
-    ItMaterial = 10,
-    Materials = 11,
-    _CONSUMABLE = 12
+    Consumables = CONSUMABLE,
+    Craftingmaterial = MATERIAL,
+    Equipment = EQUIPMENT,
+    InventoryConsumable = CONSUMABLE,
+    ItMaterial = MATERIAL,
+    Materials = MATERIAL,
+    _CONSUMABLE = CONSUMABLE
   }
 }
