@@ -12,6 +12,8 @@ using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
 using GameServer;
@@ -28,7 +30,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11;
+		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -50,6 +52,9 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 			player.Stats[Metal] = 1000;
 			player.Stats[Crystal] = 1000;
+			player.Stats[TrainingCapacity] = 10;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
 		}
 
