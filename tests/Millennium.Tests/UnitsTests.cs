@@ -30,7 +30,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002, TrainingSpeed = 1011001, TrapProductionSpeed = 1011035;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -52,13 +52,45 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 			player.Stats[Metal] = 1000;
 			player.Stats[Crystal] = 1000;
+			// Stats a real server derives from the player's buildings and research.
 			player.Stats[TrainingCapacity] = 10;
+			player.Stats[TrainingSpeed] = 1;
+			player.Stats[TrapProductionSpeed] = 1;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
 		}
 
 		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
+
+		/// <summary>
+		/// Opens a screen as the game's buttons do and hands it back once it has shown.
+		/// </summary>
+		private static T OpenScreen<T>(GameEvent open) where T : Widget
+		{
+			T screen = null;
+			Action<BeforeScreenActivateEvent> onScreen = e => screen = e.Screen as T;
+			EventsManager.AddListener(onScreen);
+			EventsManager.SendEvent(open);
+			GameStart.RunUntil(() => screen != null && screen.IsInitialized);
+			EventsManager.RemoveListener(onScreen);
+			return screen;
+		}
+
+		[Fact]
+		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider()
+		{
+			PlayerState player = LogIn();
+			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 3;
+			var train = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton");
+			Assert.True(train.Interactable);
+			train.GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => Task("UNIT") != null);
+			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
+			Assert.Equal(3, player.UnitTasks[0].Amount);
+		}
 
 		[Fact]
 		public void UnitsTrainedPayTheirCostAndJoinTheArmyWhenTheTaskIsSpedUp()
