@@ -30,7 +30,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002, TrainingSpeed = 1011001, TrapProductionSpeed = 1011035;
+		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002, TrainingSpeed = 1011001, TrapProductionSpeed = 1011035, TrapCapacity = 340006;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -56,6 +56,7 @@ namespace Millennium.Tests
 			player.Stats[TrainingCapacity] = 10;
 			player.Stats[TrainingSpeed] = 1;
 			player.Stats[TrapProductionSpeed] = 1;
+			player.Stats[TrapCapacity] = 10;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
@@ -129,12 +130,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TrapsAreBuiltAsATaskAndDestroyed()
+		public void TrapsAreBuiltFromTheirProductionScreenAsATask_ThenDestroyed()
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
 
-			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 2L), false));
+			var screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
+			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
 			Assert.Equal(940, player.Stats[Metal]);
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("TRAP"), null, true));
