@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the hero query and its customization (first choice of name and
-// look; later changes use up a consumable the player holds, or buy it at the store's price).
+// look; later changes use up a consumable the player holds, or buy it at the store's price); its
+// skills, learned a level at a time for a skill point and all reset with a consumable.
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Hero;
@@ -23,7 +24,7 @@ namespace GameServer
                 {
                     Hero = HeroOf(player),
                     StatList = new List<Stat>(),
-                    Skills = new List<HeroSkill>(),
+                    Skills = SkillsOf(player),
                     EquipmentIdList = new List<long>(player.HeroEquipment)
                 }.ToBytes());
             });
@@ -71,6 +72,64 @@ namespace GameServer
                 player.HeroVisualWodId = request.VisualWodId;
                 return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
             });
+            server.On<HeroSkillUpgradeRequest>(70, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new HeroSkillUpgradeResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                UnitRules rules = world.UnitRules;
+                int learned;
+                UnitRules.HeroSkillLevel next = null;
+                if (player.HeroSkills.TryGetValue(request.CharacteristicWodId, out learned))
+                    rules.HeroSkillLevels.TryGetValue(rules.HeroSkillLevels[learned].Next, out next);
+                else
+                    foreach (UnitRules.HeroSkillLevel level in rules.HeroSkillLevels.Values)
+                        if (level.CharacteristicWodId == request.CharacteristicWodId && level.Level == 1)
+                            next = level;
+                string refusal = next == null ? "No further level of this skill"
+                    : player.StatValue(rules.HeroSkillPointsStatId) < 1 ? "No skill point left"
+                    : null;
+                if (refusal != null)
+                    return Reply.Fail(new HeroSkillUpgradeResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.Stats[rules.HeroSkillPointsStatId] = player.StatValue(rules.HeroSkillPointsStatId) - 1;
+                player.HeroSkills[next.CharacteristicWodId] = next.LevelWodId;
+                return Reply.Ok(new HeroSkillUpgradeResponse
+                {
+                    Skill = new HeroSkill { CharacteristicWodId = next.CharacteristicWodId, LevelWodId = next.LevelWodId },
+                    StatList = player.StatList(new[] { rules.HeroSkillPointsStatId })
+                }.ToBytes());
+            });
+
+            server.On<HeroSkillResetAllRequest>(81, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new HeroSkillResetAllResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                List<Stat> stats = new List<Stat>();
+                string refusal = player.HeroSkills.Count == 0 ? "No skill to reset"
+                    : UseUp(world, player, request.ConsumableWodId, request.PurchaseAndUse, stats);
+                if (refusal != null)
+                    return Reply.Fail(new HeroSkillResetAllResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                // Every level learned gives its skill point back.
+                UnitRules rules = world.UnitRules;
+                int points = 0;
+                foreach (int level in player.HeroSkills.Values)
+                    points += rules.HeroSkillLevels[level].Level;
+                player.HeroSkills.Clear();
+                player.Stats[rules.HeroSkillPointsStatId] = player.StatValue(rules.HeroSkillPointsStatId) + points;
+                stats.AddRange(player.StatList(new[] { rules.HeroSkillPointsStatId }));
+                return Reply.Ok(new HeroSkillResetAllResponse { StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
+            });
+        }
+
+        private static List<HeroSkill> SkillsOf(PlayerState player)
+        {
+            List<HeroSkill> skills = new List<HeroSkill>();
+            foreach (KeyValuePair<int, int> skill in player.HeroSkills)
+                skills.Add(new HeroSkill { CharacteristicWodId = skill.Key, LevelWodId = skill.Value });
+            return skills;
         }
 
         private static Hero HeroOf(PlayerState player)

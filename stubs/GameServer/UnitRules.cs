@@ -46,7 +46,22 @@ namespace GameServer
             public int FusesInto;
         }
 
+        public class HeroSkillLevel
+        {
+            public int LevelWodId;
+            public int CharacteristicWodId;
+            public int Level;
+            /// <summary>
+            /// The level wod id an upgrade leads to; 0 at the last level.
+            /// </summary>
+            public int Next;
+        }
+
         public int HardCurrencyStatId = 1;
+        /// <summary>
+        /// The hero's unspent skill points; a skill level takes one.
+        /// </summary>
+        public int HeroSkillPointsStatId = 580002;
         /// <summary>
         /// Hard currency a started minute of a task costs to skip or to do at once.
         /// </summary>
@@ -77,6 +92,12 @@ namespace GameServer
         {
             { 501, new Material { WodId = 501, Quality = 1, FusesInto = 502 } },
             { 502, new Material { WodId = 502, Quality = 2 } }
+        };
+
+        public readonly Dictionary<int, HeroSkillLevel> HeroSkillLevels = new Dictionary<int, HeroSkillLevel>
+        {
+            { 5911, new HeroSkillLevel { LevelWodId = 5911, CharacteristicWodId = 5901, Level = 1, Next = 5912 } },
+            { 5912, new HeroSkillLevel { LevelWodId = 5912, CharacteristicWodId = 5901, Level = 2 } }
         };
 
         /// <summary>

@@ -201,6 +201,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void HeroSkillsAreLearnedALevelForASkillPoint_ResetGivesThePointsBack()
+		{
+			PlayerState player = LogIn();
+			var hero = Systems.Get<HeroSystem>();
+			player.Stats[580002] = 2;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => hero.AvailableSkillPoints == 2);
+			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
+
+			// The skill details' upgrade button sends this event; the last level has no further one.
+			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0);
+			EventsManager.SendEvent<HeroQueryEvent>(null);
+			GameStart.RunUntil(() => hero.IsSkillLevelObtained(5912));
+
+			// The skill reset item takes every level back for its points.
+			player.AddConsumables(3102, 1);
+			EventsManager.SendEvent(new HeroSkillResetAllEvent().Set(3102, false));
+			GameStart.RunUntil(() => commandLevel() == 0 && hero.AvailableSkillPoints == 2);
+			Assert.Empty(player.HeroSkills);
+			Assert.Equal(0, player.ConsumableCount(3102));
+		}
+
+		[Fact]
 		public void EquipmentBeingCraftedIsCancelledForItsMaterialsAndCost()
 		{
 			PlayerState player = LogIn();
