@@ -16,6 +16,7 @@ using ElroRia.Millenium.UI.Helpers.Events;
 using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
+using PELSALIA.Millennium.Crafting.Widgets.Screens;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -298,7 +299,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CratesGiveMaterialsAndEquipment()
+		public void CratesGiveMaterialsAndEquipment_FourMaterialsFuseIntoOneOfTheNextQuality()
 		{
 			PlayerState player = LogIn();
 			var crafting = Systems.Get<CraftingSystem>();
@@ -310,6 +311,16 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
 			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
+
+			// Four materials fuse into one of the next quality, which the fusion's result dialog shows.
+			EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 4 } }));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(502) == 1);
+			Assert.Equal(0, crafting.GetOwnedMaterialAmountById(501));
+			CraftingFusionResultDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<CraftingFusionResultDialog>()) != null && dialog.IsInitialized);
+			Assert.Equal(crafting.GetMaterialName(502, 2), dialog.transform.Find("MaterialName").GetComponent<StyledTextMeshProUgui>().Text);
+			dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").GetComponentInLayoutSlot<DefaultButtonWidget>("Affirmative").GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => !dialog.IsInitialized);
 		}
 	}
 }
