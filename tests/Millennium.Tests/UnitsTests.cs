@@ -13,6 +13,7 @@ using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
@@ -84,6 +85,8 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+			var title = screen.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<LabelWidget>("Title");
+			Assert.Equal("Rifleman", title.GetComponent<TMPro.TextMeshProUGUI>().text);
 
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 3;
 			var train = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton");
@@ -318,7 +321,7 @@ namespace Millennium.Tests
 			Assert.Equal(0, crafting.GetOwnedMaterialAmountById(501));
 			CraftingFusionResultDialog dialog = null;
 			GameStart.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<CraftingFusionResultDialog>()) != null && dialog.IsInitialized);
-			Assert.Equal(crafting.GetMaterialName(502, 2), dialog.transform.Find("MaterialName").GetComponent<StyledTextMeshProUgui>().Text);
+			Assert.Equal("Fine Steel", dialog.transform.Find("MaterialName").GetComponent<StyledTextMeshProUgui>().Text);
 			dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").GetComponentInLayoutSlot<DefaultButtonWidget>("Affirmative").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
 		}
