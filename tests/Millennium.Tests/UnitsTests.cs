@@ -81,7 +81,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider()
+		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider_TheUnitsJoinWhenTheTaskIsSpedUp()
 		{
 			PlayerState player = LogIn();
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
@@ -95,22 +95,27 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("UNIT") != null);
 			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
 			Assert.Equal(3, player.UnitTasks[0].Amount);
+
+			// Sped up for free, as the task's speed-up sends it: the units join the army.
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
+			Assert.Equal(3, player.Units[Rifleman]);
 		}
 
 		[Fact]
-		public void UnitsTrainedPayTheirCostAndJoinTheArmyWhenTheTaskIsSpedUp()
+		public void TrainNowOnTheProductionScreenTrainsAtOncePayingHardCurrencyForTheTime()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
+			player.Stats[1] = 10;
+			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 
-			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
-			GameStart.RunUntil(() => Task("UNIT") != null);
-			Assert.Equal(900, player.Stats[Metal]);
-			Assert.Equal(0, units.GetOwnedCount(Rifleman));
-
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
-			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5 && Task("UNIT") == null);
-			Assert.Equal(5, player.Units[Rifleman]);
+			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainNowButton").GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 2);
+			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(1000 - 2 * 20, player.Stats[Metal]);
+			Assert.Empty(player.UnitTasks);
 		}
 
 		[Fact]
