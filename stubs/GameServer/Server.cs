@@ -44,6 +44,7 @@ namespace GameServer
             QuestHandlers.Register(this);
             InventoryHandlers.Register(this);
             WorldMapHandlers.Register(this);
+            CraftingHandlers.Register(this);
         }
 
         /// <summary>

@@ -1,18 +1,14 @@
 // Stand-in for the game's server: units (train, cancel, speed up, dismiss), the hospital (revive,
-// cancel, speed up, the hospitalize cheat), traps, hero equipment and crafting (manufacture,
-// crates, fusion, disassembly, cancel and speed-up), answered from the request and the player's state.
+// cancel, speed up, the hospitalize cheat) and traps, answered from the request and the player's
+// state.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Commons;
-using Com.Elroria.Millennium.Protobuf.Equipment;
-using Com.Elroria.Millennium.Protobuf.Hero;
-using Com.Elroria.Millennium.Protobuf.Materials;
 using Com.Elroria.Millennium.Protobuf.Military;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using PELSALIA.Millennium.Network;
-using ProtoEquipment = Com.Elroria.Millennium.Protobuf.Equipment.Equipment;
 
 namespace GameServer
 {
@@ -327,241 +323,6 @@ namespace GameServer
                 PlayerState.Add(player.Traps, wodId, -request.Quantity.Amount);
                 return Reply.Ok(new TrapsDestroyResponse { Quantity = Held(player.Traps, wodId), StatList = new List<Stat>() }.ToBytes());
             });
-
-            server.On<HeroEquipRequest>(191, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new HeroEquipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                PlayerState.OwnedEquipment equipment;
-                bool worn = player.HeroEquipment.Contains(request.EquipmentId);
-                string refusal = !player.Equipment.TryGetValue(request.EquipmentId, out equipment) ? "No such equipment"
-                    : request.EquipType == HeroEquipType.Equip && worn ? "Already worn"
-                    : request.EquipType == HeroEquipType.Unequip && !worn ? "Not worn"
-                    : null;
-                if (refusal != null)
-                    return Reply.Fail(new HeroEquipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                if (request.EquipType == HeroEquipType.Unequip)
-                {
-                    player.HeroEquipment.Remove(equipment.Id);
-                }
-                else
-                {
-                    // What the hero wears in the same slot comes off.
-                    int slot = rules.Recipes[equipment.LevelWodId].SlotWodId;
-                    player.HeroEquipment.RemoveAll(id => rules.Recipes[player.Equipment[id].LevelWodId].SlotWodId == slot);
-                    player.HeroEquipment.Add(equipment.Id);
-                }
-                return Reply.Ok(new HeroEquipResponse { EquipmentIdList = new List<long>(player.HeroEquipment), StatList = new List<Stat>() }.ToBytes());
-            });
-
-            server.On<ManufactureEquipmentRequest>(188, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                UnitRules.Recipe recipe;
-                Dictionary<int, long> needed = new Dictionary<int, long>();
-                foreach (int material in request.MaterialIdList)
-                    PlayerState.Add(needed, material, 1);
-                string refusal = !rules.Recipes.TryGetValue(request.EquipmentLevelWodId, out recipe) ? "Unknown equipment"
-                    : !request.InstantManufacturing && player.Crafting != null ? "Something is already being made"
-                    : request.MaterialIdList.Count != recipe.MaterialCount ? "Wrong number of materials"
-                    : null;
-                foreach (KeyValuePair<int, long> material in needed)
-                    if (refusal == null && PlayerState.Held(player.Materials, material.Key) < material.Value)
-                        refusal = "Not so many materials held";
-                List<Stat> stats = new List<Stat>();
-                Dictionary<int, long> paid = new Dictionary<int, long>();
-                if (refusal == null)
-                    refusal = Pay(player, rules, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, paid);
-                if (refusal != null)
-                    return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                foreach (KeyValuePair<int, long> material in needed)
-                    PlayerState.Add(player.Materials, material.Key, -material.Value);
-                // The client takes the material list as its whole material inventory.
-                ManufactureEquipmentResponse response = new ManufactureEquipmentResponse { StatList = stats, MaterialList = Quantities(player.Materials) };
-                if (request.InstantManufacturing)
-                {
-                    response.Equipment = ToProto(player.MakeEquipment(rules, recipe, request.MaterialIdList));
-                }
-                else
-                {
-                    player.Crafting = new PlayerState.CraftingTask
-                    {
-                        Id = ++player.LastTaskId,
-                        LevelWodId = recipe.EquipmentLevelWodId,
-                        Materials = new List<int>(request.MaterialIdList),
-                        SecondsDuration = recipe.Seconds,
-                        EndsAt = DateTime.UtcNow.AddSeconds(recipe.Seconds),
-                        Paid = paid
-                    };
-                    response.Task = new ManufacturingTask
-                    {
-                        TaskId = player.Crafting.Id,
-                        EquipmentLevelWodId = recipe.EquipmentLevelWodId,
-                        InputMaterials = new List<int>(request.MaterialIdList),
-                        TaskDuration = new TaskDuration { SecondsDuration = recipe.Seconds, SecondsUntilEnd = recipe.Seconds }
-                    };
-                }
-                return Reply.Ok(response.ToBytes());
-            });
-
-            server.On<ManufactureEquipmentCancelRequest>(190, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new ManufactureEquipmentCancelResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                PlayerState.CraftingTask task = player.Crafting;
-                if (task == null || task.Id != request.TaskId)
-                    return Reply.Fail(new ManufactureEquipmentCancelResponse { Error = AccountHandlers.Refused("No such crafting") }.ToBytes());
-
-                player.Crafting = null;
-                foreach (int material in task.Materials)
-                    PlayerState.Add(player.Materials, material, 1);
-                ManufactureEquipmentCancelResponse response = new ManufactureEquipmentCancelResponse { StatList = GiveBack(player, task.Paid), MaterialList = Quantities(player.Materials) };
-                return Reply.Ok(response.ToBytes());
-            });
-
-            server.On<ManufactureEquipmentTimeSkipRequest>(189, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new ManufactureEquipmentTimeSkipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                PlayerState.CraftingTask task = player.Crafting;
-                List<Stat> stats = new List<Stat>();
-                List<Quantity> items = new List<Quantity>();
-                string refusal = task == null || task.Id != request.TaskId ? "No such crafting"
-                    : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
-                if (refusal != null)
-                    return Reply.Fail(new ManufactureEquipmentTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                ManufactureEquipmentTimeSkipResponse response = new ManufactureEquipmentTimeSkipResponse { StatList = stats, ItemList = items };
-                if (task.EndsAt > DateTime.UtcNow)
-                {
-                    response.Task = new ManufacturingTask
-                    {
-                        TaskId = task.Id,
-                        EquipmentLevelWodId = task.LevelWodId,
-                        InputMaterials = new List<int>(task.Materials),
-                        TaskDuration = new TaskDuration { SecondsDuration = task.SecondsDuration, SecondsUntilEnd = (int)Math.Ceiling((task.EndsAt - DateTime.UtcNow).TotalSeconds) }
-                    };
-                }
-                else
-                {
-                    player.Crafting = null;
-                    response.Equipment = ToProto(player.MakeEquipment(rules, rules.Recipes[task.LevelWodId], task.Materials));
-                }
-                return Reply.Ok(response.ToBytes());
-            });
-
-            server.On<ConsumeMaterialCrateRequest>(193, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                Dictionary<int, long> contents;
-                Quantity crate = request.CrateConsumable;
-                string refusal = !rules.MaterialCrates.TryGetValue(crate.WodId, out contents) ? "Not a material crate" : CrateRefusal(player, crate);
-                if (refusal != null)
-                    return Reply.Fail(new ConsumeMaterialCrateResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                player.AddConsumables(crate.WodId, -crate.Amount);
-                ConsumeMaterialCrateResponse response = new ConsumeMaterialCrateResponse
-                {
-                    AwardedMaterialList = new List<Quantity>(),
-                    ConsumableInventoryList = new List<Quantity> { new Quantity { WodId = crate.WodId, Amount = player.ConsumableCount(crate.WodId) } }
-                };
-                foreach (KeyValuePair<int, long> material in contents)
-                {
-                    PlayerState.Add(player.Materials, material.Key, material.Value * crate.Amount);
-                    response.AwardedMaterialList.Add(new Quantity { WodId = material.Key, Amount = material.Value * crate.Amount });
-                }
-                return Reply.Ok(response.ToBytes());
-            });
-
-            server.On<ConsumeEquipmentCrateRequest>(202, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                int levelWodId;
-                Quantity crate = request.CrateConsumable;
-                string refusal = !rules.EquipmentCrates.TryGetValue(crate.WodId, out levelWodId) ? "Not an equipment crate" : CrateRefusal(player, crate);
-                if (refusal != null)
-                    return Reply.Fail(new ConsumeEquipmentCrateResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                player.AddConsumables(crate.WodId, -crate.Amount);
-                ConsumeEquipmentCrateResponse response = new ConsumeEquipmentCrateResponse
-                {
-                    AwardedEquipment = new List<ProtoEquipment>(),
-                    ConsumableInventory = new List<Quantity> { new Quantity { WodId = crate.WodId, Amount = player.ConsumableCount(crate.WodId) } }
-                };
-                for (long i = 0; i < crate.Amount; i++)
-                    response.AwardedEquipment.Add(ToProto(player.MakeEquipment(rules, rules.Recipes[levelWodId], new List<int>())));
-                return Reply.Ok(response.ToBytes());
-            });
-
-            server.On<FuseMaterialRequest>(195, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                UnitRules.Material material;
-                string refusal = !rules.Materials.TryGetValue(request.MaterialWodId, out material) ? "Unknown material"
-                    : material.FusesInto == 0 ? "This material fuses no further"
-                    : PlayerState.Held(player.Materials, material.WodId) < rules.MaterialsPerFusion ? "Not enough of this material to fuse"
-                    : null;
-                if (refusal != null)
-                    return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                PlayerState.Add(player.Materials, material.WodId, -rules.MaterialsPerFusion);
-                PlayerState.Add(player.Materials, material.FusesInto, 1);
-                return Reply.Ok(new FuseMaterialResponse
-                {
-                    NewMaterialWodId = material.FusesInto,
-                    MaterialInventory = Quantities(player.Materials)
-                }.ToBytes());
-            });
-
-            server.On<DisassembleEquipmentRequest>(194, (session, request) =>
-            {
-                PlayerState player = Settled(session, rules);
-                if (player == null)
-                    return Reply.Fail(new DisassembleEquipmentResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                PlayerState.OwnedEquipment equipment;
-                string refusal = !player.Equipment.TryGetValue(request.EquipmentId, out equipment) ? "No such equipment"
-                    : player.HeroEquipment.Contains(request.EquipmentId) ? "The hero wears it"
-                    : null;
-                if (refusal != null)
-                    return Reply.Fail(new DisassembleEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
-
-                // The materials it was made of come back.
-                player.Equipment.Remove(equipment.Id);
-                Dictionary<int, long> back = new Dictionary<int, long>();
-                foreach (int material in equipment.Materials)
-                    PlayerState.Add(back, material, 1);
-                DisassembleEquipmentResponse response = new DisassembleEquipmentResponse
-                {
-                    StatList = new List<Stat>(),
-                    ConsumableList = new List<Quantity>(),
-                    MaterialList = new List<Quantity>()
-                };
-                foreach (KeyValuePair<int, long> material in back)
-                {
-                    PlayerState.Add(player.Materials, material.Key, material.Value);
-                    response.MaterialList.Add(new Quantity { WodId = material.Key, Amount = material.Value });
-                }
-                return Reply.Ok(response.ToBytes());
-            });
         }
 
         /// <summary>
@@ -579,7 +340,7 @@ namespace GameServer
             response.HospitalsTaskList = player.HospitalTask == null ? new List<HospitalsTask>() : new List<HospitalsTask> { HospitalsTask(player.HospitalTask) };
         }
 
-        private static List<Quantity> Quantities(Dictionary<int, long> amounts)
+        internal static List<Quantity> Quantities(Dictionary<int, long> amounts)
         {
             List<Quantity> list = new List<Quantity>();
             foreach (KeyValuePair<int, long> amount in amounts)
@@ -587,7 +348,7 @@ namespace GameServer
             return list;
         }
 
-        private static PlayerState Settled(Session session, UnitRules rules)
+        internal static PlayerState Settled(Session session, UnitRules rules)
         {
             if (session.Player != null)
                 session.Player.SettleTasks(DateTime.UtcNow, rules);
@@ -598,7 +359,7 @@ namespace GameServer
         /// Takes costs × amount from the resources held, and the hard currency that skipping
         /// `seconds` costs; refuses (taking nothing) when the player holds too little.
         /// </summary>
-        private static string Pay(PlayerState player, UnitRules rules, Dictionary<int, long> costs, long amount, long seconds, List<Stat> stats, Dictionary<int, long> paid)
+        internal static string Pay(PlayerState player, UnitRules rules, Dictionary<int, long> costs, long amount, long seconds, List<Stat> stats, Dictionary<int, long> paid)
         {
             Dictionary<int, long> total = new Dictionary<int, long>();
             foreach (KeyValuePair<int, long> cost in costs)
@@ -622,7 +383,7 @@ namespace GameServer
             return player.Stats.TryGetValue(statId, out value) ? value : 0;
         }
 
-        private static List<Stat> GiveBack(PlayerState player, Dictionary<int, long> paid)
+        internal static List<Stat> GiveBack(PlayerState player, Dictionary<int, long> paid)
         {
             List<Stat> stats = new List<Stat>();
             foreach (KeyValuePair<int, long> cost in paid)
@@ -637,7 +398,7 @@ namespace GameServer
         /// Hard currency finishes the task at once for its time left; speed-up items held take
         /// their seconds off its end. The items used are answered with the amounts left.
         /// </summary>
-        private static string Skip(World world, PlayerState player, bool useHardCurrency, List<Quantity> itemsToUse, ref DateTime endsAt, List<Stat> stats, List<Quantity> itemsLeft)
+        internal static string Skip(World world, PlayerState player, bool useHardCurrency, List<Quantity> itemsToUse, ref DateTime endsAt, List<Stat> stats, List<Quantity> itemsLeft)
         {
             DateTime now = DateTime.UtcNow;
             if (useHardCurrency)
@@ -670,13 +431,6 @@ namespace GameServer
             return null;
         }
 
-        private static string CrateRefusal(PlayerState player, Quantity crate)
-        {
-            return crate.Amount <= 0 ? "Nothing to open"
-                : player.ConsumableCount(crate.WodId) < crate.Amount ? "Not so many crates held"
-                : null;
-        }
-
         private static PlayerState.CombatTask NewTask(PlayerState player, int wodId, long amount, long seconds, Dictionary<int, long> paid)
         {
             return new PlayerState.CombatTask
@@ -690,7 +444,7 @@ namespace GameServer
             };
         }
 
-        private static Quantity Held(Dictionary<int, long> amounts, int wodId)
+        internal static Quantity Held(Dictionary<int, long> amounts, int wodId)
         {
             return new Quantity { WodId = wodId, Amount = PlayerState.Held(amounts, wodId) };
         }
@@ -720,18 +474,6 @@ namespace GameServer
             foreach (KeyValuePair<int, long> unit in task.Units)
                 proto.UnitsList.Add(new Quantity { WodId = unit.Key, Amount = unit.Value });
             return proto;
-        }
-
-        private static ProtoEquipment ToProto(PlayerState.OwnedEquipment equipment)
-        {
-            return new ProtoEquipment
-            {
-                Id = equipment.Id,
-                EquipmentSpec = new EquipmentSpec { LevelWodId = equipment.LevelWodId, Quality = equipment.Quality },
-                CoreStats = new List<Stat>(),
-                BonusStats = new List<Stat>(),
-                MightValue = equipment.Might
-            };
         }
     }
 }
