@@ -72,6 +72,16 @@ namespace GameServer
         /// </summary>
         public int MaterialsPerFusion = 4;
 
+        /// <summary>
+        /// The base's stats of units and traps a new player starts with (the server derives them
+        /// from buildings and research): training capacity, trap capacity, training speed and trap
+        /// production speed.
+        /// </summary>
+        public readonly Dictionary<int, double> StartingStats = new Dictionary<int, double>
+        {
+            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 }
+        };
+
         public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>
         {
             { 101, new CombatAsset { WodId = 101, Costs = { { 10, 20 }, { 11, 10 } }, SecondsPerUnit = 6, HealingCosts = { { 10, 5 } }, HealingSecondsPerUnit = 2 } },

@@ -327,11 +327,19 @@ namespace GameServer
 
         /// <summary>
         /// The units, traps, wounded units and their tasks of the player's base, as the base query
-        /// answers them.
+        /// answers them; the units' stats of the base a player does not have yet start at the rules'
+        /// values.
         /// </summary>
         public static void FillBase(PlayerState player, UnitRules rules, PlayerBaseQueryResponse response)
         {
             player.SettleTasks(DateTime.UtcNow, rules);
+            foreach (KeyValuePair<int, double> stat in rules.StartingStats)
+            {
+                if (player.Stats.ContainsKey(stat.Key))
+                    continue;
+                player.Stats[stat.Key] = stat.Value;
+                response.StatList.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+            }
             response.UnitsList = Quantities(player.Units);
             response.TrapsList = Quantities(player.Traps);
             response.HospitalizedUnitsList = Quantities(player.Hospitalized);

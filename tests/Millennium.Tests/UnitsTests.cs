@@ -32,7 +32,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002, TrainingSpeed = 1011001, TrapProductionSpeed = 1011035, TrapCapacity = 340006;
+		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -54,11 +54,6 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 			player.Stats[Metal] = 1000;
 			player.Stats[Crystal] = 1000;
-			// Stats a real server derives from the player's buildings and research.
-			player.Stats[TrainingCapacity] = 10;
-			player.Stats[TrainingSpeed] = 1;
-			player.Stats[TrapProductionSpeed] = 1;
-			player.Stats[TrapCapacity] = 10;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
