@@ -175,6 +175,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void BuiltSlotOpensItsBuildingScreen_WhoseUpgradeTabButtonUpgradesTheCommandCenter()
+		{
+			PlayerState player = LogIn();
+			// The city slot's tap: the UI helper opens the screen the building's view names.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
+
+			Press(Shown<BuildingUpgradeTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			Assert.Equal(300102, player.Buildings[1]);
+			Assert.Equal(500, player.Stats[Metal]);
+			// The button closed the screen; opened again while the upgrade runs, it shows its in-progress tab.
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible);
+		}
+
+		[Fact]
 		public void GoToResearchLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
 		{
 			PlayerState player = LogIn();
