@@ -59,7 +59,9 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203;
+		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402;
+
+		private readonly System.Collections.Generic.List<int> _notified = new System.Collections.Generic.List<int>();
 
 		private PlayerState LogIn()
 		{
@@ -67,6 +69,7 @@ namespace Millennium.Tests
 			// The city scene that asks for the base after the login is not shipped: its event instead.
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			EventsManager.AddListener<ElroRia.Moonshots.Millenium.Notifications.NotificationEvent>(e => _notified.Add(e.NotificationWodId));
 			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 		}
 
@@ -120,6 +123,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.SlotHasBuilding(3));
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.False(player.Buildings.ContainsKey(3));
+			Assert.Contains(7503, _notified); // the building system helper's cancelled-construction notification
 		}
 
 		[Fact]
@@ -147,6 +151,7 @@ namespace Millennium.Tests
 			Task("RESEARCH").SecondsLeft = 0;
 			GameStart.RunUntil(() => research.DoesPlayerOwnResearchLevel(400101));
 			Assert.Null(Task("RESEARCH"));
+			GameStart.RunUntil(() => _notified.Contains(ResearchCompleted));
 		}
 
 		private static T Shown<T>() where T : Widget
