@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the player's base (query), its buildings (construct, upgrade,
 // cancel, remove, time skip) and research (start, time skip, cancel), answered from the request,
-// the player's state and the building and research balancing.
+// the player's state and the building and research balancing; time is skipped with hard currency
+// or with the player's time-skip consumables.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
@@ -123,27 +124,26 @@ namespace GameServer
                 PlayerState.TimedTask task = player != null ? player.BuildingTasks.Find(t => t.SlotId == request.SlotId) : null;
                 if (player != null && task == null)
                     refusal = "No construction in slot " + request.SlotId;
-                else if (player != null && !request.UseHardCurrency)
-                    refusal = "Only hard currency skips time here";
-                Dictionary<int, double> price = null;
+                DateTime now = DateTime.UtcNow;
+                List<int> changedStats = new List<int>();
                 if (refusal == null)
-                {
-                    price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(DateTime.UtcNow)) } };
-                    if (!CanPay(player, price))
-                        refusal = "Not enough hard currency";
-                }
+                    refusal = SkipTime(world, player, task, request.UseHardCurrency, request.ConsumablesToUse, request.PurchaseAndUse, now, changedStats);
                 if (refusal != null)
                     return Reply.Fail(new ConstructionTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                player.BuildingTasks.Remove(task);
-                return Reply.Ok(new ConstructionTimeSkipResponse
+                ConstructionTimeSkipResponse response = new ConstructionTimeSkipResponse
                 {
                     BaseId = request.BaseId,
-                    StatList = Pay(player, price),
-                    ItemList = new List<Quantity>(),
+                    StatList = StatsOf(player, changedStats),
+                    ItemList = ItemsOf(player, request.UseHardCurrency ? null : request.ConsumablesToUse),
                     TaskId = task.Id,
                     SlotRestrictionWodIds = new List<int>()
-                }.ToBytes());
+                };
+                if (task.End <= now)
+                    player.BuildingTasks.Remove(task);
+                else
+                    response.BuildingTask = BuildingTaskOf(task, now);
+                return Reply.Ok(response.ToBytes());
             });
 
             server.On<RemoveBuildingRequest>(30, (session, request) =>
@@ -220,27 +220,28 @@ namespace GameServer
                 PlayerState.TimedTask task = player != null ? player.ResearchTasks.Find(t => t.Id == request.TaskId) : null;
                 if (player != null && task == null)
                     refusal = "No research task " + request.TaskId;
-                else if (player != null && !request.UseHardCurrency)
-                    refusal = "Only hard currency skips time here";
-                Dictionary<int, double> price = null;
+                DateTime now = DateTime.UtcNow;
+                List<int> changedStats = new List<int>();
                 if (refusal == null)
-                {
-                    price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(DateTime.UtcNow)) } };
-                    if (!CanPay(player, price))
-                        refusal = "Not enough hard currency";
-                }
+                    refusal = SkipTime(world, player, task, request.UseHardCurrency, request.ConsumablesToUse, request.PurchaseAndUse, now, changedStats);
                 if (refusal != null)
                     return Reply.Fail(new ResearchTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                player.ResearchTasks.Remove(task);
-                player.Researches[task.Target.CharacteristicId] = task.Target.Id;
-                return Reply.Ok(new ResearchTimeSkipResponse
+                ResearchTimeSkipResponse response = new ResearchTimeSkipResponse
                 {
-                    Research = new ProtoResearch { CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id },
                     TaskId = task.Id,
-                    StatList = Pay(player, price),
-                    ItemList = new List<Quantity>()
-                }.ToBytes());
+                    StatList = StatsOf(player, changedStats),
+                    ItemList = ItemsOf(player, request.UseHardCurrency ? null : request.ConsumablesToUse)
+                };
+                if (task.End <= now)
+                {
+                    player.ResearchTasks.Remove(task);
+                    player.Researches[task.Target.CharacteristicId] = task.Target.Id;
+                    response.Research = new ProtoResearch { CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id };
+                }
+                else
+                    response.ResearchTask = ResearchTaskOf(task, now);
+                return Reply.Ok(response.ToBytes());
             });
 
             server.On<ResearchCancelRequest>(86, (session, request) =>
@@ -356,6 +357,49 @@ namespace GameServer
                     return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Takes time off a running task: all of it for hard currency (one a started minute left),
+        /// or what the time skips used take off. Null when done, else why it was refused.
+        /// </summary>
+        private static string SkipTime(World world, PlayerState player, PlayerState.TimedTask task, bool useHardCurrency, List<Quantity> consumables, bool purchaseAndUse, DateTime now, List<int> changedStats)
+        {
+            if (useHardCurrency)
+            {
+                Dictionary<int, double> price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(now)) } };
+                if (!CanPay(player, price))
+                    return "Not enough hard currency";
+                Pay(player, price);
+                changedStats.Add(world.BuildingRules.HardCurrencyStatId);
+                task.End = now;
+                return null;
+            }
+            long skipped;
+            string refusal = InventoryHandlers.SkipTime(world, player, consumables, purchaseAndUse, changedStats, out skipped);
+            if (refusal == null)
+                task.End = task.End.AddSeconds(-skipped);
+            return refusal;
+        }
+
+        private static List<Stat> StatsOf(PlayerState player, List<int> statIds)
+        {
+            List<Stat> stats = new List<Stat>();
+            foreach (int id in statIds)
+                stats.Add(new Stat { StatId = id, CurrentValue = player.StatValue(id) });
+            return stats;
+        }
+
+        /// <summary>
+        /// The consumables used, with the number now held.
+        /// </summary>
+        private static List<Quantity> ItemsOf(PlayerState player, List<Quantity> used)
+        {
+            List<Quantity> items = new List<Quantity>();
+            if (used != null)
+                foreach (Quantity quantity in used)
+                    items.Add(new Quantity { WodId = quantity.WodId, Amount = player.ConsumableCount(quantity.WodId) });
+            return items;
         }
 
         private static PlayerState.TimedTask NewTask(PlayerState player, BuildingRules.Level level, DateTime now)

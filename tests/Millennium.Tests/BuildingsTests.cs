@@ -59,7 +59,7 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402;
+		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
 
 		private readonly System.Collections.Generic.List<int> _notified = new System.Collections.Generic.List<int>();
 
@@ -109,6 +109,29 @@ namespace Millennium.Tests
 			Assert.False(buildings.IsBuildingUnderConstruction(2));
 			Assert.Empty(player.BuildingTasks);
 			Assert.Equal(99, player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void ConstructionSpedUpWithATimeSkipConsumableEndsAndUsesIt_WithoutOneItIsRefused()
+		{
+			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+			PlayerState player = LogIn();
+			player.AddConsumables(TimeSkip5Minutes, 1);
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+
+			// The time-skip screen's use button: the task uses the consumables it was given.
+			var skips = new System.Collections.Generic.Dictionary<int, int> { { TimeSkip5Minutes, 1 } };
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), skips));
+			GameStart.RunUntil(() => Task("BUILDING") == null);
+			Assert.Equal(0, player.ConsumableCount(TimeSkip5Minutes));
+			Assert.Empty(player.BuildingTasks);
+			Assert.Equal(100, player.Stats[HardCurrency]);
+
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), skips)));
+			Assert.Single(player.BuildingTasks);
 		}
 
 		[Fact]
