@@ -15,7 +15,8 @@ using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
-using Opencoding.CommandHandlerSystem;
+using ElroRia.Millenium.UI.GoTo;
+using PELSALIA.Millennium.TextLink;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -221,14 +222,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void GoToResearchLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
+		public void ResearchTextLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
 		{
 			PlayerState player = LogIn();
+			string link = TextLinkData.CreateLink(GoToType.GoToResearch, 4001);
+			// Without a laboratory the link steers the player to a slot to build one instead.
+			bool focused = false;
+			EventsManager.AddListener<FocusCitySlotEvent>(e => focused = e.BuildingCharacteristicToFindSlotFor.Id == 3002);
+			EventsManager.SendEvent(new TextLinkClickedEvent().Set(link));
+			Assert.True(focused);
+			Assert.Null(Shown<ResearchDetailsScreen>());
+
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
-
-			// The console's go-to command sends the go-to event a text link or quest button sends.
-			CommandHandlers.Execute("GoTo GoToResearch 4001", out string _);
+			// A text's research link, clicked: the text link system sends its go-to event.
+			EventsManager.SendEvent(new TextLinkClickedEvent().Set(link));
 			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
 			ResearchDetailsScreen screen = Shown<ResearchDetailsScreen>();
 			Press(screen.transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
