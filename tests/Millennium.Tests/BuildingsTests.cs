@@ -8,6 +8,8 @@ using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
 using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Research.UI.Screens;
+using ElroRia.Millenium.Research.UI.Widgets;
+using ElroRia.Millenium.SkillTree;
 using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.UI.Events.Dialog;
@@ -219,6 +221,21 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible);
+		}
+
+		[Fact]
+		public void ResearchTreeScreenShowsTheTreesResearches_APressedOneOpensItsDetails()
+		{
+			LogIn();
+			// The laboratory's research category entry: its selection opens that tree's screen.
+			Systems.Get<ResearchSystem>().OpenResearchTreeScreen(UnlockTreeStructureType.economytreeresearch);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ResearchTreeEntryWidget>().Count(e => e.IsInitialized) == 2);
+			// The requirement line from mining to refining: a segment between each two of its three points.
+			GameStart.RunUntil(() => Object.FindObjectsOfType<SkillTreeLineSegment>().Length == 2);
+			ResearchTreeEntryWidget mining = Object.FindObjectsOfType<ResearchTreeEntryWidget>().Single(e => e.GetComponentInParent<SkillTreeRow>().transform.GetSiblingIndex() == 0);
+
+			mining.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
 		}
 
 		[Fact]
