@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Buildings.Events;
+using ElroRia.Millenium.Buildings.Widgets;
 using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
 using ElroRia.Millenium.Buildings.Widgets.Parameters;
@@ -212,6 +213,8 @@ namespace Millennium.Tests
 			// The city slot's tap: the UI helper opens the screen the building's view names.
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
+			// The header's level, through its level format text (a label localizes what it is given).
+			Assert.Equal(Systems.Get<LocalizationSystem>().Text("Level 1/2"), Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 
 			Press(Shown<BuildingUpgradeTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
