@@ -207,7 +207,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void BuiltSlotOpensItsBuildingScreen_WhoseUpgradeTabButtonUpgradesTheCommandCenter()
+		public void BuiltSlotOpensItsBuildingScreen_WhoseUpgradeTabButtonUpgradesTheCommandCenter_ItsTaskCancelButtonCancelsTheUpgrade()
 		{
 			PlayerState player = LogIn();
 			// The city slot's tap: the UI helper opens the screen the building's view names.
@@ -223,7 +223,15 @@ namespace Millennium.Tests
 			// The button closed the screen; opened again while the upgrade runs, it shows its in-progress tab.
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
-			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible);
+			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible && Shown<ScreenTaskWidget>() != null);
+
+			// The header lists the upgrade's task: its cancel button, confirmed, cancels the upgrade.
+			Press(Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Task("BUILDING") == null && Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			Assert.Equal(300101, player.Buildings[1]);
+			Assert.Equal(1000, player.Stats[Metal]);
 		}
 
 		[Fact]
