@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Buildings;
@@ -11,18 +12,18 @@ using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Research.UI.Screens;
 using ElroRia.Millenium.Research.UI.Widgets;
 using ElroRia.Millenium.SkillTree;
-using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.Tasks.Events;
+using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.UI.Events.Dialog;
+using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
-using ElroRia.Millenium.UI.GoTo;
 using PELSALIA.Millennium.TextLink;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
 {
@@ -65,7 +66,7 @@ namespace Millennium.Tests
 
 		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
 
-		private readonly System.Collections.Generic.List<int> _notified = new System.Collections.Generic.List<int>();
+		private readonly List<int> _notified = new List<int>();
 
 		private PlayerState LogIn()
 		{
@@ -125,7 +126,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 
 			// The time-skip screen's use button: the task uses the consumables it was given.
-			var skips = new System.Collections.Generic.Dictionary<int, int> { { TimeSkip5Minutes, 1 } };
+			var skips = new Dictionary<int, int> { { TimeSkip5Minutes, 1 } };
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), skips));
 			GameStart.RunUntil(() => Task("BUILDING") == null);
 			Assert.Equal(0, player.ConsumableCount(TimeSkip5Minutes));
