@@ -7,7 +7,6 @@ using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Buildings.Widgets;
 using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
-using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Research.UI.Screens;
 using ElroRia.Millenium.Research.UI.Widgets;
