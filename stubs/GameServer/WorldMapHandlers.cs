@@ -2,6 +2,7 @@
 // teleport, peace shield, prospecting, marches), answered from the world and the player's state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -108,7 +109,7 @@ namespace GameServer
                 return Reply.Ok(new ActivatePeaceShieldResponse
                 {
                     ShieldSecondsRemaining = ShieldSeconds(world, session.Player),
-                    ShieldDurationSeconds = world.PeaceShieldSeconds,
+                    ShieldDurationSeconds = ShieldSeconds(world, session.Player),
                     CurrentInventory = session.Player.ConsumableList(),
                     StatList = new List<Stat>()
                 }.ToBytes());
@@ -256,6 +257,8 @@ namespace GameServer
             {
                 if (march.March.MarchData.Type == MarchType.Attack || march.March.MarchData.Type == MarchType.Rally)
                     Battle(server, march);
+                else if (march.March.MarchData.Type == MarchType.KickDefOutsideBase)
+                    InterceptionBattle(server, march);
             };
 
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
@@ -336,6 +339,44 @@ namespace GameServer
                 return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
+            server.On<SendDefendBaseRequest>(87, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject target = null;
+                if (request.TargetBase != null)
+                    world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
+                PlayerState ally = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (ally == null ? "No base there"
+                    : ally == session.Player ? "That is your own base"
+                    : session.Player.AllianceId == 0 || ally.AllianceId != session.Player.AllianceId ? "Not your alliance's base"
+                    : null);
+                if (refusal != null)
+                    return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                World.ServerMarch march = world.SendMarch(session.Player, MarchType.RallyDefMove, target.Position, target.Id, request.UnitList);
+                return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            server.On<SendInterceptingMarchRequest>(77, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                World.ServerMarch target;
+                world.Marches.TryGetValue(request.TargetMarchId, out target);
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (target == null || (target.March.Status != MarchStatus.Outbound && target.March.Status != MarchStatus.ReturningHome) ? "No moving march there"
+                    : target.Owner == session.Player || (session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId) ? "That march is your alliance's"
+                    : null);
+                World.ServerMarch march = refusal == null ? world.Intercept(session.Player, target, request.UnitList) : null;
+                if (march == null)
+                    return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The march cannot be reached") }.ToBytes());
+
+                return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
             server.On<SpeedUpMarchRequest>(61, (session, request) =>
             {
                 if (session.Player == null)
@@ -379,19 +420,25 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                world.AdvanceMarches();
-                World.ServerMarch rally;
-                world.Marches.TryGetValue(request.TargetMarchId, out rally);
-                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
-                    ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
-                    : rally.Owner == session.Player ? "That is your own rally"
-                    : session.Player.AllianceId == 0 || rally.Owner.AllianceId != session.Player.AllianceId ? "Not your alliance's rally"
-                    : null);
-                World.ServerMarch join = refusal == null ? world.JoinRally(session.Player, rally, request.UnitList) : null;
+                string refusal;
+                World.ServerMarch join = JoinRally(world, session.Player, request.OwningBase, request.TargetMarchId, request.UnitList, out refusal);
                 if (join == null)
-                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The rally cannot be reached") }.ToBytes());
+                    return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            // A rally reinforced by a march of its alliance, as a participant.
+            server.On<SendReinforceMarchRequest>(83, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                string refusal;
+                World.ServerMarch join = JoinRally(world, session.Player, request.OwningBase, request.TargetMarchId, request.UnitList, out refusal);
+                if (join == null)
+                    return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<GetAllianceRalliesRequest>(606, (session, request) =>
@@ -484,6 +531,13 @@ namespace GameServer
             long defense = 0;
             foreach (long amount in defender.Units.Values)
                 defense += amount;
+            // The alliance's marches stationed at the base defend it too.
+            foreach (World.ServerMarch defending in server.World.Marches.Values)
+            {
+                if (defending.March.MarchData.Type == MarchType.RallyDefMove && defending.March.Status == MarchStatus.Stationed && defending.March.TargetWorldMapObjectId == target.Id)
+                    foreach (Quantity unit in defending.March.MarchData.PrivateData.Army.Units)
+                        defense += unit.Amount;
+            }
             bool attackerWon = attack > defense;
             int attackerLeft = attackerWon ? (int)((attack - defense) * 100 / attack) : 0;
             int defenderLeft = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense);
@@ -502,6 +556,57 @@ namespace GameServer
                     CombatPosition = target.Position
                 }.ToBytes());
             }
+        }
+
+        /// <summary>
+        /// The interceptors meet the march they were sent to; the more units win, and a beaten
+        /// march turns home from there.
+        /// </summary>
+        private static void InterceptionBattle(Server server, World.ServerMarch march)
+        {
+            World.ServerMarch target;
+            if (!server.World.Marches.TryGetValue(march.March.TargetMarchId, out target))
+                return;
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            bool attackerWon = attack > defense;
+            if (attackerWon && target.March.Status == MarchStatus.Outbound)
+                server.World.Recall(target);
+            foreach (PlayerState side in new[] { march.Owner, target.Owner })
+            {
+                PlayerState enemy = side == target.Owner ? march.Owner : target.Owner;
+                server.PushTo(side, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
+                {
+                    EnemyIsAttacker = side == target.Owner,
+                    AttackerWon = attackerWon,
+                    AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
+                    DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
+                    EnemyPlayerId = enemy.Id,
+                    EnemyName = enemy.Name,
+                    ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
+                    CombatPosition = march.To
+                }.ToBytes());
+            }
+        }
+
+        /// <summary>
+        /// Sends the player's march to the alliance's rally in set-up; null, with the reason, when
+        /// it cannot join.
+        /// </summary>
+        private static World.ServerMarch JoinRally(World world, PlayerState player, WorldMapObjectPosition owningBase, long rallyId, List<Quantity> units, out string refusal)
+        {
+            world.AdvanceMarches();
+            World.ServerMarch rally;
+            world.Marches.TryGetValue(rallyId, out rally);
+            refusal = MarchRefusal(world, player, owningBase, units)
+                ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
+                : rally.Owner == player ? "That is your own rally"
+                : player.AllianceId == 0 || rally.Owner.AllianceId != player.AllianceId ? "Not your alliance's rally"
+                : null);
+            World.ServerMarch join = refusal == null ? world.JoinRally(player, rally, units) : null;
+            if (join == null && refusal == null)
+                refusal = "The rally cannot be reached";
+            return join;
         }
 
         /// <summary>
@@ -540,7 +645,11 @@ namespace GameServer
             return Math.Max(0, (long)Math.Ceiling((player.NextFreeScan - world.Clock()).TotalSeconds));
         }
 
-        private static long ShieldSeconds(World world, PlayerState player)
+        /// <summary>
+        /// The seconds the player's peace shield has left; the client reads the shield's duration
+        /// from now too, so a base query and an activation answer both with it.
+        /// </summary>
+        internal static long ShieldSeconds(World world, PlayerState player)
         {
             return Math.Max(0, (long)Math.Ceiling((player.ShieldUntil - world.Clock()).TotalSeconds));
         }

@@ -16,6 +16,7 @@ using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using Helpshift;
+using Opencoding.CommandHandlerSystem;
 using PELSALIA.Millennium;
 using PushNotifications;
 using UnityEngine;
@@ -59,10 +60,10 @@ namespace Millennium.Tests
 				for (int start = 1; start <= 2; start++)
 				{
 					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-					NameValueCollection step = RunUntilPosted(tracking, f => f["Funnel_state_name"] == "LOADING_STEP_APP_START");
+					// Matched on its count: a post of an earlier test's start may still arrive late on a busy machine.
+					NameValueCollection step = RunUntilPosted(tracking, f => f["Funnel_state_name"] == "LOADING_STEP_APP_START" && f["Session_count"] == start.ToString());
 					Assert.Equal("142", step["eventId"]);
 					Assert.Equal(start == 1 ? "First" : "Normal", step["Session_type"]);
-					Assert.Equal(start.ToString(), step["Session_count"]);
 					Assert.Equal("31", step["GameId"]);
 					// The player closes the game, which saves, and starts it again.
 					Engine.Quit();
@@ -142,6 +143,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Notifications_AConstructionSchedulesItsEndOnTheDevice_AndItsCancelTakesItOff()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			int building = (int)LocalNotificationType.BUILDING;
+			double started = TimestampUtil.CurrentTime;
+
+			// A laboratory (60 s to build) in slot 2.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
+			GameStart.RunUntil(() => NativeNotifications.Scheduled.ContainsKey(building));
+			Assert.InRange(NativeNotifications.Scheduled[building].FireTime - started, 58, 61);
+
+			Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").OnCancel();
+			GameStart.RunUntil(() => !NativeNotifications.Scheduled.ContainsKey(building));
+		}
+
+		[Fact]
 		public void HudHeader_ShowsThePlayersResources_AndFollowsTheirChange()
 		{
 			GameStart.FirstStart(_server, _save);
@@ -171,7 +190,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Support_TheGameMenusContactUsButton_OpensTheFaqsWithThePlayersIdsOnTheTicket()
+		public void GameMenu_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
@@ -187,6 +206,47 @@ namespace Millennium.Tests
 			// The ticket's metadata is brought up to date just before the FAQs open.
 			var metaData = (Dictionary<string, object>)sdk.Calls[faqs - 1].Value[0];
 			Assert.Equal(fields["Player ID"][1], metaData["PlayerID"]);
+
+			// The menu's account button opens the account screen.
+			GameMenuButtonSerializable account = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "AccountGameMenuButton").Then(b => account = b);
+			GameStart.RunUntil(() => account != null);
+			account.DoAction();
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AccountManagementScreen>().Any(w => w.IsInitialized && w.gameObject.activeInHierarchy));
+		}
+
+		[Fact]
+		public void GameMenu_TheLaboratoryButtonStaysLockedUntilALaboratoryIsBuilt_ThenGoesToIt()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			GameMenuButtonSerializable laboratory = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "LaboratoryGameMenuButton").Then(b => laboratory = b);
+			GameStart.RunUntil(() => laboratory != null);
+			var goTo = new List<ElroRia.Millenium.UI.GoTo.Events.GoToEvent>();
+			Action<ElroRia.Millenium.UI.GoTo.Events.GoToEvent> onGoTo = e => goTo.Add(e);
+			EventsManager.AddListener(onGoTo);
+			try
+			{
+				Assert.True(laboratory.IsLocked);
+				laboratory.DoAction();
+				Assert.Empty(goTo);
+
+				// Built at once with hard currency.
+				EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201, true));
+				GameStart.RunUntil(() => buildings.GetBuildingId(2) == 300201);
+				Assert.False(laboratory.IsLocked);
+				laboratory.DoAction();
+				var sent = Assert.Single(goTo);
+				Assert.Equal(ElroRia.Millenium.UI.GoTo.GoToType.GoToBuildingScreen, sent.Type);
+				Assert.Equal(3002, sent.TargetWodId);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onGoTo);
+			}
 		}
 
 		[Fact]
@@ -198,6 +258,141 @@ namespace Millennium.Tests
 			Assert.StartsWith("31-72-", AppsFlyer.CustomerUserId);
 			Assert.EndsWith("-" + Systems.Get<AccountSystem>().PlayerId, AppsFlyer.CustomerUserId);
 			Assert.Contains(AppsFlyer.Calls, c => c.Key == "init");
+		}
+
+		[Fact]
+		public void Audio_TheMusicPlaysAndEventsPlayTheirSounds_TheSettingsMuteTheMixer_AlsoAtTheNextStart()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			MusicManager music = UnityEngine.Object.FindObjectOfType<MusicManager>();
+			Assert.NotNull(music.GetComponent<AudioSource>().clip);
+			UnityEngine.Audio.AudioMixer mixer = Resources.Load<UnityEngine.Audio.AudioMixer>("MasterMixer");
+			Assert.False(mixer.GetFloat("MusicVolume", out _));
+
+			// What the settings' toggles do.
+			Resources.Load<Setting>("MusicSetting").SetValue(false);
+			Resources.Load<Setting>("SfxSetting").SetValue(false);
+			Assert.True(mixer.GetFloat("MusicVolume", out float musicVolume) && musicVolume == -80f);
+			Assert.True(mixer.GetFloat("UIVolume", out float uiVolume) && uiVolume == -80f);
+
+			// The settings are saved: the next start comes up muted, until the music is turned on.
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+			mixer = Resources.Load<UnityEngine.Audio.AudioMixer>("MasterMixer");
+			Assert.True(mixer.GetFloat("MusicVolume", out _) && mixer.GetFloat("SfxVolume", out _));
+			Resources.Load<Setting>("MusicSetting").SetValue(true);
+			Assert.False(mixer.GetFloat("MusicVolume", out _));
+			Assert.True(mixer.GetFloat("SfxVolume", out _));
+
+			// A construction the server starts plays its sound on the audio system's sources.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
+			Func<AudioSource> sound = () => Systems.Get<DynamicAudioSystem>().GetComponentsInChildren<AudioSource>().FirstOrDefault(s => s.gameObject.name == "BuildingConstructed");
+			GameStart.RunUntil(() => sound() != null);
+			Assert.Equal("BuildingConstructed", sound().clip.name);
+		}
+
+		[Fact]
+		public void Badge_TheAccountButtonShowsAnUnconfirmedEmail_UntilTheEmailIsConfirmed()
+		{
+			GameStart.FirstStart(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			_server.World.ChangeEmail(player, "badge@example.com");
+			GameStart.StartAndLogIn(_server, _save);
+
+			Widget button = null;
+			AssetBundlesSystem bundles = Systems.Get<AssetBundlesSystem>();
+			bundles.LoadAssetAsync<ExpandingButtonTypeConfig>("hud", "ButtonType").Then(type => bundles.LoadAssetAsync<ButtonStyleConfig>("hud", "ButtonStyle")
+				.Then(style => bundles.LoadAssetAsync<ExpandingButton>("hud", "AccountButton")
+				.Then(prefab => AssetProvider.GetWidget(prefab, new ExpandingButtonParameters { Type = type, Style = style }, null).Then(w => button = w))));
+			Func<BadgeWidget> badge = () => button.GetComponentInChildren<BadgeWidget>();
+			GameStart.RunUntil(() => button != null && badge() != null);
+			Assert.Equal("1", badge().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+
+			// The confirmation link of the mail, as the console's cheat follows it; the server's notice takes the badge off.
+			CommandHandlers.Execute("Account-ConfirmEmail", out string _);
+			GameStart.RunUntil(() => badge() == null);
+			Assert.True(player.IsEmailConfirmed);
+			button.Dispose();
+		}
+
+		[Fact]
+		public void Automation_TheConsoleRunsOneQuestsGuide_AndTheQuestBatchRunsEachQuestsGuidesInTurn()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			var guided = new List<string>();
+			int notImplemented = 0;
+			Action<GuideQuestEvent> onGuide = e => guided.Add(e.QuestLevelWodId + " " + e.GuidanceToFollow);
+			Action<GuideNotImplementedEvent> onNotImplemented = e => notImplemented++;
+			EventsManager.AddListener(onGuide);
+			EventsManager.AddListener(onNotImplemented);
+			try
+			{
+				Assert.True(CommandHandlers.Execute("GuidanceRun gather_food_2 StepByStep", out string refused), refused);
+				Assert.Equal(new[] { "1002 StepByStep" }, guided);
+				Assert.Equal(1, notImplemented);
+
+				// The batch waits for each guide's end before the next one; no guide is shipped, so each ends as not implemented.
+				guided.Clear();
+				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
+				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
+				GameStart.RunUntil(() => !runner.enabled);
+				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
+				Assert.Equal(5, notImplemented);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onGuide);
+				EventsManager.RemoveListener(onNotImplemented);
+			}
+		}
+
+		[Fact]
+		public void RateUs_ALowRatingAsksForFeedbackThatIsTracked_FiveStarsOpenTheStore()
+		{
+			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
+			{
+				GameStart.StartAndLogIn(_server, _save);
+				Widget shown = null;
+				Action<DialogOpened> onOpened = e => shown = e.Widget;
+				EventsManager.AddListener(onOpened);
+				try
+				{
+					Func<string, Widget> open = name =>
+					{
+						shown = null;
+						// What the HUD's rate-us button sends.
+						EventsManager.SendEvent(new OpenDialog().Set(name, new DialogParameters()));
+						GameStart.RunUntil(() => shown != null);
+						return shown;
+					};
+					Action<Widget> affirm = dialog => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+					// The player gives two stars; fewer than four open the feedback dialog instead of the store.
+					Widget rating = open("RateUsDialog");
+					rating.GetComponentInChildren<RateUsDialogContent>().GetComponentsInChildren<ExpandingButton>()[1].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+					shown = null;
+					affirm(rating);
+					GameStart.RunUntil(() => shown is RateUsFeedbackDialog);
+					Widget feedback = shown;
+					feedback.GetComponentInChildren<UnityEngine.UI.InputField>().onEndEdit.Invoke("Too few units");
+					affirm(feedback);
+					Assert.Equal("Too few units", RunUntilPosted(tracking, f => f["Feedback_data"] != null)["Feedback_data"]);
+					Assert.Empty(Engine.OpenedUrls);
+
+					// Five stars, the dialog's choice until the player taps another, open the store's page.
+					affirm(open("RateUsDialog"));
+					Assert.Contains("details?id=", Assert.Single(Engine.OpenedUrls));
+					bool rated = false;
+					Systems.Get<SaveSystem>().Load("HasRatedApp", ref rated);
+					Assert.True(rated);
+				}
+				finally
+				{
+					EventsManager.RemoveListener(onOpened);
+				}
+			}
 		}
 
 		/// <summary>
