@@ -64,13 +64,13 @@ namespace GameServer
                 if (player != null)
                     refusal = CanConstruct(rules, player, request.SlotId, request.WodId, out level, out previous);
                 if (refusal != null)
-                    return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+                    return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused(refusal), Building = SlotAsItIs(player, request.SlotId) }.ToBytes());
 
                 Dictionary<int, double> price = new Dictionary<int, double>(level.Costs);
                 if (request.InstantConstruct)
                     Add(price, rules.HardCurrencyStatId, rules.PriceOfTime(level.Seconds));
                 if (!CanPay(player, price))
-                    return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused("Not enough resources") }.ToBytes());
+                    return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused("Not enough resources"), Building = SlotAsItIs(player, request.SlotId) }.ToBytes());
 
                 DateTime now = DateTime.UtcNow;
                 ConstructBuildingResponse response = new ConstructBuildingResponse
@@ -381,6 +381,17 @@ namespace GameServer
             if (refusal == null)
                 task.End = task.End.AddSeconds(-skipped);
             return refusal;
+        }
+
+        /// <summary>
+        /// The slot unchanged by a refused construction (the building answer is required).
+        /// </summary>
+        private static ProtoBuilding SlotAsItIs(PlayerState player, int slotId)
+        {
+            int wodId;
+            if (player == null || player.Buildings == null || !player.Buildings.TryGetValue(slotId, out wodId))
+                wodId = -1;
+            return new ProtoBuilding { SlotId = slotId, WodId = wodId };
         }
 
         private static List<Stat> StatsOf(PlayerState player, List<int> statIds)
