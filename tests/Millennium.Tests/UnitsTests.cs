@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Equipment;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
@@ -8,9 +10,14 @@ using ElroRia.Millenium.Hero.Events.HeroNameCustomization;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
+using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millenium.UI.Widgets.Screens;
+using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
+using PELSALIA.Millennium.Crafting.Widgets.Screens;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -25,7 +32,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11;
+		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -47,25 +54,63 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 			player.Stats[Metal] = 1000;
 			player.Stats[Crystal] = 1000;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
 		}
 
 		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
 
+		/// <summary>
+		/// Opens a screen as the game's buttons do and hands it back once it has shown.
+		/// </summary>
+		private static T OpenScreen<T>(GameEvent open) where T : Widget
+		{
+			T screen = null;
+			Action<BeforeScreenActivateEvent> onScreen = e => screen = e.Screen as T;
+			EventsManager.AddListener(onScreen);
+			EventsManager.SendEvent(open);
+			GameStart.RunUntil(() => screen != null && screen.IsInitialized);
+			EventsManager.RemoveListener(onScreen);
+			return screen;
+		}
+
 		[Fact]
-		public void UnitsTrainedPayTheirCostAndJoinTheArmyWhenTheTaskIsSpedUp()
+		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider_TheUnitsJoinWhenTheTaskIsSpedUp()
+		{
+			PlayerState player = LogIn();
+			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+			var title = screen.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<LabelWidget>("Title");
+			Assert.Equal("Rifleman", title.GetComponent<TMPro.TextMeshProUGUI>().text);
+
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 3;
+			var train = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton");
+			Assert.True(train.Interactable);
+			train.GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => Task("UNIT") != null);
+			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
+			Assert.Equal(3, player.UnitTasks[0].Amount);
+
+			// Sped up for free, as the task's speed-up sends it: the units join the army.
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
+			Assert.Equal(3, player.Units[Rifleman]);
+		}
+
+		[Fact]
+		public void TrainNowOnTheProductionScreenTrainsAtOncePayingHardCurrencyForTheTime()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
+			player.Stats[1] = 10;
+			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 
-			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
-			GameStart.RunUntil(() => Task("UNIT") != null);
-			Assert.Equal(900, player.Stats[Metal]);
-			Assert.Equal(0, units.GetOwnedCount(Rifleman));
-
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
-			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5 && Task("UNIT") == null);
-			Assert.Equal(5, player.Units[Rifleman]);
+			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainNowButton").GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 2);
+			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(1000 - 2 * 20, player.Stats[Metal]);
+			Assert.Empty(player.UnitTasks);
 		}
 
 		[Fact]
@@ -89,12 +134,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TrapsAreBuiltAsATaskAndDestroyed()
+		public void TrapsAreBuiltFromTheirProductionScreenAsATask_ThenDestroyed()
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
 
-			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 2L), false));
+			var screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
+			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
 			Assert.Equal(940, player.Stats[Metal]);
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("TRAP"), null, true));
@@ -158,6 +205,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void HeroSkillsAreLearnedALevelForASkillPoint_ResetGivesThePointsBack()
+		{
+			PlayerState player = LogIn();
+			var hero = Systems.Get<HeroSystem>();
+			player.Stats[580002] = 2;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => hero.AvailableSkillPoints == 2);
+			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
+
+			// The skill details' upgrade button sends this event; the last level has no further one.
+			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0);
+			EventsManager.SendEvent<HeroQueryEvent>(null);
+			GameStart.RunUntil(() => hero.IsSkillLevelObtained(5912));
+
+			// The skill reset item takes every level back for its points.
+			player.AddConsumables(3102, 1);
+			EventsManager.SendEvent(new HeroSkillResetAllEvent().Set(3102, false));
+			GameStart.RunUntil(() => commandLevel() == 0 && hero.AvailableSkillPoints == 2);
+			Assert.Empty(player.HeroSkills);
+			Assert.Equal(0, player.ConsumableCount(3102));
+		}
+
+		[Fact]
 		public void EquipmentBeingCraftedIsCancelledForItsMaterialsAndCost()
 		{
 			PlayerState player = LogIn();
@@ -173,6 +246,84 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => player.Crafting == null && crafting.CurrentTask == null);
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.Equal(2, player.Materials[501]);
+		}
+
+		[Fact]
+		public void WoundedUnitsAreRevivedInTheHospitalForTheirHealingCost()
+		{
+			PlayerState player = LogIn();
+			var units = Systems.Get<UnitsSystem>();
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 6L), true));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6);
+			// The debug console's HospitalizeUnits sends the army to the hospital with this event.
+			EventsManager.SendEvent(new PELSALIA.Millennium.HospitalizeUnitsCheatEvent().Set(new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } }));
+			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 4);
+			long metal = (long)player.Stats[Metal];
+
+			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 3L) }, false));
+			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
+			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
+
+			// Sped up with hard currency: the revived units are back in the army.
+			player.Stats[1] = 10;
+			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
+			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
+		}
+
+		[Fact]
+		public void EquipmentCraftedIsWornByTheHeroThenDisassembledForItsMaterials()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.Materials[501] = 2;
+			player.Stats[1] = 10;
+
+			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
+			GameStart.RunUntil(() => crafting.CurrentTask != null);
+			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
+			Assert.Equal(401, rifle.EquipmentSpec.LevelWodId);
+
+			EventsManager.SendEvent(new HeroEquipItemRequestEvent().Set(rifle.Id, true));
+			GameStart.RunUntil(() => crafting.IsEquipmentEquipped(rifle.Id));
+			Assert.Equal(rifle.Id, crafting.GetPlayerEquippedEquipmentIdBySlot(301));
+			// Worn equipment is not taken apart.
+			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
+			EventsManager.SendEvent(new HeroEquipItemRequestEvent().Set(rifle.Id, false));
+			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id));
+			Assert.True(player.Equipment.ContainsKey(rifle.Id));
+
+			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			Assert.Empty(player.Equipment);
+		}
+
+		[Fact]
+		public void CratesGiveMaterialsAndEquipment_FourMaterialsFuseIntoOneOfTheNextQuality()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.AddConsumables(601, 2);
+			player.AddConsumables(602, 1);
+
+			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 2));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 4);
+			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
+
+			// Four materials fuse into one of the next quality, which the fusion's result dialog shows.
+			EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 4 } }));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(502) == 1);
+			Assert.Equal(0, crafting.GetOwnedMaterialAmountById(501));
+			CraftingFusionResultDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<CraftingFusionResultDialog>()) != null && dialog.IsInitialized);
+			Assert.Equal("Fine Steel", dialog.transform.Find("MaterialName").GetComponent<StyledTextMeshProUgui>().Text);
+			dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").GetComponentInLayoutSlot<DefaultButtonWidget>("Affirmative").GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => !dialog.IsInitialized);
 		}
 	}
 }
