@@ -213,8 +213,8 @@ namespace Millennium.Tests
 			// The city slot's tap: the UI helper opens the screen the building's view names.
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
-			// The header's level, through its level format text (a label localizes what it is given).
-			Assert.Equal(Systems.Get<LocalizationSystem>().Text("Level 1/2"), Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			// The header's level, in its level format text.
+			Assert.Equal("Level 1/2", Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 
 			Press(Shown<BuildingUpgradeTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
