@@ -1,24 +1,28 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Buildings.Events;
+using ElroRia.Millenium.Buildings.Widgets;
 using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
-using ElroRia.Millenium.Buildings.Widgets.Parameters;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Research.UI.Screens;
-using ElroRia.Millenium.Tasks.Widgets;
+using ElroRia.Millenium.Research.UI.Widgets;
+using ElroRia.Millenium.SkillTree;
 using ElroRia.Millenium.Tasks.Events;
+using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.UI.Events.Dialog;
+using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
-using Opencoding.CommandHandlerSystem;
+using PELSALIA.Millennium.TextLink;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
 {
@@ -59,7 +63,9 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203;
+		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
+
+		private readonly List<int> _notified = new List<int>();
 
 		private PlayerState LogIn()
 		{
@@ -67,6 +73,7 @@ namespace Millennium.Tests
 			// The city scene that asks for the base after the login is not shipped: its event instead.
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			EventsManager.AddListener<ElroRia.Moonshots.Millenium.Notifications.NotificationEvent>(e => _notified.Add(e.NotificationWodId));
 			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 		}
 
@@ -109,6 +116,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ConstructionSpedUpWithATimeSkipConsumableEndsAndUsesIt_WithoutOneItIsRefused()
+		{
+			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+			PlayerState player = LogIn();
+			player.AddConsumables(TimeSkip5Minutes, 1);
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+
+			// The time-skip screen's use button: the task uses the consumables it was given.
+			var skips = new Dictionary<int, int> { { TimeSkip5Minutes, 1 } };
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), skips));
+			GameStart.RunUntil(() => Task("BUILDING") == null);
+			Assert.Equal(0, player.ConsumableCount(TimeSkip5Minutes));
+			Assert.Empty(player.BuildingTasks);
+			Assert.Equal(100, player.Stats[HardCurrency]);
+
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), skips)));
+			Assert.Single(player.BuildingTasks);
+		}
+
+		[Fact]
 		public void CancelledConstructionEmptiesTheSlotAndGivesTheCostBack()
 		{
 			PlayerState player = LogIn();
@@ -120,6 +150,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.SlotHasBuilding(3));
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.False(player.Buildings.ContainsKey(3));
+			Assert.Contains(7503, _notified); // the building system helper's cancelled-construction notification
 		}
 
 		[Fact]
@@ -147,6 +178,7 @@ namespace Millennium.Tests
 			Task("RESEARCH").SecondsLeft = 0;
 			GameStart.RunUntil(() => research.DoesPlayerOwnResearchLevel(400101));
 			Assert.Null(Task("RESEARCH"));
+			GameStart.RunUntil(() => _notified.Contains(ResearchCompleted));
 		}
 
 		private static T Shown<T>() where T : Widget
@@ -175,14 +207,64 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void GoToResearchLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
+		public void BuiltSlotOpensItsBuildingScreen_WhoseUpgradeTabButtonUpgradesTheCommandCenter_ItsTaskCancelButtonCancelsTheUpgrade()
 		{
 			PlayerState player = LogIn();
+			// The city slot's tap: the UI helper opens the screen the building's view names.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
+			// The header's level, in its level format text.
+			Assert.Equal("Level 1/2", Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+
+			Press(Shown<BuildingUpgradeTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			Assert.Equal(300102, player.Buildings[1]);
+			Assert.Equal(500, player.Stats[Metal]);
+			// The button closed the screen; opened again while the upgrade runs, it shows its in-progress tab.
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible && Shown<ScreenTaskWidget>() != null);
+
+			// The header lists the upgrade's task: its cancel button, confirmed, cancels the upgrade.
+			Press(Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Task("BUILDING") == null && Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
+			Assert.Equal(300101, player.Buildings[1]);
+			Assert.Equal(1000, player.Stats[Metal]);
+		}
+
+		[Fact]
+		public void ResearchTreeScreenShowsTheTreesResearches_APressedOneOpensItsDetails()
+		{
+			LogIn();
+			// The laboratory's research category entry: its selection opens that tree's screen.
+			Systems.Get<ResearchSystem>().OpenResearchTreeScreen(UnlockTreeStructureType.economytreeresearch);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ResearchTreeEntryWidget>().Count(e => e.IsInitialized) == 2);
+			// The requirement line from mining to refining: a segment between each two of its three points.
+			GameStart.RunUntil(() => Object.FindObjectsOfType<SkillTreeLineSegment>().Length == 2);
+			ResearchTreeEntryWidget mining = Object.FindObjectsOfType<ResearchTreeEntryWidget>().Single(e => e.GetComponentInParent<SkillTreeRow>().transform.GetSiblingIndex() == 0);
+
+			mining.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
+		}
+
+		[Fact]
+		public void ResearchTextLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
+		{
+			PlayerState player = LogIn();
+			string link = TextLinkData.CreateLink(GoToType.GoToResearch, 4001);
+			// Without a laboratory the link steers the player to a slot to build one instead.
+			bool focused = false;
+			EventsManager.AddListener<FocusCitySlotEvent>(e => focused = e.BuildingCharacteristicToFindSlotFor.Id == 3002);
+			EventsManager.SendEvent(new TextLinkClickedEvent().Set(link));
+			Assert.True(focused);
+			Assert.Null(Shown<ResearchDetailsScreen>());
+
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
-
-			// The console's go-to command sends the go-to event a text link or quest button sends.
-			CommandHandlers.Execute("GoTo GoToResearch 4001", out string _);
+			// A text's research link, clicked: the text link system sends its go-to event.
+			EventsManager.SendEvent(new TextLinkClickedEvent().Set(link));
 			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
 			ResearchDetailsScreen screen = Shown<ResearchDetailsScreen>();
 			Press(screen.transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
