@@ -102,6 +102,37 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AfterTheGamesLogin_ChatSignsUpEntersTheRegionChannel_AndTheMessagesGoBothWays()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			var chat = Systems.Get<ChatSystem>();
+			PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			// The game's chat login: refused at first (no chat account yet), then the registration
+			// check with the game server, then the login again, and the region channel.
+			EventsManager.SendEvent(new ChatDoLoginEvent());
+			string region = chat.RegionChannelName;
+			GameStart.RunUntil(() => chat.LoggedIn && chat.GetActiveChannels().Contains(region), 20);
+
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			var bobChat = new MatriXChatConnection(chat.ChatConfig);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
+			Enter(bobChat, region);
+			GameStart.RunUntil(() => chat.GetOnlineContacts(region) == 2);
+
+			ChatMessage toBob = null;
+			bobChat.SetOnMessageReceivedListener(m => toBob = m);
+			chat.SendMessage("Anyone near the river?", region);
+			GameStart.RunUntil(() => toBob != null);
+			Assert.Equal(new[] { player.Name, "Anyone near the river?" }, new[] { toBob.User, toBob.Text });
+
+			bobChat.SendMessage(region, "Yes");
+			GameStart.RunUntil(() => chat.GetChannelHistory(region)?.First.Value.Text == "Yes");
+			Assert.Equal("Bob", chat.GetChannelHistory(region).First.Value.User);
+			bobChat.Dispose();
+		}
+
+		[Fact]
 		public void ChatRegistrationIsRefusedWithoutLoginOrWithAnotherPassword()
 		{
 			ISendCommand network = StartAndConnect(_server, _save);
