@@ -4,13 +4,17 @@ using System.IO;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using ElroRia.Millenium.Network.Events;
 using ElroRia.Millenium.Mail.Events;
+using ElroRia.Millenium.Mail.Parameters;
+using ElroRia.Millenium.Mail.Widgets;
+using PELSALIA.Millennium;
+using UnityEngine.UI;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using UnityEngine;
 using Xunit;
-using static Millennium.Tests.ChatTests;
+using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
 {
@@ -30,10 +34,10 @@ namespace Millennium.Tests
 		public MailTests()
 		{
 			Engine.Reset();
-			_network = StartAndConnect(_server, _save);
-			_player = _server.World.Register("device-player", null, "pw", "en", "US");
 			_friend = _server.World.Register("device-friend", null, "pw", "en", "US");
-			LogIn(_network, _player);
+			GameStart.StartAndLogIn(_server, _save);
+			_network = Systems.Get<CoreNetworkSystem>();
+			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 		}
 
 		public void Dispose()
@@ -42,6 +46,24 @@ namespace Millennium.Tests
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void PlayerWritesAMailOnTheComposeScreen_ItReachesTheReceiverAndTheScreenCloses()
+		{
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(_friend.Name)));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailComposeScreen>();
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();   // receiver, subject, text
+			Assert.Equal(_friend.Name, fields[0].InputText);
+
+			fields[1].InputText = "Supplies";
+			fields[2].InputText = "Wagons leave at noon";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !screens.IsScreenActive("MailComposeScreen"));
+			GameServer.MailEntry received = Assert.Single(_friend.Mails);
+			Assert.Equal(new object[] { _player, "Supplies", "Wagons leave at noon" }, new object[] { received.Thread.Messages[0].Sender, received.Thread.Subject, received.Thread.Messages[0].Text });
 		}
 
 		[Fact]

@@ -76,6 +76,14 @@ namespace ElroRia.Millenium.Mail.Widgets
         /// </summary>
         private PELSALIA.Millennium.ChangeHudFooterVisibilityEvent _changeHudFooterVisibilityEvent = new PELSALIA.Millennium.ChangeHudFooterVisibilityEvent();
 
+        protected override IPromise InitializeData()
+        {
+            // The title bar and the compose panel, which gets the mail replied to or the receiver.
+            return Promise.All(base.InitializeData(),
+                SpawnContentInLayout(TitleBar, TitleBar.Parameters),
+                SpawnContentInLayout(ComposeItem, new MailComposeWidgetParameters().Set(Model.Mail as MailPlayerData).Set(Model.Receiver)));
+        }
+
         public override void Activate()
         {
             base.Activate();
