@@ -1,6 +1,6 @@
 // Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
-// receivers (NewInboxMail notice).
+// receivers (NewInboxMail notice, NewAllianceMail for alliance mail).
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
@@ -11,12 +11,30 @@ namespace GameServer
     public static class MailHandlers
     {
         private const int NewInboxMailNotice = 153;
+        private const int NewAllianceMailNotice = 210;
         private const int DeleteMail = 151;
         private const int GetPlayerMailDetails = 158;
         /// <summary>
         /// The error the compose screen shows as the receiver being outside the sender's alliance.
         /// </summary>
         private const ErrorCodes DifferentAlliance = (ErrorCodes)884;
+
+        /// <summary>
+        /// A player's new mail: held by each receiver, who is told of it if online.
+        /// </summary>
+        public static MailThread Deliver(Server server, PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category)
+        {
+            MailThread thread = server.World.SendMail(sender, receivers, subject, text, category);
+            foreach (PlayerState receiver in receivers)
+            {
+                PlayerMailHeader header = server.World.ToHeader(receiver.FindMail(thread.Id));
+                if (category == Category.Alliance)
+                    server.PushTo(receiver, NewAllianceMailNotice, new NewAllianceMail { AllianceMail = header }.ToBytes());
+                else
+                    server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = header } }.ToBytes());
+            }
+            return thread;
+        }
 
         public static void Register(Server server)
         {
@@ -97,9 +115,7 @@ namespace GameServer
                 if (refused != null)
                     return Reply.Fail(new SendPlayerMailResponse { Error = refused, UnknownNames = unknown }.ToBytes());
 
-                MailThread thread = world.SendMail(session.Player, receivers, request.Subject, request.Text, Category.Inbox);
-                foreach (PlayerState receiver in receivers)
-                    server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(receiver.FindMail(thread.Id)) } }.ToBytes());
+                Deliver(server, session.Player, receivers, request.Subject, request.Text, Category.Inbox);
                 return Reply.Ok(new SendPlayerMailResponse { UnknownNames = unknown }.ToBytes());
             });
 
@@ -127,9 +143,7 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new SendAllianceMailResponse { Error = error }.ToBytes());
 
-                MailThread thread = world.SendMail(sender, receivers, request.Subject, request.Text, Category.Alliance);
-                foreach (PlayerState receiver in receivers)
-                    server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(receiver.FindMail(thread.Id)) } }.ToBytes());
+                Deliver(server, sender, receivers, request.Subject, request.Text, Category.Alliance);
                 return Reply.Ok(new SendAllianceMailResponse().ToBytes());
             });
 

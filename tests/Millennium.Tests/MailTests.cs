@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using ElroRia.Millenium.Network.Events;
+using ElroRia.Millenium.Mail;
 using ElroRia.Millenium.Mail.Events;
 using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Millenium.Mail.Widgets;
@@ -67,34 +68,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void ReceivedMailShowsInTheInboxUnreadThenReadThenDeleted()
+		public void MailWaitingAtLoginAndNewMailShowInTheInbox_ThenOneIsReadAndOneDeleted()
 		{
-			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hello", "Meet at the gate", Category.Inbox);
+			// A mail written while the player was away; the next start loads the inbox.
+			MailThread waiting = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hello", "Meet at the gate", Category.Inbox);
+			GameStart.StartAndLogIn(_server, _save);
+			var mails = Systems.Get<MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			Assert.Equal(waiting.Id, mails.GetMailsByType(Category.Inbox)[0].MailId);
 
-			ServerMailInboxUpdatedEvent inbox = null;
-			Action<ServerMailInboxUpdatedEvent> onInbox = e => inbox = e;
-			EventsManager.AddListener(onInbox);
-			try
-			{
-				Send(new UpdateMailsCommand(new List<Category> { Category.Inbox, Category.Alliance }));
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onInbox);
-			}
-			PlayerMailHeader header = Assert.Single(inbox.Mails).PlayerMailHeader;
-			Assert.Equal(thread.Id, header.Id);
-			Assert.Equal(_friend.Name, header.SenderName);
-			Assert.Equal("Hello", header.Subject);
-			Assert.Equal("Meet at the gate", header.Text);
-			Assert.False(header.Read);
+			// A new mail while online comes as the server's notice.
+			MailThread fresh = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Later", "Bring wood", Category.Inbox);
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 2);
+			Assert.Equal(2, mails.GetUnreadMailsCountByCategory(Category.Inbox));
 
-			Send(new ReadMailCommand(new List<string> { header.Id }, Category.Inbox));
-			Assert.True(_player.FindMail(thread.Id).Read);
+			EventsManager.SendEvent(new ReadMailRequestEvent().Set(new List<string> { fresh.Id }, Category.Inbox));
+			GameStart.RunUntil(() => mails.GetUnreadMailsCountByCategory(Category.Inbox) == 1);
+			Assert.True(_player.FindMail(fresh.Id).Read);
+			Assert.False(_player.FindMail(waiting.Id).Read);
 
-			Send(new DeleteMailCommand(new List<string> { header.Id }, Category.Inbox));
-			Assert.Null(_player.FindMail(thread.Id));
-			Assert.NotNull(_friend.FindMail(thread.Id));
+			EventsManager.SendEvent(new DeleteMailRequestEvent().Set(new List<string> { waiting.Id }, Category.Inbox));
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			Assert.Null(_player.FindMail(waiting.Id));
+			Assert.NotNull(_friend.FindMail(waiting.Id));
 		}
 
 		[Fact]
