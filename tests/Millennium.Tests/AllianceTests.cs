@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Alliance;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
+using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -10,7 +11,6 @@ using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
 using Xunit;
-using static Millennium.Tests.ChatTests;
 
 namespace Millennium.Tests
 {
@@ -42,9 +42,9 @@ namespace Millennium.Tests
 			Listen<ServerUpdatedPlayerSaveEvent>();
 			Listen<ServerAllianceLeftEvent>();
 			Listen<ServerAllianceUpdatedEvent>();
-			_network = StartAndConnect(_server, _save);
-			_player = _server.World.Register("device-player", null, "pw", "en", "US");
-			LogIn(_network, _player);
+			GameStart.StartAndLogIn(_server, _save);
+			_network = Systems.Get<CoreNetworkSystem>();
+			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 		}
 
 		public void Dispose()
@@ -55,6 +55,32 @@ namespace Millennium.Tests
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void PlayerFoundsAnAlliance_TakesInAnApplicant_KicksHim_AndLeavesTheEmptyAllianceWhichEnds()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			Assert.True(alliances.IsAllianceCreationCostless);
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "We ride at dawn", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			Assert.Equal(new object[] { "Guard", "GRD", _player.Id }, new object[] { alliance.Name, alliance.Tag, alliance.LeaderId });
+			Assert.Equal(World.LeaderRank, alliances.CurrentAllianceRankWodId);
+			Assert.False(alliances.IsAllianceCreationCostless);
+			Assert.Equal(200, alliances.SecondAllianceCreationCost);
+			Assert.True(alliances.AllianceRightsRankHandler.CanDisbandAlliance());
+
+			PlayerState applicant = OtherPlayer();
+			alliance.Applicants.Add(applicant.Id);
+			EventsManager.SendEvent(new DecideAllianceCandidateApplicationEvent().Set(alliance.Id, applicant.Id, AllianceApplicationDecision.Accept));
+			GameStart.RunUntil(() => applicant.AllianceId == alliance.Id);
+			EventsManager.SendEvent(new KickAllianceMemberEvent().Set(alliance.Id, new List<long> { applicant.Id }));
+			GameStart.RunUntil(() => applicant.AllianceId == 0);
+
+			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null && _player.AllianceId == 0);
+			Assert.Null(_server.World.FindAlliance(alliance.Id));
 		}
 
 		[Fact]

@@ -142,9 +142,9 @@ namespace ElroRia.Millenium.Alliance
         {
             AllianceHelper = allianceHelper;
             // This reads the first entry of the second-creation cost list from the rule the helper
-            // names. It needs GameConfig to be set, so it must run after OnConfigDownloaded.
-            SecondAllianceCreationCost = (int) Balancing.GameConfig
-                .GetItem<AllianceRulesWod>(GameConfig.AllianceRules, allianceHelper.AllianceCreationCostRule.Id).SecondAllianceCreationCost[0].IntegerQuantity;
+            // names. It needs GameConfig to be set, so it runs after OnConfigDownloaded.
+            Systems.Get<MillenniumBalancingSystem>().AddOnConfigDownloadedCallback(() => SecondAllianceCreationCost = (int) Balancing.GameConfig
+                .GetItem<AllianceRulesWod>(GameConfig.AllianceRules, allianceHelper.AllianceCreationCostRule.Id).SecondAllianceCreationCost[0].IntegerQuantity);
         }
         
         public void ResetOnReconnection_System()
