@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using ElroRia.Millenium.Chat;
+using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using PELSALIA.Millennium;
 using ElroRia.Moonshots.Shared;
@@ -107,10 +108,13 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, _save);
 			var chat = Systems.Get<ChatSystem>();
 			PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			// The region channel is the one of the player's base, which the login queries.
+			int home = _server.World.BaseOf(player).Position.RegionId;
+			GameStart.RunUntil(() => Systems.Get<WorldMapSystem>().PlayerBasePosition.RegionId == home);
+			string region = chat.RegionChannelName;
 			// The game's chat login: refused at first (no chat account yet), then the registration
 			// check with the game server, then the login again, and the region channel.
 			EventsManager.SendEvent(new ChatDoLoginEvent());
-			string region = chat.RegionChannelName;
 			GameStart.RunUntil(() => chat.LoggedIn && chat.GetActiveChannels().Contains(region), 20);
 
 			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
