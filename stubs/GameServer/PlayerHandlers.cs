@@ -64,15 +64,6 @@ namespace GameServer
 
                 return Reply.Ok(new VaultQueryResponse { VaultLevel = session.Player.VaultLevel }.ToBytes());
             });
-
-            server.On<CurrentSeasonQueryRequest>((int)MtfProtocolMessageId.MtfCurrentSeason, (session, request) =>
-            {
-                if (session.Player == null)
-                    return Reply.Fail(new CurrentSeasonQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-
-                // No MTF season runs in this world: the answer carries no season.
-                return Reply.Ok(new CurrentSeasonQueryResponse().ToBytes());
-            });
         }
 
         /// <summary>

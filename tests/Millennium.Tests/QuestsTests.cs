@@ -14,6 +14,8 @@ using ElroRia.Millenium.Quest.Handlers;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Millennium.Stats;
+using Com.Elroria.Millennium.Protobuf.Missions;
 using GameServer;
 using PELSALIA.Millennium;
 using PELSALIA.Millennium.Server;
@@ -78,15 +80,95 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void QuestBookFromTheStartShowsTheServersQuestDone()
+		public void QuestBook_TheDoneQuestIsClaimedFromItsEntry_TheRewardAndTheNextQuestShow()
 		{
-			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
-			_network = Systems.Get<ISendCommand>();
-			_server.World.Players().Find(p => p != _player).Stats[TrackedStat] = 150;
+			PlayerState player = StartGame();
+			player.Stats[TrackedStat] = 150;
 			QuestBaseQuestHandler book = Systems.Get<QuestsSystem>().BaseQuestHandler;
-
-			Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
 			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
+
+			// The entry's claim button.
+			book.SendFinishQuestEvent(1001);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 50);
+			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
+		}
+
+		[Fact]
+		public void DailyMission_IsStartedSkippedWithHardCurrencyAndCollectedFromItsEntry()
+		{
+			PlayerState player = StartGame();
+			player.Stats[HardCurrency] = 40;
+			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			long id = missions.GetMissionsByType(MissionType.Daily)[0].Id;
+
+			// The entry's start button, the task's hard-currency skip, the entry's collect button.
+			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
+			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
+			Raise<ServerMissionTimeSkippedEvent>(new MissionTimeSkipEvent().Set(id, null, true, false));
+			// The best mission comes first: half an hour left costs 30, and it pays 15. (The client's
+			// reward notice needs the game's localization system, which the scene does not hold yet.)
+			EventsManager.SendEvent(new CollectMissionEvent().Set(id));
+			GameStart.RunUntil(() => player.Stats[HardCurrency] == 25);
+		}
+
+		[Fact]
+		public void Vault_AnInvestmentFromTheScreenRunsInTheVaultSystem_AndIsWithdrawn()
+		{
+			PlayerState player = StartGame();
+			player.Stats[HardCurrency] = 500;
+			VaultSystem vault = Systems.Get<VaultSystem>();
+			Raise<VaultUpdatedEvent>(new VaultQueryEvent());
+			Assert.Equal(1, vault.CurrentVaultLevel);
+
+			// The investment screen's invest button.
+			Raise<VaultStartedInvestmentEvent>(new VaultStartInvestmentEvent().Set(100, InvestmentOption.OPTION_1));
+			Assert.True(vault.IsInvestmentOngoing());
+			Assert.Equal(400, player.Stats[HardCurrency]);
+			Raise<VaultWithdrawnInvestmentEvent>(new VaultWithdrawInvestmentEvent());
+			Assert.False(vault.IsInvestmentOngoing());
+			Assert.Equal(500, player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void SpecialChest_ReadyChestIsCollectedFromItsDialog()
+		{
+			PlayerState player = StartGame();
+			_server.World.QuestRules.SpecialChests[0].Seconds = 0;
+			ServerSpecialChestUpdatedEvent chests = Raise<ServerSpecialChestUpdatedEvent>(new SpecialChestQueryEvent());
+			Assert.Equal(0, chests.SpecialChests.Find(c => c.Id == 1).SecondsUntilCollect);
+
+			// The dialog's collect button.
+			Raise<ServerStatsUpdatedEvent>(new SpecialChestCollectEvent().Set(1));
+			Assert.Equal(20, player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void EventsAndMtf_TheRankingAndTheCurrentSeasonReachTheirSystems()
+		{
+			PlayerState player = StartGame();
+			_player.EventPoints[1] = 300;
+			player.EventPoints[1] = 120;
+			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
+			Raise<ServerScheduledEventRankingUpdatedEvent>(new GetScheduledEventRankingEvent().Set(1, 0, 10));
+			Assert.Equal(new long[] { _player.Id, player.Id }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
+
+			// The MTF screen asks for the season running, with the player's place in it.
+			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
+			player.MtfPoints = 40;
+			Raise<CurrentMtfSeasonUpdatedEvent>(new GetCurrentMtfSeasonScoreEvent());
+			Assert.Equal(40, Systems.Get<MtfSystem>().RegionalPoints);
+		}
+
+		[Fact]
+		public void Profile_StatusIsChangedFromItsDialog_AndTheProfileShowsIt()
+		{
+			PlayerState player = StartGame();
+			Raise<ProfileStatusChangeResponseEvent>(new ProfileStatusChangeRequestEvent("Hello"));
+			Assert.Equal("Hello", player.StatusMessage);
+			Raise<PlayerProfileQueryReceivedEvent>(new PlayerProfileQueryRequestEvent(player.Id));
+			Assert.Equal("Hello", Systems.Get<PlayerProfileSystem>().CurrentPlayerLastSavedProfileData.Status);
 		}
 
 		[Fact]
@@ -186,6 +268,32 @@ namespace Millennium.Tests
 			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand(new string('x', 101)), Statuses.Rejected);
 			Assert.NotNull(changed.Error);
 			Assert.Equal(string.Empty, _player.StatusMessage);
+		}
+
+		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
+		private PlayerState StartGame()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			_network = Systems.Get<ISendCommand>();
+			return _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+		}
+
+		/// <summary>Sends the game's event (what a button sends) and runs frames until T comes.</summary>
+		private static T Raise<T>(GameEvent sent) where T : GameEvent
+		{
+			T received = null;
+			Action<T> onReceived = e => received = e;
+			EventsManager.AddListener(onReceived);
+			try
+			{
+				EventsManager.SendEvent(sent);
+				GameStart.RunUntil(() => received != null);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onReceived);
+			}
+			return received;
 		}
 
 		/// <summary>
