@@ -16,6 +16,12 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.CorePayments;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Millenium.GameResources;
+using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millennium.Buffs;
+using ElroRia.Millennium.Stats;
+using ElroRia.Moonshots.Millenium.Consumables;
+using ElroRia.Moonshots.Millenium.Consumables.Events;
 using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
@@ -155,6 +161,45 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Sent(network, new PlayerProfileChangeVisualCommand(8, PictureChange, true)));
 			Assert.Equal(Statuses.Rejected, Sent(network, new PlayerProfileChangeVisualCommand(8, PictureChange, false)));
 			Assert.Equal(7, player.VisualWodId);
+		}
+
+		[Fact]
+		public void Consumables_ABoostIsBoughtAndUsed_AndRunsInTheBuffsSystem_WhileHardCurrencyLasts()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			PlayerState player = _world.Players()[0];
+			player.Stats[HardCurrency] = 60;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 60);
+			InventorySystem inventory = Systems.Get<InventorySystem>();
+			int store = Systems.Get<ConsumablesSystem>().PlayerStoreId;
+
+			// The store entry's buy button goes through the hard-currency gate; the boost costs 50.
+			Systems.Get<CurrencySystem>().TryHardCurrencyAction(3003, 1,
+				() => EventsManager.SendEvent(new PurchaseConsumablesEvent().Set(3003, 1, store)), HardCurrencyActionType.BuyConsumable);
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(3003) == 1);
+			Assert.Equal(10, player.StatValue(HardCurrency));
+
+			// The inventory's use button; the boost then shows among the active ones. (The answer's
+			// notice text needs the game's localization system, which the scene does not hold yet.)
+			EventsManager.SendEvent(new ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3003, 1 } }));
+			GameStart.RunUntil(() => player.ConsumableCount(3003) == 0);
+			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuffsSystem>().IsBuffActive(4201));
+
+			// 10 left: a second one is refused before any request goes out.
+			bool rejected = false;
+			Action<HardCurrencyActionRejectedEvent> onRejected = e => rejected = true;
+			EventsManager.AddListener(onRejected);
+			try
+			{
+				Systems.Get<CurrencySystem>().TryHardCurrencyAction(3003, 1, () => Assert.Fail("bought without the currency"), HardCurrencyActionType.BuyConsumable);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onRejected);
+			}
+			Assert.True(rejected);
 		}
 
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
