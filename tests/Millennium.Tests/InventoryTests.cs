@@ -164,6 +164,27 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Shop_TheOffersComeAtLogin_AndAnOfferPaidInTheStoreIsBoughtAndGranted()
+		{
+			_world.Offers.Add(new Offer
+			{
+				WodId = 78,
+				NameId = "starter",
+				PackageId = "starter",
+				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 } }
+			});
+			// The player pays in the store; the game lists the store's products once the offers came.
+			Modularity.InstallModule<CorePaymentModule>().Pay(Product, "$4.99", "USD");
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			MillenniumPaymentsSystem payments = Systems.Get<MillenniumPaymentsSystem>();
+			GameStart.RunUntil(() => payments.Offers != null && payments.GetPaymentPackage(Product) != null);
+
+			// The offer's buy button.
+			payments.BuyOffer(payments.Offers.Find(o => o.WodId == 78));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 500);
+		}
+
+		[Fact]
 		public void Consumables_ABoostIsBoughtAndUsed_AndRunsInTheBuffsSystem_WhileHardCurrencyLasts()
 		{
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
