@@ -3,7 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
+using System.Linq;
+using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Chat;
+using ElroRia.Millenium.Chat.Widgets;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using PELSALIA.Millennium;
@@ -11,6 +14,7 @@ using ElroRia.Moonshots.Shared;
 using GameServer;
 using PELSALIA.Millennium.Network;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Millennium.Tests
@@ -133,6 +137,49 @@ namespace Millennium.Tests
 			bobChat.SendMessage(region, "Yes");
 			GameStart.RunUntil(() => chat.GetChannelHistory(region)?.First.Value.Text == "Yes");
 			Assert.Equal("Bob", chat.GetChannelHistory(region).First.Value.User);
+			bobChat.Dispose();
+		}
+
+		[Fact]
+		public void TheFoundersAllianceChatTab_SendsToTheAllianceChannel_AndShowsTheMembersAnswer()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			var alliances = Systems.Get<AllianceSystem>();
+			var chat = Systems.Get<ChatSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Riders", "", 1, 7001, "RDR"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null && alliances.PlayerAlliance.AllianceName == "Riders");
+			string channel = "alliance_" + alliances.AllianceId;
+			// The chat account was made before (the game's registration check is tested above).
+			Assert.True(ChatHandlers.RegisterChatAccount(player.Id.ToString(), ChatPassword(player)));
+			EventsManager.SendEvent(new ChatDoLoginEvent());
+			GameStart.RunUntil(() => chat.GetActiveChannels().Contains(channel), 20);
+
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			_server.World.AddMember(_server.World.FindAlliance(alliances.AllianceId), bob, World.LowestRank);
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			var bobChat = new MatriXChatConnection(chat.ChatConfig);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
+			Enter(bobChat, channel);
+
+			Widget tab = null;
+			AssetProvider.GetWidget("AllianceChatTab", new WidgetParameters()).Then(w => tab = w);
+			GameStart.RunUntil(() => tab != null);
+			ChatMessage toBob = null;
+			bobChat.SetOnMessageReceivedListener(m => toBob = m);
+			tab.GetComponentInChildren<InputFieldWidget>().InputText = "Form up at the bridge";
+			tab.GetComponentInChildren<DefaultButtonWidget>().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => toBob != null);
+			Assert.Equal(new[] { channel, "Form up at the bridge" }, new[] { toBob.Channel, toBob.Text });
+			Assert.Equal(string.Empty, tab.GetComponentInChildren<InputFieldWidget>().InputText);
+
+			bobChat.SendMessage(channel, "On my way");
+			Func<string[]> shown = () => tab.GetComponentsInChildren<ChatEntryMessage>().Select(m => m.GetSlot("Text").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text).ToArray();
+			GameStart.RunUntil(() => shown().Length == 2 && shown()[1] != null);
+			// A message goes through the label's localization, as every label text does.
+			var localization = Systems.Get<LocalizationSystem>();
+			Assert.Equal(new[] { localization.Text("Form up at the bridge"), localization.Text("On my way") }, shown());
+			tab.Dispose();
 			bobChat.Dispose();
 		}
 
