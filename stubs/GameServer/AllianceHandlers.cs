@@ -1,7 +1,8 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
 // open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
 // and symbol, asking and giving help on running tasks, blocked alliances and players), answered
-// from the request and the alliances in the World.
+// from the request and the alliances in the World; the members online hear of the changes
+// (AllianceUpdate notice).
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
@@ -24,12 +25,40 @@ namespace GameServer
         /// <summary>
         /// Help a player may give a day before the daily bar is full.
         /// </summary>
+        private const int AllianceUpdateNoticeId = 100;
         private const int MaxDailyHelp = 30;
         /// <summary>
         /// Helps one task may receive, and the seconds each help takes off it.
         /// </summary>
         private const int MaxHelpsPerTask = 10;
         private const int HelpSeconds = 60;
+
+        /// <summary>
+        /// The alliance's news (AllianceUpdate notice) to its online members but the one who made it.
+        /// </summary>
+        public static void Notify(Server server, AllianceState alliance, AllianceUpdateNotice notice, PlayerState actor)
+        {
+            foreach (long id in alliance.Members)
+            {
+                PlayerState member = server.World.Find(id);
+                if (member != actor)
+                    server.PushTo(member, AllianceUpdateNoticeId, notice.ToBytes());
+            }
+        }
+
+        /// <summary>A player takes a place at the lowest rank; the members hear of it.</summary>
+        public static void Join(Server server, AllianceState alliance, PlayerState player, PlayerState actor = null)
+        {
+            server.World.AddMember(alliance, player, World.LowestRank);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberJoined = server.World.ToMember(player) }, actor ?? player);
+        }
+
+        /// <summary>A member leaves; the others hear of it.</summary>
+        public static void Leave(Server server, AllianceState alliance, PlayerState player)
+        {
+            server.World.RemoveMember(alliance, player);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player) }, player);
+        }
 
         public static void Register(Server server)
         {
@@ -69,7 +98,7 @@ namespace GameServer
                 // An open alliance, or one that invited the player, takes the player in at the
                 // lowest rank; any other records an application (rank 0) for its officers to decide.
                 if (alliance.Recruitment == OpenRecruitmentOption.Open || alliance.Invited.Contains(session.Player.Id))
-                    world.AddMember(alliance, session.Player, World.LowestRank);
+                    Join(server, alliance, session.Player);
                 else if (!alliance.Applicants.Contains(session.Player.Id))
                     alliance.Applicants.Add(session.Player.Id);
                 return Reply.Ok(new JoinAllianceResponse
@@ -98,7 +127,7 @@ namespace GameServer
                 DecideAllianceCandidateApplicationResponse response = new DecideAllianceCandidateApplicationResponse { RejectedPlayerIds = new List<long>() };
                 if (request.ShouldAcceptApplication == AllianceApplicationDecision.Accept)
                 {
-                    world.AddMember(alliance, candidate, World.LowestRank);
+                    Join(server, alliance, candidate, session.Player);
                     response.NewAllianceMember = world.ToMember(candidate);
                 }
                 else
@@ -209,6 +238,7 @@ namespace GameServer
                 {
                     world.RemoveMember(alliance, member);
                     players.Add(world.ToMessage(member));
+                    Notify(server, alliance, new AllianceUpdateNotice { MemberKicked = world.ToMessage(member) }, session.Player);
                 }
                 return Reply.Ok(new KickAllianceMembersResponse { Alliance = world.ToMessage(alliance), MembersKicked = players }.ToBytes());
             });
@@ -225,7 +255,7 @@ namespace GameServer
                 if (alliance.Members.Count == 1)
                     world.Disband(alliance);
                 else
-                    world.RemoveMember(alliance, session.Player);
+                    Leave(server, alliance, session.Player);
                 return Reply.Ok(new LeaveAllianceResponse { CurrentPlayer = world.ToMessage(session.Player) }.ToBytes());
             });
 
@@ -237,6 +267,7 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new DisbandAllianceResponse { Error = error }.ToBytes());
 
+                Notify(server, alliance, new AllianceUpdateNotice { DisbandedAllianceId = alliance.Id }, session.Player);
                 world.Disband(alliance);
                 return Reply.Ok(new DisbandAllianceResponse { Player = world.ToMessage(session.Player) }.ToBytes());
             });
@@ -328,6 +359,7 @@ namespace GameServer
                     return Reply.Fail(new ChangeAllianceDescriptionResponse { Error = error }.ToBytes());
 
                 alliance.Description = request.NewDescription;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new ChangeAllianceDescriptionResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
             });
 
@@ -339,6 +371,7 @@ namespace GameServer
                     return Reply.Fail(new ChangeAllianceHeadlineResponse { Error = error }.ToBytes());
 
                 alliance.Headline = request.NewHeadline;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new ChangeAllianceHeadlineResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
             });
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Alliance;
+using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Network.Commands;
@@ -81,6 +82,32 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null && _player.AllianceId == 0);
 			Assert.Null(_server.World.FindAlliance(alliance.Id));
+		}
+
+		[Fact]
+		public void TheAllianceUpdateNotice_TellsTheMemberOfJoinsLeavesAndTheNewHeadline()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			alliances.AllianceMemberHandler.FetchAllianceMembers(alliance.Id);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 1);
+
+			// Others join and leave, an officer changes the headline: the server tells the member.
+			PlayerState joined = OtherPlayer();
+			PlayerState officer = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, joined);
+			AllianceHandlers.Join(_server, alliance, officer);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 3);
+			Assert.Equal(joined.Id, alliances.AllianceMemberHandler.FindAllianceMemberByName(joined.Name));
+			AllianceHandlers.Leave(_server, alliance, joined);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
+			Assert.False(alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(joined.Id));
+
+			alliance.Headline = "Hold the pass";
+			AllianceHandlers.Notify(_server, alliance, new AllianceUpdateNotice { UpdatedAlliance = _server.World.ToMessage(alliance) }, officer);
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceHeadline == "Hold the pass");
 		}
 
 		[Fact]
