@@ -60,6 +60,21 @@ namespace GameServer
             Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player) }, player);
         }
 
+        /// <summary>
+        /// The alliance invites a player, who is told of it if online (an invitation update, its
+        /// player id left 0, as the client reads it).
+        /// </summary>
+        public static void Invite(Server server, AllianceState alliance, PlayerState player)
+        {
+            if (!alliance.Invited.Contains(player.Id))
+                alliance.Invited.Add(player.Id);
+            server.PushTo(player, CcmType.AllianceInviteUpdateNotice, new AllianceInviteUpdateNotice
+            {
+                InvitationParameters = new AllianceInvitation { AllianceId = alliance.Id },
+                AllianceName = alliance.Name
+            }.ToBytes());
+        }
+
         public static void Register(Server server)
         {
             World world = server.World;
@@ -474,9 +489,7 @@ namespace GameServer
                 List<AlliancePlayerCandidate> invitedPlayers = new List<AlliancePlayerCandidate>();
                 foreach (AllianceInvitation invitation in invitations)
                 {
-                    AllianceState alliance = world.FindAlliance(invitation.AllianceId);
-                    if (!alliance.Invited.Contains(invitation.PlayerId))
-                        alliance.Invited.Add(invitation.PlayerId);
+                    Invite(server, world.FindAlliance(invitation.AllianceId), world.Find(invitation.PlayerId));
                     invitedPlayers.Add(new AlliancePlayerCandidate { PlayerId = invitation.PlayerId, CandidateAction = AlliancePlayerCandidateState.InvitationPending });
                 }
                 return Reply.Ok(new SendAllianceInviteResponse { PlayersInvited = invitedPlayers }.ToBytes());

@@ -111,6 +111,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void InvitedPlayerSeesTheInvitation_AcceptsIt_AndJoinsAtTheLowestRank()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			AllianceState alliance = _server.World.CreateAlliance(OtherPlayer(), "Wardens", "WRD", "", 7001, 1);
+			alliance.Recruitment = OpenRecruitmentOption.Closed;
+			AllianceHandlers.Invite(_server, alliance, _player);
+			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceReceivedInvitationsList.Exists(i => i.AllianceId == alliance.Id));
+
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.AllianceId == alliance.Id);
+			Assert.Equal(World.LowestRank, alliances.CurrentAllianceRankWodId);
+			Assert.Equal(2, alliance.Members.Count);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
