@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Alliance;
+using Com.Elroria.Millennium.Protobuf.Alliance.Catalog;
 using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Hierarchy;
@@ -163,6 +164,18 @@ namespace GameServer
 
                 alliance.Recruitment = request.AllowAutomaticRecruitment;
                 return Reply.Ok(new SetAllianceOpenRecruitmentOptionResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
+            });
+
+            server.On<GetAllianceStoreItemsRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_GET_ALLIANCE_STORE_ITEMS_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                if (error != null)
+                    return Reply.Fail(new GetAllianceStoreItemsResponse { Error = error }.ToBytes());
+                List<Quantity> items = new List<Quantity>();
+                foreach (KeyValuePair<int, long> item in alliance.Store)
+                    items.Add(new Quantity { WodId = item.Key, Amount = item.Value });
+                return Reply.Ok(new GetAllianceStoreItemsResponse { AllianceStoreItems = items }.ToBytes());
             });
 
             server.On<GetAllianceRequest>((int)Id.NETWORK_RPC_GET_ALLIANCE, (session, request) =>

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the alliances, their members, ranks and applicants.
+// Stand-in for the game's server: the alliances, their members, ranks, applicants and store.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Alliance;
@@ -35,6 +35,10 @@ namespace GameServer
         /// </summary>
         public readonly List<long> BlockedAlliances = new List<long>();
         public readonly List<long> BlockedPlayers = new List<long>();
+        /// <summary>
+        /// The alliance store: consumable id to the number the alliance holds for its members.
+        /// </summary>
+        public readonly Dictionary<int, long> Store = new Dictionary<int, long>();
     }
 
     public class HelpRequest

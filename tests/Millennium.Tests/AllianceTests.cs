@@ -126,6 +126,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void MemberAsksHelpForItsRunningTask_AndHelpsAnotherMembersTask()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			PlayerState other = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
+			DateTime now = DateTime.UtcNow;
+			var othersTask = new PlayerState.TimedTask { Id = 9001, SlotId = 3, Start = now, End = now.AddHours(1) };
+			other.BuildingTasks.Add(othersTask);
+			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
+			var myTask = new PlayerState.TimedTask { Id = 9002, SlotId = 4, Start = now, End = now.AddHours(1) };
+			_player.BuildingTasks.Add(myTask);
+			AllianceHandlers.Invite(_server, alliance, _player);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			// The joined member's help list comes with the join.
+			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 1);
+
+			EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(alliance.Id, myTask.Id));
+			GameStart.RunUntil(() => alliance.Helps.Exists(h => h.Task == myTask));
+			EventsManager.SendEvent(new HelpAllianceMembersEvent().Set(alliance.Id, new List<long> { othersTask.Id }));
+			GameStart.RunUntil(() => othersTask.End < now.AddHours(1));
+			Assert.Equal(now.AddHours(1).AddSeconds(-60), othersTask.End);
+			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 0);
+			Assert.Equal(new List<long> { _player.Id }, alliance.Helps.Find(h => h.Task == othersTask).Helpers);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
