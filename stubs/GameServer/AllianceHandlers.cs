@@ -1,6 +1,7 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
 // open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
-// and symbol, asking and giving help on running tasks, blocked alliances and players), answered
+// and symbol, asking and giving help on running tasks, blocked alliances and players, the store
+// and the wish list), answered
 // from the request and the alliances in the World; the members online hear of the changes
 // (AllianceUpdate notice).
 using System;
@@ -176,6 +177,44 @@ namespace GameServer
                 foreach (KeyValuePair<int, long> item in alliance.Store)
                     items.Add(new Quantity { WodId = item.Key, Amount = item.Value });
                 return Reply.Ok(new GetAllianceStoreItemsResponse { AllianceStoreItems = items }.ToBytes());
+            });
+
+            server.On<GetAllianceCatalogWishedItemsRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_GET_ALLIANCE_CATALOG_WISHED_ITEMS_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                return error != null
+                    ? Reply.Fail(new GetAllianceCatalogWishedItemsResponse { Error = error }.ToBytes())
+                    : Reply.Ok(new GetAllianceCatalogWishedItemsResponse { Items = WishedItems(alliance) }.ToBytes());
+            });
+
+            // A member wishes for a catalog item once, and takes back only its own wish.
+            server.On<AddItemToAllianceWishListRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_ADD_ITEM_TO_ALLIANCE_WISHLIST_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                List<long> wishers;
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (alliance.Wishes.TryGetValue(request.ItemWodId, out wishers) && wishers.Contains(session.Player.Id) ? AccountHandlers.Refused("Already wished for " + request.ItemWodId) : null);
+                if (error != null)
+                    return Reply.Fail(new AddItemToAllianceWishListResponse { Error = error }.ToBytes());
+                if (!alliance.Wishes.ContainsKey(request.ItemWodId))
+                    alliance.Wishes[request.ItemWodId] = new List<long>();
+                alliance.Wishes[request.ItemWodId].Add(session.Player.Id);
+                return Reply.Ok(new AddItemToAllianceWishListResponse { Items = WishedItems(alliance), AllianceStoreItems = new List<Quantity>() }.ToBytes());
+            });
+
+            server.On<RemoveItemFromAllianceWishListRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_REMOVE_ITEM_FROM_ALLIANCE_WISHLIST_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                List<long> wishers;
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (!alliance.Wishes.TryGetValue(request.ItemWodId, out wishers) || !wishers.Contains(session.Player.Id) ? AccountHandlers.Refused("No wish for " + request.ItemWodId) : null);
+                if (error != null)
+                    return Reply.Fail(new RemoveItemFromAllianceWishListResponse { Error = error }.ToBytes());
+                alliance.Wishes[request.ItemWodId].Remove(session.Player.Id);
+                if (alliance.Wishes[request.ItemWodId].Count == 0)
+                    alliance.Wishes.Remove(request.ItemWodId);
+                return Reply.Ok(new RemoveItemFromAllianceWishListResponse { Items = WishedItems(alliance) }.ToBytes());
             });
 
             server.On<GetAllianceRequest>((int)Id.NETWORK_RPC_GET_ALLIANCE, (session, request) =>
@@ -531,6 +570,14 @@ namespace GameServer
                 });
             }
             return helps;
+        }
+
+        private static List<WishedItem> WishedItems(AllianceState alliance)
+        {
+            List<WishedItem> items = new List<WishedItem>();
+            foreach (KeyValuePair<int, List<long>> wish in alliance.Wishes)
+                items.Add(new WishedItem { ItemWodId = wish.Key, MemberIdsWishedItem = new List<long>(wish.Value) });
+            return items;
         }
 
         private static List<ProtoAlliance> BlockedAlliances(World world, AllianceState alliance)

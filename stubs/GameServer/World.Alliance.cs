@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the alliances, their members, ranks, applicants and store.
+// Stand-in for the game's server: the alliances, their members, ranks, applicants, store and wish list.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Alliance;
@@ -39,6 +39,10 @@ namespace GameServer
         /// The alliance store: consumable id to the number the alliance holds for its members.
         /// </summary>
         public readonly Dictionary<int, long> Store = new Dictionary<int, long>();
+        /// <summary>
+        /// The wish list: catalog item id to the members who wish for it.
+        /// </summary>
+        public readonly Dictionary<int, List<long>> Wishes = new Dictionary<int, List<long>>();
     }
 
     public class HelpRequest

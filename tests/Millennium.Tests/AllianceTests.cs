@@ -152,6 +152,26 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void MemberWishesForACatalogItem_SeesTheWishList_AndTakesItsWishBack()
+		{
+			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
+			PlayerState other = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
+			alliance.Wishes[501] = new List<long> { other.Id };
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			// The wish list comes with the join.
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory.ContainsKey(501));
+
+			EventsManager.SendEvent(new AddItemToAllianceWishListEvent().Set(alliance.Id, 501));
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 2);
+			Refused(new AddItemToAllianceWishListCommand(alliance.Id, 501));        // wished already
+			EventsManager.SendEvent(new RemoveItemFromAllianceWishListEvent().Set(alliance.Id, 501));
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 1);
+			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, 501));   // no wish left
+			Assert.Equal(new List<long> { other.Id }, alliance.Wishes[501]);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
