@@ -254,6 +254,7 @@ namespace GameServer
                     return Reply.Fail(new ChangeAllianceMemberRankResponse { Error = error }.ToBytes());
 
                 member.AllianceRankWodId = request.NewRankWodId;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedMember = world.ToMember(member) }, session.Player);
                 return Reply.Ok(new ChangeAllianceMemberRankResponse { UpdatedMember = world.ToMember(member) }.ToBytes());
             });
 

@@ -172,6 +172,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderPromotesAMember_ThenDisbandsTheAlliance()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState member = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, member);
+			alliances.AllianceMemberHandler.FetchAllianceMembers(alliance.Id);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
+
+			EventsManager.SendEvent(new ChangeAllianceMemberRankEvent().Set(alliance.Id, member.Id, 3));
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
+			Assert.Equal(3, member.AllianceRankWodId);
+
+			EventsManager.SendEvent(new DisbandAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
+			Assert.Null(_server.World.FindAlliance(alliance.Id));
+			Assert.Equal(0, member.AllianceId);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
