@@ -194,6 +194,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderBlocksAPlayer_SeesTheBlockedList_AndUnblocksHim()
+		{
+			var recruitment = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler;
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
+			long allianceId = Systems.Get<AllianceSystem>().AllianceId;
+			PlayerState pest = OtherPlayer();
+
+			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeBlocked } }));
+			GameStart.RunUntil(() => recruitment.BlockedPlayers.Exists(p => p.Player.Id == pest.Id));
+			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeUnBlocked } }));
+			GameStart.RunUntil(() => recruitment.BlockedPlayers.Count == 0);
+			Assert.Empty(_server.World.FindAlliance(allianceId).BlockedPlayers);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
