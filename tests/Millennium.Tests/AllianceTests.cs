@@ -210,6 +210,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderClosesRecruitment_AndWritesTheHeadlineAndDescription()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			long id = alliances.AllianceId;
+			EventsManager.SendEvent(new SetAllianceOpenRecruitmentOptionEvent().Set(id, OpenRecruitmentOption.Closed));
+			EventsManager.SendEvent(new ChangeAllianceHeadlineEvent().Set(id, "Recruiting"));
+			EventsManager.SendEvent(new ChangeAllianceDescriptionEvent().Set(id, "We ride at dawn"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed
+				&& alliances.PlayerAlliance.AllianceHeadline == "Recruiting" && alliances.PlayerAlliance.AllianceDescription == "We ride at dawn");
+			AllianceState alliance = _server.World.FindAlliance(id);
+			Assert.Equal(new object[] { OpenRecruitmentOption.Closed, "Recruiting", "We ride at dawn" }, new object[] { alliance.Recruitment, alliance.Headline, alliance.Description });
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
@@ -230,7 +246,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void OfficerChangesTheTextsBuysANewSymbolAndInvitesAPlayerWhoJoinsTheClosedAlliance()
+		public void OfficerBuysANewSymbolAndInvitesAPlayerWhoJoinsTheClosedAlliance()
 		{
 			World world = _server.World;
 			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
@@ -238,11 +254,9 @@ namespace Millennium.Tests
 			alliance.Recruitment = OpenRecruitmentOption.Closed;
 			_player.Stats[1] = 250;
 
-			Send(new ChangeAllianceHeadlineCommand(alliance.Id, "Recruiting"));
-			Send(new ChangeAllianceDescriptionCommand(alliance.Id, "We ride at dawn"));
 			Send(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 9, true));
 			Assert.Equal(9, Event<ServerAllianceUpdatedEvent>().UpdatedAlliance.AllianceSymbolWodId);
-			Assert.Equal(new object[] { "Recruiting", "We ride at dawn", 50.0 }, new object[] { alliance.Headline, alliance.Description, _player.StatValue(1) });
+			Assert.Equal(50.0, _player.StatValue(1));
 			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, true));   // 200 not held
 			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, false));  // none held
 			Assert.Equal(9, alliance.SymbolWodId);
