@@ -68,6 +68,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerRepliesToAMailOnTheComposeScreen_TheAnswerJoinsTheThread()
+		{
+			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			var mails = Systems.Get<MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			// The mail's details, as its details screen asks for them, then its reply button.
+			var mail = (MailPlayerData)mails.GetMailsByType(Category.Inbox)[0];
+			EventsManager.SendEvent(new GetPlayerMailDetailsRequestEvent().Set(mail));
+			GameStart.RunUntil(() => mail.Details != null);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(mail)));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailComposeScreen>();
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
+			Assert.Equal(_friend.Name, fields[0].InputText);
+
+			fields[2].InputText = "Sending two carts";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => thread.Messages.Count == 2 && !screens.IsScreenActive("MailComposeScreen"));
+			Assert.Equal(new object[] { _player, "Sending two carts" }, new object[] { thread.Messages[1].Sender, thread.Messages[1].Text });
+		}
+
+		[Fact]
 		public void MailWaitingAtLoginAndNewMailShowInTheInbox_ThenOneIsReadAndOneDeleted()
 		{
 			// A mail written while the player was away; the next start loads the inbox.
