@@ -217,6 +217,32 @@ namespace GameServer
                 return Reply.Ok(new RemoveItemFromAllianceWishListResponse { Items = WishedItems(alliance) }.ToBytes());
             });
 
+            // The alliances whose name holds the pattern (all when none), but the player's own and
+            // those that blocked it; with the player's invitations and applications.
+            server.On<GetAllianceCandidatesForPlayerRequest>((int)Id.AllianceGetAllianceCandidatesForPlayerRequest, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetAllianceCandidatesForPlayerResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                GetAllianceCandidatesForPlayerResponse response = new GetAllianceCandidatesForPlayerResponse
+                {
+                    ListAllianceCandidates = new List<ProtoAlliance>(),
+                    ListAlliancesInvitation = new List<AllianceInvitation>(),
+                    ListAlliancesApplication = new List<AllianceInvitation>()
+                };
+                foreach (AllianceState alliance in world.Alliances())
+                {
+                    if (alliance.Id == session.Player.AllianceId || alliance.BlockedPlayers.Contains(session.Player.Id))
+                        continue;
+                    if (string.IsNullOrEmpty(request.AllianceNamePattern) || alliance.Name.IndexOf(request.AllianceNamePattern, StringComparison.OrdinalIgnoreCase) >= 0)
+                        response.ListAllianceCandidates.Add(world.ToMessage(alliance));
+                    if (alliance.Invited.Contains(session.Player.Id))
+                        response.ListAlliancesInvitation.Add(new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id });
+                    if (alliance.Applicants.Contains(session.Player.Id))
+                        response.ListAlliancesApplication.Add(new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id });
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
             server.On<GetAllianceRequest>((int)Id.NETWORK_RPC_GET_ALLIANCE, (session, request) =>
             {
                 AllianceState alliance = world.FindAlliance(request.AllianceId);

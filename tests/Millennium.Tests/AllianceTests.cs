@@ -226,6 +226,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerFindsAnAllianceByName_AndAppliesToTheClosedOne()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Iron Wolves", "IWO", "", 7001, 1);
+			wolves.Recruitment = OpenRecruitmentOption.Closed;
+			_server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+
+			EventsManager.SendEvent(new GetAllianceCandidatesForPlayerEvent().Set("wol"));
+			GameStart.RunUntil(() => alliances.GetAllianceCandiadatesList()?.Count == 1);
+			Assert.Equal("Iron Wolves", alliances.GetAllianceCandiadatesList()[0].AllianceName);
+
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(wolves.Id));
+			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
+			Assert.Contains(_player.Id, wolves.Applicants);
+			Assert.Equal(0, alliances.AllianceId);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
