@@ -299,6 +299,7 @@ namespace GameServer
                 session.Player.AllianceRankWodId = World.AllianceRanks[World.AllianceRanks.Length - 2];
                 member.AllianceRankWodId = World.LeaderRank;
                 alliance.LeaderId = member.Id;
+                Notify(server, alliance, new AllianceUpdateNotice { OldAllianceLeader = world.ToMember(session.Player), UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new TransferAllianceLeaderResponse
                 {
                     Alliance = world.ToMessage(alliance),

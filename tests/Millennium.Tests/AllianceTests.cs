@@ -244,6 +244,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderHandsTheLeadToAMember_AndThenMayLeave()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState heir = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, heir);
+
+			EventsManager.SendEvent(new TransferAllianceLeaderEvent().Set(alliance.Id, heir.Id));
+			GameStart.RunUntil(() => alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
+			Assert.Equal(new object[] { heir.Id, World.LeaderRank }, new object[] { alliance.LeaderId, heir.AllianceRankWodId });
+			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
+			Assert.Equal(new List<long> { heir.Id }, alliance.Members);
+		}
+
+		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
