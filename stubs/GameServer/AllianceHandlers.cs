@@ -1,11 +1,14 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
 // open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
-// and symbol, asking and giving help on running tasks, blocked alliances and players), answered
-// from the request and the alliances in the World.
+// and symbol, asking and giving help on running tasks, blocked alliances and players, the store
+// and the wish list), answered
+// from the request and the alliances in the World; the members online hear of the changes
+// (AllianceUpdate notice).
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Alliance;
+using Com.Elroria.Millennium.Protobuf.Alliance.Catalog;
 using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Hierarchy;
@@ -24,12 +27,55 @@ namespace GameServer
         /// <summary>
         /// Help a player may give a day before the daily bar is full.
         /// </summary>
+        private const int AllianceUpdateNoticeId = 100;
         private const int MaxDailyHelp = 30;
         /// <summary>
         /// Helps one task may receive, and the seconds each help takes off it.
         /// </summary>
         private const int MaxHelpsPerTask = 10;
         private const int HelpSeconds = 60;
+
+        /// <summary>
+        /// The alliance's news (AllianceUpdate notice) to its online members but the one who made it.
+        /// </summary>
+        public static void Notify(Server server, AllianceState alliance, AllianceUpdateNotice notice, PlayerState actor)
+        {
+            foreach (long id in alliance.Members)
+            {
+                PlayerState member = server.World.Find(id);
+                if (member != actor)
+                    server.PushTo(member, AllianceUpdateNoticeId, notice.ToBytes());
+            }
+        }
+
+        /// <summary>A player takes a place at the lowest rank; the members hear of it.</summary>
+        public static void Join(Server server, AllianceState alliance, PlayerState player, PlayerState actor = null)
+        {
+            server.World.AddMember(alliance, player, World.LowestRank);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberJoined = server.World.ToMember(player) }, actor ?? player);
+        }
+
+        /// <summary>A member leaves; the others hear of it.</summary>
+        public static void Leave(Server server, AllianceState alliance, PlayerState player)
+        {
+            server.World.RemoveMember(alliance, player);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player) }, player);
+        }
+
+        /// <summary>
+        /// The alliance invites a player, who is told of it if online (an invitation update, its
+        /// player id left 0, as the client reads it).
+        /// </summary>
+        public static void Invite(Server server, AllianceState alliance, PlayerState player)
+        {
+            if (!alliance.Invited.Contains(player.Id))
+                alliance.Invited.Add(player.Id);
+            server.PushTo(player, CcmType.AllianceInviteUpdateNotice, new AllianceInviteUpdateNotice
+            {
+                InvitationParameters = new AllianceInvitation { AllianceId = alliance.Id },
+                AllianceName = alliance.Name
+            }.ToBytes());
+        }
 
         public static void Register(Server server)
         {
@@ -69,7 +115,7 @@ namespace GameServer
                 // An open alliance, or one that invited the player, takes the player in at the
                 // lowest rank; any other records an application (rank 0) for its officers to decide.
                 if (alliance.Recruitment == OpenRecruitmentOption.Open || alliance.Invited.Contains(session.Player.Id))
-                    world.AddMember(alliance, session.Player, World.LowestRank);
+                    Join(server, alliance, session.Player);
                 else if (!alliance.Applicants.Contains(session.Player.Id))
                     alliance.Applicants.Add(session.Player.Id);
                 return Reply.Ok(new JoinAllianceResponse
@@ -98,7 +144,7 @@ namespace GameServer
                 DecideAllianceCandidateApplicationResponse response = new DecideAllianceCandidateApplicationResponse { RejectedPlayerIds = new List<long>() };
                 if (request.ShouldAcceptApplication == AllianceApplicationDecision.Accept)
                 {
-                    world.AddMember(alliance, candidate, World.LowestRank);
+                    Join(server, alliance, candidate, session.Player);
                     response.NewAllianceMember = world.ToMember(candidate);
                 }
                 else
@@ -119,6 +165,82 @@ namespace GameServer
 
                 alliance.Recruitment = request.AllowAutomaticRecruitment;
                 return Reply.Ok(new SetAllianceOpenRecruitmentOptionResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
+            });
+
+            server.On<GetAllianceStoreItemsRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_GET_ALLIANCE_STORE_ITEMS_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                if (error != null)
+                    return Reply.Fail(new GetAllianceStoreItemsResponse { Error = error }.ToBytes());
+                List<Quantity> items = new List<Quantity>();
+                foreach (KeyValuePair<int, long> item in alliance.Store)
+                    items.Add(new Quantity { WodId = item.Key, Amount = item.Value });
+                return Reply.Ok(new GetAllianceStoreItemsResponse { AllianceStoreItems = items }.ToBytes());
+            });
+
+            server.On<GetAllianceCatalogWishedItemsRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_GET_ALLIANCE_CATALOG_WISHED_ITEMS_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                return error != null
+                    ? Reply.Fail(new GetAllianceCatalogWishedItemsResponse { Error = error }.ToBytes())
+                    : Reply.Ok(new GetAllianceCatalogWishedItemsResponse { Items = WishedItems(alliance) }.ToBytes());
+            });
+
+            // A member wishes for a catalog item once, and takes back only its own wish.
+            server.On<AddItemToAllianceWishListRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_ADD_ITEM_TO_ALLIANCE_WISHLIST_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                List<long> wishers;
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (alliance.Wishes.TryGetValue(request.ItemWodId, out wishers) && wishers.Contains(session.Player.Id) ? AccountHandlers.Refused("Already wished for " + request.ItemWodId) : null);
+                if (error != null)
+                    return Reply.Fail(new AddItemToAllianceWishListResponse { Error = error }.ToBytes());
+                if (!alliance.Wishes.ContainsKey(request.ItemWodId))
+                    alliance.Wishes[request.ItemWodId] = new List<long>();
+                alliance.Wishes[request.ItemWodId].Add(session.Player.Id);
+                return Reply.Ok(new AddItemToAllianceWishListResponse { Items = WishedItems(alliance), AllianceStoreItems = new List<Quantity>() }.ToBytes());
+            });
+
+            server.On<RemoveItemFromAllianceWishListRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_REMOVE_ITEM_FROM_ALLIANCE_WISHLIST_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                List<long> wishers;
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (!alliance.Wishes.TryGetValue(request.ItemWodId, out wishers) || !wishers.Contains(session.Player.Id) ? AccountHandlers.Refused("No wish for " + request.ItemWodId) : null);
+                if (error != null)
+                    return Reply.Fail(new RemoveItemFromAllianceWishListResponse { Error = error }.ToBytes());
+                alliance.Wishes[request.ItemWodId].Remove(session.Player.Id);
+                if (alliance.Wishes[request.ItemWodId].Count == 0)
+                    alliance.Wishes.Remove(request.ItemWodId);
+                return Reply.Ok(new RemoveItemFromAllianceWishListResponse { Items = WishedItems(alliance) }.ToBytes());
+            });
+
+            // The alliances whose name holds the pattern (all when none), but the player's own and
+            // those that blocked it; with the player's invitations and applications.
+            server.On<GetAllianceCandidatesForPlayerRequest>((int)Id.AllianceGetAllianceCandidatesForPlayerRequest, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetAllianceCandidatesForPlayerResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                GetAllianceCandidatesForPlayerResponse response = new GetAllianceCandidatesForPlayerResponse
+                {
+                    ListAllianceCandidates = new List<ProtoAlliance>(),
+                    ListAlliancesInvitation = new List<AllianceInvitation>(),
+                    ListAlliancesApplication = new List<AllianceInvitation>()
+                };
+                foreach (AllianceState alliance in world.Alliances())
+                {
+                    if (alliance.Id == session.Player.AllianceId || alliance.BlockedPlayers.Contains(session.Player.Id))
+                        continue;
+                    if (string.IsNullOrEmpty(request.AllianceNamePattern) || alliance.Name.IndexOf(request.AllianceNamePattern, StringComparison.OrdinalIgnoreCase) >= 0)
+                        response.ListAllianceCandidates.Add(world.ToMessage(alliance));
+                    if (alliance.Invited.Contains(session.Player.Id))
+                        response.ListAlliancesInvitation.Add(new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id });
+                    if (alliance.Applicants.Contains(session.Player.Id))
+                        response.ListAlliancesApplication.Add(new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id });
+                }
+                return Reply.Ok(response.ToBytes());
             });
 
             server.On<GetAllianceRequest>((int)Id.NETWORK_RPC_GET_ALLIANCE, (session, request) =>
@@ -158,6 +280,7 @@ namespace GameServer
                     return Reply.Fail(new ChangeAllianceMemberRankResponse { Error = error }.ToBytes());
 
                 member.AllianceRankWodId = request.NewRankWodId;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedMember = world.ToMember(member) }, session.Player);
                 return Reply.Ok(new ChangeAllianceMemberRankResponse { UpdatedMember = world.ToMember(member) }.ToBytes());
             });
 
@@ -176,6 +299,7 @@ namespace GameServer
                 session.Player.AllianceRankWodId = World.AllianceRanks[World.AllianceRanks.Length - 2];
                 member.AllianceRankWodId = World.LeaderRank;
                 alliance.LeaderId = member.Id;
+                Notify(server, alliance, new AllianceUpdateNotice { OldAllianceLeader = world.ToMember(session.Player), UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new TransferAllianceLeaderResponse
                 {
                     Alliance = world.ToMessage(alliance),
@@ -209,6 +333,7 @@ namespace GameServer
                 {
                     world.RemoveMember(alliance, member);
                     players.Add(world.ToMessage(member));
+                    Notify(server, alliance, new AllianceUpdateNotice { MemberKicked = world.ToMessage(member) }, session.Player);
                 }
                 return Reply.Ok(new KickAllianceMembersResponse { Alliance = world.ToMessage(alliance), MembersKicked = players }.ToBytes());
             });
@@ -225,7 +350,7 @@ namespace GameServer
                 if (alliance.Members.Count == 1)
                     world.Disband(alliance);
                 else
-                    world.RemoveMember(alliance, session.Player);
+                    Leave(server, alliance, session.Player);
                 return Reply.Ok(new LeaveAllianceResponse { CurrentPlayer = world.ToMessage(session.Player) }.ToBytes());
             });
 
@@ -237,6 +362,7 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new DisbandAllianceResponse { Error = error }.ToBytes());
 
+                Notify(server, alliance, new AllianceUpdateNotice { DisbandedAllianceId = alliance.Id }, session.Player);
                 world.Disband(alliance);
                 return Reply.Ok(new DisbandAllianceResponse { Player = world.ToMessage(session.Player) }.ToBytes());
             });
@@ -328,6 +454,7 @@ namespace GameServer
                     return Reply.Fail(new ChangeAllianceDescriptionResponse { Error = error }.ToBytes());
 
                 alliance.Description = request.NewDescription;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new ChangeAllianceDescriptionResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
             });
 
@@ -339,6 +466,7 @@ namespace GameServer
                     return Reply.Fail(new ChangeAllianceHeadlineResponse { Error = error }.ToBytes());
 
                 alliance.Headline = request.NewHeadline;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new ChangeAllianceHeadlineResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
             });
 
@@ -441,9 +569,7 @@ namespace GameServer
                 List<AlliancePlayerCandidate> invitedPlayers = new List<AlliancePlayerCandidate>();
                 foreach (AllianceInvitation invitation in invitations)
                 {
-                    AllianceState alliance = world.FindAlliance(invitation.AllianceId);
-                    if (!alliance.Invited.Contains(invitation.PlayerId))
-                        alliance.Invited.Add(invitation.PlayerId);
+                    Invite(server, world.FindAlliance(invitation.AllianceId), world.Find(invitation.PlayerId));
                     invitedPlayers.Add(new AlliancePlayerCandidate { PlayerId = invitation.PlayerId, CandidateAction = AlliancePlayerCandidateState.InvitationPending });
                 }
                 return Reply.Ok(new SendAllianceInviteResponse { PlayersInvited = invitedPlayers }.ToBytes());
@@ -472,6 +598,14 @@ namespace GameServer
                 });
             }
             return helps;
+        }
+
+        private static List<WishedItem> WishedItems(AllianceState alliance)
+        {
+            List<WishedItem> items = new List<WishedItem>();
+            foreach (KeyValuePair<int, List<long>> wish in alliance.Wishes)
+                items.Add(new WishedItem { ItemWodId = wish.Key, MemberIdsWishedItem = new List<long>(wish.Value) });
+            return items;
         }
 
         private static List<ProtoAlliance> BlockedAlliances(World world, AllianceState alliance)

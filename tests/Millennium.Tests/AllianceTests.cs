@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Alliance;
+using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
+using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -10,7 +12,6 @@ using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
 using Xunit;
-using static Millennium.Tests.ChatTests;
 
 namespace Millennium.Tests
 {
@@ -42,9 +43,9 @@ namespace Millennium.Tests
 			Listen<ServerUpdatedPlayerSaveEvent>();
 			Listen<ServerAllianceLeftEvent>();
 			Listen<ServerAllianceUpdatedEvent>();
-			_network = StartAndConnect(_server, _save);
-			_player = _server.World.Register("device-player", null, "pw", "en", "US");
-			LogIn(_network, _player);
+			GameStart.StartAndLogIn(_server, _save);
+			_network = Systems.Get<CoreNetworkSystem>();
+			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 		}
 
 		public void Dispose()
@@ -55,6 +56,209 @@ namespace Millennium.Tests
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
+		}
+
+		[Fact]
+		public void PlayerFoundsAnAlliance_TakesInAnApplicant_KicksHim_AndLeavesTheEmptyAllianceWhichEnds()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			Assert.True(alliances.IsAllianceCreationCostless);
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "We ride at dawn", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			Assert.Equal(new object[] { "Guard", "GRD", _player.Id }, new object[] { alliance.Name, alliance.Tag, alliance.LeaderId });
+			Assert.Equal(World.LeaderRank, alliances.CurrentAllianceRankWodId);
+			Assert.False(alliances.IsAllianceCreationCostless);
+			Assert.Equal(200, alliances.SecondAllianceCreationCost);
+			Assert.True(alliances.AllianceRightsRankHandler.CanDisbandAlliance());
+
+			PlayerState applicant = OtherPlayer();
+			alliance.Applicants.Add(applicant.Id);
+			EventsManager.SendEvent(new DecideAllianceCandidateApplicationEvent().Set(alliance.Id, applicant.Id, AllianceApplicationDecision.Accept));
+			GameStart.RunUntil(() => applicant.AllianceId == alliance.Id);
+			EventsManager.SendEvent(new KickAllianceMemberEvent().Set(alliance.Id, new List<long> { applicant.Id }));
+			GameStart.RunUntil(() => applicant.AllianceId == 0);
+
+			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null && _player.AllianceId == 0);
+			Assert.Null(_server.World.FindAlliance(alliance.Id));
+		}
+
+		[Fact]
+		public void TheAllianceUpdateNotice_TellsTheMemberOfJoinsLeavesAndTheNewHeadline()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			alliances.AllianceMemberHandler.FetchAllianceMembers(alliance.Id);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 1);
+
+			// Others join and leave, an officer changes the headline: the server tells the member.
+			PlayerState joined = OtherPlayer();
+			PlayerState officer = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, joined);
+			AllianceHandlers.Join(_server, alliance, officer);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 3);
+			Assert.Equal(joined.Id, alliances.AllianceMemberHandler.FindAllianceMemberByName(joined.Name));
+			AllianceHandlers.Leave(_server, alliance, joined);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
+			Assert.False(alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(joined.Id));
+
+			alliance.Headline = "Hold the pass";
+			AllianceHandlers.Notify(_server, alliance, new AllianceUpdateNotice { UpdatedAlliance = _server.World.ToMessage(alliance) }, officer);
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceHeadline == "Hold the pass");
+		}
+
+		[Fact]
+		public void InvitedPlayerSeesTheInvitation_AcceptsIt_AndJoinsAtTheLowestRank()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			AllianceState alliance = _server.World.CreateAlliance(OtherPlayer(), "Wardens", "WRD", "", 7001, 1);
+			alliance.Recruitment = OpenRecruitmentOption.Closed;
+			AllianceHandlers.Invite(_server, alliance, _player);
+			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceReceivedInvitationsList.Exists(i => i.AllianceId == alliance.Id));
+
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.AllianceId == alliance.Id);
+			Assert.Equal(World.LowestRank, alliances.CurrentAllianceRankWodId);
+			Assert.Equal(2, alliance.Members.Count);
+		}
+
+		[Fact]
+		public void MemberAsksHelpForItsRunningTask_AndHelpsAnotherMembersTask()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			PlayerState other = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
+			DateTime now = DateTime.UtcNow;
+			var othersTask = new PlayerState.TimedTask { Id = 9001, SlotId = 3, Start = now, End = now.AddHours(1) };
+			other.BuildingTasks.Add(othersTask);
+			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
+			var myTask = new PlayerState.TimedTask { Id = 9002, SlotId = 4, Start = now, End = now.AddHours(1) };
+			_player.BuildingTasks.Add(myTask);
+			AllianceHandlers.Invite(_server, alliance, _player);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			// The joined member's help list comes with the join.
+			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 1);
+
+			EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(alliance.Id, myTask.Id));
+			GameStart.RunUntil(() => alliance.Helps.Exists(h => h.Task == myTask));
+			EventsManager.SendEvent(new HelpAllianceMembersEvent().Set(alliance.Id, new List<long> { othersTask.Id }));
+			GameStart.RunUntil(() => othersTask.End < now.AddHours(1));
+			Assert.Equal(now.AddHours(1).AddSeconds(-60), othersTask.End);
+			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 0);
+			Assert.Equal(new List<long> { _player.Id }, alliance.Helps.Find(h => h.Task == othersTask).Helpers);
+		}
+
+		[Fact]
+		public void MemberWishesForACatalogItem_SeesTheWishList_AndTakesItsWishBack()
+		{
+			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
+			PlayerState other = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
+			alliance.Wishes[501] = new List<long> { other.Id };
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			// The wish list comes with the join.
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory.ContainsKey(501));
+
+			EventsManager.SendEvent(new AddItemToAllianceWishListEvent().Set(alliance.Id, 501));
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 2);
+			Refused(new AddItemToAllianceWishListCommand(alliance.Id, 501));        // wished already
+			EventsManager.SendEvent(new RemoveItemFromAllianceWishListEvent().Set(alliance.Id, 501));
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 1);
+			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, 501));   // no wish left
+			Assert.Equal(new List<long> { other.Id }, alliance.Wishes[501]);
+		}
+
+		[Fact]
+		public void LeaderPromotesAMember_ThenDisbandsTheAlliance()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState member = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, member);
+			alliances.AllianceMemberHandler.FetchAllianceMembers(alliance.Id);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
+
+			EventsManager.SendEvent(new ChangeAllianceMemberRankEvent().Set(alliance.Id, member.Id, 3));
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
+			Assert.Equal(3, member.AllianceRankWodId);
+
+			EventsManager.SendEvent(new DisbandAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
+			Assert.Null(_server.World.FindAlliance(alliance.Id));
+			Assert.Equal(0, member.AllianceId);
+		}
+
+		[Fact]
+		public void LeaderBlocksAPlayer_SeesTheBlockedList_AndUnblocksHim()
+		{
+			var recruitment = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler;
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
+			long allianceId = Systems.Get<AllianceSystem>().AllianceId;
+			PlayerState pest = OtherPlayer();
+
+			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeBlocked } }));
+			GameStart.RunUntil(() => recruitment.BlockedPlayers.Exists(p => p.Player.Id == pest.Id));
+			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeUnBlocked } }));
+			GameStart.RunUntil(() => recruitment.BlockedPlayers.Count == 0);
+			Assert.Empty(_server.World.FindAlliance(allianceId).BlockedPlayers);
+		}
+
+		[Fact]
+		public void LeaderClosesRecruitment_AndWritesTheHeadlineAndDescription()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			long id = alliances.AllianceId;
+			EventsManager.SendEvent(new SetAllianceOpenRecruitmentOptionEvent().Set(id, OpenRecruitmentOption.Closed));
+			EventsManager.SendEvent(new ChangeAllianceHeadlineEvent().Set(id, "Recruiting"));
+			EventsManager.SendEvent(new ChangeAllianceDescriptionEvent().Set(id, "We ride at dawn"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed
+				&& alliances.PlayerAlliance.AllianceHeadline == "Recruiting" && alliances.PlayerAlliance.AllianceDescription == "We ride at dawn");
+			AllianceState alliance = _server.World.FindAlliance(id);
+			Assert.Equal(new object[] { OpenRecruitmentOption.Closed, "Recruiting", "We ride at dawn" }, new object[] { alliance.Recruitment, alliance.Headline, alliance.Description });
+		}
+
+		[Fact]
+		public void PlayerFindsAnAllianceByName_AndAppliesToTheClosedOne()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Iron Wolves", "IWO", "", 7001, 1);
+			wolves.Recruitment = OpenRecruitmentOption.Closed;
+			_server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+
+			EventsManager.SendEvent(new GetAllianceCandidatesForPlayerEvent().Set("wol"));
+			GameStart.RunUntil(() => alliances.GetAllianceCandiadatesList()?.Count == 1);
+			Assert.Equal("Iron Wolves", alliances.GetAllianceCandiadatesList()[0].AllianceName);
+
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(wolves.Id));
+			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
+			Assert.Contains(_player.Id, wolves.Applicants);
+			Assert.Equal(0, alliances.AllianceId);
+		}
+
+		[Fact]
+		public void LeaderHandsTheLeadToAMember_AndThenMayLeave()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState heir = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, heir);
+
+			EventsManager.SendEvent(new TransferAllianceLeaderEvent().Set(alliance.Id, heir.Id));
+			GameStart.RunUntil(() => alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
+			Assert.Equal(new object[] { heir.Id, World.LeaderRank }, new object[] { alliance.LeaderId, heir.AllianceRankWodId });
+			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
+			Assert.Equal(new List<long> { heir.Id }, alliance.Members);
 		}
 
 		[Fact]
@@ -78,7 +282,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void OfficerChangesTheTextsBuysANewSymbolAndInvitesAPlayerWhoJoinsTheClosedAlliance()
+		public void OfficerBuysANewSymbolAndInvitesAPlayerWhoJoinsTheClosedAlliance()
 		{
 			World world = _server.World;
 			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
@@ -86,11 +290,9 @@ namespace Millennium.Tests
 			alliance.Recruitment = OpenRecruitmentOption.Closed;
 			_player.Stats[1] = 250;
 
-			Send(new ChangeAllianceHeadlineCommand(alliance.Id, "Recruiting"));
-			Send(new ChangeAllianceDescriptionCommand(alliance.Id, "We ride at dawn"));
 			Send(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 9, true));
 			Assert.Equal(9, Event<ServerAllianceUpdatedEvent>().UpdatedAlliance.AllianceSymbolWodId);
-			Assert.Equal(new object[] { "Recruiting", "We ride at dawn", 50.0 }, new object[] { alliance.Headline, alliance.Description, _player.StatValue(1) });
+			Assert.Equal(50.0, _player.StatValue(1));
 			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, true));   // 200 not held
 			Refused(new ChangeAllianceSymbolCommand(alliance.Id, SymbolChange, 10, false));  // none held
 			Assert.Equal(9, alliance.SymbolWodId);

@@ -3,13 +3,18 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
+using System.Linq;
+using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Chat;
+using ElroRia.Millenium.Chat.Widgets;
+using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using PELSALIA.Millennium;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using PELSALIA.Millennium.Network;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Millennium.Tests
@@ -98,6 +103,83 @@ namespace Millennium.Tests
 			bobChat.LeaveChannel(channel);
 			GameStart.RunUntil(() => aliceChat.ActiveUsersPerChannel[channel].Count == 1);
 			aliceChat.Dispose();
+			bobChat.Dispose();
+		}
+
+		[Fact]
+		public void AfterTheGamesLogin_ChatSignsUpEntersTheRegionChannel_AndTheMessagesGoBothWays()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			var chat = Systems.Get<ChatSystem>();
+			PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			// The region channel is the one of the player's base, which the login queries.
+			int home = _server.World.BaseOf(player).Position.RegionId;
+			GameStart.RunUntil(() => Systems.Get<WorldMapSystem>().PlayerBasePosition.RegionId == home);
+			string region = chat.RegionChannelName;
+			// The game's chat login: refused at first (no chat account yet), then the registration
+			// check with the game server, then the login again, and the region channel.
+			EventsManager.SendEvent(new ChatDoLoginEvent());
+			GameStart.RunUntil(() => chat.LoggedIn && chat.GetActiveChannels().Contains(region), 20);
+
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			var bobChat = new MatriXChatConnection(chat.ChatConfig);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
+			Enter(bobChat, region);
+			GameStart.RunUntil(() => chat.GetOnlineContacts(region) == 2);
+
+			ChatMessage toBob = null;
+			bobChat.SetOnMessageReceivedListener(m => toBob = m);
+			chat.SendMessage("Anyone near the river?", region);
+			GameStart.RunUntil(() => toBob != null);
+			Assert.Equal(new[] { player.Name, "Anyone near the river?" }, new[] { toBob.User, toBob.Text });
+
+			bobChat.SendMessage(region, "Yes");
+			GameStart.RunUntil(() => chat.GetChannelHistory(region)?.First.Value.Text == "Yes");
+			Assert.Equal("Bob", chat.GetChannelHistory(region).First.Value.User);
+			bobChat.Dispose();
+		}
+
+		[Fact]
+		public void TheFoundersAllianceChatTab_SendsToTheAllianceChannel_AndShowsTheMembersAnswer()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			var alliances = Systems.Get<AllianceSystem>();
+			var chat = Systems.Get<ChatSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Riders", "", 1, 7001, "RDR"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null && alliances.PlayerAlliance.AllianceName == "Riders");
+			string channel = "alliance_" + alliances.AllianceId;
+			// The chat account was made before (the game's registration check is tested above).
+			Assert.True(ChatHandlers.RegisterChatAccount(player.Id.ToString(), ChatPassword(player)));
+			EventsManager.SendEvent(new ChatDoLoginEvent());
+			GameStart.RunUntil(() => chat.GetActiveChannels().Contains(channel), 20);
+
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			_server.World.AddMember(_server.World.FindAlliance(alliances.AllianceId), bob, World.LowestRank);
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			var bobChat = new MatriXChatConnection(chat.ChatConfig);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
+			Enter(bobChat, channel);
+
+			Widget tab = null;
+			AssetProvider.GetWidget("AllianceChatTab", new WidgetParameters()).Then(w => tab = w);
+			GameStart.RunUntil(() => tab != null);
+			ChatMessage toBob = null;
+			bobChat.SetOnMessageReceivedListener(m => toBob = m);
+			tab.GetComponentInChildren<InputFieldWidget>().InputText = "Form up at the bridge";
+			tab.GetComponentInChildren<DefaultButtonWidget>().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => toBob != null);
+			Assert.Equal(new[] { channel, "Form up at the bridge" }, new[] { toBob.Channel, toBob.Text });
+			Assert.Equal(string.Empty, tab.GetComponentInChildren<InputFieldWidget>().InputText);
+
+			bobChat.SendMessage(channel, "On my way");
+			Func<string[]> shown = () => tab.GetComponentsInChildren<ChatEntryMessage>().Select(m => m.GetSlot("Text").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text).ToArray();
+			GameStart.RunUntil(() => shown().Length == 2 && shown()[1] != null);
+			// A message goes through the label's localization, as every label text does.
+			var localization = Systems.Get<LocalizationSystem>();
+			Assert.Equal(new[] { localization.Text("Form up at the bridge"), localization.Text("On my way") }, shown());
+			tab.Dispose();
 			bobChat.Dispose();
 		}
 

@@ -3,14 +3,19 @@ using System.Collections.Generic;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using ElroRia.Millenium.Network.Events;
+using ElroRia.Millenium.Mail;
 using ElroRia.Millenium.Mail.Events;
+using ElroRia.Millenium.Mail.Parameters;
+using ElroRia.Millenium.Mail.Widgets;
+using PELSALIA.Millennium;
+using UnityEngine.UI;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using GameServer;
 using UnityEngine;
 using Xunit;
-using static Millennium.Tests.ChatTests;
+using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
 {
@@ -30,10 +35,10 @@ namespace Millennium.Tests
 		public MailTests()
 		{
 			Engine.Reset();
-			_network = StartAndConnect(_server, _save);
-			_player = _server.World.Register("device-player", null, "pw", "en", "US");
 			_friend = _server.World.Register("device-friend", null, "pw", "en", "US");
-			LogIn(_network, _player);
+			GameStart.StartAndLogIn(_server, _save);
+			_network = Systems.Get<CoreNetworkSystem>();
+			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 		}
 
 		public void Dispose()
@@ -45,34 +50,70 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void ReceivedMailShowsInTheInboxUnreadThenReadThenDeleted()
+		public void PlayerWritesAMailOnTheComposeScreen_ItReachesTheReceiverAndTheScreenCloses()
 		{
-			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hello", "Meet at the gate", Category.Inbox);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(_friend.Name)));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailComposeScreen>();
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();   // receiver, subject, text
+			Assert.Equal(_friend.Name, fields[0].InputText);
 
-			ServerMailInboxUpdatedEvent inbox = null;
-			Action<ServerMailInboxUpdatedEvent> onInbox = e => inbox = e;
-			EventsManager.AddListener(onInbox);
-			try
-			{
-				Send(new UpdateMailsCommand(new List<Category> { Category.Inbox, Category.Alliance }));
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onInbox);
-			}
-			PlayerMailHeader header = Assert.Single(inbox.Mails).PlayerMailHeader;
-			Assert.Equal(thread.Id, header.Id);
-			Assert.Equal(_friend.Name, header.SenderName);
-			Assert.Equal("Hello", header.Subject);
-			Assert.Equal("Meet at the gate", header.Text);
-			Assert.False(header.Read);
+			fields[1].InputText = "Supplies";
+			fields[2].InputText = "Wagons leave at noon";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !screens.IsScreenActive("MailComposeScreen"));
+			GameServer.MailEntry received = Assert.Single(_friend.Mails);
+			Assert.Equal(new object[] { _player, "Supplies", "Wagons leave at noon" }, new object[] { received.Thread.Messages[0].Sender, received.Thread.Subject, received.Thread.Messages[0].Text });
+		}
 
-			Send(new ReadMailCommand(new List<string> { header.Id }, Category.Inbox));
-			Assert.True(_player.FindMail(thread.Id).Read);
+		[Fact]
+		public void PlayerRepliesToAMailOnTheComposeScreen_TheAnswerJoinsTheThread()
+		{
+			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			var mails = Systems.Get<MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			// The mail's details, as its details screen asks for them, then its reply button.
+			var mail = (MailPlayerData)mails.GetMailsByType(Category.Inbox)[0];
+			EventsManager.SendEvent(new GetPlayerMailDetailsRequestEvent().Set(mail));
+			GameStart.RunUntil(() => mail.Details != null);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(mail)));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailComposeScreen>();
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
+			Assert.Equal(_friend.Name, fields[0].InputText);
 
-			Send(new DeleteMailCommand(new List<string> { header.Id }, Category.Inbox));
-			Assert.Null(_player.FindMail(thread.Id));
-			Assert.NotNull(_friend.FindMail(thread.Id));
+			fields[2].InputText = "Sending two carts";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => thread.Messages.Count == 2 && !screens.IsScreenActive("MailComposeScreen"));
+			Assert.Equal(new object[] { _player, "Sending two carts" }, new object[] { thread.Messages[1].Sender, thread.Messages[1].Text });
+		}
+
+		[Fact]
+		public void MailWaitingAtLoginAndNewMailShowInTheInbox_ThenOneIsReadAndOneDeleted()
+		{
+			// A mail written while the player was away; the next start loads the inbox.
+			MailThread waiting = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hello", "Meet at the gate", Category.Inbox);
+			GameStart.StartAndLogIn(_server, _save);
+			var mails = Systems.Get<MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			Assert.Equal(waiting.Id, mails.GetMailsByType(Category.Inbox)[0].MailId);
+
+			// A new mail while online comes as the server's notice.
+			MailThread fresh = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Later", "Bring wood", Category.Inbox);
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 2);
+			Assert.Equal(2, mails.GetUnreadMailsCountByCategory(Category.Inbox));
+
+			EventsManager.SendEvent(new ReadMailRequestEvent().Set(new List<string> { fresh.Id }, Category.Inbox));
+			GameStart.RunUntil(() => mails.GetUnreadMailsCountByCategory(Category.Inbox) == 1);
+			Assert.True(_player.FindMail(fresh.Id).Read);
+			Assert.False(_player.FindMail(waiting.Id).Read);
+
+			EventsManager.SendEvent(new DeleteMailRequestEvent().Set(new List<string> { waiting.Id }, Category.Inbox));
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			Assert.Null(_player.FindMail(waiting.Id));
+			Assert.NotNull(_friend.FindMail(waiting.Id));
 		}
 
 		[Fact]
