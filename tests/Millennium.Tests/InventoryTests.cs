@@ -201,10 +201,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(3003) == 1);
 			Assert.Equal(10, player.StatValue(HardCurrency));
 
-			// The inventory's use button; the boost then shows among the active ones. (The answer's
-			// notice text needs the game's localization system, which the scene does not hold yet.)
+			// The inventory's use button; the boost then shows among the active ones.
 			EventsManager.SendEvent(new ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3003, 1 } }));
-			GameStart.RunUntil(() => player.ConsumableCount(3003) == 0);
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(3003) == 0);
 			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuffsSystem>().IsBuffActive(4201));
 

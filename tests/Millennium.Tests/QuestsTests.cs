@@ -107,10 +107,10 @@ namespace Millennium.Tests
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 			Raise<ServerMissionTimeSkippedEvent>(new MissionTimeSkipEvent().Set(id, null, true, false));
-			// The best mission comes first: half an hour left costs 30, and it pays 15. (The client's
-			// reward notice needs the game's localization system, which the scene does not hold yet.)
-			EventsManager.SendEvent(new CollectMissionEvent().Set(id));
-			GameStart.RunUntil(() => player.Stats[HardCurrency] == 25);
+			// The best mission comes first: half an hour left costs 30, and it pays 15.
+			Raise<ServerCollectedMissionEvent>(new CollectMissionEvent().Set(id));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 25);
+			Assert.Empty(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 		}
 
 		[Fact]
