@@ -95,6 +95,23 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void DailyQuest_IsClaimedFromItsTask_ThenTheLootBoxIsOpened()
+		{
+			PlayerState player = StartGame();
+			player.Stats[11] = 3;
+			QuestDailyQuestHandler daily = Systems.Get<QuestsSystem>().DailyQuestHandler;
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
+			Assert.True(daily.IsQuestCompleted(2001));
+
+			// The task's claim button, then the progress bar's loot box.
+			Raise<ServerQuestFinishedEvent>(new FinishQuestEvent().Set(2001));
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
+			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(new CollectDailyQuestLootboxEvent().Set());
+			Assert.Equal(25, opened.ConsumableList.Find(q => q.WodId == HardCurrency).Amount);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 35);
+		}
+
+		[Fact]
 		public void DailyMission_IsStartedSkippedWithHardCurrencyAndCollectedFromItsEntry()
 		{
 			PlayerState player = StartGame();
