@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Payment;
+using Com.Elroria.Millennium.Protobuf.Vault;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Core.Payment;
 using ElroRia.Millenium.Consumables.Metadata;
@@ -19,6 +20,7 @@ namespace GameServer
         /// The message id of the payment module's receipt check (MillenniumPaymentsSystem's VPP).
         /// </summary>
         public const int VerifyPurchaseMessageId = 1001;
+        public const int VaultUpdateLevelNoticeId = 201;
 
         private const int PurchaseCompleteMessageId = 137;
 
@@ -135,6 +137,14 @@ namespace GameServer
                         session.Player.Stats[content.WodId] = session.Player.StatValue(content.WodId) + content.Amount;
                         changedStats.Add(content.WodId);
                     }
+                }
+
+                // An offer at a vault level's price point unlocks that level.
+                int vaultLevel = world.QuestRules.VaultLevelUnlockedBy(offer.PricePoint);
+                if (vaultLevel > session.Player.VaultLevel)
+                {
+                    session.Player.VaultLevel = vaultLevel;
+                    session.Push(VaultUpdateLevelNoticeId, new VaultUpdateLevelNotice { NewLevel = vaultLevel, ChangedStat = new List<Stat>() }.ToBytes());
                 }
 
                 session.Push(PurchaseCompleteMessageId, new PurchaseComplete

@@ -92,8 +92,17 @@ namespace GameServer
         public readonly List<VaultOption> VaultOptions = new List<VaultOption>
         {
             new VaultOption { Level = 1, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 1000, Seconds = 3600, Interest = 0.1 },
-            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 5000, Seconds = 86400, Interest = 0.25 }
+            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 5000, Seconds = 86400, Interest = 0.25 },
+            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 2000, Seconds = 3600, Interest = 0.15 },
+            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 10000, Seconds = 86400, Interest = 0.3 },
+            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_3, MinInvestment = 1000, MaxInvestment = 50000, Seconds = 3 * 86400, Interest = 0.5 }
         };
+
+        /// <summary>
+        /// Vault levels above the first, by the lowest offer price point whose purchase unlocks
+        /// them (the balancing's VaultLevels).
+        /// </summary>
+        public readonly SortedDictionary<int, int> VaultLevelPricePoints = new SortedDictionary<int, int> { { 2, 2 } };
 
         public readonly List<Mission> DailyMissions = new List<Mission>
         {
@@ -124,6 +133,16 @@ namespace GameServer
                 if (quest.WodId == wodId)
                     return quest;
             return null;
+        }
+
+        /// <summary>The highest vault level a purchase at this price point unlocks (0: none).</summary>
+        public int VaultLevelUnlockedBy(int pricePoint)
+        {
+            int level = 0;
+            foreach (KeyValuePair<int, int> unlock in VaultLevelPricePoints)
+                if (pricePoint >= unlock.Value)
+                    level = unlock.Key;
+            return level;
         }
 
         public VaultOption FindVaultOption(int level, InvestmentOption option)

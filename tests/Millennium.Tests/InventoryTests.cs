@@ -164,13 +164,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Shop_TheOffersComeAtLogin_AndAnOfferPaidInTheStoreIsBoughtAndGranted()
+		public void Shop_TheOffersComeAtLogin_AnOfferPaidInTheStoreIsGranted_AndAtTheVaultsPricePointUnlocksItsNextLevel()
 		{
 			_world.Offers.Add(new Offer
 			{
 				WodId = 78,
 				NameId = "starter",
 				PackageId = "starter",
+				PricePoint = 2,
 				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 } }
 			});
 			// The player pays in the store; the game lists the store's products once the offers came.
@@ -179,9 +180,14 @@ namespace Millennium.Tests
 			MillenniumPaymentsSystem payments = Systems.Get<MillenniumPaymentsSystem>();
 			GameStart.RunUntil(() => payments.Offers != null && payments.GetPaymentPackage(Product) != null);
 
-			// The offer's buy button.
+			EventsManager.SendEvent(new VaultQueryEvent());
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
+
+			// The offer's buy button; bought at the vault's next price point, it also unlocks that level.
 			payments.BuyOffer(payments.Offers.Find(o => o.WodId == 78));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 500);
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 2);
+			Assert.Equal(2, _world.Players()[0].VaultLevel);
 		}
 
 		[Fact]
