@@ -164,11 +164,12 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Shop_TheOffersComeAtLogin_AnOfferPaidInTheStoreIsGranted_AndAtTheVaultsPricePointUnlocksItsNextLevel()
+		public void Shop_TheLockedVaultSendsThePlayerToTheShop_WhoseOfferPaidInTheStoreIsGranted_AndUnlocksTheVaultsNextLevel()
 		{
 			_world.Offers.Add(new Offer
 			{
 				WodId = 78,
+				CharacteristicId = 9101,
 				NameId = "starter",
 				PackageId = "starter",
 				PricePoint = 2,
@@ -179,12 +180,16 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			MillenniumPaymentsSystem payments = Systems.Get<MillenniumPaymentsSystem>();
 			GameStart.RunUntil(() => payments.Offers != null && payments.GetPaymentPackage(Product) != null);
-
 			EventsManager.SendEvent(new VaultQueryEvent());
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
 
-			// The offer's buy button; bought at the vault's next price point, it also unlocks that level.
-			payments.BuyOffer(payments.Offers.Find(o => o.WodId == 78));
+			// The locked vault's tap opens its screen; its button opens the shop; the offer's buy
+			// button buys it, and at the vault's next price point it also unlocks that level.
+			EventsManager.SendEvent(new OpenScreen().Set("LockedVaultScreen", new ScreenWithTabsParameters()));
+			GameStart.RunUntil(() => Shown<LockedVaultScreenContent>() != null);
+			Press(Shown<LockedVaultScreenContent>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<HCShopOffer>() != null);
+			Press(Shown<HCShopOffer>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 500);
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 2);
 			Assert.Equal(2, _world.Players()[0].VaultLevel);
@@ -227,6 +232,14 @@ namespace Millennium.Tests
 			}
 			Assert.True(rejected);
 		}
+
+		private static T Shown<T>() where T : Widget
+		{
+			T widget = Object.FindObjectOfType<T>();
+			return widget != null && widget.IsInitialized ? widget : null;
+		}
+
+		private static void Press(Widget button) => button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
 		{
