@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using ElroRia.Millenium.Quest.Widgets;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Vault;
@@ -88,8 +90,11 @@ namespace Millennium.Tests
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
 			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
 
-			// The entry's claim button.
-			book.SendFinishQuestEvent(1001);
+			// The quest screen lists the done quest; its entry's complete button claims it.
+			EventsManager.SendEvent(new OpenScreen().Set("BaseQuestScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
+			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
+			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 50);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
 		}
@@ -285,6 +290,12 @@ namespace Millennium.Tests
 			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand(new string('x', 101)), Statuses.Rejected);
 			Assert.NotNull(changed.Error);
 			Assert.Equal(string.Empty, _player.StatusMessage);
+		}
+
+		private static T Shown<T>() where T : Widget
+		{
+			T widget = Object.FindObjectOfType<T>();
+			return widget != null && widget.IsInitialized ? widget : null;
 		}
 
 		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
