@@ -172,7 +172,6 @@ namespace Millennium.Tests
 			PlayerState player = StartGame();
 			_player.EventPoints[1] = 300;
 			player.EventPoints[1] = 120;
-			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
 			Raise<ServerScheduledEventRankingUpdatedEvent>(new GetScheduledEventRankingEvent().Set(1, 0, 10));
 			Assert.Equal(new long[] { _player.Id, player.Id }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
 
