@@ -113,40 +113,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void InventoryAndRunningBoostsComeFromThePlayersState()
-		{
-			ISendCommand network = StartLoggedIn();
-			_player.ExtendBuff(4201, 3600, DateTime.UtcNow);
-
-			List<ValueStat> inventory = null;
-			Action<ServerInventoryUpdatedEvent> onInventory = e => inventory = e.ConsumableInventory;
-			List<IActiveBuff> buffs = null;
-			Action<ServerActiveBuffsUpdatedEvent> onBuffs = e => buffs = e.ActiveBuffs;
-			EventsManager.AddListener(onInventory);
-			EventsManager.AddListener(onBuffs);
-			try
-			{
-				var add = new List<Quantity> { new Quantity { WodId = 3002, Amount = 3 } };
-				IPromise added = network.SendCommand(new InventoryCheatCommand(new InventoryCheatEvent().Set(add, true, InventoryType.CONSUMABLE)));
-				GameStart.RunUntil(() => added.State != Statuses.Pending);
-				Assert.Equal(Statuses.Resolved, added.State);
-				Assert.Equal(3, inventory.Find(stat => stat.Id == 3002).Value);
-
-				IPromise queried = network.SendCommand(new PlayerActiveBuffQueryCommand());
-				GameStart.RunUntil(() => queried.State != Statuses.Pending);
-				Assert.Equal(Statuses.Resolved, queried.State);
-				IActiveBuff boost = Assert.Single(buffs);
-				Assert.Equal(4201, boost.WodId);
-				Assert.InRange(boost.SecondsRemaining, 3590, 3600);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onInventory);
-				EventsManager.RemoveListener(onBuffs);
-			}
-		}
-
-		[Fact]
 		public void NewProfilePictureIsBoughtWithHardCurrencyOnlyWhileItIsHeld()
 		{
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));

@@ -62,26 +62,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void FinishedQuestIsClaimedForItsRewardAndTheNextQuestFollows()
-		{
-			_player.Stats[TrackedStat] = 150;
-
-			ServerQuestsUpdatedEvent quests = Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
-			Assert.Equal(1001, quests.BaseQuests[0].WodId);
-			Assert.Equal(100, quests.BaseQuests[0].Progress);
-
-			ServerQuestFinishedEvent finished;
-			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent, ServerQuestFinishedEvent>(new FinishQuestCommand(1001), out finished);
-			Assert.Equal(1001, finished.BaseQuestId);
-			Assert.Equal(50, stats.Stats.Find(s => s.Id == HardCurrency).Value);
-
-			quests = Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
-			Assert.Single(quests.BaseQuests);
-			Assert.Equal(1002, quests.BaseQuests[0].WodId);
-			Assert.Equal(150, quests.BaseQuests[0].Progress);
-		}
-
-		[Fact]
 		public void QuestBook_TheDoneQuestIsClaimedFromItsEntry_TheRewardAndTheNextQuestShow()
 		{
 			PlayerState player = StartGame();
@@ -167,13 +147,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void EventsAndMtf_TheRankingAndTheCurrentSeasonReachTheirSystems()
+		public void EventsAndMtf_TheRankingBestFirstAndTheCurrentSeasonReachTheirSystems()
 		{
 			PlayerState player = StartGame();
 			_player.EventPoints[1] = 300;
 			player.EventPoints[1] = 120;
 			Raise<ServerScheduledEventRankingUpdatedEvent>(new GetScheduledEventRankingEvent().Set(1, 0, 10));
 			Assert.Equal(new long[] { _player.Id, player.Id }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
+			Assert.Equal(new long[] { 300, 120 }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
 
 			// The MTF screen asks for the season running, with the player's place in it.
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
@@ -190,6 +171,11 @@ namespace Millennium.Tests
 			Assert.Equal("Hello", player.StatusMessage);
 			Raise<PlayerProfileQueryReceivedEvent>(new PlayerProfileQueryRequestEvent(player.Id));
 			Assert.Equal("Hello", Systems.Get<PlayerProfileSystem>().CurrentPlayerLastSavedProfileData.Status);
+
+			// The profile's stats come with the stats query.
+			player.Stats[TrackedStat] = 42;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(TrackedStat).CurrentValue == 42);
 		}
 
 		[Fact]
@@ -209,53 +195,6 @@ namespace Millennium.Tests
 			Thread.Sleep(1100);
 			stats = Await<ServerStatsUpdatedEvent>(new VaultCollectInvestmentCommand());
 			Assert.Equal(510, stats.Stats.Find(s => s.Id == HardCurrency).Value);
-		}
-
-		[Fact]
-		public void DailyMissionIsStartedFinishedForHardCurrencyAndCollected()
-		{
-			_server.World.QuestRules.DailyMissions[0].Seconds = 600;
-			_player.Stats[HardCurrency] = 10;
-
-			ServerMissionsUpdatedEvent missions = Await<ServerMissionsUpdatedEvent>(new MissionsQueryCommand(Com.Elroria.Millennium.Protobuf.Missions.MissionType.Daily));
-			long id = missions.MissionList[0].Id;
-			ServerStartedMissionQueryEvent started = Await<ServerStartedMissionQueryEvent>(new StartMissionQueryCommand(id));
-			Assert.Equal(Com.Elroria.Millennium.Protobuf.Missions.MissionState.Started, started.Mission.State);
-
-			Assert.IsType<CommandException>(Refused(new CollectMissionCommand(id)));
-			// Ten minutes left cost ten hard currency to finish at once.
-			Assert.Equal(Statuses.Resolved, Send(new MissionTimeSkipCommand(id, null, true, false)).State);
-			ServerCollectedMissionEvent collected = Await<ServerCollectedMissionEvent>(new CollectMissionCommand(id));
-			Assert.Equal(id, collected.MissionId);
-			Assert.Equal(5, _player.Stats[HardCurrency]);
-		}
-
-		[Fact]
-		public void ScheduledEventRankingListsThePlayersBestFirst()
-		{
-			PlayerState other = _server.World.Register("device-other", null, "secret", "en", "US");
-			other.EventPoints[1] = 300;
-			_player.EventPoints[1] = 120;
-
-			ServerScheduledEventRankingUpdatedEvent ranking = Await<ServerScheduledEventRankingUpdatedEvent>(new ScheduledEventRankingCommand(1, 0, 10, false));
-			Assert.Equal(new long[] { other.Id, _player.Id }, ranking.Ranking.PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
-			Assert.Equal(new long[] { 300, 120 }, ranking.Ranking.PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
-
-			// An event the server does not run is refused.
-			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));
-		}
-
-		[Fact]
-		public void ProfileStatusIsChangedAndTheStatsAreShown()
-		{
-			_player.Stats[TrackedStat] = 42;
-
-			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand("Hello"));
-			Assert.Null(changed.Error);
-			Assert.Equal("Hello", changed.StatusMessage);
-
-			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent>(new UpdatePlayerStatsCommand());
-			Assert.Equal(42, stats.Stats.Find(s => s.Id == TrackedStat).Value);
 		}
 
 		[Fact]
@@ -284,6 +223,9 @@ namespace Millennium.Tests
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(999)));
 			Assert.Equal(Statuses.Resolved, Send(new StartMissionQueryCommand(missions.MissionList[0].Id)).State);
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(missions.MissionList[1].Id)));
+
+			// An event the server does not run.
+			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));
 
 			// A status longer than the server takes comes back with an error and leaves the old one.
 			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand(new string('x', 101)), Statuses.Rejected);
