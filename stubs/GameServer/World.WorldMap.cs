@@ -206,6 +206,17 @@ namespace GameServer
             return join;
         }
 
+        /// <summary>
+        /// A march sent to where another march is now, to fight it there.
+        /// </summary>
+        public ServerMarch Intercept(PlayerState player, ServerMarch target, List<Quantity> units)
+        {
+            ServerMarch march = SendMarch(player, MarchType.KickDefOutsideBase, PositionOf(target), 0, units);
+            if (march != null)
+                march.March.TargetMarchId = target.March.MarchData.Id;
+            return march;
+        }
+
         private long OwnerOf(long objectId)
         {
             WorldMapObject target;
@@ -286,7 +297,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein, stays on the tile it occupies or turns home; a march back home is over. Returns the marches that ended.
+        /// vein, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -336,7 +347,7 @@ namespace GameServer
                     rally.March.Version++;
                 }
             }
-            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.OccupyTile)
+            else if (march.March.Status == MarchStatus.Outbound && (march.March.MarchData.Type == MarchType.OccupyTile || march.March.MarchData.Type == MarchType.RallyDefMove))
             {
                 march.March.Status = MarchStatus.Stationed;
                 march.March.Version++;

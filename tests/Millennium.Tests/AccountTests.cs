@@ -1,12 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using ElroRia.Millenium.Account.Widgets;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
 using ElroRia.Millenium.PlayerName.Events;
+using ElroRia.Millenium.Quest.Widgets;
 using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.Consumables.Handlers;
-using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -39,9 +40,18 @@ namespace Millennium.Tests
 			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 		}
 
-		/// <summary>The rename dialog's button: the rename consumable's handler.</summary>
-		private static ChangePlayerNameResponseEvent Rename(string name) => RunUntilEvent<ChangePlayerNameResponseEvent>(() =>
-			Systems.Get<ConsumablesSystem>().GetHandler<ConsumableRenameHandler>(ConsumableType.RenamePlayer).RenamePlayer(RenameConsumable, name, false));
+		/// <summary>
+		/// The rename dialog (opened as the profile's rename button does, with a rename consumable
+		/// held, unless it is still open): types the name and presses its rename button.
+		/// </summary>
+		private static ChangePlayerNameResponseEvent Rename(string name)
+		{
+			if (!UnityEngine.Object.FindObjectsOfType<PlayerRenameDialog>().Any(d => d.IsInitialized))
+				Systems.Get<ConsumablesSystem>().UseConsumableFromInventory(RenameConsumable, 1);
+			PlayerRenameDialog dialog = Opened<PlayerRenameDialog>();
+			dialog.GetComponentInChildren<UnityEngine.UI.InputField>().text = name;
+			return RunUntilEvent<ChangePlayerNameResponseEvent>(() => Press(dialog, bar => bar.AffirmativeButton));
+		}
 
 		public void Dispose()
 		{
@@ -83,6 +93,12 @@ namespace Millennium.Tests
 			{
 				Account.DisconnectAccount();
 				GameStart.RunUntil(() => askedForAccount);
+				// The first scene asks at its ScenesLoadedEvent; Start loads no scene for the scenes
+				// loader to wait on, so that comes before the asset bundles are ready and the dialog's
+				// name is not known yet: asked again, as the game does, once they are.
+				GameStart.RunUntil(GameStart.BalancingLoaded);
+				if (!UnityEngine.Object.FindObjectsOfType<PlayerCreateAccountDialog>().Any(d => d.IsInitialized))
+					EventsManager.SendEvent(new ShowCreateAccountDialogEvent(true) { ShowRegisterButton = false });
 			}
 			finally
 			{
@@ -113,6 +129,51 @@ namespace Millennium.Tests
 
 		private static void RunUntilLoggedIn(Action act) => RunUntilEvent<LoginSuccessEvent>(act);
 
+		/// <summary>The dialog or screen of type T once the game has opened it.</summary>
+		private static T Opened<T>() where T : Widget
+		{
+			T opened = null;
+			GameStart.RunUntil(() => (opened = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(w => w.IsInitialized && w.gameObject.activeInHierarchy)) != null);
+			return opened;
+		}
+
+		/// <summary>The account screen, as the HUD's account button opens it.</summary>
+		private static AccountManagementScreen OpenAccountScreen()
+		{
+			EventsManager.SendEvent(new OpenScreen().Set("AccountManagementScreen"));
+			return Opened<AccountManagementScreen>();
+		}
+
+		/// <summary>Presses the button of a screen that shows the text.</summary>
+		private static void Press(Widget screen, string text)
+		{
+			DefaultButtonWidget button = screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
+			Assert.True(button.Interactable);
+			button.GetButton().onClick.Invoke();
+		}
+
+		/// <summary>Presses one of a dialog's action bar buttons, as the player can: only when it is enabled.</summary>
+		private static void Press(Widget dialog, Func<DialogActionBar, DefaultButtonWidget> button)
+		{
+			DefaultButtonWidget pressed = button(dialog.GetComponentInChildren<DialogActionBar>());
+			Assert.True(pressed.Interactable && pressed.Visible);
+			pressed.GetButton().onClick.Invoke();
+		}
+
+		/// <summary>Types into a form's email or password field and leaves it.</summary>
+		private static void Type(Widget form, UnityEngine.UI.InputField.ContentType field, string text)
+		{
+			UnityEngine.UI.InputField input = form.GetComponentsInChildren<UnityEngine.UI.InputField>().Single(f => f.contentType == field);
+			input.text = text;
+			input.onEndEdit.Invoke(text);
+		}
+
+		private static void TypeEmailAndPassword(Widget form, string email, string password)
+		{
+			Type(form, UnityEngine.UI.InputField.ContentType.EmailAddress, email);
+			Type(form, UnityEngine.UI.InputField.ContentType.Password, password);
+		}
+
 		private static void Console(string line)
 		{
 			Assert.True(CommandHandlers.Execute(line, out string message), line + ": " + message);
@@ -123,9 +184,13 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 
-			// The register dialog's button.
-			EventsManager.SendEvent(new RegistrationQueryEvent("ann@example.com", "secret1"));
-			GameStart.RunUntil(() => Account.PlayerEmail == "ann@example.com");
+			// The account screen of a player with no email opens the create-account dialog.
+			OpenAccountScreen();
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.AffirmativeButton);
+			PlayerRegisterAccountDialog register = Opened<PlayerRegisterAccountDialog>();
+			TypeEmailAndPassword(register, "ann@example.com", "secret1");
+			Press(register, bar => bar.AffirmativeButton);
+			GameStart.RunUntil(() => Account.PlayerEmail == "ann@example.com" && !register.IsInitialized);
 			Assert.Equal("ann@example.com", player.Email);
 			Assert.Equal("secret1", player.Password);
 		}
@@ -138,20 +203,45 @@ namespace Millennium.Tests
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal(string.Empty, Account.PlayerName);
 
-			// The login dialog's button.
-			Account.ManualLogin("bob@example.com", "pw-bob");
+			// The create-account dialog's login button, then the login dialog's.
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			TypeEmailAndPassword(login, "bob@example.com", "pw-bob");
+			Press(login, bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => Account.PlayerId == player.Id);
 			Assert.Equal(player.Name, Account.PlayerName);
 			Assert.Equal("bob@example.com", Account.PlayerEmail);
 		}
 
 		[Fact]
+		public void LogOut_ThenPlayLater_TheDeviceGetsANewGuestAccount()
+		{
+			PlayerState player = LogIn();
+			LogOut();
+
+			// The create-account dialog's later button asks whether to go on as a guest (a generic
+			// dialog); its yes registers.
+			OpenGenericDialog areYouSure = RunUntilEvent<OpenGenericDialog>(() => Press(Opened<PlayerCreateAccountDialog>(), bar => bar.NegativeButton));
+			((GenericDialogParameters)areYouSure.Model).Affirmative();
+			GameStart.RunUntil(() => Account.PlayerId != 0);
+			Assert.NotEqual(player.Id, Account.PlayerId);
+			Assert.Equal(_server.World.Find(Account.PlayerId).Name, Account.PlayerName);
+		}
+
+		[Fact]
 		public void ForgotPassword_TheServerMailsAResetLink()
 		{
-			PlayerState player = LogInWithEmail("fay@example.com", "pw-fay");
+			LogIn();
+			PlayerState player = _server.World.Register("fay-device", "fay@example.com", "pw-fay", "en", "US");
 
-			// The forgot-password dialog's button.
-			ResetPasswordSucceedEvent reset = RunUntilEvent<ResetPasswordSucceedEvent>(() => EventsManager.SendEvent(new ResetPasswordEvent("fay@example.com")));
+			// On a new device: the account screen's create-account dialog, its login button, the
+			// login dialog's forgot-password button, then the forgot-password dialog's send button.
+			OpenAccountScreen();
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			Press(Opened<PlayerLoginDialog>(), bar => bar.SecondaryButton);
+			PlayerForgotPasswordDialog forgot = Opened<PlayerForgotPasswordDialog>();
+			Type(forgot, UnityEngine.UI.InputField.ContentType.EmailAddress, "fay@example.com");
+			ResetPasswordSucceedEvent reset = RunUntilEvent<ResetPasswordSucceedEvent>(() => Press(forgot, bar => bar.AffirmativeButton));
 			Assert.Equal(1, player.PasswordResetMailsSent);
 			Assert.Equal("fay@example.com", reset.RequestedEmail);
 		}
@@ -161,14 +251,19 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogInWithEmail("gil@example.com", "pw-gil");
 
-			// The change-email dialog's button.
-			RunUntilEvent<EmailUpdatedEvent>(() => EventsManager.SendEvent(new UpdateEmailEvent("gil2@example.com", "pw-gil")));
+			// The account screen's change-email action opens the dialog; its confirm button.
+			EventsManager.SendEvent(new OpenDialog().Set("PlayerChangeEmailDialog"));
+			PlayerChangeEmailDialog change = Opened<PlayerChangeEmailDialog>();
+			TypeEmailAndPassword(change, "gil2@example.com", "pw-gil");
+			RunUntilEvent<EmailUpdatedEvent>(() => Press(change, bar => bar.AffirmativeButton));
 			Assert.Equal("gil2@example.com", player.Email);
 			Assert.Equal("gil2@example.com", Account.PlayerEmail);
 			Assert.Equal(1, player.ConfirmationMailsSent);
 
-			// The account screen's resend button.
-			EventsManager.SendEvent<ResendEmailConfirmationEvent>(null);
+			// The account screen of an unconfirmed email offers to resend the confirmation (a
+			// generic dialog): its resend button.
+			OpenGenericDialog pending = RunUntilEvent<OpenGenericDialog>(() => OpenAccountScreen());
+			((GenericDialogParameters)pending.Model).Affirmative();
 			GameStart.RunUntil(() => player.ConfirmationMailsSent == 2);
 
 			// The mail's link, as the console follows it: the server's EmailConfirmedUpdate notice.
@@ -176,6 +271,27 @@ namespace Millennium.Tests
 			RunUntilEvent<EmailConfirmedEvent>(() => Console("Account-ConfirmEmail"));
 			Assert.True(Account.IsEmailConfirmed);
 			Assert.True(player.IsEmailConfirmed);
+		}
+
+		[Fact]
+		public void AccountScreen_OfAConfirmedAccount_ChangePasswordMailsAResetLink_LogOutAsksForAnAccount()
+		{
+			PlayerState player = LogInWithEmail("joe@example.com", "pw-joe");
+			player.IsEmailConfirmed = true;
+			// The next start's login brings the account's email and its confirmation.
+			Engine.Quit();
+			GameStart.StartAndLogIn(_server, _save);
+
+			AccountManagementScreen screen = OpenAccountScreen();
+			Assert.Contains(screen.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "joe@example.com");
+			RunUntilEvent<ResetPasswordSucceedEvent>(() => Press(screen, "Change password"));
+			Assert.Equal(1, player.PasswordResetMailsSent);
+
+			// The log-out button asks for confirmation (a generic dialog) whose yes disconnects.
+			OpenGenericDialog confirm = RunUntilEvent<OpenGenericDialog>(() => Press(screen, "Log out"));
+			RunUntilEvent<ShowCreateAccountDialogEvent>(((GenericDialogParameters)confirm.Model).Affirmative);
+			Assert.Equal(0, Account.PlayerId);
+			Assert.Equal(string.Empty, Account.PlayerEmail);
 		}
 
 		[Fact]
@@ -204,11 +320,14 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 
-			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog.
-			RunUntilEvent<ShowGDPRDialogEvent>(() => _server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes()));
-			// The consent dialog's accept button.
-			EventsManager.SendEvent<AcceptGDPREvent>(null);
-			GameStart.RunUntil(() => player.DataConsentGiven);
+			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog
+			// with the terms and privacy links in its text.
+			_server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes());
+			PlayerGDPRDialog consent = Opened<PlayerGDPRDialog>();
+			Assert.Contains(consent.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Terms of Service") && t.text.Contains("Privacy Policy"));
+			// Its accept button.
+			Press(consent, bar => bar.AffirmativeButton);
+			GameStart.RunUntil(() => player.DataConsentGiven && !consent.IsInitialized);
 		}
 
 		[Fact]
@@ -315,8 +434,17 @@ namespace Millennium.Tests
 			LanguageLocalizerSystem languages = Systems.Get<LanguageLocalizerSystem>();
 			Assert.Equal("French", languages.GetLocalizedLanguageName("fr"));
 
-			// The language screen's confirm button.
-			localization.SetLanguage("fr-FR");
+			// The settings' language button (a shipped Setting) opens the language screen; the
+			// player picks French and confirms.
+			Setting languageSetting = null;
+			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<Setting>("account", "LanguageSetting").Then(setting => languageSetting = setting);
+			GameStart.RunUntil(() => languageSetting != null);
+			languageSetting.Action();
+			ChooseLocalizationLanguageScreen screen = Opened<ChooseLocalizationLanguageScreen>();
+			AllianceLanguageEntry french = screen.GetComponentsInChildren<AllianceLanguageEntry>()
+				.Single(e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text == "Français");
+			french.GetComponentInChildren<ExpandingButton>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			screen.GetComponentInChildren<DefaultButtonWidget>().GetButton().onClick.Invoke();
 			Assert.Equal("Système", localization.Text("mail_system_sender"));
 			Assert.Equal("Français", languages.GetLocalizedLanguageName("fr"));
 			GameStart.RunUntil(() => player.Language == "fr" && player.Country == "FR");
@@ -364,6 +492,21 @@ namespace Millennium.Tests
 			PlayerState player = LogInWithEmail("cy@example.com", "pw-cy");
 			PlayerState other = _server.World.Register("other-device", "dee@example.com", "pw-dee", "en", "US");
 
+			// The register form takes no invalid email nor a password out of 5 to 24 characters.
+			OpenAccountScreen();
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.AffirmativeButton);
+			PlayerRegisterAccountDialog register = Opened<PlayerRegisterAccountDialog>();
+			DefaultButtonWidget registerButton = register.GetComponentInChildren<DialogActionBar>().AffirmativeButton;
+			TypeEmailAndPassword(register, "cy-at-example", "secret1");
+			Assert.False(registerButton.Interactable);
+			TypeEmailAndPassword(register, "cy3@example.com", "abc");
+			Assert.False(registerButton.Interactable);
+			TypeEmailAndPassword(register, "cy3@example.com", new string('a', 25));
+			Assert.False(registerButton.Interactable);
+			TypeEmailAndPassword(register, "cy3@example.com", "abcde");
+			Assert.True(registerButton.Interactable);
+			register.Close();
+
 			// An email another account has is refused, for linking as for changing.
 			RunUntilErrorDialog(() => EventsManager.SendEvent(new RegistrationQueryEvent("dee@example.com", "x")));
 			RunUntilErrorDialog(() => EventsManager.SendEvent(new UpdateEmailEvent("dee@example.com", "pw-cy")));
@@ -381,12 +524,19 @@ namespace Millennium.Tests
 			player.AddConsumables(RenameConsumable, 1);
 			Assert.NotNull(Rename(other.Name).Error);
 			Assert.NotNull(Rename("  ").Error);
+			// The dialog shows the refusal and stays open, its button off until the name changes.
+			PlayerRenameDialog rename = Opened<PlayerRenameDialog>();
+			Assert.False(rename.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Interactable);
+			Assert.True(rename.GetComponentInChildren<ElroRia.Millenium.Commons.Widgets.StringRename.StringRenameContent>().ErrorMessageHolder.activeSelf);
 			Assert.Equal(1, player.ConsumableCount(RenameConsumable));
 			Assert.Equal(player.Name, Account.PlayerName);
 
 			// A login with a wrong password is refused and the player stays logged out.
 			LogOut();
-			RunUntilErrorDialog(() => Account.ManualLogin("cy@example.com", "wrong"));
+			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
+			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			TypeEmailAndPassword(login, "cy@example.com", "wrong");
+			RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton));
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal("dee@example.com", other.Email);
 		}
