@@ -113,40 +113,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void InventoryAndRunningBoostsComeFromThePlayersState()
-		{
-			ISendCommand network = StartLoggedIn();
-			_player.ExtendBuff(4201, 3600, DateTime.UtcNow);
-
-			List<ValueStat> inventory = null;
-			Action<ServerInventoryUpdatedEvent> onInventory = e => inventory = e.ConsumableInventory;
-			List<IActiveBuff> buffs = null;
-			Action<ServerActiveBuffsUpdatedEvent> onBuffs = e => buffs = e.ActiveBuffs;
-			EventsManager.AddListener(onInventory);
-			EventsManager.AddListener(onBuffs);
-			try
-			{
-				var add = new List<Quantity> { new Quantity { WodId = 3002, Amount = 3 } };
-				IPromise added = network.SendCommand(new InventoryCheatCommand(new InventoryCheatEvent().Set(add, true, InventoryType.CONSUMABLE)));
-				GameStart.RunUntil(() => added.State != Statuses.Pending);
-				Assert.Equal(Statuses.Resolved, added.State);
-				Assert.Equal(3, inventory.Find(stat => stat.Id == 3002).Value);
-
-				IPromise queried = network.SendCommand(new PlayerActiveBuffQueryCommand());
-				GameStart.RunUntil(() => queried.State != Statuses.Pending);
-				Assert.Equal(Statuses.Resolved, queried.State);
-				IActiveBuff boost = Assert.Single(buffs);
-				Assert.Equal(4201, boost.WodId);
-				Assert.InRange(boost.SecondsRemaining, 3590, 3600);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onInventory);
-				EventsManager.RemoveListener(onBuffs);
-			}
-		}
-
-		[Fact]
 		public void NewProfilePictureIsBoughtWithHardCurrencyOnlyWhileItIsHeld()
 		{
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
@@ -164,13 +130,15 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Shop_TheOffersComeAtLogin_AndAnOfferPaidInTheStoreIsBoughtAndGranted()
+		public void Shop_TheLockedVaultSendsThePlayerToTheShop_WhoseOfferPaidInTheStoreIsGranted_AndUnlocksTheVaultsNextLevel()
 		{
 			_world.Offers.Add(new Offer
 			{
 				WodId = 78,
+				CharacteristicId = 9101,
 				NameId = "starter",
 				PackageId = "starter",
+				PricePoint = 2,
 				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 } }
 			});
 			// The player pays in the store; the game lists the store's products once the offers came.
@@ -178,10 +146,19 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			MillenniumPaymentsSystem payments = Systems.Get<MillenniumPaymentsSystem>();
 			GameStart.RunUntil(() => payments.Offers != null && payments.GetPaymentPackage(Product) != null);
+			EventsManager.SendEvent(new VaultQueryEvent());
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
 
-			// The offer's buy button.
-			payments.BuyOffer(payments.Offers.Find(o => o.WodId == 78));
+			// The locked vault's tap opens its screen; its button opens the shop; the offer's buy
+			// button buys it, and at the vault's next price point it also unlocks that level.
+			EventsManager.SendEvent(new OpenScreen().Set("LockedVaultScreen", new ScreenWithTabsParameters()));
+			GameStart.RunUntil(() => Shown<LockedVaultScreenContent>() != null);
+			Press(Shown<LockedVaultScreenContent>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<HCShopOffer>() != null);
+			Press(Shown<HCShopOffer>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 500);
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 2);
+			Assert.Equal(2, _world.Players()[0].VaultLevel);
 		}
 
 		[Fact]
@@ -201,10 +178,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(3003) == 1);
 			Assert.Equal(10, player.StatValue(HardCurrency));
 
-			// The inventory's use button; the boost then shows among the active ones. (The answer's
-			// notice text needs the game's localization system, which the scene does not hold yet.)
+			// The inventory's use button; the boost then shows among the active ones.
 			EventsManager.SendEvent(new ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3003, 1 } }));
-			GameStart.RunUntil(() => player.ConsumableCount(3003) == 0);
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(3003) == 0);
 			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuffsSystem>().IsBuffActive(4201));
 
@@ -222,6 +198,14 @@ namespace Millennium.Tests
 			}
 			Assert.True(rejected);
 		}
+
+		private static T Shown<T>() where T : Widget
+		{
+			T widget = Object.FindObjectOfType<T>();
+			return widget != null && widget.IsInitialized ? widget : null;
+		}
+
+		private static void Press(Widget button) => button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
 		{

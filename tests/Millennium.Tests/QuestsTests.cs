@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using ElroRia.Millenium.Quest.Widgets;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Vault;
@@ -60,26 +62,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void FinishedQuestIsClaimedForItsRewardAndTheNextQuestFollows()
-		{
-			_player.Stats[TrackedStat] = 150;
-
-			ServerQuestsUpdatedEvent quests = Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
-			Assert.Equal(1001, quests.BaseQuests[0].WodId);
-			Assert.Equal(100, quests.BaseQuests[0].Progress);
-
-			ServerQuestFinishedEvent finished;
-			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent, ServerQuestFinishedEvent>(new FinishQuestCommand(1001), out finished);
-			Assert.Equal(1001, finished.BaseQuestId);
-			Assert.Equal(50, stats.Stats.Find(s => s.Id == HardCurrency).Value);
-
-			quests = Await<ServerQuestsUpdatedEvent>(new QuestQueryCommand(false));
-			Assert.Single(quests.BaseQuests);
-			Assert.Equal(1002, quests.BaseQuests[0].WodId);
-			Assert.Equal(150, quests.BaseQuests[0].Progress);
-		}
-
-		[Fact]
 		public void QuestBook_TheDoneQuestIsClaimedFromItsEntry_TheRewardAndTheNextQuestShow()
 		{
 			PlayerState player = StartGame();
@@ -88,10 +70,30 @@ namespace Millennium.Tests
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
 			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
 
-			// The entry's claim button.
-			book.SendFinishQuestEvent(1001);
+			// The quest screen lists the done quest; its entry's complete button claims it.
+			EventsManager.SendEvent(new OpenScreen().Set("BaseQuestScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
+			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
+			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 50);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
+		}
+
+		[Fact]
+		public void DailyQuest_IsClaimedFromItsTask_ThenTheLootBoxIsOpened()
+		{
+			PlayerState player = StartGame();
+			player.Stats[11] = 3;
+			QuestDailyQuestHandler daily = Systems.Get<QuestsSystem>().DailyQuestHandler;
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
+			Assert.True(daily.IsQuestCompleted(2001));
+
+			// The task's claim button, then the progress bar's loot box.
+			Raise<ServerQuestFinishedEvent>(new FinishQuestEvent().Set(2001));
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
+			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(new CollectDailyQuestLootboxEvent().Set());
+			Assert.Equal(25, opened.ConsumableList.Find(q => q.WodId == HardCurrency).Amount);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 35);
 		}
 
 		[Fact]
@@ -107,10 +109,10 @@ namespace Millennium.Tests
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 			Raise<ServerMissionTimeSkippedEvent>(new MissionTimeSkipEvent().Set(id, null, true, false));
-			// The best mission comes first: half an hour left costs 30, and it pays 15. (The client's
-			// reward notice needs the game's localization system, which the scene does not hold yet.)
-			EventsManager.SendEvent(new CollectMissionEvent().Set(id));
-			GameStart.RunUntil(() => player.Stats[HardCurrency] == 25);
+			// The best mission comes first: half an hour left costs 30, and it pays 15.
+			Raise<ServerCollectedMissionEvent>(new CollectMissionEvent().Set(id));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 25);
+			Assert.Empty(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 		}
 
 		[Fact]
@@ -145,14 +147,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void EventsAndMtf_TheRankingAndTheCurrentSeasonReachTheirSystems()
+		public void EventsAndMtf_TheRankingBestFirstAndTheCurrentSeasonReachTheirSystems()
 		{
 			PlayerState player = StartGame();
 			_player.EventPoints[1] = 300;
 			player.EventPoints[1] = 120;
-			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
 			Raise<ServerScheduledEventRankingUpdatedEvent>(new GetScheduledEventRankingEvent().Set(1, 0, 10));
 			Assert.Equal(new long[] { _player.Id, player.Id }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
+			Assert.Equal(new long[] { 300, 120 }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
 
 			// The MTF screen asks for the season running, with the player's place in it.
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
@@ -169,6 +171,11 @@ namespace Millennium.Tests
 			Assert.Equal("Hello", player.StatusMessage);
 			Raise<PlayerProfileQueryReceivedEvent>(new PlayerProfileQueryRequestEvent(player.Id));
 			Assert.Equal("Hello", Systems.Get<PlayerProfileSystem>().CurrentPlayerLastSavedProfileData.Status);
+
+			// The profile's stats come with the stats query.
+			player.Stats[TrackedStat] = 42;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(TrackedStat).CurrentValue == 42);
 		}
 
 		[Fact]
@@ -188,53 +195,6 @@ namespace Millennium.Tests
 			Thread.Sleep(1100);
 			stats = Await<ServerStatsUpdatedEvent>(new VaultCollectInvestmentCommand());
 			Assert.Equal(510, stats.Stats.Find(s => s.Id == HardCurrency).Value);
-		}
-
-		[Fact]
-		public void DailyMissionIsStartedFinishedForHardCurrencyAndCollected()
-		{
-			_server.World.QuestRules.DailyMissions[0].Seconds = 600;
-			_player.Stats[HardCurrency] = 10;
-
-			ServerMissionsUpdatedEvent missions = Await<ServerMissionsUpdatedEvent>(new MissionsQueryCommand(Com.Elroria.Millennium.Protobuf.Missions.MissionType.Daily));
-			long id = missions.MissionList[0].Id;
-			ServerStartedMissionQueryEvent started = Await<ServerStartedMissionQueryEvent>(new StartMissionQueryCommand(id));
-			Assert.Equal(Com.Elroria.Millennium.Protobuf.Missions.MissionState.Started, started.Mission.State);
-
-			Assert.IsType<CommandException>(Refused(new CollectMissionCommand(id)));
-			// Ten minutes left cost ten hard currency to finish at once.
-			Assert.Equal(Statuses.Resolved, Send(new MissionTimeSkipCommand(id, null, true, false)).State);
-			ServerCollectedMissionEvent collected = Await<ServerCollectedMissionEvent>(new CollectMissionCommand(id));
-			Assert.Equal(id, collected.MissionId);
-			Assert.Equal(5, _player.Stats[HardCurrency]);
-		}
-
-		[Fact]
-		public void ScheduledEventRankingListsThePlayersBestFirst()
-		{
-			PlayerState other = _server.World.Register("device-other", null, "secret", "en", "US");
-			other.EventPoints[1] = 300;
-			_player.EventPoints[1] = 120;
-
-			ServerScheduledEventRankingUpdatedEvent ranking = Await<ServerScheduledEventRankingUpdatedEvent>(new ScheduledEventRankingCommand(1, 0, 10, false));
-			Assert.Equal(new long[] { other.Id, _player.Id }, ranking.Ranking.PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
-			Assert.Equal(new long[] { 300, 120 }, ranking.Ranking.PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
-
-			// An event the server does not run is refused.
-			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));
-		}
-
-		[Fact]
-		public void ProfileStatusIsChangedAndTheStatsAreShown()
-		{
-			_player.Stats[TrackedStat] = 42;
-
-			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand("Hello"));
-			Assert.Null(changed.Error);
-			Assert.Equal("Hello", changed.StatusMessage);
-
-			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent>(new UpdatePlayerStatsCommand());
-			Assert.Equal(42, stats.Stats.Find(s => s.Id == TrackedStat).Value);
 		}
 
 		[Fact]
@@ -264,10 +224,19 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Resolved, Send(new StartMissionQueryCommand(missions.MissionList[0].Id)).State);
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(missions.MissionList[1].Id)));
 
+			// An event the server does not run.
+			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));
+
 			// A status longer than the server takes comes back with an error and leaves the old one.
 			ProfileStatusChangeResponseEvent changed = Await<ProfileStatusChangeResponseEvent>(new PlayerProfileChangeStatusCommand(new string('x', 101)), Statuses.Rejected);
 			Assert.NotNull(changed.Error);
 			Assert.Equal(string.Empty, _player.StatusMessage);
+		}
+
+		private static T Shown<T>() where T : Widget
+		{
+			T widget = Object.FindObjectOfType<T>();
+			return widget != null && widget.IsInitialized ? widget : null;
 		}
 
 		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
