@@ -569,6 +569,10 @@ namespace Millennium.Tests
 			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
 			TypeEmailAndPassword(login, "cy@example.com", "wrong");
 			RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton));
+			// The error shows in the generic dialog, which the player closes with its OK button.
+			GenericDialog error = Opened<GenericDialog>();
+			Press(error, "OK");
+			GameStart.RunUntil(() => !error.gameObject.activeInHierarchy || !error.IsInitialized);
 			Assert.Equal(0, Account.PlayerId);
 			Assert.Equal("dee@example.com", other.Email);
 		}
