@@ -287,12 +287,21 @@ namespace Millennium.Tests
 			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
 			Assert.Equal(401, rifle.EquipmentSpec.LevelWodId);
 
-			EventsManager.SendEvent(new HeroEquipItemRequestEvent().Set(rifle.Id, true));
+			// The hero's weapon slot opens the slot's inventory list, as the crafting system sends it:
+			// the picked item is equipped by the screen's button, which then turns to unequip.
+			var screen = OpenScreen<CraftingEquipmentInventoryListScreen>(new OpenScreen().Set("CraftingEquipmentInventoryListScreen",
+				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSlotWodId = 301, SelectedItemId = -1 }));
+			var entry = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Crafting.Widgets.Elements.CraftingEquipmentEntry>();
+			entry.GetComponentInLayoutSlot<DefaultButtonWidget>("SelectButton").GetButton().onClick.Invoke();
+			var equip = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("EquipButton");
+			Assert.True(equip.Visible);
+			equip.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => crafting.IsEquipmentEquipped(rifle.Id));
-			Assert.Equal(rifle.Id, crafting.GetPlayerEquippedEquipmentIdBySlot(301));
+			Assert.Equal(new[] { rifle.Id }, player.HeroEquipment);
+			GameStart.RunUntil(() => equip.transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text == "Unequip");
 			// Worn equipment is not taken apart.
 			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
-			EventsManager.SendEvent(new HeroEquipItemRequestEvent().Set(rifle.Id, false));
+			equip.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id));
 			Assert.True(player.Equipment.ContainsKey(rifle.Id));
 
