@@ -6,6 +6,7 @@ using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using System.Linq;
 using ElroRia.Millenium.Network.Commands;
+using ElroRia.Millenium.Hud.Widgets.HudFooter;
 using ElroRia.Millenium.Prospecting;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.UI.Widgets.Dialogs;
@@ -66,6 +67,29 @@ namespace Millennium.Tests
 			Assert.Equal(_player.Id, _worldMap.GetObjectAt(_worldMap.PlayerBasePosition).PlayerBaseData.OwnerId);
 
 			Assert.Equal(Statuses.Rejected, Send(new WorldMapObjectQueryCommand(new List<long> { 424242 }, false, false)).State);
+		}
+
+		[Fact]
+		public void TheFootersMainButtonSwitchesBetweenTheBaseAndTheWorldMap()
+		{
+			// The HUD footer, spawned by the game's widget loader from its shipped view.
+			Widget footer = null;
+			AssetProvider.GetWidget("HudFooter", new WidgetParameters()).Then(w => footer = w);
+			GameStart.RunUntil(() => footer != null && footer.IsInitialized);
+			IGameStateTrackingSystem gameState = Systems.Get<IGameStateTrackingSystem>();
+			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
+			var changes = new List<GameStateEnum>();
+			Action<GameStateChangedEvent> seen = e => changes.Add(e.ActiveGameState);
+			EventsManager.AddListener(seen);
+
+			UnityEngine.UI.Button main = footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
+			main.onClick.Invoke();
+			Assert.Equal(GameStateEnum.WORLD_MAP, gameState.GetCurrentGameState());
+			main.onClick.Invoke();
+			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
+			Assert.Equal(new[] { GameStateEnum.WORLD_MAP, GameStateEnum.PLAYER_BASE }, changes);
+			EventsManager.RemoveListener(seen);
+			footer.Dispose();
 		}
 
 		[Fact]
