@@ -142,12 +142,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheBaseTeleportsToAFreeTileOfItsRegionPayingTheItem()
+		public void TheFreeTilesTeleportButtonAsksInTheItemsDialogWhoseUseButtonMovesTheBase()
 		{
 			const int teleportItem = 4401;
 			_player.AddConsumables(teleportItem, 1);
+			// What the inventory notice sends.
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
 			WorldMapCoordinates target = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 5, _worldMap.PlayerBasePosition.Y);
-			EventsManager.SendEvent(new TeleportPlayerBaseEvent().Set(teleportItem, target));
+
+			// The free tile's info box: its teleport button, then the item's dialog and its use button.
+			InfoBoxParameters tile = new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, target);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(tile, InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog dialog = Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>();
+			Assert.Equal(1, _player.ConsumableCount(teleportItem));
+			Press(dialog);
 			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == target.X);
 			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
 			Assert.Equal(_player.BaseId, _worldMap.GetObjectAt(target).Id);
