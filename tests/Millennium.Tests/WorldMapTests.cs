@@ -161,6 +161,19 @@ namespace Millennium.Tests
 			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
 			Assert.Equal(_player.BaseId, _worldMap.GetObjectAt(target).Id);
 			Assert.Equal(0, _player.ConsumableCount(teleportItem));
+
+			// Another region is refused in the generic dialog before the item is asked for; its OK ends the move.
+			_player.AddConsumables(teleportItem, 1);
+			WorldMapCoordinates elsewhere = new WorldMapCoordinates(_player.RegionId + 1, target.X, target.Y);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, elsewhere),
+				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			GenericDialog refused = Opened<GenericDialog>();
+			Assert.Contains(refused.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Your base can only move within its own region.");
+			refused.GetComponentInChildren<DialogActionBar>().NegativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !refused.IsInitialized);
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().Where(d => d.IsInitialized));
+			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
+			Assert.Equal(1, _player.ConsumableCount(teleportItem));
 		}
 
 		[Fact]
