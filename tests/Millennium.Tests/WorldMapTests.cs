@@ -6,6 +6,7 @@ using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using System.Linq;
 using ElroRia.Millenium.Network.Commands;
+using ElroRia.Millenium.Hud.Widgets.HudFooter;
 using ElroRia.Millenium.Prospecting;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.UI.Widgets.Dialogs;
@@ -69,6 +70,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheFootersMainButtonSwitchesBetweenTheBaseAndTheWorldMap()
+		{
+			// The HUD footer, spawned by the game's widget loader from its shipped view.
+			Widget footer = null;
+			AssetProvider.GetWidget("HudFooter", new WidgetParameters()).Then(w => footer = w);
+			GameStart.RunUntil(() => footer != null && footer.IsInitialized);
+			IGameStateTrackingSystem gameState = Systems.Get<IGameStateTrackingSystem>();
+			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
+			var changes = new List<GameStateEnum>();
+			Action<GameStateChangedEvent> seen = e => changes.Add(e.ActiveGameState);
+			EventsManager.AddListener(seen);
+
+			UnityEngine.UI.Button main = footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
+			main.onClick.Invoke();
+			Assert.Equal(GameStateEnum.WORLD_MAP, gameState.GetCurrentGameState());
+			main.onClick.Invoke();
+			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
+			Assert.Equal(new[] { GameStateEnum.WORLD_MAP, GameStateEnum.PLAYER_BASE }, changes);
+			EventsManager.RemoveListener(seen);
+			footer.Dispose();
+		}
+
+		[Fact]
 		public void ABookmarkIsCreatedAndEditedInItsDialogsThenDeletedFromTheBookmarkList()
 		{
 			PELSALIA.Millennium.WorldMapBookmarksController bookmarks = _worldMap.BookmarksController;
@@ -118,16 +142,38 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheBaseTeleportsToAFreeTileOfItsRegionPayingTheItem()
+		public void TheFreeTilesTeleportButtonAsksInTheItemsDialogWhoseUseButtonMovesTheBase()
 		{
 			const int teleportItem = 4401;
 			_player.AddConsumables(teleportItem, 1);
+			// What the inventory notice sends.
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
 			WorldMapCoordinates target = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 5, _worldMap.PlayerBasePosition.Y);
-			EventsManager.SendEvent(new TeleportPlayerBaseEvent().Set(teleportItem, target));
+
+			// The free tile's info box: its teleport button, then the item's dialog and its use button.
+			InfoBoxParameters tile = new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, target);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(tile, InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog dialog = Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>();
+			Assert.Equal(1, _player.ConsumableCount(teleportItem));
+			Press(dialog);
 			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == target.X);
 			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
 			Assert.Equal(_player.BaseId, _worldMap.GetObjectAt(target).Id);
 			Assert.Equal(0, _player.ConsumableCount(teleportItem));
+
+			// Another region is refused in the generic dialog before the item is asked for; its OK ends the move.
+			_player.AddConsumables(teleportItem, 1);
+			WorldMapCoordinates elsewhere = new WorldMapCoordinates(_player.RegionId + 1, target.X, target.Y);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, elsewhere),
+				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			GenericDialog refused = Opened<GenericDialog>();
+			Assert.Contains(refused.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Your base can only move within its own region.");
+			refused.GetComponentInChildren<DialogActionBar>().NegativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !refused.IsInitialized);
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().Where(d => d.IsInitialized));
+			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
+			Assert.Equal(1, _player.ConsumableCount(teleportItem));
 		}
 
 		[Fact]
