@@ -15,7 +15,9 @@ using ElroRia.Moonshots.Shared;
 using GameServer;
 using UnityEngine;
 using Xunit;
+using MoonshotsShared.UI.Widgets.CheckBox;
 using Object = UnityEngine.Object;
+using MailEntry = ElroRia.Millenium.Mail.Widgets.MailEntry;
 
 namespace Millennium.Tests
 {
@@ -117,6 +119,26 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerOpensTheInboxOnTheMailsScreen_SelectsAMailAndDeletesIt()
+		{
+			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			var mails = Systems.Get<MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailsScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailsScreen>();
+			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());   // it opens on the battle reports
+
+			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
+			MailEntry entry = Assert.Single(screen.GetComponentsInChildren<MailEntry>());
+			Press(entry.GetComponentInChildren<SimpleCheckBoxWidget>().GetComponentInChildren<ExpandingButton>());
+			Press(screen.transform.Find("Delete").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => _player.FindMail(thread.Id) == null && screen.GetComponentsInChildren<MailEntry>().Length == 0);
+			Assert.Empty(mails.GetMailsByType(Category.Inbox));
+		}
+
+		[Fact]
 		public void AllianceMailGoesToTheWholeAllianceAndIsRefusedOutsideIt()
 		{
 			AllianceState alliance = _server.World.CreateAlliance(_player, "Guard", "GRD", "", 1, 1);
@@ -151,6 +173,8 @@ namespace Millennium.Tests
 			Refused(new ReadMailCommand(new List<string>(), Category.Inbox));
 			Assert.False(_player.FindMail(thread.Id).Read);
 		}
+
+		private static void Press(Widget button) => button.GetComponent<Button>().onClick.Invoke();
 
 		private void Send(IClientServerCommand command)
 		{
