@@ -123,19 +123,29 @@ namespace Millennium.Tests
 		{
 			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
 			var mails = Systems.Get<MailSystem>();
-			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
-			var screens = Object.FindObjectOfType<ScreenManager>();
-			EventsManager.SendEvent(new OpenScreen().Set("MailsScreen", new ScreenParameters()));
-			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
-			var screen = Object.FindObjectOfType<MailsScreen>();
-			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());   // it opens on the battle reports
-
-			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
+			MailsScreen screen = OpenTheInbox();
 			MailEntry entry = Assert.Single(screen.GetComponentsInChildren<MailEntry>());
 			Press(entry.GetComponentInChildren<SimpleCheckBoxWidget>().GetComponentInChildren<ExpandingButton>());
 			Press(screen.transform.Find("Delete").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => _player.FindMail(thread.Id) == null && screen.GetComponentsInChildren<MailEntry>().Length == 0);
 			Assert.Empty(mails.GetMailsByType(Category.Inbox));
+		}
+
+		[Fact]
+		public void PlayerOpensAMailFromTheInbox_ReadsTheMessageOnItsDetailsScreen_AndDeletesIt()
+		{
+			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			var mails = Systems.Get<MailSystem>();
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			MailsScreen inbox = OpenTheInbox();
+			Press(Assert.Single(inbox.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => screens.IsScreenActive("MailDetailsScreen") && Object.FindObjectOfType<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>() != null);
+			var details = Object.FindObjectOfType<MailDetailsScreen>();
+			Assert.Contains(details.GetComponentInChildren<MailMessageEntry>().GetComponentsInChildren<LabelWidget>(), l => l.GetComponent<TMPro.TextMeshProUGUI>().text == "Need wood");
+			GameStart.RunUntil(() => _player.FindMail(thread.Id).Read && mails.GetUnreadMailsCountByCategory(Category.Inbox) == 0);
+
+			Press(details.transform.Find("Delete").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => _player.FindMail(thread.Id) == null && !screens.IsScreenActive("MailDetailsScreen"));
 		}
 
 		[Fact]
@@ -172,6 +182,19 @@ namespace Millennium.Tests
 			Refused(new DeleteMailCommand(new List<string> { thread.Id }, Category.Alliance));   // held in the inbox
 			Refused(new ReadMailCommand(new List<string>(), Category.Inbox));
 			Assert.False(_player.FindMail(thread.Id).Read);
+		}
+
+		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab.</summary>
+		private static MailsScreen OpenTheInbox()
+		{
+			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count == 1);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailsScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailsScreen>();
+			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());
+			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
+			return screen;
 		}
 
 		private static void Press(Widget button) => button.GetComponent<Button>().onClick.Invoke();
