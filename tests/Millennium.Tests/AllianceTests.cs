@@ -5,6 +5,7 @@ using Com.Elroria.Millennium.Protobuf.Alliance;
 using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using ElroRia.Millenium.Alliance;
+using ElroRia.Millenium.Alliance.Widgets;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -82,6 +83,28 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null && _player.AllianceId == 0);
 			Assert.Null(_server.World.FindAlliance(alliance.Id));
+		}
+
+		[Fact]
+		public void PlayerFoundsAnAllianceOnTheCreateAllianceScreen_ByItsButtonAndTheConfirmation()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			var screens = UnityEngine.Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters()));
+			GameStart.RunUntil(() => screens.IsScreenActive("CreateAllianceScreen") && UnityEngine.Object.FindObjectOfType<CreateAllianceScreen>().IsInitialized);
+			var tab = UnityEngine.Object.FindObjectOfType<CreateAllianceTab>();
+			DefaultButtonWidget form = tab.transform.Find("Form").GetComponentInChildren<DefaultButtonWidget>();
+			tab.transform.Find("Name").GetComponentInChildren<InputFieldWidget>().InputText = "Guard";
+			Assert.False(form.GetComponent<UnityEngine.UI.Button>().interactable);   // the tag is still missing
+			tab.transform.Find("Tag").GetComponentInChildren<InputFieldWidget>().InputText = "GRD";
+			form.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>()?.IsInitialized == true);
+			UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			// (The screen closes on the created-alliance event, which the chat system's channel entry stops while chat is not logged in.)
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			Assert.Equal(new object[] { "Guard", "GRD", _player.Id }, new object[] { alliance.Name, alliance.Tag, alliance.LeaderId });
 		}
 
 		[Fact]
