@@ -13,6 +13,9 @@ using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
+using ElroRia.Millenium.Tasks.Events;
+using ElroRia.Moonshots.Millenium.Consumables;
+using ElroRia.Moonshots.Millenium.Consumables.Handlers;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
@@ -37,6 +40,7 @@ namespace Millennium.Tests
 	{
 		private const int HardCurrency = 1;
 		private const int TrackedStat = 10;
+		private const int TimeSkip5Minutes = 3001;
 
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -113,6 +117,29 @@ namespace Millennium.Tests
 			Raise<ServerCollectedMissionEvent>(new CollectMissionEvent().Set(id));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 25);
 			Assert.Empty(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
+		}
+
+		[Fact]
+		public void DailyMission_TheRunningMissionIsATask_WhichATimeSkipItemShortens()
+		{
+			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+			PlayerState player = StartGame();
+			player.AddConsumables(TimeSkip5Minutes, 2);
+			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			long id = missions.GetMissionsByType(MissionType.Daily)[0].Id;
+			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
+
+			// The started mission is the task system's daily-mission task; the time-skip screen's use
+			// button spends a held 5-minute skip on it.
+			ITask task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION");
+			Assert.Equal(id, task.UniqueIdPerType);
+			long before = task.SecondsLeft;
+			ConsumableTimeSkipHandler skips = Systems.Get<ConsumablesSystem>().GetHandler<ConsumableTimeSkipHandler>();
+			Assert.Contains(TimeSkip5Minutes, skips.GetConsumablesForTask(task, ConsumablesSystem.ConsumableSource.AnySource));
+			Raise<ServerMissionTimeSkippedEvent>(new TimeSkipTaskEvent().Set(task, new Dictionary<int, int> { { TimeSkip5Minutes, 1 } }));
+			Assert.Equal(1, player.ConsumableCount(TimeSkip5Minutes));
+			GameStart.RunUntil(() => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION").SecondsLeft <= before - 300);
 		}
 
 		[Fact]

@@ -426,7 +426,7 @@ namespace ElroRia.Millenium.Tasks
         private void OnMissionsUpdatedEvent(MissionsUpdatedEvent eventData)
         {
             List<MissionData> missions = Systems.Get<QuestsSystem>().QuestMissionsHandler.
-                GetMissionsByTypeAndState(eventData.MissionType, MissionState.AVAILABLE);
+                GetMissionsByTypeAndState(eventData.MissionType, MissionState.Started);
 
             if (missions.Count > 0)
             {
@@ -439,7 +439,7 @@ namespace ElroRia.Millenium.Tasks
             }
             else
             {
-                // With no available missions the type is refreshed with a null task, so the base
+                // With no running missions the type is refreshed with a null task, so the base
                 // class can notice that it now has no tasks.
                 var taskType = ConvertMissionTypeToTaskType(eventData.MissionType);
                 OnTaskTypeUpdated(taskType, null);
