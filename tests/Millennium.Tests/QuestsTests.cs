@@ -13,9 +13,9 @@ using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
-using ElroRia.Millenium.Tasks.Events;
-using ElroRia.Moonshots.Millenium.Consumables;
-using ElroRia.Moonshots.Millenium.Consumables.Handlers;
+using ElroRia.Millenium.Consumables.Widgets;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
@@ -120,25 +120,31 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void DailyMission_TheRunningMissionIsATask_WhichATimeSkipItemShortens()
+		public void DailyMission_TheRunningMissionIsATask_WhichATimeSkipBoughtOnItsScreenShortens()
 		{
 			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			PlayerState player = StartGame();
-			player.AddConsumables(TimeSkip5Minutes, 2);
 			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
 			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
 			long id = missions.GetMissionsByType(MissionType.Daily)[0].Id;
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
+			player.Stats[HardCurrency] = 10;
+			Raise<ServerStatsUpdatedEvent>(new PlayerStatsRequestEvent());
 
-			// The started mission is the task system's daily-mission task; the time-skip screen's use
-			// button spends a held 5-minute skip on it.
-			ITask task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION");
+			// The started mission is the task system's daily-mission task; its speed-up opens the
+			// time-skip screen, which lists the store's 5-minute skip: picked, bought for 10 and used.
+			MissionTask task = (MissionTask)Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION");
 			Assert.Equal(id, task.UniqueIdPerType);
 			long before = task.SecondsLeft;
-			ConsumableTimeSkipHandler skips = Systems.Get<ConsumablesSystem>().GetHandler<ConsumableTimeSkipHandler>();
-			Assert.Contains(TimeSkip5Minutes, skips.GetConsumablesForTask(task, ConsumablesSystem.ConsumableSource.AnySource));
-			Raise<ServerMissionTimeSkippedEvent>(new TimeSkipTaskEvent().Set(task, new Dictionary<int, int> { { TimeSkip5Minutes, 1 } }));
-			Assert.Equal(1, player.ConsumableCount(TimeSkip5Minutes));
+			task.DoTaskSpeedupAction();
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>() != null && Shown<ConsumableEntry>() != null);
+			ConsumableEntry skip = Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == TimeSkip5Minutes);
+			skip.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			DefaultButtonWidget use = Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(use.Interactable);
+			Shown<SliderWithInputField>().OnEndEdit("1");
+			Raise<ServerMissionTimeSkippedEvent>(() => use.GetComponent<UnityEngine.UI.Button>().onClick.Invoke());
+			Assert.Equal(0, player.StatValue(HardCurrency));
 			GameStart.RunUntil(() => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION").SecondsLeft <= before - 300);
 		}
 
@@ -275,14 +281,16 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>Sends the game's event (what a button sends) and runs frames until T comes.</summary>
-		private static T Raise<T>(GameEvent sent) where T : GameEvent
+		private static T Raise<T>(GameEvent sent) where T : GameEvent => Raise<T>(() => EventsManager.SendEvent(sent));
+
+		private static T Raise<T>(Action press) where T : GameEvent
 		{
 			T received = null;
 			Action<T> onReceived = e => received = e;
 			EventsManager.AddListener(onReceived);
 			try
 			{
-				EventsManager.SendEvent(sent);
+				press();
 				GameStart.RunUntil(() => received != null);
 			}
 			finally

@@ -7,6 +7,7 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons
 	/// The consumable an input uses and the screen's callbacks: ConsumablesUsed with the amount
 	/// chosen, QuantityChanged while the amount moves, InputChanged when another consumable is set.
 	/// </summary>
+	[Serializable]
 	public class ConsumableUseInputParameters : WidgetParameters
 	{
 		public int ConsumableId;
