@@ -35,11 +35,6 @@ namespace Millennium.Tests
 		/// <summary>The rename consumable of the shipped consumables balancing.</summary>
 		private const int RenameConsumable = 3010;
 
-		public AccountTests()
-		{
-			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
-		}
-
 		/// <summary>
 		/// The rename dialog (opened as the profile's rename button does, with a rename consumable
 		/// held, unless it is still open): types the name and presses its rename button.

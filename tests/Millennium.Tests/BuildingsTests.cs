@@ -118,7 +118,6 @@ namespace Millennium.Tests
 		[Fact]
 		public void ConstructionSpedUpWithATimeSkipConsumableEndsAndUsesIt_WithoutOneItIsRefused()
 		{
-			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			PlayerState player = LogIn();
 			player.AddConsumables(TimeSkip5Minutes, 1);
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));

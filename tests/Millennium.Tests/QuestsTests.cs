@@ -122,7 +122,6 @@ namespace Millennium.Tests
 		[Fact]
 		public void DailyMission_TheRunningMissionIsATask_WhichATimeSkipBoughtOnItsScreenShortens()
 		{
-			_server.World.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			PlayerState player = StartGame();
 			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
 			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));

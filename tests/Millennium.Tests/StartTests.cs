@@ -71,7 +71,10 @@ namespace Millennium.Tests
 
 		internal static Server StartServer()
 		{
-			Server server = new Server(new GameServer.World(ProtoVersion));
+			GameServer.World world = new GameServer.World(ProtoVersion);
+			// The server's consumables come from the client's data, as its Program loads them.
+			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
+			Server server = new Server(world);
 			server.Start(0);
 			return server;
 		}
