@@ -7,6 +7,8 @@ using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Buildings.Widgets;
 using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
+using ElroRia.Millenium.Hero.UI.Screens;
+using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Research.UI.Screens;
 using ElroRia.Millenium.Research.UI.Widgets;
@@ -246,6 +248,21 @@ namespace Millennium.Tests
 
 			mining.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
+		}
+
+		[Fact]
+		public void HeroScreenSkillsTabShowsTheShippedSkillTree_APressedSkillShowsItsDetails()
+		{
+			LogIn();
+			// The hero system's "spend points" answer to a level-up opens the skills tab so.
+			EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen", new HeroScreenParameters().Set("HeroSkillsTab")));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<HeroSkillEntryWidget>().Count(e => e.IsInitialized) == 1);
+			HeroSkillDetailsWidget details = Object.FindObjectOfType<HeroScreen>().GetComponentInChildren<HeroSkillDetailsWidget>(true);
+			Assert.False(details.gameObject.activeSelf);
+
+			Object.FindObjectOfType<HeroSkillEntryWidget>().GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			Assert.True(details.gameObject.activeSelf);
+			Assert.Equal(5901, details.Model.HeroSkillCharacteristicWodId);
 		}
 
 		[Fact]
