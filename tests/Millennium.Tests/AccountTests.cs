@@ -16,6 +16,7 @@ using Opencoding.CommandHandlerSystem;
 using PELSALIA.Millennium;
 using UnityEngine;
 using Xunit;
+using static Millennium.Tests.GameStart;
 
 namespace Millennium.Tests
 {
@@ -98,25 +99,6 @@ namespace Millennium.Tests
 			finally
 			{
 				EventsManager.RemoveListener(onAsked);
-			}
-		}
-
-		/// <summary>Does act, then runs frames until the game sent a T; returns it (null for a bare T).</summary>
-		private static T RunUntilEvent<T>(Action act) where T : IGameEvent
-		{
-			bool sent = false;
-			T last = default(T);
-			Action<T> onEvent = e => { sent = true; last = e; };
-			EventsManager.AddListener(onEvent);
-			try
-			{
-				act();
-				GameStart.RunUntil(() => sent);
-				return last;
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onEvent);
 			}
 		}
 

@@ -24,6 +24,7 @@ using GameServer;
 using PELSALIA.Millennium.TextLink;
 using UnityEngine;
 using Xunit;
+using static Millennium.Tests.GameStart;
 using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
@@ -182,13 +183,6 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => _notified.Contains(ResearchCompleted));
 		}
 
-		private static T Shown<T>() where T : Widget
-		{
-			T widget = Object.FindObjectOfType<T>();
-			return widget != null && widget.IsInitialized ? widget : null;
-		}
-
-		private static void Press(Widget buttonWidget) => buttonWidget.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
 		[Fact]
 		public void EmptySlotOpensTheBuildingList_TheLaboratoryEntryOpensItsConstructionScreen_WhoseTimedButtonBuildsIt()

@@ -26,6 +26,7 @@ using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
 using Xunit;
+using static Millennium.Tests.GameStart;
 using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
@@ -199,13 +200,6 @@ namespace Millennium.Tests
 			Assert.True(rejected);
 		}
 
-		private static T Shown<T>() where T : Widget
-		{
-			T widget = Object.FindObjectOfType<T>();
-			return widget != null && widget.IsInitialized ? widget : null;
-		}
-
-		private static void Press(Widget button) => button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
 		{

@@ -15,6 +15,7 @@ using ElroRia.Moonshots.Shared;
 using GameServer;
 using UnityEngine;
 using Xunit;
+using static Millennium.Tests.GameStart;
 using MoonshotsShared.UI.Widgets.CheckBox;
 using Object = UnityEngine.Object;
 using MailEntry = ElroRia.Millenium.Mail.Widgets.MailEntry;
@@ -197,7 +198,6 @@ namespace Millennium.Tests
 			return screen;
 		}
 
-		private static void Press(Widget button) => button.GetComponent<Button>().onClick.Invoke();
 
 		private void Send(IClientServerCommand command)
 		{

@@ -26,6 +26,7 @@ using PELSALIA.Millennium;
 using PELSALIA.Millennium.Server;
 using UnityEngine;
 using Xunit;
+using static Millennium.Tests.GameStart;
 using Object = UnityEngine.Object;
 
 namespace Millennium.Tests
@@ -265,11 +266,6 @@ namespace Millennium.Tests
 			Assert.Equal(string.Empty, _player.StatusMessage);
 		}
 
-		private static T Shown<T>() where T : Widget
-		{
-			T widget = Object.FindObjectOfType<T>();
-			return widget != null && widget.IsInitialized ? widget : null;
-		}
 
 		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
 		private PlayerState StartGame()
@@ -282,22 +278,7 @@ namespace Millennium.Tests
 		/// <summary>Sends the game's event (what a button sends) and runs frames until T comes.</summary>
 		private static T Raise<T>(GameEvent sent) where T : GameEvent => Raise<T>(() => EventsManager.SendEvent(sent));
 
-		private static T Raise<T>(Action press) where T : GameEvent
-		{
-			T received = null;
-			Action<T> onReceived = e => received = e;
-			EventsManager.AddListener(onReceived);
-			try
-			{
-				press();
-				GameStart.RunUntil(() => received != null);
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onReceived);
-			}
-			return received;
-		}
+		private static T Raise<T>(Action press) where T : GameEvent => RunUntilEvent<T>(press);
 
 		/// <summary>
 		/// Sends the command, runs frames until it is answered and returns the event of type T it

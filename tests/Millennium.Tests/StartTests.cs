@@ -120,6 +120,35 @@ namespace Millennium.Tests
 
 		internal static bool BalancingLoaded() => Systems.Get<MillenniumBalancingSystem>().Config != null;
 
+		/// <summary>Does act, then runs frames until the game sent a T; returns it (null for a bare T).</summary>
+		internal static T RunUntilEvent<T>(Action act) where T : IGameEvent
+		{
+			bool sent = false;
+			T last = default(T);
+			Action<T> onEvent = e => { sent = true; last = e; };
+			EventsManager.AddListener(onEvent);
+			try
+			{
+				act();
+				RunUntil(() => sent);
+				return last;
+			}
+			finally
+			{
+				EventsManager.RemoveListener(onEvent);
+			}
+		}
+
+		/// <summary>The widget of type T once it has initialized, else null.</summary>
+		internal static T Shown<T>() where T : Widget
+		{
+			T widget = UnityEngine.Object.FindObjectOfType<T>();
+			return widget != null && widget.IsInitialized ? widget : null;
+		}
+
+		/// <summary>Presses a button widget's button, as the player's tap does.</summary>
+		internal static void Press(Widget button) => button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
 		/// <summary>Runs engine frames until done() holds; fails the test after the timeout.</summary>
 		internal static void RunUntil(Func<bool> done, double seconds = 10)
 		{
