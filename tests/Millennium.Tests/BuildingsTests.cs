@@ -73,11 +73,22 @@ namespace Millennium.Tests
 		private PlayerState LogIn()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			// The city scene that asks for the base after the login is not shipped: its event instead.
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			EventsManager.AddListener<ElroRia.Moonshots.Millenium.Notifications.NotificationEvent>(e => _notified.Add(e.NotificationWodId));
 			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+		}
+
+		[Fact]
+		public void EachLoginLoadsTheBaseAsTheServerHoldsIt()
+		{
+			PlayerState player = LogIn();
+			Assert.False(Systems.Get<MillenniumBuildingSystem>().SlotHasBuilding(2));
+
+			// Built while the game was closed: the next start shows it, with no event of the test's.
+			player.Buildings[2] = Refinery;
+			GameStart.StartAndLogIn(_server, _save);
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Refinery);
+			Assert.Equal(300101, Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1));
 		}
 
 		private static void RunUntilErrorDialog(Action act)

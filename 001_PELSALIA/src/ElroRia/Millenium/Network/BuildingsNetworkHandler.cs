@@ -24,6 +24,7 @@ namespace ElroRia.Millenium.Network
             // handler added here needs no matching removal.
             this.Listeners().Add<BuyMainBasePremiumSlotEvent>(OnBuyMainBasePremiumSlotEvent)
                             .Add<PlayerBaseQueryEvent>(OnPlayerBaseQueryEvent)
+                            .Add<LoginSuccessEvent>(OnLoginSuccessEvent)
                             .Add<ConstructBuildingEvent>(OnConstructBuildingEvent)
                             .Add<CompleteConstructionEvent>(OnCompleteConstructionEvent)
                             .Add<ConstructionTimeSkipEvent>(OnConstructionTimeSkipEvent)
@@ -35,6 +36,13 @@ namespace ElroRia.Millenium.Network
         private void OnPlayerBaseQueryEvent(PlayerBaseQueryEvent eventData)
         {
             // Sends only the current profile; the reply is what refreshes the base on the client.
+            this.SendCommand(new PlayerBaseQueryCommand(PlayerProfile));
+        }
+
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
+        {
+            // Each login loads the whole base; the building system takes its first reply as the
+            // start-up state.
             this.SendCommand(new PlayerBaseQueryCommand(PlayerProfile));
         }
 
