@@ -44,7 +44,7 @@ namespace GameServer
         public readonly Dictionary<int, int> InitialBuildings = new Dictionary<int, int>();
         public readonly Dictionary<int, Level> ResearchLevels = new Dictionary<int, Level>();
 
-        public readonly Dictionary<int, double> StartingResources = new Dictionary<int, double> { { 1011003, 1000 }, { 1011004, 500 }, { 1, 100 } };
+        public readonly Dictionary<int, double> StartingResources = new Dictionary<int, double> { { 1011003, 1000 }, { 1011004, 500 } };
         public int HardCurrencyStatId = 1;
         /// <summary>
         /// Hard currency asked per started minute of a task skipped or of an instant construction.

@@ -7,6 +7,8 @@ using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Buildings.Widgets;
 using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
+using ElroRia.Millenium.Consumables.Widgets;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens;
 using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Research;
@@ -75,7 +77,11 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, _save);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			EventsManager.AddListener<ElroRia.Moonshots.Millenium.Notifications.NotificationEvent>(e => _notified.Add(e.NotificationWodId));
-			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+			player.Stats[HardCurrency] = 100;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 100);
+			return player;
 		}
 
 		[Fact]
@@ -238,6 +244,26 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") == null && Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			Assert.Equal(300101, player.Buildings[1]);
 			Assert.Equal(1000, player.Stats[Metal]);
+		}
+
+		[Fact]
+		public void RunningUpgradesSpeedUpButtonOpensTheTimeSkipScreen_WhoseCompleteButtonEndsItForHardCurrency()
+		{
+			PlayerState player = LogIn();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, 300102));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<ScreenTaskWidget>() != null);
+
+			// The screen header's task button, while the upgrade runs: speed up.
+			Press(Shown<ScreenTaskWidget>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipProgressionBar>() != null);
+			Press(Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.IsBuildingUnderConstruction(1) && Shown<ConsumableUseTimeSkipScreen>() == null);
+			Assert.Equal(300102, buildings.GetBuildingId(1));
+			Assert.Empty(player.BuildingTasks);
+			Assert.Equal(85, player.Stats[HardCurrency]);
 		}
 
 		[Fact]

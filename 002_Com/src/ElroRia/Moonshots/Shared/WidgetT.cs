@@ -14,11 +14,10 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// Takes the parameters as the model; widgets override it to show them.
+        /// Shows the parameters; the model stays (a button keeps its action). Widgets override it.
         /// </summary>
         public virtual void ApplyParameters(T parameters)
         {
-            Model = parameters;
         }
     }
 }
