@@ -282,9 +282,12 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HeroScreenSkillsTabShowsTheShippedSkillTree_APressedSkillShowsItsDetails()
+		public void HeroScreenSkillsTabShowsTheShippedSkillTree_APressedSkillShowsItsDetails_WhosePurchaseButtonLearnsIt()
 		{
-			LogIn();
+			PlayerState player = LogIn();
+			player.Stats[580002] = 1; // a hero skill point
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Hero.HeroSystem>().AvailableSkillPoints == 1);
 			// The hero system's "spend points" answer to a level-up opens the skills tab so.
 			EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen", new HeroScreenParameters().Set("HeroSkillsTab")));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<HeroSkillEntryWidget>().Count(e => e.IsInitialized) == 1);
@@ -294,6 +297,17 @@ namespace Millennium.Tests
 			Object.FindObjectOfType<HeroSkillEntryWidget>().GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			Assert.True(details.gameObject.activeSelf);
 			Assert.Equal(5901, details.Model.HeroSkillCharacteristicWodId);
+
+			// Its purchase button learns the first level for the point; the details then show that rank.
+			TMPro.TextMeshProUGUI rank = details.transform.Find("CurrentRank").GetComponentInChildren<TMPro.TextMeshProUGUI>();
+			string none = rank.text;
+			DefaultButtonWidget purchase = details.transform.Find("Purchase").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(purchase.Interactable);
+			Press(purchase);
+			GameStart.RunUntil(() => rank.text != none);
+			Assert.Equal(0, Systems.Get<ElroRia.Millenium.Hero.HeroSystem>().AvailableSkillPoints);
+			Assert.False(purchase.Interactable);
+			Assert.Equal(0, player.Stats[580002]);
 		}
 
 		[Fact]
