@@ -23,6 +23,7 @@ using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using PELSALIA.Millennium;
 using PELSALIA.Millennium.TextLink;
 using UnityEngine;
 using Xunit;
@@ -264,6 +265,30 @@ namespace Millennium.Tests
 			Assert.Equal(300102, buildings.GetBuildingId(1));
 			Assert.Empty(player.BuildingTasks);
 			Assert.Equal(85, player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void TimeProgressDialogCountsItsTimerDown_ItsButtonRunsItsAction_AtZeroItClosesItself()
+		{
+			LogIn();
+			// As the unstable-terrain helper opens it for the base's stabilizers: the timer's total
+			// and remaining seconds, the time shown in the bar's label.
+			bool pressed = false;
+			var parameters = new TimeProgressDialogParameters { ProgressBarParameters = new TimeMultiTextProgressBarParameters
+				{ TotalTime = 600, RemainingTime = 90, Texts = new List<LabelParameters> { new LabelParameters() } } }
+				.SetButtonTexts(Resources.Load<LocalizationKey>("ok")).SetButtonActions(() => pressed = true);
+			EventsManager.SendEvent(new OpenDialog().Set("TimeProgressDialog", parameters));
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() != null && Shown<TimeMultiTextProgressBar>() != null);
+			TMPro.TextMeshProUGUI time = Shown<TimeMultiTextProgressBar>().GetComponentInChildren<TMPro.TextMeshProUGUI>();
+			Assert.StartsWith("00:01:", time.text);
+			Press(Shown<TimeProgressDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			Assert.True(pressed);
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() == null);
+
+			parameters.ProgressBarParameters.RemainingTime = 1;
+			EventsManager.SendEvent(new OpenDialog().Set("TimeProgressDialog", parameters));
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() != null);
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() == null);
 		}
 
 		[Fact]
