@@ -7,6 +7,7 @@ using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Hero.Events.HeroNameCustomization;
+using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
@@ -17,6 +18,7 @@ using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
+using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Screens;
 using GameServer;
 using UnityEngine;
@@ -64,12 +66,14 @@ namespace Millennium.Tests
 		/// <summary>
 		/// Opens a screen as the game's buttons do and hands it back once it has shown.
 		/// </summary>
-		private static T OpenScreen<T>(GameEvent open) where T : Widget
+		private static T OpenScreen<T>(GameEvent open) where T : Widget => OpenScreen<T>(() => EventsManager.SendEvent(open));
+
+		private static T OpenScreen<T>(Action open) where T : Widget
 		{
 			T screen = null;
 			Action<BeforeScreenActivateEvent> onScreen = e => screen = e.Screen as T;
 			EventsManager.AddListener(onScreen);
-			EventsManager.SendEvent(open);
+			open();
 			GameStart.RunUntil(() => screen != null && screen.IsInitialized);
 			EventsManager.RemoveListener(onScreen);
 			return screen;
@@ -287,10 +291,13 @@ namespace Millennium.Tests
 			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
 			Assert.Equal(401, rifle.EquipmentSpec.LevelWodId);
 
-			// The hero's weapon slot opens the slot's inventory list, as the crafting system sends it:
-			// the picked item is equipped by the screen's button, which then turns to unequip.
-			var screen = OpenScreen<CraftingEquipmentInventoryListScreen>(new OpenScreen().Set("CraftingEquipmentInventoryListScreen",
-				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSlotWodId = 301, SelectedItemId = -1 }));
+			// The HUD's hero button opens the hero screen on its profile tab; the profile's weapon slot
+			// opens the slot's inventory list, whose button equips the picked item, then turns to unequip.
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			HeroEquipmentEntry weapon = null;
+			GameStart.RunUntil(() => (weapon = GameStart.Shown<HeroEquipmentEntry>()) != null);
+			Assert.Equal(0, weapon.Model.LevelWodId);
+			var screen = OpenScreen<CraftingEquipmentInventoryListScreen>(() => GameStart.Press(weapon));
 			var entry = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Crafting.Widgets.Elements.CraftingEquipmentEntry>();
 			entry.GetComponentInLayoutSlot<DefaultButtonWidget>("SelectButton").GetButton().onClick.Invoke();
 			var equip = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("EquipButton");
@@ -298,6 +305,7 @@ namespace Millennium.Tests
 			equip.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => crafting.IsEquipmentEquipped(rifle.Id));
 			Assert.Equal(new[] { rifle.Id }, player.HeroEquipment);
+			Assert.Equal(401, weapon.Model.LevelWodId);
 			GameStart.RunUntil(() => equip.transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text == "Unequip");
 			// Worn equipment is not taken apart.
 			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
