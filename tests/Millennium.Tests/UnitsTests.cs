@@ -296,7 +296,8 @@ namespace Millennium.Tests
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
 			HeroEquipmentEntry weapon = null;
 			GameStart.RunUntil(() => (weapon = GameStart.Shown<HeroEquipmentEntry>()) != null);
-			Assert.Equal(0, weapon.Model.LevelWodId);
+			Func<bool> weaponShown = () => weapon.transform.Find("FlavorIcon").gameObject.activeSelf;
+			Assert.False(weaponShown());
 			var screen = OpenScreen<CraftingEquipmentInventoryListScreen>(() => GameStart.Press(weapon));
 			var entry = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Crafting.Widgets.Elements.CraftingEquipmentEntry>();
 			entry.GetComponentInLayoutSlot<DefaultButtonWidget>("SelectButton").GetButton().onClick.Invoke();
@@ -305,12 +306,12 @@ namespace Millennium.Tests
 			equip.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => crafting.IsEquipmentEquipped(rifle.Id));
 			Assert.Equal(new[] { rifle.Id }, player.HeroEquipment);
-			Assert.Equal(401, weapon.Model.LevelWodId);
+			Assert.True(weapon.Model.LevelWodId == 401 && weaponShown());
 			GameStart.RunUntil(() => equip.transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text == "Unequip");
 			// Worn equipment is not taken apart.
 			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
 			equip.GetButton().onClick.Invoke();
-			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id));
+			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id) && !weaponShown());
 			Assert.True(player.Equipment.ContainsKey(rifle.Id));
 
 			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
