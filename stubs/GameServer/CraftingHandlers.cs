@@ -124,13 +124,12 @@ namespace GameServer
                     return Reply.Fail(new ManufactureEquipmentTimeSkipResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 PlayerState.CraftingTask task = player.Crafting;
                 List<Stat> stats = new List<Stat>();
-                List<Quantity> items = new List<Quantity>();
                 string refusal = task == null || task.Id != request.TaskId ? "No such crafting"
-                    : UnitsHandlers.Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
+                    : UnitsHandlers.Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats);
                 if (refusal != null)
                     return Reply.Fail(new ManufactureEquipmentTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                ManufactureEquipmentTimeSkipResponse response = new ManufactureEquipmentTimeSkipResponse { StatList = stats, ItemList = items };
+                ManufactureEquipmentTimeSkipResponse response = new ManufactureEquipmentTimeSkipResponse { StatList = stats, ItemList = player.ConsumableList() };
                 if (task.EndsAt > DateTime.UtcNow)
                 {
                     response.Task = new ManufacturingTask
@@ -165,7 +164,7 @@ namespace GameServer
                 ConsumeMaterialCrateResponse response = new ConsumeMaterialCrateResponse
                 {
                     AwardedMaterialList = new List<Quantity>(),
-                    ConsumableInventoryList = new List<Quantity> { new Quantity { WodId = crate.WodId, Amount = player.ConsumableCount(crate.WodId) } }
+                    ConsumableInventoryList = player.ConsumableList()
                 };
                 foreach (KeyValuePair<int, long> material in contents)
                 {
@@ -191,7 +190,7 @@ namespace GameServer
                 ConsumeEquipmentCrateResponse response = new ConsumeEquipmentCrateResponse
                 {
                     AwardedEquipment = new List<ProtoEquipment>(),
-                    ConsumableInventory = new List<Quantity> { new Quantity { WodId = crate.WodId, Amount = player.ConsumableCount(crate.WodId) } }
+                    ConsumableInventory = player.ConsumableList()
                 };
                 for (long i = 0; i < crate.Amount; i++)
                     response.AwardedEquipment.Add(ToProto(player.MakeEquipment(rules, rules.Recipes[levelWodId], new List<int>())));
@@ -242,7 +241,7 @@ namespace GameServer
                 DisassembleEquipmentResponse response = new DisassembleEquipmentResponse
                 {
                     StatList = new List<Stat>(),
-                    ConsumableList = new List<Quantity>(),
+                    ConsumableList = player.ConsumableList(),
                     MaterialList = new List<Quantity>()
                 };
                 foreach (KeyValuePair<int, long> material in back)

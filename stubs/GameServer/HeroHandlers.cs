@@ -55,7 +55,7 @@ namespace GameServer
                     return Reply.Fail(new HeroNameCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.HeroName = request.Name;
-                return Reply.Ok(new HeroNameCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
+                return Reply.Ok(new HeroNameCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
 
             server.On<HeroVisualCustomizationRequest>(80, (session, request) =>
@@ -70,7 +70,7 @@ namespace GameServer
                     return Reply.Fail(new HeroVisualCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.HeroVisualWodId = request.VisualWodId;
-                return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
+                return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
             server.On<HeroSkillUpgradeRequest>(70, (session, request) =>
             {
@@ -120,7 +120,7 @@ namespace GameServer
                 player.HeroSkills.Clear();
                 player.Stats[rules.HeroSkillPointsStatId] = player.StatValue(rules.HeroSkillPointsStatId) + points;
                 stats.AddRange(player.StatList(new[] { rules.HeroSkillPointsStatId }));
-                return Reply.Ok(new HeroSkillResetAllResponse { StatList = stats, RemainingConsumable = Remaining(player, request.ConsumableWodId) }.ToBytes());
+                return Reply.Ok(new HeroSkillResetAllResponse { StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
         }
 
@@ -170,11 +170,6 @@ namespace GameServer
             player.Stats[price.TargetCostWodId] = player.StatValue(price.TargetCostWodId) - (double)price.Quantity;
             stats.AddRange(player.StatList(new[] { price.TargetCostWodId }));
             return null;
-        }
-
-        private static List<Quantity> Remaining(PlayerState player, int consumableId)
-        {
-            return new List<Quantity> { new Quantity { WodId = consumableId, Amount = player.ConsumableCount(consumableId) } };
         }
     }
 }

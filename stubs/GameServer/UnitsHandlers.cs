@@ -75,12 +75,11 @@ namespace GameServer
 
                 PlayerState.CombatTask task = player.UnitTasks.Find(t => t.Id == request.TaskId);
                 List<Stat> stats = new List<Stat>();
-                List<Quantity> items = new List<Quantity>();
-                string refusal = task == null ? "No such training" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
+                string refusal = task == null ? "No such training" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats);
                 if (refusal != null)
                     return Reply.Fail(new UnitsRecruitmentTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                UnitsRecruitmentTimeSkipResponse response = new UnitsRecruitmentTimeSkipResponse { TaskId = task.Id, StatList = stats, ItemList = items };
+                UnitsRecruitmentTimeSkipResponse response = new UnitsRecruitmentTimeSkipResponse { TaskId = task.Id, StatList = stats, ItemList = player.ConsumableList() };
                 if (task.EndsAt > DateTime.UtcNow)
                 {
                     response.UnitsTask = UnitsTask(task);
@@ -210,15 +209,14 @@ namespace GameServer
 
                 PlayerState.RevivalTask task = player.HospitalTask;
                 List<Stat> stats = new List<Stat>();
-                List<Quantity> items = new List<Quantity>();
-                string refusal = task == null ? "No revival running" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
+                string refusal = task == null ? "No revival running" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats);
                 if (refusal != null)
                     return Reply.Fail(new UnitsRevivalTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 UnitsRevivalTimeSkipResponse response = new UnitsRevivalTimeSkipResponse
                 {
                     StatList = stats,
-                    ItemList = items,
+                    ItemList = player.ConsumableList(),
                     UnitsQuantity = new List<Quantity>(),
                     HospitalizedUnitsList = new List<Quantity>()
                 };
@@ -291,12 +289,11 @@ namespace GameServer
 
                 PlayerState.CombatTask task = player.TrapTask;
                 List<Stat> stats = new List<Stat>();
-                List<Quantity> items = new List<Quantity>();
-                string refusal = task == null ? "No traps being built" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats, items);
+                string refusal = task == null ? "No traps being built" : Skip(server.World, player, request.UseHardCurrency, request.ConsumablesToUse, ref task.EndsAt, stats);
                 if (refusal != null)
                     return Reply.Fail(new TrapsConstructionTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                TrapsConstructionTimeSkipResponse response = new TrapsConstructionTimeSkipResponse { StatList = stats, ItemList = items };
+                TrapsConstructionTimeSkipResponse response = new TrapsConstructionTimeSkipResponse { StatList = stats, ItemList = player.ConsumableList() };
                 if (task.EndsAt > DateTime.UtcNow)
                 {
                     response.TrapsTask = TrapsTask(task);
@@ -404,9 +401,9 @@ namespace GameServer
 
         /// <summary>
         /// Hard currency finishes the task at once for its time left; speed-up items held take
-        /// their seconds off its end. The items used are answered with the amounts left.
+        /// their seconds off its end.
         /// </summary>
-        internal static string Skip(World world, PlayerState player, bool useHardCurrency, List<Quantity> itemsToUse, ref DateTime endsAt, List<Stat> stats, List<Quantity> itemsLeft)
+        internal static string Skip(World world, PlayerState player, bool useHardCurrency, List<Quantity> itemsToUse, ref DateTime endsAt, List<Stat> stats)
         {
             DateTime now = DateTime.UtcNow;
             if (useHardCurrency)
@@ -431,10 +428,7 @@ namespace GameServer
                 seconds += timeSkip.PrimaryEffect.TimeSkippedSeconds * item.Amount;
             }
             foreach (Quantity item in itemsToUse)
-            {
                 player.AddConsumables(item.WodId, -item.Amount);
-                itemsLeft.Add(new Quantity { WodId = item.WodId, Amount = player.ConsumableCount(item.WodId) });
-            }
             endsAt = endsAt.AddSeconds(-seconds);
             return null;
         }

@@ -20,6 +20,8 @@ using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
 using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Screens;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
+using ElroRia.Millenium.Hero.UI.Widgets;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -327,11 +329,27 @@ namespace Millennium.Tests
 			player.AddConsumables(601, 2);
 			player.AddConsumables(602, 1);
 
+			// What the inventory notice sends.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 2));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 4);
-			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
-			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+			// The hero profile's inventory button opens the equipment menu, whose crates entry lists
+			// the crates held; a picked crate is opened by the use input's button.
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			var menu = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(GameStart.Shown<HeroProfileWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("EquipmentInventory")));
+			var cratesEntry = menu.GetComponentInLayoutSlot<EntryList>("MainCategories").GetComponentsInChildren<CraftingCategoryEntryWidget>()[1];
+			Assert.Equal("Owned: 1", cratesEntry.GetComponentInLayoutSlot<LabelWidget>("Additional").GetComponent<StyledTextMeshProUgui>().Text);
+			var crates = OpenScreen<CraftingEquipmentCratesScreen>(() => GameStart.Press(cratesEntry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingItemEntry crate = null;
+			GameStart.RunUntil(() => (crate = GameStart.Shown<CraftingItemEntry>()) != null);
+			Assert.Equal("Rifle crate", crate.transform.Find("Filled/Name").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(crate);
+			var use = crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput");
+			Assert.True(use.Visible);
+			GameStart.Press(use.GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1 && GameStart.Shown<CraftingItemEntry>() == null);
 			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
+			Assert.False(use.Visible);
 
 			// Four materials fuse into one of the next quality, which the fusion's result dialog shows.
 			EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 4 } }));
