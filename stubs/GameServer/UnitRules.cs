@@ -68,6 +68,11 @@ namespace GameServer
         public int HardCurrencyPerMinute = 1;
         public int TrainingQueues = 1;
         /// <summary>
+        /// The base's stats that cap one training order, and the traps held and being built.
+        /// </summary>
+        public int TrainingCapacityStatId = 1011002;
+        public int TrapCapacityStatId = 340006;
+        /// <summary>
         /// How many of one material a fusion takes.
         /// </summary>
         public int MaterialsPerFusion = 4;

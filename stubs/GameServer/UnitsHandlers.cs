@@ -28,6 +28,7 @@ namespace GameServer
                 UnitRules.CombatAsset unit;
                 string refusal = !rules.Units.TryGetValue(request.Quantity.WodId, out unit) ? "Unknown unit"
                     : request.Quantity.Amount <= 0 ? "Nothing to train"
+                    : request.Quantity.Amount > StatOf(player, rules.TrainingCapacityStatId) ? "Above the training capacity"
                     : !request.IsInstant && player.UnitTasks.Count >= rules.TrainingQueues ? "All training queues are busy"
                     : null;
                 long seconds = unit == null ? 0 : unit.SecondsPerUnit * request.Quantity.Amount;
@@ -244,6 +245,7 @@ namespace GameServer
                 UnitRules.CombatAsset trap;
                 string refusal = !rules.Traps.TryGetValue(request.Quantity.WodId, out trap) ? "Unknown trap"
                     : request.Quantity.Amount <= 0 ? "Nothing to build"
+                    : TrapsHeld(player) + request.Quantity.Amount > StatOf(player, rules.TrapCapacityStatId) ? "Above the trap capacity"
                     : !request.IsInstant && player.TrapTask != null ? "Traps are already being built"
                     : null;
                 long seconds = trap == null ? 0 : trap.SecondsPerUnit * request.Quantity.Amount;
@@ -380,6 +382,14 @@ namespace GameServer
                 stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
             }
             return null;
+        }
+
+        private static long TrapsHeld(PlayerState player)
+        {
+            long held = player.TrapTask == null ? 0 : player.TrapTask.Amount;
+            foreach (long amount in player.Traps.Values)
+                held += amount;
+            return held;
         }
 
         private static double StatOf(PlayerState player, int statId)

@@ -14,6 +14,7 @@ using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
@@ -179,6 +180,18 @@ namespace Millennium.Tests
 			Assert.Empty(player.UnitTasks);
 			Assert.Equal(30, player.Stats[Metal]);
 			Assert.Equal(0, units.GetOwnedCount(Rifleman));
+
+			// An order above the training capacity (10), or traps beyond the trap capacity (10), is
+			// refused with the error the client shows in its error dialog; the capacity itself trains.
+			player.Stats[Metal] = 1000;
+			var refused = GameStart.RunUntilEvent<OpenErrorDialog>(() => EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 11L), false)));
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.UNKNOWN, refused.Code);
+			GameStart.RunUntilEvent<OpenErrorDialog>(() => EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 11L), false)));
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 10L), false));
+			GameStart.RunUntil(() => Task("UNIT") != null);
+			Assert.Equal(10, player.UnitTasks[0].Amount);
+			Assert.Null(player.TrapTask);
+			Assert.Equal(1000 - 10 * 20, player.Stats[Metal]);
 		}
 
 		[Fact]
