@@ -78,13 +78,14 @@ namespace GameServer
         public int MaterialsPerFusion = 4;
 
         /// <summary>
-        /// The base's stats of units and traps a new player starts with (the server derives them
-        /// from buildings and research): training capacity, trap capacity, training speed and trap
-        /// production speed.
+        /// The base's stats of units, traps and crafting a new player starts with (the server derives
+        /// them from buildings and research): training capacity, trap capacity, training speed, trap
+        /// production speed; the blueprint level, equipment inventory size, crafting speed and cost.
         /// </summary>
         public readonly Dictionary<int, double> StartingStats = new Dictionary<int, double>
         {
-            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 }
+            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 },
+            { 8301, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }
         };
 
         public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>

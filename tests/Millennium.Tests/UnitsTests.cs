@@ -296,11 +296,25 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var crafting = Systems.Get<CraftingSystem>();
-			player.Materials[501] = 2;
+			player.AddConsumables(601, 1);
 			player.Stats[1] = 10;
+			// What the inventory notice sends; the steel crate gives two steel.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 1));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
 
-			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
-			GameStart.RunUntil(() => crafting.CurrentTask != null);
+			// The set's blueprint list, as the manufacture menu's set entry opens it: the blueprint's
+			// button opens its details, whose timed button crafts it from the materials held.
+			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(new OpenScreen().Set("CraftingEquipmentManufactureListScreen",
+				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSetId = 4001 }));
+			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
+			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
+			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
+			Assert.True(timed.Interactable);
+			GameStart.Press(timed);
+			GameStart.RunUntil(() => crafting.CurrentTask != null && !blueprints.IsInitialized);
+			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
+			Assert.Equal(900, player.Stats[Metal]);
 			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
 			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
