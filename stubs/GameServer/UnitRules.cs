@@ -85,7 +85,7 @@ namespace GameServer
         public readonly Dictionary<int, double> StartingStats = new Dictionary<int, double>
         {
             { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 },
-            { 8301, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }
+            { 8307, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }
         };
 
         public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>
