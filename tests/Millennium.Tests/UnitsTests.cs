@@ -37,7 +37,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -59,6 +59,7 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 			player.Stats[Metal] = 1000;
 			player.Stats[Crystal] = 1000;
+			player.Stats[HardCurrency] = 100;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
@@ -98,7 +99,7 @@ namespace Millennium.Tests
 			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
 			Assert.Equal(3, player.UnitTasks[0].Amount);
 
-			// Sped up for free, as the task's speed-up sends it: the units join the army.
+			// Sped up with hard currency, as the task's speed-up sends it: the units join the army.
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
 			Assert.Equal(3, player.Units[Rifleman]);
@@ -109,13 +110,13 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
-			player.Stats[1] = 10;
+			player.Stats[HardCurrency] = 10;
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainNowButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 2);
-			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(9, player.Stats[HardCurrency]);
 			Assert.Equal(1000 - 2 * 20, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
 		}
@@ -284,10 +285,10 @@ namespace Millennium.Tests
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
 
 			// Sped up with hard currency: the revived units are back in the army.
-			player.Stats[1] = 10;
+			player.Stats[HardCurrency] = 10;
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
-			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(9, player.Stats[HardCurrency]);
 			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
 		}
 
@@ -297,7 +298,7 @@ namespace Millennium.Tests
 			PlayerState player = LogIn();
 			var crafting = Systems.Get<CraftingSystem>();
 			player.AddConsumables(601, 1);
-			player.Stats[1] = 10;
+			player.Stats[HardCurrency] = 10;
 			// What the inventory notice sends; the steel crate gives two steel.
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 1));
