@@ -68,18 +68,24 @@ namespace GameServer
         public int HardCurrencyPerMinute = 1;
         public int TrainingQueues = 1;
         /// <summary>
+        /// The base's stats that cap one training order, and the traps held and being built.
+        /// </summary>
+        public int TrainingCapacityStatId = 1011002;
+        public int TrapCapacityStatId = 340006;
+        /// <summary>
         /// How many of one material a fusion takes.
         /// </summary>
         public int MaterialsPerFusion = 4;
 
         /// <summary>
-        /// The base's stats of units and traps a new player starts with (the server derives them
-        /// from buildings and research): training capacity, trap capacity, training speed and trap
-        /// production speed.
+        /// The base's stats of units, traps and crafting a new player starts with (the server derives
+        /// them from buildings and research): training capacity, trap capacity, training speed, trap
+        /// production speed; the blueprint level, equipment inventory size, crafting speed and cost.
         /// </summary>
         public readonly Dictionary<int, double> StartingStats = new Dictionary<int, double>
         {
-            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 }
+            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 },
+            { 8307, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }
         };
 
         public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>

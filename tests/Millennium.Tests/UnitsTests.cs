@@ -7,17 +7,22 @@ using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Hero.Events.HeroNameCustomization;
+using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
 using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Millenium.Units.Widgets.Production;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
+using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Screens;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
+using ElroRia.Millenium.Hero.UI.Widgets;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -32,7 +37,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -54,6 +59,7 @@ namespace Millennium.Tests
 			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 			player.Stats[Metal] = 1000;
 			player.Stats[Crystal] = 1000;
+			player.Stats[HardCurrency] = 100;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
 			return player;
@@ -64,12 +70,14 @@ namespace Millennium.Tests
 		/// <summary>
 		/// Opens a screen as the game's buttons do and hands it back once it has shown.
 		/// </summary>
-		private static T OpenScreen<T>(GameEvent open) where T : Widget
+		private static T OpenScreen<T>(GameEvent open) where T : Widget => OpenScreen<T>(() => EventsManager.SendEvent(open));
+
+		private static T OpenScreen<T>(Action open) where T : Widget
 		{
 			T screen = null;
 			Action<BeforeScreenActivateEvent> onScreen = e => screen = e.Screen as T;
 			EventsManager.AddListener(onScreen);
-			EventsManager.SendEvent(open);
+			open();
 			GameStart.RunUntil(() => screen != null && screen.IsInitialized);
 			EventsManager.RemoveListener(onScreen);
 			return screen;
@@ -91,7 +99,7 @@ namespace Millennium.Tests
 			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
 			Assert.Equal(3, player.UnitTasks[0].Amount);
 
-			// Sped up for free, as the task's speed-up sends it: the units join the army.
+			// Sped up with hard currency, as the task's speed-up sends it: the units join the army.
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
 			Assert.Equal(3, player.Units[Rifleman]);
@@ -102,13 +110,13 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
-			player.Stats[1] = 10;
+			player.Stats[HardCurrency] = 10;
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainNowButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 2);
-			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(9, player.Stats[HardCurrency]);
 			Assert.Equal(1000 - 2 * 20, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
 		}
@@ -173,6 +181,18 @@ namespace Millennium.Tests
 			Assert.Empty(player.UnitTasks);
 			Assert.Equal(30, player.Stats[Metal]);
 			Assert.Equal(0, units.GetOwnedCount(Rifleman));
+
+			// An order above the training capacity (10), or traps beyond the trap capacity (10), is
+			// refused with the error the client shows in its error dialog; the capacity itself trains.
+			player.Stats[Metal] = 1000;
+			var refused = GameStart.RunUntilEvent<OpenErrorDialog>(() => EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 11L), false)));
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.UNKNOWN, refused.Code);
+			GameStart.RunUntilEvent<OpenErrorDialog>(() => EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 11L), false)));
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 10L), false));
+			GameStart.RunUntil(() => Task("UNIT") != null);
+			Assert.Equal(10, player.UnitTasks[0].Amount);
+			Assert.Null(player.TrapTask);
+			Assert.Equal(1000 - 10 * 20, player.Stats[Metal]);
 		}
 
 		[Fact]
@@ -265,10 +285,10 @@ namespace Millennium.Tests
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
 
 			// Sped up with hard currency: the revived units are back in the army.
-			player.Stats[1] = 10;
+			player.Stats[HardCurrency] = 10;
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
-			Assert.Equal(9, player.Stats[1]);
+			Assert.Equal(9, player.Stats[HardCurrency]);
 			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
 		}
 
@@ -277,20 +297,38 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var crafting = Systems.Get<CraftingSystem>();
-			player.Materials[501] = 2;
-			player.Stats[1] = 10;
+			player.AddConsumables(601, 1);
+			player.Stats[HardCurrency] = 10;
+			// What the inventory notice sends; the steel crate gives two steel.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 1));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
 
-			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
-			GameStart.RunUntil(() => crafting.CurrentTask != null);
+			// The set's blueprint list, as the manufacture menu's set entry opens it: the blueprint's
+			// button opens its details, whose timed button crafts it from the materials held.
+			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(new OpenScreen().Set("CraftingEquipmentManufactureListScreen",
+				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSetId = 4001 }));
+			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
+			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
+			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
+			Assert.True(timed.Interactable);
+			GameStart.Press(timed);
+			GameStart.RunUntil(() => crafting.CurrentTask != null && !blueprints.IsInitialized);
+			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
+			Assert.Equal(900, player.Stats[Metal]);
 			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
 			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
 			Assert.Equal(401, rifle.EquipmentSpec.LevelWodId);
 
-			// The hero's weapon slot opens the slot's inventory list, as the crafting system sends it:
-			// the picked item is equipped by the screen's button, which then turns to unequip.
-			var screen = OpenScreen<CraftingEquipmentInventoryListScreen>(new OpenScreen().Set("CraftingEquipmentInventoryListScreen",
-				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSlotWodId = 301, SelectedItemId = -1 }));
+			// The HUD's hero button opens the hero screen on its profile tab; the profile's weapon slot
+			// opens the slot's inventory list, whose button equips the picked item, then turns to unequip.
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			HeroEquipmentEntry weapon = null;
+			GameStart.RunUntil(() => (weapon = GameStart.Shown<HeroEquipmentEntry>()) != null);
+			Func<bool> weaponShown = () => weapon.transform.Find("FlavorIcon").gameObject.activeSelf;
+			Assert.False(weaponShown());
+			var screen = OpenScreen<CraftingEquipmentInventoryListScreen>(() => GameStart.Press(weapon));
 			var entry = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Crafting.Widgets.Elements.CraftingEquipmentEntry>();
 			entry.GetComponentInLayoutSlot<DefaultButtonWidget>("SelectButton").GetButton().onClick.Invoke();
 			var equip = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("EquipButton");
@@ -298,11 +336,12 @@ namespace Millennium.Tests
 			equip.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => crafting.IsEquipmentEquipped(rifle.Id));
 			Assert.Equal(new[] { rifle.Id }, player.HeroEquipment);
+			Assert.True(weapon.Model.LevelWodId == 401 && weaponShown());
 			GameStart.RunUntil(() => equip.transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text == "Unequip");
 			// Worn equipment is not taken apart.
 			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
 			equip.GetButton().onClick.Invoke();
-			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id));
+			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id) && !weaponShown());
 			Assert.True(player.Equipment.ContainsKey(rifle.Id));
 
 			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
@@ -318,11 +357,27 @@ namespace Millennium.Tests
 			player.AddConsumables(601, 2);
 			player.AddConsumables(602, 1);
 
+			// What the inventory notice sends.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 2));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 4);
-			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
-			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+			// The hero profile's inventory button opens the equipment menu, whose crates entry lists
+			// the crates held; a picked crate is opened by the use input's button.
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			var menu = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(GameStart.Shown<HeroProfileWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("EquipmentInventory")));
+			var cratesEntry = menu.GetComponentInLayoutSlot<EntryList>("MainCategories").GetComponentsInChildren<CraftingCategoryEntryWidget>()[1];
+			Assert.Equal("Owned: 1", cratesEntry.GetComponentInLayoutSlot<LabelWidget>("Additional").GetComponent<StyledTextMeshProUgui>().Text);
+			var crates = OpenScreen<CraftingEquipmentCratesScreen>(() => GameStart.Press(cratesEntry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingItemEntry crate = null;
+			GameStart.RunUntil(() => (crate = GameStart.Shown<CraftingItemEntry>()) != null);
+			Assert.Equal("Rifle crate", crate.transform.Find("Filled/Name").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(crate);
+			var use = crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput");
+			Assert.True(use.Visible);
+			GameStart.Press(use.GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1 && GameStart.Shown<CraftingItemEntry>() == null);
 			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
+			Assert.False(use.Visible);
 
 			// Four materials fuse into one of the next quality, which the fusion's result dialog shows.
 			EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 4 } }));
