@@ -23,6 +23,16 @@ namespace GameServer
         public int RallySetUpSeconds = 300;
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
         public int DeepScanCost = 50;
+        /// <summary>
+        /// The units' march speed stats (tiles per hour), which are MarchTilesPerSecond for every unit
+        /// here; and their other deployment stats (loads, mining rate), stat id to the value of one
+        /// unit. The ids are those of the client's balancing.
+        /// </summary>
+        public readonly List<int> UnitSpeedStats = new List<int> { 1019, 1029 };
+        public readonly Dictionary<int, long> UnitDeploymentStats = new Dictionary<int, long>
+        {
+            { 1016, 20 }, { 1017, 5 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }
+        };
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>

@@ -261,6 +261,24 @@ namespace GameServer
                     InterceptionBattle(server, march);
             };
 
+            // The deployment stats of the base's units, as the march set-up reads them (the same
+            // with the hero: the stand-in's hero gives no bonus).
+            server.On<DeploymentInfoRequest>(604, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+
+                Dictionary<int, long> stats = new Dictionary<int, long>(world.UnitDeploymentStats);
+                foreach (int speedStat in world.UnitSpeedStats)
+                    stats[speedStat] = (long)(world.MarchTilesPerSecond * 3600);
+                List<DeploymentData> data = new List<DeploymentData>();
+                foreach (KeyValuePair<int, long> stat in stats)
+                    data.Add(new DeploymentData { WodId = stat.Key, StatData = new List<DeploymentStatData> { new DeploymentStatData { ValueWithHero = stat.Value, ValueWithoutHero = stat.Value } } });
+                return Reply.Ok(new DeploymentInfoResponse { Stats = data }.ToBytes());
+            });
+
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
             {
                 if (session.Player == null)

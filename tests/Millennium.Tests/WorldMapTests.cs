@@ -142,6 +142,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
+		{
+			_player.Units[101] = 8;
+			// The city scene that asks for the base after the login is not shipped: its event instead.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+
+			// The enemy base's info box: its attack button opens the set-up, which asks for the units' deployment stats.
+			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
+			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => _worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action());
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			Assert.Contains(Assert.Single(setup.GetComponentsInChildren<MarchUnitEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "8");
+			UnityEngine.UI.Button deploy = Button(setup, "Deploy");
+			Assert.False(deploy.interactable);
+
+			// Its queue button takes every troop the march holds; its deploy button sends them.
+			Button(setup, "QueueMax").onClick.Invoke();
+			Assert.True(deploy.interactable);
+			deploy.onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !setup.IsInitialized);
+			March sent = marches.GetPlayerMarches()[0];
+			Assert.Equal(MarchType.Attack, sent.MarchData.Type);
+			Assert.Equal(enemy.Id, sent.TargetWorldMapObjectId);
+			Assert.Equal(8, _server.World.Marches[sent.MarchData.Id].March.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+		}
+
+		[Fact]
 		public void TheFreeTilesTeleportButtonAsksInTheItemsDialogWhoseUseButtonMovesTheBase()
 		{
 			const int teleportItem = 4401;

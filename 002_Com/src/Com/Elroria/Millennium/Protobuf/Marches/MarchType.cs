@@ -1,7 +1,8 @@
 namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
-  /// gives it (the set-up's, the send table's, the march data's).
+  /// gives it (the set-up's, the send table's, the march data's); so has an attack on a player's
+  /// base (the info box's MarchPlayerBase is the send table's Attack).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -50,7 +51,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MARCH_TYPE_GATHER = 43,
     MarchFreeTile = 44,
     MarchMercenaryBase = 45,
-    MarchPlayerBase = 46,
+    MarchPlayerBase = 0,
     MarchRallyPlayerBase = 47,
     MarchReinforcePlayerBase = 48,
     MarchResourceDepositOccupy = 49,
