@@ -33,6 +33,9 @@ namespace GameServer
         {
             { 1016, 20 }, { 1017, 5 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }
         };
+        /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
+        public int ScoutCostStatId = 10;
+        public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>

@@ -329,17 +329,22 @@ namespace GameServer
                 WorldMapObject target;
                 world.MapObjects.TryGetValue(request.TargetBaseId, out target);
                 PlayerState owner = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                long cost = 0;
+                if (target != null && target.PlayerBaseData != null)
+                    world.ScoutCosts.TryGetValue(target.PlayerBaseData.Level, out cost);
                 string refusal = request.OwningBase == null || request.OwningBase.ObjectId != world.BaseOf(session.Player).Id ? "Not your base"
                     : target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
                     : owner == session.Player ? "That is your own base"
                     : owner != null && ShieldSeconds(world, owner) > 0 ? "Target is under a peace shield"
+                    : session.Player.StatValue(world.ScoutCostStatId) < cost ? "Not enough resources to scout"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                // Scouts go without units.
+                // Scouts go without units; the base's level sets their cost.
+                session.Player.Stats[world.ScoutCostStatId] = session.Player.StatValue(world.ScoutCostStatId) - cost;
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Scout, target.Position, target.Id, new List<Quantity>());
-                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = new List<Stat>(), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = session.Player.StatList(new[] { world.ScoutCostStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendOccupyTileMarchRequest>(74, (session, request) =>

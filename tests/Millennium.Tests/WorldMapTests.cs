@@ -255,13 +255,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void ScoutsGoToAnotherBaseAndAnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
+		public void TheScoutButtonOfABasesInfoBoxOpensTheScoutDialogWhoseButtonPaysForTheScouts()
+		{
+			const int metal = 10;
+			_player.Stats[metal] = 150;
+			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			InfoBoxParameters box = new InfoBoxParameters().Set(otherBase, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)otherBase.Position);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Scout, new DefaultButtonParameters()).Action();
+			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
+			// A level 1 base costs 100 metal to scout.
+			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
+
+			dialog.GetComponentInChildren<GenericActionBar>().GetButton(1).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !dialog.IsInitialized);
+			Assert.Equal(otherBase.Id, marches.GetPlayerMarches()[0].TargetWorldMapObjectId);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(metal) == 50);
+
+			// The 50 metal left do not pay for another.
+			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(again)).State);
+		}
+
+		[Fact]
+		public void AnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
-			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
-			SendMarch(new MarchSetupModel { MarchType = MarchType.Scouting, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id });
-			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
-
 			const int speedUpItem = 4402;
 			_player.AddConsumables(speedUpItem, 1);
 			MarchSetupModel occupy = Gathering(0);
