@@ -21,6 +21,8 @@ namespace GameServer
         public int VeinsPerScan = 3;
         public int FreeScanCooldownSeconds = 3600;
         public int RallySetUpSeconds = 300;
+        /// <summary>The set-up times a rally leader picks from (the client's rally durations): wod id to seconds.</summary>
+        public readonly Dictionary<int, int> RallyDurations = new Dictionary<int, int> { { 9201, 300 }, { 9202, 3600 } };
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
         public int DeepScanCost = 50;
         /// <summary>
@@ -193,17 +195,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A rally waits RallySetUpSeconds at its leader's base for the alliance's marches to join,
-        /// then sets out to the target with every joined unit.
+        /// A rally waits its set-up seconds (RallySetUpSeconds unless the leader picked others) at
+        /// its leader's base for the alliance's marches to join, then sets out to the target with
+        /// every joined unit.
         /// </summary>
-        public ServerMarch BeginRally(PlayerState leader, WorldMapObject target, List<Quantity> units)
+        public ServerMarch BeginRally(PlayerState leader, WorldMapObject target, List<Quantity> units, int setUpSeconds = 0)
         {
+            if (setUpSeconds <= 0)
+                setUpSeconds = RallySetUpSeconds;
             ServerMarch rally = SendMarch(leader, MarchType.Rally, target.Position, target.Id, units);
             if (rally == null)
                 return null;
             rally.March.Status = MarchStatus.SettingUp;
-            rally.Seconds = RallySetUpSeconds;
-            rally.March.DurationData = new DurationData { SecondsDuration = RallySetUpSeconds };
+            rally.Seconds = setUpSeconds;
+            rally.March.DurationData = new DurationData { SecondsDuration = setUpSeconds };
             rally.March.RallyData = new RallyData { Marches = new List<MarchData> { rally.March.MarchData } };
             return rally;
         }

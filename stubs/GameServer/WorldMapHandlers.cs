@@ -426,16 +426,18 @@ namespace GameServer
                 if (request.TargetBase != null)
                     world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
                 PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                int setUpSeconds = 0;
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (session.Player.AllianceId == 0 ? "A rally needs an alliance"
                     : defender == null ? "No base there"
                     : defender == session.Player || defender.AllianceId == session.Player.AllianceId ? "That base is your alliance's"
                     : ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : !world.RallyDurations.TryGetValue(request.RallySetUpTimeWodId, out setUpSeconds) ? "No such rally set-up time"
                     : null);
                 if (refusal != null)
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList);
+                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList, setUpSeconds);
                 return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 

@@ -255,6 +255,36 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
+		{
+			_player.Units[101] = 8;
+			_player.AllianceId = 77;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+
+			// The info box's rally button: the set-up time dialog, its second time (an hour), its OK.
+			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Rally, new DefaultButtonParameters()).Action();
+			SetupRallyDialog times = Opened<SetupRallyDialog>();
+			times.GetComponentInChildren<ControlGroup>().GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.Invoke();
+			Press(times);
+
+			// Then the march set-up: its queue and deploy buttons.
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().MarchSetupHelper.GetDeploymentData(1019) != null);
+			Button(setup, "QueueMax").onClick.Invoke();
+			Button(setup, "Deploy").onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			March rally = marches.GetPlayerMarches()[0];
+			Assert.Equal(MarchType.Rally, rally.MarchData.Type);
+			Assert.Equal(MarchStatus.SettingUp, rally.Status);
+			Assert.Equal(3600, rally.DurationData.SecondsDuration);
+			Assert.Equal(8, rally.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+		}
+
+		[Fact]
 		public void TheScoutButtonOfABasesInfoBoxOpensTheScoutDialogWhoseButtonPaysForTheScouts()
 		{
 			const int metal = 10;

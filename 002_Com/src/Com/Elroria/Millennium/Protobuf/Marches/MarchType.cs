@@ -1,8 +1,9 @@
 namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
-  /// gives it (the set-up's, the send table's, the march data's); so has an attack on a player's
-  /// base (the info box's MarchPlayerBase is the send table's Attack).
+  /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
+  /// base and a rally against one (the info box's MarchPlayerBase and MarchRallyPlayerBase are the
+  /// send table's Attack and Rally).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -52,7 +53,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MarchFreeTile = 44,
     MarchMercenaryBase = 45,
     MarchPlayerBase = 0,
-    MarchRallyPlayerBase = 47,
+    MarchRallyPlayerBase = 5,
     MarchReinforcePlayerBase = 48,
     MarchResourceDepositOccupy = 49,
     MarchScout = 2,
