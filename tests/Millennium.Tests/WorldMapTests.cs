@@ -206,6 +206,27 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ATeleportOntoUnstableTerrainWarnsHowLongTheBaseMayStayThere()
+		{
+			const int teleportItem = 4401;
+			_player.AddConsumables(teleportItem, 1);
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
+			// The shipped region's unstable terrain, east of the base.
+			WorldMapCoordinates unstable = new WorldMapCoordinates(_player.RegionId, 400, 384);
+			Assert.Equal(WorldMapObjectType.UnstableTerrain, _worldMap.GetTileTypeAt(unstable));
+
+			// Its info box's teleport button: the warning gives the game constant's time; its OK goes on to the item.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.UnstableTerrain, unstable),
+				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			GenericDialog warning = Opened<GenericDialog>();
+			Assert.Contains(warning.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("may stay " + 3600d.ToTimeString() + ","));
+			Press(warning);
+			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
+			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == unstable.X);
+		}
+
+		[Fact]
 		public void APeaceShieldItemShieldsTheBaseAndAnotherOneWhileShieldedIsConfirmedInItsDialog()
 		{
 			const int shieldItem = 4601;

@@ -63,7 +63,7 @@ namespace ElroRia.Moonshots.Shared
 
         /// <summary>
         /// Format args are applied after spawning, because the label widgets exist only then. A key
-        /// takes priority over the plain string.
+        /// takes priority over the plain string; the label localizes it before formatting.
         /// </summary>
         public override void OnInitialized()
         {
@@ -72,14 +72,14 @@ namespace ElroRia.Moonshots.Shared
             if (Model.TitleArgs.Length > 0)
             {
                 var title = TitleBar.As<DialogTitleBar>();
-                string titleText = Model.TitleKey != null ? Model.TitleKey.Text() : Model.Title;
+                string titleText = Model.TitleKey != null ? Model.TitleKey.Key : Model.Title;
                 title.SetTitle(titleText, Model.TitleArgs);
             }
 
             if (Model.MessageArgs.Length > 0)
             {
                 var message = Content.As<LabelWidget>();
-                string messageText = Model.MessageKey != null ? Model.MessageKey.Text() : Model.Message;
+                string messageText = Model.MessageKey != null ? Model.MessageKey.Key : Model.Message;
                 message.SetText(messageText, Model.MessageArgs);
             }
         }
