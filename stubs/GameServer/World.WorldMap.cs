@@ -23,6 +23,9 @@ namespace GameServer
         public int RallySetUpSeconds = 300;
         /// <summary>The set-up times a rally leader picks from (the client's rally durations): wod id to seconds.</summary>
         public readonly Dictionary<int, int> RallyDurations = new Dictionary<int, int> { { 9201, 300 }, { 9202, 3600 } };
+        /// <summary>How many units a rally takes in all (the leader's offensive rally capacity stat).</summary>
+        public int RallyCapacityStatId = 67;
+        public long RallyCapacity = 500;
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
         public int DeepScanCost = 50;
         /// <summary>
@@ -207,9 +210,12 @@ namespace GameServer
             if (rally == null)
                 return null;
             rally.March.Status = MarchStatus.SettingUp;
+            rally.March.StationedData = new MarchStationedData { CurrentPosition = BaseOf(leader).Position };
+            rally.March.MovementData = null;
             rally.Seconds = setUpSeconds;
             rally.March.DurationData = new DurationData { SecondsDuration = setUpSeconds };
             rally.March.RallyData = new RallyData { Marches = new List<MarchData> { rally.March.MarchData } };
+            rally.March.MarchData.PrivateData.MarchCoefStats = new List<Stat> { new Stat { StatId = RallyCapacityStatId, CurrentValue = RallyCapacity } };
             return rally;
         }
 
@@ -256,6 +262,7 @@ namespace GameServer
                 Marches.Remove(joined.Id);
                 ended.Add(new RemovedMarch { MarchId = joined.Id, Reason = MarchRemovalReason.Completed });
             }
+            rally.March.StationedData = null;
             Move(rally, rally.From, rally.To, MarchStatus.Outbound, rally.Start.AddSeconds(rally.Seconds));
         }
 

@@ -627,11 +627,24 @@ namespace GameServer
                 ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
                 : rally.Owner == player ? "That is your own rally"
                 : player.AllianceId == 0 || rally.Owner.AllianceId != player.AllianceId ? "Not your alliance's rally"
+                : RallyUnits(world, rally) + units.Sum(u => u.Amount) > world.RallyCapacity ? "The rally is full"
                 : null);
             World.ServerMarch join = refusal == null ? world.JoinRally(player, rally, units) : null;
             if (join == null && refusal == null)
                 refusal = "The rally cannot be reached";
             return join;
+        }
+
+        /// <summary>
+        /// The units of a rally in set-up: its leader's and those of the marches joining it.
+        /// </summary>
+        private static long RallyUnits(World world, World.ServerMarch rally)
+        {
+            long units = rally.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            foreach (World.ServerMarch march in world.Marches.Values)
+                if (march.March.TargetMarchId == rally.March.MarchData.Id && march.March.MarchData.Type == MarchType.Join)
+                    units += march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            return units;
         }
 
         /// <summary>

@@ -432,19 +432,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void AnAllyJoinsARallyWhichSetsOutWithTheJoinedUnitsAfterItsSetUp()
+		public void AnAllyJoinsARallyByItsScreensButtonAndTheRallySetsOutWithTheJoinedUnitsAfterItsSetUp()
 		{
 			PlayerState leader = _server.World.Register("device-2", null, "secret", "en", "US");
 			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
-			leader.AllianceId = _player.AllianceId = 77;
-			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } }).March.MarchData.Id;
+			GameServer.AllianceState alliance = _server.World.CreateAlliance(leader, "Wardens", "WRD", "", 7001, 1);
+			Send(new JoinAllianceCommand(alliance.Id));
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceId == alliance.Id);
+			_player.Units[101] = 8;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 101, Amount = 5 } }).March.MarchData.Id;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
-			MarchSetupModel join = Gathering(0);
-			join.MarchType = MarchType.RallyAttack;
-			join.TargetMarchId = rally;
-			SendMarch(join);
-			long joined = Assert.Single(marches.GetPlayerMarches()).MarchData.Id;
+			// The alliance's rallies, and the rally screen a listed rally opens: the leader's troops.
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => marches.GetMarch(rally) != null);
+			EventsManager.SendEvent(new OpenRallyScreenEvent().Set(new RallyScreenParameters().Set(marches.GetMarch(rally))));
+			RallyScreen screen = Opened<RallyScreen>();
+			Assert.Contains(Assert.Single(screen.GetComponentsInChildren<RallyParticipantEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains(leader.Name));
+
+			// Its join button: the march set-up, whose queue and deploy buttons send the troops held.
+			Button(screen, "Action").onClick.Invoke();
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			GameStart.RunUntil(() => marches.MarchSetupHelper.GetDeploymentData(1019) != null);
+			Button(setup, "QueueMax").onClick.Invoke();
+			Button(setup, "Deploy").onClick.Invoke();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			long joined = marches.GetPlayerMarches()[0].MarchData.Id;
+			Assert.Equal(rally, marches.GetMarch(joined).TargetMarchId);
 			// A second march reinforces it (the rally's own reinforce command).
 			MarchSetupModel reinforce = Gathering(0);
 			reinforce.MarchType = MarchType.RallyJoinMove;
@@ -453,21 +469,24 @@ namespace Millennium.Tests
 
 			// Once there, the march is one of the rally's participants.
 			_now = _now.AddSeconds(60);
-			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => marches.GetMarch(rally)?.RallyData.Marches.Exists(m => m.Id == joined) == true);
 			Assert.Equal(MarchStatus.SettingUp, marches.GetMarch(rally).Status);
+			// No more than the rally's capacity joins it.
+			reinforce.Units[1] = _server.World.RallyCapacity;
+			Assert.Equal(Statuses.Rejected, Send(new SendReinforceMarchCommand(reinforce)).State);
 
 			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
-			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
-			Assert.Equal(25, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
+			Assert.Equal(23, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
 			MarchSetupModel ownRally = Gathering(0);
 			ownRally.Target = _server.World.BaseOf(enemy);
 			Assert.Equal(Statuses.Rejected, Send(new BeginRallyAttackBaseCommand(ownRally)).State);
-			Assert.Equal(Statuses.Rejected, Send(new GetAllianceRalliesCommand(77)).State);
+			Assert.Equal(Statuses.Rejected, Send(new GetAllianceRalliesCommand(alliance.Id)).State);
 		}
 
 		[Fact]

@@ -728,7 +728,7 @@ namespace PELSALIA.Millennium
 		  var globalPosition = this.MarchMovementHelper.GetPosition(model.Segments);
 		  cord = _worldMapSystem.GetCoordinatesFromGlobalPosition(globalPosition.x, globalPosition.z);
 		}
-		else if (march.Status == MarchStatus.Stationed || march.Status == MarchStatus.Gathering || march.Status == MarchStatus.Arrived)
+		else if (march.Status == MarchStatus.Stationed || march.Status == MarchStatus.Gathering || march.Status == MarchStatus.Arrived || march.Status == MarchStatus.SettingUp)
 		{
 		  if (march.StationedData != null)
 		  {

@@ -2,8 +2,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
   /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
-  /// base and a rally against one (the info box's MarchPlayerBase and MarchRallyPlayerBase are the
-  /// send table's Attack and Rally).
+  /// base, a rally against one and a march joining a rally (the info box's MarchPlayerBase and
+  /// MarchRallyPlayerBase, the rally screen's Join, are the send table's Attack, Rally and
+  /// RallyAttack).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -14,7 +15,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     Rally = 5,
     RallyAttack = 6,
     RallyReinforce = 7,
-    Join = 8,
+    Join = 6,
     Send = 9,
     OccupyTile = 10,
     PlayerBaseAttack = 11,
