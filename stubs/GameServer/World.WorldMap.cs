@@ -352,6 +352,9 @@ namespace GameServer
             }
             else if (march.March.Status == MarchStatus.ReturningHome)
             {
+                // Its units are back in the base.
+                foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
+                    PlayerState.Add(march.Owner.Units, unit.WodId, unit.Amount);
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
             }

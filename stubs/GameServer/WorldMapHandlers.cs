@@ -291,7 +291,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendGatheringMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Vein cannot be reached") }.ToBytes());
 
-                return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendMilitaryMarchToAttackBaseRequest>(51, (session, request) =>
@@ -319,7 +319,7 @@ namespace GameServer
                 }
 
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Attack, target.Position, target.Id, request.UnitList);
-                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
+                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
             });
 
             server.On<SendScoutingMarchRequest>(174, (session, request) =>
@@ -359,7 +359,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
 
-                return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendDefendBaseRequest>(87, (session, request) =>
@@ -379,7 +379,7 @@ namespace GameServer
                     return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.RallyDefMove, target.Position, target.Id, request.UnitList);
-                return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendInterceptingMarchRequest>(77, (session, request) =>
@@ -397,7 +397,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The march cannot be reached") }.ToBytes());
 
-                return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SpeedUpMarchRequest>(61, (session, request) =>
@@ -438,7 +438,7 @@ namespace GameServer
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList, setUpSeconds);
-                return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendParticipateInRallyAttackBaseMarchRequest>(128, (session, request) =>
@@ -450,7 +450,7 @@ namespace GameServer
                 if (join == null)
                     return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             // A rally reinforced by a march of its alliance, as a participant.
@@ -463,7 +463,7 @@ namespace GameServer
                 if (join == null)
                     return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<GetAllianceRalliesRequest>(606, (session, request) =>
@@ -648,7 +648,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A march leaves the player's own base with at least one unit.
+        /// A march leaves the player's own base with at least one unit, of those the base holds.
         /// </summary>
         private static string MarchRefusal(World world, PlayerState player, WorldMapObjectPosition owningBase, List<Quantity> units)
         {
@@ -656,7 +656,20 @@ namespace GameServer
                 return "Not your base";
             if (units == null || units.Count == 0 || units.Exists(u => u.Amount <= 0))
                 return "A march needs units";
+            if (units.Exists(u => PlayerState.Held(player.Units, u.WodId) < u.Amount))
+                return "Not so many units held";
             return null;
+        }
+
+        /// <summary>
+        /// The march's units leave the base; the answer's unit list is what stays there (the client
+        /// takes it as the base's complete list).
+        /// </summary>
+        private static List<Quantity> TakeUnits(PlayerState player, List<Quantity> units)
+        {
+            foreach (Quantity unit in units)
+                PlayerState.Add(player.Units, unit.WodId, -unit.Amount);
+            return UnitsHandlers.Quantities(player.Units);
         }
 
         /// <summary>

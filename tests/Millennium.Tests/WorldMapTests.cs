@@ -42,6 +42,8 @@ namespace Millennium.Tests
 			_server.World.Clock = () => _now;
 			GameStart.StartAndLogIn(_server, _save);
 			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			// The troops the march set-up models below send (unit 1).
+			_player.Units[1] = 1000;
 			_worldMap = Systems.Get<WorldMapSystem>();
 			// The login asks for the base's place.
 			GameStart.RunUntil(() => _worldMap.IsPlayerAbleToAccessWorldmap);
@@ -168,6 +170,8 @@ namespace Millennium.Tests
 			Assert.Equal(MarchType.Attack, sent.MarchData.Type);
 			Assert.Equal(enemy.Id, sent.TargetWorldMapObjectId);
 			Assert.Equal(8, _server.World.Marches[sent.MarchData.Id].March.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+			// The base's units left with it.
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 0);
 		}
 
 		[Fact]
@@ -273,6 +277,7 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
+			Assert.Equal(1000, _player.Units[1]);
 		}
 
 		[Fact]
@@ -533,11 +538,12 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new DeleteWorldMapBookmarkCommand(new List<long> { 424242 })).State);
 			Assert.Single(_player.Bookmarks);
 
-			// Marches: no units, no revealed vein there; a recall of a march that does not exist.
+			// Marches: no revealed vein there, no units, more than held; a recall of a march that does not exist.
 			List<WorldMapObject> veins = _server.World.Scan(_player);
 			veins[1].RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[0].Id))).State);
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 0))).State);
+			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 1001))).State);
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, 424242, 0, false)).State);
 			Assert.Equal(Statuses.Rejected, Send(new SpeedUpMarchCommand(_player.BaseId, 424242, 0, false)).State);
 			// A scout of one's own base or of a shielded one; an occupation of a taken tile.
