@@ -146,10 +146,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
 		{
-			_player.Units[101] = 8;
-			// The city scene that asks for the base after the login is not shipped: its event instead.
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			HoldTroops(8);
 			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 
 			// The enemy base's info box: its attack button opens the set-up, which asks for the units' deployment stats.
@@ -263,9 +260,14 @@ namespace Millennium.Tests
 			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
 			vein.UnrevealedVeinData = null;
 			MarchSystem marches = Systems.Get<MarchSystem>();
+			HoldTroops(8);
 
-			SendMarch(Gathering(vein.Id));
+			// The vein's info box: its occupy button, then the set-up's buttons.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(vein, WorldMapObjectType.RevealedVein, (WorldMapCoordinates)vein.Position),
+				InfoBoxButtonType.Occupy, new DefaultButtonParameters()).Action();
+			QueueAndDeploy();
 			March sent = Assert.Single(marches.GetPlayerMarches());
+			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
@@ -277,16 +279,14 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
-			Assert.Equal(1000, _player.Units[1]);
+			Assert.Equal(8, _player.Units[101]);
 		}
 
 		[Fact]
 		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
 		{
-			_player.Units[101] = 8;
+			HoldTroops(8);
 			_player.AllianceId = 77;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
 			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 
 			// The info box's rally button: the set-up time dialog, its second time (an hour), its OK.
@@ -297,13 +297,8 @@ namespace Millennium.Tests
 			Press(times);
 
 			// Then the march set-up: its queue and deploy buttons.
-			MarchSetupScreen setup = Opened<MarchSetupScreen>();
-			GameStart.RunUntil(() => Systems.Get<MarchSystem>().MarchSetupHelper.GetDeploymentData(1019) != null);
-			Button(setup, "QueueMax").onClick.Invoke();
-			Button(setup, "Deploy").onClick.Invoke();
-			MarchSystem marches = Systems.Get<MarchSystem>();
-			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
-			March rally = marches.GetPlayerMarches()[0];
+			QueueAndDeploy();
+			March rally = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 			Assert.Equal(MarchType.Rally, rally.MarchData.Type);
 			Assert.Equal(MarchStatus.SettingUp, rally.Status);
 			Assert.Equal(3600, rally.DurationData.SecondsDuration);
@@ -339,10 +334,12 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			const int speedUpItem = 4402;
 			_player.AddConsumables(speedUpItem, 1);
-			MarchSetupModel occupy = Gathering(0);
-			occupy.MarchType = MarchType.OccupyTile;
-			occupy.TargetCoordinates = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
-			SendMarch(occupy);
+			HoldTroops(8);
+			// A free tile's info box: its occupy button, then the set-up's buttons.
+			WorldMapCoordinates tile = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, tile),
+				InfoBoxButtonType.Occupy, new DefaultButtonParameters()).Action();
+			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
 			// Half way, the item doubles the speed for the 20 tiles left.
@@ -444,9 +441,7 @@ namespace Millennium.Tests
 			GameServer.AllianceState alliance = _server.World.CreateAlliance(leader, "Wardens", "WRD", "", 7001, 1);
 			Send(new JoinAllianceCommand(alliance.Id));
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceId == alliance.Id);
-			_player.Units[101] = 8;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			HoldTroops(8);
 			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 101, Amount = 5 } }).March.MarchData.Id;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
@@ -459,11 +454,7 @@ namespace Millennium.Tests
 
 			// Its join button: the march set-up, whose queue and deploy buttons send the troops held.
 			Button(screen, "Action").onClick.Invoke();
-			MarchSetupScreen setup = Opened<MarchSetupScreen>();
-			GameStart.RunUntil(() => marches.MarchSetupHelper.GetDeploymentData(1019) != null);
-			Button(setup, "QueueMax").onClick.Invoke();
-			Button(setup, "Deploy").onClick.Invoke();
-			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			QueueAndDeploy();
 			long joined = marches.GetPlayerMarches()[0].MarchData.Id;
 			Assert.Equal(rally, marches.GetMarch(joined).TargetMarchId);
 			// A second march reinforces it (the rally's own reinforce command).
@@ -589,6 +580,27 @@ namespace Millennium.Tests
 		{
 			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>The base holds these troops (unit 101), as its query tells the client.</summary>
+		private void HoldTroops(long amount)
+		{
+			_player.Units[101] = amount;
+			// The city scene that asks for the base after the login is not shipped: its event instead.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == amount);
+		}
+
+		/// <summary>On the march set-up screen once shown (its deployment query answered): its queue button, then its deploy button; waits for the march.</summary>
+		private static void QueueAndDeploy()
+		{
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.MarchSetupHelper.GetDeploymentData(1019) != null);
+			int before = marches.GetPlayerMarches().Count;
+			Button(setup, "QueueMax").onClick.Invoke();
+			Button(setup, "Deploy").onClick.Invoke();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count > before && !setup.IsInitialized);
 		}
 
 		/// <summary>What the march set-up's send button does once the march is validated; waits for the march.</summary>

@@ -2,9 +2,10 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
   /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
-  /// base, a rally against one and a march joining a rally (the info box's MarchPlayerBase and
-  /// MarchRallyPlayerBase, the rally screen's Join, are the send table's Attack, Rally and
-  /// RallyAttack).
+  /// base, a rally against one, a march joining a rally and the occupation of a vein or a free
+  /// tile (the info box's MarchPlayerBase, MarchRallyPlayerBase, MarchResourceDepositOccupy and
+  /// MarchFreeTile, the rally screen's Join, are the send table's Attack, Rally, GatherResources,
+  /// OccupyTile and RallyAttack).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -51,12 +52,12 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MARCH_REINFORCE = 41,
     MARCH_TARGET_SPACEPORT = 42,
     MARCH_TYPE_GATHER = 43,
-    MarchFreeTile = 44,
+    MarchFreeTile = 10,
     MarchMercenaryBase = 45,
     MarchPlayerBase = 0,
     MarchRallyPlayerBase = 5,
     MarchReinforcePlayerBase = 48,
-    MarchResourceDepositOccupy = 49,
+    MarchResourceDepositOccupy = 3,
     MarchScout = 2,
     MarchTeleportTo = 51,
     MobilizationAttack = 52,
