@@ -21,8 +21,26 @@ namespace GameServer
         public int VeinsPerScan = 3;
         public int FreeScanCooldownSeconds = 3600;
         public int RallySetUpSeconds = 300;
+        /// <summary>The set-up times a rally leader picks from (the client's rally durations): wod id to seconds.</summary>
+        public readonly Dictionary<int, int> RallyDurations = new Dictionary<int, int> { { 9201, 300 }, { 9202, 3600 } };
+        /// <summary>How many units a rally takes in all (the leader's offensive rally capacity stat).</summary>
+        public int RallyCapacityStatId = 67;
+        public long RallyCapacity = 500;
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
         public int DeepScanCost = 50;
+        /// <summary>
+        /// The units' march speed stats (tiles per hour), which are MarchTilesPerSecond for every unit
+        /// here; and their other deployment stats (loads, mining rate), stat id to the value of one
+        /// unit. The ids are those of the client's balancing.
+        /// </summary>
+        public readonly List<int> UnitSpeedStats = new List<int> { 1019, 1029 };
+        public readonly Dictionary<int, long> UnitDeploymentStats = new Dictionary<int, long>
+        {
+            { 1016, 20 }, { 1017, 5 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }
+        };
+        /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
+        public int ScoutCostStatId = 10;
+        public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>
@@ -180,18 +198,24 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A rally waits RallySetUpSeconds at its leader's base for the alliance's marches to join,
-        /// then sets out to the target with every joined unit.
+        /// A rally waits its set-up seconds (RallySetUpSeconds unless the leader picked others) at
+        /// its leader's base for the alliance's marches to join, then sets out to the target with
+        /// every joined unit.
         /// </summary>
-        public ServerMarch BeginRally(PlayerState leader, WorldMapObject target, List<Quantity> units)
+        public ServerMarch BeginRally(PlayerState leader, WorldMapObject target, List<Quantity> units, int setUpSeconds = 0)
         {
+            if (setUpSeconds <= 0)
+                setUpSeconds = RallySetUpSeconds;
             ServerMarch rally = SendMarch(leader, MarchType.Rally, target.Position, target.Id, units);
             if (rally == null)
                 return null;
             rally.March.Status = MarchStatus.SettingUp;
-            rally.Seconds = RallySetUpSeconds;
-            rally.March.DurationData = new DurationData { SecondsDuration = RallySetUpSeconds };
+            rally.March.StationedData = new MarchStationedData { CurrentPosition = BaseOf(leader).Position };
+            rally.March.MovementData = null;
+            rally.Seconds = setUpSeconds;
+            rally.March.DurationData = new DurationData { SecondsDuration = setUpSeconds };
             rally.March.RallyData = new RallyData { Marches = new List<MarchData> { rally.March.MarchData } };
+            rally.March.MarchData.PrivateData.MarchCoefStats = new List<Stat> { new Stat { StatId = RallyCapacityStatId, CurrentValue = RallyCapacity } };
             return rally;
         }
 
@@ -238,6 +262,7 @@ namespace GameServer
                 Marches.Remove(joined.Id);
                 ended.Add(new RemovedMarch { MarchId = joined.Id, Reason = MarchRemovalReason.Completed });
             }
+            rally.March.StationedData = null;
             Move(rally, rally.From, rally.To, MarchStatus.Outbound, rally.Start.AddSeconds(rally.Seconds));
         }
 
@@ -327,6 +352,9 @@ namespace GameServer
             }
             else if (march.March.Status == MarchStatus.ReturningHome)
             {
+                // Its units are back in the base.
+                foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
+                    PlayerState.Add(march.Owner.Units, unit.WodId, unit.Amount);
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
             }

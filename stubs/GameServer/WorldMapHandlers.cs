@@ -261,6 +261,24 @@ namespace GameServer
                     InterceptionBattle(server, march);
             };
 
+            // The deployment stats of the base's units, as the march set-up reads them (the same
+            // with the hero: the stand-in's hero gives no bonus).
+            server.On<DeploymentInfoRequest>(604, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+
+                Dictionary<int, long> stats = new Dictionary<int, long>(world.UnitDeploymentStats);
+                foreach (int speedStat in world.UnitSpeedStats)
+                    stats[speedStat] = (long)(world.MarchTilesPerSecond * 3600);
+                List<DeploymentData> data = new List<DeploymentData>();
+                foreach (KeyValuePair<int, long> stat in stats)
+                    data.Add(new DeploymentData { WodId = stat.Key, StatData = new List<DeploymentStatData> { new DeploymentStatData { ValueWithHero = stat.Value, ValueWithoutHero = stat.Value } } });
+                return Reply.Ok(new DeploymentInfoResponse { Stats = data }.ToBytes());
+            });
+
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
             {
                 if (session.Player == null)
@@ -273,7 +291,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendGatheringMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Vein cannot be reached") }.ToBytes());
 
-                return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendMilitaryMarchToAttackBaseRequest>(51, (session, request) =>
@@ -301,7 +319,7 @@ namespace GameServer
                 }
 
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Attack, target.Position, target.Id, request.UnitList);
-                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
+                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
             });
 
             server.On<SendScoutingMarchRequest>(174, (session, request) =>
@@ -311,17 +329,22 @@ namespace GameServer
                 WorldMapObject target;
                 world.MapObjects.TryGetValue(request.TargetBaseId, out target);
                 PlayerState owner = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                long cost = 0;
+                if (target != null && target.PlayerBaseData != null)
+                    world.ScoutCosts.TryGetValue(target.PlayerBaseData.Level, out cost);
                 string refusal = request.OwningBase == null || request.OwningBase.ObjectId != world.BaseOf(session.Player).Id ? "Not your base"
                     : target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
                     : owner == session.Player ? "That is your own base"
                     : owner != null && ShieldSeconds(world, owner) > 0 ? "Target is under a peace shield"
+                    : session.Player.StatValue(world.ScoutCostStatId) < cost ? "Not enough resources to scout"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                // Scouts go without units.
+                // Scouts go without units; the base's level sets their cost.
+                session.Player.Stats[world.ScoutCostStatId] = session.Player.StatValue(world.ScoutCostStatId) - cost;
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Scout, target.Position, target.Id, new List<Quantity>());
-                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = new List<Stat>(), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = session.Player.StatList(new[] { world.ScoutCostStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendOccupyTileMarchRequest>(74, (session, request) =>
@@ -336,7 +359,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
 
-                return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendDefendBaseRequest>(87, (session, request) =>
@@ -356,7 +379,7 @@ namespace GameServer
                     return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.RallyDefMove, target.Position, target.Id, request.UnitList);
-                return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendInterceptingMarchRequest>(77, (session, request) =>
@@ -374,7 +397,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The march cannot be reached") }.ToBytes());
 
-                return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SpeedUpMarchRequest>(61, (session, request) =>
@@ -403,17 +426,19 @@ namespace GameServer
                 if (request.TargetBase != null)
                     world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
                 PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                int setUpSeconds = 0;
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (session.Player.AllianceId == 0 ? "A rally needs an alliance"
                     : defender == null ? "No base there"
                     : defender == session.Player || defender.AllianceId == session.Player.AllianceId ? "That base is your alliance's"
                     : ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : !world.RallyDurations.TryGetValue(request.RallySetUpTimeWodId, out setUpSeconds) ? "No such rally set-up time"
                     : null);
                 if (refusal != null)
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList);
-                return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList, setUpSeconds);
+                return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendParticipateInRallyAttackBaseMarchRequest>(128, (session, request) =>
@@ -425,7 +450,7 @@ namespace GameServer
                 if (join == null)
                     return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendParticipateInRallyAttackBaseMarchResponse { March = join.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             // A rally reinforced by a march of its alliance, as a participant.
@@ -438,7 +463,7 @@ namespace GameServer
                 if (join == null)
                     return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<GetAllianceRalliesRequest>(606, (session, request) =>
@@ -602,6 +627,7 @@ namespace GameServer
                 ?? (rally == null || rally.March.MarchData.Type != MarchType.Rally || rally.March.Status != MarchStatus.SettingUp ? "No rally to join"
                 : rally.Owner == player ? "That is your own rally"
                 : player.AllianceId == 0 || rally.Owner.AllianceId != player.AllianceId ? "Not your alliance's rally"
+                : RallyUnits(world, rally) + units.Sum(u => u.Amount) > world.RallyCapacity ? "The rally is full"
                 : null);
             World.ServerMarch join = refusal == null ? world.JoinRally(player, rally, units) : null;
             if (join == null && refusal == null)
@@ -610,7 +636,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A march leaves the player's own base with at least one unit.
+        /// The units of a rally in set-up: its leader's and those of the marches joining it.
+        /// </summary>
+        private static long RallyUnits(World world, World.ServerMarch rally)
+        {
+            long units = rally.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            foreach (World.ServerMarch march in world.Marches.Values)
+                if (march.March.TargetMarchId == rally.March.MarchData.Id && march.March.MarchData.Type == MarchType.Join)
+                    units += march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            return units;
+        }
+
+        /// <summary>
+        /// A march leaves the player's own base with at least one unit, of those the base holds.
         /// </summary>
         private static string MarchRefusal(World world, PlayerState player, WorldMapObjectPosition owningBase, List<Quantity> units)
         {
@@ -618,7 +656,20 @@ namespace GameServer
                 return "Not your base";
             if (units == null || units.Count == 0 || units.Exists(u => u.Amount <= 0))
                 return "A march needs units";
+            if (units.Exists(u => PlayerState.Held(player.Units, u.WodId) < u.Amount))
+                return "Not so many units held";
             return null;
+        }
+
+        /// <summary>
+        /// The march's units leave the base; the answer's unit list is what stays there (the client
+        /// takes it as the base's complete list).
+        /// </summary>
+        private static List<Quantity> TakeUnits(PlayerState player, List<Quantity> units)
+        {
+            foreach (Quantity unit in units)
+                PlayerState.Add(player.Units, unit.WodId, -unit.Amount);
+            return UnitsHandlers.Quantities(player.Units);
         }
 
         /// <summary>

@@ -42,6 +42,8 @@ namespace Millennium.Tests
 			_server.World.Clock = () => _now;
 			GameStart.StartAndLogIn(_server, _save);
 			_player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			// The troops the march set-up models below send (unit 1).
+			_player.Units[1] = 1000;
 			_worldMap = Systems.Get<WorldMapSystem>();
 			// The login asks for the base's place.
 			GameStart.RunUntil(() => _worldMap.IsPlayerAbleToAccessWorldmap);
@@ -142,6 +144,34 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
+		{
+			HoldTroops(8);
+			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+
+			// The enemy base's info box: its attack button opens the set-up, which asks for the units' deployment stats.
+			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
+			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => _worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action());
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			Assert.Contains(Assert.Single(setup.GetComponentsInChildren<MarchUnitEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "8");
+			UnityEngine.UI.Button deploy = Button(setup, "Deploy");
+			Assert.False(deploy.interactable);
+
+			// Its queue button takes every troop the march holds; its deploy button sends them.
+			Button(setup, "QueueMax").onClick.Invoke();
+			Assert.True(deploy.interactable);
+			deploy.onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !setup.IsInitialized);
+			March sent = marches.GetPlayerMarches()[0];
+			Assert.Equal(MarchType.Attack, sent.MarchData.Type);
+			Assert.Equal(enemy.Id, sent.TargetWorldMapObjectId);
+			Assert.Equal(8, _server.World.Marches[sent.MarchData.Id].March.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+			// The base's units left with it.
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 0);
+		}
+
+		[Fact]
 		public void TheFreeTilesTeleportButtonAsksInTheItemsDialogWhoseUseButtonMovesTheBase()
 		{
 			const int teleportItem = 4401;
@@ -177,6 +207,27 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ATeleportOntoUnstableTerrainWarnsHowLongTheBaseMayStayThere()
+		{
+			const int teleportItem = 4401;
+			_player.AddConsumables(teleportItem, 1);
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
+			// The shipped region's unstable terrain, east of the base.
+			WorldMapCoordinates unstable = new WorldMapCoordinates(_player.RegionId, 400, 384);
+			Assert.Equal(WorldMapObjectType.UnstableTerrain, _worldMap.GetTileTypeAt(unstable));
+
+			// Its info box's teleport button: the warning gives the game constant's time; its OK goes on to the item.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.UnstableTerrain, unstable),
+				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			GenericDialog warning = Opened<GenericDialog>();
+			Assert.Contains(warning.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("may stay " + 3600d.ToTimeString() + ","));
+			Press(warning);
+			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
+			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == unstable.X);
+		}
+
+		[Fact]
 		public void APeaceShieldItemShieldsTheBaseAndAnotherOneWhileShieldedIsConfirmedInItsDialog()
 		{
 			const int shieldItem = 4601;
@@ -209,9 +260,14 @@ namespace Millennium.Tests
 			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
 			vein.UnrevealedVeinData = null;
 			MarchSystem marches = Systems.Get<MarchSystem>();
+			HoldTroops(8);
 
-			SendMarch(Gathering(vein.Id));
+			// The vein's info box: its occupy button, then the set-up's buttons.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(vein, WorldMapObjectType.RevealedVein, (WorldMapCoordinates)vein.Position),
+				InfoBoxButtonType.Occupy, new DefaultButtonParameters()).Action();
+			QueueAndDeploy();
 			March sent = Assert.Single(marches.GetPlayerMarches());
+			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
@@ -223,22 +279,67 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
+			Assert.Equal(8, _player.Units[101]);
 		}
 
 		[Fact]
-		public void ScoutsGoToAnotherBaseAndAnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
+		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
+		{
+			HoldTroops(8);
+			_player.AllianceId = 77;
+			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+
+			// The info box's rally button: the set-up time dialog, its second time (an hour), its OK.
+			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Rally, new DefaultButtonParameters()).Action();
+			SetupRallyDialog times = Opened<SetupRallyDialog>();
+			times.GetComponentInChildren<ControlGroup>().GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.Invoke();
+			Press(times);
+
+			// Then the march set-up: its queue and deploy buttons.
+			QueueAndDeploy();
+			March rally = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
+			Assert.Equal(MarchType.Rally, rally.MarchData.Type);
+			Assert.Equal(MarchStatus.SettingUp, rally.Status);
+			Assert.Equal(3600, rally.DurationData.SecondsDuration);
+			Assert.Equal(8, rally.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+		}
+
+		[Fact]
+		public void TheScoutButtonOfABasesInfoBoxOpensTheScoutDialogWhoseButtonPaysForTheScouts()
+		{
+			const int metal = 10;
+			_player.Stats[metal] = 150;
+			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			InfoBoxParameters box = new InfoBoxParameters().Set(otherBase, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)otherBase.Position);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Scout, new DefaultButtonParameters()).Action();
+			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
+			// A level 1 base costs 100 metal to scout.
+			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
+
+			dialog.GetComponentInChildren<GenericActionBar>().GetButton(1).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !dialog.IsInitialized);
+			Assert.Equal(otherBase.Id, marches.GetPlayerMarches()[0].TargetWorldMapObjectId);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(metal) == 50);
+
+			// The 50 metal left do not pay for another.
+			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(again)).State);
+		}
+
+		[Fact]
+		public void AnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
-			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
-			SendMarch(new MarchSetupModel { MarchType = MarchType.Scouting, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id });
-			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
-
 			const int speedUpItem = 4402;
 			_player.AddConsumables(speedUpItem, 1);
-			MarchSetupModel occupy = Gathering(0);
-			occupy.MarchType = MarchType.OccupyTile;
-			occupy.TargetCoordinates = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
-			SendMarch(occupy);
+			HoldTroops(8);
+			// A free tile's info box: its occupy button, then the set-up's buttons.
+			WorldMapCoordinates tile = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, tile),
+				InfoBoxButtonType.Occupy, new DefaultButtonParameters()).Action();
+			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
 			// Half way, the item doubles the speed for the 20 tiles left.
@@ -333,19 +434,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void AnAllyJoinsARallyWhichSetsOutWithTheJoinedUnitsAfterItsSetUp()
+		public void AnAllyJoinsARallyByItsScreensButtonAndTheRallySetsOutWithTheJoinedUnitsAfterItsSetUp()
 		{
 			PlayerState leader = _server.World.Register("device-2", null, "secret", "en", "US");
 			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
-			leader.AllianceId = _player.AllianceId = 77;
-			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } }).March.MarchData.Id;
+			GameServer.AllianceState alliance = _server.World.CreateAlliance(leader, "Wardens", "WRD", "", 7001, 1);
+			Send(new JoinAllianceCommand(alliance.Id));
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceId == alliance.Id);
+			HoldTroops(8);
+			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 101, Amount = 5 } }).March.MarchData.Id;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
-			MarchSetupModel join = Gathering(0);
-			join.MarchType = MarchType.RallyAttack;
-			join.TargetMarchId = rally;
-			SendMarch(join);
-			long joined = Assert.Single(marches.GetPlayerMarches()).MarchData.Id;
+			// The alliance's rallies, and the rally screen a listed rally opens: the leader's troops.
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => marches.GetMarch(rally) != null);
+			EventsManager.SendEvent(new OpenRallyScreenEvent().Set(new RallyScreenParameters().Set(marches.GetMarch(rally))));
+			RallyScreen screen = Opened<RallyScreen>();
+			Assert.Contains(Assert.Single(screen.GetComponentsInChildren<RallyParticipantEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains(leader.Name));
+
+			// Its join button: the march set-up, whose queue and deploy buttons send the troops held.
+			Button(screen, "Action").onClick.Invoke();
+			QueueAndDeploy();
+			long joined = marches.GetPlayerMarches()[0].MarchData.Id;
+			Assert.Equal(rally, marches.GetMarch(joined).TargetMarchId);
 			// A second march reinforces it (the rally's own reinforce command).
 			MarchSetupModel reinforce = Gathering(0);
 			reinforce.MarchType = MarchType.RallyJoinMove;
@@ -354,21 +465,24 @@ namespace Millennium.Tests
 
 			// Once there, the march is one of the rally's participants.
 			_now = _now.AddSeconds(60);
-			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => marches.GetMarch(rally)?.RallyData.Marches.Exists(m => m.Id == joined) == true);
 			Assert.Equal(MarchStatus.SettingUp, marches.GetMarch(rally).Status);
+			// No more than the rally's capacity joins it.
+			reinforce.Units[1] = _server.World.RallyCapacity;
+			Assert.Equal(Statuses.Rejected, Send(new SendReinforceMarchCommand(reinforce)).State);
 
 			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
-			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(77));
+			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
-			Assert.Equal(25, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
+			Assert.Equal(23, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
 			MarchSetupModel ownRally = Gathering(0);
 			ownRally.Target = _server.World.BaseOf(enemy);
 			Assert.Equal(Statuses.Rejected, Send(new BeginRallyAttackBaseCommand(ownRally)).State);
-			Assert.Equal(Statuses.Rejected, Send(new GetAllianceRalliesCommand(77)).State);
+			Assert.Equal(Statuses.Rejected, Send(new GetAllianceRalliesCommand(alliance.Id)).State);
 		}
 
 		[Fact]
@@ -415,11 +529,12 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new DeleteWorldMapBookmarkCommand(new List<long> { 424242 })).State);
 			Assert.Single(_player.Bookmarks);
 
-			// Marches: no units, no revealed vein there; a recall of a march that does not exist.
+			// Marches: no revealed vein there, no units, more than held; a recall of a march that does not exist.
 			List<WorldMapObject> veins = _server.World.Scan(_player);
 			veins[1].RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[0].Id))).State);
 			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 0))).State);
+			Assert.Equal(Statuses.Rejected, Send(new SendGatheringMarchCommand(Gathering(veins[1].Id, 1001))).State);
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, 424242, 0, false)).State);
 			Assert.Equal(Statuses.Rejected, Send(new SpeedUpMarchCommand(_player.BaseId, 424242, 0, false)).State);
 			// A scout of one's own base or of a shielded one; an occupation of a taken tile.
@@ -465,6 +580,27 @@ namespace Millennium.Tests
 		{
 			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>The base holds these troops (unit 101), as its query tells the client.</summary>
+		private void HoldTroops(long amount)
+		{
+			_player.Units[101] = amount;
+			// The city scene that asks for the base after the login is not shipped: its event instead.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == amount);
+		}
+
+		/// <summary>On the march set-up screen once shown (its deployment query answered): its queue button, then its deploy button; waits for the march.</summary>
+		private static void QueueAndDeploy()
+		{
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.MarchSetupHelper.GetDeploymentData(1019) != null);
+			int before = marches.GetPlayerMarches().Count;
+			Button(setup, "QueueMax").onClick.Invoke();
+			Button(setup, "Deploy").onClick.Invoke();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count > before && !setup.IsInitialized);
 		}
 
 		/// <summary>What the march set-up's send button does once the march is validated; waits for the march.</summary>
