@@ -101,8 +101,8 @@ namespace Millennium.Tests
 
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>()?.IsInitialized == true);
 			UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-			// (The screen closes on the created-alliance event, which the chat system's channel entry stops while chat is not logged in.)
-			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			// The created alliance closes the screen.
+			GameStart.RunUntil(() => alliances.AllianceId > 0 && !screens.IsScreenActive("CreateAllianceScreen"));
 			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
 			Assert.Equal(new object[] { "Guard", "GRD", _player.Id }, new object[] { alliance.Name, alliance.Tag, alliance.LeaderId });
 		}

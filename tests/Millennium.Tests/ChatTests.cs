@@ -116,9 +116,9 @@ namespace Millennium.Tests
 			int home = _server.World.BaseOf(player).Position.RegionId;
 			GameStart.RunUntil(() => Systems.Get<WorldMapSystem>().PlayerBasePosition.RegionId == home);
 			string region = chat.RegionChannelName;
-			// The game's chat login: refused at first (no chat account yet), then the registration
-			// check with the game server, then the login again, and the region channel.
-			EventsManager.SendEvent(new ChatDoLoginEvent());
+			// The chat logs in by itself after the game's login: refused at first (no chat account
+			// yet), then the registration check with the game server, then the login again, and the
+			// region channel.
 			GameStart.RunUntil(() => chat.LoggedIn && chat.GetActiveChannels().Contains(region), 20);
 
 			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
@@ -144,15 +144,12 @@ namespace Millennium.Tests
 		public void TheFoundersAllianceChatTab_SendsToTheAllianceChannel_AndShowsTheMembersAnswer()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			var alliances = Systems.Get<AllianceSystem>();
 			var chat = Systems.Get<ChatSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Riders", "", 1, 7001, "RDR"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null && alliances.PlayerAlliance.AllianceName == "Riders");
 			string channel = "alliance_" + alliances.AllianceId;
-			// The chat account was made before (the game's registration check is tested above).
-			Assert.True(ChatHandlers.RegisterChatAccount(player.Id.ToString(), ChatPassword(player)));
-			EventsManager.SendEvent(new ChatDoLoginEvent());
+			// The chat, logged in after the game's login, enters the new alliance's channel.
 			GameStart.RunUntil(() => chat.GetActiveChannels().Contains(channel), 20);
 
 			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
