@@ -1,7 +1,7 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
 // open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
-// and symbol, asking and giving help on running tasks, blocked alliances and players, the store
-// and the wish list), answered
+// and symbol, asking and giving help on running tasks, blocked alliances and players, the
+// catalog and store purchases and the wish list), answered
 // from the request and the alliances in the World; the members online hear of the changes
 // (AllianceUpdate notice).
 using System;
@@ -14,6 +14,7 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Hierarchy;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using Com.Elroria.Millennium.Protobuf.Commons;
+using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using Id = ElroRia.Moonshots.CoreNetwork.MessageId;
 using ProtoAlliance = Com.Elroria.Millennium.Protobuf.Alliance.Alliance;
@@ -173,10 +174,7 @@ namespace GameServer
                 ErrorMessage error = MemberError(session, alliance);
                 if (error != null)
                     return Reply.Fail(new GetAllianceStoreItemsResponse { Error = error }.ToBytes());
-                List<Quantity> items = new List<Quantity>();
-                foreach (KeyValuePair<int, long> item in alliance.Store)
-                    items.Add(new Quantity { WodId = item.Key, Amount = item.Value });
-                return Reply.Ok(new GetAllianceStoreItemsResponse { AllianceStoreItems = items }.ToBytes());
+                return Reply.Ok(new GetAllianceStoreItemsResponse { AllianceStoreItems = StoreItems(alliance) }.ToBytes());
             });
 
             server.On<GetAllianceCatalogWishedItemsRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_GET_ALLIANCE_CATALOG_WISHED_ITEMS_REQ, (session, request) =>
@@ -215,6 +213,56 @@ namespace GameServer
                 if (alliance.Wishes[request.ItemWodId].Count == 0)
                     alliance.Wishes.Remove(request.ItemWodId);
                 return Reply.Ok(new RemoveItemFromAllianceWishListResponse { Items = WishedItems(alliance) }.ToBytes());
+            });
+
+            // An officer buys catalog items into the alliance store with the alliance's funds, at
+            // the catalog's price.
+            server.On<PurchaseItemFromAllianceCatalogRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_PURCHASE_ITEM_FROM_ALLIANCE_CATALOG_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ConsumableStoreWod price = request.Item == null ? null : world.StorePrice(request.Item.WodId, world.AllianceCatalogId);
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance)
+                    ?? (price == null ? AccountHandlers.Refused("Not in the alliance catalog") : null)
+                    ?? (request.Item.Amount <= 0 || alliance.Funds < (double)price.Quantity * request.Item.Amount ? AccountHandlers.Refused("Not enough alliance funds") : null);
+                if (error != null)
+                    return Reply.Fail(new PurchaseItemFromAllianceCatalogResponse { Error = error }.ToBytes());
+                alliance.Funds -= (double)price.Quantity * request.Item.Amount;
+                long held;
+                alliance.Store.TryGetValue(request.Item.WodId, out held);
+                alliance.Store[request.Item.WodId] = held + request.Item.Amount;
+                return Reply.Ok(new PurchaseItemFromAllianceCatalogResponse
+                {
+                    AllianceCatalogItems = WishedItems(alliance),
+                    AllianceStoreItems = StoreItems(alliance),
+                    AllianceFundStat = new Stat { StatId = price.TargetCostWodId, CurrentValue = alliance.Funds }
+                }.ToBytes());
+            });
+
+            // A member takes items the alliance store holds into its inventory, paying the store's
+            // price from its own stat (loyalty points).
+            server.On<PurchaseItemFromAllianceStoreRequest>((int)GooglePlayServicesAllianceCatalogHandlingMessageCode.ALLIANCECATALOG_MSGID_PURCHASE_ITEM_FROM_ALLIANCE_STORE_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ConsumableStoreWod price = request.Item == null ? null : world.StorePrice(request.Item.WodId, world.AllianceStoreId);
+                long held = 0;
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (price == null ? AccountHandlers.Refused("Not in the alliance store") : null)
+                    ?? (request.Item.Amount <= 0 || !alliance.Store.TryGetValue(request.Item.WodId, out held) || held < request.Item.Amount ? AccountHandlers.Refused("The alliance store holds too few") : null)
+                    ?? (session.Player.StatValue(price.TargetCostWodId) < (double)price.Quantity * request.Item.Amount ? AccountHandlers.Refused("Not enough " + price.TargetCostWodId) : null);
+                if (error != null)
+                    return Reply.Fail(new PurchaseItemFromAllianceStoreResponse { Error = error }.ToBytes());
+                session.Player.Stats[price.TargetCostWodId] = session.Player.StatValue(price.TargetCostWodId) - (double)price.Quantity * request.Item.Amount;
+                if (held == request.Item.Amount)
+                    alliance.Store.Remove(request.Item.WodId);
+                else
+                    alliance.Store[request.Item.WodId] = held - request.Item.Amount;
+                session.Player.AddConsumables(request.Item.WodId, request.Item.Amount);
+                return Reply.Ok(new PurchaseItemFromAllianceStoreResponse
+                {
+                    UpdatedAllianceStoreItems = StoreItems(alliance),
+                    LoyaltyPointsStat = session.Player.StatList(new[] { price.TargetCostWodId })[0],
+                    InventoryList = session.Player.ConsumableList()
+                }.ToBytes());
             });
 
             // The alliances whose name holds the pattern (all when none), but the player's own and
@@ -598,6 +646,14 @@ namespace GameServer
                 });
             }
             return helps;
+        }
+
+        private static List<Quantity> StoreItems(AllianceState alliance)
+        {
+            List<Quantity> items = new List<Quantity>();
+            foreach (KeyValuePair<int, long> item in alliance.Store)
+                items.Add(new Quantity { WodId = item.Key, Amount = item.Value });
+            return items;
         }
 
         private static List<WishedItem> WishedItems(AllianceState alliance)

@@ -1,7 +1,9 @@
-// Stand-in for the game's server: the alliances, their members, ranks, applicants, store and wish list.
+// Stand-in for the game's server: the alliances, their members, ranks, applicants, funds, store and wish list.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Alliance;
+using ElroRia.Millenium.Consumables.Metadata;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using ProtoAlliance = Com.Elroria.Millennium.Protobuf.Alliance.Alliance;
 
 namespace GameServer
@@ -36,6 +38,10 @@ namespace GameServer
         public readonly List<long> BlockedAlliances = new List<long>();
         public readonly List<long> BlockedPlayers = new List<long>();
         /// <summary>
+        /// The alliance's funds, which pay the catalog's prices (the members see them as a stat).
+        /// </summary>
+        public double Funds;
+        /// <summary>
         /// The alliance store: consumable id to the number the alliance holds for its members.
         /// </summary>
         public readonly Dictionary<int, long> Store = new Dictionary<int, long>();
@@ -67,6 +73,22 @@ namespace GameServer
 
         public static int LeaderRank { get { return AllianceRanks[AllianceRanks.Length - 1]; } }
         public static int LowestRank { get { return AllianceRanks[0]; } }
+
+        /// <summary>
+        /// The stores whose prices the alliance pays from its funds (the catalog, which stocks the
+        /// alliance store) and a member pays to take an item out of the alliance store.
+        /// </summary>
+        public int AllianceCatalogId { get; private set; }
+        public int AllianceStoreId { get; private set; }
+
+        /// <summary>
+        /// The price of one in the given store, or null when that store does not sell it.
+        /// </summary>
+        public ConsumableStoreWod StorePrice(int consumableId, int storeId)
+        {
+            ConsumableWod consumable = FindConsumable(consumableId);
+            return consumable == null || consumable.ConsumableStores == null ? null : consumable.ConsumableStores.Find(store => store.TargetStoreWodId == storeId);
+        }
 
         public static int RankValue(int rankWodId)
         {

@@ -36,6 +36,8 @@ namespace GameServer
             AssetBundle data = AssetBundle.LoadFromFile(dataFolder);
             ConsumablesMetadata = data.LoadAsset<ConsumablesMetadata>("ConsumablesMetadata");
             PlayerStoreId = data.LoadAsset<WodIdAsset>("PlayerStore").Id;
+            AllianceCatalogId = data.LoadAsset<WodIdAsset>("AllianceCatalog").Id;
+            AllianceStoreId = data.LoadAsset<WodIdAsset>("AllianceStore").Id;
             data.Unload(false);
 
             _consumables.Clear();

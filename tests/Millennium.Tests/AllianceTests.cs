@@ -24,6 +24,8 @@ namespace Millennium.Tests
 	public class AllianceTests : IDisposable
 	{
 		private const int SymbolChange = 3006;
+		private const int TimeSkip = 3001;
+		private const int LoyaltyPoints = 16;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "alliance-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -192,6 +194,40 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 1);
 			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, 501));   // no wish left
 			Assert.Equal(new List<long> { other.Id }, alliance.Wishes[501]);
+		}
+
+		[Fact]
+		public void OfficerBuysCatalogItemsWithTheAllianceFunds_AndTakesOneFromTheStoreForLoyaltyPoints()
+		{
+			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
+			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
+			var stats = Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(Systems.Get<AllianceSystem>().AllianceId);
+			alliance.Funds = 250;
+
+			// The buy button of the store's item sends the purchase for the store shown (catalog
+			// price 100 funds, store price 30 loyalty points: ConsumablesMetadata).
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 2, consumables.AllianceCatalogId));
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 2);
+			Assert.Equal(50.0, stats.AllianceFund.CurrentValue);
+
+			_player.Stats[LoyaltyPoints] = 100;
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 1, consumables.AllianceStoreId));
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
+			Assert.Equal(new object[] { 1, 70.0 }, new object[] { inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId), stats.LoyaltyPoints.CurrentValue });
+
+			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // 100 funds not held
+			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 2));       // the store holds one
+			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, 3003, 1));           // not sold there
+			_server.World.RemoveMember(alliance, _player);
+			_server.World.AddMember(alliance, _player, World.LowestRank);
+			alliance.Funds = 1000;
+			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // a plain member may not
+			_player.Stats[LoyaltyPoints] = 10;
+			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 1));       // 30 points not held
+			Assert.Equal(new object[] { 1L, 1000.0, 1L }, new object[] { alliance.Store[TimeSkip], alliance.Funds, _player.ConsumableCount(TimeSkip) });
 		}
 
 		[Fact]
