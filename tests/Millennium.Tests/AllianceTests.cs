@@ -231,6 +231,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderKicksAMemberFromTheMembersScreen_ByItsManageDialogAndTheConfirmation()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState member = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, member);
+
+			EventsManager.SendEvent(new OpenScreen().Set("AllianceMembersScreen", new ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreenParameters().Set(alliance.Id)));
+			Func<AllianceMembersEntry[]> entries = () => UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>();
+			GameStart.RunUntil(() => entries().Length == 2 && Array.TrueForAll(entries(), e => e.IsInitialized));
+			AllianceMembersEntry row = Array.Find(entries(), e => e.Model.MemberId == member.Id);
+			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
+
+			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().NegativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => entries().Length == 1);
+			Assert.Equal(new List<long> { _player.Id }, alliance.Members);
+		}
+
+		[Fact]
 		public void LeaderPromotesAMember_ThenDisbandsTheAlliance()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
