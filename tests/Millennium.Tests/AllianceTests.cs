@@ -240,18 +240,40 @@ namespace Millennium.Tests
 			PlayerState member = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, member);
 
-			EventsManager.SendEvent(new OpenScreen().Set("AllianceMembersScreen", new ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreenParameters().Set(alliance.Id)));
-			Func<AllianceMembersEntry[]> entries = () => UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>();
-			GameStart.RunUntil(() => entries().Length == 2 && Array.TrueForAll(entries(), e => e.IsInitialized));
-			AllianceMembersEntry row = Array.Find(entries(), e => e.Model.MemberId == member.Id);
+			AllianceMembersEntry row = OpenMembersScreenRow(alliance.Id, member.Id);
 			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
 
 			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().NegativeButton);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>() != null);
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => entries().Length == 1);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>().Length == 1);
 			Assert.Equal(new List<long> { _player.Id }, alliance.Members);
+		}
+
+		[Fact]
+		public void LeaderGivesAMemberANewRankOnTheRankChangeScreen_OpenedFromTheMembersScreen()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState member = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, member);
+			AllianceMembersEntry row = OpenMembersScreenRow(alliance.Id, member.Id);
+			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().SecondaryButton);
+
+			Func<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget[]> ranks = () => UnityEngine.Object.FindObjectsOfType<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget>();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeScreen>() != null);
+			// The ranks below the leader's are offered, the member's own checked.
+			Assert.Equal(new[] { "alliance_rank_4", "alliance_rank_3", "alliance_rank_2", "alliance_rank_1" }, Array.ConvertAll(ranks(), r => r.Model.LabelText.name));
+			GameStart.Press(Array.Find(ranks(), r => r.Model.LabelText.name == "alliance_rank_3").GetComponentInChildren<ExpandingButton>());
+			var screen = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeScreen>();
+			GameStart.Press(Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "ApplyButton").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
+			Assert.Equal(3, member.AllianceRankWodId);
 		}
 
 		[Fact]
@@ -424,6 +446,15 @@ namespace Millennium.Tests
 			world.AddMember(mine, OtherPlayer(), World.LowestRank);
 			Refused(new LeaveAllianceCommand(mine.Id));
 			Assert.Equal(mine.Id, _player.AllianceId);
+		}
+
+		/// <summary>The members screen opened as the alliance's manage screen opens it; the member's row.</summary>
+		private static AllianceMembersEntry OpenMembersScreenRow(long allianceId, long memberId)
+		{
+			EventsManager.SendEvent(new OpenScreen().Set("AllianceMembersScreen", new ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreenParameters().Set(allianceId)));
+			Func<AllianceMembersEntry> row = () => Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>(), e => e.IsInitialized && e.Model.MemberId == memberId);
+			GameStart.RunUntil(() => row() != null);
+			return row();
 		}
 
 		private PlayerState OtherPlayer()
