@@ -24,6 +24,8 @@ namespace Millennium.Tests
 	public class AllianceTests : IDisposable
 	{
 		private const int SymbolChange = 3006;
+		private const int TimeSkip = 3001;
+		private const int LoyaltyPoints = 16;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "alliance-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -101,8 +103,8 @@ namespace Millennium.Tests
 
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>()?.IsInitialized == true);
 			UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-			// (The screen closes on the created-alliance event, which the chat system's channel entry stops while chat is not logged in.)
-			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			// The created alliance closes the screen.
+			GameStart.RunUntil(() => alliances.AllianceId > 0 && !screens.IsScreenActive("CreateAllianceScreen"));
 			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
 			Assert.Equal(new object[] { "Guard", "GRD", _player.Id }, new object[] { alliance.Name, alliance.Tag, alliance.LeaderId });
 		}
@@ -192,6 +194,86 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 1);
 			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, 501));   // no wish left
 			Assert.Equal(new List<long> { other.Id }, alliance.Wishes[501]);
+		}
+
+		[Fact]
+		public void OfficerBuysCatalogItemsWithTheAllianceFunds_AndTakesOneFromTheStoreForLoyaltyPoints()
+		{
+			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
+			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
+			var stats = Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(Systems.Get<AllianceSystem>().AllianceId);
+			alliance.Funds = 250;
+
+			// The buy button of the store's item sends the purchase for the store shown (catalog
+			// price 100 funds, store price 30 loyalty points: ConsumablesMetadata).
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 2, consumables.AllianceCatalogId));
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 2);
+			Assert.Equal(50.0, stats.AllianceFund.CurrentValue);
+
+			_player.Stats[LoyaltyPoints] = 100;
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 1, consumables.AllianceStoreId));
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
+			Assert.Equal(new object[] { 1, 70.0 }, new object[] { inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId), stats.LoyaltyPoints.CurrentValue });
+
+			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // 100 funds not held
+			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 2));       // the store holds one
+			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, 3003, 1));           // not sold there
+			_server.World.RemoveMember(alliance, _player);
+			_server.World.AddMember(alliance, _player, World.LowestRank);
+			alliance.Funds = 1000;
+			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // a plain member may not
+			_player.Stats[LoyaltyPoints] = 10;
+			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 1));       // 30 points not held
+			Assert.Equal(new object[] { 1L, 1000.0, 1L }, new object[] { alliance.Store[TimeSkip], alliance.Funds, _player.ConsumableCount(TimeSkip) });
+		}
+
+		[Fact]
+		public void LeaderKicksAMemberFromTheMembersScreen_ByItsManageDialogAndTheConfirmation()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState member = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, member);
+
+			AllianceMembersEntry row = OpenMembersScreenRow(alliance.Id, member.Id);
+			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
+
+			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().NegativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>().Length == 1);
+			Assert.Equal(new List<long> { _player.Id }, alliance.Members);
+		}
+
+		[Fact]
+		public void LeaderGivesAMemberANewRankOnTheRankChangeScreen_OpenedFromTheMembersScreen()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState member = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, member);
+			AllianceMembersEntry row = OpenMembersScreenRow(alliance.Id, member.Id);
+			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().SecondaryButton);
+
+			Func<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget[]> ranks = () => UnityEngine.Object.FindObjectsOfType<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget>();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeScreen>() != null);
+			// The ranks below the leader's are offered, the member's own checked.
+			Assert.Equal(new[] { "alliance_rank_4", "alliance_rank_3", "alliance_rank_2", "alliance_rank_1" }, Array.ConvertAll(ranks(), r => r.Model.LabelText.name));
+			GameStart.Press(Array.Find(ranks(), r => r.Model.LabelText.name == "alliance_rank_3").GetComponentInChildren<ExpandingButton>());
+			var screen = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeScreen>();
+			GameStart.Press(Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "ApplyButton").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
+			Assert.Equal(3, member.AllianceRankWodId);
 		}
 
 		[Fact]
@@ -364,6 +446,15 @@ namespace Millennium.Tests
 			world.AddMember(mine, OtherPlayer(), World.LowestRank);
 			Refused(new LeaveAllianceCommand(mine.Id));
 			Assert.Equal(mine.Id, _player.AllianceId);
+		}
+
+		/// <summary>The members screen opened as the alliance's manage screen opens it; the member's row.</summary>
+		private static AllianceMembersEntry OpenMembersScreenRow(long allianceId, long memberId)
+		{
+			EventsManager.SendEvent(new OpenScreen().Set("AllianceMembersScreen", new ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreenParameters().Set(allianceId)));
+			Func<AllianceMembersEntry> row = () => Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>(), e => e.IsInitialized && e.Model.MemberId == memberId);
+			GameStart.RunUntil(() => row() != null);
+			return row();
 		}
 
 		private PlayerState OtherPlayer()
