@@ -10,6 +10,7 @@ using Com.Elroria.Millennium.Protobuf.Player;
 using Core;
 using Core.Payment;
 using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Moonshots.CoreNetwork;
@@ -200,6 +201,32 @@ namespace Millennium.Tests
 			Assert.True(rejected);
 		}
 
+
+		[Fact]
+		public void ConsumablesScreen_TheInventoryViewListsTheHeldPack_WhoseUseButtonUsesIt()
+		{
+			const int FoodPack = 3002, Food = 201;
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			PlayerState player = _world.Players()[0];
+			player.AddConsumables(FoodPack, 2);
+			InventorySystem inventory = Systems.Get<InventorySystem>();
+			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 2);
+
+			// The screen opens on the store's resources; its button turns it to the player's items.
+			EventsManager.SendEvent(new OpenConsumablesScreenEvent());
+			GameStart.RunUntil(() => Shown<PlayerStoreConsumableScreen>() != null && Shown<ConsumableEntry>() != null);
+			PlayerStoreConsumableScreen screen = Shown<PlayerStoreConsumableScreen>();
+			Press(screen.transform.Find("ShowShopItems").GetComponentInChildren<DefaultButtonWidget>());
+			ConsumableEntry pack = Assert.Single(Object.FindObjectsOfType<ConsumableEntry>());
+			Assert.Equal(new object[] { FoodPack, ConsumableEntry.ActionType.Use }, new object[] { pack.Model.ConsumableId, pack.Model.InitialActionType });
+
+			// The entry opens the use panel; its use-now button uses one.
+			pack.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Press(Shown<ConsumableUseInStoreWidget>().transform.Find("UseNow").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 1);
+			Assert.Equal(1000, player.StatValue(Food));
+		}
 
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
 		{

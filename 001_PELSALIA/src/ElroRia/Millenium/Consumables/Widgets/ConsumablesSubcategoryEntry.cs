@@ -69,8 +69,8 @@ namespace ElroRia.Millenium.Consumables.Widgets
                         // descriptions; every other store screen offers Buy.
                         type = Model.ConsumableStoreId == _consumableSystem.AllianceCatalogId
                         && !Systems.Get<AllianceSystem>()
-                        .AllianceRightsRankHandler.CanPurchaseFromStore()
-                            ? ConsumableEntry.ActionType.ExpandDescriptionOnly
+                        .AllianceRightsRankHandler.CanPurchaseFromCatalog()
+                            ? ConsumableEntry.ActionType.Info
                             : ConsumableEntry.ActionType.Buy;
                     }
                     else if (inventory.GetConsumableCountById(Model.ItemsIds[i], Model.ConsumableStoreId) == 0
@@ -83,17 +83,16 @@ namespace ElroRia.Millenium.Consumables.Widgets
                     else
                     {
                         var usableInInventory = _consumableSystem.GetUsableInInventory(Model.ItemsIds[i]);
-                        // Owned items are used if usable from inventory, otherwise equipped.
+                        // Owned items are used if usable from inventory, otherwise taken to the shop.
                         type = usableInInventory
                             ? ConsumableEntry.ActionType.Use
-                            : ConsumableEntry.ActionType.Equip;
+                            : ConsumableEntry.ActionType.TakeToShop;
                     }
 
                     result.Add(new ConsumableEntryParameters().Set(
                         Model.ItemsIds[i],
                         type,
-                        Model.ConsumableStoreId,
-                        Model.OnLastConsumableUsed));
+                        Model.ConsumableStoreId));
                 }
             }
 
