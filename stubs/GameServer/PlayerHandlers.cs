@@ -26,6 +26,9 @@ namespace GameServer
                 List<Stat> stats = new List<Stat>();
                 foreach (KeyValuePair<int, double> stat in session.Player.Stats)
                     stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+                // The events button's mining rig level is the rules' stat, the same for every player.
+                QuestRules quests = server.World.QuestRules;
+                stats.Add(new Stat { StatId = quests.EventButtonMinMiningRigLevelStatId, CurrentValue = quests.EventButtonMinMiningRigLevel });
                 return Reply.Ok(new PlayerStatsQueryResponse { StatList = stats }.ToBytes());
             });
 

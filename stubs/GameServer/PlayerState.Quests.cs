@@ -51,6 +51,11 @@ namespace GameServer
         public DateTime? SpecialChestsStartedAt;
         public readonly HashSet<long> CollectedSpecialChests = new HashSet<long>();
 
+        /// <summary>
+        /// When the events button was first shown to the player; null until then.
+        /// </summary>
+        public DateTime? EventButtonActivatedAt;
+
         public string StatusMessage = string.Empty;
         public int VisualWodId;
 

@@ -345,6 +345,20 @@ namespace GameServer
                 return Reply.Ok(new EventsResponse { Events = events }.ToBytes());
             });
 
+            // The events button: on once the player's mining rig has the rules' level, and from then
+            // on for good; the answer is the seconds since, or -1 while it is off.
+            server.On<FirstSessionRequest>(166, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new FirstSessionResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                if (player.EventButtonActivatedAt == null && MiningRigLevel(server.World, player) >= rules.EventButtonMinMiningRigLevel)
+                    player.EventButtonActivatedAt = DateTime.UtcNow;
+                long seconds = player.EventButtonActivatedAt == null ? -1 : (long)(DateTime.UtcNow - player.EventButtonActivatedAt.Value).TotalSeconds;
+                return Reply.Ok(new FirstSessionResponse { SecondsSinceEventButtonActivation = seconds }.ToBytes());
+            });
+
             server.On<EventHistoryRequest>(161, (session, request) =>
             {
                 if (session.Player == null)
@@ -718,6 +732,25 @@ namespace GameServer
                 InvestmentSeconds = investment.Seconds,
                 InvestmentSecondsRemaining = SecondsUntil(investment.EndsAt)
             };
+        }
+
+        /// <summary>
+        /// The level the player's mining rig is built to (one under a level still being built),
+        /// 0 without one.
+        /// </summary>
+        private static int MiningRigLevel(World world, PlayerState player)
+        {
+            int level = 0;
+            DateTime now = DateTime.UtcNow;
+            foreach (KeyValuePair<int, int> slot in player.Buildings ?? new Dictionary<int, int>())
+            {
+                BuildingRules.Level built = world.BuildingRules.BuildingLevels[slot.Value];
+                if (built.CharacteristicId != world.QuestRules.MiningRigCharacteristicId)
+                    continue;
+                bool upgrading = player.BuildingTasks.Exists(task => task.SlotId == slot.Key && task.End > now);
+                level = Math.Max(level, upgrading ? built.Number - 1 : built.Number);
+            }
+            return level;
         }
 
         private static long Points(PlayerState player, long eventId)

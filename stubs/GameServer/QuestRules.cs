@@ -70,6 +70,14 @@ namespace GameServer
         public int MightStatId = 2;
         public int KillsStatId = 3;
 
+        /// <summary>
+        /// The events button shows once the player's mining rig has this level; the level is also
+        /// a stat the player holds, as the client reads it.
+        /// </summary>
+        public int MiningRigCharacteristicId = 3001;
+        public int EventButtonMinMiningRigLevelStatId = 8301;
+        public int EventButtonMinMiningRigLevel = 2;
+
         public readonly List<Quest> BaseQuests = new List<Quest>
         {
             new Quest { WodId = 1001, StatId = 10, Amount = 100, RewardStatId = 1, RewardAmount = 50, NextWodId = 1002 },

@@ -10,6 +10,7 @@ using Com.Elroria.Millennium.Protobuf.Vault;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.PlayerProfile;
+using ElroRia.Millenium.PlayerBase.Events;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
@@ -194,6 +195,25 @@ namespace Millennium.Tests
 			player.MtfPoints = 40;
 			Raise<CurrentMtfSeasonUpdatedEvent>(new GetCurrentMtfSeasonScoreEvent());
 			Assert.Equal(40, Systems.Get<MtfSystem>().RegionalPoints);
+		}
+
+		[Fact]
+		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
+		{
+			PlayerState player = StartGame();
+			ScheduledEventsHelper helper = Systems.Get<ScheduledEventsSystem>().Helper;
+			// The base's buildings update makes the helper ask: the rig at level 1 is under 2.
+			Assert.Equal(-1, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
+			Assert.False(helper.ShouldShowEventButton());
+
+			// The command center (the rig) reaches level 2: on from now, and shown.
+			player.Buildings[1] = 300102;
+			Assert.Equal(0, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
+			Assert.True(helper.ShouldShowEventButton());
+
+			// The server keeps the first time: an hour later it answers the hour.
+			player.EventButtonActivatedAt = player.EventButtonActivatedAt.Value.AddHours(-1);
+			Assert.InRange(Await<ServerScheduledEventsFirstSessionQueryResponseEvent>(new ScheduledEventsFirstSessionQueryCommand()).SecondsSinceEventButtonActivation, 3600, 3605);
 		}
 
 		[Fact]
