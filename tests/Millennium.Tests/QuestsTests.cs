@@ -150,6 +150,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void DailyMissionScreen_TheEntrysButtonStartsItsMission_AndCollectsItOnceDone()
+		{
+			PlayerState player = StartGame();
+			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			long id = missions.GetMissionsByType(MissionType.Daily)[0].Id;
+
+			EventsManager.SendEvent(new OpenScreen().Set("DailyMissionScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => Shown<DailyMissionScreen>() != null && Shown<MissionAccordionEntry>() != null);
+			MissionAccordionEntry entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
+			DefaultButtonWidget action = ActionButton(entry);
+			Raise<ServerStartedMissionQueryEvent>(() => Press(action));
+			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
+
+			// Its time run out, the same entry's button collects its 15.
+			player.DailyMissions.Find(m => m.Id == id).FinishesAt = DateTime.UtcNow;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
+			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
+			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 15);
+		}
+
+		[Fact]
 		public void Vault_AnInvestmentFromTheScreenRunsInTheVaultSystem_AndIsWithdrawn()
 		{
 			PlayerState player = StartGame();
@@ -201,6 +225,9 @@ namespace Millennium.Tests
 		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
 		{
 			PlayerState player = StartGame();
+			// The helper belongs to the scene loaded after the login (its Start asks the server).
+			Object.Instantiate(Resources.Load<GameObject>("ScheduledEventsHelper"));
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			ScheduledEventsHelper helper = Systems.Get<ScheduledEventsSystem>().Helper;
 			// The base's buildings update makes the helper ask: the rig at level 1 is under 2.
 			Assert.Equal(-1, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
@@ -286,6 +313,10 @@ namespace Millennium.Tests
 			Assert.Equal(string.Empty, _player.StatusMessage);
 		}
 
+
+		/// <summary>The entry's action button, in the slot of its layout.</summary>
+		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) =>
+			entry.GetComponentsInChildren<Transform>().First(t => t.name == "Action").GetComponentInChildren<DefaultButtonWidget>();
 
 		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
 		private PlayerState StartGame()

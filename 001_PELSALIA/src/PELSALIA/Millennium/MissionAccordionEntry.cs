@@ -141,7 +141,7 @@ namespace PELSALIA.Millennium
           case MissionState.Finished:
             ActionButton.As<DefaultButtonWidget>().ApplyParameters(_collectParameters);
             break;
-          case MissionState.Ready:
+          case MissionState.Open:
             var widget = ActionButton.As<DefaultButtonWidget>();
             // Starting is only enabled when no mission of this type is ongoing.
             bool hasZeroCap = Systems.Get<QuestsSystem>().QuestMissionsHandler.IsNoMissionOngoing(Model.MissionData.Type);
@@ -173,7 +173,7 @@ namespace PELSALIA.Millennium
       {
         switch (Model.MissionData.State)
         {
-          case MissionState.Ready:
+          case MissionState.Open:
             OnReadyPressed();
             break;
           case MissionState.Started:
