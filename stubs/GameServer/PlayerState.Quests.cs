@@ -56,6 +56,8 @@ namespace GameServer
         /// </summary>
         public DateTime? EventButtonActivatedAt;
 
+        public readonly HashSet<int> GrantedOneTimeRewards = new HashSet<int>();
+
         public string StatusMessage = string.Empty;
         public int VisualWodId;
 

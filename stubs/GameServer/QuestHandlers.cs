@@ -12,6 +12,7 @@ using Com.Elroria.Millennium.Protobuf.Missions;
 using Com.Elroria.Millennium.Protobuf.Mtf;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Quests;
+using Com.Elroria.Millennium.Protobuf.Reward;
 using Com.Elroria.Millennium.Protobuf.Vault;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 
@@ -20,6 +21,7 @@ namespace GameServer
     public static class QuestHandlers
     {
         public const int QuestUpdateNoticeId = 15;
+        public const int OneTimeRewardNoticeId = 172;
 
 
         public static void Register(Server server)
@@ -732,6 +734,31 @@ namespace GameServer
                 InvestmentSeconds = investment.Seconds,
                 InvestmentSecondsRemaining = SecondsUntil(investment.EndsAt)
             };
+        }
+
+        /// <summary>
+        /// Grants the player a one-time reward of the rules, once: its contents (consumables, else
+        /// stats) are added and the player is told (notice 172). Returns why it was refused, or null.
+        /// </summary>
+        public static string GrantOneTimeReward(Server server, PlayerState player, int wodId)
+        {
+            QuestRules.OneTimeReward reward = server.World.QuestRules.OneTimeRewards.Find(r => r.WodId == wodId);
+            if (reward == null)
+                return "Unknown one-time reward " + wodId;
+            if (!player.GrantedOneTimeRewards.Add(wodId))
+                return "One-time reward " + wodId + " already granted";
+
+            List<Quantity> contents = new List<Quantity>();
+            foreach (KeyValuePair<int, long> content in reward.Contents)
+            {
+                if (server.World.FindConsumable(content.Key) != null)
+                    player.AddConsumables(content.Key, content.Value);
+                else
+                    player.Stats[content.Key] = Held(player, content.Key) + content.Value;
+                contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
+            }
+            server.PushTo(player, OneTimeRewardNoticeId, new OneTimeReward { OneTimeRewardId = wodId, Trigger = reward.Trigger, Rewards = contents, AdditionalNumbers = new List<int>() }.ToBytes());
+            return null;
         }
 
         /// <summary>

@@ -50,6 +50,13 @@ namespace GameServer
             public int SecondsDuration;
         }
 
+        public class OneTimeReward
+        {
+            public int WodId;
+            public string Trigger;
+            public Dictionary<int, long> Contents;
+        }
+
         public class SpecialChest
         {
             public long Id;
@@ -124,6 +131,11 @@ namespace GameServer
         public readonly List<ScheduledEvent> ScheduledEvents = new List<ScheduledEvent>
         {
             new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
+        };
+
+        public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>
+        {
+            new OneTimeReward { WodId = 9501, Trigger = "mining_rig_level_up", Contents = new Dictionary<int, long> { { 1, 30 }, { 3002, 1 } } }
         };
 
         public readonly List<SpecialChest> SpecialChests = new List<SpecialChest>

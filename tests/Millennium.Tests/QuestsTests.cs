@@ -20,6 +20,7 @@ using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Millennium.Stats;
 using Com.Elroria.Millennium.Protobuf.Missions;
 using GameServer;
@@ -241,6 +242,23 @@ namespace Millennium.Tests
 			// The server keeps the first time: an hour later it answers the hour.
 			player.EventButtonActivatedAt = player.EventButtonActivatedAt.Value.AddHours(-1);
 			Assert.InRange(Await<ServerScheduledEventsFirstSessionQueryResponseEvent>(new ScheduledEventsFirstSessionQueryCommand()).SecondsSinceEventButtonActivation, 3600, 3605);
+		}
+
+		[Fact]
+		public void OneTimeReward_TheServersGrantShowsItsDialog_WhoseButtonClosesIt_AndIsGrantedOnce()
+		{
+			PlayerState player = StartGame();
+			// The server grants the rig's level-up reward: 30 hard currency and a food pack.
+			Assert.Null(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
+			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
+			Assert.Equal(2, Object.FindObjectsOfType<OneTimeRewardEntry>().Length);
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1);
+
+			Press(Shown<OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() == null);
+			// Once only.
+			Assert.NotNull(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
+			Assert.Equal(30, player.StatValue(HardCurrency));
 		}
 
 		[Fact]
