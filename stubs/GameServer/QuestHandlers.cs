@@ -12,6 +12,7 @@ using Com.Elroria.Millennium.Protobuf.Missions;
 using Com.Elroria.Millennium.Protobuf.Mtf;
 using Com.Elroria.Millennium.Protobuf.Player;
 using Com.Elroria.Millennium.Protobuf.Quests;
+using Com.Elroria.Millennium.Protobuf.Reward;
 using Com.Elroria.Millennium.Protobuf.Vault;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 
@@ -20,6 +21,7 @@ namespace GameServer
     public static class QuestHandlers
     {
         public const int QuestUpdateNoticeId = 15;
+        public const int OneTimeRewardNoticeId = 172;
 
 
         public static void Register(Server server)
@@ -343,6 +345,20 @@ namespace GameServer
                     });
                 }
                 return Reply.Ok(new EventsResponse { Events = events }.ToBytes());
+            });
+
+            // The events button: on once the player's mining rig has the rules' level, and from then
+            // on for good; the answer is the seconds since, or -1 while it is off.
+            server.On<FirstSessionRequest>(166, (session, request) =>
+            {
+                PlayerState player = session.Player;
+                if (player == null)
+                    return Reply.Fail(new FirstSessionResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                if (player.EventButtonActivatedAt == null && MiningRigLevel(server.World, player) >= rules.EventButtonMinMiningRigLevel)
+                    player.EventButtonActivatedAt = DateTime.UtcNow;
+                long seconds = player.EventButtonActivatedAt == null ? -1 : (long)(DateTime.UtcNow - player.EventButtonActivatedAt.Value).TotalSeconds;
+                return Reply.Ok(new FirstSessionResponse { SecondsSinceEventButtonActivation = seconds }.ToBytes());
             });
 
             server.On<EventHistoryRequest>(161, (session, request) =>
@@ -718,6 +734,50 @@ namespace GameServer
                 InvestmentSeconds = investment.Seconds,
                 InvestmentSecondsRemaining = SecondsUntil(investment.EndsAt)
             };
+        }
+
+        /// <summary>
+        /// Grants the player a one-time reward of the rules, once: its contents (consumables, else
+        /// stats) are added and the player is told (notice 172). Returns why it was refused, or null.
+        /// </summary>
+        public static string GrantOneTimeReward(Server server, PlayerState player, int wodId)
+        {
+            QuestRules.OneTimeReward reward = server.World.QuestRules.OneTimeRewards.Find(r => r.WodId == wodId);
+            if (reward == null)
+                return "Unknown one-time reward " + wodId;
+            if (!player.GrantedOneTimeRewards.Add(wodId))
+                return "One-time reward " + wodId + " already granted";
+
+            List<Quantity> contents = new List<Quantity>();
+            foreach (KeyValuePair<int, long> content in reward.Contents)
+            {
+                if (server.World.FindConsumable(content.Key) != null)
+                    player.AddConsumables(content.Key, content.Value);
+                else
+                    player.Stats[content.Key] = Held(player, content.Key) + content.Value;
+                contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
+            }
+            server.PushTo(player, OneTimeRewardNoticeId, new OneTimeReward { OneTimeRewardId = wodId, Trigger = reward.Trigger, Rewards = contents, AdditionalNumbers = new List<int>() }.ToBytes());
+            return null;
+        }
+
+        /// <summary>
+        /// The level the player's mining rig is built to (one under a level still being built),
+        /// 0 without one.
+        /// </summary>
+        private static int MiningRigLevel(World world, PlayerState player)
+        {
+            int level = 0;
+            DateTime now = DateTime.UtcNow;
+            foreach (KeyValuePair<int, int> slot in player.Buildings ?? new Dictionary<int, int>())
+            {
+                BuildingRules.Level built = world.BuildingRules.BuildingLevels[slot.Value];
+                if (built.CharacteristicId != world.QuestRules.MiningRigCharacteristicId)
+                    continue;
+                bool upgrading = player.BuildingTasks.Exists(task => task.SlotId == slot.Key && task.End > now);
+                level = Math.Max(level, upgrading ? built.Number - 1 : built.Number);
+            }
+            return level;
         }
 
         private static long Points(PlayerState player, long eventId)

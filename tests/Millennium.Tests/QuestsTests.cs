@@ -10,6 +10,7 @@ using Com.Elroria.Millennium.Protobuf.Vault;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.PlayerProfile;
+using ElroRia.Millenium.PlayerBase.Events;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
@@ -19,6 +20,7 @@ using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Millennium.Stats;
 using Com.Elroria.Millennium.Protobuf.Missions;
 using GameServer;
@@ -149,6 +151,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void DailyMissionScreen_TheEntrysButtonStartsItsMission_AndCollectsItOnceDone()
+		{
+			PlayerState player = StartGame();
+			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			long id = missions.GetMissionsByType(MissionType.Daily)[0].Id;
+
+			EventsManager.SendEvent(new OpenScreen().Set("DailyMissionScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => Shown<DailyMissionScreen>() != null && Shown<MissionAccordionEntry>() != null);
+			MissionAccordionEntry entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
+			DefaultButtonWidget action = ActionButton(entry);
+			Raise<ServerStartedMissionQueryEvent>(() => Press(action));
+			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
+
+			// Its time run out, the same entry's button collects its 15.
+			player.DailyMissions.Find(m => m.Id == id).FinishesAt = DateTime.UtcNow;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
+			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
+			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 15);
+		}
+
+		[Fact]
 		public void Vault_AnInvestmentFromTheScreenRunsInTheVaultSystem_AndIsWithdrawn()
 		{
 			PlayerState player = StartGame();
@@ -194,6 +220,45 @@ namespace Millennium.Tests
 			player.MtfPoints = 40;
 			Raise<CurrentMtfSeasonUpdatedEvent>(new GetCurrentMtfSeasonScoreEvent());
 			Assert.Equal(40, Systems.Get<MtfSystem>().RegionalPoints);
+		}
+
+		[Fact]
+		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
+		{
+			PlayerState player = StartGame();
+			// The helper belongs to the scene loaded after the login (its Start asks the server).
+			Object.Instantiate(Resources.Load<GameObject>("ScheduledEventsHelper"));
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
+			ScheduledEventsHelper helper = Systems.Get<ScheduledEventsSystem>().Helper;
+			// The base's buildings update makes the helper ask: the rig at level 1 is under 2.
+			Assert.Equal(-1, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
+			Assert.False(helper.ShouldShowEventButton());
+
+			// The command center (the rig) reaches level 2: on from now, and shown.
+			player.Buildings[1] = 300102;
+			Assert.Equal(0, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
+			Assert.True(helper.ShouldShowEventButton());
+
+			// The server keeps the first time: an hour later it answers the hour.
+			player.EventButtonActivatedAt = player.EventButtonActivatedAt.Value.AddHours(-1);
+			Assert.InRange(Await<ServerScheduledEventsFirstSessionQueryResponseEvent>(new ScheduledEventsFirstSessionQueryCommand()).SecondsSinceEventButtonActivation, 3600, 3605);
+		}
+
+		[Fact]
+		public void OneTimeReward_TheServersGrantShowsItsDialog_WhoseButtonClosesIt_AndIsGrantedOnce()
+		{
+			PlayerState player = StartGame();
+			// The server grants the rig's level-up reward: 30 hard currency and a food pack.
+			Assert.Null(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
+			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
+			Assert.Equal(2, Object.FindObjectsOfType<OneTimeRewardEntry>().Length);
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1);
+
+			Press(Shown<OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() == null);
+			// Once only.
+			Assert.NotNull(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
+			Assert.Equal(30, player.StatValue(HardCurrency));
 		}
 
 		[Fact]
@@ -266,6 +331,10 @@ namespace Millennium.Tests
 			Assert.Equal(string.Empty, _player.StatusMessage);
 		}
 
+
+		/// <summary>The entry's action button, in the slot of its layout.</summary>
+		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) =>
+			entry.GetComponentsInChildren<Transform>().First(t => t.name == "Action").GetComponentInChildren<DefaultButtonWidget>();
 
 		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
 		private PlayerState StartGame()
