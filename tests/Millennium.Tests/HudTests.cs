@@ -15,6 +15,7 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using static Millennium.Tests.GameStart;
 using Helpshift;
 using Opencoding.CommandHandlerSystem;
 using PELSALIA.Millennium;
@@ -161,32 +162,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HudHeader_ShowsThePlayersResources_AndFollowsTheirChange()
+		public void Hud_LoadsWithItsScene_ItsHeaderShowsThePlayersResourcesAndHardCurrency_AndFollowsTheirChange()
 		{
 			GameStart.FirstStart(_server, _save);
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			player.Stats[10] = 1234;
+			player.Stats[1] = 40;
 			GameStart.StartAndLogIn(_server, _save);
+			LoadHud();
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(10).CurrentValue == 1234);
 
-			// The header's resource bar, spawned by the game's widget loader from its shipped view.
-			Widget header = null;
-			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<HudHeaderResources>("hud", "HudHeaderResources")
-				.Then(prefab => AssetProvider.GetWidget(prefab, new HudHeaderResourcesParameters(), null).Then(w => header = w));
-			GameStart.RunUntil(() => header != null && header.GetComponentsInChildren<HudHeaderResourceEntry>().Length == Systems.Get<MillenniumStatsSystem>().Resources.Count);
-			HudHeaderResourceEntry metal = header.GetComponentsInChildren<HudHeaderResourceEntry>().Single(e => e.Model.ResourceId == 10);
+			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views.
+			HudHeaderResourceEntry metal = null;
+			GameStart.RunUntil(() => (metal = UnityEngine.Object.FindObjectsOfType<HudHeaderResourceEntry>().FirstOrDefault(e => e.Model.ResourceId == 10)) != null);
 			Func<string> shown = () => metal.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
 			// The amount goes through the label's localization, as every label text does.
 			Func<double, string> asShown = amount => Systems.Get<LocalizationSystem>().Text(amount.ToQuantityString());
 			GameStart.RunUntil(() => shown() == asShown(1234));
+			var hardCurrency = Shown<HudHeader>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudButtonWidget>()[1];
+			Func<string> hardCurrencyShown = () => hardCurrency.transform.Find("Amount").GetComponent<TMPro.TextMeshProUGUI>().text;
+			GameStart.RunUntil(() => hardCurrencyShown() == 40.0.ToQuantityString());
 
-			// The server's amount changes; the game's next stats query brings it to the header.
+			// The server's amounts change; the game's next stats query brings them to the header.
 			player.Stats[10] = 2500;
+			player.Stats[1] = 47;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => shown() == asShown(2500));
-			// Closed as its owner closes it: its labels stop following the language.
-			header.Dispose();
+			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
 		}
 
 		[Fact]
@@ -318,6 +319,25 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Badges_TurnedOffAsTheTutorialDoes_AreOnAgainWhenTheCommandCenterReachesLevelTwo()
+		{
+			GameStart.FirstStart(_server, _save);
+			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 1000;
+			GameStart.StartAndLogIn(_server, _save);
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			IBadgeSystem badges = Systems.Get<IBadgeSystem>();
+			EventsManager.SendEvent<PELSALIA.Millennium.Events.DisableUiBadgesEvent>(null);
+			Assert.False(badges.AreBadgesEnabled);
+
+			// The badge system's requirement: the command center at level 2, upgraded at once with hard currency.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102, true));
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300102);
+			Assert.True(badges.AreBadgesEnabled);
+		}
+
+		[Fact]
 		public void Automation_TheConsoleRunsOneQuestsGuide_AndTheQuestBatchRunsEachQuestsGuidesInTurn()
 		{
 			GameStart.StartAndLogIn(_server, _save);
@@ -393,6 +413,16 @@ namespace Millennium.Tests
 					EventsManager.RemoveListener(onOpened);
 				}
 			}
+		}
+
+		/// <summary>
+		/// The HUD's scene, loaded as the scenes loader loads its scenes; runs until the HUD loader
+		/// has spawned its parts.
+		/// </summary>
+		private static void LoadHud()
+		{
+			Systems.Get<AssetBundlesSystem>().LoadSceneAsync("hud", "Hud", true);
+			GameStart.RunUntil(() => Shown<HudHeader>() != null);
 		}
 
 		/// <summary>

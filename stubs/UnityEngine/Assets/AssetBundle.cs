@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public sealed class AssetBundle : Object
+	public sealed partial class AssetBundle : Object
 	{
 		static readonly Dictionary<string, AssetBundle> _loaded = new Dictionary<string, AssetBundle>();
 		internal string _folder;

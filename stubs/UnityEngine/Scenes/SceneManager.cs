@@ -19,7 +19,7 @@ namespace UnityEngine.SceneManagement
 		public string name => SceneManager.NameOf(_index);
 	}
 
-	public static class SceneManager
+	public static partial class SceneManager
 	{
 		static readonly List<(string name, Action build)> _scenes = new List<(string, Action)>();
 		static readonly List<(int index, LoadSceneMode mode, AsyncOperation op)> _pending = new List<(int, LoadSceneMode, AsyncOperation)>();
@@ -47,6 +47,8 @@ namespace UnityEngine.SceneManagement
 		static int Require(string name)
 		{
 			int index = _scenes.FindIndex(s => s.name == name);
+			if (index < 0)
+				index = FromLoadedBundles(name);
 			if (index < 0)
 				throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
 			return index;

@@ -28,8 +28,9 @@ namespace PELSALIA.Millennium
         {
             AddListeners();
             // Any change of this requirement, met or not, turns badges back on, because the
-            // handler ignores its bool.
-            Systems.Get<RequirementsSystem>().MonitorRequirement(_showBadgesForPlayersBRequirements, OnShowBadgesForPlayersBRequirementsChanged);
+            // handler ignores its bool. Requirement types are read from the balancing, so the
+            // monitor starts once it is loaded.
+            Systems.Get<MillenniumBalancingSystem>().AddOnConfigDownloadedCallback(() => Systems.Get<RequirementsSystem>().MonitorRequirement(_showBadgesForPlayersBRequirements, OnShowBadgesForPlayersBRequirementsChanged));
         }
         
         private void OnDestroy()

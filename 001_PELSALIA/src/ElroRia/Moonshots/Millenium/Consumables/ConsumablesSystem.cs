@@ -17,7 +17,7 @@ using UnityEngine.Assertions;
 
 namespace ElroRia.Moonshots.Millenium.Consumables
 {
-    public sealed class ConsumablesSystem : MonoBehaviour, ISystem
+    public sealed partial class ConsumablesSystem : MonoBehaviour, ISystem
     {
         #region Inspector
         [SerializeField]

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using PELSALIA.Millennium;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Hud.Events;
-using ElroRia.Millenium.Shared;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
