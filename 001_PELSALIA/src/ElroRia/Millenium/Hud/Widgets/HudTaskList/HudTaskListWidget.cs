@@ -249,8 +249,9 @@ namespace ElroRia.Millenium.Hud.Widgets.HudTaskList
             base.OnInitialized();
 
             // Looked up here rather than in InitializeData because it lives in spawned layout
-            // content; handlers that use it assume initialization has finished.
-            _scrollComponent = _layoutInstance.gameObject.GetComponentInChildren<ScrollRectMoonshots>();
+            // content; handlers that use it assume initialization has finished. The widget is
+            // still hidden here, so inactive objects are searched too.
+            _scrollComponent = _layoutInstance.gameObject.GetComponentInChildren<ScrollRectMoonshots>(true);
             UpdateSubwidgetDisplays();
         }
 
