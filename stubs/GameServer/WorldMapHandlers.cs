@@ -261,6 +261,24 @@ namespace GameServer
                     InterceptionBattle(server, march);
             };
 
+            // The deployment stats of the base's units, as the march set-up reads them (the same
+            // with the hero: the stand-in's hero gives no bonus).
+            server.On<DeploymentInfoRequest>(604, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+
+                Dictionary<int, long> stats = new Dictionary<int, long>(world.UnitDeploymentStats);
+                foreach (int speedStat in world.UnitSpeedStats)
+                    stats[speedStat] = (long)(world.MarchTilesPerSecond * 3600);
+                List<DeploymentData> data = new List<DeploymentData>();
+                foreach (KeyValuePair<int, long> stat in stats)
+                    data.Add(new DeploymentData { WodId = stat.Key, StatData = new List<DeploymentStatData> { new DeploymentStatData { ValueWithHero = stat.Value, ValueWithoutHero = stat.Value } } });
+                return Reply.Ok(new DeploymentInfoResponse { Stats = data }.ToBytes());
+            });
+
             server.On<SendGatheringMarchRequest>(50, (session, request) =>
             {
                 if (session.Player == null)
@@ -311,17 +329,22 @@ namespace GameServer
                 WorldMapObject target;
                 world.MapObjects.TryGetValue(request.TargetBaseId, out target);
                 PlayerState owner = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                long cost = 0;
+                if (target != null && target.PlayerBaseData != null)
+                    world.ScoutCosts.TryGetValue(target.PlayerBaseData.Level, out cost);
                 string refusal = request.OwningBase == null || request.OwningBase.ObjectId != world.BaseOf(session.Player).Id ? "Not your base"
                     : target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
                     : owner == session.Player ? "That is your own base"
                     : owner != null && ShieldSeconds(world, owner) > 0 ? "Target is under a peace shield"
+                    : session.Player.StatValue(world.ScoutCostStatId) < cost ? "Not enough resources to scout"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                // Scouts go without units.
+                // Scouts go without units; the base's level sets their cost.
+                session.Player.Stats[world.ScoutCostStatId] = session.Player.StatValue(world.ScoutCostStatId) - cost;
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Scout, target.Position, target.Id, new List<Quantity>());
-                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = new List<Stat>(), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = session.Player.StatList(new[] { world.ScoutCostStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendOccupyTileMarchRequest>(74, (session, request) =>
@@ -403,16 +426,18 @@ namespace GameServer
                 if (request.TargetBase != null)
                     world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
                 PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                int setUpSeconds = 0;
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (session.Player.AllianceId == 0 ? "A rally needs an alliance"
                     : defender == null ? "No base there"
                     : defender == session.Player || defender.AllianceId == session.Player.AllianceId ? "That base is your alliance's"
                     : ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : !world.RallyDurations.TryGetValue(request.RallySetUpTimeWodId, out setUpSeconds) ? "No such rally set-up time"
                     : null);
                 if (refusal != null)
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList);
+                World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList, setUpSeconds);
                 return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = request.UnitList, ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 

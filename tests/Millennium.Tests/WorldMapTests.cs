@@ -142,6 +142,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
+		{
+			_player.Units[101] = 8;
+			// The city scene that asks for the base after the login is not shipped: its event instead.
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+
+			// The enemy base's info box: its attack button opens the set-up, which asks for the units' deployment stats.
+			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
+			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => _worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action());
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			Assert.Contains(Assert.Single(setup.GetComponentsInChildren<MarchUnitEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "8");
+			UnityEngine.UI.Button deploy = Button(setup, "Deploy");
+			Assert.False(deploy.interactable);
+
+			// Its queue button takes every troop the march holds; its deploy button sends them.
+			Button(setup, "QueueMax").onClick.Invoke();
+			Assert.True(deploy.interactable);
+			deploy.onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !setup.IsInitialized);
+			March sent = marches.GetPlayerMarches()[0];
+			Assert.Equal(MarchType.Attack, sent.MarchData.Type);
+			Assert.Equal(enemy.Id, sent.TargetWorldMapObjectId);
+			Assert.Equal(8, _server.World.Marches[sent.MarchData.Id].March.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+		}
+
+		[Fact]
 		public void TheFreeTilesTeleportButtonAsksInTheItemsDialogWhoseUseButtonMovesTheBase()
 		{
 			const int teleportItem = 4401;
@@ -174,6 +203,27 @@ namespace Millennium.Tests
 			Assert.Empty(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().Where(d => d.IsInitialized));
 			Assert.Equal(target.X, _server.World.BaseOf(_player).Position.TilePosition.X);
 			Assert.Equal(1, _player.ConsumableCount(teleportItem));
+		}
+
+		[Fact]
+		public void ATeleportOntoUnstableTerrainWarnsHowLongTheBaseMayStayThere()
+		{
+			const int teleportItem = 4401;
+			_player.AddConsumables(teleportItem, 1);
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
+			// The shipped region's unstable terrain, east of the base.
+			WorldMapCoordinates unstable = new WorldMapCoordinates(_player.RegionId, 400, 384);
+			Assert.Equal(WorldMapObjectType.UnstableTerrain, _worldMap.GetTileTypeAt(unstable));
+
+			// Its info box's teleport button: the warning gives the game constant's time; its OK goes on to the item.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.UnstableTerrain, unstable),
+				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			GenericDialog warning = Opened<GenericDialog>();
+			Assert.Contains(warning.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("may stay " + 3600d.ToTimeString() + ","));
+			Press(warning);
+			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
+			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == unstable.X);
 		}
 
 		[Fact]
@@ -226,13 +276,62 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void ScoutsGoToAnotherBaseAndAnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
+		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
+		{
+			_player.Units[101] = 8;
+			_player.AllianceId = 77;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+
+			// The info box's rally button: the set-up time dialog, its second time (an hour), its OK.
+			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Rally, new DefaultButtonParameters()).Action();
+			SetupRallyDialog times = Opened<SetupRallyDialog>();
+			times.GetComponentInChildren<ControlGroup>().GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.Invoke();
+			Press(times);
+
+			// Then the march set-up: its queue and deploy buttons.
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().MarchSetupHelper.GetDeploymentData(1019) != null);
+			Button(setup, "QueueMax").onClick.Invoke();
+			Button(setup, "Deploy").onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			March rally = marches.GetPlayerMarches()[0];
+			Assert.Equal(MarchType.Rally, rally.MarchData.Type);
+			Assert.Equal(MarchStatus.SettingUp, rally.Status);
+			Assert.Equal(3600, rally.DurationData.SecondsDuration);
+			Assert.Equal(8, rally.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+		}
+
+		[Fact]
+		public void TheScoutButtonOfABasesInfoBoxOpensTheScoutDialogWhoseButtonPaysForTheScouts()
+		{
+			const int metal = 10;
+			_player.Stats[metal] = 150;
+			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			InfoBoxParameters box = new InfoBoxParameters().Set(otherBase, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)otherBase.Position);
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Scout, new DefaultButtonParameters()).Action();
+			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
+			// A level 1 base costs 100 metal to scout.
+			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
+
+			dialog.GetComponentInChildren<GenericActionBar>().GetButton(1).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !dialog.IsInitialized);
+			Assert.Equal(otherBase.Id, marches.GetPlayerMarches()[0].TargetWorldMapObjectId);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(metal) == 50);
+
+			// The 50 metal left do not pay for another.
+			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
+			Assert.Equal(Statuses.Rejected, Send(new SendScoutingMarchCommand(again)).State);
+		}
+
+		[Fact]
+		public void AnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
-			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
-			SendMarch(new MarchSetupModel { MarchType = MarchType.Scouting, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id });
-			Assert.Equal(otherBase.Id, Assert.Single(marches.GetPlayerMarches()).TargetWorldMapObjectId);
-
 			const int speedUpItem = 4402;
 			_player.AddConsumables(speedUpItem, 1);
 			MarchSetupModel occupy = Gathering(0);

@@ -1,7 +1,9 @@
 namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
-  /// gives it (the set-up's, the send table's, the march data's).
+  /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
+  /// base and a rally against one (the info box's MarchPlayerBase and MarchRallyPlayerBase are the
+  /// send table's Attack and Rally).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -50,8 +52,8 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MARCH_TYPE_GATHER = 43,
     MarchFreeTile = 44,
     MarchMercenaryBase = 45,
-    MarchPlayerBase = 46,
-    MarchRallyPlayerBase = 47,
+    MarchPlayerBase = 0,
+    MarchRallyPlayerBase = 5,
     MarchReinforcePlayerBase = 48,
     MarchResourceDepositOccupy = 49,
     MarchScout = 2,
