@@ -188,6 +188,11 @@ namespace Millennium.Tests
 			player.Stats[1] = 47;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
+
+			// The floating boost button opens the boost screen.
+			var floating = Shown<ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction>();
+			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(floating.transform.Find("Right2").GetComponentInChildren<DefaultButtonWidget>()));
+			Assert.Equal("BoostScreen", opened.WidgetId);
 		}
 
 		[Fact]
@@ -416,13 +421,15 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>
-		/// The HUD's scene, loaded as the scenes loader loads its scenes; runs until the HUD loader
-		/// has spawned its parts.
+		/// The HUD's scene, loaded as the scenes loader loads the scenes it starts with; runs until
+		/// the HUD loader has spawned its parts and reports ready.
 		/// </summary>
 		private static void LoadHud()
 		{
+			bool ready = false;
+			Systems.Get<ReadySystem>().OnReady<HudLoader>(loader => ready = true);
 			Systems.Get<AssetBundlesSystem>().LoadSceneAsync("hud", "Hud", true);
-			GameStart.RunUntil(() => Shown<HudHeader>() != null);
+			GameStart.RunUntil(() => ready);
 		}
 
 		/// <summary>
