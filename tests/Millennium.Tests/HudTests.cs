@@ -97,29 +97,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void FirstTimeTutorial_PlaysTheIntroToItsEnd_TrackedAsTutorialStartAndEnd()
+		public void FirstStart_WithoutFteSkip_PlaysTheFirstTimeTutorialOnceTheHudIsReady_ThenLogsIn()
 		{
 			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
 			{
-				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-				// The scene's tutorial objects: the manager with the first-time tutorial and the intro.
-				AssetBundle tutorials = AssetBundle.LoadFromFile(Path.Combine(Path.GetDirectoryName(ThisFile()), "Data", "Tutorial"));
-				UnityEngine.Object.Instantiate(tutorials.LoadAsset<GameObject>("TutorialScene"));
-				bool completed = false;
-				Action<CompleteFirstTimeExperienceEvent> onCompleted = e => completed = true;
-				EventsManager.AddListener(onCompleted);
+				bool loggedIn = false;
+				Action<ElroRia.Moonshots.CoreNetwork.LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
+				EventsManager.AddListener(onLoggedIn);
 				try
 				{
-					RunFrames(2);
-					// What the manager sends once the HUD is ready.
-					EventsManager.SendEvent(new StartTutorialEvent().Set(tutorials.LoadAsset<Tutorial>("FirstTime")));
+					// A new device: the game registers, then loads the tutorial scene, whose manager starts the
+					// first-time tutorial once the HUD is ready.
+					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+					LoadHud();
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
-					Assert.True(completed);
+					// The tutorial's end logs the registered player in, and the next start has no tutorial.
+					GameStart.RunUntil(() => loggedIn);
+					Assert.False(string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName));
+					Assert.False(Systems.Get<ElroRia.Millenium.Network.MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
 				}
 				finally
 				{
-					EventsManager.RemoveListener(onCompleted);
+					EventsManager.RemoveListener(onLoggedIn);
 				}
 			}
 		}
@@ -479,11 +479,6 @@ namespace Millennium.Tests
 				Engine.RunFrame(0.02f);
 				Thread.Sleep(2);
 			}
-		}
-
-		private static string ThisFile([System.Runtime.CompilerServices.CallerFilePath] string path = null)
-		{
-			return path;
 		}
 
 		private static void RunFrames(int frames)
