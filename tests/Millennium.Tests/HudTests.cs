@@ -15,6 +15,7 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using static Millennium.Tests.GameStart;
 using Helpshift;
 using Opencoding.CommandHandlerSystem;
 using PELSALIA.Millennium;
@@ -96,29 +97,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void FirstTimeTutorial_PlaysTheIntroToItsEnd_TrackedAsTutorialStartAndEnd()
+		public void FirstStart_WithoutFteSkip_PlaysTheFirstTimeTutorialOnceTheHudIsReady_ThenLogsIn()
 		{
 			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
 			{
-				Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-				// The scene's tutorial objects: the manager with the first-time tutorial and the intro.
-				AssetBundle tutorials = AssetBundle.LoadFromFile(Path.Combine(Path.GetDirectoryName(ThisFile()), "Data", "Tutorial"));
-				UnityEngine.Object.Instantiate(tutorials.LoadAsset<GameObject>("TutorialScene"));
-				bool completed = false;
-				Action<CompleteFirstTimeExperienceEvent> onCompleted = e => completed = true;
-				EventsManager.AddListener(onCompleted);
+				bool loggedIn = false;
+				Action<ElroRia.Moonshots.CoreNetwork.LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
+				EventsManager.AddListener(onLoggedIn);
 				try
 				{
-					RunFrames(2);
-					// What the manager sends once the HUD is ready.
-					EventsManager.SendEvent(new StartTutorialEvent().Set(tutorials.LoadAsset<Tutorial>("FirstTime")));
+					// A new device: the game registers, then loads the tutorial scene, whose manager starts the
+					// first-time tutorial once the HUD is ready.
+					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
+					LoadHud();
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
-					Assert.True(completed);
+					// The tutorial's end logs the registered player in, and the next start has no tutorial.
+					GameStart.RunUntil(() => loggedIn);
+					Assert.False(string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName));
+					Assert.False(Systems.Get<ElroRia.Millenium.Network.MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
 				}
 				finally
 				{
-					EventsManager.RemoveListener(onCompleted);
+					EventsManager.RemoveListener(onLoggedIn);
 				}
 			}
 		}
@@ -161,32 +162,37 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HudHeader_ShowsThePlayersResources_AndFollowsTheirChange()
+		public void Hud_LoadsWithItsScene_ItsHeaderShowsThePlayersResourcesAndHardCurrency_AndFollowsTheirChange()
 		{
 			GameStart.FirstStart(_server, _save);
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			player.Stats[10] = 1234;
+			player.Stats[1] = 40;
 			GameStart.StartAndLogIn(_server, _save);
+			LoadHud();
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(10).CurrentValue == 1234);
 
-			// The header's resource bar, spawned by the game's widget loader from its shipped view.
-			Widget header = null;
-			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<HudHeaderResources>("hud", "HudHeaderResources")
-				.Then(prefab => AssetProvider.GetWidget(prefab, new HudHeaderResourcesParameters(), null).Then(w => header = w));
-			GameStart.RunUntil(() => header != null && header.GetComponentsInChildren<HudHeaderResourceEntry>().Length == Systems.Get<MillenniumStatsSystem>().Resources.Count);
-			HudHeaderResourceEntry metal = header.GetComponentsInChildren<HudHeaderResourceEntry>().Single(e => e.Model.ResourceId == 10);
+			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views.
+			HudHeaderResourceEntry metal = null;
+			GameStart.RunUntil(() => (metal = UnityEngine.Object.FindObjectsOfType<HudHeaderResourceEntry>().FirstOrDefault(e => e.Model.ResourceId == 10)) != null);
 			Func<string> shown = () => metal.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
 			// The amount goes through the label's localization, as every label text does.
 			Func<double, string> asShown = amount => Systems.Get<LocalizationSystem>().Text(amount.ToQuantityString());
 			GameStart.RunUntil(() => shown() == asShown(1234));
+			var hardCurrency = Shown<HudHeader>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudButtonWidget>()[1];
+			Func<string> hardCurrencyShown = () => hardCurrency.transform.Find("Amount").GetComponent<TMPro.TextMeshProUGUI>().text;
+			GameStart.RunUntil(() => hardCurrencyShown() == 40.0.ToQuantityString());
 
-			// The server's amount changes; the game's next stats query brings it to the header.
+			// The server's amounts change; the game's next stats query brings them to the header.
 			player.Stats[10] = 2500;
+			player.Stats[1] = 47;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => shown() == asShown(2500));
-			// Closed as its owner closes it: its labels stop following the language.
-			header.Dispose();
+			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
+
+			// The floating boost button opens the boost screen.
+			var floating = Shown<ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction>();
+			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(floating.transform.Find("Right2").GetComponentInChildren<DefaultButtonWidget>()));
+			Assert.Equal("BoostScreen", opened.WidgetId);
 		}
 
 		[Fact]
@@ -318,6 +324,25 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Badges_TurnedOffAsTheTutorialDoes_AreOnAgainWhenTheCommandCenterReachesLevelTwo()
+		{
+			GameStart.FirstStart(_server, _save);
+			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 1000;
+			GameStart.StartAndLogIn(_server, _save);
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			IBadgeSystem badges = Systems.Get<IBadgeSystem>();
+			EventsManager.SendEvent<PELSALIA.Millennium.Events.DisableUiBadgesEvent>(null);
+			Assert.False(badges.AreBadgesEnabled);
+
+			// The badge system's requirement: the command center at level 2, upgraded at once with hard currency.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102, true));
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300102);
+			Assert.True(badges.AreBadgesEnabled);
+		}
+
+		[Fact]
 		public void Automation_TheConsoleRunsOneQuestsGuide_AndTheQuestBatchRunsEachQuestsGuidesInTurn()
 		{
 			GameStart.StartAndLogIn(_server, _save);
@@ -396,6 +421,18 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>
+		/// The HUD's scene, loaded as the scenes loader loads the scenes it starts with; runs until
+		/// the HUD loader has spawned its parts and reports ready.
+		/// </summary>
+		private static void LoadHud()
+		{
+			bool ready = false;
+			Systems.Get<ReadySystem>().OnReady<HudLoader>(loader => ready = true);
+			Systems.Get<AssetBundlesSystem>().LoadSceneAsync("hud", "Hud", true);
+			GameStart.RunUntil(() => ready);
+		}
+
+		/// <summary>
 		/// The bundle manager keeps what it loaded, and its loaded assets, for the app's life (in
 		/// static fields); the next test is another app, so they are forgotten as a new process would.
 		/// </summary>
@@ -442,11 +479,6 @@ namespace Millennium.Tests
 				Engine.RunFrame(0.02f);
 				Thread.Sleep(2);
 			}
-		}
-
-		private static string ThisFile([System.Runtime.CompilerServices.CallerFilePath] string path = null)
-		{
-			return path;
 		}
 
 		private static void RunFrames(int frames)
