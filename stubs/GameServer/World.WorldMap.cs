@@ -24,6 +24,8 @@ namespace GameServer
         /// <summary>The set-up times a rally leader picks from (the client's rally durations): wod id to seconds.</summary>
         public readonly Dictionary<int, int> RallyDurations = new Dictionary<int, int> { { 9201, 300 }, { 9202, 3600 } };
         /// <summary>How many units a rally takes in all (the leader's offensive rally capacity stat).</summary>
+        /// <summary>How many units of the alliance's marches a player's base takes as defenders.</summary>
+        public long DefendersPerBase = 200;
         public int RallyCapacityStatId = 67;
         public long RallyCapacity = 500;
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>

@@ -53,7 +53,23 @@ namespace GameServer
                 }
                 if (objects.Count == 0)
                     return Reply.Fail(new WorldMapObjectQueryResponse { Error = AccountHandlers.Refused("No such world map object") }.ToBytes());
-                return Reply.Ok(new WorldMapObjectQueryResponse { WorldMapObject = objects }.ToBytes());
+
+                // Asked for: which of them a hostile march is on its way to, and how many defenders
+                // the alliance's bases among them take.
+                world.AdvanceMarches();
+                WorldMapObjectQueryResponse answer = new WorldMapObjectQueryResponse { WorldMapObject = objects, WorldMapObjectsUnderAttackIds = new List<long>(), AllyMemberBaseCapacities = new List<BaseDefenseCapacity>() };
+                foreach (WorldMapObject found in objects)
+                {
+                    PlayerState owner = found.PlayerBaseData != null ? world.Find(found.PlayerBaseData.OwnerId) : null;
+                    if (request.ShouldIndicateIfEntitiesAreUnderAttack && world.Marches.Values.Any(m => m.March.TargetWorldMapObjectId == found.Id && m.March.Status == MarchStatus.Outbound
+                        && (m.March.MarchData.Type == MarchType.Attack || m.March.MarchData.Type == MarchType.Rally) && (owner == null || owner.AllianceId == 0 || m.Owner.AllianceId != owner.AllianceId)))
+                        answer.WorldMapObjectsUnderAttackIds.Add(found.Id);
+                    if (request.ShouldQueryTroopCapacity && owner != null && session.Player.AllianceId != 0 && owner.AllianceId == session.Player.AllianceId)
+                        answer.AllyMemberBaseCapacities.Add(new BaseDefenseCapacity { Id = found.Id, MaxCapacity = world.DefendersPerBase, OccupiedCapacity = DefendingUnits(world, found.Id) });
+                }
+                answer.DidIndicateIfEntitiesAreUnderAttack = request.ShouldIndicateIfEntitiesAreUnderAttack;
+                answer.DidQueryTroopCapacity = request.ShouldQueryTroopCapacity;
+                return Reply.Ok(answer.ToBytes());
             };
             server.On(37, objectQuery);
             server.On((int)GameCommands.WorldMapObjectQuery, objectQuery);
@@ -374,6 +390,7 @@ namespace GameServer
                     ?? (ally == null ? "No base there"
                     : ally == session.Player ? "That is your own base"
                     : session.Player.AllianceId == 0 || ally.AllianceId != session.Player.AllianceId ? "Not your alliance's base"
+                    : DefendingUnits(world, target.Id) + request.UnitList.Sum(u => u.Amount) > world.DefendersPerBase ? "The base's defense is full"
                     : null);
                 if (refusal != null)
                     return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
@@ -633,6 +650,18 @@ namespace GameServer
             if (join == null && refusal == null)
                 refusal = "The rally cannot be reached";
             return join;
+        }
+
+        /// <summary>
+        /// The units of the alliance's marches defending a base, there or on their way.
+        /// </summary>
+        private static long DefendingUnits(World world, long baseId)
+        {
+            long units = 0;
+            foreach (World.ServerMarch march in world.Marches.Values)
+                if (march.March.MarchData.Type == MarchType.RallyDefMove && march.March.TargetWorldMapObjectId == baseId && march.March.Status != MarchStatus.ReturningHome)
+                    units += march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            return units;
         }
 
         /// <summary>

@@ -378,11 +378,25 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			PlayerState ally = _server.World.Register("device-2", null, "secret", "en", "US");
 			ally.AllianceId = _player.AllianceId = 77;
-			MarchSetupModel defend = Gathering(0);
-			defend.MarchType = MarchType.RallyDefMove;
-			defend.Target = _server.World.BaseOf(ally);
-			SendMarch(defend);
+			HoldTroops(8);
+			WorldMapObject allyBase = _server.World.BaseOf(ally);
+			// The map around it, where the player taps it.
+			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)allyBase.Position);
+			GameStart.RunUntil(() => _worldMap.GetObjectById(allyBase.Id) != null);
+			// The ally base's info box: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(allyBase, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)allyBase.Position),
+				InfoBoxButtonType.Reinforce, new DefaultButtonParameters()).Action();
+			ReinforceDialog dialog = Opened<ReinforceDialog>();
+			GameStart.RunUntil(() => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Visible);
+			Press(dialog);
+			QueueAndDeploy();
 			March defending = Assert.Single(marches.GetPlayerMarches());
+			Assert.Equal(MarchType.RallyDefMove, defending.MarchData.Type);
+			// No more defenders than the base takes.
+			MarchSetupModel defend = Gathering(0);
+			defend.Units[1] = _server.World.DefendersPerBase;
+			defend.Target = allyBase;
+			Assert.Equal(Statuses.Rejected, Send(new SendDefendBaseMarchCommand(defend)).State);
 			_now = _now.AddSeconds(defending.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(defending.MarchData.Id).Status == MarchStatus.Stationed);

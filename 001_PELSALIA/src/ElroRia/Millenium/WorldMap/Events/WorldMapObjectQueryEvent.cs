@@ -10,12 +10,13 @@ namespace ElroRia.Millenium.WorldMap.Events
     {
         public List<long> WorldMapObjectIds;
         /// <summary>
-        /// These flags decide which extra data the query asks for along with the objects.
+        /// These flags decide which extra data the query asks for along with the objects; a caller
+        /// that names none (the reinforce dialog, the march set-up) reads both from the answer.
         /// </summary>
         public bool ShouldIndicateIfEntitiesAreUnderAttack;
         public bool ShouldQueryTroopCapacity;
 
-        public WorldMapObjectQueryEvent Set(List<long> worldMapObjectIds, bool shouldIndicateIfEntitiesAreUnderAttack = false, bool shouldQueryTroopCapacity = false)
+        public WorldMapObjectQueryEvent Set(List<long> worldMapObjectIds, bool shouldIndicateIfEntitiesAreUnderAttack = true, bool shouldQueryTroopCapacity = true)
         {
             WorldMapObjectIds = worldMapObjectIds;
             ShouldIndicateIfEntitiesAreUnderAttack = shouldIndicateIfEntitiesAreUnderAttack;

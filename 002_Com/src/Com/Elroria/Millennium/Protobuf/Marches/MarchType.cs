@@ -2,10 +2,11 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
   /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
-  /// base, a rally against one, a march joining a rally and the occupation of a vein or a free
-  /// tile (the info box's MarchPlayerBase, MarchRallyPlayerBase, MarchResourceDepositOccupy and
-  /// MarchFreeTile, the rally screen's Join, are the send table's Attack, Rally, GatherResources,
-  /// OccupyTile and RallyAttack).
+  /// base, a rally against one, a march joining a rally, the occupation of a vein or a free tile
+  /// and the defense of an ally's base (the info box's MarchPlayerBase, MarchRallyPlayerBase,
+  /// MarchResourceDepositOccupy, MarchFreeTile and MarchReinforcePlayerBase, the rally screen's
+  /// Join, the march system's ReinforcementDefense, are the send table's Attack, Rally,
+  /// GatherResources, OccupyTile, RallyDefMove and RallyAttack).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -56,7 +57,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MarchMercenaryBase = 45,
     MarchPlayerBase = 0,
     MarchRallyPlayerBase = 5,
-    MarchReinforcePlayerBase = 48,
+    MarchReinforcePlayerBase = 59,
     MarchResourceDepositOccupy = 3,
     MarchScout = 2,
     MarchTeleportTo = 51,
@@ -72,7 +73,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     RallyJoinMove = 61,
     RallyJoinStat = 62,
     RallyReinforceAggressive = 63,
-    ReinforcementDefense = 64,
+    ReinforcementDefense = 59,
     StonehearthInvasion = 65
   }
 }
