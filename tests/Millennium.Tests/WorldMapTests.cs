@@ -154,6 +154,8 @@ namespace Millennium.Tests
 			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => _worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action());
 			MarchSetupScreen setup = Opened<MarchSetupScreen>();
 			Assert.Contains(Assert.Single(setup.GetComponentsInChildren<MarchUnitEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "8");
+			// A beginner's base marches faster: the boost's game constant.
+			Assert.Contains(setup.GetComponentInChildren<MarchBoostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("x2 faster"));
 			UnityEngine.UI.Button deploy = Button(setup, "Deploy");
 			Assert.False(deploy.interactable);
 
