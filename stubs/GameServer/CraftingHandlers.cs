@@ -60,6 +60,7 @@ namespace GameServer
                 string refusal = !rules.Recipes.TryGetValue(request.EquipmentLevelWodId, out recipe) ? "Unknown equipment"
                     : !request.InstantManufacturing && player.Crafting != null ? "Something is already being made"
                     : request.MaterialIdList.Count != recipe.MaterialCount ? "Wrong number of materials"
+                    : player.Equipment.Count + (player.Crafting != null ? 1 : 0) >= player.StatValue(rules.EquipmentInventorySizeStatId) ? "The equipment inventory is full"
                     : null;
                 foreach (KeyValuePair<int, long> material in needed)
                     if (refusal == null && PlayerState.Held(player.Materials, material.Key) < material.Value)

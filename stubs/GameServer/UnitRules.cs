@@ -73,6 +73,10 @@ namespace GameServer
         public int TrainingCapacityStatId = 1011002;
         public int TrapCapacityStatId = 340006;
         /// <summary>
+        /// The stat of how many pieces of equipment the player may hold, the one being made included.
+        /// </summary>
+        public int EquipmentInventorySizeStatId = 8302;
+        /// <summary>
         /// How many of one material a fusion takes.
         /// </summary>
         public int MaterialsPerFusion = 4;

@@ -266,6 +266,17 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => player.Crafting == null && crafting.CurrentTask == null);
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.Equal(2, player.Materials[501]);
+
+			// With the equipment inventory full nothing more is made; the stats asked next come after
+			// the refusal.
+			player.Stats[8302] = 0;
+			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
+			player.Stats[Metal] = 999;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(Metal) == 999);
+			Assert.Null(player.Crafting);
+			Assert.Null(crafting.CurrentTask);
+			Assert.Equal(2, player.Materials[501]);
 		}
 
 		[Fact]
