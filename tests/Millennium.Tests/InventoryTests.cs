@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -203,7 +204,7 @@ namespace Millennium.Tests
 
 
 		[Fact]
-		public void ConsumablesScreen_TheInventoryViewListsTheHeldPack_WhoseUseButtonUsesIt()
+		public void ConsumablesScreen_TheInventoryViewListsTheHeldPack_WhoseUseButtonUsesIt_TheStoreViewBuysOne()
 		{
 			const int FoodPack = 3002, Food = 201;
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
@@ -212,6 +213,10 @@ namespace Millennium.Tests
 			InventorySystem inventory = Systems.Get<InventorySystem>();
 			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 2);
+			const double hardCurrency = 100;
+			player.Stats[HardCurrency] = hardCurrency;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == hardCurrency);
 
 			// The screen opens on the store's resources; its button turns it to the player's items.
 			EventsManager.SendEvent(new OpenConsumablesScreenEvent());
@@ -226,6 +231,17 @@ namespace Millennium.Tests
 			Press(Shown<ConsumableUseInStoreWidget>().transform.Find("UseNow").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 1);
 			Assert.Equal(1000, player.StatValue(Food));
+
+			// The background closes the panel; back in the store, the held pack's panel turns to
+			// buying, and its buy button buys one for 20 hard currency.
+			Press(screen.transform.Find("Background").GetComponentInChildren<ExpandingButton>());
+			Press(screen.transform.Find("ShowShopItems").GetComponentInChildren<DefaultButtonWidget>());
+			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == FoodPack).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			ConsumableUseInStoreWidget panel = Shown<ConsumableUseInStoreWidget>();
+			Press(panel.transform.Find("ToBuy").GetComponentInChildren<DefaultButtonWidget>());
+			Press(panel.transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 2);
+			Assert.Equal(hardCurrency - 20, player.StatValue(HardCurrency));
 		}
 
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
