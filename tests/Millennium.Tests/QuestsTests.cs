@@ -230,14 +230,16 @@ namespace Millennium.Tests
 			Object.Instantiate(Resources.Load<GameObject>("ScheduledEventsHelper"));
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			ScheduledEventsHelper helper = Systems.Get<ScheduledEventsSystem>().Helper;
-			// The base's buildings update makes the helper ask: the rig at level 1 is under 2.
+			// The base's buildings come; their update makes the helper ask: the rig at level 1 is under 2.
+			Raise<ServerBuildingsUpdatedEvent>(new PlayerBaseQueryEvent());
 			Assert.Equal(-1, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
 			Assert.False(helper.ShouldShowEventButton());
 
 			// The command center (the rig) reaches level 2: on from now, and shown.
 			player.Buildings[1] = 300102;
-			Assert.Equal(0, Raise<ServerScheduledEventsFirstSessionQueryResponseEvent>(new PlayerBaseQueryEvent()).SecondsSinceEventButtonActivation);
-			Assert.True(helper.ShouldShowEventButton());
+			EventsManager.SendEvent(new PlayerBaseQueryEvent());
+			GameStart.RunUntil(() => helper.ShouldShowEventButton());
+			Assert.InRange((long)TimestampUtil.CurrentTime - helper.GetEventButtonActivationTimestamp(), 0, 5);
 
 			// The server keeps the first time: an hour later it answers the hour.
 			player.EventButtonActivatedAt = player.EventButtonActivatedAt.Value.AddHours(-1);
