@@ -128,7 +128,7 @@ namespace GameServer
                 DateTime now = DateTime.UtcNow;
                 List<int> changedStats = new List<int>();
                 if (refusal == null)
-                    refusal = SkipTime(world, player, task, request.UseHardCurrency, request.ConsumablesToUse, request.PurchaseAndUse, now, changedStats);
+                    refusal = SkipTime(world, player, task, request.UseHardCurrency, request.ConsumablesToUse, request.PurchaseAndUse, now, changedStats, world.BuildingRules.FreeSkipSeconds);
                 if (refusal != null)
                     return Reply.Fail(new ConstructionTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
@@ -224,7 +224,7 @@ namespace GameServer
                 DateTime now = DateTime.UtcNow;
                 List<int> changedStats = new List<int>();
                 if (refusal == null)
-                    refusal = SkipTime(world, player, task, request.UseHardCurrency, request.ConsumablesToUse, request.PurchaseAndUse, now, changedStats);
+                    refusal = SkipTime(world, player, task, request.UseHardCurrency, request.ConsumablesToUse, request.PurchaseAndUse, now, changedStats, 0);
                 if (refusal != null)
                     return Reply.Fail(new ResearchTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
@@ -361,14 +361,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes time off a running task: all of it for hard currency (one a started minute left),
-        /// or what the time skips used take off. Null when done, else why it was refused.
+        /// Takes time off a running task: all of it for hard currency (one a started minute left
+        /// beyond the free seconds), all of it for nothing within the free seconds, or what the
+        /// time skips used take off. Null when done, else why it was refused.
         /// </summary>
-        private static string SkipTime(World world, PlayerState player, PlayerState.TimedTask task, bool useHardCurrency, List<Quantity> consumables, bool purchaseAndUse, DateTime now, List<int> changedStats)
+        private static string SkipTime(World world, PlayerState player, PlayerState.TimedTask task, bool useHardCurrency, List<Quantity> consumables, bool purchaseAndUse, DateTime now, List<int> changedStats, int freeSeconds)
         {
+            if (!useHardCurrency && (consumables == null || consumables.Count == 0) && task.SecondsUntilEnd(now) <= freeSeconds)
+            {
+                task.End = now;
+                return null;
+            }
             if (useHardCurrency)
             {
-                Dictionary<int, double> price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(now)) } };
+                Dictionary<int, double> price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(now) - freeSeconds) } };
                 if (!CanPay(player, price))
                     return "Not enough hard currency";
                 Pay(player, price);

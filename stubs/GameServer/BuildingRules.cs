@@ -51,6 +51,11 @@ namespace GameServer
         /// </summary>
         public int HardCurrencyPerMinute = 1;
         /// <summary>
+        /// A construction with this many seconds left or fewer is finished for free (the client's
+        /// free skip); a hard-currency skip of a construction is not charged for them.
+        /// </summary>
+        public int FreeSkipSeconds = 300;
+        /// <summary>
         /// Queues a player has without its stat (number of building / research queues) set.
         /// </summary>
         public int BuildingQueues = 1;

@@ -117,7 +117,7 @@ namespace Millennium.Tests
 		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
 
 		[Fact]
-		public void BuildingConstructedInASlotPaysItsCostAndRunsUntilSpedUpWithHardCurrency()
+		public void BuildingConstructedInASlotPaysItsCostAndRunsUntilItsFreeSkip()
 		{
 			PlayerState player = LogIn();
 			var buildings = Systems.Get<MillenniumBuildingSystem>();
@@ -128,12 +128,12 @@ namespace Millennium.Tests
 			Assert.Equal(800, player.Stats[Metal]);
 			Assert.Equal(400, player.Stats[Crystal]);
 
-			// The speed-up button's path: the task system asks the task to skip with hard currency.
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"), null, true));
+			// A minute left, within the free five: the task button's free skip ends it for nothing.
+			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING")));
 			GameStart.RunUntil(() => Task("BUILDING") == null);
 			Assert.False(buildings.IsBuildingUnderConstruction(2));
 			Assert.Empty(player.BuildingTasks);
-			Assert.Equal(99, player.Stats[HardCurrency]);
+			Assert.Equal(100, player.Stats[HardCurrency]);
 		}
 
 		[Fact]
@@ -257,14 +257,15 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<ScreenTaskWidget>() != null);
 
-			// The screen header's task button, while the upgrade runs: speed up.
+			// Fifteen minutes left: no free skip yet; the screen header's task button speeds up.
+			RunUntilErrorDialog(() => EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING"))));
 			Press(Shown<ScreenTaskWidget>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipProgressionBar>() != null);
 			Press(Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.IsBuildingUnderConstruction(1) && Shown<ConsumableUseTimeSkipScreen>() == null);
 			Assert.Equal(300102, buildings.GetBuildingId(1));
 			Assert.Empty(player.BuildingTasks);
-			Assert.Equal(85, player.Stats[HardCurrency]);
+			Assert.Equal(90, player.Stats[HardCurrency]); // the ten minutes beyond the free five
 		}
 
 		[Fact]
