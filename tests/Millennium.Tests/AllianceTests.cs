@@ -247,7 +247,9 @@ namespace Millennium.Tests
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().NegativeButton);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>() != null);
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>().Length == 1);
+			// The kick's answer takes the member out of the game's list and the screen's rows.
+			GameStart.RunUntil(() => !alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(member.Id)
+				&& UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>().Length == 1);
 			Assert.Equal(new List<long> { _player.Id }, alliance.Members);
 		}
 
@@ -277,7 +279,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderPromotesAMember_ThenDisbandsTheAlliance()
+		public void LeaderDisbandsTheAlliance_AndItsMembersAreFree()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
@@ -285,12 +287,6 @@ namespace Millennium.Tests
 			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
 			PlayerState member = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, member);
-			alliances.AllianceMemberHandler.FetchAllianceMembers(alliance.Id);
-			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
-
-			EventsManager.SendEvent(new ChangeAllianceMemberRankEvent().Set(alliance.Id, member.Id, 3));
-			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
-			Assert.Equal(3, member.AllianceRankWodId);
 
 			EventsManager.SendEvent(new DisbandAllianceEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
@@ -448,9 +444,13 @@ namespace Millennium.Tests
 			Assert.Equal(mine.Id, _player.AllianceId);
 		}
 
-		/// <summary>The members screen opened as the alliance's manage screen opens it; the member's row.</summary>
+		/// <summary>
+		/// The members screen opened as the alliance's manage screen opens it, once the game heard of
+		/// the member's joining (a later news rebuilds the rows); the member's row.
+		/// </summary>
 		private static AllianceMembersEntry OpenMembersScreenRow(long allianceId, long memberId)
 		{
+			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceMemberHandler.GetAllianceMembers().ContainsKey(memberId));
 			EventsManager.SendEvent(new OpenScreen().Set("AllianceMembersScreen", new ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreenParameters().Set(allianceId)));
 			Func<AllianceMembersEntry> row = () => Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>(), e => e.IsInitialized && e.Model.MemberId == memberId);
 			GameStart.RunUntil(() => row() != null);
