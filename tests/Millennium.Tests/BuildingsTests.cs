@@ -7,6 +7,8 @@ using ElroRia.Millenium.Buildings.Events;
 using ElroRia.Millenium.Buildings.Widgets;
 using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
+using ElroRia.Millenium.Consumables.Widgets;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens;
 using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Research;
@@ -21,6 +23,7 @@ using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
 using GameServer;
+using PELSALIA.Millennium;
 using PELSALIA.Millennium.TextLink;
 using UnityEngine;
 using Xunit;
@@ -73,11 +76,26 @@ namespace Millennium.Tests
 		private PlayerState LogIn()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			// The city scene that asks for the base after the login is not shipped: its event instead.
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			EventsManager.AddListener<ElroRia.Moonshots.Millenium.Notifications.NotificationEvent>(e => _notified.Add(e.NotificationWodId));
-			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
+			player.Stats[HardCurrency] = 100;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 100);
+			return player;
+		}
+
+		[Fact]
+		public void EachLoginLoadsTheBaseAsTheServerHoldsIt()
+		{
+			PlayerState player = LogIn();
+			Assert.False(Systems.Get<MillenniumBuildingSystem>().SlotHasBuilding(2));
+
+			// Built while the game was closed: the next start shows it, with no event of the test's.
+			player.Buildings[2] = Refinery;
+			GameStart.StartAndLogIn(_server, _save);
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Refinery);
+			Assert.Equal(300101, Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1));
 		}
 
 		private static void RunUntilErrorDialog(Action act)
@@ -230,6 +248,50 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void RunningUpgradesSpeedUpButtonOpensTheTimeSkipScreen_WhoseCompleteButtonEndsItForHardCurrency()
+		{
+			PlayerState player = LogIn();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, 300102));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<ScreenTaskWidget>() != null);
+
+			// The screen header's task button, while the upgrade runs: speed up.
+			Press(Shown<ScreenTaskWidget>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipProgressionBar>() != null);
+			Press(Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.IsBuildingUnderConstruction(1) && Shown<ConsumableUseTimeSkipScreen>() == null);
+			Assert.Equal(300102, buildings.GetBuildingId(1));
+			Assert.Empty(player.BuildingTasks);
+			Assert.Equal(85, player.Stats[HardCurrency]);
+		}
+
+		[Fact]
+		public void TimeProgressDialogCountsItsTimerDown_ItsButtonRunsItsAction_AtZeroItClosesItself()
+		{
+			LogIn();
+			// As the unstable-terrain helper opens it for the base's stabilizers: the timer's total
+			// and remaining seconds, the time shown in the bar's label.
+			bool pressed = false;
+			var parameters = new TimeProgressDialogParameters { ProgressBarParameters = new TimeMultiTextProgressBarParameters
+				{ TotalTime = 600, RemainingTime = 90, Texts = new List<LabelParameters> { new LabelParameters() } } }
+				.SetButtonTexts(Resources.Load<LocalizationKey>("ok")).SetButtonActions(() => pressed = true);
+			EventsManager.SendEvent(new OpenDialog().Set("TimeProgressDialog", parameters));
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() != null && Shown<TimeMultiTextProgressBar>() != null);
+			TMPro.TextMeshProUGUI time = Shown<TimeMultiTextProgressBar>().GetComponentInChildren<TMPro.TextMeshProUGUI>();
+			Assert.StartsWith("00:01:", time.text);
+			Press(Shown<TimeProgressDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			Assert.True(pressed);
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() == null);
+
+			parameters.ProgressBarParameters.RemainingTime = 1;
+			EventsManager.SendEvent(new OpenDialog().Set("TimeProgressDialog", parameters));
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() != null);
+			GameStart.RunUntil(() => Shown<TimeProgressDialog>() == null);
+		}
+
+		[Fact]
 		public void ResearchTreeScreenShowsTheTreesResearches_APressedOneOpensItsDetails()
 		{
 			LogIn();
@@ -245,9 +307,12 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HeroScreenSkillsTabShowsTheShippedSkillTree_APressedSkillShowsItsDetails()
+		public void HeroScreenSkillsTabShowsTheShippedSkillTree_APressedSkillShowsItsDetails_WhosePurchaseButtonLearnsIt()
 		{
-			LogIn();
+			PlayerState player = LogIn();
+			player.Stats[580002] = 1; // a hero skill point
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Hero.HeroSystem>().AvailableSkillPoints == 1);
 			// The hero system's "spend points" answer to a level-up opens the skills tab so.
 			EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen", new HeroScreenParameters().Set("HeroSkillsTab")));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<HeroSkillEntryWidget>().Count(e => e.IsInitialized) == 1);
@@ -257,6 +322,17 @@ namespace Millennium.Tests
 			Object.FindObjectOfType<HeroSkillEntryWidget>().GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			Assert.True(details.gameObject.activeSelf);
 			Assert.Equal(5901, details.Model.HeroSkillCharacteristicWodId);
+
+			// Its purchase button learns the first level for the point; the details then show that rank.
+			TMPro.TextMeshProUGUI rank = details.transform.Find("CurrentRank").GetComponentInChildren<TMPro.TextMeshProUGUI>();
+			string none = rank.text;
+			DefaultButtonWidget purchase = details.transform.Find("Purchase").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(purchase.Interactable);
+			Press(purchase);
+			GameStart.RunUntil(() => rank.text != none);
+			Assert.Equal(0, Systems.Get<ElroRia.Millenium.Hero.HeroSystem>().AvailableSkillPoints);
+			Assert.False(purchase.Interactable);
+			Assert.Equal(0, player.Stats[580002]);
 		}
 
 		[Fact]
