@@ -196,6 +196,31 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void HudTaskList_ShowsARunningConstructionWithItsFreeSkipButton_UntilTheConstructionEnds()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			LoadHud();
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+
+			// A laboratory (60 s, under the 5 minutes skipped for free) in slot 2: its task shows in the HUD's list.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
+			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
+			ITask task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING");
+			var skip = RunUntilEvent<ElroRia.Millenium.Tasks.Events.TimeSkipTaskEvent>(() => Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>()));
+			Assert.Equal(task.UniqueId, skip.UniqueTaskId);
+			Assert.False(skip.SkipWithHardCurrency);
+
+			// The construction ends: its entry leaves the list.
+			player.BuildingTasks[0].End = DateTime.UtcNow;
+			task.SecondsLeft = 0;
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>() == null);
+		}
+
+		[Fact]
 		public void GameMenu_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
@@ -224,6 +249,8 @@ namespace Millennium.Tests
 		[Fact]
 		public void GameMenu_TheLaboratoryButtonStaysLockedUntilALaboratoryIsBuilt_ThenGoesToIt()
 		{
+			GameStart.FirstStart(_server, _save);
+			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 100;
 			GameStart.StartAndLogIn(_server, _save);
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
