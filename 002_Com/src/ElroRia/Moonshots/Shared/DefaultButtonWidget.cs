@@ -176,8 +176,6 @@ namespace ElroRia.Moonshots.Shared
 
         public override void ApplyParameters(DefaultButtonParameters parameters)
         {
-            // Parameters without an action (serialized ones) keep the button's action.
-            if (parameters.Action == null && Model != null) parameters.Action = Model.Action;
             base.ApplyParameters(parameters);
 
             // Order matters here. The style must be applied before Interactable is set, because
