@@ -317,6 +317,8 @@ namespace Millennium.Tests
 			// The hero system's "spend points" answer to a level-up opens the skills tab so.
 			EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen", new HeroScreenParameters().Set("HeroSkillsTab")));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<HeroSkillEntryWidget>().Count(e => e.IsInitialized) == 1);
+			// The screen's hero query finds a new hero, which the hero system customizes first.
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Hero.HeroSystem>().HeroHasBeenCustomized);
 			HeroSkillDetailsWidget details = Object.FindObjectOfType<HeroScreen>().GetComponentInChildren<HeroSkillDetailsWidget>(true);
 			Assert.False(details.gameObject.activeSelf);
 
