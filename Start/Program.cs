@@ -80,21 +80,16 @@ namespace Start
 			dataFolder = Path.GetFullPath(dataFolder);
 			Directory.CreateDirectory(saveFolder);
 			Engine.SetFolders(dataFolder, Path.GetFullPath(saveFolder), Path.Combine(dataFolder, "StreamingAssets"));
-			bool appStart = true;
 			Engine.RegisterScene("Start", () =>
 			{
 				var servers = Resources.Load<NetworkServerConfigurations>("Servers");
 				foreach (var server in servers.NetworkConfigurations)
 					server.Port = port;
 				Object.Instantiate(Resources.Load<GameObject>("Systems")).name = "Systems";
-				// The scenes the loader loads first are not shipped; at the app's start, loading them
-				// would take until the asset bundles and the balancing are ready, so the loader starts then.
+				// The loader starts once the asset bundles and the balancing are ready, as the unshipped
+				// scenes it loads besides the HUD's would have made it wait.
 				Action startLoader = () => Object.Instantiate(Resources.Load<GameObject>("ScenesLoader")).name = "ScenesLoader";
-				if (appStart)
-					Systems.Get<MillenniumBalancingSystem>().AddOnConfigDownloadedCallback(startLoader);
-				else
-					startLoader();
-				appStart = false;
+				Systems.Get<MillenniumBalancingSystem>().AddOnConfigDownloadedCallback(startLoader);
 			});
 			SceneManager.LoadScene(0);
 		}

@@ -38,14 +38,13 @@ namespace Millennium.Tests
 
 		public HudTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			NativeNotifications.Reset();
 		}
 
 		public void Dispose()
 		{
-			Engine.Reset();
-			ForgetLoadedBundles();
+			GameStart.Restart();
 			NativeNotifications.Reset();
 			AppsFlyer.Reset();
 			_server.Stop();
@@ -86,11 +85,10 @@ namespace Millennium.Tests
 				GameStart.RunUntil(() => opened);
 				RunFrames(5);
 				EventsManager.SendEvent(new StartupLoadingEvent().Set(2.5));
-				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
-				Assert.Equal("31", posted["gameId"]);
-
 				// An uncaught exception is reported with the events that led up to it.
 				UnityEngine.Debug.LogException(new InvalidOperationException("boom"));
+				NameValueCollection posted = RunUntilPosted(splunk, f => f["eventId"] == "1000");
+				Assert.Equal("31", posted["gameId"]);
 				NameValueCollection crash = RunUntilPosted(splunk, f => f["eventId"] == "2000" && f["exceptionName"].Contains("InvalidOperationException"));
 				Assert.Contains("StartupLoadingEvent", crash["lastEventsQueue"]);
 			}
@@ -109,7 +107,7 @@ namespace Millennium.Tests
 					// A new device: the game registers, then loads the tutorial scene, whose manager starts the
 					// first-time tutorial once the HUD is ready.
 					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
-					LoadHud();
+					WaitForHud();
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
 					// The tutorial's end logs the registered player in, and the next start has no tutorial.
@@ -169,7 +167,7 @@ namespace Millennium.Tests
 			player.Stats[10] = 1234;
 			player.Stats[1] = 40;
 			GameStart.StartAndLogIn(_server, _save);
-			LoadHud();
+			WaitForHud();
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 
 			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views.
@@ -200,7 +198,7 @@ namespace Millennium.Tests
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
-			LoadHud();
+			WaitForHud();
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
@@ -447,30 +445,14 @@ namespace Millennium.Tests
 			}
 		}
 
-		/// <summary>
-		/// The HUD's scene, loaded as the scenes loader loads the scenes it starts with; runs until
-		/// the HUD loader has spawned its parts and reports ready.
-		/// </summary>
-		private static void LoadHud()
+		/// <summary>Runs until the HUD loader of the scene the scenes loader loads has spawned its parts.</summary>
+		private static void WaitForHud()
 		{
 			bool ready = false;
 			Systems.Get<ReadySystem>().OnReady<HudLoader>(loader => ready = true);
-			Systems.Get<AssetBundlesSystem>().LoadSceneAsync("hud", "Hud", true);
 			GameStart.RunUntil(() => ready);
 		}
 
-		/// <summary>
-		/// The bundle manager keeps what it loaded, and its loaded assets, for the app's life (in
-		/// static fields); the next test is another app, so they are forgotten as a new process would.
-		/// </summary>
-		private static void ForgetLoadedBundles()
-		{
-			foreach (var field in typeof(AssetBundleManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
-			{
-				if (field.GetValue(null) is System.Collections.IDictionary loaded)
-					loaded.Clear();
-			}
-		}
 
 		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
 		private static string SystemField(string child, string field)

@@ -86,7 +86,7 @@ namespace Millennium.Tests
 		/// </summary>
 		internal static void FirstStart(Server server, string saveFolder)
 		{
-			Engine.Reset();
+			Restart();
 			Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
 			RunUntil(() => !string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName) && BalancingLoaded());
 			CommandHandlers.Execute("FteSkip", out string _);
@@ -101,7 +101,7 @@ namespace Millennium.Tests
 		{
 			if (!Directory.Exists(saveFolder) || Directory.GetFiles(saveFolder).Length == 0)
 				FirstStart(server, saveFolder);
-			Engine.Reset();
+			Restart();
 			bool loggedIn = false;
 			Action<LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
 			EventsManager.AddListener(onLoggedIn);
@@ -115,6 +115,17 @@ namespace Millennium.Tests
 			finally
 			{
 				EventsManager.RemoveListener(onLoggedIn);
+			}
+		}
+
+		/// <summary>A new process: the engine's world and the bundle manager's static cache start empty.</summary>
+		internal static void Restart()
+		{
+			Engine.Reset();
+			foreach (var field in typeof(AssetBundleManager).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			{
+				if (field.GetValue(null) is System.Collections.IDictionary loaded)
+					loaded.Clear();
 			}
 		}
 

@@ -74,10 +74,9 @@ namespace Millennium.Tests
 		[Fact]
 		public void TheFootersMainButtonSwitchesBetweenTheBaseAndTheWorldMap()
 		{
-			// The HUD footer, spawned by the game's widget loader from its shipped view.
-			Widget footer = null;
-			AssetProvider.GetWidget("HudFooter", new WidgetParameters()).Then(w => footer = w);
-			GameStart.RunUntil(() => footer != null && footer.IsInitialized);
+			// The HUD's footer, spawned by the HUD loader from its shipped view.
+			HudFooter footer = null;
+			GameStart.RunUntil(() => (footer = GameStart.Shown<HudFooter>()) != null);
 			IGameStateTrackingSystem gameState = Systems.Get<IGameStateTrackingSystem>();
 			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
 			var changes = new List<GameStateEnum>();
@@ -91,7 +90,6 @@ namespace Millennium.Tests
 			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
 			Assert.Equal(new[] { GameStateEnum.WORLD_MAP, GameStateEnum.PLAYER_BASE }, changes);
 			EventsManager.RemoveListener(seen);
-			footer.Dispose();
 		}
 
 		[Fact]
