@@ -145,7 +145,6 @@ namespace Millennium.Tests
 		public void Notifications_AConstructionSchedulesItsEndOnTheDevice_AndItsCancelTakesItOff()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			int building = (int)LocalNotificationType.BUILDING;
 			double started = TimestampUtil.CurrentTime;
@@ -200,7 +199,6 @@ namespace Millennium.Tests
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			WaitForHud();
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
 
 			// A laboratory (60 s, under the 5 minutes skipped for free) in slot 2: its task shows in the HUD's list.
@@ -250,7 +248,6 @@ namespace Millennium.Tests
 			GameStart.FirstStart(_server, _save);
 			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 100;
 			GameStart.StartAndLogIn(_server, _save);
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
 			GameMenuButtonSerializable laboratory = null;
@@ -316,7 +313,6 @@ namespace Millennium.Tests
 			Assert.True(mixer.GetFloat("SfxVolume", out _));
 
 			// A construction the server starts plays its sound on the audio system's sources.
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
 			Func<AudioSource> sound = () => Systems.Get<DynamicAudioSystem>().GetComponentsInChildren<AudioSource>().FirstOrDefault(s => s.gameObject.name == "BuildingConstructed");
@@ -355,7 +351,6 @@ namespace Millennium.Tests
 			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 1000;
 			GameStart.StartAndLogIn(_server, _save);
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
 			IBadgeSystem badges = Systems.Get<IBadgeSystem>();
 			EventsManager.SendEvent<PELSALIA.Millennium.Events.DisableUiBadgesEvent>(null);
