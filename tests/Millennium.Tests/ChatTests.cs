@@ -196,21 +196,10 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, wrong.State);
 		}
 
+		/// <summary>A started game past its first start (the device's own player logged in), its network.</summary>
 		internal static ISendCommand StartAndConnect(Server server, string save)
 		{
-			bool connected = false;
-			Action<ConnectionSucceedEvent> onConnected = e => connected = true;
-			EventsManager.AddListener(onConnected);
-			try
-			{
-				Start.Program.SetUp(Start.Program.FindData(), save, server.Port);
-				// The systems take their settings from the balancing, which loads after the bundles.
-				GameStart.RunUntil(() => connected && GameStart.BalancingLoaded());
-			}
-			finally
-			{
-				EventsManager.RemoveListener(onConnected);
-			}
+			GameStart.StartAndLogIn(server, save);
 			return Systems.Get<CoreNetworkSystem>();
 		}
 
