@@ -1,4 +1,4 @@
-// Engine stand-in: UnityEngine.AssetBundle: the scenes a loaded bundle holds ("<Scene>.unity" files).
+// Engine stand-in: UnityEngine.AssetBundle: the scenes a loaded bundle holds (built from its "<Scene>.prefab").
 using System.IO;
 
 namespace UnityEngine
@@ -12,7 +12,7 @@ namespace UnityEngine
 			{
 				foreach (string folder in _loaded.Keys)
 				{
-					file = Path.Combine(folder, scene + ".unity");
+					file = Path.Combine(folder, scene + ".prefab");
 					if (File.Exists(file))
 						return folder;
 				}

@@ -1,6 +1,7 @@
-// Engine stand-in: UnityEngine.SceneManagement: the scenes of loaded asset bundles. A bundle folder's
-// "<Scene>.unity" file is a scene: its root object in the prefab format (see PrefabReader), "@name"
-// fields naming assets of that bundle. Loading the scene by name builds that object in the world.
+// Engine stand-in: UnityEngine.SceneManagement: the scenes of loaded asset bundles. No scene file is
+// written: a scene the game loads by name from a bundle is built from that bundle's prefab of the
+// scene's name (see PrefabReader; "@name" fields name assets of that bundle), the scene's objects
+// that the code needs.
 using System.IO;
 
 namespace UnityEngine.SceneManagement
