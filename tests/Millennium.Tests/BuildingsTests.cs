@@ -13,6 +13,7 @@ using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Research;
 using ElroRia.Millenium.Research.UI.Screens;
+using ElroRia.Millenium.Research.UI.Tabs;
 using ElroRia.Millenium.Research.UI.Widgets;
 using ElroRia.Millenium.SkillTree;
 using ElroRia.Millenium.Tasks.Events;
@@ -305,6 +306,30 @@ namespace Millennium.Tests
 
 			mining.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
+		}
+
+		[Fact]
+		public void LaboratorySlotOpensTheLaboratoryScreen_ItsHeaderListsTheRunningResearch_ItsCategoryButtonOpensThatTree()
+		{
+			LogIn();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
+			Systems.Get<ResearchSystem>().StartResearch(4001, false);
+			GameStart.RunUntil(() => Task("RESEARCH") != null);
+
+			// The laboratory's view names its screen: it opens on the research categories.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(2));
+			GameStart.RunUntil(() => Shown<ResearchCategoriesTab>() != null && Shown<ResearchCategoriesTab>().Visible
+				&& Object.FindObjectsOfType<ResearchCategoryEntryWidget>().Any(e => e.IsInitialized));
+			Assert.NotNull(Shown<LaboratoryScreen>());
+			// No building runs: the header's one task is the research.
+			Assert.Single(Shown<LaboratoryBuildingHeader>().GetComponentsInChildren<ScreenTaskWidget>());
+			ResearchCategoryEntryWidget economy = Object.FindObjectsOfType<ResearchCategoryEntryWidget>()
+				.Single(e => e.Model.TreeType == UnlockTreeStructureType.economytreeresearch);
+			Assert.True(economy.transform.Find("InProgress").GetComponentInChildren<ImageWidget>().Visible);
+
+			Press(economy.transform.Find("Select").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ResearchTreeScreen>() != null);
 		}
 
 		[Fact]
