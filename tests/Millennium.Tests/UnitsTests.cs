@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Equipment;
 using ElroRia.Millenium.Balancing.Metadata;
@@ -17,6 +18,7 @@ using ElroRia.Millenium.UI.Helpers.Events;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UI.Widgets.Screens;
 using ElroRia.Millenium.Units.Widgets.Production;
+using ElroRia.Millenium.Units.Widgets.Statistics;
 using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
 using PELSALIA.Millennium.Crafting.Widgets.Elements;
@@ -119,6 +121,31 @@ namespace Millennium.Tests
 			Assert.Equal(9, player.Stats[HardCurrency]);
 			Assert.Equal(1000 - 2 * 20, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
+		}
+
+		[Fact]
+		public void TheProductionScreensStatisticsButtonShowsTheUnitsStatsFromTheBalancing()
+		{
+			LogIn();
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 4L), true));
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 4);
+			var production = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+
+			var screen = OpenScreen<UnitStatisticsScreen>(() => production.GetComponentInLayoutSlot<DefaultButtonWidget>("StatisticsButton").GetButton().onClick.Invoke());
+			string Text(Widget label) => label.GetComponent<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal("Rifleman", Text(screen.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<LabelWidget>("Title")));
+			var rows = new Dictionary<string, Widget>();
+			foreach (var row in screen.GetComponentInLayoutSlot<EntryList>("StatDisplayList").GetComponentsInChildren<StatisticsDisplayEntry>())
+				rows[Text(row.GetComponentInLayoutSlot<LabelWidget>("Label"))] = row.GetComponentInLayoutSlot<Widget>("Display");
+			int Lit(string stat) => rows[stat].GetComponentsInChildren<UnityEngine.UI.Image>().Count(pip => pip.color.r == 1f);
+
+			// Each stat as a share of the strongest unit's (rover: attack 25, speed 40): 2 pips and 8 more by the share.
+			Assert.Equal("Vehicles", Text((LabelWidget)rows["Class"]));
+			Assert.Equal(2 + 3, Lit("Attack"));
+			Assert.Equal(10, Lit("Speed"));
+			Assert.Equal(10, rows["Health"].GetComponentsInChildren<UnityEngine.UI.Image>().Length);
+			Assert.Equal("4", Text((LabelWidget)rows["Owned"]));
+			Assert.Equal("12", Text((LabelWidget)rows["Power"]));
 		}
 
 		[Fact]
