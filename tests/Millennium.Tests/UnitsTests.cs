@@ -124,9 +124,9 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheProductionScreensStatisticsButtonShowsTheUnitsStatsFromTheBalancing()
+		public void TheProductionScreensStatisticsButtonShowsTheUnitsStatsFromTheBalancing_ItsDismissButtonDismisses()
 		{
-			LogIn();
+			PlayerState player = LogIn();
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 4L), true));
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 4);
 			var production = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
@@ -146,6 +146,17 @@ namespace Millennium.Tests
 			Assert.Equal(10, rows["Health"].GetComponentsInChildren<UnityEngine.UI.Image>().Length);
 			Assert.Equal("4", Text((LabelWidget)rows["Owned"]));
 			Assert.Equal("12", Text((LabelWidget)rows["Power"]));
+
+			// Its dismiss slider and button ask first; confirmed, the units leave the army and the screen closes.
+			var dismiss = screen.GetComponentInLayoutSlot<UnitStatisticsDestroy>("DestroySlider");
+			dismiss.GetComponentInLayoutSlot<SliderWithInputField>("Slider").CurrentValue = 3;
+			dismiss.GetComponentInLayoutSlot<DefaultButtonWidget>("Button").GetButton().onClick.Invoke();
+			DialogWithDynamicLabel dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<DialogWithDynamicLabel>()) != null);
+			Assert.Equal("Dismiss 3 Rifleman? Power lost: 9", Text(dialog.GetComponentInLayoutSlot<LabelWidget>("Content")));
+			dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").GetComponentInLayoutSlot<DefaultButtonWidget>("Affirmative").GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 1 && !screen.gameObject.activeInHierarchy);
+			Assert.Equal(1, player.Units[Rifleman]);
 		}
 
 		[Fact]
