@@ -11,6 +11,7 @@ using Com.Elroria.Millennium.Protobuf.Player;
 using Core;
 using Core.Payment;
 using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Millenium.BoostOverviewScreen.BoostOverview;
 using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.PlayerProfile;
@@ -24,6 +25,7 @@ using ElroRia.Millennium.Buffs;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Events;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
@@ -52,7 +54,7 @@ namespace Millennium.Tests
 
 		public InventoryTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
 			Engine.SetFolders(_folder, _folder, _folder);
 			_world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
@@ -62,7 +64,7 @@ namespace Millennium.Tests
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			Directory.Delete(_folder, true);
 		}
@@ -202,6 +204,37 @@ namespace Millennium.Tests
 			Assert.True(rejected);
 		}
 
+
+		[Fact]
+		public void BoostScreen_FromTheHudsBoostButton_ListsTheShieldAndTheBoost_WhoseBarRunsOnceUsed_AndWhoseButtonOpensItsUseScreen()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			_world.Players()[0].AddConsumables(3003, 1);
+			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3003) == 1);
+
+			// The HUD's floating boost button opens the screen: the peace shield, then the production boost, off.
+			var floating = default(ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction);
+			GameStart.RunUntil(() => (floating = Shown<ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction>()) != null);
+			Press(floating.transform.Find("Right2").GetComponentInChildren<DefaultButtonWidget>());
+			BoostScreenEntry[] entries = null;
+			GameStart.RunUntil(() => Shown<BoostScreen>() != null && (entries = Object.FindObjectsOfType<BoostScreenEntry>()).Length == 2 && entries.All(e => e.IsInitialized));
+			BoostScreenEntry boost = entries.Single(e => e.Model.EntryType == ConsumableType.TimedBuff);
+			Func<string[]> texts = () => boost.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			Assert.Contains("Production boost", texts());
+			GameStart.RunUntil(() => texts().Contains("Off"));
+
+			// Used from the inventory, the boost's bar shows its time left.
+			EventsManager.SendEvent(new ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3003, 1 } }));
+			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
+			GameStart.RunUntil(() => texts().Contains(Systems.Get<MillenniumBuffsSystem>().GetActiveBuffById(4201)?.SecondsRemaining.ToTimeString()));
+
+			// Its button opens the use screen for the boost's consumables.
+			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(boost.GetComponentInChildren<ExpandingButton>()));
+			var use = Assert.IsType<ElroRia.Millenium.BoostOverviewScreen.ConsumableUseBoost.ConsumableUseBoostScreenParameters>(opened.Parameters);
+			Assert.Equal(new[] { 3003 }, use.Consumables);
+			Assert.Equal(new[] { 4201 }, use.TargetContentWodIds);
+		}
 
 		[Fact]
 		public void ConsumablesScreen_TheInventoryViewListsTheHeldPack_WhoseUseButtonUsesIt_TheStoreViewBuysOne()
