@@ -13,6 +13,7 @@ using Core.Payment;
 using ElroRia.Millenium.Balancing.Metadata;
 using ElroRia.Millenium.BoostOverviewScreen.BoostOverview;
 using ElroRia.Millenium.Consumables.Widgets;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Moonshots.CoreNetwork;
@@ -206,7 +207,7 @@ namespace Millennium.Tests
 
 
 		[Fact]
-		public void BoostScreen_FromTheHudsBoostButton_ListsTheShieldAndTheBoost_WhoseBarRunsOnceUsed_AndWhoseButtonOpensItsUseScreen()
+		public void BoostScreen_FromTheHudsBoostButton_ListsTheShieldAndTheBoost_WhoseButtonOpensItsUseScreen_WhereTheHeldOneIsUsed()
 		{
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			_world.Players()[0].AddConsumables(3003, 1);
@@ -224,16 +225,18 @@ namespace Millennium.Tests
 			Assert.Contains("Production boost", texts());
 			GameStart.RunUntil(() => texts().Contains("Off"));
 
-			// Used from the inventory, the boost's bar shows its time left.
-			EventsManager.SendEvent(new ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3003, 1 } }));
+			// Its button opens the use screen for the boost's consumables: the held one is picked and used.
+			Press(boost.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.BoostOverviewScreen.ConsumableUseBoost.ConsumableUseBoostScreen>() != null && Shown<ConsumableEntry>() != null);
+			ConsumableEntry held = Object.FindObjectsOfType<ConsumableEntry>().First(e => e.Model.ConsumableId == 3003 && e.Model.InitialActionType == ConsumableEntry.ActionType.Use);
+			held.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Shown<SliderWithInputField>().OnEndEdit("1");
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3003) == 0);
+
+			// The boost's bar shows its time left.
 			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
 			GameStart.RunUntil(() => texts().Contains(Systems.Get<MillenniumBuffsSystem>().GetActiveBuffById(4201)?.SecondsRemaining.ToTimeString()));
-
-			// Its button opens the use screen for the boost's consumables.
-			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(boost.GetComponentInChildren<ExpandingButton>()));
-			var use = Assert.IsType<ElroRia.Millenium.BoostOverviewScreen.ConsumableUseBoost.ConsumableUseBoostScreenParameters>(opened.Parameters);
-			Assert.Equal(new[] { 3003 }, use.Consumables);
-			Assert.Equal(new[] { 4201 }, use.TargetContentWodIds);
 		}
 
 		[Fact]
