@@ -11,7 +11,9 @@ using Com.Elroria.Millennium.Protobuf.Player;
 using Core;
 using Core.Payment;
 using ElroRia.Millenium.Balancing.Metadata;
+using ElroRia.Millenium.BoostOverviewScreen.BoostOverview;
 using ElroRia.Millenium.Consumables.Widgets;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Moonshots.CoreNetwork;
@@ -24,6 +26,7 @@ using ElroRia.Millennium.Buffs;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Events;
+using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using GameServer;
 using PELSALIA.Millennium;
 using UnityEngine;
@@ -52,7 +55,7 @@ namespace Millennium.Tests
 
 		public InventoryTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
 			Engine.SetFolders(_folder, _folder, _folder);
 			_world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
@@ -62,7 +65,7 @@ namespace Millennium.Tests
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			Directory.Delete(_folder, true);
 		}
@@ -202,6 +205,39 @@ namespace Millennium.Tests
 			Assert.True(rejected);
 		}
 
+
+		[Fact]
+		public void BoostScreen_FromTheHudsBoostButton_ListsTheShieldAndTheBoost_WhoseButtonOpensItsUseScreen_WhereTheHeldOneIsUsed()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			_world.Players()[0].AddConsumables(3003, 1);
+			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3003) == 1);
+
+			// The HUD's floating boost button opens the screen: the peace shield, then the production boost, off.
+			var floating = default(ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction);
+			GameStart.RunUntil(() => (floating = Shown<ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction>()) != null);
+			Press(floating.transform.Find("Right2").GetComponentInChildren<DefaultButtonWidget>());
+			BoostScreenEntry[] entries = null;
+			GameStart.RunUntil(() => Shown<BoostScreen>() != null && (entries = Object.FindObjectsOfType<BoostScreenEntry>()).Length == 2 && entries.All(e => e.IsInitialized));
+			BoostScreenEntry boost = entries.Single(e => e.Model.EntryType == ConsumableType.TimedBuff);
+			Func<string[]> texts = () => boost.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			Assert.Contains("Production boost", texts());
+			GameStart.RunUntil(() => texts().Contains("Off"));
+
+			// Its button opens the use screen for the boost's consumables: the held one is picked and used.
+			Press(boost.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.BoostOverviewScreen.ConsumableUseBoost.ConsumableUseBoostScreen>() != null && Shown<ConsumableEntry>() != null);
+			ConsumableEntry held = Object.FindObjectsOfType<ConsumableEntry>().First(e => e.Model.ConsumableId == 3003 && e.Model.InitialActionType == ConsumableEntry.ActionType.Use);
+			held.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Shown<SliderWithInputField>().OnEndEdit("1");
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3003) == 0);
+
+			// The boost's bar shows its time left.
+			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
+			GameStart.RunUntil(() => texts().Contains(Systems.Get<MillenniumBuffsSystem>().GetActiveBuffById(4201)?.SecondsRemaining.ToTimeString()));
+		}
 
 		[Fact]
 		public void ConsumablesScreen_TheInventoryViewListsTheHeldPack_WhoseUseButtonUsesIt_TheStoreViewBuysOne()
