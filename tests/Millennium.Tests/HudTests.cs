@@ -217,16 +217,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void GameMenu_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
+		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
 			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
 			sdk.Calls.Clear();
-			GameMenuButtonSerializable contactUs = null;
-			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "ContactUsGameMenuButton").Then(b => contactUs = b);
-			GameStart.RunUntil(() => contactUs != null);
+			// The HUD footer's menu button opens the game menu: its settings and support categories.
+			var footer = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>();
+			Press(footer.transform.Find("GameMenu").GetComponentInChildren<ExpandingButton>());
+			ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu = null;
+			GameStart.RunUntil(() => (menu = Shown<ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen>()) != null && menu.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "Settings", "Support" }, menu.GetComponentsInChildren<LabelWidget>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
+			DefaultButtonWidget MenuButton(string text) => menu.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
 
-			contactUs.DoAction();
+			Press(MenuButton("Contact us"));
 			int faqs = sdk.Calls.FindIndex(c => c.Key == "showFAQs");
 			var fields = (Dictionary<string, string[]>)((Dictionary<string, object>)sdk.Calls[faqs].Value[0])["hs-custom-issue-field"];
 			Assert.Equal(Systems.Get<AccountSystem>().PlayerId.ToString(), fields["Player ID"][1]);
@@ -234,11 +239,8 @@ namespace Millennium.Tests
 			var metaData = (Dictionary<string, object>)sdk.Calls[faqs - 1].Value[0];
 			Assert.Equal(fields["Player ID"][1], metaData["PlayerID"]);
 
-			// The menu's account button opens the account screen.
-			GameMenuButtonSerializable account = null;
-			Systems.Get<AssetBundlesSystem>().LoadAssetAsync<GameMenuButtonSerializable>("__essentialfiles__/assetbundles", "AccountGameMenuButton").Then(b => account = b);
-			GameStart.RunUntil(() => account != null);
-			account.DoAction();
+			// The settings' account button opens the account screen.
+			Press(MenuButton("Account"));
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AccountManagementScreen>().Any(w => w.IsInitialized && w.gameObject.activeInHierarchy));
 		}
 
