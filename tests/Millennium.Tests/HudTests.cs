@@ -210,9 +210,7 @@ namespace Millennium.Tests
 			Assert.Equal(task.UniqueId, skip.UniqueTaskId);
 			Assert.False(skip.SkipWithHardCurrency);
 
-			// The construction ends: its entry leaves the list.
-			player.BuildingTasks[0].End = DateTime.UtcNow;
-			task.SecondsLeft = 0;
+			// The server ends it for free: its entry leaves the list.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>() == null);
 		}
 
