@@ -177,6 +177,36 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void MemberOpensTheHelpScreenAsTheHudHelpButtonDoes_AndHelpsAnAllysTaskByItsButton()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			PlayerState other = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
+			DateTime end = DateTime.UtcNow.AddHours(1);
+			var othersTask = new PlayerState.TimedTask { Id = 9011, SlotId = 3, Start = DateTime.UtcNow, End = end };
+			other.BuildingTasks.Add(othersTask);
+			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
+			AllianceHandlers.Invite(_server, alliance, _player);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 1);
+
+			EventsManager.SendEvent(new OpenScreen().Set(alliances.AllianceHelper.GetAllianceScreenCategoryNameByType(AllianceScreenCategoryType.AllianceHelp)));
+			Func<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry> row = () => Array.Find(
+				UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry>(), e => e.IsInitialized && e.Model.GetTaskIdFromHelp() == othersTask.Id);
+			GameStart.RunUntil(() => row() != null);
+			DefaultButtonWidget help = row().GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(help.Visible);
+			GameStart.Press(help);
+			// The screen sends its batch of helps a moment later; the ally's task is shortened and
+			// the row leaves the screen for the empty list's label.
+			GameStart.RunUntil(() => othersTask.End < end);
+			Assert.Equal(new List<long> { _player.Id }, alliance.Helps.Find(h => h.Task == othersTask).Helpers);
+			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>();
+			LabelWidget empty = Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "EmptyList").GetComponentInChildren<LabelWidget>(true);
+			GameStart.RunUntil(() => row() == null && empty.Visible);
+		}
+
+		[Fact]
 		public void MemberWishesForACatalogItem_SeesTheWishList_AndTakesItsWishBack()
 		{
 			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
