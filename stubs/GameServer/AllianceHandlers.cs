@@ -625,7 +625,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The open helps a player may give: the other members' tasks it has not helped yet.
+        /// The alliance's open helps as a member sees them: its own requests and the other members' tasks it has not helped yet.
         /// </summary>
         private static List<AllianceHelp> HelpsFor(World world, AllianceState alliance, PlayerState player)
         {
@@ -633,7 +633,7 @@ namespace GameServer
             List<AllianceHelp> helps = new List<AllianceHelp>();
             foreach (HelpRequest help in alliance.Helps)
             {
-                if (help.MemberId == player.Id || help.Helpers.Contains(player.Id) || help.Task.End <= now)
+                if (help.Helpers.Contains(player.Id) || help.Task.End <= now)
                     continue;
                 TaskDuration duration = new TaskDuration { SecondsDuration = (int)(help.Task.End - help.Task.Start).TotalSeconds, SecondsUntilEnd = help.Task.SecondsUntilEnd(now) };
                 helps.Add(new AllianceHelp

@@ -204,6 +204,19 @@ namespace Millennium.Tests
 			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>();
 			LabelWidget empty = Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "EmptyList").GetComponentInChildren<LabelWidget>(true);
 			GameStart.RunUntil(() => row() == null && empty.Visible);
+
+			// The player asks help for its own task as the task's help button does; the screen, opened
+			// again, lists the request without a help button for the asker.
+			screen.Close();
+			var myTask = new PlayerState.TimedTask { Id = 9012, SlotId = 4, Start = DateTime.UtcNow, End = end };
+			_player.BuildingTasks.Add(myTask);
+			EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(alliance.Id, myTask.Id));
+			GameStart.RunUntil(() => alliance.Helps.Exists(h => h.Task == myTask));
+			EventsManager.SendEvent(new OpenScreen().Set(alliances.AllianceHelper.GetAllianceScreenCategoryNameByType(AllianceScreenCategoryType.AllianceHelp)));
+			Func<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry> mine = () => Array.Find(
+				UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry>(), e => e.IsInitialized && e.Model.GetTaskIdFromHelp() == myTask.Id);
+			GameStart.RunUntil(() => mine() != null);
+			Assert.False(mine().GetComponentInChildren<DefaultButtonWidget>(true).Visible);
 		}
 
 		[Fact]
