@@ -283,6 +283,37 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMovingMarchsEntryInTheHudsMarchListShowsWhereItIsOnItsWay()
+		{
+			WorldMapCoordinates home = _worldMap.PlayerBasePosition;
+			WorldMapObject vein = _server.World.Scan(_player).OrderBy(v => Math.Abs(v.Position.TilePosition.X - home.X) + Math.Abs(v.Position.TilePosition.Y - home.Y)).Last();
+			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
+			vein.UnrevealedVeinData = null;
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			SendMarch(Gathering(vein.Id));
+			March sent = Assert.Single(marches.GetPlayerMarches());
+			// The march moves with the client's clock from its movement data.
+			GameStart.RunUntil(() => marches.GetMarchPosition(sent) != null && marches.GetMarchPosition(sent) != home);
+
+			// On the world map (the footer's main button), the HUD's march list opened by its toggle:
+			// the march's entry is where the march is now.
+			HudFooter footer = null;
+			GameStart.RunUntil(() => (footer = GameStart.Shown<HudFooter>()) != null);
+			footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			MarchManagerScreenEdgeWidget edge = null;
+			GameStart.RunUntil(() => (edge = GameStart.Shown<MarchManagerScreenEdgeWidget>()) != null);
+			GameStart.Press(edge.GetComponentInChildren<BasicToggleButtonWidget>());
+			EntryList list = null;
+			GameStart.RunUntil(() => (list = edge.GetComponentInChildren<EntryList>()) != null && list.Model?.EntriesParameters.Count == 1);
+			WorldMapCoordinates shown = ((InfoBoxParameters)list.Model.EntriesParameters[0]).Coordinates, there = (WorldMapCoordinates)vein.Position;
+			Assert.NotNull(shown);
+			Assert.InRange(shown.X, Math.Min(home.X, there.X), Math.Max(home.X, there.X));
+			Assert.InRange(shown.Y, Math.Min(home.Y, there.Y), Math.Max(home.Y, there.Y));
+			Assert.NotEqual(there, shown);
+			Assert.NotEqual(home, shown);
+		}
+
+		[Fact]
 		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
 		{
 			HoldTroops(8);

@@ -16,7 +16,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     SettingUp = 10,
     Active = 11,
     Arrived = 12,
-    InTransport = 13,
+    InTransport = Outbound,
     MARCH_STATUS_IMPLANTED = 14,
     MIS = 15,
     MarchCollecting = 16,
