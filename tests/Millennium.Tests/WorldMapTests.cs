@@ -51,7 +51,7 @@ namespace Millennium.Tests
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -213,9 +213,9 @@ namespace Millennium.Tests
 			_player.AddConsumables(teleportItem, 1);
 			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
-			// The shipped region's unstable terrain, east of the base.
+			// The shipped region's unstable terrain, east of the base (the region's data loads on the first ask).
 			WorldMapCoordinates unstable = new WorldMapCoordinates(_player.RegionId, 400, 384);
-			Assert.Equal(WorldMapObjectType.UnstableTerrain, _worldMap.GetTileTypeAt(unstable));
+			GameStart.RunUntil(() => _worldMap.GetTileTypeAt(unstable) == WorldMapObjectType.UnstableTerrain);
 
 			// Its info box's teleport button: the warning gives the game constant's time; its OK goes on to the item.
 			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.UnstableTerrain, unstable),
