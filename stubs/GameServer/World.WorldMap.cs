@@ -15,9 +15,8 @@ namespace GameServer
         public const int RegionWidth = 768;
         public const int RegionHeight = 768;
         public double MarchTilesPerSecond = 1;
-        /// <summary>The march's speed stat (the client's active march tiles per hour) and how far speed-ups raise it.</summary>
+        /// <summary>The march's speed stat (the client's active march tiles per hour).</summary>
         public int MarchSpeedStatId = 68;
-        public double MarchMaxSpeedFactor = 4;
         public long PeaceShieldSeconds = 8 * 3600;
         public int VeinWodId = 1;
         public int ScanRadius = 20;
@@ -285,7 +284,7 @@ namespace GameServer
         /// </summary>
         public void SpeedUp(ServerMarch march)
         {
-            march.SpeedFactor = Math.Min(march.SpeedFactor * 2, MarchMaxSpeedFactor);
+            march.SpeedFactor *= 2;
             Move(march, PositionOf(march), march.To, march.March.Status, Clock());
         }
 
@@ -307,7 +306,7 @@ namespace GameServer
                     new WorldMapFloatSegment { RegionId = to.RegionId, Source = FloatPosition(from).TileFloatPosition, Target = FloatPosition(to).TileFloatPosition, TerrainSpeedModifierOnSegment = 1 }
                 },
                 DefaultSpeed = (float)(MarchTilesPerSecond * 3600),
-                MaxSpeed = (float)(MarchTilesPerSecond * 3600 * MarchMaxSpeedFactor)
+                MaxSpeed = (float)(MarchTilesPerSecond * 3600 * march.SpeedFactor)
             };
             march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * march.SpeedFactor * 3600 } };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
