@@ -273,20 +273,26 @@ namespace Millennium.Tests
 			Assert.Equal(new object[] { 1L, 1000.0, 1L }, new object[] { alliance.Store[TimeSkip], alliance.Funds, _player.ConsumableCount(TimeSkip) });
 		}
 
-		[Fact]
-		public void LeaderKicksAMemberFromTheMembersScreen_ByItsManageDialogAndTheConfirmation()
+		/// <summary>The player founds an alliance, another player joins, and the player presses the new member's row on the members screen.</summary>
+		private PlayerState OpenTheManageDialogOfANewMember(out AllianceState alliance)
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.AllianceId > 0);
-			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			alliance = _server.World.FindAlliance(alliances.AllianceId);
 			PlayerState member = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, member);
-
 			AllianceMembersEntry row = OpenMembersScreenRow(alliance.Id, member.Id);
 			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
-
 			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
+			return member;
+		}
+
+		[Fact]
+		public void LeaderKicksAMemberFromTheMembersScreen_ByItsManageDialogAndTheConfirmation()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			PlayerState member = OpenTheManageDialogOfANewMember(out AllianceState alliance);
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().NegativeButton);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>() != null);
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
@@ -300,14 +306,7 @@ namespace Millennium.Tests
 		public void LeaderGivesAMemberANewRankOnTheRankChangeScreen_OpenedFromTheMembersScreen()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
-			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
-			GameStart.RunUntil(() => alliances.AllianceId > 0);
-			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
-			PlayerState member = OtherPlayer();
-			AllianceHandlers.Join(_server, alliance, member);
-			AllianceMembersEntry row = OpenMembersScreenRow(alliance.Id, member.Id);
-			GameStart.Press(row.GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => GameStart.Shown<AllianceMembersManageDialog>() != null);
+			PlayerState member = OpenTheManageDialogOfANewMember(out AllianceState alliance);
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().SecondaryButton);
 
 			Func<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget[]> ranks = () => UnityEngine.Object.FindObjectsOfType<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget>();
