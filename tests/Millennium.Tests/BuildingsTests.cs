@@ -249,6 +249,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void MiningRigOpensItsOwnScreen_WhoseUpgradeTabInstantButtonUpgradesItAtOnce()
+		{
+			PlayerState player = LogIn();
+			// The command center is the mining rig (the building helper's characteristic): its view names its own screen.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<PELSALIA.Millennium.MiningRigUpgradeTab>() != null && Shown<PELSALIA.Millennium.MiningRigUpgradeTab>().Visible);
+
+			Press(Shown<PELSALIA.Millennium.MiningRigUpgradeTab>().transform.Find("Actions/Instant").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetMiningRigLevel() == 2);
+			Assert.Equal(300102, player.Buildings[1]);
+			Assert.Null(Task("BUILDING"));
+			Assert.True(player.Stats[HardCurrency] < 100);
+		}
+
+		[Fact]
 		public void RunningUpgradesSpeedUpButtonOpensTheTimeSkipScreen_WhoseCompleteButtonEndsItForHardCurrency()
 		{
 			PlayerState player = LogIn();
