@@ -303,9 +303,10 @@ namespace Millennium.Tests
 			MarchManagerScreenEdgeWidget edge = null;
 			GameStart.RunUntil(() => (edge = GameStart.Shown<MarchManagerScreenEdgeWidget>()) != null);
 			GameStart.Press(edge.GetComponentInChildren<BasicToggleButtonWidget>());
-			EntryList list = null;
-			GameStart.RunUntil(() => (list = edge.GetComponentInChildren<EntryList>()) != null && list.Model?.EntriesParameters.Count == 1);
-			WorldMapCoordinates shown = ((InfoBoxParameters)list.Model.EntriesParameters[0]).Coordinates, there = (WorldMapCoordinates)vein.Position;
+			MarchManagerInfoBox entry = null;
+			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox) != null);
+			Assert.Equal(sent.MarchData.Id, entry.Model.March.MarchData.Id);
+			WorldMapCoordinates shown = entry.Model.Coordinates, there = (WorldMapCoordinates)vein.Position;
 			Assert.NotNull(shown);
 			Assert.InRange(shown.X, Math.Min(home.X, there.X), Math.Max(home.X, there.X));
 			Assert.InRange(shown.Y, Math.Min(home.Y, there.Y), Math.Max(home.Y, there.Y));
