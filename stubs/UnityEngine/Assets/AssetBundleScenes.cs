@@ -5,19 +5,17 @@ namespace UnityEngine
 {
 	public sealed partial class AssetBundle
 	{
-		/// <summary>The folder of the loaded bundle holding the named scene, and the scene's file; null if none.</summary>
-		internal static string FolderWithScene(string scene, out string file)
+		/// <summary>The loaded bundle holding the named scene; null if none.</summary>
+		internal static AssetBundle WithScene(string scene)
 		{
 			lock (_loaded)
 			{
-				foreach (string folder in _loaded.Keys)
+				foreach (AssetBundle bundle in _loaded.Values)
 				{
-					file = Path.Combine(folder, scene + ".prefab");
-					if (File.Exists(file))
-						return folder;
+					if (File.Exists(Path.Combine(bundle._folder, scene + ".prefab")))
+						return bundle;
 				}
 			}
-			file = null;
 			return null;
 		}
 	}
