@@ -174,7 +174,7 @@ namespace GameServer
                 if (refusal == null && request.UseHardCurrency)
                 {
                     double cost = Math.Ceiling((mission.FinishesAt.Value - now).TotalMinutes);
-                    refusal = Held(player, rules.HardCurrencyStatId) < cost ? "Not enough hard currency" : null;
+                    refusal = player.StatValue(rules.HardCurrencyStatId) < cost ? "Not enough hard currency" : null;
                     if (refusal == null)
                     {
                         AddStat(player, rules.HardCurrencyStatId, -cost);
@@ -257,7 +257,7 @@ namespace GameServer
                 string refusal = player.VaultInvestment != null ? "An investment is already running"
                     : option == null ? "Option not offered at this vault level"
                     : request.InvestmentAmount < option.MinInvestment || request.InvestmentAmount > option.MaxInvestment ? "Amount outside the option's limits"
-                    : Held(player, rules.HardCurrencyStatId) < request.InvestmentAmount ? "Not enough hard currency"
+                    : player.StatValue(rules.HardCurrencyStatId) < request.InvestmentAmount ? "Not enough hard currency"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new VaultStartInvestmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
@@ -549,8 +549,8 @@ namespace GameServer
                     Player = new Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId, Icon = player.VisualWodId },
                     VisualWodId = player.VisualWodId,
                     Status = player.StatusMessage,
-                    Might = Held(player, rules.MightStatId),
-                    Kills = Held(player, rules.KillsStatId),
+                    Might = player.StatValue(rules.MightStatId),
+                    Kills = player.StatValue(rules.KillsStatId),
                     ProfileStats = stats
                 }.ToBytes());
             });
@@ -612,7 +612,7 @@ namespace GameServer
         private static bool UpdateProgress(PlayerState player, QuestRules rules, PlayerState.QuestState quest)
         {
             QuestRules.Quest rule = rules.FindQuest(quest.WodId);
-            double progress = rule == null ? quest.Progress : Math.Min(rule.Amount, Math.Max(quest.Progress, Held(player, rule.StatId)));
+            double progress = rule == null ? quest.Progress : Math.Min(rule.Amount, Math.Max(quest.Progress, player.StatValue(rule.StatId)));
             bool changed = progress != quest.Progress;
             quest.Progress = progress;
             return changed;
@@ -754,7 +754,7 @@ namespace GameServer
                 if (server.World.FindConsumable(content.Key) != null)
                     player.AddConsumables(content.Key, content.Value);
                 else
-                    player.Stats[content.Key] = Held(player, content.Key) + content.Value;
+                    player.Stats[content.Key] = player.StatValue(content.Key) + content.Value;
                 contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
             }
             server.PushTo(player, OneTimeRewardNoticeId, new OneTimeReward { OneTimeRewardId = wodId, Trigger = reward.Trigger, Rewards = contents, AdditionalNumbers = new List<int>() }.ToBytes());
@@ -813,15 +813,9 @@ namespace GameServer
             return page;
         }
 
-        private static double Held(PlayerState player, int statId)
-        {
-            double value;
-            return player.Stats.TryGetValue(statId, out value) ? value : 0;
-        }
-
         private static List<Stat> AddStat(PlayerState player, int statId, double amount)
         {
-            player.Stats[statId] = Held(player, statId) + amount;
+            player.Stats[statId] = player.StatValue(statId) + amount;
             return new List<Stat> { new Stat { StatId = statId, CurrentValue = player.Stats[statId] } };
         }
 
