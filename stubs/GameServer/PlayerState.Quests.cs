@@ -66,11 +66,5 @@ namespace GameServer
         /// </summary>
         public readonly Dictionary<long, long> EventPoints = new Dictionary<long, long>();
         public long MtfPoints;
-
-        public double Stat(int statId)
-        {
-            double value;
-            return Stats.TryGetValue(statId, out value) ? value : 0;
-        }
     }
 }

@@ -28,7 +28,7 @@ namespace GameServer
                 UnitRules.CombatAsset unit;
                 string refusal = !rules.Units.TryGetValue(request.Quantity.WodId, out unit) ? "Unknown unit"
                     : request.Quantity.Amount <= 0 ? "Nothing to train"
-                    : request.Quantity.Amount > StatOf(player, rules.TrainingCapacityStatId) ? "Above the training capacity"
+                    : request.Quantity.Amount > player.StatValue(rules.TrainingCapacityStatId) ? "Above the training capacity"
                     : !request.IsInstant && player.UnitTasks.Count >= rules.TrainingQueues ? "All training queues are busy"
                     : null;
                 long seconds = unit == null ? 0 : unit.SecondsPerUnit * request.Quantity.Amount;
@@ -245,7 +245,7 @@ namespace GameServer
                 UnitRules.CombatAsset trap;
                 string refusal = !rules.Traps.TryGetValue(request.Quantity.WodId, out trap) ? "Unknown trap"
                     : request.Quantity.Amount <= 0 ? "Nothing to build"
-                    : TrapsHeld(player) + request.Quantity.Amount > StatOf(player, rules.TrapCapacityStatId) ? "Above the trap capacity"
+                    : TrapsHeld(player) + request.Quantity.Amount > player.StatValue(rules.TrapCapacityStatId) ? "Above the trap capacity"
                     : !request.IsInstant && player.TrapTask != null ? "Traps are already being built"
                     : null;
                 long seconds = trap == null ? 0 : trap.SecondsPerUnit * request.Quantity.Amount;
@@ -373,11 +373,11 @@ namespace GameServer
                 PlayerState.Add(total, cost.Key, cost.Value * amount);
             PlayerState.Add(total, rules.HardCurrencyStatId, rules.HardCurrencyFor(seconds));
             foreach (KeyValuePair<int, long> cost in total)
-                if (StatOf(player, cost.Key) < cost.Value)
+                if (player.StatValue(cost.Key) < cost.Value)
                     return cost.Key == rules.HardCurrencyStatId ? "Not enough hard currency" : "Not enough resources";
             foreach (KeyValuePair<int, long> cost in total)
             {
-                player.Stats[cost.Key] = StatOf(player, cost.Key) - cost.Value;
+                player.Stats[cost.Key] = player.StatValue(cost.Key) - cost.Value;
                 PlayerState.Add(paid, cost.Key, cost.Value);
                 stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
             }
@@ -392,18 +392,12 @@ namespace GameServer
             return held;
         }
 
-        private static double StatOf(PlayerState player, int statId)
-        {
-            double value;
-            return player.Stats.TryGetValue(statId, out value) ? value : 0;
-        }
-
         internal static List<Stat> GiveBack(PlayerState player, Dictionary<int, long> paid)
         {
             List<Stat> stats = new List<Stat>();
             foreach (KeyValuePair<int, long> cost in paid)
             {
-                player.Stats[cost.Key] = StatOf(player, cost.Key) + cost.Value;
+                player.Stats[cost.Key] = player.StatValue(cost.Key) + cost.Value;
                 stats.Add(new Stat { StatId = cost.Key, CurrentValue = player.Stats[cost.Key] });
             }
             return stats;
