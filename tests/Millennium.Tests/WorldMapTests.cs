@@ -221,7 +221,7 @@ namespace Millennium.Tests
 			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.UnstableTerrain, unstable),
 				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
 			GenericDialog warning = Opened<GenericDialog>();
-			Assert.Contains(warning.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("may stay " + 3600d.ToTimeString() + ","));
+			GameStart.RunUntil(() => warning.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text.Contains("may stay " + 3600d.ToTimeString() + ",")));
 			Press(warning);
 			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
 			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == unstable.X);
