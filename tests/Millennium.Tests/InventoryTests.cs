@@ -280,6 +280,51 @@ namespace Millennium.Tests
 			Assert.Equal(hardCurrency - 20, player.StatValue(HardCurrency));
 		}
 
+		[Fact]
+		public void Profile_TheHudsMightButtonShowsThePlayersStats_ItsPictureButtonOpensTheIconSelect_WhereAPictureIsBoughtWhileHardCurrencyLasts()
+		{
+			const int Might = 100205, Picture2 = 8202;
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			PlayerState player = _world.Players()[0];
+			player.Stats[Might] = 1234;
+			player.Stats[HardCurrency] = 150;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 150);
+			Func<Widget, string[]> texts = w => w.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+
+			// The HUD's might button opens the player's own profile: the header, and the stats tab's might.
+			var hud = default(ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader);
+			GameStart.RunUntil(() => (hud = Shown<ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader>()) != null);
+			Press(hud.transform.Find("Might").GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudStatButtonWidget>());
+			PlayerProfileStatEntry stat = null;
+			GameStart.RunUntil(() => Shown<PlayerProfileScreen>() != null && (stat = Shown<PlayerProfileStatEntry>()) != null);
+			PlayerProfileHeader header = Shown<PlayerProfileHeader>();
+			GameStart.RunUntil(() => texts(header).Contains(player.Name) && texts(header).Contains("Your profile"));
+			Assert.Equal(new[] { "Might", Systems.Get<LocalizationSystem>().Number(1234) }, texts(stat));
+
+			// The header's picture button opens the icon select; the second picture is picked and bought.
+			Press(header.transform.Find("ChangeVisual").GetComponentInChildren<ExpandingButton>());
+			PlayerProfileIconSelectEntry[] pictures = null;
+			GameStart.RunUntil(() => Shown<PlayerProfileIconSelectScreen>() != null && (pictures = Object.FindObjectsOfType<PlayerProfileIconSelectEntry>()).Length == 2);
+			PlayerProfileIconSelectScreen select = Shown<PlayerProfileIconSelectScreen>();
+			DefaultButtonWidget buyAndUse = select.transform.Find("BuyAndUse").GetComponentInChildren<DefaultButtonWidget>();
+			Press(pictures.Single(p => p.Model.IconId == Picture2));
+			Assert.True(buyAndUse.Interactable);
+			Press(buyAndUse);
+			GameStart.RunUntil(() => Systems.Get<PlayerProfileSystem>().PlayerEquippedIconId == Picture2);
+			Assert.Equal(new object[] { Picture2, 50.0 }, new object[] { player.VisualWodId, player.StatValue(HardCurrency) });
+			Assert.Equal("icon_player_image_2", header.transform.Find("Visual").GetComponentInChildren<ImageWidget>().Model.SpriteId);
+
+			// 50 left: the first picture's purchase is refused, and the refusal's button opens the shop.
+			Press(pictures.Single(p => p.Model.IconId != Picture2));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 50);
+			Press(buyAndUse);
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Shown<HCShopScreen>() != null);
+			Assert.Equal(Picture2, player.VisualWodId);
+		}
+
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
 		{
 			IPromise sent = network.SendCommand(command);
