@@ -136,7 +136,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Shop_TheLockedVaultSendsThePlayerToTheShop_WhoseOfferPaidInTheStoreIsGranted_AndUnlocksTheVaultsNextLevel()
+		public void Shop_TheLockedVaultSendsThePlayerToTheShop_WhoseOfferPaidInTheStoreIsGranted_AndUnlocksTheVaultsNextLevel_AsItsPayoutDialogShows()
 		{
 			_world.Offers.Add(new Offer
 			{
@@ -145,7 +145,7 @@ namespace Millennium.Tests
 				NameId = "starter",
 				PackageId = "starter",
 				PricePoint = 2,
-				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 } }
+				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 }, new Quantity { WodId = 3003, Amount = 2 } }
 			});
 			// The player pays in the store; the game lists the store's products once the offers came.
 			Modularity.InstallModule<CorePaymentModule>().Pay(Product, "$4.99", "USD");
@@ -165,6 +165,14 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 500);
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 2);
 			Assert.Equal(2, _world.Players()[0].VaultLevel);
+
+			// The payout dialog lists what the offer gave, with the vault level it unlocked; its button closes it.
+			HCShopDetailsDialog payout = null;
+			GameStart.RunUntil(() => (payout = Shown<HCShopDetailsDialog>()) != null && payout.IsInitialized);
+			string[] texts = payout.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			Assert.Equal(new[] { "Purchase complete", "500 hard currency", "Vault level 2 unlocked", "x2" }, new[] { "Purchase complete", "500 hard currency", "Vault level 2 unlocked", "x2" }.Intersect(texts));
+			Press(payout.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Shown<HCShopDetailsDialog>() == null);
 		}
 
 		[Fact]
