@@ -77,7 +77,7 @@ namespace GameServer
                 {
                     StatList = Pay(player, price),
                     Building = new ProtoBuilding { SlotId = request.SlotId, WodId = level.Id },
-                    ConsumableList = new List<Quantity>(),
+                    ConsumableList = player.ConsumableList(),
                     SlotRestrictionWodIds = new List<int>()
                 };
                 player.Buildings[request.SlotId] = level.Id;

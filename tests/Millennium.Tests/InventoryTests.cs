@@ -333,6 +333,37 @@ namespace Millennium.Tests
 			Assert.Equal(Picture2, player.VisualWodId);
 		}
 
+		[Fact]
+		public void TimeSkipScreen_TheHudTaskListsSpeedUpOpensIt_WhereAHeldTimeSkipIsUsedOnTheConstruction()
+		{
+			const int TimeSkip5Minutes = 3001;
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			PlayerState player = _world.Players()[0];
+			player.AddConsumables(TimeSkip5Minutes, 1);
+			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(TimeSkip5Minutes) == 1);
+
+			// The main building's upgrade (fifteen minutes): its entry in the HUD's task list speeds it up.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102));
+			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
+			ITask task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING");
+			Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+
+			// The held time skip is picked and used: five minutes come off the construction.
+			ConsumableEntry held = null;
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseTimeSkipScreen>() != null
+				&& (held = Object.FindObjectsOfType<ConsumableEntry>().FirstOrDefault(e => e.Model.ConsumableId == TimeSkip5Minutes && e.Model.InitialActionType == ConsumableEntry.ActionType.Use)) != null);
+			long before = task.SecondsLeft;
+			held.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Shown<SliderWithInputField>().OnEndEdit("1");
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(TimeSkip5Minutes) == 0);
+			Assert.Equal(0, player.ConsumableCount(TimeSkip5Minutes));
+			GameStart.RunUntil(() => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").SecondsLeft <= before - 300);
+			Assert.InRange(Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").SecondsLeft, before - 310, before - 300);
+		}
+
 		private static Statuses Sent(ISendCommand network, IClientServerCommand command)
 		{
 			IPromise sent = network.SendCommand(command);
