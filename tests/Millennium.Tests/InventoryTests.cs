@@ -289,7 +289,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Profile_TheHudsMightButtonShowsThePlayersStats_ItsPictureButtonOpensTheIconSelect_WhereAPictureIsBoughtWhileHardCurrencyLasts()
+		public void Profile_TheHudsMightButtonShowsThePlayersStats_ItsStatusButtonChangesTheStatus_ItsPictureButtonOpensTheIconSelect_WhereAPictureIsBoughtWhileHardCurrencyLasts()
 		{
 			const int Might = 100205, Picture2 = 8202;
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
@@ -309,6 +309,15 @@ namespace Millennium.Tests
 			PlayerProfileHeader header = Shown<PlayerProfileHeader>();
 			GameStart.RunUntil(() => texts(header).Contains(player.Name) && texts(header).Contains("Your profile"));
 			Assert.Equal(new[] { "Might", Systems.Get<LocalizationSystem>().Number(1234) }, texts(stat));
+
+			// The header's status button opens its dialog: the typed status is saved and shown.
+			Press(header.transform.Find("ChangeStatus").GetComponentInChildren<ExpandingButton>());
+			ElroRia.Millenium.Account.Widgets.PlayerStatusChangeDialog status = null;
+			GameStart.RunUntil(() => (status = Shown<ElroRia.Millenium.Account.Widgets.PlayerStatusChangeDialog>()) != null && status.IsInitialized);
+			status.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Mining the north";
+			Press(status.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => texts(header).Contains("Mining the north"));
+			Assert.Equal("Mining the north", player.StatusMessage);
 
 			// The header's picture button opens the icon select; the second picture is picked and bought.
 			Press(header.transform.Find("ChangeVisual").GetComponentInChildren<ExpandingButton>());
