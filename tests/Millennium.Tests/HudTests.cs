@@ -218,16 +218,12 @@ namespace Millennium.Tests
 		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			WaitForHud();
 			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
 			sdk.Calls.Clear();
-			// The HUD footer's menu button opens the game menu: its settings and support categories.
-			var footer = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>();
-			Press(footer.transform.Find("GameMenu").GetComponentInChildren<ExpandingButton>());
-			ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu = null;
-			GameStart.RunUntil(() => (menu = Shown<ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen>()) != null && menu.gameObject.activeInHierarchy);
+			// The game menu: its settings and support categories.
+			var menu = OpenGameMenu();
 			Assert.Equal(new[] { "Settings", "Support" }, menu.GetComponentsInChildren<LabelWidget>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
-			DefaultButtonWidget MenuButton(string text) => menu.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
+			DefaultButtonWidget MenuButton(string text) => GameMenuButton(menu, text);
 
 			Press(MenuButton("Contact us"));
 			int faqs = sdk.Calls.FindIndex(c => c.Key == "showFAQs");
@@ -289,7 +285,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Audio_TheMusicPlaysAndEventsPlayTheirSounds_TheSettingsMuteTheMixer_AlsoAtTheNextStart()
+		public void Audio_TheMusicPlaysAndEventsPlayTheirSounds_TheSettingsScreensTogglesMuteTheMixer_AlsoAtTheNextStart()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			MusicManager music = UnityEngine.Object.FindObjectOfType<MusicManager>();
@@ -297,9 +293,15 @@ namespace Millennium.Tests
 			UnityEngine.Audio.AudioMixer mixer = Resources.Load<UnityEngine.Audio.AudioMixer>("MasterMixer");
 			Assert.False(mixer.GetFloat("MusicVolume", out _));
 
-			// What the settings' toggles do.
-			Resources.Load<Setting>("MusicSetting").SetValue(false);
-			Resources.Load<Setting>("SfxSetting").SetValue(false);
+			// The game menu's settings screen lists the music and sound toggles, both on; the player turns them off.
+			Press(GameMenuButton(OpenGameMenu(), "Game settings"));
+			SettingsTab settings = null;
+			GameStart.RunUntil(() => (settings = Shown<SettingsTab>()) != null && settings.GetComponentsInChildren<SettingEntry>().Length == 3);
+			ToggleButtonWidget Toggle(string text) => settings.GetComponentsInChildren<SettingEntry>()
+				.Single(e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text == text).GetComponentInChildren<ToggleButtonWidget>();
+			Assert.True(Toggle("Music").CurrentValue && Toggle("Sound effects").CurrentValue);
+			Press(Toggle("Music"));
+			Press(Toggle("Sound effects"));
 			Assert.True(mixer.GetFloat("MusicVolume", out float musicVolume) && musicVolume == -80f);
 			Assert.True(mixer.GetFloat("UIVolume", out float uiVolume) && uiVolume == -80f);
 
@@ -448,6 +450,19 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => ready);
 		}
 
+
+		/// <summary>The HUD footer's menu button opens the game menu.</summary>
+		private static ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen OpenGameMenu()
+		{
+			WaitForHud();
+			Press(Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("GameMenu").GetComponentInChildren<ExpandingButton>());
+			ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu = null;
+			GameStart.RunUntil(() => (menu = Shown<ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen>()) != null && menu.gameObject.activeInHierarchy);
+			return menu;
+		}
+
+		private static DefaultButtonWidget GameMenuButton(ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu, string text) =>
+			menu.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
 
 		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
 		private static string SystemField(string child, string field)
