@@ -193,7 +193,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HudTaskList_ShowsARunningConstructionWithItsFreeSkipButton_UntilTheConstructionEnds()
+		public void HudTaskList_ShowsARunningConstructionWithItsFreeSkipButton_UntilTheConstructionEnds_ThenItsNoticeShows()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
@@ -212,6 +212,14 @@ namespace Millennium.Tests
 
 			// The server ends it for free: its entry leaves the list.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>() == null);
+
+			// The HUD's notification area shows the finished construction until its time is over.
+			ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Func<string, string> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal("Construction complete", text("Header"));
+			Assert.Equal(buildings.GetLocalizedName(300201) + " is built", text("Body"));
+			GameStart.RunUntil(() => !notice.gameObject.activeInHierarchy);
 		}
 
 		[Fact]
