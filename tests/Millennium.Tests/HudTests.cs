@@ -223,6 +223,26 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Guidance_AQuestsGuideHighlightsTheRunningConstructionOfTheQuestsBuilding()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			// A refinery, the building of the recommended quest (gather food), under construction in slot 2.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300301));
+			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
+
+			// The quest's step-by-step guide (a shipped tree), run as the console's guidance command runs it:
+			// it finds the refinery's construction and the task list highlights its action button.
+			ShowHighlightEvent highlight = RunUntilEvent<ShowHighlightEvent>(() => CommandHandlers.Execute("GuidanceRun gather_food_1 StepByStep", out string _));
+			Assert.Same(entry.GetActionWidget().transform, highlight.Target);
+			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
+			Assert.Equal(300301, guide.BuildingLevelWodId);
+		}
+
+		[Fact]
 		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
@@ -384,17 +404,17 @@ namespace Millennium.Tests
 			EventsManager.AddListener(onNotImplemented);
 			try
 			{
-				Assert.True(CommandHandlers.Execute("GuidanceRun gather_food_2 StepByStep", out string refused), refused);
-				Assert.Equal(new[] { "1002 StepByStep" }, guided);
+				Assert.True(CommandHandlers.Execute("GuidanceRun gather_food_2 Direct", out string refused), refused);
+				Assert.Equal(new[] { "1002 Direct" }, guided);
 				Assert.Equal(1, notImplemented);
 
-				// The batch waits for each guide's end before the next one; no guide is shipped, so each ends as not implemented.
+				// The batch waits for each guide's end before the next one; only the step-by-step guide is shipped, so each direct one ends as not implemented.
 				guided.Clear();
 				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
 				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
 				GameStart.RunUntil(() => !runner.enabled);
 				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
-				Assert.Equal(5, notImplemented);
+				Assert.Equal(3, notImplemented);
 			}
 			finally
 			{
