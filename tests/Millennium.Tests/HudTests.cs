@@ -223,7 +223,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Guidance_AQuestsGuideHighlightsTheRunningConstructionOfTheQuestsBuilding()
+		public void Guidance_TheRecommendedQuestsButtonRunsItsGuide_WhichHighlightsTheRunningConstructionOfTheQuestsBuilding()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			WaitForHud();
@@ -234,9 +234,18 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
 
-			// The quest's step-by-step guide (a shipped tree), run as the console's guidance command runs it:
-			// it finds the refinery's construction and the task list highlights its action button.
-			ShowHighlightEvent highlight = RunUntilEvent<ShowHighlightEvent>(() => CommandHandlers.Execute("GuidanceRun gather_food_1 StepByStep", out string _));
+			// The player's quests come in (nothing queries them at login yet); back from the world map by the
+			// footer's main button, the base's HUD shows the recommended quest.
+			RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
+			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
+			main.onClick.Invoke();
+			main.onClick.Invoke();
+			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
+			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null);
+
+			// Its button runs the quest's step-by-step guide (a shipped tree): it finds the refinery's
+			// construction and the task list highlights its action button.
+			ShowHighlightEvent highlight = RunUntilEvent<ShowHighlightEvent>(() => Press(recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>()));
 			Assert.Same(entry.GetActionWidget().transform, highlight.Target);
 			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
 			Assert.Equal(300301, guide.BuildingLevelWodId);
