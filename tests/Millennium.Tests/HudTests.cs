@@ -223,7 +223,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Guidance_TheRecommendedQuestsButtonRunsItsGuide_WhichHighlightsTheRunningConstructionOfTheQuestsBuilding()
+		public void Guidance_TheRecommendedQuestsButtonRunsItsGuide_WhichHighlightsTheRunningConstructionOfTheQuestsBuildingInTheHud()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			WaitForHud();
@@ -247,6 +247,9 @@ namespace Millennium.Tests
 			// construction and the task list highlights its action button.
 			ShowHighlightEvent highlight = RunUntilEvent<ShowHighlightEvent>(() => Press(recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>()));
 			Assert.Same(entry.GetActionWidget().transform, highlight.Target);
+			// The HUD's highlight frame stands over it.
+			var frame = UnityEngine.Object.FindObjectOfType<TutorialUIHighlight>();
+			Assert.Equal(highlight.Target.position, frame.transform.position);
 			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
 			Assert.Equal(300301, guide.BuildingLevelWodId);
 		}
