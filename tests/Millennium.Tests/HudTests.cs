@@ -99,8 +99,8 @@ namespace Millennium.Tests
 		{
 			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
 			{
-				bool loggedIn = false;
-				Action<ElroRia.Moonshots.CoreNetwork.LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
+				int logins = 0;
+				Action<ElroRia.Moonshots.CoreNetwork.LoginSuccessEvent> onLoggedIn = e => logins++;
 				EventsManager.AddListener(onLoggedIn);
 				try
 				{
@@ -110,8 +110,10 @@ namespace Millennium.Tests
 					WaitForHud();
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
-					// The tutorial's end logs the registered player in, and the next start has no tutorial.
-					GameStart.RunUntil(() => loggedIn);
+					// The tutorial's end logs the registered player in, once, and the next start has no tutorial.
+					GameStart.RunUntil(() => logins > 0);
+					RunFrames(50);
+					Assert.Equal(1, logins);
 					Assert.False(string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName));
 					Assert.False(Systems.Get<ElroRia.Millenium.Network.MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
 				}
