@@ -249,9 +249,12 @@ namespace Millennium.Tests
 			// construction and the task list highlights its action button.
 			ShowHighlightEvent highlight = RunUntilEvent<ShowHighlightEvent>(() => Press(recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>()));
 			Assert.Same(entry.GetActionWidget().transform, highlight.Target);
-			// The HUD's highlight frame stands over it.
-			var frame = UnityEngine.Object.FindObjectOfType<TutorialUIHighlight>();
-			Assert.Equal(highlight.Target.position, frame.transform.position);
+			// The HUD's highlight frame and hand stand over it, with the hint that it is free to finish.
+			Assert.Equal(highlight.Target.position, UnityEngine.Object.FindObjectOfType<TutorialUIHighlight>().transform.position);
+			Assert.Equal(highlight.Target.position, UnityEngine.Object.FindObjectOfType<TutorialHandAccent>().transform.position);
+			TutorialHint hint = null;
+			GameStart.RunUntil(() => (hint = Shown<TutorialHint>()) != null);
+			Assert.Equal("Finish it for free", hint.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
 			Assert.Equal(300301, guide.BuildingLevelWodId);
 		}
