@@ -99,8 +99,8 @@ namespace Millennium.Tests
 		{
 			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
 			{
-				bool loggedIn = false;
-				Action<ElroRia.Moonshots.CoreNetwork.LoginSuccessEvent> onLoggedIn = e => loggedIn = true;
+				int logins = 0;
+				Action<ElroRia.Moonshots.CoreNetwork.LoginSuccessEvent> onLoggedIn = e => logins++;
 				EventsManager.AddListener(onLoggedIn);
 				try
 				{
@@ -110,8 +110,10 @@ namespace Millennium.Tests
 					WaitForHud();
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
-					// The tutorial's end logs the registered player in, and the next start has no tutorial.
-					GameStart.RunUntil(() => loggedIn);
+					// The tutorial's end logs the registered player in, once, and the next start has no tutorial.
+					GameStart.RunUntil(() => logins > 0);
+					RunFrames(50);
+					Assert.Equal(1, logins);
 					Assert.False(string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName));
 					Assert.False(Systems.Get<ElroRia.Millenium.Network.MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
 				}
@@ -193,7 +195,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HudTaskList_ShowsARunningConstructionWithItsFreeSkipButton_UntilTheConstructionEnds()
+		public void HudTaskList_ShowsARunningConstructionWithItsFreeSkipButton_UntilTheConstructionEnds_ThenItsNoticeShows()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
@@ -212,22 +214,61 @@ namespace Millennium.Tests
 
 			// The server ends it for free: its entry leaves the list.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>() == null);
+
+			// The HUD's notification area shows the finished construction until its time is over.
+			ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Func<string, string> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal("Construction complete", text("Header"));
+			Assert.Equal(buildings.GetLocalizedName(300201) + " is built", text("Body"));
+			GameStart.RunUntil(() => !notice.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
+		public void Guidance_TheRecommendedQuestsButtonRunsItsGuide_WhichHighlightsTheRunningConstructionOfTheQuestsBuildingInTheHud()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			// A refinery, the building of the recommended quest (gather food), under construction in slot 2.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300301));
+			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
+
+			// The player's quests come in (nothing queries them at login yet); back from the world map by the
+			// footer's main button, the base's HUD shows the recommended quest.
+			RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
+			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
+			main.onClick.Invoke();
+			main.onClick.Invoke();
+			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
+			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null);
+
+			// Its button runs the quest's step-by-step guide (a shipped tree): it finds the refinery's
+			// construction and the task list highlights its action button.
+			ShowHighlightEvent highlight = RunUntilEvent<ShowHighlightEvent>(() => Press(recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>()));
+			Assert.Same(entry.GetActionWidget().transform, highlight.Target);
+			// The HUD's highlight frame and hand stand over it, with the hint that it is free to finish.
+			Assert.Equal(highlight.Target.position, UnityEngine.Object.FindObjectOfType<TutorialUIHighlight>().transform.position);
+			Assert.Equal(highlight.Target.position, UnityEngine.Object.FindObjectOfType<TutorialHandAccent>().transform.position);
+			TutorialHint hint = null;
+			GameStart.RunUntil(() => (hint = Shown<TutorialHint>()) != null);
+			Assert.Equal("Finish it for free", hint.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
+			Assert.Equal(300301, guide.BuildingLevelWodId);
 		}
 
 		[Fact]
 		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			WaitForHud();
 			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
 			sdk.Calls.Clear();
-			// The HUD footer's menu button opens the game menu: its settings and support categories.
-			var footer = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>();
-			Press(footer.transform.Find("GameMenu").GetComponentInChildren<ExpandingButton>());
-			ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu = null;
-			GameStart.RunUntil(() => (menu = Shown<ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen>()) != null && menu.gameObject.activeInHierarchy);
+			// The game menu: its settings and support categories.
+			var menu = OpenGameMenu();
 			Assert.Equal(new[] { "Settings", "Support" }, menu.GetComponentsInChildren<LabelWidget>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text));
-			DefaultButtonWidget MenuButton(string text) => menu.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
+			DefaultButtonWidget MenuButton(string text) => GameMenuButton(menu, text);
 
 			Press(MenuButton("Contact us"));
 			int faqs = sdk.Calls.FindIndex(c => c.Key == "showFAQs");
@@ -289,7 +330,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Audio_TheMusicPlaysAndEventsPlayTheirSounds_TheSettingsMuteTheMixer_AlsoAtTheNextStart()
+		public void Audio_TheMusicPlaysAndEventsPlayTheirSounds_TheSettingsScreensTogglesMuteTheMixer_AlsoAtTheNextStart()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			MusicManager music = UnityEngine.Object.FindObjectOfType<MusicManager>();
@@ -297,9 +338,15 @@ namespace Millennium.Tests
 			UnityEngine.Audio.AudioMixer mixer = Resources.Load<UnityEngine.Audio.AudioMixer>("MasterMixer");
 			Assert.False(mixer.GetFloat("MusicVolume", out _));
 
-			// What the settings' toggles do.
-			Resources.Load<Setting>("MusicSetting").SetValue(false);
-			Resources.Load<Setting>("SfxSetting").SetValue(false);
+			// The game menu's settings screen lists the music and sound toggles, both on; the player turns them off.
+			Press(GameMenuButton(OpenGameMenu(), "Game settings"));
+			SettingsTab settings = null;
+			GameStart.RunUntil(() => (settings = Shown<SettingsTab>()) != null && settings.GetComponentsInChildren<SettingEntry>().Length == 3);
+			ToggleButtonWidget Toggle(string text) => settings.GetComponentsInChildren<SettingEntry>()
+				.Single(e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text == text).GetComponentInChildren<ToggleButtonWidget>();
+			Assert.True(Toggle("Music").CurrentValue && Toggle("Sound effects").CurrentValue);
+			Press(Toggle("Music"));
+			Press(Toggle("Sound effects"));
 			Assert.True(mixer.GetFloat("MusicVolume", out float musicVolume) && musicVolume == -80f);
 			Assert.True(mixer.GetFloat("UIVolume", out float uiVolume) && uiVolume == -80f);
 
@@ -374,17 +421,17 @@ namespace Millennium.Tests
 			EventsManager.AddListener(onNotImplemented);
 			try
 			{
-				Assert.True(CommandHandlers.Execute("GuidanceRun gather_food_2 StepByStep", out string refused), refused);
-				Assert.Equal(new[] { "1002 StepByStep" }, guided);
+				Assert.True(CommandHandlers.Execute("GuidanceRun gather_food_2 Direct", out string refused), refused);
+				Assert.Equal(new[] { "1002 Direct" }, guided);
 				Assert.Equal(1, notImplemented);
 
-				// The batch waits for each guide's end before the next one; no guide is shipped, so each ends as not implemented.
+				// The batch waits for each guide's end before the next one; only the step-by-step guide is shipped, so each direct one ends as not implemented.
 				guided.Clear();
 				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
 				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
 				GameStart.RunUntil(() => !runner.enabled);
 				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
-				Assert.Equal(5, notImplemented);
+				Assert.Equal(3, notImplemented);
 			}
 			finally
 			{
@@ -448,6 +495,19 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => ready);
 		}
 
+
+		/// <summary>The HUD footer's menu button opens the game menu.</summary>
+		private static ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen OpenGameMenu()
+		{
+			WaitForHud();
+			Press(Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("GameMenu").GetComponentInChildren<ExpandingButton>());
+			ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu = null;
+			GameStart.RunUntil(() => (menu = Shown<ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen>()) != null && menu.gameObject.activeInHierarchy);
+			return menu;
+		}
+
+		private static DefaultButtonWidget GameMenuButton(ElroRia.Millenium.GameMenu.Widgets.GameMenuScreen menu, string text) =>
+			menu.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text);
 
 		/// <summary>A field of a system's component in the shipped Systems prefab.</summary>
 		private static string SystemField(string child, string field)
