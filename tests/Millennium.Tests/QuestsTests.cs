@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Quest.Widgets;
+using ElroRia.Millenium.GameMenu.Widgets;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Vault;
@@ -226,8 +227,7 @@ namespace Millennium.Tests
 		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
 		{
 			PlayerState player = StartGame();
-			// The helper belongs to the scene loaded after the login (its Start asks the server).
-			Object.Instantiate(Resources.Load<GameObject>("ScheduledEventsHelper"));
+			// The helper belongs to the scene the loader loads after the login (its Start asks the server).
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			ScheduledEventsHelper helper = Systems.Get<ScheduledEventsSystem>().Helper;
 			// The base's buildings come; their update makes the helper ask: the rig at level 1 is under 2.
@@ -244,6 +244,30 @@ namespace Millennium.Tests
 			// The server keeps the first time: an hour later it answers the hour.
 			player.EventButtonActivatedAt = player.EventButtonActivatedAt.Value.AddHours(-1);
 			Assert.InRange(Await<ServerScheduledEventsFirstSessionQueryResponseEvent>(new ScheduledEventsFirstSessionQueryCommand()).SecondsSinceEventButtonActivation, 3600, 3605);
+		}
+
+		[Fact]
+		public void EventsButton_OpensTheEventList_WhoseEntryOpensTheEvent_AndItsRankingButtonTheRanking()
+		{
+			PlayerState player = StartGame();
+			_player.EventPoints[1] = 300;
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
+			// The rig at level 2 turns the events button on; it shows once the events are known.
+			player.Buildings[1] = 300102;
+			EventsManager.SendEvent(new PlayerBaseQueryEvent());
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper.ShouldShowEventButton());
+			SpawnHudFloatingActionWidgetEvent button = Raise<SpawnHudFloatingActionWidgetEvent>(new GetScheduledEventsEvent());
+			Assert.Equal("eventsbutton", button.SlotGuid);
+
+			// The button's action opens the event list; the running event's entry opens the event,
+			// whose ranking button opens the ranking, best first.
+			((ScheduledEventButtonParameters)button.Parameters).Action();
+			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventEntry>() != null);
+			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
+			Press(Shown<GenericActionBar>().GetButton(0));
+			GameStart.RunUntil(() => Shown<ScheduledEventRankingEntry>() != null);
+			Assert.Equal(new[] { "1", _player.Name, "300" }, Shown<ScheduledEventRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text).ToArray());
 		}
 
 		[Fact]
