@@ -118,7 +118,7 @@ namespace Millennium.Tests
 			}
 		}
 
-		/// <summary>A new process: the engine's world and the bundle manager's static cache start empty.</summary>
+		/// <summary>A new process: the engine's world, the bundle manager's static cache and the scene loader's scenes loading start empty.</summary>
 		internal static void Restart()
 		{
 			Engine.Reset();
@@ -126,6 +126,12 @@ namespace Millennium.Tests
 			{
 				if (field.GetValue(null) is System.Collections.IDictionary loaded)
 					loaded.Clear();
+			}
+			// The loader's after-login scenes still loading when the last run stopped.
+			foreach (var field in typeof(ElroRia.Moonshots.Millenium.GameFlow.ScenesLoader).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			{
+				if (field.GetValue(null) is System.Collections.IList loading)
+					loading.Clear();
 			}
 		}
 
