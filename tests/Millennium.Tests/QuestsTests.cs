@@ -207,20 +207,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void EventsAndMtf_TheRankingBestFirstAndTheCurrentSeasonReachTheirSystems()
+		public void MtfLeaderboard_ShowsTheRunningSeasonsRankingBestFirst_AndThePlayersPlaceInItsHeader()
 		{
-			PlayerState player = StartGame();
-			_player.EventPoints[1] = 300;
-			player.EventPoints[1] = 120;
-			Raise<ServerScheduledEventRankingUpdatedEvent>(new GetScheduledEventRankingEvent().Set(1, 0, 10));
-			Assert.Equal(new long[] { _player.Id, player.Id }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
-			Assert.Equal(new long[] { 300, 120 }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
-
-			// The MTF screen asks for the season running, with the player's place in it.
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
+			_player.MtfPoints = 300;
+			PlayerState player = StartGame();
 			player.MtfPoints = 40;
 			Raise<CurrentMtfSeasonUpdatedEvent>(new GetCurrentMtfSeasonScoreEvent());
 			Assert.Equal(40, Systems.Get<MtfSystem>().RegionalPoints);
+
+			// The goals tab's leaderboard button.
+			Systems.Get<MtfSystem>().ViewMtfLeaderboard(MtfSeasonType.Regional);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<MtfRankingEntry>().Length == 2);
+			Assert.Equal(new[] { "1", _player.Name, "300", "2", player.Name, "40" },
+				Object.FindObjectsOfType<MtfRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			Assert.Equal("Rank 2", Text(Shown<MtfScreenHeader>().transform.Find("Rank").GetComponentInChildren<LabelWidget>()));
 		}
 
 		[Fact]
@@ -250,6 +251,8 @@ namespace Millennium.Tests
 		public void EventsButton_OpensTheEventList_WhoseEntryOpensTheEvent_AndItsRankingButtonTheRanking()
 		{
 			PlayerState player = StartGame();
+			PlayerState second = _server.World.Register("device-quests-2", null, "secret", "en", "US");
+			second.EventPoints[1] = 120;
 			_player.EventPoints[1] = 300;
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			// The rig at level 2 turns the events button on; it shows once the events are known.
@@ -266,8 +269,9 @@ namespace Millennium.Tests
 			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Press(Shown<GenericActionBar>().GetButton(0));
-			GameStart.RunUntil(() => Shown<ScheduledEventRankingEntry>() != null);
-			Assert.Equal(new[] { "1", _player.Name, "300" }, Shown<ScheduledEventRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(l => l.GetComponent<TMPro.TextMeshProUGUI>().text).ToArray());
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
+			Assert.Equal(new[] { "1", _player.Name, "300", "2", second.Name, "120" },
+				Object.FindObjectsOfType<ScheduledEventRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 		}
 
 		[Fact]
@@ -357,6 +361,8 @@ namespace Millennium.Tests
 			Assert.Equal(string.Empty, _player.StatusMessage);
 		}
 
+
+		private static string Text(LabelWidget label) => label.GetComponent<TMPro.TextMeshProUGUI>().text;
 
 		/// <summary>The entry's action button, in the slot of its layout.</summary>
 		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) =>
