@@ -213,8 +213,9 @@ namespace Millennium.Tests
 			_player.MtfPoints = 300;
 			PlayerState player = StartGame();
 			player.MtfPoints = 40;
-			Raise<CurrentMtfSeasonUpdatedEvent>(new GetCurrentMtfSeasonScoreEvent());
-			Assert.Equal(40, Systems.Get<MtfSystem>().RegionalPoints);
+			// The login's season query may have been answered before the points; the event screen asks again.
+			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
+			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 40);
 
 			// The goals tab's leaderboard button.
 			Systems.Get<MtfSystem>().ViewMtfLeaderboard(MtfSeasonType.Regional);
