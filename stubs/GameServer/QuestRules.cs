@@ -172,5 +172,26 @@ namespace GameServer
                     return vaultOption;
             return null;
         }
+
+        /// <summary>
+        /// The vault level's options as the player's stats, which the client reads them from (the
+        /// stat ids of the client's vault mapping: duration, minimum, maximum and interest are
+        /// 8111-8114 for the first option, 8121-8124 for the second, 8131-8134 for the third).
+        /// </summary>
+        public Dictionary<int, double> VaultLevelStats(int level)
+        {
+            Dictionary<int, double> stats = new Dictionary<int, double>();
+            foreach (VaultOption vaultOption in VaultOptions)
+            {
+                if (vaultOption.Level != level)
+                    continue;
+                int first = 8110 + 10 * (int)vaultOption.Option;
+                stats[first + 1] = vaultOption.Seconds;
+                stats[first + 2] = vaultOption.MinInvestment;
+                stats[first + 3] = vaultOption.MaxInvestment;
+                stats[first + 4] = vaultOption.Interest;
+            }
+            return stats;
+        }
     }
 }

@@ -176,21 +176,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Vault_AnInvestmentFromTheScreenRunsInTheVaultSystem_AndIsWithdrawn()
+		public void VaultInvestmentScreen_ItsButtonInvests_AndOnceTheTimeHasRunCollectsWithInterest()
 		{
+			_server.World.QuestRules.FindVaultOption(1, InvestmentOption.OPTION_1).Seconds = 1;
 			PlayerState player = StartGame();
-			player.Stats[HardCurrency] = 500;
-			VaultSystem vault = Systems.Get<VaultSystem>();
+			player.Stats[HardCurrency] = 10;
+			// The server's stats of the player's vault level: its options' limits.
+			foreach (KeyValuePair<int, double> stat in _server.World.QuestRules.VaultLevelStats(1))
+				player.Stats[stat.Key] = stat.Value;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
 			Raise<VaultUpdatedEvent>(new VaultQueryEvent());
-			Assert.Equal(1, vault.CurrentVaultLevel);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 10);
 
-			// The investment screen's invest button.
-			Raise<VaultStartedInvestmentEvent>(new VaultStartInvestmentEvent().Set(100, InvestmentOption.OPTION_1));
-			Assert.True(vault.IsInvestmentOngoing());
-			Assert.Equal(400, player.Stats[HardCurrency]);
-			Raise<VaultWithdrawnInvestmentEvent>(new VaultWithdrawInvestmentEvent());
-			Assert.False(vault.IsInvestmentOngoing());
-			Assert.Equal(500, player.Stats[HardCurrency]);
+			// The vault tab's option opens its screen; the minimum of 10 is held: its button invests it.
+			EventsManager.SendEvent(new OpenScreen().Set("VaultInvestmentScreen", new VaultInvestmentScreenParameters().Set(InvestmentOption.OPTION_1)));
+			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() != null && Shown<VaultInvestmentScreen>().GetComponentInChildren<DefaultButtonWidget>() != null);
+			DefaultButtonWidget button = Shown<VaultInvestmentScreen>().GetComponentsInChildren<DefaultButtonWidget>().Last();
+			Raise<VaultStartedInvestmentEvent>(() => Press(button));
+			Assert.Equal(0, player.StatValue(HardCurrency));
+			Assert.True(Systems.Get<VaultSystem>().IsInvestmentOngoing());
+
+			// Its time run, the same button collects 10 and the interest of 10%.
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().GetInvestmentState(InvestmentOption.OPTION_1) == InvestmentState.Completed);
+			Raise<VaultCollectedInvestmentEvent>(() => Press(button));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 11);
 		}
 
 		[Fact]
