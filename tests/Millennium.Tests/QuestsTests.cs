@@ -88,18 +88,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void DailyQuest_IsClaimedFromItsTask_ThenTheLootBoxIsOpened()
+		public void QuestBook_ItsDailyQuestEntryOpensTheDailyQuests_WhoseTaskIsClaimed_ThenTheLootBoxOpened()
 		{
 			PlayerState player = StartGame();
 			player.Stats[11] = 3;
-			QuestDailyQuestHandler daily = Systems.Get<QuestsSystem>().DailyQuestHandler;
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
-			Assert.True(daily.IsQuestCompleted(2001));
 
-			// The task's claim button, then the progress bar's loot box.
-			Raise<ServerQuestFinishedEvent>(new FinishQuestEvent().Set(2001));
+			// The footer's quest button opens the quest book; the daily quests' entry their screen.
+			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.DailyQuest).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DailyQuestScreen>() != null && Shown<DailyQuestTask>() != null);
+
+			// The done task's claim button, then the progress bar's loot box.
+			Raise<ServerQuestFinishedEvent>(() => Press(Shown<DailyQuestTask>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>()));
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
-			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(new CollectDailyQuestLootboxEvent().Set());
+			DefaultButtonWidget lootBox = Shown<DailyQuestProgressContent>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(lootBox.Visible);
+			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(() => Press(lootBox));
 			Assert.Equal(25, opened.ConsumableList.Find(q => q.WodId == HardCurrency).Amount);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 35);
 		}
