@@ -78,8 +78,11 @@ namespace Millennium.Tests
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
 			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
 
-			// The quest screen lists the done quest; its entry's complete button claims it.
-			EventsManager.SendEvent(new OpenScreen().Set("BaseQuestScreen", new ScreenParameters()));
+			// The quest book's base quest entry opens the quest screen listing the done quest; its
+			// entry's complete button claims it.
+			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
 			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
