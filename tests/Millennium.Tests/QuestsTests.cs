@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Quest.Widgets;
 using ElroRia.Millenium.GameMenu.Widgets;
+using ElroRia.Millenium.WorldMap.Prospecting;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Vault;
@@ -212,15 +213,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void SpecialChest_ReadyChestIsCollectedFromItsDialog()
+		public void SpecialChest_TheReadyChestsButtonOpensItsDialog_WhoseButtonCollectsIt()
 		{
 			PlayerState player = StartGame();
 			_server.World.QuestRules.SpecialChests[0].Seconds = 0;
-			ServerSpecialChestUpdatedEvent chests = Raise<ServerSpecialChestUpdatedEvent>(new SpecialChestQueryEvent());
-			Assert.Equal(0, chests.SpecialChests.Find(c => c.Id == 1).SecondsUntilCollect);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<SpecialChestManager>().Length == 1);
+			// The chests known, the ready one gets its button, whose action opens its dialog.
+			SpawnHudFloatingActionWidgetEvent button = Raise<SpawnHudFloatingActionWidgetEvent>(new SpecialChestQueryEvent());
+			Assert.Equal("chestbutton", button.SlotGuid);
+			((ChestButtonParameters)button.Parameters).Action();
+			GameStart.RunUntil(() => Shown<SpecialChestDialog>() != null && Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>(true) != null);
 
-			// The dialog's collect button.
-			Raise<ServerStatsUpdatedEvent>(new SpecialChestCollectEvent().Set(1));
+			// The end of its intro animation (the clip's event) shows its collect button.
+			Shown<SpecialChestDialog>().GetComponent<SpecialChestAnimationEvent>().CallAnimationEvent(SpecialChestAnimationEventEnum.IntroEnd);
+			DialogActionBar actions = Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>();
+			Raise<ServerStatsUpdatedEvent>(() => Press(actions.AffirmativeButton));
 			Assert.Equal(20, player.Stats[HardCurrency]);
 		}
 
