@@ -54,7 +54,7 @@ namespace Millennium.Tests
 
 		public QuestsTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
 			Engine.SetFolders(_folder, _folder, _folder);
 			new GameObject("Updates").AddComponent<UpdatesSystem>();
@@ -65,7 +65,7 @@ namespace Millennium.Tests
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			Directory.Delete(_folder, true);
 		}
