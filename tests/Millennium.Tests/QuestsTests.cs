@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Quest.Widgets;
+using ElroRia.Millenium.GameMenu.Widgets;
+using ElroRia.Millenium.WorldMap.Prospecting;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Vault;
@@ -52,7 +54,7 @@ namespace Millennium.Tests
 
 		public QuestsTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
 			Engine.SetFolders(_folder, _folder, _folder);
 			new GameObject("Updates").AddComponent<UpdatesSystem>();
@@ -63,7 +65,7 @@ namespace Millennium.Tests
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			Directory.Delete(_folder, true);
 		}
@@ -77,8 +79,11 @@ namespace Millennium.Tests
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
 			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
 
-			// The quest screen lists the done quest; its entry's complete button claims it.
-			EventsManager.SendEvent(new OpenScreen().Set("BaseQuestScreen", new ScreenParameters()));
+			// The quest book's base quest entry opens the quest screen listing the done quest; its
+			// entry's complete button claims it.
+			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
 			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
@@ -87,18 +92,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void DailyQuest_IsClaimedFromItsTask_ThenTheLootBoxIsOpened()
+		public void QuestBook_ItsDailyQuestEntryOpensTheDailyQuests_WhoseTaskIsClaimed_ThenTheLootBoxOpened()
 		{
 			PlayerState player = StartGame();
 			player.Stats[11] = 3;
-			QuestDailyQuestHandler daily = Systems.Get<QuestsSystem>().DailyQuestHandler;
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
-			Assert.True(daily.IsQuestCompleted(2001));
 
-			// The task's claim button, then the progress bar's loot box.
-			Raise<ServerQuestFinishedEvent>(new FinishQuestEvent().Set(2001));
+			// The footer's quest button opens the quest book; the daily quests' entry their screen.
+			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.DailyQuest).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DailyQuestScreen>() != null && Shown<DailyQuestTask>() != null);
+
+			// The done task's claim button, then the progress bar's loot box.
+			Raise<ServerQuestFinishedEvent>(() => Press(Shown<DailyQuestTask>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>()));
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
-			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(new CollectDailyQuestLootboxEvent().Set());
+			DefaultButtonWidget lootBox = Shown<DailyQuestProgressContent>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(lootBox.Visible);
+			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(() => Press(lootBox));
 			Assert.Equal(25, opened.ConsumableList.Find(q => q.WodId == HardCurrency).Amount);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 35);
 		}
@@ -175,59 +186,75 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Vault_AnInvestmentFromTheScreenRunsInTheVaultSystem_AndIsWithdrawn()
+		public void VaultInvestmentScreen_ItsButtonInvests_AndOnceTheTimeHasRunCollectsWithInterest()
 		{
+			_server.World.QuestRules.FindVaultOption(1, InvestmentOption.OPTION_1).Seconds = 1;
 			PlayerState player = StartGame();
-			player.Stats[HardCurrency] = 500;
-			VaultSystem vault = Systems.Get<VaultSystem>();
+			player.Stats[HardCurrency] = 10;
+			// The server's stats of the player's vault level: its options' limits.
+			foreach (KeyValuePair<int, double> stat in _server.World.QuestRules.VaultLevelStats(1))
+				player.Stats[stat.Key] = stat.Value;
+			EventsManager.SendEvent(new PlayerStatsRequestEvent());
 			Raise<VaultUpdatedEvent>(new VaultQueryEvent());
-			Assert.Equal(1, vault.CurrentVaultLevel);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 10);
 
-			// The investment screen's invest button.
-			Raise<VaultStartedInvestmentEvent>(new VaultStartInvestmentEvent().Set(100, InvestmentOption.OPTION_1));
-			Assert.True(vault.IsInvestmentOngoing());
-			Assert.Equal(400, player.Stats[HardCurrency]);
-			Raise<VaultWithdrawnInvestmentEvent>(new VaultWithdrawInvestmentEvent());
-			Assert.False(vault.IsInvestmentOngoing());
-			Assert.Equal(500, player.Stats[HardCurrency]);
+			// The vault tab's option opens its screen; the minimum of 10 is held: its button invests it.
+			EventsManager.SendEvent(new OpenScreen().Set("VaultInvestmentScreen", new VaultInvestmentScreenParameters().Set(InvestmentOption.OPTION_1)));
+			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() != null && Shown<VaultInvestmentScreen>().GetComponentInChildren<DefaultButtonWidget>() != null);
+			DefaultButtonWidget button = Shown<VaultInvestmentScreen>().GetComponentsInChildren<DefaultButtonWidget>().Last();
+			Raise<VaultStartedInvestmentEvent>(() => Press(button));
+			Assert.Equal(0, player.StatValue(HardCurrency));
+			Assert.True(Systems.Get<VaultSystem>().IsInvestmentOngoing());
+
+			// Its time run, the same button collects 10 and the interest of 10%.
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().GetInvestmentState(InvestmentOption.OPTION_1) == InvestmentState.Completed);
+			Raise<VaultCollectedInvestmentEvent>(() => Press(button));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 11);
 		}
 
 		[Fact]
-		public void SpecialChest_ReadyChestIsCollectedFromItsDialog()
+		public void SpecialChest_TheReadyChestsButtonOpensItsDialog_WhoseButtonCollectsIt()
 		{
 			PlayerState player = StartGame();
 			_server.World.QuestRules.SpecialChests[0].Seconds = 0;
-			ServerSpecialChestUpdatedEvent chests = Raise<ServerSpecialChestUpdatedEvent>(new SpecialChestQueryEvent());
-			Assert.Equal(0, chests.SpecialChests.Find(c => c.Id == 1).SecondsUntilCollect);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<SpecialChestManager>().Length == 1);
+			// The chests known, the ready one gets its button, whose action opens its dialog.
+			SpawnHudFloatingActionWidgetEvent button = Raise<SpawnHudFloatingActionWidgetEvent>(new SpecialChestQueryEvent());
+			Assert.Equal("chestbutton", button.SlotGuid);
+			((ChestButtonParameters)button.Parameters).Action();
+			GameStart.RunUntil(() => Shown<SpecialChestDialog>() != null && Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>(true) != null);
 
-			// The dialog's collect button.
-			Raise<ServerStatsUpdatedEvent>(new SpecialChestCollectEvent().Set(1));
+			// The end of its intro animation (the clip's event) shows its collect button.
+			Shown<SpecialChestDialog>().GetComponent<SpecialChestAnimationEvent>().CallAnimationEvent(SpecialChestAnimationEventEnum.IntroEnd);
+			DialogActionBar actions = Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>();
+			Raise<ServerStatsUpdatedEvent>(() => Press(actions.AffirmativeButton));
 			Assert.Equal(20, player.Stats[HardCurrency]);
 		}
 
 		[Fact]
-		public void EventsAndMtf_TheRankingBestFirstAndTheCurrentSeasonReachTheirSystems()
+		public void MtfLeaderboard_ShowsTheRunningSeasonsRankingBestFirst_AndThePlayersPlaceInItsHeader()
 		{
-			PlayerState player = StartGame();
-			_player.EventPoints[1] = 300;
-			player.EventPoints[1] = 120;
-			Raise<ServerScheduledEventRankingUpdatedEvent>(new GetScheduledEventRankingEvent().Set(1, 0, 10));
-			Assert.Equal(new long[] { _player.Id, player.Id }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.Player.Id).ToArray());
-			Assert.Equal(new long[] { 300, 120 }, Systems.Get<ScheduledEventsSystem>().GetEventRanking(1).PlayersInRanking.ConvertAll(p => p.TotalPoints).ToArray());
-
-			// The MTF screen asks for the season running, with the player's place in it.
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
+			_player.MtfPoints = 300;
+			PlayerState player = StartGame();
 			player.MtfPoints = 40;
-			Raise<CurrentMtfSeasonUpdatedEvent>(new GetCurrentMtfSeasonScoreEvent());
-			Assert.Equal(40, Systems.Get<MtfSystem>().RegionalPoints);
+			// The login's season query may have been answered before the points; the event screen asks again.
+			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
+			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 40);
+
+			// The goals tab's leaderboard button.
+			Systems.Get<MtfSystem>().ViewMtfLeaderboard(MtfSeasonType.Regional);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<MtfRankingEntry>().Length == 2);
+			Assert.Equal(new[] { "1", _player.Name, "300", "2", player.Name, "40" },
+				Object.FindObjectsOfType<MtfRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			Assert.Equal("Rank 2", Text(Shown<MtfScreenHeader>().transform.Find("Rank").GetComponentInChildren<LabelWidget>()));
 		}
 
 		[Fact]
 		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
 		{
 			PlayerState player = StartGame();
-			// The helper belongs to the scene loaded after the login (its Start asks the server).
-			Object.Instantiate(Resources.Load<GameObject>("ScheduledEventsHelper"));
+			// The helper belongs to the scene the loader loads after the login (its Start asks the server).
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			ScheduledEventsHelper helper = Systems.Get<ScheduledEventsSystem>().Helper;
 			// The base's buildings come; their update makes the helper ask: the rig at level 1 is under 2.
@@ -244,6 +271,33 @@ namespace Millennium.Tests
 			// The server keeps the first time: an hour later it answers the hour.
 			player.EventButtonActivatedAt = player.EventButtonActivatedAt.Value.AddHours(-1);
 			Assert.InRange(Await<ServerScheduledEventsFirstSessionQueryResponseEvent>(new ScheduledEventsFirstSessionQueryCommand()).SecondsSinceEventButtonActivation, 3600, 3605);
+		}
+
+		[Fact]
+		public void EventsButton_OpensTheEventList_WhoseEntryOpensTheEvent_AndItsRankingButtonTheRanking()
+		{
+			PlayerState player = StartGame();
+			PlayerState second = _server.World.Register("device-quests-2", null, "secret", "en", "US");
+			second.EventPoints[1] = 120;
+			_player.EventPoints[1] = 300;
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
+			// The rig at level 2 turns the events button on; it shows once the events are known.
+			player.Buildings[1] = 300102;
+			EventsManager.SendEvent(new PlayerBaseQueryEvent());
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper.ShouldShowEventButton());
+			SpawnHudFloatingActionWidgetEvent button = Raise<SpawnHudFloatingActionWidgetEvent>(new GetScheduledEventsEvent());
+			Assert.Equal("eventsbutton", button.SlotGuid);
+
+			// The button's action opens the event list; the running event's entry opens the event,
+			// whose ranking button opens the ranking, best first.
+			((ScheduledEventButtonParameters)button.Parameters).Action();
+			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventEntry>() != null);
+			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
+			Press(Shown<GenericActionBar>().GetButton(0));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
+			Assert.Equal(new[] { "1", _player.Name, "300", "2", second.Name, "120" },
+				Object.FindObjectsOfType<ScheduledEventRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 		}
 
 		[Fact]
@@ -333,6 +387,8 @@ namespace Millennium.Tests
 			Assert.Equal(string.Empty, _player.StatusMessage);
 		}
 
+
+		private static string Text(LabelWidget label) => label.GetComponent<TMPro.TextMeshProUGUI>().text;
 
 		/// <summary>The entry's action button, in the slot of its layout.</summary>
 		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) =>
