@@ -276,7 +276,23 @@ namespace GameServer
         /// </summary>
         public void Recall(ServerMarch march)
         {
-            Move(march, PositionOf(march), BaseOf(march.Owner).Position, MarchStatus.ReturningHome, Clock());
+            TurnHome(march, PositionOf(march), BaseOf(march.Owner).Position, Clock());
+        }
+
+        /// <summary>
+        /// A march on its way home moves (Outbound, the client's InTransport) with its own base as
+        /// target: the client tells a returning march by that target.
+        /// </summary>
+        private void TurnHome(ServerMarch march, WorldMapPosition from, WorldMapPosition home, DateTime start)
+        {
+            march.March.TargetWorldMapObjectId = march.March.MarchData.OwningBaseId;
+            Move(march, from, home, MarchStatus.Outbound, start);
+        }
+
+        /// <summary>Whether the march is on its way home.</summary>
+        public static bool Returning(ServerMarch march)
+        {
+            return march.March.TargetWorldMapObjectId == march.March.MarchData.OwningBaseId;
         }
 
         /// <summary>
@@ -346,7 +362,7 @@ namespace GameServer
             march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
             if (elapsed < march.Seconds)
                 return;
-            if (march.March.Status == MarchStatus.Outbound && Arrived != null)
+            if (march.March.Status == MarchStatus.Outbound && !Returning(march) && Arrived != null)
                 Arrived(march);
 
             WorldMapObject target;
@@ -355,7 +371,7 @@ namespace GameServer
                 SetOutRally(march, ended);
                 AdvanceMarch(march, ended);
             }
-            else if (march.March.Status == MarchStatus.ReturningHome)
+            else if (Returning(march))
             {
                 // Its units are back in the base.
                 foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
@@ -387,7 +403,7 @@ namespace GameServer
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {
-                Move(march, march.To, march.From, MarchStatus.ReturningHome, march.Start.AddSeconds(march.Seconds));
+                TurnHome(march, march.To, march.From, march.Start.AddSeconds(march.Seconds));
                 AdvanceMarch(march, ended);
             }
         }

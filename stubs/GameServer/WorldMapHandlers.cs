@@ -61,7 +61,7 @@ namespace GameServer
                 foreach (WorldMapObject found in objects)
                 {
                     PlayerState owner = found.PlayerBaseData != null ? world.Find(found.PlayerBaseData.OwnerId) : null;
-                    if (request.ShouldIndicateIfEntitiesAreUnderAttack && world.Marches.Values.Any(m => m.March.TargetWorldMapObjectId == found.Id && m.March.Status == MarchStatus.Outbound
+                    if (request.ShouldIndicateIfEntitiesAreUnderAttack && world.Marches.Values.Any(m => m.March.TargetWorldMapObjectId == found.Id && m.March.Status == MarchStatus.Outbound && !World.Returning(m)
                         && (m.March.MarchData.Type == MarchType.Attack || m.March.MarchData.Type == MarchType.Rally) && (owner == null || owner.AllianceId == 0 || m.Owner.AllianceId != owner.AllianceId)))
                         answer.WorldMapObjectsUnderAttackIds.Add(found.Id);
                     if (request.ShouldQueryTroopCapacity && owner != null && session.Player.AllianceId != 0 && owner.AllianceId == session.Player.AllianceId)
@@ -407,7 +407,7 @@ namespace GameServer
                 World.ServerMarch target;
                 world.Marches.TryGetValue(request.TargetMarchId, out target);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
-                    ?? (target == null || (target.March.Status != MarchStatus.Outbound && target.March.Status != MarchStatus.ReturningHome) ? "No moving march there"
+                    ?? (target == null || target.March.Status != MarchStatus.Outbound ? "No moving march there"
                     : target.Owner == session.Player || (session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId) ? "That march is your alliance's"
                     : null);
                 World.ServerMarch march = refusal == null ? world.Intercept(session.Player, target, request.UnitList) : null;
@@ -425,7 +425,7 @@ namespace GameServer
                 World.ServerMarch march;
                 world.Marches.TryGetValue(request.MarchId, out march);
                 string refusal = march == null || march.Owner != session.Player ? "No such march"
-                    : march.March.Status != MarchStatus.Outbound && march.March.Status != MarchStatus.ReturningHome ? "March is not moving"
+                    : march.March.Status != MarchStatus.Outbound ? "March is not moving"
                     : ItemRefusal(session.Player, request.ConsumableWodId);
                 if (refusal != null)
                     return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
@@ -523,7 +523,7 @@ namespace GameServer
                 {
                     if (march.Owner == session.Player)
                         own.Add(march.March);
-                    else if (march.March.TargetPlayerId == session.Player.Id && march.March.Status == MarchStatus.Outbound)
+                    else if (march.March.TargetPlayerId == session.Player.Id && march.March.Status == MarchStatus.Outbound && !World.Returning(march))
                         incoming.Add(march.March);
                 }
                 return Reply.Ok(new GetPlayerMarchesResponse
@@ -543,14 +543,17 @@ namespace GameServer
                 world.AdvanceMarches();
                 World.ServerMarch march;
                 world.Marches.TryGetValue(request.MarchId, out march);
+                // A march on its way is turned back by a recall item (bought first when asked); one that stands somewhere goes home for free.
+                List<int> changedStats = new List<int>();
                 string refusal = march == null || march.Owner != session.Player ? "No such march"
-                    : march.March.Status == MarchStatus.ReturningHome ? "March is already returning"
+                    : World.Returning(march) ? "March is already returning"
+                    : march.March.Status == MarchStatus.Outbound ? InventoryHandlers.TakeOrBuy(world, session.Player, request.ConsumableWodId, ElroRia.Moonshots.Millenium.Consumables.Metadata.ConsumableType.DeploymentRecall, request.PurchaseAndUse, changedStats)
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new RecallMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 world.Recall(march);
-                return Reply.Ok(new RecallMarchResponse { March = march.March, RemainingConsumable = new List<Quantity>(), StatList = new List<Stat>() }.ToBytes());
+                return Reply.Ok(new RecallMarchResponse { March = march.March, RemainingConsumable = session.Player.ConsumableList(), StatList = session.Player.StatList(changedStats) }.ToBytes());
             });
         }
 
@@ -612,7 +615,7 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             bool attackerWon = attack > defense;
-            if (attackerWon && target.March.Status == MarchStatus.Outbound)
+            if (attackerWon && target.March.Status == MarchStatus.Outbound && !World.Returning(target))
                 server.World.Recall(target);
             foreach (PlayerState side in new[] { march.Owner, target.Owner })
             {
@@ -659,7 +662,7 @@ namespace GameServer
         {
             long units = 0;
             foreach (World.ServerMarch march in world.Marches.Values)
-                if (march.March.MarchData.Type == MarchType.RallyDefMove && march.March.TargetWorldMapObjectId == baseId && march.March.Status != MarchStatus.ReturningHome)
+                if (march.March.MarchData.Type == MarchType.RallyDefMove && march.March.TargetWorldMapObjectId == baseId)
                     units += march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             return units;
         }

@@ -271,10 +271,11 @@ namespace Millennium.Tests
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
-			// The recall dialog's button.
-			EventsManager.SendEvent(new RecallMarchEvent().Set(_player.BaseId, sent.MarchData.Id, 0, false));
+			// The recall item's dialog's button.
+			_player.AddConsumables(4403, 1);
+			EventsManager.SendEvent(new RecallMarchEvent().Set(_player.BaseId, sent.MarchData.Id, 4403, false));
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
-			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.ReturningHome);
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
@@ -312,6 +313,25 @@ namespace Millennium.Tests
 			Assert.InRange(shown.Y, Math.Min(home.Y, there.Y), Math.Max(home.Y, there.Y));
 			Assert.NotEqual(there, shown);
 			Assert.NotEqual(home, shown);
+
+			// Half way, its entry's recall button: the recall item's dialog, whose use button turns it home from there.
+			_player.AddConsumables(4403, 1);
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(4403) == 1);
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
+			Button(entry, "Recall").onClick.Invoke();
+			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
+			GameStart.RunUntil(() => marches.IsMarchReturning(marches.GetMarch(sent.MarchData.Id)));
+			Assert.Equal(0, _player.ConsumableCount(4403));
+			// On its way home its entry shows where it is, as on its way out.
+			WorldMapCoordinates turned = (WorldMapCoordinates)_server.World.Marches[sent.MarchData.Id].From;
+			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox)?.Model.March.MarchData.Id == sent.MarchData.Id
+				&& marches.IsMarchReturning(entry.Model.March) && entry.Model.Coordinates != null);
+			shown = entry.Model.Coordinates;
+			Assert.InRange(shown.X, Math.Min(home.X, turned.X), Math.Max(home.X, turned.X));
+			Assert.InRange(shown.Y, Math.Min(home.Y, turned.Y), Math.Max(home.Y, turned.Y));
+			Assert.NotEqual(home, shown);
+			Assert.NotEqual(there, shown);
 		}
 
 		[Fact]
@@ -472,7 +492,7 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(Assert.Single(marches.GetPlayerMarches()).DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
-			Assert.Equal(MarchStatus.ReturningHome, raid.March.Status);
+			Assert.True(World.Returning(raid));
 
 			// The alliance's own marches are not intercepted.
 			enemy.AllianceId = _player.AllianceId = 77;
