@@ -558,12 +558,22 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ScanVeinsEvent());
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 3);
 
-			// Before the free scan is due, a deep scan pays hard currency for new finds.
+			// Before the free scan is due, the prospecting panel's deep scan button pays hard currency for new finds.
 			_player.Stats[1] = 60;
-			EventsManager.SendEvent(new DeepScanEvent());
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
+			// Prospecting (where the HUD's prospecting button leads) shows the panel.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
+			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
 			Assert.Equal(3, prospecting.RevealedObjects.Count);
 			Assert.Equal(6, _player.ScannedVeins.Count);
+			// Back on the world map (the HUD's prospecting button again) the panel is gone.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			GameStart.RunUntil(() => !panel.IsInitialized);
 
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);

@@ -9,7 +9,7 @@ namespace ElroRia.Moonshots.Shared
 
         public OpenWidget Set(string widgetId, object model = null)
         {
-            Set(widgetId);
+            base.Set(widgetId);
             Model = model;
             return this;
         }
