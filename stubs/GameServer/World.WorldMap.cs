@@ -286,7 +286,16 @@ namespace GameServer
         private void TurnHome(ServerMarch march, WorldMapPosition from, WorldMapPosition home, DateTime start)
         {
             march.March.TargetWorldMapObjectId = march.March.MarchData.OwningBaseId;
+            march.March.StationedData = null;
             Move(march, from, home, MarchStatus.Outbound, start);
+        }
+
+        /// <summary>The march stands where it went (the client reads its place from StationedData).</summary>
+        private static void Station(ServerMarch march, MarchStatus status)
+        {
+            march.March.Status = status;
+            march.March.StationedData = new MarchStationedData { CurrentPosition = march.To };
+            march.March.Version++;
         }
 
         /// <summary>Whether the march is on its way home.</summary>
@@ -382,13 +391,11 @@ namespace GameServer
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.GatherResources
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
-                march.March.Status = MarchStatus.Gathering;
-                march.March.Version++;
+                Station(march, MarchStatus.Gathering);
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
             {
-                march.March.Status = MarchStatus.Stationed;
-                march.March.Version++;
+                Station(march, MarchStatus.Stationed);
                 ServerMarch rally;
                 if (Marches.TryGetValue(march.March.TargetMarchId, out rally) && rally.March.Status == MarchStatus.SettingUp)
                 {
@@ -398,8 +405,7 @@ namespace GameServer
             }
             else if (march.March.Status == MarchStatus.Outbound && (march.March.MarchData.Type == MarchType.OccupyTile || march.March.MarchData.Type == MarchType.RallyDefMove))
             {
-                march.March.Status = MarchStatus.Stationed;
-                march.March.Version++;
+                Station(march, MarchStatus.Stationed);
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {

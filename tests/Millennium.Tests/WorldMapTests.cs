@@ -422,6 +422,15 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => battles.DidWinAttackAgainst(defender.Id));
 			Assert.True(battles.DidWinAttackAgainst((WorldMapCoordinates)attack.Target.Position));
+
+			// The HUD's notification area shows the battle's notice (MarchBattleArrival): the enemy, then the result.
+			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
+			Assert.Equal("You attacked a base", text("Header").text);
+			Assert.Equal(defender.Name, text("Body").text);
+			GameStart.RunUntil(() => text("Result").gameObject.activeSelf);
+			Assert.Equal("COMPLETE VICTORY", text("Result").text);
 		}
 
 		[Fact]
