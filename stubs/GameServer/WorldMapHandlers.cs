@@ -424,15 +424,16 @@ namespace GameServer
                 world.AdvanceMarches();
                 World.ServerMarch march;
                 world.Marches.TryGetValue(request.MarchId, out march);
+                // A march boost item, bought first when asked.
+                List<int> changedStats = new List<int>();
                 string refusal = march == null || march.Owner != session.Player ? "No such march"
                     : march.March.Status != MarchStatus.Outbound ? "March is not moving"
-                    : ItemRefusal(session.Player, request.ConsumableWodId);
+                    : InventoryHandlers.TakeOrBuy(world, session.Player, request.ConsumableWodId, ElroRia.Moonshots.Millenium.Consumables.Metadata.ConsumableType.ActiveMarchBoosts, request.PurchaseAndUse, changedStats);
                 if (refusal != null)
                     return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                UseItem(session.Player, request.ConsumableWodId);
                 world.SpeedUp(march);
-                return Reply.Ok(new SpeedUpMarchResponse { March = march.March, StatList = new List<Stat>(), CurrentInventory = session.Player.ConsumableList() }.ToBytes());
+                return Reply.Ok(new SpeedUpMarchResponse { March = march.March, StatList = session.Player.StatList(changedStats), CurrentInventory = session.Player.ConsumableList() }.ToBytes());
             });
 
             server.On<BeginRallyAttackBaseRequest>(602, (session, request) =>

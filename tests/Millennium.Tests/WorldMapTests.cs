@@ -296,16 +296,9 @@ namespace Millennium.Tests
 			// The march moves with the client's clock from its movement data.
 			GameStart.RunUntil(() => marches.GetMarchPosition(sent) != null && marches.GetMarchPosition(sent) != home);
 
-			// On the world map (the footer's main button), the HUD's march list opened by its toggle:
-			// the march's entry is where the march is now.
-			HudFooter footer = null;
-			GameStart.RunUntil(() => (footer = GameStart.Shown<HudFooter>()) != null);
-			footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
-			MarchManagerScreenEdgeWidget edge = null;
-			GameStart.RunUntil(() => (edge = GameStart.Shown<MarchManagerScreenEdgeWidget>()) != null);
-			GameStart.Press(edge.GetComponentInChildren<BasicToggleButtonWidget>());
-			MarchManagerInfoBox entry = null;
-			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox) != null);
+			// The march's entry in the HUD's march list is where the march is now.
+			MarchManagerInfoBox entry = MarchListEntry();
+			MarchManagerScreenEdgeWidget edge = GameStart.Shown<MarchManagerScreenEdgeWidget>();
 			Assert.Equal(sent.MarchData.Id, entry.Model.March.MarchData.Id);
 			WorldMapCoordinates shown = entry.Model.Coordinates, there = (WorldMapCoordinates)vein.Position;
 			Assert.NotNull(shown);
@@ -394,10 +387,16 @@ namespace Millennium.Tests
 			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
-			// Half way, the item doubles the speed for the 20 tiles left.
+			// Half way, the item doubles the speed for the 20 tiles left: the march list entry's speed-up button, the speed-up screen's item, its use button.
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(speedUpItem) == 1);
 			_now = _now.AddSeconds(20);
-			// The speed-up screen's item.
-			EventsManager.SendEvent(new SpeedUpMarchEvent().Set(_player.BaseId, speedUpItem, occupying));
+			Button(MarchListEntry(), "SpeedUp").onClick.Invoke();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
+			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use)
+				.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.Shown<SliderWithInputField>().OnEndEdit("1");
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
 
@@ -665,6 +664,20 @@ namespace Millennium.Tests
 		{
 			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>On the world map (the footer's main button), the HUD's march list opened by its toggle: its first entry.</summary>
+		private static MarchManagerInfoBox MarchListEntry()
+		{
+			HudFooter footer = null;
+			GameStart.RunUntil(() => (footer = GameStart.Shown<HudFooter>()) != null);
+			footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			MarchManagerScreenEdgeWidget edge = null;
+			GameStart.RunUntil(() => (edge = GameStart.Shown<MarchManagerScreenEdgeWidget>()) != null);
+			GameStart.Press(edge.GetComponentInChildren<BasicToggleButtonWidget>());
+			MarchManagerInfoBox entry = null;
+			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox) != null);
+			return entry;
 		}
 
 		/// <summary>The base holds these troops (unit 101), as its query tells the client.</summary>
