@@ -393,6 +393,8 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(20);
 			Button(MarchListEntry(), "SpeedUp").onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
+			// Its task is the march's, shown while the march moves.
+			Assert.Equal(occupying, GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().Model.ActiveTask.UniqueIdPerType);
 			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use)
 				.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.Shown<SliderWithInputField>().OnEndEdit("1");

@@ -18,7 +18,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     Arrived = 12,
     InTransport = Outbound,
     MARCH_STATUS_IMPLANTED = 14,
-    MIS = 15,
+    MIS = Outbound,
     MarchCollecting = 16,
     MarchStatusMiningStation = 17,
     MarchStatusOutbound = 18,
