@@ -295,6 +295,7 @@ namespace GameServer
         {
             march.March.Status = status;
             march.March.StationedData = new MarchStationedData { CurrentPosition = march.To };
+            march.March.MovementData = null;
             march.March.Version++;
         }
 

@@ -270,11 +270,12 @@ namespace Millennium.Tests
 			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
-			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
-			// The recall item's dialog's button.
-			_player.AddConsumables(4403, 1);
-			EventsManager.SendEvent(new RecallMarchEvent().Set(_player.BaseId, sent.MarchData.Id, 4403, false));
+			// At the vein it gathers; its entry's recall button, then the dialog's OK, call it home for free.
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.Gathering);
+			Button(MarchListEntry(), "Recall").onClick.Invoke();
+			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
@@ -634,6 +635,9 @@ namespace Millennium.Tests
 			occupy.TargetCoordinates = (WorldMapCoordinates)veins[1].Position;
 			Assert.Equal(Statuses.Rejected, Send(new SendOccupyTileMarchCommand(occupy)).State);
 			Assert.Empty(_server.World.Marches);
+			// A moving march turns back only with the recall item.
+			SendMarch(Gathering(veins[1].Id));
+			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, Systems.Get<MarchSystem>().GetPlayerMarches()[0].MarchData.Id, 4403, false)).State);
 
 			// Prospecting: a second free scan before its time, a deep scan without the currency,
 			// a reveal without a probe.
