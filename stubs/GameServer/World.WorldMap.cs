@@ -276,7 +276,33 @@ namespace GameServer
         /// </summary>
         public void Recall(ServerMarch march)
         {
-            Move(march, PositionOf(march), BaseOf(march.Owner).Position, MarchStatus.ReturningHome, Clock());
+            TurnHome(march, PositionOf(march), BaseOf(march.Owner).Position, Clock());
+        }
+
+        /// <summary>
+        /// A march on its way home moves (Outbound, the client's InTransport) with its own base as
+        /// target: the client tells a returning march by that target.
+        /// </summary>
+        private void TurnHome(ServerMarch march, WorldMapPosition from, WorldMapPosition home, DateTime start)
+        {
+            march.March.TargetWorldMapObjectId = march.March.MarchData.OwningBaseId;
+            march.March.StationedData = null;
+            Move(march, from, home, MarchStatus.Outbound, start);
+        }
+
+        /// <summary>The march stands where it went (the client reads its place from StationedData).</summary>
+        private static void Station(ServerMarch march, MarchStatus status)
+        {
+            march.March.Status = status;
+            march.March.StationedData = new MarchStationedData { CurrentPosition = march.To };
+            march.March.MovementData = null;
+            march.March.Version++;
+        }
+
+        /// <summary>Whether the march is on its way home.</summary>
+        public static bool Returning(ServerMarch march)
+        {
+            return march.March.TargetWorldMapObjectId == march.March.MarchData.OwningBaseId;
         }
 
         /// <summary>
@@ -346,7 +372,7 @@ namespace GameServer
             march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
             if (elapsed < march.Seconds)
                 return;
-            if (march.March.Status == MarchStatus.Outbound && Arrived != null)
+            if (march.March.Status == MarchStatus.Outbound && !Returning(march) && Arrived != null)
                 Arrived(march);
 
             WorldMapObject target;
@@ -355,7 +381,7 @@ namespace GameServer
                 SetOutRally(march, ended);
                 AdvanceMarch(march, ended);
             }
-            else if (march.March.Status == MarchStatus.ReturningHome)
+            else if (Returning(march))
             {
                 // Its units are back in the base.
                 foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
@@ -366,13 +392,11 @@ namespace GameServer
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.GatherResources
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
-                march.March.Status = MarchStatus.Gathering;
-                march.March.Version++;
+                Station(march, MarchStatus.Gathering);
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
             {
-                march.March.Status = MarchStatus.Stationed;
-                march.March.Version++;
+                Station(march, MarchStatus.Stationed);
                 ServerMarch rally;
                 if (Marches.TryGetValue(march.March.TargetMarchId, out rally) && rally.March.Status == MarchStatus.SettingUp)
                 {
@@ -382,12 +406,11 @@ namespace GameServer
             }
             else if (march.March.Status == MarchStatus.Outbound && (march.March.MarchData.Type == MarchType.OccupyTile || march.March.MarchData.Type == MarchType.RallyDefMove))
             {
-                march.March.Status = MarchStatus.Stationed;
-                march.March.Version++;
+                Station(march, MarchStatus.Stationed);
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {
-                Move(march, march.To, march.From, MarchStatus.ReturningHome, march.Start.AddSeconds(march.Seconds));
+                TurnHome(march, march.To, march.From, march.Start.AddSeconds(march.Seconds));
                 AdvanceMarch(march, ended);
             }
         }

@@ -270,11 +270,13 @@ namespace Millennium.Tests
 			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
 			Assert.Equal(MarchStatus.Outbound, sent.Status);
 
-			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
-			// The recall dialog's button.
-			EventsManager.SendEvent(new RecallMarchEvent().Set(_player.BaseId, sent.MarchData.Id, 0, false));
+			// At the vein it gathers; its entry's recall button, then the dialog's OK, call it home for free.
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
-			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.ReturningHome);
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.Gathering);
+			Button(MarchListEntry(), "Recall").onClick.Invoke();
+			Press(Opened<DialogWithLabel>());
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
@@ -295,16 +297,9 @@ namespace Millennium.Tests
 			// The march moves with the client's clock from its movement data.
 			GameStart.RunUntil(() => marches.GetMarchPosition(sent) != null && marches.GetMarchPosition(sent) != home);
 
-			// On the world map (the footer's main button), the HUD's march list opened by its toggle:
-			// the march's entry is where the march is now.
-			HudFooter footer = null;
-			GameStart.RunUntil(() => (footer = GameStart.Shown<HudFooter>()) != null);
-			footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
-			MarchManagerScreenEdgeWidget edge = null;
-			GameStart.RunUntil(() => (edge = GameStart.Shown<MarchManagerScreenEdgeWidget>()) != null);
-			GameStart.Press(edge.GetComponentInChildren<BasicToggleButtonWidget>());
-			MarchManagerInfoBox entry = null;
-			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox) != null);
+			// The march's entry in the HUD's march list is where the march is now.
+			MarchManagerInfoBox entry = MarchListEntry();
+			MarchManagerScreenEdgeWidget edge = GameStart.Shown<MarchManagerScreenEdgeWidget>();
 			Assert.Equal(sent.MarchData.Id, entry.Model.March.MarchData.Id);
 			WorldMapCoordinates shown = entry.Model.Coordinates, there = (WorldMapCoordinates)vein.Position;
 			Assert.NotNull(shown);
@@ -312,6 +307,25 @@ namespace Millennium.Tests
 			Assert.InRange(shown.Y, Math.Min(home.Y, there.Y), Math.Max(home.Y, there.Y));
 			Assert.NotEqual(there, shown);
 			Assert.NotEqual(home, shown);
+
+			// Half way, its entry's recall button: the recall item's dialog, whose use button turns it home from there.
+			_player.AddConsumables(4403, 1);
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(4403) == 1);
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
+			Button(entry, "Recall").onClick.Invoke();
+			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
+			GameStart.RunUntil(() => marches.IsMarchReturning(marches.GetMarch(sent.MarchData.Id)));
+			Assert.Equal(0, _player.ConsumableCount(4403));
+			// On its way home its entry shows where it is, as on its way out.
+			WorldMapCoordinates turned = (WorldMapCoordinates)_server.World.Marches[sent.MarchData.Id].From;
+			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox)?.Model.March.MarchData.Id == sent.MarchData.Id
+				&& marches.IsMarchReturning(entry.Model.March) && entry.Model.Coordinates != null);
+			shown = entry.Model.Coordinates;
+			Assert.InRange(shown.X, Math.Min(home.X, turned.X), Math.Max(home.X, turned.X));
+			Assert.InRange(shown.Y, Math.Min(home.Y, turned.Y), Math.Max(home.Y, turned.Y));
+			Assert.NotEqual(home, shown);
+			Assert.NotEqual(there, shown);
 		}
 
 		[Fact]
@@ -374,10 +388,18 @@ namespace Millennium.Tests
 			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
-			// Half way, the item doubles the speed for the 20 tiles left.
+			// Half way, the item doubles the speed for the 20 tiles left: the march list entry's speed-up button, the speed-up screen's item, its use button.
+			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(speedUpItem) == 1);
 			_now = _now.AddSeconds(20);
-			// The speed-up screen's item.
-			EventsManager.SendEvent(new SpeedUpMarchEvent().Set(_player.BaseId, speedUpItem, occupying));
+			Button(MarchListEntry(), "SpeedUp").onClick.Invoke();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
+			// Its task is the march's, shown while the march moves.
+			Assert.Equal(occupying, GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().Model.ActiveTask.UniqueIdPerType);
+			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use)
+				.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.Shown<SliderWithInputField>().OnEndEdit("1");
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
 
@@ -402,6 +424,15 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => battles.DidWinAttackAgainst(defender.Id));
 			Assert.True(battles.DidWinAttackAgainst((WorldMapCoordinates)attack.Target.Position));
+
+			// The HUD's notification area shows the battle's notice (MarchBattleArrival): the enemy, then the result.
+			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
+			Assert.Equal("You attacked a base", text("Header").text);
+			Assert.Equal(defender.Name, text("Body").text);
+			GameStart.RunUntil(() => text("Result").gameObject.activeSelf);
+			Assert.Equal("COMPLETE VICTORY", text("Result").text);
 		}
 
 		[Fact]
@@ -472,7 +503,7 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(Assert.Single(marches.GetPlayerMarches()).DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
-			Assert.Equal(MarchStatus.ReturningHome, raid.March.Status);
+			Assert.True(World.Returning(raid));
 
 			// The alliance's own marches are not intercepted.
 			enemy.AllianceId = _player.AllianceId = 77;
@@ -538,12 +569,22 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ScanVeinsEvent());
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 3);
 
-			// Before the free scan is due, a deep scan pays hard currency for new finds.
+			// Before the free scan is due, the prospecting panel's deep scan button pays hard currency for new finds.
 			_player.Stats[1] = 60;
-			EventsManager.SendEvent(new DeepScanEvent());
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
+			// Prospecting (where the HUD's prospecting button leads) shows the panel.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
+			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
 			Assert.Equal(3, prospecting.RevealedObjects.Count);
 			Assert.Equal(6, _player.ScannedVeins.Count);
+			// Back on the world map (the HUD's prospecting button again) the panel is gone.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			GameStart.RunUntil(() => !panel.IsInitialized);
 
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);
@@ -594,6 +635,9 @@ namespace Millennium.Tests
 			occupy.TargetCoordinates = (WorldMapCoordinates)veins[1].Position;
 			Assert.Equal(Statuses.Rejected, Send(new SendOccupyTileMarchCommand(occupy)).State);
 			Assert.Empty(_server.World.Marches);
+			// A moving march turns back only with the recall item.
+			SendMarch(Gathering(veins[1].Id));
+			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, Systems.Get<MarchSystem>().GetPlayerMarches()[0].MarchData.Id, 4403, false)).State);
 
 			// Prospecting: a second free scan before its time, a deep scan without the currency,
 			// a reveal without a probe.
@@ -626,6 +670,20 @@ namespace Millennium.Tests
 		{
 			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>On the world map (the footer's main button), the HUD's march list opened by its toggle: its first entry.</summary>
+		private static MarchManagerInfoBox MarchListEntry()
+		{
+			HudFooter footer = null;
+			GameStart.RunUntil(() => (footer = GameStart.Shown<HudFooter>()) != null);
+			footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			MarchManagerScreenEdgeWidget edge = null;
+			GameStart.RunUntil(() => (edge = GameStart.Shown<MarchManagerScreenEdgeWidget>()) != null);
+			GameStart.Press(edge.GetComponentInChildren<BasicToggleButtonWidget>());
+			MarchManagerInfoBox entry = null;
+			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox) != null);
+			return entry;
 		}
 
 		/// <summary>The base holds these troops (unit 101), as its query tells the client.</summary>
