@@ -134,7 +134,8 @@ namespace GameServer
                 bool withdraw = request.ShouldAcceptApplication == AllianceApplicationDecision.Withdraw;
                 ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
                     : alliance == null || candidate == null || !alliance.Applicants.Contains(candidate.Id) ? AccountHandlers.Refused("No such application")
-                    : withdraw ? (candidate != session.Player ? AccountHandlers.Refused("Only the candidate withdraws an application") : null)
+                    // The candidate withdraws its own application; an officer's decline button sends Withdraw too.
+                    : withdraw && candidate == session.Player ? null
                     : OfficerError(session.Player, alliance)
                       ?? (request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && candidate.AllianceId > 0 ? AccountHandlers.Refused("The candidate is in an alliance")
                           : request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && alliance.Members.Count >= World.MaxAllianceMembers ? AccountHandlers.Refused("The alliance is full")
@@ -596,6 +597,30 @@ namespace GameServer
                 return error != null
                     ? Reply.Fail(new GetBlockedPlayersResponse { Error = error }.ToBytes())
                     : Reply.Ok(new GetBlockedPlayersResponse { BlockedPlayers = BlockedPlayers(world, alliance) }.ToBytes());
+            });
+
+            // Without a name: the alliance's applicants and invited players; with one: the players
+            // whose name holds it. Each with its standing toward the alliance.
+            server.On<FindPlayersToJoinAllianceRequest>((int)Id.AllianceFindPlayersToJoinAllianceRequest, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                if (error != null)
+                    return Reply.Fail(new FindPlayersToJoinAllianceResponse { Error = error }.ToBytes());
+
+                FindPlayersToJoinAllianceResponse response = new FindPlayersToJoinAllianceResponse { Players = new List<PlayerWithMight>(), Candidates = new List<AlliancePlayerCandidate>() };
+                foreach (PlayerState player in world.FindPlayers(request.PlayerNamePattern, alliance))
+                {
+                    response.Players.Add(new PlayerWithMight { Player = world.ToMessage(player) });
+                    response.Candidates.Add(new AlliancePlayerCandidate
+                    {
+                        PlayerId = player.Id,
+                        CandidateAction = alliance.Applicants.Contains(player.Id) ? AlliancePlayerCandidateState.ApplicationPending
+                            : alliance.Invited.Contains(player.Id) ? AlliancePlayerCandidateState.InvitationPending
+                            : AlliancePlayerCandidateState.ReadyForInvite
+                    });
+                }
+                return Reply.Ok(response.ToBytes());
             });
 
             server.On<SendAllianceInviteRequest>((int)Id.AllianceSendAllianceInviteRequest, (session, request) =>

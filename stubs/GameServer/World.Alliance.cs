@@ -106,6 +106,21 @@ namespace GameServer
             return _alliances.TryGetValue(id, out alliance) ? alliance : null;
         }
 
+        /// <summary>
+        /// The players whose name holds the pattern; without one, the alliance's applicants and invited players.
+        /// </summary>
+        public List<PlayerState> FindPlayers(string namePattern, AllianceState alliance)
+        {
+            List<PlayerState> found = new List<PlayerState>();
+            foreach (PlayerState player in _players.Values)
+            {
+                if (string.IsNullOrEmpty(namePattern) ? alliance.Applicants.Contains(player.Id) || alliance.Invited.Contains(player.Id)
+                    : player.Name.IndexOf(namePattern, StringComparison.OrdinalIgnoreCase) >= 0)
+                    found.Add(player);
+            }
+            return found;
+        }
+
         public bool AllianceNameTaken(string name, string tag)
         {
             foreach (AllianceState alliance in _alliances.Values)

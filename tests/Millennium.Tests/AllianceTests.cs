@@ -36,7 +36,7 @@ namespace Millennium.Tests
 
 		public AllianceTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			Listen<ServerCreatedAllianceEvent>();
 			Listen<ServerJoinedAllianceEvent>();
 			Listen<ServerAllianceMembersUpdatedEvent>();
@@ -55,7 +55,7 @@ namespace Millennium.Tests
 		{
 			foreach (Action remove in _removeListeners)
 				remove();
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -337,19 +337,76 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderBlocksAPlayer_SeesTheBlockedList_AndUnblocksHim()
+		public void LeaderBlocksAPlayerFoundOnTheBlockedListScreen_AndUnblocksHimFromItsList()
 		{
-			var recruitment = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler;
+			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
-			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
-			long allianceId = Systems.Get<AllianceSystem>().AllianceId;
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
 			PlayerState pest = OtherPlayer();
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ElroRia.Millenium.Alliance.Widgets.ManageAllianceScreenCategoryType.ManageBlockedList);
+			GameStart.RunUntil(() => GameStart.Shown<BlockingPlayersTab>() != null);
+			Search(GameStart.Shown<BlockingPlayersTab>(), pest.Name);
 
-			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeBlocked } }));
-			GameStart.RunUntil(() => recruitment.BlockedPlayers.Exists(p => p.Player.Id == pest.Id));
-			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeUnBlocked } }));
-			GameStart.RunUntil(() => recruitment.BlockedPlayers.Count == 0);
-			Assert.Empty(_server.World.FindAlliance(allianceId).BlockedPlayers);
+			GameStart.Press(Button("Searched", pest.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) != null && RecruitRow("Searched", pest.Id) == null);
+			Assert.Equal(new List<long> { pest.Id }, _server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
+			GameStart.Press(Button("Blocked", pest.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) == null && RecruitRow("Searched", pest.Id) != null);
+			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
+		}
+
+		[Fact]
+		public void LeaderInvitesAPlayerFoundOnTheRecruitmentScreen_AndDecidesApplicationsOnItsApplicationsTab()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState invited = OtherPlayer();
+			PlayerState accepted = OtherPlayer();
+			PlayerState declined = OtherPlayer();
+			alliance.Applicants.AddRange(new[] { accepted.Id, declined.Id });
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ElroRia.Millenium.Alliance.Widgets.ManageAllianceScreenCategoryType.SendViewInvites);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>() != null);
+			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>(), invited.Name);
+
+			// The invite button turns into the disabled "invited" one.
+			DefaultButtonWidget invite = Button("Players", invited.Id, "AffirmativeButton");
+			GameStart.Press(invite);
+			GameStart.RunUntil(() => !invite.GetComponent<UnityEngine.UI.Button>().interactable);
+			Assert.Equal(new List<long> { invited.Id }, alliance.Invited);
+
+			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.SendViewAllianceInviteScreen>();
+			GameStart.Press(screen.GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) != null && RecruitRow("Applications", declined.Id) != null);
+			GameStart.Press(Button("Applications", accepted.Id, "AffirmativeButton"));
+			GameStart.Press(Button("Applications", declined.Id, "NegativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) == null && RecruitRow("Applications", declined.Id) == null);
+			Assert.Equal(new object[] { alliance.Id, 0L }, new object[] { accepted.AllianceId, declined.AllianceId });
+			Assert.Empty(alliance.Applicants);
+		}
+
+		/// <summary>Types the name into the tab's search field and presses its search button.</summary>
+		private static void Search(Widget tab, string name)
+		{
+			var search = tab.GetComponentInChildren<SearchInputField>();
+			GameStart.RunUntil(() => search.IsInitialized);
+			search.GetComponentInChildren<InputFieldWidget>().InputText = name;
+			GameStart.Press(search.GetComponentInChildren<DefaultButtonWidget>());
+		}
+
+		/// <summary>The shown recruit row of the player in the list of the named slot, else null.</summary>
+		private static ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.AllianceRecruitEntry RecruitRow(string list, long playerId)
+		{
+			return Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.AllianceRecruitEntry>(),
+				e => e.IsInitialized && e.Model.MemberId == playerId && e.GetComponentInParent<Slot>().name == list);
+		}
+
+		/// <summary>The button in the named slot of the player's row, once the row shows.</summary>
+		private static DefaultButtonWidget Button(string list, long playerId, string slot)
+		{
+			GameStart.RunUntil(() => RecruitRow(list, playerId)?.transform.Find(slot).GetComponentInChildren<DefaultButtonWidget>() != null);
+			return RecruitRow(list, playerId).transform.Find(slot).GetComponentInChildren<DefaultButtonWidget>();
 		}
 
 		[Fact]
