@@ -35,6 +35,8 @@ namespace GameServer
         /// </summary>
         private const int MaxHelpsPerTask = 10;
         private const int HelpSeconds = 60;
+        private const int AllianceFundStatId = 15;
+        private const int LoyaltyPointsStatId = 16;
 
         /// <summary>
         /// The alliance's news (AllianceUpdate notice) to its online members but the one who made it.
@@ -97,7 +99,7 @@ namespace GameServer
                 {
                     Alliance = world.ToMessage(alliance),
                     AllianceRankWodId = session.Player.AllianceRankWodId,
-                    StatList = new List<Stat>()
+                    StatList = AllianceStats(alliance, session.Player)
                 }.ToBytes());
             });
 
@@ -123,7 +125,7 @@ namespace GameServer
                 {
                     Alliance = world.ToMessage(alliance),
                     AllianceRankWodId = session.Player.AllianceRankWodId,
-                    StatList = new List<Stat>()
+                    StatList = session.Player.AllianceId == alliance.Id ? AllianceStats(alliance, session.Player) : new List<Stat>()
                 }.ToBytes());
             });
 
@@ -671,6 +673,19 @@ namespace GameServer
                 });
             }
             return helps;
+        }
+
+        /// <summary>
+        /// The member's alliance stats: the alliance's funds and its own loyalty points (the stat
+        /// ids of the client's MillenniumStatsSystem settings).
+        /// </summary>
+        private static List<Stat> AllianceStats(AllianceState alliance, PlayerState player)
+        {
+            return new List<Stat>
+            {
+                new Stat { StatId = AllianceFundStatId, CurrentValue = alliance.Funds },
+                new Stat { StatId = LoyaltyPointsStatId, CurrentValue = player.StatValue(LoyaltyPointsStatId) }
+            };
         }
 
         private static List<Quantity> StoreItems(AllianceState alliance)

@@ -220,50 +220,55 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MemberWishesForACatalogItem_SeesTheWishList_AndTakesItsWishBack()
+		public void MemberTakesAnItemOnTheAllianceStoreScreen_WishesForItInTheCatalog_AndBuysItThereOncePromoted()
 		{
-			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
-			PlayerState other = OtherPlayer();
-			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
-			alliance.Wishes[501] = new List<long> { other.Id };
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
-			// The wish list comes with the join.
-			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory.ContainsKey(501));
-
-			EventsManager.SendEvent(new AddItemToAllianceWishListEvent().Set(alliance.Id, 501));
-			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 2);
-			Refused(new AddItemToAllianceWishListCommand(alliance.Id, 501));        // wished already
-			EventsManager.SendEvent(new RemoveItemFromAllianceWishListEvent().Set(alliance.Id, 501));
-			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 1);
-			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, 501));   // no wish left
-			Assert.Equal(new List<long> { other.Id }, alliance.Wishes[501]);
-		}
-
-		[Fact]
-		public void OfficerBuysCatalogItemsWithTheAllianceFunds_AndTakesOneFromTheStoreForLoyaltyPoints()
-		{
+			var alliances = Systems.Get<AllianceSystem>();
 			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
 			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
 			var stats = Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>();
-			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
-			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
-			AllianceState alliance = _server.World.FindAlliance(Systems.Get<AllianceSystem>().AllianceId);
+			PlayerState leader = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(leader, "Wardens", "WRD", "", 7001, 1);
 			alliance.Funds = 250;
-
-			// The buy button of the store's item sends the purchase for the store shown (catalog
-			// price 100 funds, store price 30 loyalty points: ConsumablesMetadata).
-			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 2, consumables.AllianceCatalogId));
-			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 2);
-			Assert.Equal(50.0, stats.AllianceFund.CurrentValue);
-
+			alliance.Store[TimeSkip] = 1;
+			alliance.Wishes[TimeSkip] = new List<long> { leader.Id };
 			_player.Stats[LoyaltyPoints] = 100;
-			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 1, consumables.AllianceStoreId));
-			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
-			Assert.Equal(new object[] { 1, 70.0 }, new object[] { inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId), stats.LoyaltyPoints.CurrentValue });
+			// The join brings the alliance's funds, the member's loyalty points and the wish list.
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => stats.AllianceFund.CurrentValue == 250 && inventory.ConsumableAllianceCatalogWishInventory.ContainsKey(TimeSkip));
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.AllianceStore);
+			var screen = ShownScreen<ElroRia.Millenium.Consumables.Widgets.AllianceStoreConsumableScreen>();
 
-			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // 100 funds not held
+			// The store's item for 30 loyalty points (ConsumablesMetadata), by its buy button.
+			PressItem(TimeSkip);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
+			Assert.Equal(new object[] { 70.0, false }, new object[] { stats.LoyaltyPoints.CurrentValue, alliance.Store.ContainsKey(TimeSkip) });
+
+			// The header's button turns to the catalog, where a plain member's press wishes and unwishes.
+			GameStart.Press(screen.transform.Find("Header").GetComponentInChildren<DefaultButtonWidget>());
+			PressItem(TimeSkip);
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[TimeSkip].Count == 2);
+			Refused(new AddItemToAllianceWishListCommand(alliance.Id, TimeSkip));        // wished already
+			PressItem(TimeSkip);
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[TimeSkip].Count == 1);
+			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, TimeSkip));   // no wish left
+			Assert.Equal(new List<long> { leader.Id }, alliance.Wishes[TimeSkip]);
+
+			// Promoted, the member buys from the catalog for 100 of the funds into the store.
+			_player.AllianceRankWodId = World.AllianceRanks[3];
+			AllianceHandlers.Notify(_server, alliance, new AllianceUpdateNotice { UpdatedMember = _server.World.ToMember(_player) }, leader);
+			GameStart.RunUntil(() => alliances.AllianceRightsRankHandler.CanPurchaseFromCatalog());
+			PressItem(TimeSkip);
+			DefaultButtonWidget buy = GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(buy.GetComponent<UnityEngine.UI.Button>().interactable);
+			GameStart.Press(buy);
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 1);
+			Assert.Equal(new object[] { 150.0, 150.0 }, new object[] { stats.AllianceFund.CurrentValue, alliance.Funds });
+
 			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 2));       // the store holds one
 			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, 3003, 1));           // not sold there
+			alliance.Funds = 50;
+			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // 100 funds not held
 			_server.World.RemoveMember(alliance, _player);
 			_server.World.AddMember(alliance, _player, World.LowestRank);
 			alliance.Funds = 1000;
@@ -271,6 +276,20 @@ namespace Millennium.Tests
 			_player.Stats[LoyaltyPoints] = 10;
 			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 1));       // 30 points not held
 			Assert.Equal(new object[] { 1L, 1000.0, 1L }, new object[] { alliance.Store[TimeSkip], alliance.Funds, _player.ConsumableCount(TimeSkip) });
+		}
+
+		/// <summary>Presses the shown item's action, as the player taps it on the consumables screen.</summary>
+		private static void PressItem(int consumableId)
+		{
+			Func<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry> item = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>(), e => e.IsInitialized && e.Model.ConsumableId == consumableId);
+			GameStart.RunUntil(() => item() != null);
+			item().transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		}
+
+		private static T ShownScreen<T>() where T : Widget
+		{
+			GameStart.RunUntil(() => GameStart.Shown<T>() != null);
+			return GameStart.Shown<T>();
 		}
 
 		/// <summary>The player founds an alliance, another player joins, and the player presses the new member's row on the members screen.</summary>
@@ -343,7 +362,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.AllianceId > 0);
 			PlayerState pest = OtherPlayer();
-			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ElroRia.Millenium.Alliance.Widgets.ManageAllianceScreenCategoryType.ManageBlockedList);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ManageBlockedList);
 			GameStart.RunUntil(() => GameStart.Shown<BlockingPlayersTab>() != null);
 			Search(GameStart.Shown<BlockingPlayersTab>(), pest.Name);
 
@@ -366,7 +385,7 @@ namespace Millennium.Tests
 			PlayerState accepted = OtherPlayer();
 			PlayerState declined = OtherPlayer();
 			alliance.Applicants.AddRange(new[] { accepted.Id, declined.Id });
-			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ElroRia.Millenium.Alliance.Widgets.ManageAllianceScreenCategoryType.SendViewInvites);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.SendViewInvites);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>() != null);
 			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>(), invited.Name);
 
