@@ -526,6 +526,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderPicksANewSymbolOnTheSymbolScreen_AndBuysTheChangeInItsDialog()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			_player.Stats[1] = 250;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null && Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 250);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChooseSymbol);
+
+			// The balancing's alliance symbols are offered; the player picks the second and confirms.
+			Func<ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol.AllianceSymbolEntry[]> symbols = () => UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol.AllianceSymbolEntry>();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>() != null && symbols().Length == 2);
+			Array.Find(symbols(), e => e.Model.SymbolId == 8302).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.Press(Array.Find(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>().GetComponentsInChildren<Slot>(), slot => slot.name == "Confirm").GetComponentInChildren<DefaultButtonWidget>());
+
+			// No change item is held: the dialog buys one for 200 hard currency and uses it; the
+			// changed symbol shows the success dialog.
+			var dialog = ShownScreen<AllianceChangeSymbolConfirmationDialog>();
+			GameStart.Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceSymbolWodId == 8302 && GameStart.Shown<GenericDialog>() != null);
+			Assert.Equal(new object[] { 8302, 50.0 }, new object[] { _server.World.FindAlliance(alliances.AllianceId).SymbolWodId, _player.StatValue(1) });
+		}
+
+		[Fact]
 		public void ImpossibleAllianceRequestsAreRefusedAndChangeNothing()
 		{
 			World world = _server.World;
