@@ -550,6 +550,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerViewsTheRanks_AndOnARanksDetailsScreenWhichRightsItHolds()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ViewRanks);
+			Func<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget[]> ranks = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>(), e => e.IsInitialized && e.GetComponentInParent<Slot>().name == "Ranks");
+			GameStart.RunUntil(() => ranks().Length == 5);
+			GameStart.Press(Array.Find(ranks(), r => r.Model.Id == 3).transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+
+			// Each right of the balancing shows whether rank 3 holds it.
+			Func<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsRight[]> rights = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsRight>(), e => e.IsInitialized);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsScreen>() != null && rights().Length == 11);
+			Func<int, string> icon = right => Array.Find(rights(), r => r.Model.RightId == right).transform.Find("Available").GetComponentInChildren<ImageWidget>().Model.SpriteId;
+			Assert.Equal(new[] { "check_mark", "exclamation_mark", "exclamation_mark" }, new[] { icon(8001), icon(8002), icon(8010) });   // kick; disband, rename: the leader's
+		}
+
+		[Fact]
 		public void ImpossibleAllianceRequestsAreRefusedAndChangeNothing()
 		{
 			World world = _server.World;
