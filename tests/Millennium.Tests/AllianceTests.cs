@@ -340,7 +340,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderDisbandsTheAlliance_AndItsMembersAreFree()
+		public void LeaderDisbandsTheAllianceByItsConfirmationDialog_AndItsMembersAreFree()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
@@ -349,7 +349,9 @@ namespace Millennium.Tests
 			PlayerState member = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, member);
 
-			EventsManager.SendEvent(new DisbandAllianceEvent().Set(alliance.Id));
+			// The manage category's confirmation dialog sends the disbanding.
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.DisbandAlliance);
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
 			Assert.Null(_server.World.FindAlliance(alliance.Id));
 			Assert.Equal(0, member.AllianceId);
@@ -463,7 +465,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderHandsTheLeadToAMember_AndThenMayLeave()
+		public void LeaderHandsTheLeadToAMember_AndThenLeavesByTheConfirmationDialog()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
@@ -475,7 +477,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new TransferAllianceLeaderEvent().Set(alliance.Id, heir.Id));
 			GameStart.RunUntil(() => alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
 			Assert.Equal(new object[] { heir.Id, World.LeaderRank }, new object[] { alliance.LeaderId, heir.AllianceRankWodId });
-			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
 			Assert.Equal(new List<long> { heir.Id }, alliance.Members);
 		}
@@ -542,11 +545,13 @@ namespace Millennium.Tests
 			GameStart.Press(Array.Find(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>().GetComponentsInChildren<Slot>(), slot => slot.name == "Confirm").GetComponentInChildren<DefaultButtonWidget>());
 
 			// No change item is held: the dialog buys one for 200 hard currency and uses it; the
-			// changed symbol shows the success dialog.
+			// changed symbol's success dialog closes the screen.
 			var dialog = ShownScreen<AllianceChangeSymbolConfirmationDialog>();
 			GameStart.Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceSymbolWodId == 8302 && GameStart.Shown<GenericDialog>() != null);
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceSymbolWodId == 8302);
 			Assert.Equal(new object[] { 8302, 50.0 }, new object[] { _server.World.FindAlliance(alliances.AllianceId).SymbolWodId, _player.StatValue(1) });
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>() == null);
 		}
 
 		[Fact]
