@@ -447,21 +447,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void PlayerFindsAnAllianceByName_AndAppliesToTheClosedOne()
+		public void PlayerFindsAlliancesOnTheJoinTab_AppliesToTheClosedOne_AndJoinsTheOpenOne()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
+			var screens = UnityEngine.Object.FindObjectOfType<ScreenManager>();
 			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Iron Wolves", "IWO", "", 7001, 1);
 			wolves.Recruitment = OpenRecruitmentOption.Closed;
-			_server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+			AllianceState dogs = _server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+			// The create screen on its join tab, as the game's go-to opens it.
+			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
+			Func<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry[]> rows = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry>(), e => e.IsInitialized);
+			Func<long, DefaultButtonWidget> decide = id => Array.Find(rows(), e => e.Model.AllianceCandidate.AllianceId == id)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
 
-			EventsManager.SendEvent(new GetAllianceCandidatesForPlayerEvent().Set("wol"));
-			GameStart.RunUntil(() => alliances.GetAllianceCandiadatesList()?.Count == 1);
-			Assert.Equal("Iron Wolves", alliances.GetAllianceCandiadatesList()[0].AllianceName);
-
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(wolves.Id));
+			Search(ShownScreen<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "wol");
+			GameStart.RunUntil(() => decide(wolves.Id) != null);
+			Assert.Single(rows());
+			GameStart.Press(decide(wolves.Id));
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
-			Assert.Contains(_player.Id, wolves.Applicants);
-			Assert.Equal(0, alliances.AllianceId);
+			Assert.Equal(new object[] { true, 0L }, new object[] { wolves.Applicants.Contains(_player.Id), alliances.AllianceId });
+
+			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "sea");
+			GameStart.RunUntil(() => decide(dogs.Id) != null);
+			GameStart.Press(decide(dogs.Id));
+			GameStart.RunUntil(() => alliances.AllianceId == dogs.Id && !screens.IsScreenActive("CreateAllianceScreen"));
+			Assert.Contains(_player.Id, dogs.Members);
 		}
 
 		[Fact]
