@@ -136,7 +136,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void InvitedPlayerSeesTheInvitation_AcceptsIt_AndJoinsAtTheLowestRank()
+		public void InvitedPlayerAcceptsTheInvitationOnTheInvitationsTab_AndJoinsAtTheLowestRank()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			AllianceState alliance = _server.World.CreateAlliance(OtherPlayer(), "Wardens", "WRD", "", 7001, 1);
@@ -144,7 +144,15 @@ namespace Millennium.Tests
 			AllianceHandlers.Invite(_server, alliance, _player);
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceReceivedInvitationsList.Exists(i => i.AllianceId == alliance.Id));
 
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			// The create screen's join tab fetches the candidates; its invitations tab lists the
+			// invitation, whose button accepts it.
+			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
+			GameStart.RunUntil(() => alliances.GetAllianceCandidateById(alliance.Id) != null && GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>() != null);
+			GameStart.Press(UnityEngine.Object.FindObjectOfType<CreateAllianceScreen>().GetComponentsInChildren<ScreenTabButton>()[2].GetComponentInChildren<ExpandingButton>());
+			Func<DefaultButtonWidget> accept = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry>(),
+				e => e.IsInitialized && e.Model.InviteTypes == ElroRia.Millenium.Alliance.Widgets.AllianceInvitesTab.BaseAllianceInvitesCategoryType.ReceivedInvitations)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
+			GameStart.RunUntil(() => accept() != null);
+			GameStart.Press(accept());
 			GameStart.RunUntil(() => alliances.AllianceId == alliance.Id);
 			Assert.Equal(World.LowestRank, alliances.CurrentAllianceRankWodId);
 			Assert.Equal(2, alliance.Members.Count);
