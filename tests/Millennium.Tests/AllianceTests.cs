@@ -439,17 +439,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderClosesRecruitment_AndWritesTheHeadlineAndDescription()
+		public void LeaderClosesRecruitment_WritesTheHeadline_AndTheDescriptionOnItsScreen()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
-			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "Old words", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
 			long id = alliances.AllianceId;
 			EventsManager.SendEvent(new SetAllianceOpenRecruitmentOptionEvent().Set(id, OpenRecruitmentOption.Closed));
 			EventsManager.SendEvent(new ChangeAllianceHeadlineEvent().Set(id, "Recruiting"));
-			EventsManager.SendEvent(new ChangeAllianceDescriptionEvent().Set(id, "We ride at dawn"));
-			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed
-				&& alliances.PlayerAlliance.AllianceHeadline == "Recruiting" && alliances.PlayerAlliance.AllianceDescription == "We ride at dawn");
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed && alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
+
+			// The description on its screen: typed, saved by its button; the saved dialog closes the screen.
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.AllianceDescription);
+			var screen = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>();
+			var input = screen.GetComponentInChildren<InputFieldWidget>();
+			input.InputText = "We ride at dawn";
+			input.GetComponent<UnityEngine.UI.InputField>().onEndEdit.Invoke("We ride at dawn");
+			DefaultButtonWidget save = Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "Save").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(save.GetComponent<UnityEngine.UI.Button>().interactable);
+			GameStart.Press(save);
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceDescription == "We ride at dawn");
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>() == null);
 			AllianceState alliance = _server.World.FindAlliance(id);
 			Assert.Equal(new object[] { OpenRecruitmentOption.Closed, "Recruiting", "We ride at dawn" }, new object[] { alliance.Recruitment, alliance.Headline, alliance.Description });
 		}
