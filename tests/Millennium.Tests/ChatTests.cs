@@ -32,12 +32,12 @@ namespace Millennium.Tests
 
 		public ChatTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 		}
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -137,6 +137,10 @@ namespace Millennium.Tests
 			bobChat.SendMessage(region, "Yes");
 			GameStart.RunUntil(() => chat.GetChannelHistory(region)?.First.Value.Text == "Yes");
 			Assert.Equal("Bob", chat.GetChannelHistory(region).First.Value.User);
+			// The HUD's chat footer lists the region channel's messages, the newest last.
+			Func<ChatFooterMessageEntry> last = () => GameStart.Shown<ChatFooter>()?.GetComponentsInChildren<ChatFooterMessageEntry>().LastOrDefault(e => e.IsInitialized);
+			GameStart.RunUntil(() => last()?.Model.Text == "Yes");
+			Assert.Equal(2, GameStart.Shown<ChatFooter>().GetComponentsInChildren<ChatFooterMessageEntry>().Length);
 			bobChat.Dispose();
 		}
 
