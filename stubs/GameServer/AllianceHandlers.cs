@@ -35,6 +35,8 @@ namespace GameServer
         /// </summary>
         private const int MaxHelpsPerTask = 10;
         private const int HelpSeconds = 60;
+        private const int AllianceFundStatId = 15;
+        private const int LoyaltyPointsStatId = 16;
 
         /// <summary>
         /// The alliance's news (AllianceUpdate notice) to its online members but the one who made it.
@@ -97,7 +99,7 @@ namespace GameServer
                 {
                     Alliance = world.ToMessage(alliance),
                     AllianceRankWodId = session.Player.AllianceRankWodId,
-                    StatList = new List<Stat>()
+                    StatList = AllianceStats(alliance, session.Player)
                 }.ToBytes());
             });
 
@@ -123,7 +125,7 @@ namespace GameServer
                 {
                     Alliance = world.ToMessage(alliance),
                     AllianceRankWodId = session.Player.AllianceRankWodId,
-                    StatList = new List<Stat>()
+                    StatList = session.Player.AllianceId == alliance.Id ? AllianceStats(alliance, session.Player) : new List<Stat>()
                 }.ToBytes());
             });
 
@@ -134,7 +136,8 @@ namespace GameServer
                 bool withdraw = request.ShouldAcceptApplication == AllianceApplicationDecision.Withdraw;
                 ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
                     : alliance == null || candidate == null || !alliance.Applicants.Contains(candidate.Id) ? AccountHandlers.Refused("No such application")
-                    : withdraw ? (candidate != session.Player ? AccountHandlers.Refused("Only the candidate withdraws an application") : null)
+                    // The candidate withdraws its own application; an officer's decline button sends Withdraw too.
+                    : withdraw && candidate == session.Player ? null
                     : OfficerError(session.Player, alliance)
                       ?? (request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && candidate.AllianceId > 0 ? AccountHandlers.Refused("The candidate is in an alliance")
                           : request.ShouldAcceptApplication == AllianceApplicationDecision.Accept && alliance.Members.Count >= World.MaxAllianceMembers ? AccountHandlers.Refused("The alliance is full")
@@ -598,6 +601,30 @@ namespace GameServer
                     : Reply.Ok(new GetBlockedPlayersResponse { BlockedPlayers = BlockedPlayers(world, alliance) }.ToBytes());
             });
 
+            // Without a name: the alliance's applicants and invited players; with one: the players
+            // whose name holds it. Each with its standing toward the alliance.
+            server.On<FindPlayersToJoinAllianceRequest>((int)Id.AllianceFindPlayersToJoinAllianceRequest, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance);
+                if (error != null)
+                    return Reply.Fail(new FindPlayersToJoinAllianceResponse { Error = error }.ToBytes());
+
+                FindPlayersToJoinAllianceResponse response = new FindPlayersToJoinAllianceResponse { Players = new List<PlayerWithMight>(), Candidates = new List<AlliancePlayerCandidate>() };
+                foreach (PlayerState player in world.FindPlayers(request.PlayerNamePattern, alliance))
+                {
+                    response.Players.Add(new PlayerWithMight { Player = world.ToMessage(player) });
+                    response.Candidates.Add(new AlliancePlayerCandidate
+                    {
+                        PlayerId = player.Id,
+                        CandidateAction = alliance.Applicants.Contains(player.Id) ? AlliancePlayerCandidateState.ApplicationPending
+                            : alliance.Invited.Contains(player.Id) ? AlliancePlayerCandidateState.InvitationPending
+                            : AlliancePlayerCandidateState.ReadyForInvite
+                    });
+                }
+                return Reply.Ok(response.ToBytes());
+            });
+
             server.On<SendAllianceInviteRequest>((int)Id.AllianceSendAllianceInviteRequest, (session, request) =>
             {
                 List<AllianceInvitation> invitations = request.InvitationParameters ?? new List<AllianceInvitation>();
@@ -646,6 +673,19 @@ namespace GameServer
                 });
             }
             return helps;
+        }
+
+        /// <summary>
+        /// The member's alliance stats: the alliance's funds and its own loyalty points (the stat
+        /// ids of the client's MillenniumStatsSystem settings).
+        /// </summary>
+        private static List<Stat> AllianceStats(AllianceState alliance, PlayerState player)
+        {
+            return new List<Stat>
+            {
+                new Stat { StatId = AllianceFundStatId, CurrentValue = alliance.Funds },
+                new Stat { StatId = LoyaltyPointsStatId, CurrentValue = player.StatValue(LoyaltyPointsStatId) }
+            };
         }
 
         private static List<Quantity> StoreItems(AllianceState alliance)

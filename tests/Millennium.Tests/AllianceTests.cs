@@ -36,7 +36,7 @@ namespace Millennium.Tests
 
 		public AllianceTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			Listen<ServerCreatedAllianceEvent>();
 			Listen<ServerJoinedAllianceEvent>();
 			Listen<ServerAllianceMembersUpdatedEvent>();
@@ -55,7 +55,7 @@ namespace Millennium.Tests
 		{
 			foreach (Action remove in _removeListeners)
 				remove();
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -136,7 +136,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void InvitedPlayerSeesTheInvitation_AcceptsIt_AndJoinsAtTheLowestRank()
+		public void InvitedPlayerAcceptsTheInvitationOnTheInvitationsTab_AndJoinsAtTheLowestRank()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			AllianceState alliance = _server.World.CreateAlliance(OtherPlayer(), "Wardens", "WRD", "", 7001, 1);
@@ -144,7 +144,15 @@ namespace Millennium.Tests
 			AllianceHandlers.Invite(_server, alliance, _player);
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceReceivedInvitationsList.Exists(i => i.AllianceId == alliance.Id));
 
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			// The create screen's join tab fetches the candidates; its invitations tab lists the
+			// invitation, whose button accepts it.
+			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
+			GameStart.RunUntil(() => alliances.GetAllianceCandidateById(alliance.Id) != null && GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>() != null);
+			GameStart.Press(UnityEngine.Object.FindObjectOfType<CreateAllianceScreen>().GetComponentsInChildren<ScreenTabButton>()[2].GetComponentInChildren<ExpandingButton>());
+			Func<DefaultButtonWidget> accept = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry>(),
+				e => e.IsInitialized && e.Model.InviteTypes == ElroRia.Millenium.Alliance.Widgets.AllianceInvitesTab.BaseAllianceInvitesCategoryType.ReceivedInvitations)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
+			GameStart.RunUntil(() => accept() != null);
+			GameStart.Press(accept());
 			GameStart.RunUntil(() => alliances.AllianceId == alliance.Id);
 			Assert.Equal(World.LowestRank, alliances.CurrentAllianceRankWodId);
 			Assert.Equal(2, alliance.Members.Count);
@@ -220,50 +228,55 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MemberWishesForACatalogItem_SeesTheWishList_AndTakesItsWishBack()
+		public void MemberTakesAnItemOnTheAllianceStoreScreen_WishesForItInTheCatalog_AndBuysItThereOncePromoted()
 		{
-			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
-			PlayerState other = OtherPlayer();
-			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
-			alliance.Wishes[501] = new List<long> { other.Id };
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
-			// The wish list comes with the join.
-			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory.ContainsKey(501));
-
-			EventsManager.SendEvent(new AddItemToAllianceWishListEvent().Set(alliance.Id, 501));
-			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 2);
-			Refused(new AddItemToAllianceWishListCommand(alliance.Id, 501));        // wished already
-			EventsManager.SendEvent(new RemoveItemFromAllianceWishListEvent().Set(alliance.Id, 501));
-			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[501].Count == 1);
-			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, 501));   // no wish left
-			Assert.Equal(new List<long> { other.Id }, alliance.Wishes[501]);
-		}
-
-		[Fact]
-		public void OfficerBuysCatalogItemsWithTheAllianceFunds_AndTakesOneFromTheStoreForLoyaltyPoints()
-		{
+			var alliances = Systems.Get<AllianceSystem>();
 			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
 			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
 			var stats = Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>();
-			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
-			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
-			AllianceState alliance = _server.World.FindAlliance(Systems.Get<AllianceSystem>().AllianceId);
+			PlayerState leader = OtherPlayer();
+			AllianceState alliance = _server.World.CreateAlliance(leader, "Wardens", "WRD", "", 7001, 1);
 			alliance.Funds = 250;
-
-			// The buy button of the store's item sends the purchase for the store shown (catalog
-			// price 100 funds, store price 30 loyalty points: ConsumablesMetadata).
-			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 2, consumables.AllianceCatalogId));
-			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 2);
-			Assert.Equal(50.0, stats.AllianceFund.CurrentValue);
-
+			alliance.Store[TimeSkip] = 1;
+			alliance.Wishes[TimeSkip] = new List<long> { leader.Id };
 			_player.Stats[LoyaltyPoints] = 100;
-			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.PurchaseConsumablesEvent().Set(TimeSkip, 1, consumables.AllianceStoreId));
-			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
-			Assert.Equal(new object[] { 1, 70.0 }, new object[] { inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId), stats.LoyaltyPoints.CurrentValue });
+			// The join brings the alliance's funds, the member's loyalty points and the wish list.
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => stats.AllianceFund.CurrentValue == 250 && inventory.ConsumableAllianceCatalogWishInventory.ContainsKey(TimeSkip));
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.AllianceStore);
+			var screen = ShownScreen<ElroRia.Millenium.Consumables.Widgets.AllianceStoreConsumableScreen>();
 
-			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // 100 funds not held
+			// The store's item for 30 loyalty points (ConsumablesMetadata), by its buy button.
+			PressItem(TimeSkip);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
+			Assert.Equal(new object[] { 70.0, false }, new object[] { stats.LoyaltyPoints.CurrentValue, alliance.Store.ContainsKey(TimeSkip) });
+
+			// The header's button turns to the catalog, where a plain member's press wishes and unwishes.
+			GameStart.Press(screen.transform.Find("Header").GetComponentInChildren<DefaultButtonWidget>());
+			PressItem(TimeSkip);
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[TimeSkip].Count == 2);
+			Refused(new AddItemToAllianceWishListCommand(alliance.Id, TimeSkip));        // wished already
+			PressItem(TimeSkip);
+			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[TimeSkip].Count == 1);
+			Refused(new RemoveItemFromAllianceWishListCommand(alliance.Id, TimeSkip));   // no wish left
+			Assert.Equal(new List<long> { leader.Id }, alliance.Wishes[TimeSkip]);
+
+			// Promoted, the member buys from the catalog for 100 of the funds into the store.
+			_player.AllianceRankWodId = World.AllianceRanks[3];
+			AllianceHandlers.Notify(_server, alliance, new AllianceUpdateNotice { UpdatedMember = _server.World.ToMember(_player) }, leader);
+			GameStart.RunUntil(() => alliances.AllianceRightsRankHandler.CanPurchaseFromCatalog());
+			PressItem(TimeSkip);
+			DefaultButtonWidget buy = GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(buy.GetComponent<UnityEngine.UI.Button>().interactable);
+			GameStart.Press(buy);
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 1);
+			Assert.Equal(new object[] { 150.0, 150.0 }, new object[] { stats.AllianceFund.CurrentValue, alliance.Funds });
+
 			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 2));       // the store holds one
 			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, 3003, 1));           // not sold there
+			alliance.Funds = 50;
+			Refused(new PurchaseItemFromAllianceCatalogCommand(alliance.Id, TimeSkip, 1));     // 100 funds not held
 			_server.World.RemoveMember(alliance, _player);
 			_server.World.AddMember(alliance, _player, World.LowestRank);
 			alliance.Funds = 1000;
@@ -271,6 +284,20 @@ namespace Millennium.Tests
 			_player.Stats[LoyaltyPoints] = 10;
 			Refused(new PurchaseItemFromAllianceStoreCommand(alliance.Id, TimeSkip, 1));       // 30 points not held
 			Assert.Equal(new object[] { 1L, 1000.0, 1L }, new object[] { alliance.Store[TimeSkip], alliance.Funds, _player.ConsumableCount(TimeSkip) });
+		}
+
+		/// <summary>Presses the shown item's action, as the player taps it on the consumables screen.</summary>
+		private static void PressItem(int consumableId)
+		{
+			Func<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry> item = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>(), e => e.IsInitialized && e.Model.ConsumableId == consumableId);
+			GameStart.RunUntil(() => item() != null);
+			item().transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		}
+
+		private static T ShownScreen<T>() where T : Widget
+		{
+			GameStart.RunUntil(() => GameStart.Shown<T>() != null);
+			return GameStart.Shown<T>();
 		}
 
 		/// <summary>The player founds an alliance, another player joins, and the player presses the new member's row on the members screen.</summary>
@@ -321,7 +348,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderDisbandsTheAlliance_AndItsMembersAreFree()
+		public void LeaderDisbandsTheAllianceByItsConfirmationDialog_AndItsMembersAreFree()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
@@ -330,64 +357,143 @@ namespace Millennium.Tests
 			PlayerState member = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, member);
 
-			EventsManager.SendEvent(new DisbandAllianceEvent().Set(alliance.Id));
+			// The manage category's confirmation dialog sends the disbanding.
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.DisbandAlliance);
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
 			Assert.Null(_server.World.FindAlliance(alliance.Id));
 			Assert.Equal(0, member.AllianceId);
 		}
 
 		[Fact]
-		public void LeaderBlocksAPlayer_SeesTheBlockedList_AndUnblocksHim()
-		{
-			var recruitment = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler;
-			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
-			GameStart.RunUntil(() => Systems.Get<AllianceSystem>().AllianceId > 0);
-			long allianceId = Systems.Get<AllianceSystem>().AllianceId;
-			PlayerState pest = OtherPlayer();
-
-			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeBlocked } }));
-			GameStart.RunUntil(() => recruitment.BlockedPlayers.Exists(p => p.Player.Id == pest.Id));
-			EventsManager.SendEvent(new BlockUnblockPlayersEvent().Set(allianceId, new List<BlockUnblockPlayerParameters> { new BlockUnblockPlayerParameters { TargetPlayerId = pest.Id, ShouldBlockPlayer = AllianceBlockPlayer.TargetShouldBeUnBlocked } }));
-			GameStart.RunUntil(() => recruitment.BlockedPlayers.Count == 0);
-			Assert.Empty(_server.World.FindAlliance(allianceId).BlockedPlayers);
-		}
-
-		[Fact]
-		public void LeaderClosesRecruitment_AndWritesTheHeadlineAndDescription()
+		public void LeaderBlocksAPlayerFoundOnTheBlockedListScreen_AndUnblocksHimFromItsList()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			PlayerState pest = OtherPlayer();
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ManageBlockedList);
+			GameStart.RunUntil(() => GameStart.Shown<BlockingPlayersTab>() != null);
+			Search(GameStart.Shown<BlockingPlayersTab>(), pest.Name);
+
+			GameStart.Press(Button("Searched", pest.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) != null && RecruitRow("Searched", pest.Id) == null);
+			Assert.Equal(new List<long> { pest.Id }, _server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
+			GameStart.Press(Button("Blocked", pest.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) == null && RecruitRow("Searched", pest.Id) != null);
+			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
+		}
+
+		[Fact]
+		public void LeaderInvitesAPlayerFoundOnTheRecruitmentScreen_AndDecidesApplicationsOnItsApplicationsTab()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState invited = OtherPlayer();
+			PlayerState accepted = OtherPlayer();
+			PlayerState declined = OtherPlayer();
+			alliance.Applicants.AddRange(new[] { accepted.Id, declined.Id });
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.SendViewInvites);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>() != null);
+			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>(), invited.Name);
+
+			// The invite button turns into the disabled "invited" one.
+			DefaultButtonWidget invite = Button("Players", invited.Id, "AffirmativeButton");
+			GameStart.Press(invite);
+			GameStart.RunUntil(() => !invite.GetComponent<UnityEngine.UI.Button>().interactable);
+			Assert.Equal(new List<long> { invited.Id }, alliance.Invited);
+
+			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.SendViewAllianceInviteScreen>();
+			GameStart.Press(screen.GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) != null && RecruitRow("Applications", declined.Id) != null);
+			GameStart.Press(Button("Applications", accepted.Id, "AffirmativeButton"));
+			GameStart.Press(Button("Applications", declined.Id, "NegativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) == null && RecruitRow("Applications", declined.Id) == null);
+			Assert.Equal(new object[] { alliance.Id, 0L }, new object[] { accepted.AllianceId, declined.AllianceId });
+			Assert.Empty(alliance.Applicants);
+		}
+
+		/// <summary>Types the name into the tab's search field and presses its search button.</summary>
+		private static void Search(Widget tab, string name)
+		{
+			var search = tab.GetComponentInChildren<SearchInputField>();
+			GameStart.RunUntil(() => search.IsInitialized);
+			search.GetComponentInChildren<InputFieldWidget>().InputText = name;
+			GameStart.Press(search.GetComponentInChildren<DefaultButtonWidget>());
+		}
+
+		/// <summary>The shown recruit row of the player in the list of the named slot, else null.</summary>
+		private static ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.AllianceRecruitEntry RecruitRow(string list, long playerId)
+		{
+			return Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.AllianceRecruitEntry>(),
+				e => e.IsInitialized && e.Model.MemberId == playerId && e.GetComponentInParent<Slot>().name == list);
+		}
+
+		/// <summary>The button in the named slot of the player's row, once the row shows.</summary>
+		private static DefaultButtonWidget Button(string list, long playerId, string slot)
+		{
+			GameStart.RunUntil(() => RecruitRow(list, playerId)?.transform.Find(slot).GetComponentInChildren<DefaultButtonWidget>() != null);
+			return RecruitRow(list, playerId).transform.Find(slot).GetComponentInChildren<DefaultButtonWidget>();
+		}
+
+		[Fact]
+		public void LeaderClosesRecruitment_WritesTheHeadline_AndTheDescriptionOnItsScreen()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "Old words", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
 			long id = alliances.AllianceId;
 			EventsManager.SendEvent(new SetAllianceOpenRecruitmentOptionEvent().Set(id, OpenRecruitmentOption.Closed));
 			EventsManager.SendEvent(new ChangeAllianceHeadlineEvent().Set(id, "Recruiting"));
-			EventsManager.SendEvent(new ChangeAllianceDescriptionEvent().Set(id, "We ride at dawn"));
-			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed
-				&& alliances.PlayerAlliance.AllianceHeadline == "Recruiting" && alliances.PlayerAlliance.AllianceDescription == "We ride at dawn");
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed && alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
+
+			// The description on its screen: typed, saved by its button; the saved dialog closes the screen.
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.AllianceDescription);
+			var screen = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>();
+			var input = screen.GetComponentInChildren<InputFieldWidget>();
+			input.InputText = "We ride at dawn";
+			input.GetComponent<UnityEngine.UI.InputField>().onEndEdit.Invoke("We ride at dawn");
+			DefaultButtonWidget save = Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "Save").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(save.GetComponent<UnityEngine.UI.Button>().interactable);
+			GameStart.Press(save);
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceDescription == "We ride at dawn");
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>() == null);
 			AllianceState alliance = _server.World.FindAlliance(id);
 			Assert.Equal(new object[] { OpenRecruitmentOption.Closed, "Recruiting", "We ride at dawn" }, new object[] { alliance.Recruitment, alliance.Headline, alliance.Description });
 		}
 
 		[Fact]
-		public void PlayerFindsAnAllianceByName_AndAppliesToTheClosedOne()
+		public void PlayerFindsAlliancesOnTheJoinTab_AppliesToTheClosedOne_AndJoinsTheOpenOne()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
+			var screens = UnityEngine.Object.FindObjectOfType<ScreenManager>();
 			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Iron Wolves", "IWO", "", 7001, 1);
 			wolves.Recruitment = OpenRecruitmentOption.Closed;
-			_server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+			AllianceState dogs = _server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+			// The create screen on its join tab, as the game's go-to opens it.
+			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
+			Func<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry[]> rows = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry>(), e => e.IsInitialized);
+			Func<long, DefaultButtonWidget> decide = id => Array.Find(rows(), e => e.Model.AllianceCandidate.AllianceId == id)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
 
-			EventsManager.SendEvent(new GetAllianceCandidatesForPlayerEvent().Set("wol"));
-			GameStart.RunUntil(() => alliances.GetAllianceCandiadatesList()?.Count == 1);
-			Assert.Equal("Iron Wolves", alliances.GetAllianceCandiadatesList()[0].AllianceName);
-
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(wolves.Id));
+			Search(ShownScreen<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "wol");
+			GameStart.RunUntil(() => decide(wolves.Id) != null);
+			Assert.Single(rows());
+			GameStart.Press(decide(wolves.Id));
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
-			Assert.Contains(_player.Id, wolves.Applicants);
-			Assert.Equal(0, alliances.AllianceId);
+			Assert.Equal(new object[] { true, 0L }, new object[] { wolves.Applicants.Contains(_player.Id), alliances.AllianceId });
+
+			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "sea");
+			GameStart.RunUntil(() => decide(dogs.Id) != null);
+			GameStart.Press(decide(dogs.Id));
+			GameStart.RunUntil(() => alliances.AllianceId == dogs.Id && !screens.IsScreenActive("CreateAllianceScreen"));
+			Assert.Contains(_player.Id, dogs.Members);
 		}
 
 		[Fact]
-		public void LeaderHandsTheLeadToAMember_AndThenMayLeave()
+		public void LeaderHandsTheLeadToAMember_AndThenLeavesByTheConfirmationDialog()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
@@ -399,7 +505,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new TransferAllianceLeaderEvent().Set(alliance.Id, heir.Id));
 			GameStart.RunUntil(() => alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
 			Assert.Equal(new object[] { heir.Id, World.LeaderRank }, new object[] { alliance.LeaderId, heir.AllianceRankWodId });
-			EventsManager.SendEvent(new LeaveAllianceEvent().Set(alliance.Id));
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
 			Assert.Equal(new List<long> { heir.Id }, alliance.Members);
 		}
@@ -447,6 +554,50 @@ namespace Millennium.Tests
 			Assert.Equal(new object[] { false, true }, new object[] { alliance.Invited.Contains(invited.Id), alliance.BlockedPlayers.Contains(invited.Id) });
 			world.RemoveMember(alliance, _player);
 			Refused(new ChangeAllianceHeadlineCommand(alliance.Id, "Not mine"));
+		}
+
+		[Fact]
+		public void LeaderPicksANewSymbolOnTheSymbolScreen_AndBuysTheChangeInItsDialog()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			_player.Stats[1] = 250;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null && Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 250);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChooseSymbol);
+
+			// The balancing's alliance symbols are offered; the player picks the second and confirms.
+			Func<ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol.AllianceSymbolEntry[]> symbols = () => UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol.AllianceSymbolEntry>();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>() != null && symbols().Length == 2);
+			Array.Find(symbols(), e => e.Model.SymbolId == 8302).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.Press(Array.Find(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>().GetComponentsInChildren<Slot>(), slot => slot.name == "Confirm").GetComponentInChildren<DefaultButtonWidget>());
+
+			// No change item is held: the dialog buys one for 200 hard currency and uses it; the
+			// changed symbol's success dialog closes the screen.
+			var dialog = ShownScreen<AllianceChangeSymbolConfirmationDialog>();
+			GameStart.Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceSymbolWodId == 8302);
+			Assert.Equal(new object[] { 8302, 50.0 }, new object[] { _server.World.FindAlliance(alliances.AllianceId).SymbolWodId, _player.StatValue(1) });
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>() == null);
+		}
+
+		[Fact]
+		public void PlayerViewsTheRanks_AndOnARanksDetailsScreenWhichRightsItHolds()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ViewRanks);
+			Func<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget[]> ranks = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>(), e => e.IsInitialized && e.GetComponentInParent<Slot>().name == "Ranks");
+			GameStart.RunUntil(() => ranks().Length == 5);
+			GameStart.Press(Array.Find(ranks(), r => r.Model.Id == 3).transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+
+			// Each right of the balancing shows whether rank 3 holds it.
+			Func<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsRight[]> rights = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsRight>(), e => e.IsInitialized);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsScreen>() != null && rights().Length == 11);
+			Func<int, string> icon = right => Array.Find(rights(), r => r.Model.RightId == right).transform.Find("Available").GetComponentInChildren<ImageWidget>().Model.SpriteId;
+			Assert.Equal(new[] { "check_mark", "exclamation_mark", "exclamation_mark" }, new[] { icon(8001), icon(8002), icon(8010) });   // kick; disband, rename: the leader's
 		}
 
 		[Fact]
