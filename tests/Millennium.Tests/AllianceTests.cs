@@ -567,7 +567,7 @@ namespace Millennium.Tests
 			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChooseSymbol);
 
 			// The balancing's alliance symbols are offered; the player picks the second and confirms.
-			Func<ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol.AllianceSymbolEntry[]> symbols = () => UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Scripts.Alliance.Widgets.ChooseAllianceSymbol.AllianceSymbolEntry>();
+			Func<PELSALIA.Millennium.AllianceSymbolEntry[]> symbols = () => UnityEngine.Object.FindObjectsOfType<PELSALIA.Millennium.AllianceSymbolEntry>();
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>() != null && symbols().Length == 2);
 			Array.Find(symbols(), e => e.Model.SymbolId == 8302).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.Press(Array.Find(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceSymbol.ChooseAllianceSymbolScreen>().GetComponentsInChildren<Slot>(), slot => slot.name == "Confirm").GetComponentInChildren<DefaultButtonWidget>());
