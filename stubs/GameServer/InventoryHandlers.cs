@@ -144,7 +144,10 @@ namespace GameServer
                 if (vaultLevel > session.Player.VaultLevel)
                 {
                     session.Player.VaultLevel = vaultLevel;
-                    session.Push(VaultUpdateLevelNoticeId, new VaultUpdateLevelNotice { NewLevel = vaultLevel, ChangedStat = new List<Stat>() }.ToBytes());
+                    Dictionary<int, double> levelStats = world.QuestRules.VaultLevelStats(vaultLevel);
+                    foreach (KeyValuePair<int, double> stat in levelStats)
+                        session.Player.Stats[stat.Key] = stat.Value;
+                    session.Push(VaultUpdateLevelNoticeId, new VaultUpdateLevelNotice { NewLevel = vaultLevel, ChangedStat = session.Player.StatList(levelStats.Keys) }.ToBytes());
                 }
 
                 session.Push(PurchaseCompleteMessageId, new PurchaseComplete

@@ -102,7 +102,7 @@ namespace GameServer
                 return Reply.Ok(new CollectDailyQuestLootboxResponse
                 {
                     ChangedStat = AddStat(player, rules.DailyLootboxRewardStatId, rules.DailyLootboxRewardAmount),
-                    CurrentInventory = new List<Quantity>(),
+                    CurrentInventory = player.ConsumableList(),
                     Reward = new List<Quantity> { new Quantity { WodId = rules.DailyLootboxRewardStatId, Amount = (long)rules.DailyLootboxRewardAmount } }
                 }.ToBytes());
             });

@@ -74,7 +74,7 @@ namespace GameServer
         public ScheduledEvent MtfSeason;
 
         public int HardCurrencyStatId = 1;
-        public int MightStatId = 2;
+        public int MightStatId = 100205;
         public int KillsStatId = 3;
 
         /// <summary>

@@ -40,6 +40,9 @@ namespace GameServer
                 Country = country,
                 VaultLevel = 1
             };
+            // The vault level's options are the player's stats, as the client reads them.
+            foreach (KeyValuePair<int, double> stat in QuestRules.VaultLevelStats(player.VaultLevel))
+                player.Stats[stat.Key] = stat.Value;
             _players[id] = player;
             if (!string.IsNullOrEmpty(deviceId))
                 _byDevice[deviceId] = player;

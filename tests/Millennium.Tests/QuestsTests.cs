@@ -191,9 +191,6 @@ namespace Millennium.Tests
 			_server.World.QuestRules.FindVaultOption(1, InvestmentOption.OPTION_1).Seconds = 1;
 			PlayerState player = StartGame();
 			player.Stats[HardCurrency] = 10;
-			// The server's stats of the player's vault level: its options' limits.
-			foreach (KeyValuePair<int, double> stat in _server.World.QuestRules.VaultLevelStats(1))
-				player.Stats[stat.Key] = stat.Value;
 			EventsManager.SendEvent(new PlayerStatsRequestEvent());
 			Raise<VaultUpdatedEvent>(new VaultQueryEvent());
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 10);
