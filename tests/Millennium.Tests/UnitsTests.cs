@@ -234,7 +234,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HeroIsCustomizedOnFirstViewThenRenamedWithTheRenameItem()
+		public void HeroIsCustomizedOnFirstViewThenRenamedFromTheCustomizeScreenWithTheRenameItem()
 		{
 			PlayerState player = LogIn();
 			var hero = Systems.Get<HeroSystem>();
@@ -253,12 +253,31 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => refusals.Count == 1);
 			player.AddConsumables(3101, 1);
 			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("", 3101, false));
-			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("Grace", 3101, false));
-			GameStart.RunUntil(() => hero.Name == "Grace");
+			GameStart.RunUntil(() => refusals.Count == 2);
 			EventsManager.RemoveListener(onAnswer);
-			Assert.Equal(3, refusals.Count);
 			Assert.NotNull(refusals[0]);
 			Assert.NotNull(refusals[1]);
+			Assert.Equal("Abraham", hero.Name);
+
+			// With the item held: the hero profile's plus button opens the customize screen, whose
+			// rename button opens the hero's rename dialog; the name typed there is the hero's.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(3101) == 1);
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			HeroProfileWidget profile = null;
+			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null);
+			var customize = OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroCustomize.HeroCustomizeScreen>(() => GameStart.Press(profile.GetComponentInLayoutSlot<DefaultButtonWidget>("Plus")));
+			GameStart.Press(customize.GetComponentInLayoutSlot<Widget>("Content").GetComponentInLayoutSlot<DefaultButtonWidget>("RenameButton"));
+			ElroRia.Millenium.Hero.UI.Screens.HeroRename.HeroRenameDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<ElroRia.Millenium.Hero.UI.Screens.HeroRename.HeroRenameDialog>()) != null);
+			Assert.Equal("Abraham", dialog.GetComponentInChildren<UnityEngine.UI.InputField>().text);
+			dialog.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Grace";
+			GameStart.Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => hero.Name == "Grace" && !dialog.IsInitialized);
+			// Back on the hero screen, the profile shows the new name.
+			GameStart.Press(customize.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => profile.isActiveAndEnabled);
+			Assert.Equal("Grace", profile.GetComponentInLayoutSlot<LabelWidget>("HeroName").GetComponent<StyledTextMeshProUgui>().Text);
 			Assert.Equal(0, player.ConsumableCount(3101));
 		}
 
