@@ -367,10 +367,9 @@ namespace Millennium.Tests
 			var crafting = Systems.Get<CraftingSystem>();
 			player.AddConsumables(601, 1);
 			player.Stats[HardCurrency] = 10;
-			// What the inventory notice sends; the steel crate gives two steel.
+			// What the inventory notice sends.
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
-			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 1));
-			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(601) == 1);
 
 			// The set's blueprint list, as the manufacture menu's set entry opens it: the blueprint's
 			// button opens its details, whose timed button crafts it from the materials held.
@@ -379,7 +378,24 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
 			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
 			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
-			Assert.True(timed.Interactable);
+			Assert.False(timed.Interactable);
+			// Without steel, a material slot's picker offers only its add-more entry, which opens the
+			// family's material crates; the steel crate picked there is opened by the use input's
+			// button and gives two steel, which fill the blueprint's slots.
+			GameStart.Press(details.GetComponentInChildren<CraftingEquipmentBlueprintMaterialEntry>());
+			CraftingItemEntry addMore = null;
+			GameStart.RunUntil(() => (addMore = details.GetComponentInLayoutSlot<Widget>("MaterialSelection").GetComponentInChildren<CraftingItemEntry>()) != null && addMore.IsInitialized);
+			var crates = OpenScreen<CraftingMaterialCratesScreen>(() => GameStart.Press(addMore));
+			CraftingItemEntry crate = null;
+			GameStart.RunUntil(() => (crate = crates.GetComponentInChildren<CraftingItemEntry>()) != null && crate.IsInitialized);
+			Assert.Equal("Steel crate", crate.transform.Find("Filled/Name").GetComponent<StyledTextMeshProUgui>().Text);
+			Assert.Equal("Metal crates", crates.GetComponentInChildren<PELSALIA.Millennium.SectionTitleWithRightText>().GetComponentInLayoutSlot<LabelWidget>("Title").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(crate);
+			GameStart.Press(crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput").GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			GameStart.Press(crates.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => details.isActiveAndEnabled && timed.Interactable);
+			Assert.Equal(0, player.ConsumableCount(601));
 			GameStart.Press(timed);
 			GameStart.RunUntil(() => crafting.CurrentTask != null && !blueprints.IsInitialized);
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
