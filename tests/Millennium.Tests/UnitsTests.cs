@@ -23,6 +23,7 @@ using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
 using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Screens;
+using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using GameServer;
@@ -180,7 +181,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TrapsAreBuiltFromTheirProductionScreenAsATask_ThenDestroyed()
+		public void TrapsAreBuiltFromTheirProductionScreenAsATask_ItsTrainButtonOffersToSpeedUpTheRunningOne_ThenDestroyed()
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
@@ -190,8 +191,18 @@ namespace Millennium.Tests
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
 			Assert.Equal(940, player.Stats[Metal]);
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("TRAP"), null, true));
-			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2);
+
+			// With the trap queue busy, the screen's train button offers to speed up the running
+			// task: the time-skip screen's complete button ends it for hard currency.
+			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton"));
+			DialogWithLabel full = null;
+			GameStart.RunUntil(() => (full = GameStart.Shown<DialogWithLabel>()) != null);
+			GameStart.Press(full.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ConsumableUseTimeSkipProgressionBar>() != null);
+			GameStart.Press(GameStart.Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2 && Task("TRAP") == null);
+			Assert.Equal(940, player.Stats[Metal]);
 
 			EventsManager.SendEvent(new TrapsDestroyEvent().Set(new QuantityItemWod(Mine, 2L)));
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 0);
