@@ -439,8 +439,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id) && !weaponShown());
 			Assert.True(player.Equipment.ContainsKey(rifle.Id));
 
-			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
-			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			// The break button asks first; confirmed, the piece is taken apart for its materials.
+			GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("BreakButton"));
+			DisassembleEquipmentDialog breakDown = null;
+			GameStart.RunUntil(() => (breakDown = GameStart.Shown<DisassembleEquipmentDialog>()) != null);
+			GameStart.Press(breakDown.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2 && !breakDown.IsInitialized);
 			Assert.Empty(player.Equipment);
 		}
 
