@@ -86,8 +86,23 @@ namespace Millennium.Tests
 			return screen;
 		}
 
+		/// <summary>
+		/// With the queue busy, a production screen's train button opens the queue-full dialog,
+		/// whose button opens the time-skip screen for the running task; its complete button is
+		/// pressed.
+		/// </summary>
+		private static void SpeedUpTheRunningTaskFromTheTrainButton(Widget screen)
+		{
+			GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton"));
+			DialogWithLabel full = null;
+			GameStart.RunUntil(() => (full = GameStart.Shown<DialogWithLabel>()) != null);
+			GameStart.Press(full.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ConsumableUseTimeSkipProgressionBar>() != null);
+			GameStart.Press(GameStart.Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+		}
+
 		[Fact]
-		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider_TheUnitsJoinWhenTheTaskIsSpedUp()
+		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider_ItsTrainButtonOffersToSpeedUpTheRunningTask()
 		{
 			PlayerState player = LogIn();
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
@@ -102,10 +117,13 @@ namespace Millennium.Tests
 			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
 			Assert.Equal(3, player.UnitTasks[0].Amount);
 
-			// Sped up with hard currency, as the task's speed-up sends it: the units join the army.
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
+			// The only training queue is busy: the train button offers to speed up the running
+			// task, the time-skip screen's complete button ends it, and the units join the army.
+			screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+			SpeedUpTheRunningTaskFromTheTrainButton(screen);
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
 			Assert.Equal(3, player.Units[Rifleman]);
+			Assert.True(player.Stats[HardCurrency] < 100);
 		}
 
 		[Fact]
@@ -192,15 +210,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("TRAP") != null);
 			Assert.Equal(940, player.Stats[Metal]);
 
-			// With the trap queue busy, the screen's train button offers to speed up the running
-			// task: the time-skip screen's complete button ends it for hard currency.
+			// With the trap queue busy, the train button offers to speed up the running task.
 			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
-			GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton"));
-			DialogWithLabel full = null;
-			GameStart.RunUntil(() => (full = GameStart.Shown<DialogWithLabel>()) != null);
-			GameStart.Press(full.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => GameStart.Shown<ConsumableUseTimeSkipProgressionBar>() != null);
-			GameStart.Press(GameStart.Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			SpeedUpTheRunningTaskFromTheTrainButton(screen);
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2 && Task("TRAP") == null);
 			Assert.Equal(940, player.Stats[Metal]);
 
