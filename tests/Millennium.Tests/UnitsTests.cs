@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, Hospital = 300501, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -360,7 +360,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void WoundedUnitsAreRevivedInTheHospitalForTheirHealingCost()
+		public void WoundedUnitsAreRevivedFromTheHospitalScreenForTheirHealingCost()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
@@ -371,7 +371,24 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 4);
 			long metal = (long)player.Stats[Metal];
 
-			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 3L) }, false));
+			// The hospital's screen opens on its wounded tab: a unit's entry opens its revive screen,
+			// whose queue button puts the slider's amount in the tab's selection; the tab's heal
+			// button revives the selection as a task.
+			player.Buildings[2] = Hospital;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab>()) != null);
+			var wounded = tab.GetComponentInChildren<ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry>();
+			var heal = tab.GetComponentInLayoutSlot<DefaultButtonWidget>("Time");
+			Assert.False(heal.Interactable);
+			var revive = OpenScreen<ElroRia.Millenium.Units.Widgets.Hospital.UnitReviveScreen>(() => GameStart.Press(wounded.GetComponentInLayoutSlot<Widget>("Button")));
+			revive.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 3;
+			GameStart.Press(revive.GetComponentInLayoutSlot<DefaultButtonWidget>("Queue"));
+			GameStart.RunUntil(() => heal.isActiveAndEnabled && heal.Interactable);
+			Assert.Equal("3", wounded.GetComponentInLayoutSlot<LabelWidget>("ReviveCount").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(heal);
 			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
 
