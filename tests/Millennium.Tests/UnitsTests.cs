@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Hospital = 300501, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, Hospital = 300501, Armory = 300701, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -411,10 +411,19 @@ namespace Millennium.Tests
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(601) == 1);
 
-			// The set's blueprint list, as the manufacture menu's set entry opens it: the blueprint's
-			// button opens its details, whose timed button crafts it from the materials held.
-			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(new OpenScreen().Set("CraftingEquipmentManufactureListScreen",
-				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSetId = 4001 }));
+			// The armory's screen opens on its crafting tab: its manufacture entry opens the sets
+			// menu, whose set entry opens the set's blueprint list; a blueprint's button opens its
+			// details, whose timed button crafts it from the materials held.
+			player.Buildings[2] = Armory;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			BuildingCraftingTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			var sets = OpenScreen<CraftingCategorySetsListScreen>(() => GameStart.Press(tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingCategoryEntryWidget infantry = null;
+			GameStart.RunUntil(() => (infantry = sets.GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && infantry.IsInitialized);
+			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(() => GameStart.Press(infantry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
 			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
 			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
 			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
