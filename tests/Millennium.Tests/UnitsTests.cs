@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Hospital = 300501, Armory = 300701, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -179,14 +179,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CancelledTrainingGivesTheCostBack_DismissedUnitsLeaveTheArmy()
+		public void TrainingCancelledFromTheTrainingGroundsScreenGivesTheCostBack_DismissedUnitsLeaveTheArmy()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
 			GameStart.RunUntil(() => Task("UNIT") != null);
 
-			Task("UNIT").OnCancel();
+			// The training grounds' screen header lists the training: its cancel button, confirmed,
+			// cancels it.
+			player.Buildings[2] = TrainingGrounds;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == TrainingGrounds);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget training = null;
+			GameStart.RunUntil(() => (training = GameStart.Shown<UnitProducerBuildingHeader>()?.GetComponentInChildren<ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget>()) != null && training.IsInitialized);
+			GameStart.Press(training.transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<DialogWithLabel>() != null);
+			GameStart.Press(GameStart.Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => Task("UNIT") == null);
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
