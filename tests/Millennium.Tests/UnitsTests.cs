@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -99,6 +99,23 @@ namespace Millennium.Tests
 			GameStart.Press(full.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => GameStart.Shown<ConsumableUseTimeSkipProgressionBar>() != null);
 			GameStart.Press(GameStart.Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+		}
+
+		/// <summary>
+		/// The building (built in slot 2) opens its screen, whose header lists the running task of
+		/// its kind: the task's cancel button is pressed and confirmed.
+		/// </summary>
+		private static void CancelTheTaskFromTheBuildingScreensHeader<THeader>(PlayerState player, int building) where THeader : Widget
+		{
+			player.Buildings[2] = building;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == building);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget task = null;
+			GameStart.RunUntil(() => (task = GameStart.Shown<THeader>()?.GetComponentInChildren<ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget>()) != null && task.IsInitialized);
+			GameStart.Press(task.transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<DialogWithLabel>() != null);
+			GameStart.Press(GameStart.Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 		}
 
 		[Fact]
@@ -186,17 +203,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
 			GameStart.RunUntil(() => Task("UNIT") != null);
 
-			// The training grounds' screen header lists the training: its cancel button, confirmed,
-			// cancels it.
-			player.Buildings[2] = TrainingGrounds;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == TrainingGrounds);
-			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
-			ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget training = null;
-			GameStart.RunUntil(() => (training = GameStart.Shown<UnitProducerBuildingHeader>()?.GetComponentInChildren<ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget>()) != null && training.IsInitialized);
-			GameStart.Press(training.transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => GameStart.Shown<DialogWithLabel>() != null);
-			GameStart.Press(GameStart.Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			CancelTheTaskFromTheBuildingScreensHeader<UnitProducerBuildingHeader>(player, TrainingGrounds);
 			GameStart.RunUntil(() => Task("UNIT") == null);
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
@@ -209,7 +216,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TrapsAreBuiltFromTheirProductionScreenAsATask_ItsTrainButtonOffersToSpeedUpTheRunningOne_ThenDestroyed()
+		public void TrapsAreBuiltFromTheirProductionScreen_SpedUpFromItsTrainButton_CancelledFromTheWorkshopScreen_ThenDestroyed()
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
@@ -224,6 +231,13 @@ namespace Millennium.Tests
 			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
 			SpeedUpTheRunningTaskFromTheTrainButton(screen);
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2 && Task("TRAP") == null);
+			Assert.Equal(940, player.Stats[Metal]);
+
+			// A trap being built is cancelled from the trap workshop's screen header, for its cost.
+			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 1L), false));
+			GameStart.RunUntil(() => Task("TRAP") != null);
+			CancelTheTaskFromTheBuildingScreensHeader<TrapProducerBuildingHeader>(player, TrapWorkshop);
+			GameStart.RunUntil(() => Task("TRAP") == null);
 			Assert.Equal(940, player.Stats[Metal]);
 
 			EventsManager.SendEvent(new TrapsDestroyEvent().Set(new QuantityItemWod(Mine, 2L)));
