@@ -240,7 +240,16 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("TRAP") == null);
 			Assert.Equal(940, player.Stats[Metal]);
 
-			EventsManager.SendEvent(new TrapsDestroyEvent().Set(new QuantityItemWod(Mine, 2L)));
+			// The trap screen's statistics button opens the stats screen, whose destroy slider and
+			// button, confirmed, destroy them.
+			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			var stats = OpenScreen<UnitStatisticsScreen>(() => GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("StatisticsButton")));
+			var destroy = stats.GetComponentInLayoutSlot<UnitStatisticsDestroy>("DestroySlider");
+			destroy.GetComponentInLayoutSlot<SliderWithInputField>("Slider").CurrentValue = 2;
+			GameStart.Press(destroy.GetComponentInLayoutSlot<DefaultButtonWidget>("Button"));
+			DialogWithDynamicLabel dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<DialogWithDynamicLabel>()) != null);
+			GameStart.Press(dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").AffirmativeButton);
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 0);
 			Assert.Equal(0, PlayerState.Held(player.Traps, Mine));
 		}
