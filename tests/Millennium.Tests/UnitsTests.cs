@@ -23,6 +23,7 @@ using PELSALIA.Millennium.Crafting;
 using PELSALIA.Millennium.Crafting.Events;
 using PELSALIA.Millennium.Crafting.Widgets.Elements;
 using PELSALIA.Millennium.Crafting.Widgets.Screens;
+using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using GameServer;
@@ -39,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -85,8 +86,40 @@ namespace Millennium.Tests
 			return screen;
 		}
 
+		/// <summary>
+		/// With the queue busy, a production screen's train button opens the queue-full dialog,
+		/// whose button opens the time-skip screen for the running task; its complete button is
+		/// pressed.
+		/// </summary>
+		private static void SpeedUpTheRunningTaskFromTheTrainButton(Widget screen)
+		{
+			GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton"));
+			DialogWithLabel full = null;
+			GameStart.RunUntil(() => (full = GameStart.Shown<DialogWithLabel>()) != null);
+			GameStart.Press(full.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ConsumableUseTimeSkipProgressionBar>() != null);
+			GameStart.Press(GameStart.Shown<ConsumableUseTimeSkipProgressionBar>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+		}
+
+		/// <summary>
+		/// The building (built in slot 2) opens its screen, whose header lists the running task of
+		/// its kind: the task's cancel button is pressed and confirmed.
+		/// </summary>
+		private static void CancelTheTaskFromTheBuildingScreensHeader<THeader>(PlayerState player, int building) where THeader : Widget
+		{
+			player.Buildings[2] = building;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == building);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget task = null;
+			GameStart.RunUntil(() => (task = GameStart.Shown<THeader>()?.GetComponentInChildren<ElroRia.Millenium.Tasks.Widgets.ScreenTaskWidget>()) != null && task.IsInitialized);
+			GameStart.Press(task.transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<DialogWithLabel>() != null);
+			GameStart.Press(GameStart.Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+		}
+
 		[Fact]
-		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider_TheUnitsJoinWhenTheTaskIsSpedUp()
+		public void TheUnitProductionScreenTrainsTheAmountOnItsSlider_ItsTrainButtonOffersToSpeedUpTheRunningTask()
 		{
 			PlayerState player = LogIn();
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
@@ -101,10 +134,13 @@ namespace Millennium.Tests
 			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
 			Assert.Equal(3, player.UnitTasks[0].Amount);
 
-			// Sped up with hard currency, as the task's speed-up sends it: the units join the army.
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("UNIT"), null, true));
+			// The only training queue is busy: the train button offers to speed up the running
+			// task, the time-skip screen's complete button ends it, and the units join the army.
+			screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
+			SpeedUpTheRunningTaskFromTheTrainButton(screen);
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
 			Assert.Equal(3, player.Units[Rifleman]);
+			Assert.True(player.Stats[HardCurrency] < 100);
 		}
 
 		[Fact]
@@ -160,14 +196,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CancelledTrainingGivesTheCostBack_DismissedUnitsLeaveTheArmy()
+		public void TrainingCancelledFromTheTrainingGroundsScreenGivesTheCostBack_DismissedUnitsLeaveTheArmy()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 5L), false));
 			GameStart.RunUntil(() => Task("UNIT") != null);
 
-			Task("UNIT").OnCancel();
+			CancelTheTaskFromTheBuildingScreensHeader<UnitProducerBuildingHeader>(player, TrainingGrounds);
 			GameStart.RunUntil(() => Task("UNIT") == null);
 			Assert.Equal(1000, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
@@ -180,7 +216,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TrapsAreBuiltFromTheirProductionScreenAsATask_ThenDestroyed()
+		public void TrapsAreBuiltFromTheirProductionScreen_SpedUpFromItsTrainButton_CancelledFromTheWorkshopScreen_ThenDestroyed()
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
@@ -190,10 +226,30 @@ namespace Millennium.Tests
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
 			Assert.Equal(940, player.Stats[Metal]);
-			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("TRAP"), null, true));
-			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2);
 
-			EventsManager.SendEvent(new TrapsDestroyEvent().Set(new QuantityItemWod(Mine, 2L)));
+			// With the trap queue busy, the train button offers to speed up the running task.
+			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			SpeedUpTheRunningTaskFromTheTrainButton(screen);
+			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2 && Task("TRAP") == null);
+			Assert.Equal(940, player.Stats[Metal]);
+
+			// A trap being built is cancelled from the trap workshop's screen header, for its cost.
+			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 1L), false));
+			GameStart.RunUntil(() => Task("TRAP") != null);
+			CancelTheTaskFromTheBuildingScreensHeader<TrapProducerBuildingHeader>(player, TrapWorkshop);
+			GameStart.RunUntil(() => Task("TRAP") == null);
+			Assert.Equal(940, player.Stats[Metal]);
+
+			// The trap screen's statistics button opens the stats screen, whose destroy slider and
+			// button, confirmed, destroy them.
+			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			var stats = OpenScreen<UnitStatisticsScreen>(() => GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("StatisticsButton")));
+			var destroy = stats.GetComponentInLayoutSlot<UnitStatisticsDestroy>("DestroySlider");
+			destroy.GetComponentInLayoutSlot<SliderWithInputField>("Slider").CurrentValue = 2;
+			GameStart.Press(destroy.GetComponentInLayoutSlot<DefaultButtonWidget>("Button"));
+			DialogWithDynamicLabel dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<DialogWithDynamicLabel>()) != null);
+			GameStart.Press(dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").AffirmativeButton);
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 0);
 			Assert.Equal(0, PlayerState.Held(player.Traps, Mine));
 		}
@@ -234,7 +290,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void HeroIsCustomizedOnFirstViewThenRenamedWithTheRenameItem()
+		public void HeroIsCustomizedOnFirstViewThenRenamedFromTheCustomizeScreenWithTheRenameItem()
 		{
 			PlayerState player = LogIn();
 			var hero = Systems.Get<HeroSystem>();
@@ -253,12 +309,31 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => refusals.Count == 1);
 			player.AddConsumables(3101, 1);
 			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("", 3101, false));
-			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("Grace", 3101, false));
-			GameStart.RunUntil(() => hero.Name == "Grace");
+			GameStart.RunUntil(() => refusals.Count == 2);
 			EventsManager.RemoveListener(onAnswer);
-			Assert.Equal(3, refusals.Count);
 			Assert.NotNull(refusals[0]);
 			Assert.NotNull(refusals[1]);
+			Assert.Equal("Abraham", hero.Name);
+
+			// With the item held: the hero profile's plus button opens the customize screen, whose
+			// rename button opens the hero's rename dialog; the name typed there is the hero's.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(3101) == 1);
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			HeroProfileWidget profile = null;
+			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null);
+			var customize = OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroCustomize.HeroCustomizeScreen>(() => GameStart.Press(profile.GetComponentInLayoutSlot<DefaultButtonWidget>("Plus")));
+			GameStart.Press(customize.GetComponentInLayoutSlot<Widget>("Content").GetComponentInLayoutSlot<DefaultButtonWidget>("RenameButton"));
+			ElroRia.Millenium.Hero.UI.Screens.HeroRename.HeroRenameDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<ElroRia.Millenium.Hero.UI.Screens.HeroRename.HeroRenameDialog>()) != null);
+			Assert.Equal("Abraham", dialog.GetComponentInChildren<UnityEngine.UI.InputField>().text);
+			dialog.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Grace";
+			GameStart.Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => hero.Name == "Grace" && !dialog.IsInitialized);
+			// Back on the hero screen, the profile shows the new name.
+			GameStart.Press(customize.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => profile.isActiveAndEnabled);
+			Assert.Equal("Grace", profile.GetComponentInLayoutSlot<LabelWidget>("HeroName").GetComponent<StyledTextMeshProUgui>().Text);
 			Assert.Equal(0, player.ConsumableCount(3101));
 		}
 
@@ -318,7 +393,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void WoundedUnitsAreRevivedInTheHospitalForTheirHealingCost()
+		public void WoundedUnitsAreRevivedFromTheHospitalScreenForTheirHealingCost()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
@@ -329,7 +404,24 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 4);
 			long metal = (long)player.Stats[Metal];
 
-			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 3L) }, false));
+			// The hospital's screen opens on its wounded tab: a unit's entry opens its revive screen,
+			// whose queue button puts the slider's amount in the tab's selection; the tab's heal
+			// button revives the selection as a task.
+			player.Buildings[2] = Hospital;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab>()) != null);
+			var wounded = tab.GetComponentInChildren<ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry>();
+			var heal = tab.GetComponentInLayoutSlot<DefaultButtonWidget>("Time");
+			Assert.False(heal.Interactable);
+			var revive = OpenScreen<ElroRia.Millenium.Units.Widgets.Hospital.UnitReviveScreen>(() => GameStart.Press(wounded.GetComponentInLayoutSlot<Widget>("Button")));
+			revive.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 3;
+			GameStart.Press(revive.GetComponentInLayoutSlot<DefaultButtonWidget>("Queue"));
+			GameStart.RunUntil(() => heal.isActiveAndEnabled && heal.Interactable);
+			Assert.Equal("3", wounded.GetComponentInLayoutSlot<LabelWidget>("ReviveCount").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(heal);
 			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
 
@@ -348,19 +440,44 @@ namespace Millennium.Tests
 			var crafting = Systems.Get<CraftingSystem>();
 			player.AddConsumables(601, 1);
 			player.Stats[HardCurrency] = 10;
-			// What the inventory notice sends; the steel crate gives two steel.
+			// What the inventory notice sends.
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
-			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 1));
-			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(601) == 1);
 
-			// The set's blueprint list, as the manufacture menu's set entry opens it: the blueprint's
-			// button opens its details, whose timed button crafts it from the materials held.
-			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(new OpenScreen().Set("CraftingEquipmentManufactureListScreen",
-				new PELSALIA.Millennium.Crafting.Widgets.Parameters.CraftingEquipmentListScreenParameters { SelectedSetId = 4001 }));
+			// The armory's screen opens on its crafting tab: its manufacture entry opens the sets
+			// menu, whose set entry opens the set's blueprint list; a blueprint's button opens its
+			// details, whose timed button crafts it from the materials held.
+			player.Buildings[2] = Armory;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			BuildingCraftingTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			var sets = OpenScreen<CraftingCategorySetsListScreen>(() => GameStart.Press(tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingCategoryEntryWidget infantry = null;
+			GameStart.RunUntil(() => (infantry = sets.GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && infantry.IsInitialized);
+			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(() => GameStart.Press(infantry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
 			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
 			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
 			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
-			Assert.True(timed.Interactable);
+			Assert.False(timed.Interactable);
+			// Without steel, a material slot's picker offers only its add-more entry, which opens the
+			// family's material crates; the steel crate picked there is opened by the use input's
+			// button and gives two steel, which fill the blueprint's slots.
+			GameStart.Press(details.GetComponentInChildren<CraftingEquipmentBlueprintMaterialEntry>());
+			CraftingItemEntry addMore = null;
+			GameStart.RunUntil(() => (addMore = details.GetComponentInLayoutSlot<Widget>("MaterialSelection").GetComponentInChildren<CraftingItemEntry>()) != null && addMore.IsInitialized);
+			var crates = OpenScreen<CraftingMaterialCratesScreen>(() => GameStart.Press(addMore));
+			CraftingItemEntry crate = null;
+			GameStart.RunUntil(() => (crate = crates.GetComponentInChildren<CraftingItemEntry>()) != null && crate.IsInitialized);
+			Assert.Equal("Steel crate", crate.transform.Find("Filled/Name").GetComponent<StyledTextMeshProUgui>().Text);
+			Assert.Equal("Metal crates", crates.GetComponentInChildren<PELSALIA.Millennium.SectionTitleWithRightText>().GetComponentInLayoutSlot<LabelWidget>("Title").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(crate);
+			GameStart.Press(crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput").GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			GameStart.Press(crates.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => details.isActiveAndEnabled && timed.Interactable);
+			Assert.Equal(0, player.ConsumableCount(601));
 			GameStart.Press(timed);
 			GameStart.RunUntil(() => crafting.CurrentTask != null && !blueprints.IsInitialized);
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
@@ -393,8 +510,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !crafting.IsEquipmentEquipped(rifle.Id) && !weaponShown());
 			Assert.True(player.Equipment.ContainsKey(rifle.Id));
 
-			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(rifle.Id, 0, false));
-			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			// The break button asks first; confirmed, the piece is taken apart for its materials.
+			GameStart.Press(screen.GetComponentInLayoutSlot<DefaultButtonWidget>("BreakButton"));
+			DisassembleEquipmentDialog breakDown = null;
+			GameStart.RunUntil(() => (breakDown = GameStart.Shown<DisassembleEquipmentDialog>()) != null);
+			GameStart.Press(breakDown.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2 && !breakDown.IsInitialized);
 			Assert.Empty(player.Equipment);
 		}
 
