@@ -14,5 +14,7 @@ namespace GameServer
         public DateTime ShieldUntil;
         /// <summary>When the player's next free scan is due.</summary>
         public DateTime NextFreeScan;
+        /// <summary>The unobtainium this player's delivery marches have handed in at spaceports.</summary>
+        public long Delivered;
     }
 }

@@ -33,14 +33,23 @@ namespace GameServer
         /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
         public int DeepScanCost = 50;
         /// <summary>
-        /// The units' march speed stats (tiles per hour), which are MarchTilesPerSecond for every unit
-        /// here; and their other deployment stats (loads, mining rate), stat id to the value of one
-        /// unit. The ids are those of the client's balancing.
+        /// Spaceports stand in the middle of each SpaceportDistance square of a region (the
+        /// client's region layout: 256 tiles a quadrant, 4 spaceports a row); delivery marches
+        /// carry the unobtainium stat there.
         /// </summary>
-        public readonly List<int> UnitSpeedStats = new List<int> { 1019, 1029 };
+        public int SpaceportDistance = 64;
+        public int SpaceportWodId = 2;
+        public int UnobtainiumStatId = 17;
+        /// <summary>
+        /// The units' march speed stats (tiles per hour), which are MarchTilesPerSecond for every unit
+        /// here, the delivery convoy's (66) too; and their other deployment stats (loads, mining
+        /// rate), stat id to the value of one unit, and the convoy's own unobtainium load (62). The
+        /// ids are those of the client's balancing.
+        /// </summary>
+        public readonly List<int> UnitSpeedStats = new List<int> { 1019, 1029, 66 };
         public readonly Dictionary<int, long> UnitDeploymentStats = new Dictionary<int, long>
         {
-            { 1016, 20 }, { 1017, 5 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }
+            { 1016, 20 }, { 1017, 5 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }, { 62, 100 }
         };
         /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
         public int ScoutCostStatId = 10;
@@ -54,6 +63,7 @@ namespace GameServer
         public readonly Dictionary<long, ServerMarch> Marches = new Dictionary<long, ServerMarch>();
         private long _lastObjectId = 1000;
         private long _lastMarchId;
+        private readonly HashSet<int> _spaceportRegions = new HashSet<int>();
 
         public class ServerMarch
         {
@@ -65,6 +75,8 @@ namespace GameServer
             public double Seconds;
             /// <summary>Times the march's speed; each speed-up doubles it.</summary>
             public double SpeedFactor = 1;
+            /// <summary>The unobtainium a delivery march carries.</summary>
+            public long Carried;
         }
 
         /// <summary>
@@ -114,7 +126,7 @@ namespace GameServer
                     for (int dx = -radius; dx <= radius; dx++)
                     {
                         WorldMapPosition position = Position(regionId, x + dx, y + dy);
-                        if (IsOnMap(position) && ObjectAt(position) == null)
+                        if (IsOnMap(position) && ObjectAt(position) == null && !IsSpaceport(position))
                             return position;
                     }
             throw new InvalidOperationException("Region " + regionId + " is full");
@@ -130,6 +142,7 @@ namespace GameServer
         /// </summary>
         public List<WorldMapObject> ObjectsIn(PlayerState viewer, int regionId, TilePosition topLeft, TilePosition bottomRight)
         {
+            PlaceSpaceports(regionId);
             List<WorldMapObject> found = new List<WorldMapObject>();
             foreach (WorldMapObject mapObject in MapObjects.Values)
             {
@@ -139,6 +152,32 @@ namespace GameServer
                     found.Add(mapObject);
             }
             return found;
+        }
+
+        private bool IsSpaceport(WorldMapPosition position)
+        {
+            return position.TilePosition.X % SpaceportDistance == SpaceportDistance / 2 && position.TilePosition.Y % SpaceportDistance == SpaceportDistance / 2;
+        }
+
+        /// <summary>The region's spaceports, placed the first time its map is read.</summary>
+        private void PlaceSpaceports(int regionId)
+        {
+            if (!_spaceportRegions.Add(regionId))
+                return;
+            for (int y = SpaceportDistance / 2; y < RegionHeight; y += SpaceportDistance)
+                for (int x = SpaceportDistance / 2; x < RegionWidth; x += SpaceportDistance)
+                {
+                    WorldMapPosition position = Position(regionId, x, y);
+                    if (ObjectAt(position) != null)
+                        continue;
+                    WorldMapObject spaceport = new WorldMapObject { Id = ++_lastObjectId, WodId = SpaceportWodId, Position = position };
+                    MapObjects[spaceport.Id] = spaceport;
+                }
+        }
+
+        public bool IsSpaceport(WorldMapObject mapObject)
+        {
+            return mapObject != null && mapObject.WodId == SpaceportWodId && mapObject.PlayerBaseData == null && IsSpaceport(mapObject.Position);
         }
 
         private bool IsVisibleTo(PlayerState viewer, WorldMapObject mapObject)

@@ -18,6 +18,7 @@ namespace GameServer
     {
         private const int InterestAreaUpdateNoticeId = 48;
         private const int MarchBattleArrivalNoticeId = 186;
+        private const int DeliveryMarchReportNoticeId = 162;
 
         public static void Register(Server server)
         {
@@ -275,6 +276,8 @@ namespace GameServer
                     Battle(server, march);
                 else if (march.March.MarchData.Type == MarchType.KickDefOutsideBase)
                     InterceptionBattle(server, march);
+                else if (march.March.MarchData.Type == MarchType.PlayerToPlayerTransport)
+                    Deliver(server, march);
             };
 
             // The deployment stats of the base's units, as the march set-up reads them (the same
@@ -376,6 +379,29 @@ namespace GameServer
                     return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
 
                 return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
+            });
+
+            // A delivery march carries unobtainium the base holds to a spaceport of its region.
+            server.On<SendDeliveryMarchRequest>(76, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new SendDeliveryMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                WorldMapObject spaceport;
+                world.MapObjects.TryGetValue(request.SpaceportId, out spaceport);
+                long amount = request.Resources != null && request.Resources.WodId == world.UnobtainiumStatId ? request.Resources.Amount : 0;
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                    ?? (!world.IsSpaceport(spaceport) ? "No spaceport there"
+                    : amount <= 0 ? "Nothing to deliver"
+                    : session.Player.StatValue(world.UnobtainiumStatId) < amount ? "Not so much unobtainium held"
+                    : null);
+                World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.PlayerToPlayerTransport, spaceport.Position, spaceport.Id, request.UnitList) : null;
+                if (march == null)
+                    return Reply.Fail(new SendDeliveryMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Spaceport cannot be reached") }.ToBytes());
+
+                march.Carried = amount;
+                session.Player.Stats[world.UnobtainiumStatId] = session.Player.StatValue(world.UnobtainiumStatId) - amount;
+                return Reply.Ok(new SendDeliveryMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList),
+                    RemainingAmountOfResourcesOnBase = session.Player.StatList(new[] { world.UnobtainiumStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
             server.On<SendDefendBaseRequest>(87, (session, request) =>
@@ -678,6 +704,17 @@ namespace GameServer
                 if (march.March.TargetMarchId == rally.March.MarchData.Id && march.March.MarchData.Type == MarchType.Join)
                     units += march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             return units;
+        }
+
+        /// <summary>
+        /// A delivery march hands its load in at the spaceport, which counts it to the player, and
+        /// tells the player (DeliveryMarchReport notice); it then turns home.
+        /// </summary>
+        private static void Deliver(Server server, World.ServerMarch march)
+        {
+            march.Owner.Delivered += march.Carried;
+            server.PushTo(march.Owner, DeliveryMarchReportNoticeId, new DeliveryMarchReportNotice { MillenniumDelivered = march.Carried, StatChanges = new List<Stat>() }.ToBytes());
+            march.Carried = 0;
         }
 
         /// <summary>

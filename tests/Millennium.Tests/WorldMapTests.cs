@@ -597,6 +597,54 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheDeliverButtonOfASpaceportsInfoBoxSendsTheUnobtainiumTheSetUpLoadsAndTheSpaceportReportsItsArrival()
+		{
+			const int unobtainium = 17;
+			HoldTroops(8);
+			_player.Stats[unobtainium] = 300;
+			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
+			// The map around the base, where the nearest spaceport stands.
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			GameStart.RunUntil(() => _worldMap.GetObjectAt(port) != null);
+			DeliveryMarchReportNotice report = null;
+			Action<DeliveryMarchReportEvent> onReport = e => report = e.DeliveryMarchReport;
+			EventsManager.AddListener(onReport);
+
+			// The spaceport's info box: its deliver button opens the set-up with the delivery header, whose units carry what they can of the unobtainium held.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.Spaceport, port),
+				InfoBoxButtonType.Deliver, new DefaultButtonParameters()).Action();
+			Assert.NotNull(Opened<MarchSetupScreen>().GetComponentInChildren<MarchSetupDeliveryHeader>());
+			QueueAndDeploy();
+			March delivery = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
+			Assert.Equal(MarchType.PlayerToPlayerTransport, delivery.MarchData.Type);
+			long carried = _server.World.Marches[delivery.MarchData.Id].Carried;
+			Assert.InRange(carried, 1, 300);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().Vip.CurrentValue == 300 - carried);
+
+			// At the spaceport the load is handed in and reported; the units come home.
+			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => report != null);
+			EventsManager.RemoveListener(onReport);
+			Assert.Equal(carried, report.MillenniumDelivered);
+			Assert.Equal(carried, _player.Delivered);
+			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetPlayerMarches().Count == 0);
+			Assert.Equal(8, _player.Units[101]);
+
+			// No more than held is carried, and only to a spaceport.
+			MarchSetupModel again = Gathering(_worldMap.GetObjectAt(port).Id);
+			again.MarchType = MarchType.MarchTeleportTo;
+			again.Resources[unobtainium] = 301 - carried;
+			Assert.Equal(Statuses.Rejected, Send(new SendDeliveryMarchCommand(again)).State);
+			again.Resources[unobtainium] = 1;
+			again.Target = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			Assert.Equal(Statuses.Rejected, Send(new SendDeliveryMarchCommand(again)).State);
+		}
+
+		[Fact]
 		public void ImpossibleRequestsAreRefused()
 		{
 			WorldMapCoordinates free = new WorldMapCoordinates(_player.RegionId, 30, 30);

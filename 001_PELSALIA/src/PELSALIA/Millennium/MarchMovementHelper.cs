@@ -221,7 +221,8 @@ namespace PELSALIA.Millennium
         private double GetUnitTilesPerHour(int unitTilesPerHourStatId, bool withHero)
         {
             DeploymentStatData deploymentStatData = _marchSystem.MarchSetupHelper.GetDeploymentStatData(unitTilesPerHourStatId);
-            return withHero ? deploymentStatData.ValueWithHero : deploymentStatData.ValueWithoutHero;
+            // Before the base's deployment info has come (a set-up's first opening) there is no value.
+            return deploymentStatData == null ? 0 : withHero ? deploymentStatData.ValueWithHero : deploymentStatData.ValueWithoutHero;
         }
         
         //------------------------------------------------------------------------------

@@ -108,9 +108,9 @@ namespace PELSALIA.Millennium
         {
             DeploymentStatData deploymentStatData = MarchSystem.MarchSetupHelper.GetDeploymentStatData(_convoyLoadCapacity.Id);
 
-            // Capacity depends on whether a commander is assigned. A value of 0 or less falls back
-            // to the general stat value.
-            double baseLoadCapacity = Model.MarchSetupModel.HeroId != 0 ? deploymentStatData.ValueWithHero : deploymentStatData.ValueWithoutHero;
+            // Capacity depends on whether a commander is assigned. A value of 0 or less (or none
+            // before the deployment info has come) falls back to the general stat value.
+            double baseLoadCapacity = deploymentStatData == null ? 0 : Model.MarchSetupModel.HeroId != 0 ? deploymentStatData.ValueWithHero : deploymentStatData.ValueWithoutHero;
             baseLoadCapacity = baseLoadCapacity > 0 ? baseLoadCapacity : _statsSystem.GetStatById(_convoyLoadCapacity.Id).Value;
 
             double synergy = Systems.Get<MarchSystem>().MarchHelper.GetSynergyDelivering(UnitMinerClass.Id, MinerCount);

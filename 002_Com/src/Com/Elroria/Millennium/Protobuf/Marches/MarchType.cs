@@ -6,7 +6,8 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// and the defense of an ally's base (the info box's MarchPlayerBase, MarchRallyPlayerBase,
   /// MarchResourceDepositOccupy, MarchFreeTile and MarchReinforcePlayerBase, the rally screen's
   /// Join, the march system's ReinforcementDefense, are the send table's Attack, Rally,
-  /// GatherResources, OccupyTile, RallyDefMove and RallyAttack).
+  /// GatherResources, OccupyTile, RallyDefMove and RallyAttack; the info box's MarchTeleportTo,
+  /// its deliver button's march to a spaceport, is the send table's PlayerToPlayerTransport).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -60,7 +61,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MarchReinforcePlayerBase = 59,
     MarchResourceDepositOccupy = 3,
     MarchScout = 2,
-    MarchTeleportTo = 51,
+    MarchTeleportTo = 12,
     MobilizationAttack = 52,
     MobilizationEvacuation = 53,
     Mt14 = 54,
