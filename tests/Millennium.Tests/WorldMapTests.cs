@@ -597,7 +597,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheDeliverButtonOfASpaceportsInfoBoxSendsTheUnobtainiumTheSetUpLoadsAndTheSpaceportReportsItsArrival()
+		public void TheDeliverButtonOfASpaceportsInfoBoxSendsTheUnobtainiumTheSetUpLoadsAndItsArrivalIsReportedInADialog()
 		{
 			const int unobtainium = 17;
 			HoldTroops(8);
@@ -629,6 +629,10 @@ namespace Millennium.Tests
 			EventsManager.RemoveListener(onReport);
 			Assert.Equal(carried, report.MillenniumDelivered);
 			Assert.Equal(carried, _player.Delivered);
+			// The report's dialog shows the amount handed in; its OK closes it.
+			MtfDeliveryReportDialog shown = Opened<MtfDeliveryReportDialog>();
+			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == carried.ToString());
+			Press(shown);
 			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetPlayerMarches().Count == 0);
