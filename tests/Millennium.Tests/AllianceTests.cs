@@ -185,7 +185,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MemberOpensTheHelpScreenAsTheHudHelpButtonDoes_AndHelpsAnAllysTaskByItsButton()
+		public void MemberOpensTheHelpScreenByTheHudsHelpButton_AndHelpsAnAllysTaskByItsButton()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			PlayerState other = OtherPlayer();
@@ -195,10 +195,14 @@ namespace Millennium.Tests
 			other.BuildingTasks.Add(othersTask);
 			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
 			AllianceHandlers.Invite(_server, alliance, _player);
+			GameStart.RunUntil(() => GameStart.Shown<HudFloatingAction>() != null);
 			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 1);
 
-			EventsManager.SendEvent(new OpenScreen().Set(alliances.AllianceHelper.GetAllianceScreenCategoryNameByType(AllianceScreenCategoryType.AllianceHelp)));
+			// The ally's request puts the help button in the HUD; it opens the help screen.
+			HudFloatingActionButtonDefault hudHelp = null;
+			GameStart.RunUntil(() => (hudHelp = GameStart.Shown<HudFloatingAction>().transform.Find("AllianceHelp").GetComponentInChildren<HudFloatingActionButtonDefault>()) != null && hudHelp.IsInitialized);
+			GameStart.Press(hudHelp);
 			Func<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry> row = () => Array.Find(
 				UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry>(), e => e.IsInitialized && e.Model.GetTaskIdFromHelp() == othersTask.Id);
 			GameStart.RunUntil(() => row() != null);

@@ -189,8 +189,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
 
 			// The floating boost button opens the boost screen.
-			var floating = Shown<ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction>();
-			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(floating.transform.Find("Right2").GetComponentInChildren<DefaultButtonWidget>()));
+			var floating = Shown<HudFloatingAction>();
+			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(floating.transform.Find("Boost").GetComponentInChildren<HudFloatingActionButtonDefault>()));
 			Assert.Equal("BoostScreen", opened.WidgetId);
 		}
 

@@ -223,9 +223,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3003) == 1);
 
 			// The HUD's floating boost button opens the screen: the peace shield, then the production boost, off.
-			var floating = default(ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction);
-			GameStart.RunUntil(() => (floating = Shown<ElroRia.Millenium.Hud.Widgets.HudFloatingAction.HudFloatingAction>()) != null);
-			Press(floating.transform.Find("Right2").GetComponentInChildren<DefaultButtonWidget>());
+			var floating = default(PELSALIA.Millennium.HudFloatingAction);
+			GameStart.RunUntil(() => (floating = Shown<PELSALIA.Millennium.HudFloatingAction>()) != null);
+			Press(floating.transform.Find("Boost").GetComponentInChildren<PELSALIA.Millennium.HudFloatingActionButtonDefault>());
 			BoostScreenEntry[] entries = null;
 			GameStart.RunUntil(() => Shown<BoostScreen>() != null && (entries = Object.FindObjectsOfType<BoostScreenEntry>()).Length == 2 && entries.All(e => e.IsInitialized));
 			BoostScreenEntry boost = entries.Single(e => e.Model.EntryType == ConsumableType.TimedBuff);

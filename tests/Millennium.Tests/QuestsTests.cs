@@ -217,11 +217,12 @@ namespace Millennium.Tests
 		{
 			PlayerState player = StartGame();
 			_server.World.QuestRules.SpecialChests[0].Seconds = 0;
-			GameStart.RunUntil(() => Object.FindObjectsOfType<SpecialChestManager>().Length == 1);
-			// The chests known, the ready one gets its button, whose action opens its dialog.
-			SpawnHudFloatingActionWidgetEvent button = Raise<SpawnHudFloatingActionWidgetEvent>(new SpecialChestQueryEvent());
-			Assert.Equal("chestbutton", button.SlotGuid);
-			((ChestButtonParameters)button.Parameters).Action();
+			GameStart.RunUntil(() => Object.FindObjectsOfType<SpecialChestManager>().Length == 1 && Shown<HudFloatingAction>() != null);
+			// The chests known, the ready one gets its button in the HUD, which opens its dialog.
+			Raise<SpawnHudFloatingActionWidgetEvent>(new SpecialChestQueryEvent());
+			ChestButton chest = null;
+			GameStart.RunUntil(() => (chest = Shown<HudFloatingAction>().transform.Find("Chest").GetComponentInChildren<ChestButton>()) != null && chest.IsInitialized);
+			Press(chest);
 			GameStart.RunUntil(() => Shown<SpecialChestDialog>() != null && Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>(true) != null);
 
 			// The end of its intro animation (the clip's event) shows its collect button.
@@ -285,12 +286,14 @@ namespace Millennium.Tests
 			player.Buildings[1] = 300102;
 			EventsManager.SendEvent(new PlayerBaseQueryEvent());
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper.ShouldShowEventButton());
-			SpawnHudFloatingActionWidgetEvent button = Raise<SpawnHudFloatingActionWidgetEvent>(new GetScheduledEventsEvent());
-			Assert.Equal("eventsbutton", button.SlotGuid);
+			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null);
+			Raise<SpawnHudFloatingActionWidgetEvent>(new GetScheduledEventsEvent());
 
-			// The button's action opens the event list; the running event's entry opens the event,
+			// The HUD's events button opens the event list; the running event's entry opens the event,
 			// whose ranking button opens the ranking, best first.
-			((ScheduledEventButtonParameters)button.Parameters).Action();
+			ScheduledEventButton events = null;
+			GameStart.RunUntil(() => (events = Shown<HudFloatingAction>().transform.Find("Events").GetComponentInChildren<ScheduledEventButton>()) != null && events.IsInitialized);
+			Press(events);
 			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventEntry>() != null);
 			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);

@@ -137,15 +137,15 @@ namespace Assets.ElroRia.Millenium.Scripts.Alliance
 		{
 			var playerId = Systems.Get<AccountSystem>().PlayerId;
 			CheckForHelpReceived(eventData.Helps, playerId);
-			UpdateAllianceHelpCounter(playerId);
-
-			//If there are no more helps left (apart from own) disable the floating help button to open the alliance help panel
-			UpdateFloatingActionButton(_allianceHelpCounter > 0);
 
 			// The tick is stopped during the swap. UpdateAllAllianceHelpLastTimeUpdated
 			// re-registers it with fresh timestamps for the new list.
 			UpdatesManager.RemoveUpdate(UpdateAllianceHelpTasks);
 			_allianceHelps = eventData.Helps;
+			UpdateAllianceHelpCounter(playerId);
+
+			//If there are no more helps left (apart from own) disable the floating help button to open the alliance help panel
+			UpdateFloatingActionButton(_allianceHelpCounter > 0);
 
 			UpdateAllAllianceHelpLastTimeUpdated(_allianceHelps);
 			EventsManager.SendEvent<AllianceHelpUpdatedEvent>(null);
