@@ -188,8 +188,13 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
 
-			// The floating boost button opens the boost screen.
+			// The floating boost button leaves the HUD while prospecting, comes back with the base and opens the boost screen.
 			var floating = Shown<HudFloatingAction>();
+			GameObject boostSlot = floating.transform.Find("Boost").gameObject;
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			GameStart.RunUntil(() => !boostSlot.activeSelf);
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PLAYER_BASE));
+			GameStart.RunUntil(() => boostSlot.activeSelf);
 			OpenScreen opened = RunUntilEvent<OpenScreen>(() => Press(floating.transform.Find("Boost").GetComponentInChildren<HudFloatingActionButtonDefault>()));
 			Assert.Equal("BoostScreen", opened.WidgetId);
 		}
