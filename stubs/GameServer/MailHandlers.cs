@@ -1,6 +1,7 @@
 // Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
-// receivers (NewInboxMail notice, NewAllianceMail for alliance mail).
+// receivers (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
+// server resolves reports to both sides (NewReport notice), read, deleted and detailed on demand.
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
@@ -14,6 +15,8 @@ namespace GameServer
         private const int NewAllianceMailNotice = 210;
         private const int DeleteMail = 151;
         private const int GetPlayerMailDetails = 158;
+        private const int NewReportNotice = 149;
+        private const int GetBattleReport = 150;
         /// <summary>
         /// The error the compose screen shows as the receiver being outside the sender's alliance.
         /// </summary>
@@ -34,6 +37,17 @@ namespace GameServer
                     server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = header } }.ToBytes());
             }
             return thread;
+        }
+
+        /// <summary>
+        /// A battle at a defender's base: the report of it goes to both sides, told if online.
+        /// </summary>
+        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, int attackerLeft, int defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position)
+        {
+            BattleReportEntry[] reports = server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defender.Units,
+                attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id);
+            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[0]) }.ToBytes());
+            server.PushTo(defender, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[1]) }.ToBytes());
         }
 
         public static void Register(Server server)
@@ -57,6 +71,9 @@ namespace GameServer
                     SavedMails = new List<SavedMail>()
                 };
                 List<Category> categories = request.Category ?? new List<Category>();
+                if (categories.Contains(Category.Report))
+                    foreach (BattleReportEntry report in session.Player.Reports)
+                        response.Reports.Add(world.ToHeader(report));
                 foreach (MailEntry entry in session.Player.Mails)
                 {
                     if (categories.Contains(entry.Category) && entry.Category == Category.Inbox)
@@ -73,6 +90,16 @@ namespace GameServer
 
             server.On<MarkMailAsReadRequest>((int)CommandId.ReadMail, (session, request) =>
             {
+                if (request.Category == Category.Report)
+                {
+                    List<BattleReportEntry> reports;
+                    ErrorMessage refused = FindReports(session, request.MailId, out reports);
+                    if (refused != null)
+                        return Reply.Fail(new MarkMailAsReadResponse { Error = refused }.ToBytes());
+                    foreach (BattleReportEntry report in reports)
+                        report.Header.Read = true;
+                    return Reply.Ok(new MarkMailAsReadResponse().ToBytes());
+                }
                 List<MailEntry> entries;
                 ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries);
                 if (error != null)
@@ -84,6 +111,16 @@ namespace GameServer
 
             server.On<DeleteMailRequest>(DeleteMail, (session, request) =>
             {
+                if (request.Category == Category.Report)
+                {
+                    List<BattleReportEntry> reports;
+                    ErrorMessage refused = FindReports(session, request.MailId, out reports);
+                    if (refused != null)
+                        return Reply.Fail(new DeleteMailResponse { Error = refused }.ToBytes());
+                    foreach (BattleReportEntry report in reports)
+                        session.Player.Reports.Remove(report);
+                    return Reply.Ok(new DeleteMailResponse().ToBytes());
+                }
                 List<MailEntry> entries;
                 ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries);
                 if (error != null)
@@ -178,6 +215,17 @@ namespace GameServer
                     : Reply.Ok(new GetPlayerMailItemResponse { PlayerMailItem = world.ToItem(entry.Thread) }.ToBytes());
             });
 
+            server.On<GetBattleReportRequest>(GetBattleReport, (session, request) =>
+            {
+                List<BattleReportEntry> reports;
+                ErrorMessage error = FindReports(session, new List<string> { request.MailId }, out reports)
+                    ?? (reports[0].Header.Type != ReportType.PVP ? AccountHandlers.Refused("Not a battle report") : null);
+                if (error != null)
+                    return Reply.Fail(new GetBattleReportResponse { Error = error }.ToBytes());
+                world.ToHeader(reports[0]);
+                return Reply.Ok(new GetBattleReportResponse { Report = reports[0].Details }.ToBytes());
+            });
+
             server.On<SaveMailRequest>((int)CommandId.SaveMail, (session, request) =>
             {
                 List<MailEntry> entries;
@@ -198,6 +246,26 @@ namespace GameServer
                     entry.Saved = false;
                 return Reply.Ok(new DeleteSavedMailResponse().ToBytes());
             });
+        }
+
+        /// <summary>
+        /// The player's reports of the ids; an error when one is missing.
+        /// </summary>
+        private static ErrorMessage FindReports(Session session, List<string> ids, out List<BattleReportEntry> reports)
+        {
+            reports = new List<BattleReportEntry>();
+            if (session.Player == null)
+                return AccountHandlers.NotLoggedIn();
+            if (ids == null || ids.Count == 0)
+                return AccountHandlers.Refused("No report given");
+            foreach (string id in ids)
+            {
+                BattleReportEntry report = session.Player.FindReport(id);
+                if (report == null)
+                    return AccountHandlers.Refused("No report " + id);
+                reports.Add(report);
+            }
+            return null;
         }
 
         /// <summary>

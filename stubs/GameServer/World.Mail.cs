@@ -1,9 +1,13 @@
 // Stand-in for the game's server: player mail. A mail is a conversation (subject and messages)
 // between players; each participant holds it in a category (inbox or alliance) with its own read
-// and saved state.
+// and saved state. A battle the server resolves leaves a report with each side (its own view of
+// the battle, the details shared).
 using System;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Mail;
+using Com.Elroria.Millennium.Protobuf.Military;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
 
 namespace GameServer
 {
@@ -28,6 +32,13 @@ namespace GameServer
         public Category Category;
         public bool Read;
         public bool Saved;
+    }
+
+    public class BattleReportEntry
+    {
+        public ReportMail Header;
+        public BattleUpdateNotice Details;
+        public DateTime At;
     }
 
     public partial class World
@@ -121,6 +132,81 @@ namespace GameServer
                 });
             }
             return item;
+        }
+    
+        /// <summary>
+        /// Reports a battle at a base to both sides: each side's units at the start and the share
+        /// of them left after it (percent), the winner seeing a victory, the other a loss.
+        /// </summary>
+        public BattleReportEntry[] ReportBattle(PlayerState attacker, List<Quantity> attackingUnits, PlayerState defender, Dictionary<int, long> defendingUnits,
+            bool attackerWon, int attackerLeft, int defenderLeft, WorldMapPosition position, long marchId)
+        {
+            IndividualBattleReport attack = SideReport(attacker, ParticipantType.ParticipantType_1_Attacker, attackingUnits, attackerLeft);
+            List<Quantity> defending = new List<Quantity>();
+            foreach (KeyValuePair<int, long> unit in defendingUnits)
+                defending.Add(new Quantity { WodId = unit.Key, Amount = unit.Value });
+            IndividualBattleReport defense = SideReport(defender, ParticipantType.ParticipantType_3_Defender, defending, defenderLeft);
+            attack.EnemyUnitsKilled = Lost(defense);
+            defense.EnemyUnitsKilled = Lost(attack);
+            string id = "report-" + (++_lastMailId);
+            BattleUpdateNotice details = new BattleUpdateNotice
+            {
+                Location = position, MarchId = marchId, ReportId = id, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK,
+                BattleReports = new List<IndividualBattleReport> { attack, defense }
+            };
+            DateTime at = Clock();
+            BattleReportEntry[] reports = new BattleReportEntry[2];
+            for (int i = 0; i < 2; i++)
+            {
+                PlayerState side = i == 0 ? attacker : defender;
+                PlayerState enemy = i == 0 ? defender : attacker;
+                reports[i] = new BattleReportEntry
+                {
+                    Details = details, At = at,
+                    Header = new ReportMail
+                    {
+                        Id = id, Type = ReportType.PVP, Position = position, OpponentName = enemy.Name, OpponentAllianceTag = string.Empty,
+                        Status = attackerWon == (i == 0) ? ReportStatus.COMPLETE_VICTORY : ReportStatus.LST_LOST,
+                        ParticipantType = i == 0 ? ParticipantType.ATTACKER : ParticipantType.DEFENDER,
+                        ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
+                    }
+                };
+                side.Reports.Add(reports[i]);
+            }
+            return reports;
+        }
+
+        /// <summary>
+        /// The report as the player is sent it: its age counted from the battle.
+        /// </summary>
+        public ReportMail ToHeader(BattleReportEntry report)
+        {
+            report.Header.SecondsSinceEvent = (long)(Clock() - report.At).TotalSeconds;
+            report.Details.SecondsSinceBattleOccured = report.Header.SecondsSinceEvent;
+            return report.Header;
+        }
+
+        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, int leftPercent)
+        {
+            List<Quantity> ended = new List<Quantity>();
+            foreach (Quantity unit in units)
+                ended.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount * leftPercent / 100 });
+            return new IndividualBattleReport
+            {
+                PlayerId = player.Id, ParticipantType = side, Name = player.Name, BaseLocation = BaseOf(player).Position,
+                UnitsStartedWith = units, UnitsEndedWith = ended, UnitsWounded = new List<Quantity>(),
+                TrapsStartedWith = new List<Quantity>(), TrapsEndedWith = new List<Quantity>(), ResourcesLooted = new List<Stat>(),
+                ConsumablesAwarded = new List<Quantity>(), HeroBoostedStatIds = new List<int>(), ResearchBoostedStatIds = new List<int>(),
+                EquipmentBoostedStatIds = new List<int>(), MaterialList = new List<Quantity>()
+            };
+        }
+
+        private static long Lost(IndividualBattleReport side)
+        {
+            long lost = 0;
+            for (int i = 0; i < side.UnitsStartedWith.Count; i++)
+                lost += side.UnitsStartedWith[i].Amount - side.UnitsEndedWith[i].Amount;
+            return lost;
         }
     }
 }

@@ -602,6 +602,7 @@ namespace GameServer
                     CombatPosition = target.Position
                 }.ToBytes());
             }
+            MailHandlers.ReportBattle(server, march, defender, attackerWon, attackerLeft, defenderLeft, target.Position);
         }
 
         /// <summary>

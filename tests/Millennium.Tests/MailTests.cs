@@ -37,7 +37,7 @@ namespace Millennium.Tests
 
 		public MailTests()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_friend = _server.World.Register("device-friend", null, "pw", "en", "US");
 			GameStart.StartAndLogIn(_server, _save);
 			_network = Systems.Get<CoreNetworkSystem>();
@@ -46,7 +46,7 @@ namespace Millennium.Tests
 
 		public void Dispose()
 		{
-			Engine.Reset();
+			GameStart.Restart();
 			_server.Stop();
 			if (Directory.Exists(_save))
 				Directory.Delete(_save, true);
@@ -183,6 +183,45 @@ namespace Millennium.Tests
 			Refused(new DeleteMailCommand(new List<string> { thread.Id }, Category.Alliance));   // held in the inbox
 			Refused(new ReadMailCommand(new List<string>(), Category.Inbox));
 			Assert.False(_player.FindMail(thread.Id).Read);
+		}
+
+		[Fact]
+		public void AnEnemyAttacksTheBase_BothSidesGetTheBattleReport_ThePlayerOpensItsDetailsFromTheMailsScreen()
+		{
+			// The enemy's 5 riflemen reach the player's base, held by 3: the attack wins with 2 left.
+			DateTime now = DateTime.UtcNow;
+			_server.World.Clock = () => now;
+			_player.Units[101] = 3;
+			var home = _server.World.BaseOf(_player);
+			World.ServerMarch raid = _server.World.SendMarch(_friend, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, home.Position, home.Id,
+				new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } });
+			now = now.AddSeconds(raid.Seconds + 1);
+			_server.World.AdvanceMarches();
+			Assert.Equal(ReportStatus.COMPLETE_VICTORY, Assert.Single(_friend.Reports).Header.Status);
+			var mails = Systems.Get<MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Report).Count == 1);
+			Assert.IsType<MailBattleReportData>(mails.GetMailsByType(Category.Report)[0]);
+
+			// The mails screen opens on its battles tab; the report's entry opens its details, whose battle results open the battle details.
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailsScreen", new ScreenParameters()));
+			GameStart.RunUntil(() => GameStart.Shown<MailsScreen>() != null && GameStart.Shown<MailEntry>() != null);
+			Assert.Contains(GameStart.Shown<MailEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Battle against " + _friend.Name);
+			Press(GameStart.Shown<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<MailBattleResultsWidget>() != null && GameStart.Shown<MailBattleResultsUnitsWidget>() != null);
+			Func<Widget, string, string> text = (widget, slot) => widget.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal("0", text(GameStart.Shown<MailBattleResultsUnitsWidget>(), "Survived"));
+			GameStart.RunUntil(() => _player.Reports[0].Header.Read);
+			Press(GameStart.Shown<MailBattleResultsWidget>().transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => screens.IsScreenActive("MailBattleDetailsScreen") && GameStart.Shown<MailBattleDetailsScreen>() != null
+				&& GameStart.Shown<MailBattleDetailsScreen>().GetComponentsInChildren<MailBattleDetailsUnitListEntry>().Length == 2);
+			MailBattleDetailsListEntry[] sides = GameStart.Shown<MailBattleDetailsScreen>().GetComponentsInChildren<MailBattleDetailsListEntry>();
+			Assert.Equal(new[] { _player.Name, _friend.Name }, Array.ConvertAll(sides, side => text(side, "Name")));
+			Assert.Equal(new[] { "3", "3" }, Array.ConvertAll(sides, side => text(side, "Kills")));
+			Assert.Equal(new[] { "0", "2" }, Array.ConvertAll(sides, side => text(side.GetComponentInChildren<MailBattleDetailsUnitListEntry>(), "Survived")));
+
+			// A report the player does not hold has no details.
+			Refused(new GetBattleReportDetailsCommand(new MailBattleReportData(new ReportMail { Id = "report-none", Type = ReportType.PVP }, Category.Report)));
 		}
 
 		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab.</summary>

@@ -75,8 +75,7 @@ namespace ElroRia.Millenium.Mail
         #region Mail lists
 
         /// <summary>
-        /// Newest first. The badges' categories stand for the lists they count: new messages
-        /// for the inbox, battle reports for the reports.
+        /// Newest first. The inbox badge's category (new messages) stands for the inbox.
         /// </summary>
         public List<MailData> GetMailsByType(Category category)
         {
@@ -117,8 +116,6 @@ namespace ElroRia.Millenium.Mail
         {
             if (category == Category.Newmessages)
                 return Category.Inbox;
-            if (category == Category.Battlereports)
-                return Category.Report;
             return category;
         }
 
@@ -177,7 +174,6 @@ namespace ElroRia.Millenium.Mail
             switch (report.Type)
             {
                 case ReportType.Scouting:
-                case ReportType.SCOUTING:
                     return new MailScoutReportData(report, category);
                 case ReportType.Occupation:
                     return new MailOccupationReportData(report, category);

@@ -1,6 +1,7 @@
 namespace Com.Elroria.Millennium.Protobuf.Mail {
   /// <summary>
-  /// Kind of report mail.
+  /// Kind of report mail. Scouting and SCOUTING are the client's two names for the scouting
+  /// report; PVP is the battle against a player's base (the reports' default branch).
   /// </summary>
   public enum ReportType {
     Report = 0,
@@ -9,6 +10,7 @@ namespace Com.Elroria.Millennium.Protobuf.Mail {
     Occupation = 3,
     CraftingComplete = 4,
     BossReport = 5,
-    SCOUTING = 6
+    SCOUTING = Scouting,
+    PVP = 6
   }
 }
