@@ -439,15 +439,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderClosesRecruitment_WritesTheHeadline_AndTheDescriptionOnItsScreen()
+		public void LeaderClosesRecruitmentOnItsScreen_WritesTheHeadline_AndTheDescriptionOnItsScreen()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "Old words", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
 			long id = alliances.AllianceId;
-			EventsManager.SendEvent(new SetAllianceOpenRecruitmentOptionEvent().Set(id, OpenRecruitmentOption.Closed));
+			// The open-recruitment screen from the manage list: open at first; its check box closes recruitment.
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.OpenRecruitment);
+			var recruitment = ShownScreen<ElroRia.Millenium.Scripts.Alliance.Widgets.OpenRecruitementScreen.OpenRecruitementScreen>();
+			Func<string> info = () => recruitment.transform.Find("Information").GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal("Any player may join the alliance.", info());
+			GameStart.Press(recruitment.GetComponentInChildren<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget>().GetComponentInChildren<ExpandingButton>());
 			EventsManager.SendEvent(new ChangeAllianceHeadlineEvent().Set(id, "Recruiting"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed && alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
+			Assert.Equal("Players apply to join the alliance.", info());
+			EventsManager.SendEvent<CloseActiveScreen>(null);
 
 			// The description on its screen: typed, saved by its button; the saved dialog closes the screen.
 			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.AllianceDescription);
