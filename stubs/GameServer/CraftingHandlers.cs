@@ -204,15 +204,35 @@ namespace GameServer
                 if (player == null)
                     return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
+                // One of the material is the fusion's base; the materials sent with it are its fuel,
+                // whose fusion value must reach the cost of the next quality.
                 UnitRules.Material material;
+                Dictionary<int, long> spent = new Dictionary<int, long> { { request.MaterialWodId, 1 } };
+                double value = 0;
                 string refusal = !rules.Materials.TryGetValue(request.MaterialWodId, out material) ? "Unknown material"
                     : material.FusesInto == 0 ? "This material fuses no further"
-                    : PlayerState.Held(player.Materials, material.WodId) < rules.MaterialsPerFusion ? "Not enough of this material to fuse"
                     : null;
+                foreach (Quantity fuel in request.MaterialsToFuse)
+                {
+                    UnitRules.Material used;
+                    if (!rules.Materials.TryGetValue(fuel.WodId, out used) || fuel.Amount <= 0)
+                        refusal = refusal ?? "Unknown material";
+                    else
+                    {
+                        PlayerState.Add(spent, fuel.WodId, fuel.Amount);
+                        value += fuel.Amount * used.FusionValue * player.StatValue(rules.FusionValueCoefStatId);
+                    }
+                }
+                foreach (KeyValuePair<int, long> held in spent)
+                    if (refusal == null && PlayerState.Held(player.Materials, held.Key) < held.Value)
+                        refusal = "Not so many materials held";
+                if (refusal == null && value < rules.Materials[material.FusesInto].FusionCost)
+                    refusal = "Not enough to fuse";
                 if (refusal != null)
                     return Reply.Fail(new FuseMaterialResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                PlayerState.Add(player.Materials, material.WodId, -rules.MaterialsPerFusion);
+                foreach (KeyValuePair<int, long> held in spent)
+                    PlayerState.Add(player.Materials, held.Key, -held.Value);
                 PlayerState.Add(player.Materials, material.FusesInto, 1);
                 return Reply.Ok(new FuseMaterialResponse
                 {

@@ -44,6 +44,12 @@ namespace GameServer
             /// The material of the next quality that fusing this one gives; 0 when it fuses no further.
             /// </summary>
             public int FusesInto;
+            /// <summary>
+            /// What one of it adds to a fusion, and what a fusion into it costs (the balancing's
+            /// FusionValue and FusionCosts).
+            /// </summary>
+            public int FusionValue;
+            public int FusionCost;
         }
 
         public class HeroSkillLevel
@@ -77,20 +83,20 @@ namespace GameServer
         /// </summary>
         public int EquipmentInventorySizeStatId = 8302;
         /// <summary>
-        /// How many of one material a fusion takes.
+        /// The stat every fusion value is multiplied by.
         /// </summary>
-        public int MaterialsPerFusion = 4;
+        public int FusionValueCoefStatId = 8305;
 
         /// <summary>
         /// The base's stats of units, traps and crafting a new player starts with (the server derives
         /// them from buildings and research): training capacity, trap capacity, training speed, trap
         /// production speed, healing speed; the blueprint level, equipment inventory size, crafting
-        /// speed and cost.
+        /// speed and cost, the fusion value coefficients (all materials, another material of the family).
         /// </summary>
         public readonly Dictionary<int, double> StartingStats = new Dictionary<int, double>
         {
             { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 }, { 8103, 1 },
-            { 8307, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }
+            { 8307, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }, { 8305, 1 }, { 8306, 0.5 }
         };
 
         public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>
@@ -111,8 +117,8 @@ namespace GameServer
 
         public readonly Dictionary<int, Material> Materials = new Dictionary<int, Material>
         {
-            { 501, new Material { WodId = 501, Quality = 1, FusesInto = 502 } },
-            { 502, new Material { WodId = 502, Quality = 2 } }
+            { 501, new Material { WodId = 501, Quality = 1, FusesInto = 502, FusionValue = 1 } },
+            { 502, new Material { WodId = 502, Quality = 2, FusionValue = 4, FusionCost = 3 } }
         };
 
         public readonly Dictionary<int, HeroSkillLevel> HeroSkillLevels = new Dictionary<int, HeroSkillLevel>

@@ -549,8 +549,29 @@ namespace Millennium.Tests
 			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
 			Assert.False(use.Visible);
 
-			// Four materials fuse into one of the next quality, which the fusion's result dialog shows.
-			EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 4 } }));
+			// The armory's components entry lists the material families; the family's screen lists its
+			// materials, whose fusion button opens the selected one's fusion screen: three more of it
+			// as fuel reach the cost, and the fuse button fuses the four into one of the next quality,
+			// which the fusion's result dialog shows.
+			player.Buildings[2] = Armory;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			BuildingCraftingTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			var components = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(tab.GetComponentsInChildren<CraftingCategoryEntryWidget>()[1].GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingCategoryEntryWidget metal = null;
+			GameStart.RunUntil(() => (metal = components.GetComponentInLayoutSlot<EntryList>("Categories").GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && metal.IsInitialized);
+			var family = OpenScreen<CraftingMaterialFamilyListScreen>(() => GameStart.Press(metal.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			var fusion = OpenScreen<CraftingMaterialFusionListScreen>(() => GameStart.Press(family.GetComponentInLayoutSlot<DefaultButtonWidget>("SecondAction")));
+			CraftingFusionItemEntry fuel = null;
+			GameStart.RunUntil(() => (fuel = fusion.GetComponentInChildren<CraftingFusionItemEntry>()) != null && fuel.IsInitialized);
+			var fuse = fusion.GetComponentInLayoutSlot<DefaultButtonWidget>("SecondAction");
+			Assert.False(fuse.Interactable);
+			fuel.GetComponentInLayoutSlot<SliderWithInputField>("Usage").CurrentValue = 3;
+			Assert.Equal("3/3", fusion.GetComponentInLayoutSlot<LabelWidget>("FusionProgress").GetComponent<StyledTextMeshProUgui>().Text);
+			Assert.True(fuse.Interactable);
+			GameStart.Press(fuse);
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(502) == 1);
 			Assert.Equal(0, crafting.GetOwnedMaterialAmountById(501));
 			CraftingFusionResultDialog dialog = null;
