@@ -579,6 +579,12 @@ namespace Millennium.Tests
 			Assert.Equal("Fine Steel", dialog.transform.Find("MaterialName").GetComponent<StyledTextMeshProUgui>().Text);
 			dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").GetComponentInLayoutSlot<DefaultButtonWidget>("Affirmative").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+
+			// Fuel short of the cost is refused with the command's error, and nothing is spent.
+			PlayerState.Add(player.Materials, 501, 3);
+			var refused = GameStart.RunUntilEvent<ElroRia.Millenium.Network.Events.NetworkCommandExceptionEvent>(() => EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 1 } })));
+			Assert.Equal(195, refused.CommandId);
+			Assert.Equal(3, PlayerState.Held(player.Materials, 501));
 		}
 	}
 }
