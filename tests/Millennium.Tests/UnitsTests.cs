@@ -68,6 +68,20 @@ namespace Millennium.Tests
 			return player;
 		}
 
+		/// <summary>
+		/// What a crate gave or a piece was taken apart for shows in the crafting system's item list;
+		/// its entries' names are handed back and its close button closes it.
+		/// </summary>
+		private static string[] CloseTheItemList()
+		{
+			CraftingItemListDialog list = null;
+			GameStart.RunUntil(() => (list = GameStart.Shown<CraftingItemListDialog>()) != null && list.GetComponentsInChildren<PELSALIA.Millennium.OneTimeRewardEntry>().All(e => e.IsInitialized));
+			string[] names = list.GetComponentsInChildren<PELSALIA.Millennium.OneTimeRewardEntry>().Select(e => e.GetComponentInLayoutSlot<LabelWidget>("Description").GetComponent<StyledTextMeshProUgui>().Text).ToArray();
+			GameStart.Press(list.GetComponentInLayoutSlot<DefaultButtonWidget>("CloseButton"));
+			GameStart.RunUntil(() => !list.IsInitialized);
+			return names;
+		}
+
 		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
 
 		/// <summary>
@@ -475,6 +489,7 @@ namespace Millennium.Tests
 			GameStart.Press(crate);
 			GameStart.Press(crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput").GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
 			GameStart.Press(crates.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
 			GameStart.RunUntil(() => details.isActiveAndEnabled && timed.Interactable);
 			Assert.Equal(0, player.ConsumableCount(601));
@@ -517,6 +532,7 @@ namespace Millennium.Tests
 			GameStart.Press(breakDown.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2 && !breakDown.IsInitialized);
 			Assert.Empty(player.Equipment);
+			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
 		}
 
 		[Fact]
@@ -531,6 +547,7 @@ namespace Millennium.Tests
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 2));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 4);
+			CloseTheItemList();
 			// The hero profile's inventory button opens the equipment menu, whose crates entry lists
 			// the crates held; a picked crate is opened by the use input's button.
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
@@ -546,6 +563,7 @@ namespace Millennium.Tests
 			Assert.True(use.Visible);
 			GameStart.Press(use.GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1 && GameStart.Shown<CraftingItemEntry>() == null);
+			Assert.Equal(new[] { "Rifle" }, CloseTheItemList());
 			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
 			Assert.False(use.Visible);
 

@@ -25,6 +25,27 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
         [SerializeField] [SlotConstrain(typeof(DefaultButtonWidget))]
         private DefaultButtonSlotContent CloseButton;
 
+        /// <summary>
+        /// Materials are listed first, then equipment; either list may be null.
+        /// </summary>
+        protected override IPromise InitializeData()
+        {
+            var entries = Model.Items != null ? CreateParametersForEntries(Model.Items) : new List<object>();
+            if (Model.EquipmentItems != null)
+            {
+                entries.AddRange(CreateParametersForEntries(Model.EquipmentItems));
+            }
+            Items.Parameters.EntriesParameters = entries;
+            Title.Parameters.TitleFormat = Model.Title;
+            Title.Parameters.Close = Close;
+            CloseButton.Parameters.Action = Close;
+
+            return Promise.All(
+                SpawnContentInLayout(Title, Title.Parameters),
+                SpawnContentInLayout(Items, Items.Parameters),
+                SpawnContentInLayout(CloseButton, CloseButton.Parameters));
+        }
+
         public override void OnInitialized()
         {
             base.OnInitialized();
