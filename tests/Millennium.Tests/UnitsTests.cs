@@ -68,6 +68,20 @@ namespace Millennium.Tests
 			return player;
 		}
 
+		/// <summary>
+		/// What a crate gave or a piece was taken apart for shows in the crafting system's item list;
+		/// its entries' names are handed back and its close button closes it.
+		/// </summary>
+		private static string[] CloseTheItemList()
+		{
+			CraftingItemListDialog list = null;
+			GameStart.RunUntil(() => (list = GameStart.Shown<CraftingItemListDialog>()) != null && list.GetComponentsInChildren<PELSALIA.Millennium.OneTimeRewardEntry>().All(e => e.IsInitialized));
+			string[] names = list.GetComponentsInChildren<PELSALIA.Millennium.OneTimeRewardEntry>().Select(e => e.GetComponentInLayoutSlot<LabelWidget>("Description").GetComponent<StyledTextMeshProUgui>().Text).ToArray();
+			GameStart.Press(list.GetComponentInLayoutSlot<DefaultButtonWidget>("CloseButton"));
+			GameStart.RunUntil(() => !list.IsInitialized);
+			return names;
+		}
+
 		private static ITask Task(string type) => Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType(type);
 
 		/// <summary>
@@ -475,6 +489,7 @@ namespace Millennium.Tests
 			GameStart.Press(crate);
 			GameStart.Press(crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput").GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
 			GameStart.Press(crates.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
 			GameStart.RunUntil(() => details.isActiveAndEnabled && timed.Interactable);
 			Assert.Equal(0, player.ConsumableCount(601));
@@ -517,6 +532,7 @@ namespace Millennium.Tests
 			GameStart.Press(breakDown.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2 && !breakDown.IsInitialized);
 			Assert.Empty(player.Equipment);
+			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
 		}
 
 		[Fact]
@@ -531,6 +547,7 @@ namespace Millennium.Tests
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			EventsManager.SendEvent(new CraftingUseMaterialCrateRequestEvent().Set(601, 2));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 4);
+			CloseTheItemList();
 			// The hero profile's inventory button opens the equipment menu, whose crates entry lists
 			// the crates held; a picked crate is opened by the use input's button.
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
@@ -546,11 +563,33 @@ namespace Millennium.Tests
 			Assert.True(use.Visible);
 			GameStart.Press(use.GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1 && GameStart.Shown<CraftingItemEntry>() == null);
+			Assert.Equal(new[] { "Rifle" }, CloseTheItemList());
 			Assert.Equal(0, player.ConsumableCount(601) + player.ConsumableCount(602));
 			Assert.False(use.Visible);
 
-			// Four materials fuse into one of the next quality, which the fusion's result dialog shows.
-			EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 4 } }));
+			// The armory's components entry lists the material families; the family's screen lists its
+			// materials, whose fusion button opens the selected one's fusion screen: three more of it
+			// as fuel reach the cost, and the fuse button fuses the four into one of the next quality,
+			// which the fusion's result dialog shows.
+			player.Buildings[2] = Armory;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			BuildingCraftingTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			var components = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(tab.GetComponentsInChildren<CraftingCategoryEntryWidget>()[1].GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingCategoryEntryWidget metal = null;
+			GameStart.RunUntil(() => (metal = components.GetComponentInLayoutSlot<EntryList>("Categories").GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && metal.IsInitialized);
+			var family = OpenScreen<CraftingMaterialFamilyListScreen>(() => GameStart.Press(metal.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			var fusion = OpenScreen<CraftingMaterialFusionListScreen>(() => GameStart.Press(family.GetComponentInLayoutSlot<DefaultButtonWidget>("SecondAction")));
+			CraftingFusionItemEntry fuel = null;
+			GameStart.RunUntil(() => (fuel = fusion.GetComponentInChildren<CraftingFusionItemEntry>()) != null && fuel.IsInitialized);
+			var fuse = fusion.GetComponentInLayoutSlot<DefaultButtonWidget>("SecondAction");
+			Assert.False(fuse.Interactable);
+			fuel.GetComponentInLayoutSlot<SliderWithInputField>("Usage").CurrentValue = 3;
+			Assert.Equal("3/3", fusion.GetComponentInLayoutSlot<LabelWidget>("FusionProgress").GetComponent<StyledTextMeshProUgui>().Text);
+			Assert.True(fuse.Interactable);
+			GameStart.Press(fuse);
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(502) == 1);
 			Assert.Equal(0, crafting.GetOwnedMaterialAmountById(501));
 			CraftingFusionResultDialog dialog = null;
@@ -558,6 +597,12 @@ namespace Millennium.Tests
 			Assert.Equal("Fine Steel", dialog.transform.Find("MaterialName").GetComponent<StyledTextMeshProUgui>().Text);
 			dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").GetComponentInLayoutSlot<DefaultButtonWidget>("Affirmative").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+
+			// Fuel short of the cost is refused with the command's error, and nothing is spent.
+			PlayerState.Add(player.Materials, 501, 3);
+			var refused = GameStart.RunUntilEvent<ElroRia.Millenium.Network.Events.NetworkCommandExceptionEvent>(() => EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 1 } })));
+			Assert.Equal(195, refused.CommandId);
+			Assert.Equal(3, PlayerState.Held(player.Materials, 501));
 		}
 	}
 }
