@@ -79,9 +79,10 @@ namespace Millennium.Tests
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
 			Assert.Equal(new object[] { true, 100 }, new object[] { book.IsQuestCompleted(1001), book.GetBaseQuestCurrentProgress(1001) });
 
-			// The quest book's base quest entry opens the quest screen listing the done quest; its
-			// entry's complete button claims it.
-			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
+			// The HUD footer's quest button opens the quest book; its base quest entry opens the quest
+			// screen listing the done quest; its entry's complete button claims it.
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
+			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
