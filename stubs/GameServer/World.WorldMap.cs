@@ -21,6 +21,12 @@ namespace GameServer
         public int VeinWodId = 1;
         public int ScanRadius = 20;
         public int VeinsPerScan = 3;
+        /// <summary>Treasures a scan finds besides its veins, and the kinds of consumables each holds.</summary>
+        public int TreasureWodId = 3;
+        public int TreasuresPerScan = 1;
+        public int ConsumablesPerTreasure = 2;
+        /// <summary>What each treasure found by a scan and not yet revealed holds, by its map object id.</summary>
+        public readonly Dictionary<long, List<Quantity>> TreasureContents = new Dictionary<long, List<Quantity>>();
         public int FreeScanCooldownSeconds = 3600;
         public int RallySetUpSeconds = 300;
         /// <summary>The set-up times a rally leader picks from (the client's rally durations): wod id to seconds.</summary>
@@ -182,12 +188,13 @@ namespace GameServer
 
         private bool IsVisibleTo(PlayerState viewer, WorldMapObject mapObject)
         {
-            return mapObject.UnrevealedVeinData == null || viewer.ScannedVeins.Contains(mapObject.Id);
+            return (mapObject.UnrevealedVeinData == null && mapObject.UnrevealedTreasureData == null) || viewer.ScannedVeins.Contains(mapObject.Id);
         }
 
         /// <summary>
-        /// Scans the tiles around the base: VeinsPerScan new veins on free tiles within ScanRadius,
-        /// seen by this player only.
+        /// Scans the tiles around the base: VeinsPerScan new veins and TreasuresPerScan treasures
+        /// (each holding ConsumablesPerTreasure kinds of the consumables) on free tiles within
+        /// ScanRadius, seen by this player only.
         /// </summary>
         public List<WorldMapObject> Scan(PlayerState player)
         {
@@ -209,6 +216,25 @@ namespace GameServer
                 MapObjects[vein.Id] = vein;
                 player.ScannedVeins.Add(vein.Id);
                 veins.Add(vein);
+            }
+            for (int i = 0; i < TreasuresPerScan && ConsumablesMetadata != null; i++)
+            {
+                WorldMapObject treasure = new WorldMapObject
+                {
+                    Id = ++_lastObjectId,
+                    WodId = TreasureWodId,
+                    Position = FreeTileNear(basePosition.RegionId,
+                        basePosition.TilePosition.X + random.Next(-ScanRadius, ScanRadius + 1),
+                        basePosition.TilePosition.Y + random.Next(-ScanRadius, ScanRadius + 1)),
+                    UnrevealedTreasureData = new UnrevealedTreasureData { LevelAndQualityWodId = 1 + random.Next(3) }
+                };
+                List<Quantity> contents = new List<Quantity>();
+                for (int j = 0; j < ConsumablesPerTreasure; j++)
+                    contents.Add(new Quantity { WodId = ConsumablesMetadata.Consumables[random.Next(ConsumablesMetadata.Consumables.Length)].Id, Amount = 1 + random.Next(5) });
+                TreasureContents[treasure.Id] = contents;
+                MapObjects[treasure.Id] = treasure;
+                player.ScannedVeins.Add(treasure.Id);
+                veins.Add(treasure);
             }
             return veins;
         }

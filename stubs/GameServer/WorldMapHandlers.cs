@@ -183,13 +183,31 @@ namespace GameServer
                 WorldMapObject vein = World.IsOnMap(request.PositionToReveal) ? world.ObjectAt(request.PositionToReveal) : null;
                 double probes;
                 session.Player.Stats.TryGetValue(request.ProbeWodId, out probes);
-                string refusal = vein == null || vein.UnrevealedVeinData == null || !session.Player.ScannedVeins.Contains(vein.Id) ? "Nothing scanned there"
+                string refusal = vein == null || (vein.UnrevealedVeinData == null && vein.UnrevealedTreasureData == null) || !session.Player.ScannedVeins.Contains(vein.Id) ? "Nothing scanned there"
                     : probes < 1 ? "No probe left"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new RevealScannedObjectResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 session.Player.Stats[request.ProbeWodId] = probes - 1;
+                if (vein.UnrevealedTreasureData != null)
+                {
+                    // A revealed treasure is collected: its consumables go to the player and it leaves the map.
+                    List<Quantity> contents = world.TreasureContents[vein.Id];
+                    foreach (Quantity item in contents)
+                        session.Player.AddConsumables(item.WodId, item.Amount);
+                    world.TreasureContents.Remove(vein.Id);
+                    world.MapObjects.Remove(vein.Id);
+                    session.Player.ScannedVeins.Remove(vein.Id);
+                    vein.RevealedTreasureData = new RevealedTreasureData { LevelAndQualityWodId = vein.UnrevealedTreasureData.LevelAndQualityWodId, TreasureRewards = contents };
+                    vein.UnrevealedTreasureData = null;
+                    return Reply.Ok(new RevealScannedObjectResponse
+                    {
+                        WorldMapObject = vein,
+                        StatList = new List<Stat> { new Stat { StatId = request.ProbeWodId, CurrentValue = probes - 1 } },
+                        InventoryList = session.Player.ConsumableList()
+                    }.ToBytes());
+                }
                 vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600 };
                 vein.UnrevealedVeinData = null;
                 return Reply.Ok(new RevealScannedObjectResponse

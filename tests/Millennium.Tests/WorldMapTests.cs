@@ -567,7 +567,8 @@ namespace Millennium.Tests
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
 			EventsManager.SendEvent(new ScanVeinsEvent());
-			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 3);
+			// Three veins and a treasure.
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
 
 			// Before the free scan is due, the prospecting panel's deep scan button pays hard currency for new finds.
 			_player.Stats[1] = 60;
@@ -580,20 +581,48 @@ namespace Millennium.Tests
 			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
 			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
-			Assert.Equal(3, prospecting.RevealedObjects.Count);
-			Assert.Equal(6, _player.ScannedVeins.Count);
+			Assert.Equal(4, prospecting.RevealedObjects.Count);
+			Assert.Equal(8, _player.ScannedVeins.Count);
 			// Back on the world map (the HUD's prospecting button again) the panel is gone.
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
 			GameStart.RunUntil(() => !panel.IsInitialized);
 
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);
-			var found = prospecting.RevealedObjects.Values.First();
+			var found = prospecting.RevealedObjects.Values.First(o => o.WorldMapObject.UnrevealedVeinData != null);
 			EventsManager.SendEvent(new RevealScannedObjectEvent().Set(found.WorldMapCoords));
 			// A revealed vein leaves the list of finds for the map.
 			GameStart.RunUntil(() => !prospecting.RevealedObjects.ContainsKey(found.WorldMapCoords.DisplayString));
 			Assert.NotNull(_server.World.MapObjects[found.Id].RevealedVeinData);
 			Assert.Equal(0, _player.StatValue(40));
+		}
+
+		[Fact]
+		public void ATreasureRevealedWhileProspectingGivesItsItemsWhichThePanelsTreasureButtonLists()
+		{
+			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			EventsManager.SendEvent(new ScanVeinsEvent());
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Values.Any(o => o.WorldMapObject.UnrevealedTreasureData != null));
+			var treasure = prospecting.RevealedObjects.Values.First(o => o.WorldMapObject.UnrevealedTreasureData != null);
+			List<Quantity> contents = _server.World.TreasureContents[treasure.WorldMapObject.Id];
+
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			_player.Stats[40] = 1;
+			prospecting.SetSelectedProbe(40);
+			EventsManager.SendEvent(new RevealScannedObjectEvent().Set(treasure.WorldMapCoords));
+			GameStart.RunUntil(() => prospecting.ProspectingScanGridObjectManager.FoundTreasures.Count == 1);
+			// The treasure is collected: its items are the player's and it leaves the map.
+			Assert.All(contents, item => Assert.True(_player.ConsumableCount(item.WodId) >= item.Amount));
+			Assert.False(_server.World.MapObjects.ContainsKey(treasure.WorldMapObject.Id));
+
+			GameStart.Press(panel.GetComponentsInChildren<ExpandingButton>(true).First(b => b.transform.parent.name == "TreasureArea"));
+			ElroRia.Millenium.WorldMap.Widgets.InsufficientProbeDialog.TreasuresDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.InsufficientProbeDialog.TreasuresDialog>()) != null);
+			GameStart.RunUntil(() => dialog.GetComponentsInChildren<OneTimeRewardEntry>().Length == contents.Count);
+			Assert.Equal(contents.Select(item => (item.WodId, (double)item.Amount)),
+				dialog.GetComponentsInChildren<OneTimeRewardEntry>().Select(entry => (entry.Model.WodId, entry.Model.Amount)));
 		}
 
 		[Fact]
