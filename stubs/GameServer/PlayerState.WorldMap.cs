@@ -9,7 +9,7 @@ namespace GameServer
     {
         public readonly List<WorldMapBookmark> Bookmarks = new List<WorldMapBookmark>();
         public long LastBookmarkId;
-        /// <summary>The veins this player's scans found, hidden from the others until revealed.</summary>
+        /// <summary>The veins and treasures this player's scans found, hidden from the others until revealed.</summary>
         public readonly HashSet<long> ScannedVeins = new HashSet<long>();
         public DateTime ShieldUntil;
         /// <summary>When the player's next free scan is due.</summary>
