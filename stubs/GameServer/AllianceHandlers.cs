@@ -1,7 +1,7 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
 // open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
 // and symbol, asking and giving help on running tasks, blocked alliances and players, the
-// catalog and store purchases and the wish list), answered
+// catalog and store purchases and the wish list, the rally warning), answered
 // from the request and the alliances in the World; the members online hear of the changes
 // (AllianceUpdate notice).
 using System;
@@ -12,8 +12,10 @@ using Com.Elroria.Millennium.Protobuf.Alliance.Catalog;
 using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Hierarchy;
+using Com.Elroria.Millennium.Protobuf.Alliance.Rallies;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf.Marches;
 using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
 using Id = ElroRia.Moonshots.CoreNetwork.MessageId;
@@ -49,6 +51,11 @@ namespace GameServer
                 if (member != actor)
                     server.PushTo(member, AllianceUpdateNoticeId, notice.ToBytes());
             }
+        }
+
+        private static long RemainingSeconds(World.ServerMarch march)
+        {
+            return march.March.DurationData.SecondsDuration - march.March.DurationData.SecondsSinceStart;
         }
 
         /// <summary>A player takes a place at the lowest rank; the members hear of it.</summary>
@@ -648,6 +655,33 @@ namespace GameServer
                     invitedPlayers.Add(new AlliancePlayerCandidate { PlayerId = invitation.PlayerId, CandidateAction = AlliancePlayerCandidateState.InvitationPending });
                 }
                 return Reply.Ok(new SendAllianceInviteResponse { PlayersInvited = invitedPlayers }.ToBytes());
+            });
+            // The rally warning (the alliance screen's march banner): the soonest-ending enemy rally
+            // on a member of the player's alliance, with its leader and target; none when no such
+            // rally runs.
+            server.On<GetAllianceRallyWarningRequest>((int)GameCommands.GetAllianceRallyWarning, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new GetAllianceRallyWarningResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+
+                GetAllianceRallyWarningResponse response = new GetAllianceRallyWarningResponse { Players = new List<ProtoPlayer>(), Alliances = new List<ProtoAlliance>() };
+                World.ServerMarch warning = null;
+                foreach (World.ServerMarch march in world.Marches.Values)
+                {
+                    PlayerState target = world.Find(march.March.TargetPlayerId);
+                    if (march.March.MarchData.Type == MarchType.Rally && session.Player.AllianceId > 0 && target != null && target.AllianceId == session.Player.AllianceId
+                        && march.Owner.AllianceId != session.Player.AllianceId && (warning == null || RemainingSeconds(march) < RemainingSeconds(warning)))
+                        warning = march;
+                }
+                if (warning != null)
+                {
+                    response.March = warning.March;
+                    response.Players.Add(world.ToMessage(warning.Owner));
+                    response.Players.Add(world.ToMessage(world.Find(warning.March.TargetPlayerId)));
+                    if (warning.Owner.AllianceId > 0)
+                        response.Alliances.Add(world.ToMessage(world.FindAlliance(warning.Owner.AllianceId)));
+                }
+                return Reply.Ok(response.ToBytes());
             });
         }
 

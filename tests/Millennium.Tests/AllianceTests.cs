@@ -443,20 +443,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderClosesRecruitmentOnItsScreen_WritesTheHeadline_AndTheDescriptionOnItsScreen()
+		public void LeaderClosesRecruitmentOnItsScreen_WritesTheHeadlineOnTheAllianceScreen_AndTheDescriptionOnItsScreen()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "Old words", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
 			long id = alliances.AllianceId;
+			// The HUD footer's alliance button opens the alliance's own screen: its header shows the
+			// alliance; the leader writes the headline in the header's field.
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
+			GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Alliance").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			var header = ShownScreen<AllianceScreen>().GetComponentInChildren<AllianceScreenHeader>();
+			Func<string, string> text = slot => header.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal(new[] { "[GRD] Guard", _player.Name, "1" }, new[] { text("Name"), text("Leader"), text("Members") });
+			var headline = header.transform.Find("Headline").GetComponentInChildren<InputFieldWidget>();
+			Assert.Equal("Tap to write the alliance headline", headline.InputText);
+			headline.InputText = "Recruiting";
+			headline.GetComponent<UnityEngine.UI.InputField>().onEndEdit.Invoke("Recruiting");
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
+			EventsManager.SendEvent<CloseActiveScreen>(null);
 			// The open-recruitment screen from the manage list: open at first; its check box closes recruitment.
 			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.OpenRecruitment);
 			var recruitment = ShownScreen<ElroRia.Millenium.Scripts.Alliance.Widgets.OpenRecruitementScreen.OpenRecruitementScreen>();
 			Func<string> info = () => recruitment.transform.Find("Information").GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
 			Assert.Equal("Any player may join the alliance.", info());
 			GameStart.Press(recruitment.GetComponentInChildren<MoonshotsShared.UI.Widgets.CheckBox.CheckBoxWidget>().GetComponentInChildren<ExpandingButton>());
-			EventsManager.SendEvent(new ChangeAllianceHeadlineEvent().Set(id, "Recruiting"));
-			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed && alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceOpenRecruitment == OpenRecruitmentOption.Closed);
 			Assert.Equal("Players apply to join the alliance.", info());
 			EventsManager.SendEvent<CloseActiveScreen>(null);
 
@@ -474,6 +486,24 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>() == null);
 			AllianceState alliance = _server.World.FindAlliance(id);
 			Assert.Equal(new object[] { OpenRecruitmentOption.Closed, "Recruiting", "We ride at dawn" }, new object[] { alliance.Recruitment, alliance.Headline, alliance.Description });
+		}
+
+		[Fact]
+		public void AnEnemyRallyOnAMember_ShowsOnTheAllianceScreensMarchBanner()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			PlayerState member = OtherPlayer(), enemy = OtherPlayer();
+			AllianceHandlers.Join(_server, _server.World.FindAlliance(alliances.AllianceId), member);
+			_server.World.BeginRally(enemy, _server.World.BaseOf(member), new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } });
+
+			EventsManager.SendEvent(new ElroRia.Millenium.UI.GoTo.Events.GoToEvent().Set(ElroRia.Millenium.UI.GoTo.GoToType.GoToAllianceScreen));
+			var screen = ShownScreen<AllianceScreen>();
+			GameStart.RunUntil(() => screen.GetComponentInChildren<AllianceMarchEntry>()?.IsInitialized == true);
+			Func<string, string> text = slot => screen.GetComponentInChildren<AllianceMarchEntry>().transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			Assert.Contains(enemy.Name, text("Owner"));
+			Assert.Contains(member.Name, text("Target"));
 		}
 
 		[Fact]
