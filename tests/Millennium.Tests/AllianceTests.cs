@@ -461,6 +461,13 @@ namespace Millennium.Tests
 			headline.InputText = "Recruiting";
 			headline.GetComponent<UnityEngine.UI.InputField>().onEndEdit.Invoke("Recruiting");
 			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
+			// Its entries are the categories the rank allows; the help entry opens the help screen.
+			var entries = ShownScreen<AllianceScreen>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>();
+			Assert.Equal(new[] { "Help", "Store", "Leave the alliance" }, Array.ConvertAll(entries, e => e.transform.Find("Title").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+			GameStart.Press(entries[0].transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			ShownScreen<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>();
+			EventsManager.SendEvent<CloseActiveScreen>(null);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>() == null);
 			EventsManager.SendEvent<CloseActiveScreen>(null);
 			// The open-recruitment screen from the manage list: open at first; its check box closes recruitment.
 			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.OpenRecruitment);
