@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using ElroRia.Millenium.Quest.Widgets;
 using ElroRia.Millenium.GameMenu.Widgets;
+using ElroRia.Millenium.Mail.Widgets;
 using ElroRia.Millenium.WorldMap.Prospecting;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
@@ -241,8 +242,15 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
 			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 40);
 
-			// The goals tab's leaderboard button.
-			Systems.Get<MtfSystem>().ViewMtfLeaderboard(MtfSeasonType.Regional);
+			// The event entry's button opens the goals: the first set of milestones from the balancing, none reached yet.
+			Systems.Get<MtfSystem>().ViewMtfEvent(MtfSeasonType.Regional);
+			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
+			Assert.Equal(new[] { "100 points", "250 points", "600 points" },
+				Object.FindObjectsOfType<MtfShippingSet>().Select(s => Text(s.GetComponentInChildren<LabelWidget>())).ToArray());
+			Assert.Equal(new[] { "x1", "x2", "x3" }, Object.FindObjectsOfType<MailDetailsItemListWithHeaderEntry>()
+				.Select(e => Text(e.transform.Find("Amount").GetComponentInChildren<LabelWidget>())).ToArray());
+			// Its leaderboard button.
+			Press(Shown<MtfShippingGoalsTab>().transform.Find("Ranking").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Object.FindObjectsOfType<MtfRankingEntry>().Length == 2);
 			Assert.Equal(new[] { "1", _player.Name, "300", "2", player.Name, "40" },
 				Object.FindObjectsOfType<MtfRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
