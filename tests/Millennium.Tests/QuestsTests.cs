@@ -232,7 +232,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MtfLeaderboard_ShowsTheRunningSeasonsRankingBestFirst_AndThePlayersPlaceInItsHeader()
+		public void MtfEventScreen_EntryOpensTheGoalsFromTheBalancing_WhoseRankingButtonShowsTheSeasonsRankingBestFirst()
 		{
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
 			_player.MtfPoints = 300;
@@ -242,8 +242,13 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
 			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 40);
 
-			// The event entry's button opens the goals: the first set of milestones from the balancing, none reached yet.
-			Systems.Get<MtfSystem>().ViewMtfEvent(MtfSeasonType.Regional);
+			// The event screen (the MTF floating button's action) lists the regional event with the player's place;
+			// its entry's button opens the goals: the first set of milestones from the balancing, none reached yet.
+			Systems.Get<MtfSystem>().OpenMtfEventScreen();
+			MtfEventEntry regional = null;
+			GameStart.RunUntil(() => (regional = Object.FindObjectsOfType<MtfEventEntry>().FirstOrDefault(e => e.IsInitialized && Text(e.transform.Find("Rank").GetComponentInChildren<LabelWidget>()) == "Rank 2")) != null);
+			Assert.Equal("40 points", Text(regional.transform.Find("Points").GetComponentInChildren<LabelWidget>()));
+			Press(regional.transform.Find("Event").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
 			Assert.Equal(new[] { "100 points", "250 points", "600 points" },
 				Object.FindObjectsOfType<MtfShippingSet>().Select(s => Text(s.GetComponentInChildren<LabelWidget>())).ToArray());
