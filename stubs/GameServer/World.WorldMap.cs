@@ -47,6 +47,14 @@ namespace GameServer
         public int SpaceportWodId = 2;
         public int UnobtainiumStatId = 17;
         /// <summary>
+        /// A mercenary base stands beside each spaceport (MercenaryBaseOffset tiles east of it),
+        /// its level 1-3 by its square, defended by DefendersPerMercenaryLevel units a level.
+        /// </summary>
+        public int MercenaryBaseWodId = 4;
+        public int MercenaryBaseConfigWodId = 1;
+        public int MercenaryBaseOffset = 4;
+        public long DefendersPerMercenaryLevel = 5;
+        /// <summary>
         /// The units' march speed stats (tiles per hour), which are MarchTilesPerSecond for every unit
         /// here, the delivery convoy's (66) too; and their other deployment stats (loads, mining
         /// rate), stat id to the value of one unit, and the convoy's own unobtainium load (62). The
@@ -165,7 +173,7 @@ namespace GameServer
             return position.TilePosition.X % SpaceportDistance == SpaceportDistance / 2 && position.TilePosition.Y % SpaceportDistance == SpaceportDistance / 2;
         }
 
-        /// <summary>The region's spaceports, placed the first time its map is read.</summary>
+        /// <summary>The region's spaceports and mercenary bases, placed the first time its map is read.</summary>
         private void PlaceSpaceports(int regionId)
         {
             if (!_spaceportRegions.Add(regionId))
@@ -178,6 +186,17 @@ namespace GameServer
                         continue;
                     WorldMapObject spaceport = new WorldMapObject { Id = ++_lastObjectId, WodId = SpaceportWodId, Position = position };
                     MapObjects[spaceport.Id] = spaceport;
+                    WorldMapPosition mercenaryPosition = Position(regionId, x + MercenaryBaseOffset, y);
+                    if (ObjectAt(mercenaryPosition) != null)
+                        continue;
+                    long mercenaryId = ++_lastObjectId;
+                    MapObjects[mercenaryId] = new WorldMapObject
+                    {
+                        Id = mercenaryId,
+                        WodId = MercenaryBaseWodId,
+                        Position = mercenaryPosition,
+                        MercenaryBaseData = new MercenaryBaseData { Id = mercenaryId, Level = 1 + (x + y) / SpaceportDistance % 3, ConfigWodId = MercenaryBaseConfigWodId }
+                    };
                 }
         }
 

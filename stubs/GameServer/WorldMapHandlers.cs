@@ -292,6 +292,8 @@ namespace GameServer
             {
                 if (march.March.MarchData.Type == MarchType.Attack || march.March.MarchData.Type == MarchType.Rally)
                     Battle(server, march);
+                else if (march.March.MarchData.Type == MarchType.AtkBoss)
+                    MercenaryBattle(server, march);
                 else if (march.March.MarchData.Type == MarchType.KickDefOutsideBase)
                     InterceptionBattle(server, march);
                 else if (march.March.MarchData.Type == MarchType.PlayerToPlayerTransport)
@@ -355,7 +357,7 @@ namespace GameServer
                     UpdateShield(world, session.Player);
                 }
 
-                World.ServerMarch march = world.SendMarch(session.Player, MarchType.Attack, target.Position, target.Id, request.UnitList);
+                World.ServerMarch march = world.SendMarch(session.Player, defender != null ? MarchType.Attack : MarchType.AtkBoss, target.Position, target.Id, request.UnitList);
                 return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
             });
 
@@ -647,6 +649,34 @@ namespace GameServer
                 }.ToBytes());
             }
             MailHandlers.ReportBattle(server, march, defender, attackerWon, attackerLeft, defenderLeft, target.Position);
+        }
+
+        /// <summary>
+        /// An attack on a mercenary base fights its defenders (DefendersPerMercenaryLevel a
+        /// level): the more units win, and a beaten base leaves the map. The attacker is told
+        /// (MarchBattleArrival notice).
+        /// </summary>
+        private static void MercenaryBattle(Server server, World.ServerMarch march)
+        {
+            WorldMapObject target;
+            if (!server.World.MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) || target.MercenaryBaseData == null)
+                return;
+            long attack = 0;
+            foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
+                attack += unit.Amount;
+            long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
+            bool attackerWon = attack > defense;
+            if (attackerWon)
+                server.World.MapObjects.Remove(target.Id);
+            server.PushTo(march.Owner, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
+            {
+                EnemyIsAttacker = false,
+                AttackerWon = attackerWon,
+                AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
+                DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
+                ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK,
+                CombatPosition = target.Position
+            }.ToBytes());
         }
 
         /// <summary>

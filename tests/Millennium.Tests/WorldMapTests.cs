@@ -436,6 +436,40 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMercenaryBaseBesideTheSpaceportIsAttackedByItsInfoBoxsAttackButtonAndBeatenByMoreUnitsThanItsDefenders()
+		{
+			// The map around the base: a mercenary base stands beside the nearest spaceport.
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			WorldMapObject mercenary = null;
+			GameStart.RunUntil(() => (mercenary = _worldMap.GetObjectAt(new WorldMapCoordinates(port.RegionId, port.X + _server.World.MercenaryBaseOffset, port.Y))) != null);
+			Assert.Equal(WorldMapObjectType.MercenaryBase, _worldMap.GetObjectType(mercenary));
+			HoldTroops(mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel + 1);
+
+			// Its info box's attack button opens the set-up, whose buttons send the troops as a mercenary base march.
+			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(mercenary, WorldMapObjectType.MercenaryBase, (WorldMapCoordinates)mercenary.Position),
+				InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action();
+			QueueAndDeploy();
+			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
+			Assert.Equal(MarchType.MarchMercenaryBase, sent.MarchData.Type);
+			Assert.Equal(mercenary.Id, sent.TargetWorldMapObjectId);
+
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
+			GameStart.RunUntil(() => battles.DidWinAttackAgainst((WorldMapCoordinates)mercenary.Position));
+			// The beaten base has left the server's map.
+			Assert.False(_server.World.MapObjects.ContainsKey(mercenary.Id));
+
+			// The HUD's battle notice names the mercenary base.
+			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
+			Assert.Equal("You attacked a mercenary base", text("Header").text);
+			Assert.Equal("Mercenary base", text("Body").text);
+		}
+
+		[Fact]
 		public void AMarchDefendsAnAllysBaseAndTheDefendersOfABaseCountInItsBattle()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();

@@ -7,7 +7,9 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// MarchResourceDepositOccupy, MarchFreeTile and MarchReinforcePlayerBase, the rally screen's
   /// Join, the march system's ReinforcementDefense, are the send table's Attack, Rally,
   /// GatherResources, OccupyTile, RallyDefMove and RallyAttack; the info box's MarchTeleportTo,
-  /// its deliver button's march to a spaceport, is the send table's PlayerToPlayerTransport).
+  /// its deliver button's march to a spaceport, is the send table's PlayerToPlayerTransport; the
+  /// info box's MarchMercenaryBase and the scripted command's NomadBaseAttack, an attack on a
+  /// mercenary base, are the send table's AtkBoss).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -55,7 +57,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     MARCH_TARGET_SPACEPORT = 42,
     MARCH_TYPE_GATHER = 43,
     MarchFreeTile = 10,
-    MarchMercenaryBase = 45,
+    MarchMercenaryBase = 24,
     MarchPlayerBase = 0,
     MarchRallyPlayerBase = 5,
     MarchReinforcePlayerBase = 59,
@@ -67,7 +69,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     Mt14 = 54,
     MtScout = 2,
     NestMining = 56,
-    NomadBaseAttack = 57,
+    NomadBaseAttack = 24,
     PrelateAssault = 58,
     RallyDefMove = 59,
     RallyDefStat = 60,
