@@ -617,12 +617,8 @@ namespace GameServer
             if (defender == null)
                 return;
 
-            long attack = 0;
-            foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
-                attack += unit.Amount;
-            long defense = 0;
-            foreach (long amount in defender.Units.Values)
-                defense += amount;
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            long defense = defender.Units.Values.Sum();
             // The alliance's marches stationed at the base defend it too.
             foreach (World.ServerMarch defending in server.World.Marches.Values)
             {
@@ -630,25 +626,9 @@ namespace GameServer
                     foreach (Quantity unit in defending.March.MarchData.PrivateData.Army.Units)
                         defense += unit.Amount;
             }
-            bool attackerWon = attack > defense;
-            int attackerLeft = attackerWon ? (int)((attack - defense) * 100 / attack) : 0;
-            int defenderLeft = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense);
-            foreach (PlayerState side in new[] { march.Owner, defender })
-            {
-                PlayerState enemy = side == defender ? march.Owner : defender;
-                server.PushTo(side, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
-                {
-                    EnemyIsAttacker = side == defender,
-                    AttackerWon = attackerWon,
-                    AttackerMightLeftPercentage = attackerLeft,
-                    DefenderMightLeftPercentage = defenderLeft,
-                    EnemyPlayerId = enemy.Id,
-                    EnemyName = enemy.Name,
-                    ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
-                    CombatPosition = target.Position
-                }.ToBytes());
-            }
-            MailHandlers.ReportBattle(server, march, defender, attackerWon, attackerLeft, defenderLeft, target.Position);
+            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
+            PushToBothSides(server, notice, march.Owner, defender);
+            MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
         }
 
         /// <summary>
@@ -661,22 +641,12 @@ namespace GameServer
             WorldMapObject target;
             if (!server.World.MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) || target.MercenaryBaseData == null)
                 return;
-            long attack = 0;
-            foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
-                attack += unit.Amount;
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
-            bool attackerWon = attack > defense;
-            if (attackerWon)
+            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position);
+            if (notice.AttackerWon)
                 server.World.MapObjects.Remove(target.Id);
-            server.PushTo(march.Owner, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
-            {
-                EnemyIsAttacker = false,
-                AttackerWon = attackerWon,
-                AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
-                DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
-                ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK,
-                CombatPosition = target.Position
-            }.ToBytes());
+            server.PushTo(march.Owner, MarchBattleArrivalNoticeId, notice.ToBytes());
         }
 
         /// <summary>
@@ -690,23 +660,41 @@ namespace GameServer
                 return;
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
-            bool attackerWon = attack > defense;
-            if (attackerWon && target.March.Status == MarchStatus.Outbound && !World.Returning(target))
+            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To);
+            if (notice.AttackerWon && target.March.Status == MarchStatus.Outbound && !World.Returning(target))
                 server.World.Recall(target);
-            foreach (PlayerState side in new[] { march.Owner, target.Owner })
+            PushToBothSides(server, notice, march.Owner, target.Owner);
+        }
+
+        /// <summary>
+        /// The outcome of a fight: the side with more units wins and keeps the share of its units
+        /// the other side did not match.
+        /// </summary>
+        private static MarchBattleArrivalNotice BattleOutcome(long attack, long defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType scenario, WorldMapPosition at)
+        {
+            bool attackerWon = attack > defense;
+            return new MarchBattleArrivalNotice
             {
-                PlayerState enemy = side == target.Owner ? march.Owner : target.Owner;
-                server.PushTo(side, MarchBattleArrivalNoticeId, new MarchBattleArrivalNotice
-                {
-                    EnemyIsAttacker = side == target.Owner,
-                    AttackerWon = attackerWon,
-                    AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
-                    DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
-                    EnemyPlayerId = enemy.Id,
-                    EnemyName = enemy.Name,
-                    ScenarioType = Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK,
-                    CombatPosition = march.To
-                }.ToBytes());
+                AttackerWon = attackerWon,
+                AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
+                DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
+                ScenarioType = scenario,
+                CombatPosition = at
+            };
+        }
+
+        /// <summary>
+        /// Tells the attacker and the defender of a fight its outcome, each with the other as the enemy.
+        /// </summary>
+        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender)
+        {
+            foreach (PlayerState side in new[] { attacker, defender })
+            {
+                PlayerState enemy = side == defender ? attacker : defender;
+                notice.EnemyIsAttacker = side == defender;
+                notice.EnemyPlayerId = enemy.Id;
+                notice.EnemyName = enemy.Name;
+                server.PushTo(side, MarchBattleArrivalNoticeId, notice.ToBytes());
             }
         }
 
