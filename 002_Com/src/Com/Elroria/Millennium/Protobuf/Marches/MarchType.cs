@@ -2,7 +2,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// <summary>
   /// What a march was sent to do. A scouting march has one number under the names the code
   /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
-  /// base, a rally against one, a march joining a rally, the occupation of a vein or a free tile
+  /// base (the scripted command's PlayerBaseAttack too), a rally against one, a march joining a rally, the occupation of a vein or a free tile
   /// and the defense of an ally's base (the info box's MarchPlayerBase, MarchRallyPlayerBase,
   /// MarchResourceDepositOccupy, MarchFreeTile and MarchReinforcePlayerBase, the rally screen's
   /// Join, the march system's ReinforcementDefense, are the send table's Attack, Rally,
@@ -23,7 +23,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     Join = 6,
     Send = 9,
     OccupyTile = 10,
-    PlayerBaseAttack = 11,
+    PlayerBaseAttack = 0,
     PlayerToPlayerTransport = 12,
     Mining = 13,
     Resource = 14,
