@@ -3,10 +3,13 @@
 // MarchTilesPerSecond and is advanced whenever the map is read.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Military;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
+using ElroRia.Millenium.WorldMap.Metadata;
 
 namespace GameServer
 {
@@ -68,6 +71,17 @@ namespace GameServer
         /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
         public int ScoutCostStatId = 10;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
+        /// <summary>
+        /// The veins' loot (their levels' loot boxes and the boxes' contents) is the prospecting
+        /// and loot-box balancing the client ships; a gathering march loots one draw per
+        /// VeinLootSeconds. It mines the unobtainium rate stat a second for each unit, up to the
+        /// unobtainium load stat for each unit (the units' deployment stats).
+        /// </summary>
+        public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
+        public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
+        public int VeinLootSeconds = 600;
+        public int UnobtainiumLoadStatId = 1017;
+        public int UnobtainiumRateStatId = 1018;
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>
@@ -91,6 +105,10 @@ namespace GameServer
             public double SpeedFactor = 1;
             /// <summary>The unobtainium a delivery march carries.</summary>
             public long Carried;
+            /// <summary>Since when a march gathers at a vein, the draws of loot made and the consumables they gave.</summary>
+            public DateTime GatheringSince;
+            public int LootDraws;
+            public readonly List<Quantity> Looted = new List<Quantity>();
         }
 
         /// <summary>
@@ -467,9 +485,11 @@ namespace GameServer
             }
             else if (Returning(march))
             {
-                // Its units are back in the base.
+                // Its units are back in the base, with what it looted.
                 foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
                     PlayerState.Add(march.Owner.Units, unit.WodId, unit.Amount);
+                foreach (Quantity item in march.Looted)
+                    march.Owner.AddConsumables(item.WodId, item.Amount);
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
             }
@@ -477,6 +497,11 @@ namespace GameServer
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
                 Station(march, MarchStatus.Gathering);
+                march.GatheringSince = march.Start.AddSeconds(march.Seconds);
+            }
+            else if (march.March.Status == MarchStatus.Gathering)
+            {
+                Loot(march);
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
             {
@@ -497,6 +522,75 @@ namespace GameServer
                 TurnHome(march, march.To, march.From, march.Start.AddSeconds(march.Seconds));
                 AdvanceMarch(march, ended);
             }
+        }
+
+        /// <summary>The march gathering at the vein, or null when nobody gathers there.</summary>
+        public ServerMarch GatheringOn(WorldMapObject vein)
+        {
+            return Marches.Values.FirstOrDefault(m => m.March.Status == MarchStatus.Gathering && m.March.TargetWorldMapObjectId == vein.Id);
+        }
+
+        public long MiningRate(ServerMarch march)
+        {
+            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumRateStatId];
+        }
+
+        public long LoadCapacity(ServerMarch march)
+        {
+            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumLoadStatId];
+        }
+
+        public long Load(ServerMarch march)
+        {
+            return Math.Min(LoadCapacity(march), (long)(Clock() - march.GatheringSince).TotalSeconds * MiningRate(march));
+        }
+
+        /// <summary>
+        /// The draws due since the march began gathering: each loot box of the vein's level (its
+        /// power scaled by the vein's quality) and of its trigger-point materials gives, by its
+        /// chance, its number of items, each one of the box's contents within that power, 1 to
+        /// MaxQuantity of it (the contents the client's VeinLoot lists). Each draw is seeded by the
+        /// march and the draw's number.
+        /// </summary>
+        private void Loot(ServerMarch march)
+        {
+            WorldMapObject vein;
+            VeinLevelAndQualityWod wod = MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
+                ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+            if (wod == null)
+                return;
+            VeinLevelCharacteristics level = Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID);
+            VeinQualityCharacteristics quality = Array.Find(ProspectingMetadata.VeinQualityCharacteristics, q => q.Id == wod.QualityWodID);
+            List<KeyValuePair<FinalItemReward, float>> boxes = level.FinalItemRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems * quality.LootBoxPowerModifier))
+                .Concat(wod.MaterialItemsFromTriggerPoints.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems))).ToList();
+            for (int due = (int)((Clock() - march.GatheringSince).TotalSeconds / VeinLootSeconds); march.LootDraws < due; march.LootDraws++)
+            {
+                Random random = new Random((int)(march.March.MarchData.Id * 7919 + march.LootDraws));
+                foreach (KeyValuePair<FinalItemReward, float> box in boxes)
+                {
+                    List<LootBoxContents> contents = LootboxMetadata.LootBoxContents.Where(c => c.TargetLootBoxWodId == box.Key.TargetWodId
+                        && (c.LootBoxPowerRequired.MinPower == -1 || c.LootBoxPowerRequired.MinPower <= box.Value)
+                        && (c.LootBoxPowerRequired.MaxPower == -1 || c.LootBoxPowerRequired.MaxPower >= box.Value)).ToList();
+                    if (contents.Count == 0 || random.NextDouble() >= box.Key.Chance)
+                        continue;
+                    for (int i = 0; i < box.Key.NumberOfItems; i++)
+                    {
+                        LootBoxContents item = contents[random.Next(contents.Count)];
+                        Quantity looted = march.Looted.Find(q => q.WodId == item.ItemWodId);
+                        if (looted == null)
+                            march.Looted.Add(looted = new Quantity { WodId = item.ItemWodId });
+                        looted.Amount += 1 + random.Next(item.MaxQuantity);
+                    }
+                }
+            }
+        }
+
+        private static T LoadWorldMapData<T>(string name) where T : UnityEngine.Object
+        {
+            UnityEngine.AssetBundle data = UnityEngine.AssetBundle.LoadFromFile(Path.Combine(BuildingRules.FindData(), "Resources", "WorldMap"));
+            T asset = data.LoadAsset<T>(name);
+            data.Unload(false);
+            return asset;
         }
     }
 }

@@ -218,6 +218,38 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            // A revealed vein someone gathers on: its public data (who gathers, what it holds, the
+            // mining rate), and for that march's owner its private data (load, seconds, looted).
+            server.On<RevealedVeinQueryRequest>((int)GameCommands.RevealedVeinQuery, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new RevealedVeinQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                world.AdvanceMarches();
+                WorldMapObject vein;
+                world.MapObjects.TryGetValue(request.Id, out vein);
+                World.ServerMarch march = vein != null && vein.RevealedVeinData != null ? world.GatheringOn(vein) : null;
+                if (march == null)
+                    return Reply.Fail(new RevealedVeinQueryResponse { Error = AccountHandlers.Refused(vein == null || vein.RevealedVeinData == null ? "No revealed vein there" : "Nobody gathers on that vein") }.ToBytes());
+
+                Stat rate = new Stat { StatId = world.UnobtainiumRateStatId, CurrentValue = world.MiningRate(march) };
+                AllianceState alliance = world.FindAlliance(march.Owner.AllianceId);
+                RevealedVeinQueryResponse answer = new RevealedVeinQueryResponse { PublicData = new RevealedVeinPublicMessage
+                {
+                    OwnerName = march.Owner.Name, Millennium = vein.RevealedVeinData.CurrentResourceAmount, VeinStats = rate,
+                    OwnerAllianceTag = alliance != null ? alliance.Tag : null, OwnerAllianceName = alliance != null ? alliance.Name : null
+                } };
+                if (march.Owner == session.Player)
+                    answer.PrivateData = new RevealedVeinPrivateMessage
+                    {
+                        OwnerName = march.Owner.Name, Millennium = vein.RevealedVeinData.CurrentResourceAmount, VeinStats = rate,
+                        CurrentLoadCapacity = world.Load(march), TotalLoadCapacity = world.LoadCapacity(march),
+                        SecondsSinceStart = (long)(world.Clock() - march.GatheringSince).TotalSeconds,
+                        SecondsDuration = rate.CurrentValue > 0 ? (long)Math.Ceiling(world.LoadCapacity(march) / rate.CurrentValue) : 0,
+                        ConsumablesLooted = march.Looted
+                    };
+                return Reply.Ok(answer.ToBytes());
+            });
+
             RegisterMarches(server);
         }
 

@@ -846,5 +846,49 @@ namespace Millennium.Tests
 				model.Units[1] = units;
 			return model;
 		}
+
+		[Fact]
+		public void AGatheringMarchLootsItsVeinsItemsAsTimePassesWhichTheVeinsQueryListsAndTheRecallBringsHome()
+		{
+			WorldMapObject vein = _server.World.Scan(_player)[0];
+			// A vein of level and quality 3: its loot boxes' power (300, doubled by the quality) lets all their contents through but the food pack (up to 250).
+			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 3, SecondsDuration = 3600 };
+			vein.UnrevealedVeinData = null;
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			SendMarch(Gathering(vein.Id));
+			long id = marches.GetPlayerMarches()[0].MarchData.Id;
+			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(id)?.Status == MarchStatus.Gathering);
+			Func<RevealedVeinPrivateMessage> query = () => GameStart.RunUntilEvent<Assets.ElroRia.Millenium.Scripts.Network.Events.ServerRevealedVeinQueryEvent>(
+				() => EventsManager.SendEvent(new RevealedVeinQueryEvent().Set(vein.Id))).PrivateData;
+			Assert.Empty(query().ConsumablesLooted);
+
+			// Three draws (one each VeinLootSeconds of gathering), two items of the first box each.
+			_now = _now.AddSeconds(3 * _server.World.VeinLootSeconds);
+			RevealedVeinPrivateMessage mine = query();
+			Assert.InRange(mine.ConsumablesLooted.Sum(item => item.Amount), 6, 100);
+			Assert.All(mine.ConsumablesLooted, item => Assert.Contains(item.WodId, new[] { 3001, 3003, 4402, 601 }));
+			Assert.Equal(10 * 5, mine.TotalLoadCapacity);
+			Dictionary<int, long> held = mine.ConsumablesLooted.ToDictionary(item => item.WodId, item => _player.ConsumableCount(item.WodId));
+
+			// Recalled, the march brings the items home.
+			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, id, 0, false)).State);
+			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
+			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
+		}
+
+		[Fact]
+		public void TheVeinQueryIsRefusedForAnUnknownVeinAndForOneNobodyGathersOn()
+		{
+			WorldMapObject vein = _server.World.Scan(_player)[0];
+			Assert.Equal(Statuses.Rejected, Send(new RevealedVeinQueryCommand(vein.Id)).State);
+			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
+			vein.UnrevealedVeinData = null;
+			Assert.Equal(Statuses.Rejected, Send(new RevealedVeinQueryCommand(vein.Id)).State);
+			Assert.Equal(Statuses.Rejected, Send(new RevealedVeinQueryCommand(424242)).State);
+		}
 	}
 }

@@ -57,6 +57,22 @@ namespace PELSALIA.Millennium
         protected int Spacing = 10;
 
 
+        /// <summary>
+        /// The title is the model's key when one is given, else the dialog's own.
+        /// </summary>
+        protected override IPromise InitializeData()
+        {
+            CreateParametersForEntries();
+            Title.Parameters.LocId = Model.TitleKey ?? _titleKey;
+            Title.Parameters.Close = Close;
+            CloseButton.Parameters.Action = Close;
+
+            return Promise.All(
+                SpawnContentInLayout(Title, Title.Parameters),
+                SpawnContentInLayout(ScrollableContent, ScrollableContent.Parameters),
+                SpawnContentInLayout(CloseButton, CloseButton.Parameters));
+        }
+
         public override void OnInitialized()
         {
             // Spacing is applied before base initialization so the entry list uses it when it is
