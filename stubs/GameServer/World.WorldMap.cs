@@ -24,10 +24,9 @@ namespace GameServer
         public int VeinWodId = 1;
         public int ScanRadius = 20;
         public int VeinsPerScan = 3;
-        /// <summary>Treasures a scan finds besides its veins, and the kinds of consumables each holds.</summary>
+        /// <summary>Treasures a scan finds besides its veins.</summary>
         public int TreasureWodId = 3;
         public int TreasuresPerScan = 1;
-        public int ConsumablesPerTreasure = 2;
         /// <summary>What each treasure found by a scan and not yet revealed holds, by its map object id.</summary>
         public readonly Dictionary<long, List<Quantity>> TreasureContents = new Dictionary<long, List<Quantity>>();
         public int FreeScanCooldownSeconds = 3600;
@@ -72,10 +71,10 @@ namespace GameServer
         public int ScoutCostStatId = 10;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
         /// <summary>
-        /// The veins' loot (their levels' loot boxes and the boxes' contents) is the prospecting
-        /// and loot-box balancing the client ships; a gathering march loots one draw per
-        /// VeinLootSeconds. It mines the unobtainium rate stat a second for each unit, up to the
-        /// unobtainium load stat for each unit (the units' deployment stats).
+        /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
+        /// prospecting and loot-box balancing the client ships; a gathering march loots one draw
+        /// per VeinLootSeconds. It mines the unobtainium rate stat a second for each unit, up to
+        /// the unobtainium load stat for each unit (the units' deployment stats).
         /// </summary>
         public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
         public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
@@ -230,8 +229,8 @@ namespace GameServer
 
         /// <summary>
         /// Scans the tiles around the base: VeinsPerScan new veins and TreasuresPerScan treasures
-        /// (each holding ConsumablesPerTreasure kinds of the consumables) on free tiles within
-        /// ScanRadius, seen by this player only.
+        /// (each holding a draw of its level's loot boxes) on free tiles within ScanRadius, seen by
+        /// this player only.
         /// </summary>
         public List<WorldMapObject> Scan(PlayerState player)
         {
@@ -254,7 +253,7 @@ namespace GameServer
                 player.ScannedVeins.Add(vein.Id);
                 veins.Add(vein);
             }
-            for (int i = 0; i < TreasuresPerScan && ConsumablesMetadata != null; i++)
+            for (int i = 0; i < TreasuresPerScan; i++)
             {
                 WorldMapObject treasure = new WorldMapObject
                 {
@@ -265,9 +264,9 @@ namespace GameServer
                         basePosition.TilePosition.Y + random.Next(-ScanRadius, ScanRadius + 1)),
                     UnrevealedTreasureData = new UnrevealedTreasureData { LevelAndQualityWodId = 1 + random.Next(3) }
                 };
+                TreasureLevelsAndQualityWod level = Array.Find(ProspectingMetadata.TreasureLevelsAndQualities, w => w.Id == treasure.UnrevealedTreasureData.LevelAndQualityWodId);
                 List<Quantity> contents = new List<Quantity>();
-                for (int j = 0; j < ConsumablesPerTreasure; j++)
-                    contents.Add(new Quantity { WodId = ConsumablesMetadata.Consumables[random.Next(ConsumablesMetadata.Consumables.Length)].Id, Amount = 1 + random.Next(5) });
+                Draw(level.LootBoxRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems)), random, contents);
                 TreasureContents[treasure.Id] = contents;
                 MapObjects[treasure.Id] = treasure;
                 player.ScannedVeins.Add(treasure.Id);
@@ -546,11 +545,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The draws due since the march began gathering: each loot box of the vein's level (its
-        /// power scaled by the vein's quality) and of its trigger-point materials gives, by its
-        /// chance, its number of items, each one of the box's contents within that power, 1 to
-        /// MaxQuantity of it (the contents the client's VeinLoot lists). Each draw is seeded by the
-        /// march and the draw's number.
+        /// The draws due since the march began gathering, of the loot boxes of the vein's level
+        /// (their power scaled by the vein's quality) and of its trigger-point materials, each
+        /// seeded by the march and the draw's number.
         /// </summary>
         private void Loot(ServerMarch march)
         {
@@ -564,23 +561,30 @@ namespace GameServer
             List<KeyValuePair<FinalItemReward, float>> boxes = level.FinalItemRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems * quality.LootBoxPowerModifier))
                 .Concat(wod.MaterialItemsFromTriggerPoints.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems))).ToList();
             for (int due = (int)((Clock() - march.GatheringSince).TotalSeconds / VeinLootSeconds); march.LootDraws < due; march.LootDraws++)
+                Draw(boxes, new Random((int)(march.March.MarchData.Id * 7919 + march.LootDraws)), march.Looted);
+        }
+
+        /// <summary>
+        /// One draw of loot boxes, each at its power: by its chance a box gives its number of
+        /// items, each one of its contents within that power (-1: no bound), 1 to MaxQuantity of
+        /// it (the contents the client's loot views list), added to the loot.
+        /// </summary>
+        private void Draw(IEnumerable<KeyValuePair<FinalItemReward, float>> boxes, Random random, List<Quantity> loot)
+        {
+            foreach (KeyValuePair<FinalItemReward, float> box in boxes)
             {
-                Random random = new Random((int)(march.March.MarchData.Id * 7919 + march.LootDraws));
-                foreach (KeyValuePair<FinalItemReward, float> box in boxes)
+                List<LootBoxContents> contents = LootboxMetadata.LootBoxContents.Where(c => c.TargetLootBoxWodId == box.Key.TargetWodId
+                    && (c.LootBoxPowerRequired.MinPower == -1 || c.LootBoxPowerRequired.MinPower <= box.Value)
+                    && (c.LootBoxPowerRequired.MaxPower == -1 || c.LootBoxPowerRequired.MaxPower >= box.Value)).ToList();
+                if (contents.Count == 0 || random.NextDouble() >= box.Key.Chance)
+                    continue;
+                for (int i = 0; i < box.Key.NumberOfItems; i++)
                 {
-                    List<LootBoxContents> contents = LootboxMetadata.LootBoxContents.Where(c => c.TargetLootBoxWodId == box.Key.TargetWodId
-                        && (c.LootBoxPowerRequired.MinPower == -1 || c.LootBoxPowerRequired.MinPower <= box.Value)
-                        && (c.LootBoxPowerRequired.MaxPower == -1 || c.LootBoxPowerRequired.MaxPower >= box.Value)).ToList();
-                    if (contents.Count == 0 || random.NextDouble() >= box.Key.Chance)
-                        continue;
-                    for (int i = 0; i < box.Key.NumberOfItems; i++)
-                    {
-                        LootBoxContents item = contents[random.Next(contents.Count)];
-                        Quantity looted = march.Looted.Find(q => q.WodId == item.ItemWodId);
-                        if (looted == null)
-                            march.Looted.Add(looted = new Quantity { WodId = item.ItemWodId });
-                        looted.Amount += 1 + random.Next(item.MaxQuantity);
-                    }
+                    LootBoxContents item = contents[random.Next(contents.Count)];
+                    Quantity looted = loot.Find(q => q.WodId == item.ItemWodId);
+                    if (looted == null)
+                        loot.Add(looted = new Quantity { WodId = item.ItemWodId });
+                    looted.Amount += 1 + random.Next(item.MaxQuantity);
                 }
             }
         }
