@@ -73,8 +73,8 @@ namespace GameServer
         /// <summary>
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
         /// prospecting and loot-box balancing the client ships; a gathering march loots one draw
-        /// per VeinLootSeconds. It mines the unobtainium rate stat a second for each unit, up to
-        /// the unobtainium load stat for each unit (the units' deployment stats).
+        /// per VeinLootSeconds. Its load grows by the unobtainium rate stat a second for each unit,
+        /// up to the unobtainium load stat for each unit (the units' deployment stats).
         /// </summary>
         public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
         public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
@@ -527,6 +527,13 @@ namespace GameServer
         public ServerMarch GatheringOn(WorldMapObject vein)
         {
             return Marches.Values.FirstOrDefault(m => m.March.Status == MarchStatus.Gathering && m.March.TargetWorldMapObjectId == vein.Id);
+        }
+
+        /// <summary>The level of a vein of that level and quality, or null when the balancing has none.</summary>
+        public VeinLevelCharacteristics VeinLevel(int levelAndQualityWodId)
+        {
+            VeinLevelAndQualityWod wod = Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == levelAndQualityWodId);
+            return wod != null ? Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID) : null;
         }
 
         public long MiningRate(ServerMarch march)

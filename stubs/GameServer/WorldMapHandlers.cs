@@ -208,7 +208,10 @@ namespace GameServer
                         InventoryList = session.Player.ConsumableList()
                     }.ToBytes());
                 }
-                vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600 };
+                // A revealed vein holds its level's most unobtainium.
+                ElroRia.Millenium.WorldMap.Metadata.VeinLevelCharacteristics level = world.VeinLevel(vein.UnrevealedVeinData.RichnessWodId);
+                long amount = level != null ? level.MaximumAmountResourceInVeins : 0;
+                vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600, MaxResourceAmount = amount, CurrentResourceAmount = amount };
                 vein.UnrevealedVeinData = null;
                 return Reply.Ok(new RevealScannedObjectResponse
                 {

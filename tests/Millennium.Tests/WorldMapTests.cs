@@ -851,9 +851,11 @@ namespace Millennium.Tests
 		public void AGatheringMarchLootsItsVeinsItemsAsTimePassesWhichTheVeinsQueryListsAndTheRecallBringsHome()
 		{
 			WorldMapObject vein = _server.World.Scan(_player)[0];
-			// A vein of level and quality 3: its loot boxes' power (300, doubled by the quality) lets all their contents through but the food pack (up to 250).
-			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 3, SecondsDuration = 3600 };
-			vein.UnrevealedVeinData = null;
+			// A vein of richness 3 revealed by a probe is of level and quality 3: it holds its level's most unobtainium, and its
+			// loot boxes' power (300, doubled by the quality) lets all their contents through but the food pack (up to 250).
+			vein.UnrevealedVeinData.RichnessWodId = 3;
+			_player.Stats[40] = 1;
+			Assert.Equal(Statuses.Resolved, Send(new RevealScannedObjectCommand(_player.BaseId, vein.Position, 40)).State);
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			SendMarch(Gathering(vein.Id));
 			long id = marches.GetPlayerMarches()[0].MarchData.Id;
@@ -870,6 +872,7 @@ namespace Millennium.Tests
 			Assert.InRange(mine.ConsumablesLooted.Sum(item => item.Amount), 6, 100);
 			Assert.All(mine.ConsumablesLooted, item => Assert.Contains(item.WodId, new[] { 3001, 3003, 4402, 601 }));
 			Assert.Equal(10 * 5, mine.TotalLoadCapacity);
+			Assert.Equal(8000, mine.Millennium);
 			Dictionary<int, long> held = mine.ConsumablesLooted.ToDictionary(item => item.WodId, item => _player.ConsumableCount(item.WodId));
 
 			// Recalled, the march brings the items home.
