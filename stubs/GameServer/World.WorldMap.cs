@@ -38,8 +38,8 @@ namespace GameServer
         public long DefendersPerBase = 200;
         public int RallyCapacityStatId = 67;
         public long RallyCapacity = 500;
-        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
-        public int DeepScanCost = 50;
+        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs: the prospecting balancing's rescan cost.</summary>
+        public int DeepScanCost { get { return (int)ProspectingMetadata.ReScanCosts[0].Costs[0]._quantity; } }
         /// <summary>
         /// Spaceports stand in the middle of each SpaceportDistance square of a region (the
         /// client's region layout: 256 tiles a quadrant, 4 spaceports a row); delivery marches
