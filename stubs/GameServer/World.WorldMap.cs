@@ -536,9 +536,19 @@ namespace GameServer
             return wod != null ? Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID) : null;
         }
 
-        public long MiningRate(ServerMarch march)
+        /// <summary>The level and quality of the revealed vein the march went to, or null.</summary>
+        private VeinLevelAndQualityWod VeinOf(ServerMarch march)
         {
-            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumRateStatId];
+            WorldMapObject vein;
+            return MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
+                ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+        }
+
+        /// <summary>A second, times the extraction coefficient of the vein's level and quality (as the client's march set-up reckons it).</summary>
+        public double MiningRate(ServerMarch march)
+        {
+            VeinLevelAndQualityWod wod = VeinOf(march);
+            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumRateStatId] * (wod != null ? wod.UnobtainiumExtractionRateCoef : 1);
         }
 
         public long LoadCapacity(ServerMarch march)
@@ -548,7 +558,7 @@ namespace GameServer
 
         public long Load(ServerMarch march)
         {
-            return Math.Min(LoadCapacity(march), (long)(Clock() - march.GatheringSince).TotalSeconds * MiningRate(march));
+            return Math.Min(LoadCapacity(march), (long)((Clock() - march.GatheringSince).TotalSeconds * MiningRate(march)));
         }
 
         /// <summary>
@@ -558,9 +568,7 @@ namespace GameServer
         /// </summary>
         private void Loot(ServerMarch march)
         {
-            WorldMapObject vein;
-            VeinLevelAndQualityWod wod = MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
-                ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+            VeinLevelAndQualityWod wod = VeinOf(march);
             if (wod == null)
                 return;
             VeinLevelCharacteristics level = Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID);
