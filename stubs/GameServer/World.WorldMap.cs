@@ -3,10 +3,13 @@
 // MarchTilesPerSecond and is advanced whenever the map is read.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Military;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
+using ElroRia.Millenium.WorldMap.Metadata;
 
 namespace GameServer
 {
@@ -21,10 +24,9 @@ namespace GameServer
         public int VeinWodId = 1;
         public int ScanRadius = 20;
         public int VeinsPerScan = 3;
-        /// <summary>Treasures a scan finds besides its veins, and the kinds of consumables each holds.</summary>
+        /// <summary>Treasures a scan finds besides its veins.</summary>
         public int TreasureWodId = 3;
         public int TreasuresPerScan = 1;
-        public int ConsumablesPerTreasure = 2;
         /// <summary>What each treasure found by a scan and not yet revealed holds, by its map object id.</summary>
         public readonly Dictionary<long, List<Quantity>> TreasureContents = new Dictionary<long, List<Quantity>>();
         public int FreeScanCooldownSeconds = 3600;
@@ -36,8 +38,8 @@ namespace GameServer
         public long DefendersPerBase = 200;
         public int RallyCapacityStatId = 67;
         public long RallyCapacity = 500;
-        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
-        public int DeepScanCost = 50;
+        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs: the prospecting balancing's rescan cost.</summary>
+        public int DeepScanCost { get { return (int)ProspectingMetadata.ReScanCosts[0].Costs[0]._quantity; } }
         /// <summary>
         /// Spaceports stand in the middle of each SpaceportDistance square of a region (the
         /// client's region layout: 256 tiles a quadrant, 4 spaceports a row); delivery marches
@@ -68,6 +70,17 @@ namespace GameServer
         /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
         public int ScoutCostStatId = 10;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
+        /// <summary>
+        /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
+        /// prospecting and loot-box balancing the client ships; a gathering march loots one draw
+        /// per VeinLootSeconds. Its load grows by the unobtainium rate stat a second for each unit,
+        /// up to the unobtainium load stat for each unit (the units' deployment stats).
+        /// </summary>
+        public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
+        public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
+        public int VeinLootSeconds = 600;
+        public int UnobtainiumLoadStatId = 1017;
+        public int UnobtainiumRateStatId = 1018;
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>
@@ -91,6 +104,10 @@ namespace GameServer
             public double SpeedFactor = 1;
             /// <summary>The unobtainium a delivery march carries.</summary>
             public long Carried;
+            /// <summary>Since when a march gathers at a vein, the draws of loot made and the consumables they gave.</summary>
+            public DateTime GatheringSince;
+            public int LootDraws;
+            public readonly List<Quantity> Looted = new List<Quantity>();
         }
 
         /// <summary>
@@ -212,8 +229,8 @@ namespace GameServer
 
         /// <summary>
         /// Scans the tiles around the base: VeinsPerScan new veins and TreasuresPerScan treasures
-        /// (each holding ConsumablesPerTreasure kinds of the consumables) on free tiles within
-        /// ScanRadius, seen by this player only.
+        /// (each holding a draw of its level's loot boxes) on free tiles within ScanRadius, seen by
+        /// this player only.
         /// </summary>
         public List<WorldMapObject> Scan(PlayerState player)
         {
@@ -236,7 +253,7 @@ namespace GameServer
                 player.ScannedVeins.Add(vein.Id);
                 veins.Add(vein);
             }
-            for (int i = 0; i < TreasuresPerScan && ConsumablesMetadata != null; i++)
+            for (int i = 0; i < TreasuresPerScan; i++)
             {
                 WorldMapObject treasure = new WorldMapObject
                 {
@@ -247,9 +264,9 @@ namespace GameServer
                         basePosition.TilePosition.Y + random.Next(-ScanRadius, ScanRadius + 1)),
                     UnrevealedTreasureData = new UnrevealedTreasureData { LevelAndQualityWodId = 1 + random.Next(3) }
                 };
+                TreasureLevelsAndQualityWod level = Array.Find(ProspectingMetadata.TreasureLevelsAndQualities, w => w.Id == treasure.UnrevealedTreasureData.LevelAndQualityWodId);
                 List<Quantity> contents = new List<Quantity>();
-                for (int j = 0; j < ConsumablesPerTreasure; j++)
-                    contents.Add(new Quantity { WodId = ConsumablesMetadata.Consumables[random.Next(ConsumablesMetadata.Consumables.Length)].Id, Amount = 1 + random.Next(5) });
+                Draw(level.LootBoxRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems)), random, contents);
                 TreasureContents[treasure.Id] = contents;
                 MapObjects[treasure.Id] = treasure;
                 player.ScannedVeins.Add(treasure.Id);
@@ -467,9 +484,11 @@ namespace GameServer
             }
             else if (Returning(march))
             {
-                // Its units are back in the base.
+                // Its units are back in the base, with what it looted.
                 foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
                     PlayerState.Add(march.Owner.Units, unit.WodId, unit.Amount);
+                foreach (Quantity item in march.Looted)
+                    march.Owner.AddConsumables(item.WodId, item.Amount);
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
             }
@@ -477,6 +496,11 @@ namespace GameServer
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
                 Station(march, MarchStatus.Gathering);
+                march.GatheringSince = march.Start.AddSeconds(march.Seconds);
+            }
+            else if (march.March.Status == MarchStatus.Gathering)
+            {
+                Loot(march);
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
             {
@@ -497,6 +521,95 @@ namespace GameServer
                 TurnHome(march, march.To, march.From, march.Start.AddSeconds(march.Seconds));
                 AdvanceMarch(march, ended);
             }
+        }
+
+        /// <summary>The march gathering at the vein, or null when nobody gathers there.</summary>
+        public ServerMarch GatheringOn(WorldMapObject vein)
+        {
+            return Marches.Values.FirstOrDefault(m => m.March.Status == MarchStatus.Gathering && m.March.TargetWorldMapObjectId == vein.Id);
+        }
+
+        /// <summary>The level of a vein of that level and quality, or null when the balancing has none.</summary>
+        public VeinLevelCharacteristics VeinLevel(int levelAndQualityWodId)
+        {
+            VeinLevelAndQualityWod wod = Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == levelAndQualityWodId);
+            return wod != null ? Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID) : null;
+        }
+
+        /// <summary>The level and quality of the revealed vein the march went to, or null.</summary>
+        private VeinLevelAndQualityWod VeinOf(ServerMarch march)
+        {
+            WorldMapObject vein;
+            return MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
+                ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+        }
+
+        /// <summary>A second, times the extraction coefficient of the vein's level and quality (as the client's march set-up reckons it).</summary>
+        public double MiningRate(ServerMarch march)
+        {
+            VeinLevelAndQualityWod wod = VeinOf(march);
+            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumRateStatId] * (wod != null ? wod.UnobtainiumExtractionRateCoef : 1);
+        }
+
+        public long LoadCapacity(ServerMarch march)
+        {
+            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumLoadStatId];
+        }
+
+        public long Load(ServerMarch march)
+        {
+            return Math.Min(LoadCapacity(march), (long)((Clock() - march.GatheringSince).TotalSeconds * MiningRate(march)));
+        }
+
+        /// <summary>
+        /// The draws due since the march began gathering, of the loot boxes of the vein's level
+        /// (their power scaled by the vein's quality) and of its trigger-point materials, each
+        /// seeded by the march and the draw's number.
+        /// </summary>
+        private void Loot(ServerMarch march)
+        {
+            VeinLevelAndQualityWod wod = VeinOf(march);
+            if (wod == null)
+                return;
+            VeinLevelCharacteristics level = Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID);
+            VeinQualityCharacteristics quality = Array.Find(ProspectingMetadata.VeinQualityCharacteristics, q => q.Id == wod.QualityWodID);
+            List<KeyValuePair<FinalItemReward, float>> boxes = level.FinalItemRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems * quality.LootBoxPowerModifier))
+                .Concat(wod.MaterialItemsFromTriggerPoints.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems))).ToList();
+            for (int due = (int)((Clock() - march.GatheringSince).TotalSeconds / VeinLootSeconds); march.LootDraws < due; march.LootDraws++)
+                Draw(boxes, new Random((int)(march.March.MarchData.Id * 7919 + march.LootDraws)), march.Looted);
+        }
+
+        /// <summary>
+        /// One draw of loot boxes, each at its power: by its chance a box gives its number of
+        /// items, each one of its contents within that power (-1: no bound), 1 to MaxQuantity of
+        /// it (the contents the client's loot views list), added to the loot.
+        /// </summary>
+        private void Draw(IEnumerable<KeyValuePair<FinalItemReward, float>> boxes, Random random, List<Quantity> loot)
+        {
+            foreach (KeyValuePair<FinalItemReward, float> box in boxes)
+            {
+                List<LootBoxContents> contents = LootboxMetadata.LootBoxContents.Where(c => c.TargetLootBoxWodId == box.Key.TargetWodId
+                    && (c.LootBoxPowerRequired.MinPower == -1 || c.LootBoxPowerRequired.MinPower <= box.Value)
+                    && (c.LootBoxPowerRequired.MaxPower == -1 || c.LootBoxPowerRequired.MaxPower >= box.Value)).ToList();
+                if (contents.Count == 0 || random.NextDouble() >= box.Key.Chance)
+                    continue;
+                for (int i = 0; i < box.Key.NumberOfItems; i++)
+                {
+                    LootBoxContents item = contents[random.Next(contents.Count)];
+                    Quantity looted = loot.Find(q => q.WodId == item.ItemWodId);
+                    if (looted == null)
+                        loot.Add(looted = new Quantity { WodId = item.ItemWodId });
+                    looted.Amount += 1 + random.Next(item.MaxQuantity);
+                }
+            }
+        }
+
+        private static T LoadWorldMapData<T>(string name) where T : UnityEngine.Object
+        {
+            UnityEngine.AssetBundle data = UnityEngine.AssetBundle.LoadFromFile(Path.Combine(BuildingRules.FindData(), "Resources", "WorldMap"));
+            T asset = data.LoadAsset<T>(name);
+            data.Unload(false);
+            return asset;
         }
     }
 }
