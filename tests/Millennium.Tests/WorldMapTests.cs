@@ -147,9 +147,12 @@ namespace Millennium.Tests
 			HoldTroops(8);
 			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 
-			// The enemy base's info box: its attack button opens the set-up, which asks for the units' deployment stats.
-			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
-			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => _worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action());
+			// The player taps the enemy base: its info box's attack button opens the set-up, which asks for the units' deployment stats.
+			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase);
+			// It names the base's owner, from the server's player info.
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name));
+			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => Press(box, "Attack"));
+			GameStart.RunUntil(() => !box.IsInitialized);
 			MarchSetupScreen setup = Opened<MarchSetupScreen>();
 			Assert.Contains(Assert.Single(setup.GetComponentsInChildren<MarchUnitEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "8");
 			// A beginner's base marches faster: the boost's game constant.
@@ -181,9 +184,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(teleportItem) == 1);
 			WorldMapCoordinates target = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 5, _worldMap.PlayerBasePosition.Y);
 
-			// The free tile's info box: its teleport button, then the item's dialog and its use button.
-			InfoBoxParameters tile = new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, target);
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(tile, InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			// The tapped free tile's info box: its teleport button, then the item's dialog and its use button.
+			Press(TapTile<FreeTileInfoBox>(target), "Teleport");
 			ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog dialog = Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>();
 			Assert.Equal(1, _player.ConsumableCount(teleportItem));
 			Press(dialog);
@@ -195,8 +197,7 @@ namespace Millennium.Tests
 			// Another region is refused in the generic dialog before the item is asked for; its OK ends the move.
 			_player.AddConsumables(teleportItem, 1);
 			WorldMapCoordinates elsewhere = new WorldMapCoordinates(_player.RegionId + 1, target.X, target.Y);
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, elsewhere),
-				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			Press(TapTile<LockedInfoBox>(elsewhere), "Teleport");
 			GenericDialog refused = Opened<GenericDialog>();
 			Assert.Contains(refused.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Your base can only move within its own region.");
 			refused.GetComponentInChildren<DialogActionBar>().NegativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
@@ -218,8 +219,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => _worldMap.GetTileTypeAt(unstable) == WorldMapObjectType.UnstableTerrain);
 
 			// Its info box's teleport button: the warning gives the game constant's time; its OK goes on to the item.
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.UnstableTerrain, unstable),
-				InfoBoxButtonType.Teleport, new DefaultButtonParameters()).Action();
+			Press(TapTile<UnstableTerrainInfoBox>(unstable), "Teleport");
 			GenericDialog warning = Opened<GenericDialog>();
 			GameStart.RunUntil(() => warning.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text.Contains("may stay " + 3600d.ToTimeString() + ",")));
 			Press(warning);
@@ -331,13 +331,14 @@ namespace Millennium.Tests
 		[Fact]
 		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
 		{
+			// A rally needs an alliance and a finished war room (the base's query tells it, with the troops).
+			_player.Buildings[4] = 300601;
 			HoldTroops(8);
-			_player.AllianceId = 77;
+			JoinOwnAlliance();
 			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 
-			// The info box's rally button: the set-up time dialog, its second time (an hour), its OK.
-			InfoBoxParameters box = new InfoBoxParameters().Set(enemy, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)enemy.Position);
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Rally, new DefaultButtonParameters()).Action();
+			// The tapped base's info box: its rally button, the set-up time dialog, its second time (an hour), its OK.
+			Press(Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase), "Rally");
 			SetupRallyDialog times = Opened<SetupRallyDialog>();
 			times.GetComponentInChildren<ControlGroup>().GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.Invoke();
 			Press(times);
@@ -357,8 +358,8 @@ namespace Millennium.Tests
 			const int metal = 10;
 			_player.Stats[metal] = 150;
 			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
-			InfoBoxParameters box = new InfoBoxParameters().Set(otherBase, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)otherBase.Position);
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(box, InfoBoxButtonType.Scout, new DefaultButtonParameters()).Action();
+			// The tapped base's info box: its scout button.
+			Press(Tap<EnemyPlayerBaseInfoBox>(otherBase, WorldMapObjectType.PlayerBase), "Scout");
 			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
 			// A level 1 base costs 100 metal to scout.
 			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
@@ -381,10 +382,9 @@ namespace Millennium.Tests
 			const int speedUpItem = 4402;
 			_player.AddConsumables(speedUpItem, 1);
 			HoldTroops(8);
-			// A free tile's info box: its occupy button, then the set-up's buttons.
+			// A tapped free tile's info box: its occupy button, then the set-up's buttons.
 			WorldMapCoordinates tile = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.FreeTile, tile),
-				InfoBoxButtonType.Occupy, new DefaultButtonParameters()).Action();
+			Press(TapTile<FreeTileInfoBox>(tile), "Occupy");
 			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
@@ -474,15 +474,11 @@ namespace Millennium.Tests
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			PlayerState ally = _server.World.Register("device-2", null, "secret", "en", "US");
-			ally.AllianceId = _player.AllianceId = 77;
+			_server.World.AddMember(JoinOwnAlliance(), ally, World.LowestRank);
 			HoldTroops(8);
 			WorldMapObject allyBase = _server.World.BaseOf(ally);
-			// The map around it, where the player taps it.
-			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)allyBase.Position);
-			GameStart.RunUntil(() => _worldMap.GetObjectById(allyBase.Id) != null);
-			// The ally base's info box: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(allyBase, WorldMapObjectType.PlayerBase, (WorldMapCoordinates)allyBase.Position),
-				InfoBoxButtonType.Reinforce, new DefaultButtonParameters()).Action();
+			// The tapped ally base's info box: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
+			Press(Tap<AllyPlayerBaseInfoBox>(allyBase, WorldMapObjectType.PlayerBase), "Reinforce");
 			ReinforceDialog dialog = Opened<ReinforceDialog>();
 			GameStart.RunUntil(() => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Visible);
 			Press(dialog);
@@ -674,9 +670,8 @@ namespace Millennium.Tests
 			Action<DeliveryMarchReportEvent> onReport = e => report = e.DeliveryMarchReport;
 			EventsManager.AddListener(onReport);
 
-			// The spaceport's info box: its deliver button opens the set-up with the delivery header, whose units carry what they can of the unobtainium held.
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(null, WorldMapObjectType.Spaceport, port),
-				InfoBoxButtonType.Deliver, new DefaultButtonParameters()).Action();
+			// The tapped spaceport's info box: its deliver button opens the set-up with the delivery header, whose units carry what they can of the unobtainium held.
+			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port), WorldMapObjectType.Spaceport), "Deliver");
 			Assert.NotNull(Opened<MarchSetupScreen>().GetComponentInChildren<MarchSetupDeliveryHeader>());
 			QueueAndDeploy();
 			March delivery = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
@@ -785,6 +780,46 @@ namespace Millennium.Tests
 		{
 			dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !dialog.IsInitialized);
+		}
+
+		/// <summary>The player taps the object on the map (the event its view sends, with the view's object type and the
+		/// client's copy of the object once the map around it is loaded); the content of the info box it opens, once shown.</summary>
+		private T Tap<T>(WorldMapObject serverObject, WorldMapObjectType type) where T : InfoBoxWidget
+		{
+			WorldMapCoordinates at = (WorldMapCoordinates)serverObject.Position;
+			_worldMap.WorldmapObjectsRequest(at);
+			GameStart.RunUntil(() => _worldMap.GetObjectById(serverObject.Id) != null);
+			WorldMapObject tapped = _worldMap.GetObjectById(serverObject.Id);
+			EventsManager.SendEvent(new WorldMapObjectClickedEvent().Set(tapped, type, at));
+			return ShownInfoBox<T>();
+		}
+
+		/// <summary>The player taps a tile with no object (the map input's tile event); the info box's content once shown.</summary>
+		private T TapTile<T>(WorldMapCoordinates tile) where T : InfoBoxWidget
+		{
+			EventsManager.SendEvent(new WorldMapTileClickedEvent().Set(tile, _worldMap.GetTileTypeAt(tile), null));
+			return ShownInfoBox<T>();
+		}
+
+		/// <summary>The player founds an alliance by the game's event; the client is told it is a member.</summary>
+		private AllianceState JoinOwnAlliance()
+		{
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceId > 0);
+			return _server.World.FindAlliance(_player.AllianceId);
+		}
+
+		private static T ShownInfoBox<T>() where T : InfoBoxWidget
+		{
+			T box = null;
+			GameStart.RunUntil(() => (box = GameStart.Shown<T>()) != null && box.GetComponentsInChildren<DefaultButtonWidget>().Length > 0);
+			return box;
+		}
+
+		/// <summary>Presses the info box's button that reads `text`.</summary>
+		private static void Press(InfoBoxWidget box, string text)
+		{
+			GameStart.Press(box.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text));
 		}
 
 		/// <summary>On the world map (the footer's main button), the HUD's march list opened by its toggle: its first entry.</summary>

@@ -13,17 +13,17 @@ namespace PELSALIA.Millennium
     public class FreeTileInfoBox : InfoBoxWidget
     {
         /// <summary>
-        /// The secondary button is optional in the action bar, so it is configured only when it
+        /// The teleport button is optional in the action bar, so it is configured only when it
         /// exists.
         /// </summary>
         protected override IPromise InitializeData()
         {
             return base.InitializeData().Then(() =>
             {
-                if (ActionBar.As<DialogActionBar>().SecondaryButton != null)
+                if (GetButton(InfoBoxButtonType.Teleport) != null)
                 {
                     // Interactability depends on the tile type, via the teleport manager.
-                    ActionBar.As<DialogActionBar>().SecondaryButton.Interactable =
+                    GetButton(InfoBoxButtonType.Teleport).Interactable =
                         Systems.Get<WorldMapSystem>().TeleportManager.CanTeleportTo(Model.WorldMapObjectType);
                 }
             }, null);

@@ -19,13 +19,13 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     InTransport = Outbound,
     MARCH_STATUS_IMPLANTED = 14,
     MIS = Outbound,
-    MarchCollecting = 16,
-    MarchStatusMiningStation = 17,
-    MarchStatusOutbound = 18,
-    MarchStatusStationed = 19,
+    MarchCollecting = Gathering,
+    MarchStatusMiningStation = Gathering,
+    MarchStatusOutbound = Outbound,
+    MarchStatusStationed = Stationed,
     OnTheWayHome = 20,
     ReturnInOwnTerritory = 21,
     StationedTarget = 22,
-    Travelling = 23
+    Travelling = Outbound
   }
 }
