@@ -262,9 +262,8 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			HoldTroops(8);
 
-			// The vein's info box: its occupy button, then the set-up's buttons.
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(vein, WorldMapObjectType.RevealedVein, (WorldMapCoordinates)vein.Position),
-				InfoBoxButtonType.Occupy, new DefaultButtonParameters()).Action();
+			// The tapped vein's info box: its occupy button, then the set-up's buttons.
+			Press(Tap<RevealedVeinInfoBox>(vein, WorldMapObjectType.RevealedVein), "Occupy");
 			QueueAndDeploy();
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
@@ -819,7 +818,7 @@ namespace Millennium.Tests
 		/// <summary>Presses the info box's button that reads `text`.</summary>
 		private static void Press(InfoBoxWidget box, string text)
 		{
-			GameStart.Press(box.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == text));
+			GameStart.Press(box.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == text));
 		}
 
 		/// <summary>On the world map (the footer's main button), the HUD's march list opened by its toggle: its first entry.</summary>
