@@ -445,9 +445,16 @@ namespace Millennium.Tests
 			Assert.Equal(WorldMapObjectType.MercenaryBase, _worldMap.GetObjectType(mercenary));
 			HoldTroops(mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel + 1);
 
-			// Its info box's attack button opens the set-up, whose buttons send the troops as a mercenary base march.
-			_worldMap.GetComponent<WorldMapInfoBoxHelper>().GetButtonParameters(new InfoBoxParameters().Set(mercenary, WorldMapObjectType.MercenaryBase, (WorldMapCoordinates)mercenary.Position),
-				InfoBoxButtonType.Attack, new DefaultButtonParameters()).Action();
+			// An attack takes a PvE licence: 2 held (stat 18) of 5 (25), one more an hour (35), as the stats query tells the client.
+			_player.Stats[18] = 2;
+			_player.Stats[25] = 5;
+			_player.Stats[35] = 1;
+			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
+
+			// The tapped base's info box shows the licences; its attack button opens the set-up, whose buttons send the troops as a mercenary base march.
+			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary, WorldMapObjectType.MercenaryBase);
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "2/5"));
+			Press(box, "Attack");
 			QueueAndDeploy();
 			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 			Assert.Equal(MarchType.MarchMercenaryBase, sent.MarchData.Type);
