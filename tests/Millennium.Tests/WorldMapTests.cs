@@ -273,6 +273,10 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.Gathering);
+			// Its camp, tapped on the map: the mining camp's box, with the load the server tells the owner.
+			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
+			MiningCampInfoBox camp = ShownInfoBox<MiningCampInfoBox>();
+			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^\d+/\d+$")));
 			Button(MarchListEntry(), "Recall").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
