@@ -424,6 +424,8 @@ namespace GameServer
             double dy = to.TilePosition.Y - from.TilePosition.Y;
             march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * march.SpeedFactor);
             march.March.Status = status;
+            // What the interception command accepts: a march on its way out.
+            march.March.CanBeIntercepted = status == MarchStatus.Outbound;
             march.March.Version++;
             march.March.MovementData = new MovementData
             {

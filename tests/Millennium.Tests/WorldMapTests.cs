@@ -536,16 +536,24 @@ namespace Millennium.Tests
 			far.Position = new WorldMapPosition { RegionId = _player.RegionId, TilePosition = new TilePosition { X = _worldMap.PlayerBasePosition.X + 300, Y = _worldMap.PlayerBasePosition.Y } };
 			World.ServerMarch raid = _server.World.SendMarch(enemy, MarchType.Attack, far.Position, far.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
 
-			MarchSetupModel intercept = Gathering(0);
-			intercept.MarchType = MarchType.KickDefOutsideBase;
-			intercept.TargetMarchId = raid.March.MarchData.Id;
-			SendMarch(intercept);
+			HoldTroops(10);
+
+			// The raid on the map around the enemy's base, tapped: its info box's intercept button opens the set-up, whose buttons send the troops.
+			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)_server.World.BaseOf(enemy).Position);
+			GameStart.RunUntil(() => marches.GetMarch(raid.March.MarchData.Id) != null);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(raid.March.MarchData.Id));
+			Press(ShownInfoBox<MarchInfoBox>(), "Intercept");
+			QueueAndDeploy();
+			Assert.Equal(MarchType.KickDefOutsideBase, Assert.Single(marches.GetPlayerMarches()).MarchData.Type);
 			_now = _now.AddSeconds(Assert.Single(marches.GetPlayerMarches()).DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
 
 			// The alliance's own marches are not intercepted.
+			MarchSetupModel intercept = Gathering(0);
+			intercept.MarchType = MarchType.KickDefOutsideBase;
+			intercept.TargetMarchId = raid.March.MarchData.Id;
 			enemy.AllianceId = _player.AllianceId = 77;
 			Assert.Equal(Statuses.Rejected, Send(new SendInterceptionMarchCommand(intercept)).State);
 		}

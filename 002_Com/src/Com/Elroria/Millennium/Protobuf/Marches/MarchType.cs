@@ -9,7 +9,8 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// GatherResources, OccupyTile, RallyDefMove and RallyAttack; the info box's MarchTeleportTo,
   /// its deliver button's march to a spaceport, is the send table's PlayerToPlayerTransport; the
   /// info box's MarchMercenaryBase and the scripted command's NomadBaseAttack, an attack on a
-  /// mercenary base, are the send table's AtkBoss).
+  /// mercenary base, are the send table's AtkBoss; the march info box's Send, its intercept
+  /// button's march on another march, is the send table's interception, KickDefOutsideBase).
   /// </summary>
   public enum MarchType {
     Attack = 0,
@@ -21,7 +22,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     RallyAttack = 6,
     RallyReinforce = 7,
     Join = 6,
-    Send = 9,
+    Send = 37,
     OccupyTile = 10,
     PlayerBaseAttack = 11,
     PlayerToPlayerTransport = 12,
