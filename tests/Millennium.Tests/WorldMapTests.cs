@@ -68,6 +68,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => _worldMap.GetObjectById(serverBase.Id) != null);
 			Assert.Equal(_player.Id, _worldMap.GetObjectAt(_worldMap.PlayerBasePosition).PlayerBaseData.OwnerId);
 
+			// On the world map, the base tapped: its own info box, whose enter button takes the player into the base.
+			IGameStateTrackingSystem gameState = Systems.Get<IGameStateTrackingSystem>();
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			Press(Tap<OwnPlayerBaseInfoBox>(serverBase, WorldMapObjectType.PlayerBase), "Enter base");
+			GameStart.RunUntil(() => gameState.GetCurrentGameState() == GameStateEnum.PLAYER_BASE);
+
 			Assert.Equal(Statuses.Rejected, Send(new WorldMapObjectQueryCommand(new List<long> { 424242 }, false, false)).State);
 		}
 
@@ -409,6 +415,11 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(10);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
+			// Tapped on its tile, the stationed march's box offers it home.
+			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying));
+			Press(ShownInfoBox<StationedMarchInfoBox>(), "Recall");
+			Press(Opened<DialogWithLabel>());
+			GameStart.RunUntil(() => marches.IsMarchReturning(marches.GetMarch(occupying)));
 		}
 
 		[Fact]
