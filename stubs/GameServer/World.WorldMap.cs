@@ -38,8 +38,8 @@ namespace GameServer
         public long DefendersPerBase = 200;
         public int RallyCapacityStatId = 67;
         public long RallyCapacity = 500;
-        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs.</summary>
-        public int DeepScanCost = 50;
+        /// <summary>Hard currency a deep scan (a scan before the free one is due) costs: the prospecting balancing's rescan cost.</summary>
+        public int DeepScanCost { get { return (int)ProspectingMetadata.ReScanCosts[0].Costs[0]._quantity; } }
         /// <summary>
         /// Spaceports stand in the middle of each SpaceportDistance square of a region (the
         /// client's region layout: 256 tiles a quadrant, 4 spaceports a row); delivery marches
@@ -73,8 +73,8 @@ namespace GameServer
         /// <summary>
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
         /// prospecting and loot-box balancing the client ships; a gathering march loots one draw
-        /// per VeinLootSeconds. It mines the unobtainium rate stat a second for each unit, up to
-        /// the unobtainium load stat for each unit (the units' deployment stats).
+        /// per VeinLootSeconds. Its load grows by the unobtainium rate stat a second for each unit,
+        /// up to the unobtainium load stat for each unit (the units' deployment stats).
         /// </summary>
         public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
         public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
@@ -531,9 +531,26 @@ namespace GameServer
             return Marches.Values.FirstOrDefault(m => m.March.Status == MarchStatus.Gathering && m.March.TargetWorldMapObjectId == vein.Id);
         }
 
-        public long MiningRate(ServerMarch march)
+        /// <summary>The level of a vein of that level and quality, or null when the balancing has none.</summary>
+        public VeinLevelCharacteristics VeinLevel(int levelAndQualityWodId)
         {
-            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumRateStatId];
+            VeinLevelAndQualityWod wod = Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == levelAndQualityWodId);
+            return wod != null ? Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID) : null;
+        }
+
+        /// <summary>The level and quality of the revealed vein the march went to, or null.</summary>
+        private VeinLevelAndQualityWod VeinOf(ServerMarch march)
+        {
+            WorldMapObject vein;
+            return MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
+                ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+        }
+
+        /// <summary>A second, times the extraction coefficient of the vein's level and quality (as the client's march set-up reckons it).</summary>
+        public double MiningRate(ServerMarch march)
+        {
+            VeinLevelAndQualityWod wod = VeinOf(march);
+            return march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) * UnitDeploymentStats[UnobtainiumRateStatId] * (wod != null ? wod.UnobtainiumExtractionRateCoef : 1);
         }
 
         public long LoadCapacity(ServerMarch march)
@@ -543,7 +560,7 @@ namespace GameServer
 
         public long Load(ServerMarch march)
         {
-            return Math.Min(LoadCapacity(march), (long)(Clock() - march.GatheringSince).TotalSeconds * MiningRate(march));
+            return Math.Min(LoadCapacity(march), (long)((Clock() - march.GatheringSince).TotalSeconds * MiningRate(march)));
         }
 
         /// <summary>
@@ -553,9 +570,7 @@ namespace GameServer
         /// </summary>
         private void Loot(ServerMarch march)
         {
-            WorldMapObject vein;
-            VeinLevelAndQualityWod wod = MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
-                ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+            VeinLevelAndQualityWod wod = VeinOf(march);
             if (wod == null)
                 return;
             VeinLevelCharacteristics level = Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID);
