@@ -92,8 +92,18 @@ namespace Millennium.Tests
 			UnityEngine.UI.Button main = footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
 			Assert.Equal(GameStateEnum.WORLD_MAP, gameState.GetCurrentGameState());
+			// The world map shows the button that takes the map back to the base.
+			ElroRia.Millenium.WorldMap.Widgets.PlayerBasePositionButton toBase = null;
+			GameStart.RunUntil(() => (toBase = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.PlayerBasePositionButton>()) != null);
+			WorldMapCoordinates shown = null;
+			Action<ChangeWorldMapPositionEvent> onMove = e => shown = e.WorldMapCoordiantes;
+			EventsManager.AddListener(onMove);
+			GameStart.Press(toBase.GetComponentInChildren<ExpandingButton>());
+			EventsManager.RemoveListener(onMove);
+			Assert.Equal(_worldMap.PlayerBasePosition, shown);
 			main.onClick.Invoke();
 			Assert.Equal(GameStateEnum.PLAYER_BASE, gameState.GetCurrentGameState());
+			GameStart.RunUntil(() => !toBase.IsInitialized);
 			Assert.Equal(new[] { GameStateEnum.WORLD_MAP, GameStateEnum.PLAYER_BASE }, changes);
 			EventsManager.RemoveListener(seen);
 		}
