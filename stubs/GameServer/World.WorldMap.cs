@@ -69,6 +69,8 @@ namespace GameServer
         };
         /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
         public int ScoutCostStatId = 10;
+        /// <summary>The PvE licences an attack on a mercenary base costs (the client's production stat).</summary>
+        public int PveLicenceStatId = 18;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
         /// <summary>
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the

@@ -380,6 +380,7 @@ namespace GameServer
                     ?? (target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
                     : defender == session.Player ? "That is your own base"
                     : defender != null && ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"
+                    : defender == null && session.Player.StatValue(world.PveLicenceStatId) < 1 ? "Not enough PvE licences"
                     : null);
                 if (refusal != null)
                     return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
@@ -392,8 +393,12 @@ namespace GameServer
                     UpdateShield(world, session.Player);
                 }
 
+                // An attack on a mercenary base costs one PvE licence (the info box's attack cost).
+                if (defender == null)
+                    session.Player.Stats[world.PveLicenceStatId] = session.Player.StatValue(world.PveLicenceStatId) - 1;
                 World.ServerMarch march = world.SendMarch(session.Player, defender != null ? MarchType.Attack : MarchType.AtkBoss, target.Position, target.Id, request.UnitList);
-                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0, StatList = new List<Stat>() }.ToBytes());
+                return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0,
+                    StatList = defender == null ? session.Player.StatList(new[] { world.PveLicenceStatId }) : new List<Stat>() }.ToBytes());
             });
 
             server.On<SendScoutingMarchRequest>(174, (session, request) =>

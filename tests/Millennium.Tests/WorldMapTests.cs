@@ -278,8 +278,19 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			HoldTroops(8);
 
-			// The tapped vein's info box: its occupy button, then the set-up's buttons.
-			Press(Tap<RevealedVeinInfoBox>(vein, WorldMapObjectType.RevealedVein), "Occupy");
+			// The tapped vein's info box. Its loot view's more button lists the loot the vein's level and quality may give:
+			// level 1's box at power 100 holds the time skip and the food pack, not the boost (from power 150).
+			RevealedVeinInfoBox box = Tap<RevealedVeinInfoBox>(vein, WorldMapObjectType.RevealedVein);
+			VeinLoot loot = null;
+			GameStart.RunUntil(() => (loot = box.GetComponentInChildren<VeinLoot>()) != null && loot.IsInitialized);
+			GameStart.Press(loot.transform.Find("More").GetComponentInChildren<DefaultButtonWidget>());
+			VeinLootDialog lootDialog = Opened<VeinLootDialog>();
+			GameStart.RunUntil(() => lootDialog.GetComponentsInChildren<OneTimeRewardEntry>().Length == 2);
+			Assert.Equal(new[] { 3001, 3002 }, lootDialog.GetComponentsInChildren<OneTimeRewardEntry>().Select(entry => entry.Model.WodId).OrderBy(id => id));
+			GameStart.Press(lootDialog.transform.Find("CloseButton").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => !lootDialog.IsInitialized);
+			// Its occupy button, then the set-up's buttons.
+			Press(box, "Occupy");
 			QueueAndDeploy();
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
@@ -484,6 +495,13 @@ namespace Millennium.Tests
 			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 			Assert.Equal(MarchType.MarchMercenaryBase, sent.MarchData.Type);
 			Assert.Equal(mercenary.Id, sent.TargetWorldMapObjectId);
+			// The attack took a licence; with none left another (of a unit held) is refused.
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(18) == 1);
+			_player.Stats[18] = 0;
+			_player.Units[101] = 1;
+			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			again.Units[101] = 1;
+			Assert.Equal(Statuses.Rejected, Send(new SendMilitaryMarchToAttackBaseCommand(again)).State);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
