@@ -348,6 +348,15 @@ namespace GameServer
             return march;
         }
 
+        /// <summary>
+        /// What an interception reaches: a march on its way (CanBeIntercepted), or one stationed
+        /// or gathering on its tile (the client's attack button on a stationed march).
+        /// </summary>
+        public static bool Reachable(ServerMarch march)
+        {
+            return march.March.Status == MarchStatus.Outbound || march.March.Status == MarchStatus.Stationed || march.March.Status == MarchStatus.Gathering;
+        }
+
         private long OwnerOf(long objectId)
         {
             WorldMapObject target;

@@ -493,7 +493,7 @@ namespace GameServer
                 World.ServerMarch target;
                 world.Marches.TryGetValue(request.TargetMarchId, out target);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
-                    ?? (target == null || target.March.Status != MarchStatus.Outbound ? "No moving march there"
+                    ?? (target == null || !World.Reachable(target) ? "No march to reach there"
                     : target.Owner == session.Player || (session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId) ? "That march is your alliance's"
                     : null);
                 World.ServerMarch march = refusal == null ? world.Intercept(session.Player, target, request.UnitList) : null;
@@ -690,8 +690,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The interceptors meet the march they were sent to; the more units win, and a beaten
-        /// march turns home from there.
+        /// The interceptors meet the march they were sent to, on its way or where it stands; the
+        /// more units win, and a beaten march turns home from there.
         /// </summary>
         private static void InterceptionBattle(Server server, World.ServerMarch march)
         {
@@ -701,7 +701,7 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To);
-            if (notice.AttackerWon && target.March.Status == MarchStatus.Outbound && !World.Returning(target))
+            if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))
                 server.World.Recall(target);
             PushToBothSides(server, notice, march.Owner, target.Owner);
         }

@@ -598,6 +598,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnEnemyMarchOccupyingATileIsAttackedByItsInfoBoxsAttackButtonAndSentHome()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
+			WorldMapPosition tile = new WorldMapPosition { RegionId = _player.RegionId, TilePosition = new TilePosition { X = _worldMap.PlayerBasePosition.X - 40, Y = _worldMap.PlayerBasePosition.Y } };
+			World.ServerMarch occupying = _server.World.SendMarch(enemy, MarchType.OccupyTile, tile, 0, new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
+			_now = _now.AddSeconds(Math.Ceiling(occupying.Seconds));
+			HoldTroops(10);
+
+			// The march stands on its tile, tapped: its box's attack button opens the set-up, whose buttons send the troops there.
+			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)tile);
+			GameStart.RunUntil(() => marches.GetMarch(occupying.March.MarchData.Id)?.Status == MarchStatus.Stationed);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying.March.MarchData.Id));
+			Press(ShownInfoBox<StationedMarchInfoBox>(), "Attack");
+			QueueAndDeploy();
+			March sent = Assert.Single(marches.GetPlayerMarches());
+			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
+			// Beaten, it leaves the tile for home.
+			Assert.True(World.Returning(occupying));
+
+			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Assert.Equal(enemy.Name, notice.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text);
+		}
+
+		[Fact]
 		public void AnAllyJoinsARallyByItsScreensButtonAndTheRallySetsOutWithTheJoinedUnitsAfterItsSetUp()
 		{
 			PlayerState leader = _server.World.Register("device-2", null, "secret", "en", "US");
