@@ -33,10 +33,16 @@ namespace GameServer
                 world.AdvanceMarches();
                 List<WorldMapObject> objects = world.ObjectsIn(session.Player, request.RegionId, request.TilePositionTopLeft, request.TilePositionBottomRight);
                 List<March> marches = new List<March>();
+                List<Player> players = PlayersOf(world, objects);
                 foreach (World.ServerMarch march in world.Marches.Values)
                     if (march.To.RegionId == request.RegionId)
+                    {
                         marches.Add(march.March);
-                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = PlayersOf(world, objects), Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
+                        // The marches' owners too, whose names their info boxes show.
+                        if (!players.Exists(p => p.Id == march.Owner.Id))
+                            players.Add(PlayerOf(march.Owner));
+                    }
+                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
             });
 
             Func<Session, WorldMapObjectQueryRequest, Reply> objectQuery = (session, request) =>

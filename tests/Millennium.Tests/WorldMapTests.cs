@@ -607,11 +607,16 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(Math.Ceiling(occupying.Seconds));
 			HoldTroops(10);
 
-			// The march stands on its tile, tapped: its box's attack button opens the set-up, whose buttons send the troops there.
+			// The march stands on its tile, tapped: its box names its owner and the tile; its attack button opens the set-up, whose buttons send the troops there.
 			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)tile);
 			GameStart.RunUntil(() => marches.GetMarch(occupying.March.MarchData.Id)?.Status == MarchStatus.Stationed);
 			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying.March.MarchData.Id));
-			Press(ShownInfoBox<StationedMarchInfoBox>(), "Attack");
+			StationedMarchInfoBox box = ShownInfoBox<StationedMarchInfoBox>();
+			Func<string, string> text = slot => box.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			Assert.Equal(enemy.Name, text("OwnerText"));
+			Assert.Equal("An occupied tile", text("InfoText"));
+			Assert.Equal("Units", text("UnitsTitle"));
+			Press(box, "Attack");
 			QueueAndDeploy();
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
