@@ -317,6 +317,8 @@ namespace GameServer
             if (rally == null)
                 return null;
             rally.March.Status = MarchStatus.SettingUp;
+            // Waiting in its leader's base, it is out of an interception's reach.
+            rally.March.CanBeIntercepted = false;
             rally.March.StationedData = new MarchStationedData { CurrentPosition = BaseOf(leader).Position };
             rally.March.MovementData = null;
             rally.Seconds = setUpSeconds;
@@ -435,7 +437,7 @@ namespace GameServer
             double dy = to.TilePosition.Y - from.TilePosition.Y;
             march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * march.SpeedFactor);
             march.March.Status = status;
-            // What the interception command accepts: a march on its way out.
+            // Whether the client offers to intercept a march on its way (a stationed one it offers to attack by its status).
             march.March.CanBeIntercepted = status == MarchStatus.Outbound;
             march.March.Version++;
             march.March.MovementData = new MovementData

@@ -595,6 +595,14 @@ namespace Millennium.Tests
 			intercept.TargetMarchId = raid.March.MarchData.Id;
 			enemy.AllianceId = _player.AllianceId = 77;
 			Assert.Equal(Statuses.Rejected, Send(new SendInterceptionMarchCommand(intercept)).State);
+
+			// Nor is a rally setting up in its leader's base: the client offers no interception of it.
+			World.ServerMarch rally = _server.World.BeginRally(victim, _server.World.BaseOf(_player), new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
+			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)_server.World.BaseOf(victim).Position);
+			GameStart.RunUntil(() => marches.GetMarch(rally.March.MarchData.Id) != null);
+			Assert.False(marches.IsMarchTargetable(marches.GetMarch(rally.March.MarchData.Id)));
+			intercept.TargetMarchId = rally.March.MarchData.Id;
+			Assert.Equal(Statuses.Rejected, Send(new SendInterceptionMarchCommand(intercept)).State);
 		}
 
 		[Fact]
