@@ -83,6 +83,24 @@ namespace GameServer
 
             RegisterBookmarks(server);
 
+            // A player's name, might, kills and alliance as the map's boxes show them; an asker in an
+            // alliance can recruit a player who is in none.
+            server.On<WorldMapPlayerInfoRequest>((int)GameCommands.WorldMapPlayerInfoQuery, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new WorldMapPlayerInfoResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                PlayerState player = world.Find(request.PlayerId);
+                if (player == null)
+                    return Reply.Fail(new WorldMapPlayerInfoResponse { Error = AccountHandlers.Refused("No such player") }.ToBytes());
+                AllianceState alliance = world.FindAlliance(player.AllianceId);
+                return Reply.Ok(new WorldMapPlayerInfoResponse
+                {
+                    PlayerInfoData = new WorldMapPlayerInfoData { PlayerName = player.Name, Might = (long)player.StatValue(world.QuestRules.MightStatId), PvpKills = (long)player.StatValue(world.QuestRules.KillsStatId) },
+                    AllianceInfoData = alliance == null ? null : new WorldMapAllianceInfoData { AllianceName = alliance.Name, AllianceTag = alliance.Tag },
+                    CanBeRecruited = alliance == null && session.Player.AllianceId != 0
+                }.ToBytes());
+            });
+
             server.On<TeleportPlayerBaseRequest>(24, (session, request) =>
             {
                 if (session.Player == null)

@@ -161,12 +161,15 @@ namespace Millennium.Tests
 		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
 		{
 			HoldTroops(8);
-			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
+			PlayerState owner = _server.World.Register("device-2", null, "secret", "en", "US");
+			owner.Stats[100205] = 500;
+			WorldMapObject enemy = _server.World.BaseOf(owner);
 
 			// The player taps the enemy base: its info box's attack button opens the set-up, which asks for the units' deployment stats.
 			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase);
-			// It names the base's owner, from the server's player info.
-			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name));
+			// It names the base's owner and shows the owner's might, from the server's player info.
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name)
+				&& box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "500");
 			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => Press(box, "Attack"));
 			GameStart.RunUntil(() => !box.IsInitialized);
 			MarchSetupScreen setup = Opened<MarchSetupScreen>();
