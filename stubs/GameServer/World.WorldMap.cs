@@ -30,6 +30,11 @@ namespace GameServer
         /// <summary>What each treasure found by a scan and not yet revealed holds, by its map object id.</summary>
         public readonly Dictionary<long, List<Quantity>> TreasureContents = new Dictionary<long, List<Quantity>>();
         public int FreeScanCooldownSeconds = 3600;
+        /// <summary>
+        /// The veins around the bases renew every VeinRenewalSeconds of the clock (counted from
+        /// midnight UTC); a renewal makes the free scan due again.
+        /// </summary>
+        public int VeinRenewalSeconds = 3600;
         public int RallySetUpSeconds = 300;
         /// <summary>The set-up times a rally leader picks from (the client's rally durations): wod id to seconds.</summary>
         public readonly Dictionary<int, int> RallyDurations = new Dictionary<int, int> { { 9201, 300 }, { 9202, 3600 } };
@@ -227,6 +232,13 @@ namespace GameServer
         private bool IsVisibleTo(PlayerState viewer, WorldMapObject mapObject)
         {
             return (mapObject.UnrevealedVeinData == null && mapObject.UnrevealedTreasureData == null) || viewer.ScannedVeins.Contains(mapObject.Id);
+        }
+
+        /// <summary>The first vein renewal after the clock's time.</summary>
+        public DateTime NextVeinRenewal()
+        {
+            DateTime now = Clock();
+            return now.Date.AddSeconds((Math.Floor((now - now.Date).TotalSeconds / VeinRenewalSeconds) + 1) * VeinRenewalSeconds);
         }
 
         /// <summary>

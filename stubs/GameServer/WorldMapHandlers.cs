@@ -142,8 +142,9 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                session.Player.NextFreeScan = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
-                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player) }.ToBytes());
+                DateTime cooledDown = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
+                session.Player.NextFreeScan = cooledDown < world.NextVeinRenewal() ? cooledDown : world.NextVeinRenewal();
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
             server.On<DeepScanRequest>(29, (session, request) =>
@@ -163,6 +164,7 @@ namespace GameServer
                     WorldMapObject = world.Scan(session.Player),
                     NextScanCost = ScanCost(world),
                     SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player),
+                    SecondsUntilNextRenewal = RenewalSeconds(world),
                     StatList = session.Player.StatList(new[] { currency }),
                     StatsConsumed = new List<Stat> { new Stat { StatId = currency, CurrentValue = world.DeepScanCost } }
                 }.ToBytes());
@@ -172,7 +174,7 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanInfoQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player) }.ToBytes());
+                return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
             server.On<RevealScannedObjectRequest>(46, (session, request) =>
@@ -836,6 +838,11 @@ namespace GameServer
         private static List<Quantity> ScanCost(World world)
         {
             return new List<Quantity> { new Quantity { WodId = world.BuildingRules.HardCurrencyStatId, Amount = world.DeepScanCost } };
+        }
+
+        private static int RenewalSeconds(World world)
+        {
+            return (int)Math.Ceiling((world.NextVeinRenewal() - world.Clock()).TotalSeconds);
         }
 
         private static long NextFreeScanSeconds(World world, PlayerState player)

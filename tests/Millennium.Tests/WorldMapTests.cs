@@ -8,6 +8,7 @@ using System.Linq;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Hud.Widgets.HudFooter;
 using ElroRia.Millenium.Prospecting;
+using ElroRia.Millenium.Prospecting.RevealedItemList;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.UI.Widgets.Dialogs;
 using ElroRia.Millenium.WorldMap;
@@ -661,18 +662,35 @@ namespace Millennium.Tests
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
-			// Prospecting (where the HUD's prospecting button leads) shows the panel.
+			// Prospecting (where the HUD's prospecting button leads) shows the panel and the prospecting widget, whose
+			// list, opened by its toggle, holds the finds.
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
+			ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget widget = null;
+			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			GameStart.RunUntil(() => widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Length == 4);
+			Assert.Equal(prospecting.RevealedObjects.Values.Select(o => o.Id).OrderBy(id => id),
+				widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Select(e => e.Model.Id).OrderBy(id => id));
+
+			// A second before the veins renew: the deep scan's answer tells the client, whose widget shows the rescan.
+			_now = _server.World.NextVeinRenewal().AddSeconds(-1);
 			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
 			Assert.Equal(4, prospecting.RevealedObjects.Count);
 			Assert.Equal(8, _player.ScannedVeins.Count);
-			// Back on the world map (the HUD's prospecting button again) the panel is gone.
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingRescanWidget>() != null);
+			// Once renewed (and the rescan's padding past) the widget itself asks for the free scan, due again: new finds.
+			long lastFound = _player.ScannedVeins.Max();
+			_now = _now.AddSeconds(2);
+			GameStart.RunUntil(() => _player.ScannedVeins.Count == 12, 15);
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4 && prospecting.RevealedObjects.Values.All(o => o.Id > lastFound));
+
+			// Back on the world map (the HUD's prospecting button again) the panel and the widget are gone.
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
-			GameStart.RunUntil(() => !panel.IsInitialized);
+			GameStart.RunUntil(() => !panel.IsInitialized && !widget.IsInitialized);
 
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);
@@ -682,6 +700,19 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !prospecting.RevealedObjects.ContainsKey(found.WorldMapCoords.DisplayString));
 			Assert.NotNull(_server.World.MapObjects[found.Id].RevealedVeinData);
 			Assert.Equal(0, _player.StatValue(40));
+
+			// Prospecting again, the widget's list shows the revealed vein (on the map around the base, as the world map's
+			// view loads it); its entry's locate button closes the list and opens the vein's info box.
+			_worldMap.WorldmapObjectsRequest(found.WorldMapCoords);
+			GameStart.RunUntil(() => _worldMap.GetObjectById(found.Id) != null);
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			ProspectingVeinEntry vein = null;
+			GameStart.RunUntil(() => (vein = widget.GetComponentInChildren<ProspectingVeinEntry>()) != null && vein.IsInitialized);
+			Assert.Equal(found.Id, vein.Model.Id);
+			GameStart.Press(vein.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "Locate"));
+			Assert.Equal(found.Id, ShownInfoBox<RevealedVeinInfoBox>().Model.WorldMapObject.Id);
 		}
 
 		[Fact]
