@@ -727,10 +727,16 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			// The prospecting widget's list holds the treasure's entry until it is revealed.
+			ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget widget = null;
+			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			Func<bool> listed = () => widget.GetComponentsInChildren<ProspectingTreasureEntry>().Any(e => e.IsInitialized && e.Model.Id == treasure.Id);
+			GameStart.RunUntil(listed);
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);
 			EventsManager.SendEvent(new RevealScannedObjectEvent().Set(treasure.WorldMapCoords));
-			GameStart.RunUntil(() => prospecting.ProspectingScanGridObjectManager.FoundTreasures.Count == 1);
+			GameStart.RunUntil(() => prospecting.ProspectingScanGridObjectManager.FoundTreasures.Count == 1 && !listed());
 			// The treasure is collected: its items are the player's and it leaves the map.
 			Assert.All(contents, item => Assert.True(_player.ConsumableCount(item.WodId) >= item.Amount));
 			Assert.False(_server.World.MapObjects.ContainsKey(treasure.WorldMapObject.Id));
