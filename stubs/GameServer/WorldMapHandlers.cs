@@ -142,9 +142,8 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                DateTime cooledDown = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
-                session.Player.NextFreeScan = cooledDown < world.NextVeinRenewal() ? cooledDown : world.NextVeinRenewal();
-                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
+                StartFreeScanCooldown(world, session.Player);
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
             server.On<DeepScanRequest>(29, (session, request) =>
@@ -152,21 +151,26 @@ namespace GameServer
                 if (session.Player == null)
                     return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 int currency = world.BuildingRules.HardCurrencyStatId;
+                // With the free scan due the client's scan button asks for it (its cost list is empty): it costs nothing.
+                bool free = world.Clock() >= session.Player.NextFreeScan;
+                int cost = free ? 0 : world.DeepScanCost;
                 string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
-                    : session.Player.StatValue(currency) < world.DeepScanCost ? "Not enough hard currency"
+                    : session.Player.StatValue(currency) < cost ? "Not enough hard currency"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                session.Player.Stats[currency] = session.Player.StatValue(currency) - world.DeepScanCost;
+                if (free)
+                    StartFreeScanCooldown(world, session.Player);
+                session.Player.Stats[currency] = session.Player.StatValue(currency) - cost;
                 return Reply.Ok(new DeepScanResponse
                 {
                     WorldMapObject = world.Scan(session.Player),
-                    NextScanCost = ScanCost(world),
+                    NextScanCost = ScanCost(world, session.Player),
                     SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player),
                     SecondsUntilNextRenewal = RenewalSeconds(world),
                     StatList = session.Player.StatList(new[] { currency }),
-                    StatsConsumed = new List<Stat> { new Stat { StatId = currency, CurrentValue = world.DeepScanCost } }
+                    StatsConsumed = new List<Stat> { new Stat { StatId = currency, CurrentValue = cost } }
                 }.ToBytes());
             });
 
@@ -174,7 +178,7 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanInfoQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
+                return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
             server.On<RevealScannedObjectRequest>(46, (session, request) =>
@@ -835,9 +839,18 @@ namespace GameServer
                 player.AddConsumables(consumableId, -1);
         }
 
-        private static List<Quantity> ScanCost(World world)
+        /// <summary>What the next scan costs: nothing (an empty list) while the free scan is due.</summary>
+        private static List<Quantity> ScanCost(World world, PlayerState player)
         {
-            return new List<Quantity> { new Quantity { WodId = world.BuildingRules.HardCurrencyStatId, Amount = world.DeepScanCost } };
+            return world.Clock() >= player.NextFreeScan ? new List<Quantity>()
+                : new List<Quantity> { new Quantity { WodId = world.BuildingRules.HardCurrencyStatId, Amount = world.DeepScanCost } };
+        }
+
+        /// <summary>The free scan is due again after its cooldown, or at the next vein renewal if that comes first.</summary>
+        private static void StartFreeScanCooldown(World world, PlayerState player)
+        {
+            DateTime cooledDown = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
+            player.NextFreeScan = cooledDown < world.NextVeinRenewal() ? cooledDown : world.NextVeinRenewal();
         }
 
         private static int RenewalSeconds(World world)

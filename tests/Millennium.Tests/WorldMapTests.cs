@@ -654,35 +654,38 @@ namespace Millennium.Tests
 		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
-			EventsManager.SendEvent(new ScanVeinsEvent());
-			// Three veins and a treasure.
-			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
-
-			// Before the free scan is due, the prospecting panel's deep scan button pays hard currency for new finds.
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
-			// Prospecting (where the HUD's prospecting button leads) shows the panel and the prospecting widget, whose
-			// list, opened by its toggle, holds the finds.
+			// Prospecting (where the HUD's prospecting button leads) shows the panel and the prospecting widget.
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
 			ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget widget = null;
 			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			DefaultButtonWidget scan = panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan");
+
+			// The free scan is due: the panel's scan button costs nothing and finds three veins and a treasure, which the
+			// widget's list, opened by its toggle, holds.
+			GameStart.Press(scan);
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
+			Assert.Equal(60, _player.StatValue(1));
 			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
 			GameStart.RunUntil(() => widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Length == 4);
 			Assert.Equal(prospecting.RevealedObjects.Values.Select(o => o.Id).OrderBy(id => id),
 				widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Select(e => e.Model.Id).OrderBy(id => id));
 
-			// A second before the veins renew: the deep scan's answer tells the client, whose widget shows the rescan.
+			// Before the free scan is due again the button pays hard currency for new finds. A second before the veins renew
+			// its answer tells the client so, and the widget shows the rescan.
 			_now = _server.World.NextVeinRenewal().AddSeconds(-1);
-			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
+			GameStart.Press(scan);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
 			Assert.Equal(4, prospecting.RevealedObjects.Count);
 			Assert.Equal(8, _player.ScannedVeins.Count);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingRescanWidget>() != null);
-			// Once renewed (and the rescan's padding past) the widget itself asks for the free scan, due again: new finds.
+			// Once the client learns the veins renewed (the panel's scan query when the free scan's countdown ends, else the
+			// end of the rescan's padding) the widget itself asks for the free scan, due again: new finds.
 			long lastFound = _player.ScannedVeins.Max();
 			_now = _now.AddSeconds(2);
 			GameStart.RunUntil(() => _player.ScannedVeins.Count == 12, 15);
