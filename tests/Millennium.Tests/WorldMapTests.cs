@@ -716,6 +716,17 @@ namespace Millennium.Tests
 			Assert.Equal(found.Id, vein.Model.Id);
 			GameStart.Press(vein.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "Locate"));
 			Assert.Equal(found.Id, ShownInfoBox<RevealedVeinInfoBox>().Model.WorldMapObject.Id);
+			Assert.False(widget.GetComponentInChildren<BasicToggleButtonWidget>().CurrentValue);
+
+			// Its occupy button opens the march set-up, whose buttons send a gathering march to the vein.
+			HoldTroops(8);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			GameStart.RunUntil(() => (vein = widget.GetComponentInChildren<ProspectingVeinEntry>()) != null && vein.IsInitialized);
+			GameStart.Press(vein.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "Occupy"));
+			QueueAndDeploy();
+			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
+			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
+			Assert.Equal(found.Id, sent.TargetWorldMapObjectId);
 		}
 
 		[Fact]

@@ -4,7 +4,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   /// gives it (the set-up's, the send table's, the march data's); so have an attack on a player's
   /// base (the scripted command's PlayerBaseAttack too), a rally against one, a march joining a rally, the occupation of a vein or a free tile
   /// and the defense of an ally's base (the info box's MarchPlayerBase, MarchRallyPlayerBase,
-  /// MarchResourceDepositOccupy, MarchFreeTile and MarchReinforcePlayerBase, the rally screen's
+  /// MarchResourceDepositOccupy (and the prospecting list's vein entry's Extract), MarchFreeTile and MarchReinforcePlayerBase, the rally screen's
   /// Join, the march system's ReinforcementDefense, are the send table's Attack, Rally,
   /// GatherResources, OccupyTile, RallyDefMove and RallyAttack; the info box's MarchTeleportTo,
   /// its deliver button's march to a spaceport, is the send table's PlayerToPlayerTransport; the
@@ -32,7 +32,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
     Scouting = 2,
     Monster = 17,
     Conquer = 18,
-    Extract = 19,
+    Extract = 3,
     AllianceDomination = 20,
     AllianceTempleWar = 21,
     ArrivedAtDestination = 22,
