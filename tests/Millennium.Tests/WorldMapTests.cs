@@ -8,6 +8,7 @@ using System.Linq;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Hud.Widgets.HudFooter;
 using ElroRia.Millenium.Prospecting;
+using ElroRia.Millenium.Prospecting.RevealedItemList;
 using ElroRia.Millenium.Scripts.WorldMap.Events;
 using ElroRia.Millenium.UI.Widgets.Dialogs;
 using ElroRia.Millenium.WorldMap;
@@ -698,26 +699,46 @@ namespace Millennium.Tests
 		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
-			EventsManager.SendEvent(new ScanVeinsEvent());
-			// Three veins and a treasure.
-			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
-
-			// Before the free scan is due, the prospecting panel's deep scan button pays hard currency for new finds.
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
-			// Prospecting (where the HUD's prospecting button leads) shows the panel.
+			// Prospecting (where the HUD's prospecting button leads) shows the panel and the prospecting widget.
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
-			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
+			ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget widget = null;
+			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			DefaultButtonWidget scan = panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan");
+
+			// The free scan is due: the panel's scan button costs nothing and finds three veins and a treasure, which the
+			// widget's list, opened by its toggle, holds.
+			GameStart.Press(scan);
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
+			Assert.Equal(60, _player.StatValue(1));
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			GameStart.RunUntil(() => widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Length == 4);
+			Assert.Equal(prospecting.RevealedObjects.Values.Select(o => o.Id).OrderBy(id => id),
+				widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Select(e => e.Model.Id).OrderBy(id => id));
+
+			// Before the free scan is due again the button pays hard currency for new finds. A second before the veins renew
+			// its answer tells the client so, and the widget shows the rescan.
+			_now = _server.World.NextVeinRenewal().AddSeconds(-1);
+			GameStart.Press(scan);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 10);
 			Assert.Equal(4, prospecting.RevealedObjects.Count);
 			Assert.Equal(8, _player.ScannedVeins.Count);
-			// Back on the world map (the HUD's prospecting button again) the panel is gone.
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingRescanWidget>() != null);
+			// Once the client learns the veins renewed (the panel's scan query when the free scan's countdown ends, else the
+			// end of the rescan's padding) the widget itself asks for the free scan, due again: new finds.
+			long lastFound = _player.ScannedVeins.Max();
+			_now = _now.AddSeconds(2);
+			GameStart.RunUntil(() => _player.ScannedVeins.Count == 12, 15);
+			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4 && prospecting.RevealedObjects.Values.All(o => o.Id > lastFound));
+
+			// Back on the world map (the HUD's prospecting button again) the panel and the widget are gone.
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
-			GameStart.RunUntil(() => !panel.IsInitialized);
+			GameStart.RunUntil(() => !panel.IsInitialized && !widget.IsInitialized);
 
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);
@@ -727,6 +748,30 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !prospecting.RevealedObjects.ContainsKey(found.WorldMapCoords.DisplayString));
 			Assert.NotNull(_server.World.MapObjects[found.Id].RevealedVeinData);
 			Assert.Equal(0, _player.StatValue(40));
+
+			// Prospecting again, the widget's list shows the revealed vein (on the map around the base, as the world map's
+			// view loads it); its entry's locate button closes the list and opens the vein's info box.
+			_worldMap.WorldmapObjectsRequest(found.WorldMapCoords);
+			GameStart.RunUntil(() => _worldMap.GetObjectById(found.Id) != null);
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			ProspectingVeinEntry vein = null;
+			GameStart.RunUntil(() => (vein = widget.GetComponentInChildren<ProspectingVeinEntry>()) != null && vein.IsInitialized);
+			Assert.Equal(found.Id, vein.Model.Id);
+			GameStart.Press(vein.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "Locate"));
+			Assert.Equal(found.Id, ShownInfoBox<RevealedVeinInfoBox>().Model.WorldMapObject.Id);
+			Assert.False(widget.GetComponentInChildren<BasicToggleButtonWidget>().CurrentValue);
+
+			// Its occupy button opens the march set-up, whose buttons send a gathering march to the vein.
+			HoldTroops(8);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			GameStart.RunUntil(() => (vein = widget.GetComponentInChildren<ProspectingVeinEntry>()) != null && vein.IsInitialized);
+			GameStart.Press(vein.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "Occupy"));
+			QueueAndDeploy();
+			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
+			Assert.Equal(MarchType.GatherResources, sent.MarchData.Type);
+			Assert.Equal(found.Id, sent.TargetWorldMapObjectId);
 		}
 
 		[Fact]
@@ -741,10 +786,16 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			// The prospecting widget's list holds the treasure's entry until it is revealed.
+			ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget widget = null;
+			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);
+			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
+			Func<bool> listed = () => widget.GetComponentsInChildren<ProspectingTreasureEntry>().Any(e => e.IsInitialized && e.Model.Id == treasure.Id);
+			GameStart.RunUntil(listed);
 			_player.Stats[40] = 1;
 			prospecting.SetSelectedProbe(40);
 			EventsManager.SendEvent(new RevealScannedObjectEvent().Set(treasure.WorldMapCoords));
-			GameStart.RunUntil(() => prospecting.ProspectingScanGridObjectManager.FoundTreasures.Count == 1);
+			GameStart.RunUntil(() => prospecting.ProspectingScanGridObjectManager.FoundTreasures.Count == 1 && !listed());
 			// The treasure is collected: its items are the player's and it leaves the map.
 			Assert.All(contents, item => Assert.True(_player.ConsumableCount(item.WodId) >= item.Amount));
 			Assert.False(_server.World.MapObjects.ContainsKey(treasure.WorldMapObject.Id));
