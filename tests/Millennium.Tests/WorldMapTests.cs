@@ -582,16 +582,34 @@ namespace Millennium.Tests
 			HoldTroops(10);
 
 			// The raid on the map around the enemy's base, tapped: its info box's intercept button opens the set-up, whose buttons send the troops.
+			// The camera sees the map around them (its event): the raid's vehicle drives there; its box's time bar shows the time left of its way.
+			Vector3 seen = _worldMap.GetGlobalPosition(_worldMap.PlayerBasePosition);
+			EventsManager.SendEvent(new WorldMapVisibleRegionUpdatedEvent { VisibleRegionGlobal = new Rect(seen.x - 100000, seen.z - 100000, 200000, 200000) });
 			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)_server.World.BaseOf(enemy).Position);
 			GameStart.RunUntil(() => marches.GetMarch(raid.March.MarchData.Id) != null);
+			IMarchDisplayTracker displays = marches.MarchDisplayManager.MarchDisplayTracker;
+			GameStart.RunUntil(() => displays.GetTrackable<MarchDisplayVehicleMove>(raid.March.MarchData.Id)?.VehicleComponent != null);
 			EventsManager.SendEvent(new MarchClickedEvent().Set(raid.March.MarchData.Id));
-			Press(ShownInfoBox<MarchInfoBox>(), "Intercept");
+			MarchInfoBox raidBox = ShownInfoBox<MarchInfoBox>();
+			TimeMultiTextProgressBar bar = raidBox.GetComponentInChildren<TimeMultiTextProgressBar>();
+			Assert.True(bar.Visible);
+			GameStart.RunUntil(() => !string.IsNullOrEmpty(bar.GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text));
+			Assert.InRange(TimeSpan.Parse(bar.GetComponentInChildren<TMPro.TextMeshProUGUI>().text).TotalSeconds, raid.Seconds - 10, raid.Seconds);
+			Press(raidBox, "Intercept");
 			QueueAndDeploy();
-			Assert.Equal(MarchType.KickDefOutsideBase, Assert.Single(marches.GetPlayerMarches()).MarchData.Type);
-			_now = _now.AddSeconds(Assert.Single(marches.GetPlayerMarches()).DurationData.SecondsDuration);
+			March sent = Assert.Single(marches.GetPlayerMarches());
+			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
+			GameStart.RunUntil(() => displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id)?.VehicleComponent != null);
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
+			// Home again, the interceptor's march is removed and its vehicle with it.
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
+			_now = _now.AddSeconds(marches.GetMarch(sent.MarchData.Id).DurationData.SecondsDuration);
+			EventsManager.SendEvent(new GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) == null);
+			Assert.Null(displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id)?.VehicleComponent);
 
 			// The alliance's own marches are not intercepted.
 			MarchSetupModel intercept = Gathering(0);

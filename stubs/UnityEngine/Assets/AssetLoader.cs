@@ -154,7 +154,7 @@ namespace UnityEngine
 				_cache.TryGetValue(key, out asset);
 			if (asset == null)
 			{
-				asset = Read(folder, file, kind);
+				asset = Read(folder, file, kind, key);
 				if (asset == null)
 					return null;
 				lock (_cache)
@@ -168,7 +168,7 @@ namespace UnityEngine
 			return asset;
 		}
 
-		static Object Read(string folder, string file, Type kind)
+		static Object Read(string folder, string file, Type kind, string key)
 		{
 			string name = Path.GetFileNameWithoutExtension(file);
 			Object asset;
@@ -181,6 +181,9 @@ namespace UnityEngine
 				using var doc = JsonDocument.Parse(File.ReadAllText(file), Options);
 				asset = (Object)Activator.CreateInstance(kind, true);
 				asset.name = name;
+				// Cached before its fields are read, so a prefab it names may name it back.
+				lock (_cache)
+					_cache[key] = asset;
 				JsonFill.Fill(asset, doc.RootElement, (s, t) => Load(folder, s.TrimStart('@'), t));
 				if (asset is ScriptableObject so)
 					ScriptableObject.Loaded(so);

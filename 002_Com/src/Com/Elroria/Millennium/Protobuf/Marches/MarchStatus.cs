@@ -5,7 +5,7 @@ namespace Com.Elroria.Millennium.Protobuf.Marches {
   public enum MarchStatus {
     MarchStatusCreated = 0,
     Outbound = 1,
-    GoingToDestination = 2,
+    GoingToDestination = Outbound,
     ArrivedInArea = 3,
     Gathering = 4,
     Stationed = 5,
