@@ -109,7 +109,7 @@ namespace GameServer
             public double Seconds;
             /// <summary>Times the march's speed; each speed-up doubles it.</summary>
             public double SpeedFactor = 1;
-            /// <summary>The unobtainium a delivery march carries.</summary>
+            /// <summary>The unobtainium a delivery march carries, or a gathering march takes home.</summary>
             public long Carried;
             /// <summary>Since when a march gathers at a vein, the draws of loot made and the consumables they gave.</summary>
             public DateTime GatheringSince;
@@ -411,6 +411,13 @@ namespace GameServer
         /// </summary>
         private void TurnHome(ServerMarch march, WorldMapPosition from, WorldMapPosition home, DateTime start)
         {
+            // A gathering march takes home what it mined, as much as the vein still holds.
+            WorldMapObject vein;
+            if (march.March.Status == MarchStatus.Gathering && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null)
+            {
+                march.Carried = Math.Min(Load(march), vein.RevealedVeinData.CurrentResourceAmount);
+                vein.RevealedVeinData.CurrentResourceAmount -= march.Carried;
+            }
             march.March.TargetWorldMapObjectId = march.March.MarchData.OwningBaseId;
             march.March.StationedData = null;
             Move(march, from, home, MarchStatus.Outbound, start);
@@ -511,11 +518,12 @@ namespace GameServer
             }
             else if (Returning(march))
             {
-                // Its units are back in the base, with what it looted.
+                // Its units are back in the base, with what it looted and the unobtainium it carries.
                 foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
                     PlayerState.Add(march.Owner.Units, unit.WodId, unit.Amount);
                 foreach (Quantity item in march.Looted)
                     march.Owner.AddConsumables(item.WodId, item.Amount);
+                march.Owner.Stats[UnobtainiumStatId] = march.Owner.StatValue(UnobtainiumStatId) + march.Carried;
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
             }

@@ -1080,13 +1080,17 @@ namespace Millennium.Tests
 			Assert.Equal(10 * 5, mine.TotalLoadCapacity);
 			Assert.Equal(8000, mine.Millennium);
 			Dictionary<int, long> held = mine.ConsumablesLooted.ToDictionary(item => item.WodId, item => _player.ConsumableCount(item.WodId));
+			double unobtainium = _player.StatValue(17);
 
-			// Recalled, the march brings the items home.
+			// Recalled, the march brings the items home, and the unobtainium it mined (its full load), which leaves the vein.
 			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, id, 0, false)).State);
 			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
 			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
+			Assert.Equal(mine.TotalLoadCapacity, mine.CurrentLoadCapacity);
+			Assert.Equal(unobtainium + mine.CurrentLoadCapacity, _player.StatValue(17));
+			Assert.Equal(8000 - mine.CurrentLoadCapacity, vein.RevealedVeinData.CurrentResourceAmount);
 		}
 
 		[Fact]
