@@ -606,7 +606,7 @@ namespace GameServer
             VeinLevelAndQualityWod wod = VeinOf(march);
             if (wod == null)
                 return;
-            VeinLevelCharacteristics level = Array.Find(ProspectingMetadata.VeinLevelCharacteristics, l => l.Id == wod.LevelWodID);
+            VeinLevelCharacteristics level = VeinLevel(wod.Id);
             VeinQualityCharacteristics quality = Array.Find(ProspectingMetadata.VeinQualityCharacteristics, q => q.Id == wod.QualityWodID);
             List<KeyValuePair<FinalItemReward, float>> boxes = level.FinalItemRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems * quality.LootBoxPowerModifier))
                 .Concat(wod.MaterialItemsFromTriggerPoints.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems))).ToList();

@@ -161,7 +161,7 @@ namespace GameServer
                 if (session.Player == null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
-                    : world.Clock() < session.Player.NextFreeScan ? "The free scan is not due yet"
+                    : !FreeScanDue(world, session.Player) ? "The free scan is not due yet"
                     : null;
                 if (refusal != null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
@@ -176,7 +176,7 @@ namespace GameServer
                     return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 int currency = world.BuildingRules.HardCurrencyStatId;
                 // With the free scan due the client's scan button asks for it (its cost list is empty): it costs nothing.
-                bool free = world.Clock() >= session.Player.NextFreeScan;
+                bool free = FreeScanDue(world, session.Player);
                 int cost = free ? 0 : world.DeepScanCost;
                 string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
                     : session.Player.StatValue(currency) < cost ? "Not enough hard currency"
@@ -866,7 +866,7 @@ namespace GameServer
         /// <summary>What the next scan costs: nothing (an empty list) while the free scan is due.</summary>
         private static List<Quantity> ScanCost(World world, PlayerState player)
         {
-            return world.Clock() >= player.NextFreeScan ? new List<Quantity>()
+            return FreeScanDue(world, player) ? new List<Quantity>()
                 : new List<Quantity> { new Quantity { WodId = world.BuildingRules.HardCurrencyStatId, Amount = world.DeepScanCost } };
         }
 
@@ -874,7 +874,13 @@ namespace GameServer
         private static void StartFreeScanCooldown(World world, PlayerState player)
         {
             DateTime cooledDown = world.Clock().AddSeconds(world.FreeScanCooldownSeconds);
-            player.NextFreeScan = cooledDown < world.NextVeinRenewal() ? cooledDown : world.NextVeinRenewal();
+            DateTime renewal = world.NextVeinRenewal();
+            player.NextFreeScan = cooledDown < renewal ? cooledDown : renewal;
+        }
+
+        private static bool FreeScanDue(World world, PlayerState player)
+        {
+            return world.Clock() >= player.NextFreeScan;
         }
 
         private static int RenewalSeconds(World world)
