@@ -44,6 +44,10 @@ namespace GameServer
         public readonly Dictionary<int, int> InitialBuildings = new Dictionary<int, int>();
         public readonly Dictionary<int, Level> ResearchLevels = new Dictionary<int, Level>();
 
+        /// <summary>
+        /// The stats a new player has (StatsMetadata's PlayerStatsInit, as the client starts one).
+        /// </summary>
+        public readonly Dictionary<int, double> PlayerStatsInit = new Dictionary<int, double>();
         public readonly Dictionary<int, double> StartingResources = new Dictionary<int, double> { { 1011003, 1000 }, { 1011004, 500 } };
         public int HardCurrencyStatId = 1;
         /// <summary>
@@ -100,6 +104,9 @@ namespace GameServer
                 foreach (JsonElement item in root.GetProperty("MainBaseSlotsInit").EnumerateArray())
                     rules.InitialBuildings[Int(item, "_id")] = Int(item, "_buildingId");
             }
+            using (JsonDocument stats = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "StatsMetadata.asset"))))
+                foreach (JsonElement item in stats.RootElement.GetProperty("PlayerStatsInit").EnumerateArray())
+                    rules.PlayerStatsInit[Int(item, "_id")] = item.GetProperty("_value").GetDouble();
             using (JsonDocument research = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "ResearchMetadata.asset"))))
             {
                 foreach (JsonProperty table in research.RootElement.EnumerateObject())

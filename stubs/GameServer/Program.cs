@@ -8,7 +8,7 @@ namespace GameServer
     {
         /// <summary>
         /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR]
-        /// (DIR: the client's Data folder, whose Resources hold the balancing the server applies)
+        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies)
         /// </summary>
         public static int Main(string[] args)
         {
@@ -34,8 +34,7 @@ namespace GameServer
                 Console.WriteLine("No --proto-version: the version check answers none, which the client reports as a mismatch");
 
             World world = new World(protoVersion);
-            if (data != null)
-                world.LoadConsumables(System.IO.Path.Combine(data, "Resources"));
+            world.LoadConsumables(System.IO.Path.Combine(data ?? BuildingRules.FindData(), "Resources"));
             Server server = new Server(world);
             server.Start(port);
             Console.WriteLine("Game server listening on 127.0.0.1:" + server.Port);

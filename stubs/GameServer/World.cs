@@ -40,6 +40,8 @@ namespace GameServer
                 Country = country,
                 VaultLevel = 1
             };
+            foreach (KeyValuePair<int, double> stat in BuildingRules.PlayerStatsInit)
+                player.Stats[stat.Key] = stat.Value;
             // The vault level's options are the player's stats, as the client reads them.
             foreach (KeyValuePair<int, double> stat in QuestRules.VaultLevelStats(player.VaultLevel))
                 player.Stats[stat.Key] = stat.Value;
