@@ -2,6 +2,7 @@
 // login, echo, app in the background and back) and the account's credentials (email, password, confirmation, data consent, logout,
 // age cheat), answered from the request and the accounts in the World.
 using System;
+using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Misc;
@@ -235,9 +236,25 @@ namespace GameServer
             return Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in");
         }
 
+        /// <summary>
+        /// The refusals that have an error code of their own, which the client's error dialog
+        /// shows the text of; any other is UNKNOWN.
+        /// </summary>
+        private static readonly Dictionary<string, ErrorCodes> RefusalCodes = new Dictionary<string, ErrorCodes>
+        {
+            { "Not enough resources", ErrorCodes.NotEnoughResources },
+            { "Not enough resources to scout", ErrorCodes.NotEnoughResources },
+            { "Not enough hard currency", ErrorCodes.NotEnoughHardCurrency },
+            { "The construction queue is full", ErrorCodes.QueueFull },
+            { "The research queue is full", ErrorCodes.QueueFull },
+            { "All training queues are busy", ErrorCodes.QueueFull },
+            { "Requirements not met", ErrorCodes.RequirementsNotMet }
+        };
+
         public static ErrorMessage Refused(string why)
         {
-            return Error(ErrorCodes.UNKNOWN, why);
+            ErrorCodes code;
+            return Error(RefusalCodes.TryGetValue(why, out code) ? code : ErrorCodes.UNKNOWN, why);
         }
     }
 }

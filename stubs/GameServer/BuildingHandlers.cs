@@ -62,13 +62,13 @@ namespace GameServer
                 BuildingRules.Level level = null;
                 int previous = -1;
                 if (player != null)
-                    refusal = CanConstruct(rules, player, request.SlotId, request.WodId, out level, out previous);
+                    refusal = CanConstruct(rules, player, request.SlotId, request.WodId, request.InstantConstruct, out level, out previous);
                 if (refusal != null)
                     return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused(refusal), Building = SlotAsItIs(player, request.SlotId) }.ToBytes());
 
                 Dictionary<int, double> price = new Dictionary<int, double>(level.Costs);
                 if (request.InstantConstruct)
-                    Add(price, rules.HardCurrencyStatId, rules.PriceOfTime(level.Seconds));
+                    Add(price, rules.HardCurrencyStatId, world.PriceOfTime(level.Seconds - rules.FreeSkipSeconds));
                 if (!CanPay(player, price))
                     return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused("Not enough resources"), Building = SlotAsItIs(player, request.SlotId) }.ToBytes());
 
@@ -190,7 +190,7 @@ namespace GameServer
                 {
                     price = new Dictionary<int, double>(level.Costs);
                     if (request.IsInstant)
-                        Add(price, rules.HardCurrencyStatId, rules.PriceOfTime(level.Seconds));
+                        Add(price, rules.HardCurrencyStatId, world.PriceOfTime(level.Seconds));
                     if (!CanPay(player, price))
                         refusal = "Not enough resources";
                 }
@@ -262,7 +262,7 @@ namespace GameServer
 
         /// <summary>
         /// The logged-in player whose base the request names, with its finished tasks settled; a
-        /// new base first gets its initial buildings and resources.
+        /// new base first gets its initial buildings.
         /// </summary>
         private static PlayerState Base(World world, Session session, long baseId, out string refusal)
         {
@@ -272,11 +272,7 @@ namespace GameServer
                 return null;
 
             if (player.Buildings == null)
-            {
                 player.Buildings = new Dictionary<int, int>(world.BuildingRules.InitialBuildings);
-                foreach (KeyValuePair<int, double> resource in world.BuildingRules.StartingResources)
-                    Add(player.Stats, resource.Key, resource.Value);
-            }
             DateTime now = DateTime.UtcNow;
             player.BuildingTasks.RemoveAll(t => t.End <= now);
             foreach (PlayerState.TimedTask task in player.ResearchTasks.FindAll(t => t.End <= now))
@@ -289,9 +285,10 @@ namespace GameServer
 
         /// <summary>
         /// Null when the level may be built in the slot: a first level in an empty slot of its type
-        /// (within the building's maximum), or the next level of the building the slot holds.
+        /// (within the building's maximum), or the next level of the building the slot holds; an
+        /// instant construction takes no queue.
         /// </summary>
-        private static string CanConstruct(BuildingRules rules, PlayerState player, int slotId, int wodId, out BuildingRules.Level level, out int previous)
+        private static string CanConstruct(BuildingRules rules, PlayerState player, int slotId, int wodId, bool instant, out BuildingRules.Level level, out int previous)
         {
             previous = -1;
             string slotType;
@@ -304,7 +301,7 @@ namespace GameServer
                 return "This building does not fit slot " + slotId;
             if (player.BuildingTasks.Exists(t => t.SlotId == slotId))
                 return "Slot " + slotId + " is under construction";
-            if (player.BuildingTasks.Count >= BuildingRules.Queues(player, rules.BuildingQueuesStatId, rules.BuildingQueues))
+            if (!instant && player.BuildingTasks.Count >= BuildingRules.Queues(player, rules.BuildingQueuesStatId, rules.BuildingQueues))
                 return "The construction queue is full";
 
             int current;
@@ -361,7 +358,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes time off a running task: all of it for hard currency (one a started minute left
+        /// Takes time off a running task: all of it for hard currency (the price of the time left
         /// beyond the free seconds), all of it for nothing within the free seconds, or what the
         /// time skips used take off. Null when done, else why it was refused.
         /// </summary>
@@ -374,7 +371,7 @@ namespace GameServer
             }
             if (useHardCurrency)
             {
-                Dictionary<int, double> price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.BuildingRules.PriceOfTime(task.SecondsUntilEnd(now) - freeSeconds) } };
+                Dictionary<int, double> price = new Dictionary<int, double> { { world.BuildingRules.HardCurrencyStatId, world.PriceOfTime(task.SecondsUntilEnd(now) - freeSeconds) } };
                 if (!CanPay(player, price))
                     return "Not enough hard currency";
                 Pay(player, price);

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: its balancing of buildings and research, read from the same data
 // files the client ships (Data/Resources/BuildingsMetadata.asset, ResearchMetadata.asset), plus the
-// server's own rules (starting resources, queues, the hard-currency price of time).
+// server's own rules (queues, the free skip).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,15 +48,10 @@ namespace GameServer
         /// The stats a new player has (StatsMetadata's PlayerStatsInit, as the client starts one).
         /// </summary>
         public readonly Dictionary<int, double> PlayerStatsInit = new Dictionary<int, double>();
-        public readonly Dictionary<int, double> StartingResources = new Dictionary<int, double> { { 1011003, 1000 }, { 1011004, 500 } };
         public int HardCurrencyStatId = 1;
         /// <summary>
-        /// Hard currency asked per started minute of a task skipped or of an instant construction.
-        /// </summary>
-        public int HardCurrencyPerMinute = 1;
-        /// <summary>
         /// A construction with this many seconds left or fewer is finished for free (the client's
-        /// free skip); a hard-currency skip of a construction is not charged for them.
+        /// free skip); a hard-currency skip or an instant construction is not charged for them.
         /// </summary>
         public int FreeSkipSeconds = 300;
         /// <summary>
@@ -148,14 +143,6 @@ namespace GameServer
                 if (level.NextId == levelId)
                     return level;
             return null;
-        }
-
-        /// <summary>
-        /// Hard currency that buys the given seconds of a task.
-        /// </summary>
-        public long PriceOfTime(double seconds)
-        {
-            return (long)Math.Ceiling(Math.Max(0, seconds) / 60) * HardCurrencyPerMinute;
         }
 
         private static Level ReadLevel(JsonElement item, string characteristic, string next, string seconds)

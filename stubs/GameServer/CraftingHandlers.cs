@@ -68,7 +68,7 @@ namespace GameServer
                 List<Stat> stats = new List<Stat>();
                 Dictionary<int, long> paid = new Dictionary<int, long>();
                 if (refusal == null)
-                    refusal = UnitsHandlers.Pay(player, rules, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, paid);
+                    refusal = UnitsHandlers.Pay(player, server.World, recipe.Costs, 1, request.InstantManufacturing ? recipe.Seconds : 0, stats, paid);
                 if (refusal != null)
                     return Reply.Fail(new ManufactureEquipmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 

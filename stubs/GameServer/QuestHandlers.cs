@@ -162,7 +162,7 @@ namespace GameServer
             server.On<MissionTimeSkipRequest>(178, (session, request) =>
             {
                 // A running mission is shortened by held (or bought) time skips, or finished at
-                // once for one hard currency a minute left.
+                // once for the hard currency the time left costs.
                 PlayerState player = session.Player;
                 PlayerState.MissionState mission = player != null ? FindMission(player, request.Id) : null;
                 DateTime now = DateTime.UtcNow;
@@ -173,7 +173,7 @@ namespace GameServer
                     : InventoryHandlers.SkipTime(server.World, player, request.ConsumablesToUse, request.PurchaseAndUse, changedStats, out long skipped) ?? Skip(mission, skipped);
                 if (refusal == null && request.UseHardCurrency)
                 {
-                    double cost = Math.Ceiling((mission.FinishesAt.Value - now).TotalMinutes);
+                    double cost = server.World.PriceOfTime((mission.FinishesAt.Value - now).TotalSeconds);
                     refusal = player.StatValue(rules.HardCurrencyStatId) < cost ? "Not enough hard currency" : null;
                     if (refusal == null)
                     {

@@ -68,10 +68,6 @@ namespace GameServer
         /// The hero's unspent skill points; a skill level takes one.
         /// </summary>
         public int HeroSkillPointsStatId = 580002;
-        /// <summary>
-        /// Hard currency a started minute of a task costs to skip or to do at once.
-        /// </summary>
-        public int HardCurrencyPerMinute = 1;
         public int TrainingQueues = 1;
         /// <summary>
         /// The base's stats that cap one training order, and the traps held and being built.
@@ -146,10 +142,5 @@ namespace GameServer
         /// gives back.
         /// </summary>
         public int DisassembleConsumableWodId = 0;
-
-        public long HardCurrencyFor(long seconds)
-        {
-            return seconds <= 0 ? 0 : (long)Math.Ceiling(seconds / 60.0) * HardCurrencyPerMinute;
-        }
     }
 }

@@ -35,7 +35,7 @@ namespace GameServer
                 List<Stat> stats = new List<Stat>();
                 Dictionary<int, long> paid = new Dictionary<int, long>();
                 if (refusal == null)
-                    refusal = Pay(player, rules, unit.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
+                    refusal = Pay(player, server.World, unit.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
                 if (refusal != null)
                     return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
@@ -151,7 +151,7 @@ namespace GameServer
                 List<Stat> stats = new List<Stat>();
                 Dictionary<int, long> paid = new Dictionary<int, long>();
                 if (refusal == null)
-                    refusal = Pay(player, rules, costs, 1, request.IsInstant ? seconds : 0, stats, paid);
+                    refusal = Pay(player, server.World, costs, 1, request.IsInstant ? seconds : 0, stats, paid);
                 if (refusal != null)
                     return Reply.Fail(new UnitsRevivalResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
@@ -252,7 +252,7 @@ namespace GameServer
                 List<Stat> stats = new List<Stat>();
                 Dictionary<int, long> paid = new Dictionary<int, long>();
                 if (refusal == null)
-                    refusal = Pay(player, rules, trap.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
+                    refusal = Pay(player, server.World, trap.Costs, request.Quantity.Amount, request.IsInstant ? seconds : 0, stats, paid);
                 if (refusal != null)
                     return Reply.Fail(new TrapsConstructionResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
@@ -366,12 +366,13 @@ namespace GameServer
         /// Takes costs × amount from the resources held, and the hard currency that skipping
         /// `seconds` costs; refuses (taking nothing) when the player holds too little.
         /// </summary>
-        internal static string Pay(PlayerState player, UnitRules rules, Dictionary<int, long> costs, long amount, long seconds, List<Stat> stats, Dictionary<int, long> paid)
+        internal static string Pay(PlayerState player, World world, Dictionary<int, long> costs, long amount, long seconds, List<Stat> stats, Dictionary<int, long> paid)
         {
+            UnitRules rules = world.UnitRules;
             Dictionary<int, long> total = new Dictionary<int, long>();
             foreach (KeyValuePair<int, long> cost in costs)
                 PlayerState.Add(total, cost.Key, cost.Value * amount);
-            PlayerState.Add(total, rules.HardCurrencyStatId, rules.HardCurrencyFor(seconds));
+            PlayerState.Add(total, rules.HardCurrencyStatId, world.PriceOfTime(seconds));
             foreach (KeyValuePair<int, long> cost in total)
                 if (player.StatValue(cost.Key) < cost.Value)
                     return cost.Key == rules.HardCurrencyStatId ? "Not enough hard currency" : "Not enough resources";
@@ -412,7 +413,7 @@ namespace GameServer
             DateTime now = DateTime.UtcNow;
             if (useHardCurrency)
             {
-                string refusal = Pay(player, world.UnitRules, new Dictionary<int, long>(), 0, (long)Math.Ceiling((endsAt - now).TotalSeconds), stats, new Dictionary<int, long>());
+                string refusal = Pay(player, world, new Dictionary<int, long>(), 0, (long)Math.Ceiling((endsAt - now).TotalSeconds), stats, new Dictionary<int, long>());
                 if (refusal == null)
                     endsAt = now;
                 return refusal;

@@ -68,6 +68,27 @@ namespace GameServer
             return consumable.ConsumableStores == null ? null : consumable.ConsumableStores.Find(store => store.TargetStoreWodId == PlayerStoreId);
         }
 
+        /// <summary>
+        /// Hard currency that buys the given seconds of a task, as the client prices it: the time
+        /// skips of the first instant-buy mapping (TimeSkipInstantBuyMappings), as many of one as
+        /// cover the time at its player store price, the cheapest of them.
+        /// </summary>
+        public long PriceOfTime(double seconds)
+        {
+            long best = 0;
+            if (seconds <= 0)
+                return 0;
+            foreach (ConsumableReference reference in ConsumablesMetadata.TimeSkipInstantBuyMappings[0].ConsumableReferences)
+            {
+                ConsumableWod consumable = FindConsumable(reference.Id);
+                TimeSkipWod skip = System.Array.Find(ConsumablesMetadata.TimeSkips, wod => wod.Id == consumable.TargetContentWodId);
+                long price = (long)System.Math.Ceiling(seconds / skip.PrimaryEffect.TimeSkippedSeconds) * (long)PlayerStorePrice(consumable).Quantity;
+                if (best == 0 || price < best)
+                    best = price;
+            }
+            return best;
+        }
+
         public Offer FindOffer(int offerWodId)
         {
             return Offers.Find(offer => offer.WodId == offerWodId);

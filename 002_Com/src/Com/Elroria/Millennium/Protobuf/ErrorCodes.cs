@@ -6,6 +6,10 @@ namespace Com.Elroria.Millennium.Protobuf {
     UNKNOWN = 0,
     PlayerProfileAccountNotFound = 1,
     PEACE_SHIELD_ACTIVE = 2,
-    JoinAllianceInvalidName = 3
+    JoinAllianceInvalidName = 3,
+    NotEnoughResources = 4,
+    NotEnoughHardCurrency = 5,
+    QueueFull = 6,
+    RequirementsNotMet = 7
   }
 }
