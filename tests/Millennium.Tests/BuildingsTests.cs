@@ -70,7 +70,7 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
+		private const int Laboratory = 300201, Refinery = 300301, Oxygen = 11, Metal = 10, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
 
 		private readonly List<int> _notified = new List<int>();
 
@@ -79,11 +79,7 @@ namespace Millennium.Tests
 			GameStart.StartAndLogIn(_server, _save);
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			EventsManager.AddListener<ElroRia.Moonshots.Millenium.Notifications.NotificationEvent>(e => _notified.Add(e.NotificationWodId));
-			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
-			player.Stats[HardCurrency] = 100;
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 100);
-			return player;
+			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 		}
 
 		[Fact]
@@ -126,8 +122,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
 			GameStart.RunUntil(() => buildings.GetBuildingId(2) == Laboratory && Task("BUILDING") != null);
 			Assert.True(buildings.IsBuildingUnderFirstConstruction(2));
-			Assert.Equal(800, player.Stats[Metal]);
-			Assert.Equal(400, player.Stats[Crystal]);
+			Assert.Equal(4800, player.Stats[Oxygen]);
+			Assert.Equal(4900, player.Stats[Metal]);
 
 			// A minute left, within the free five: the task button's free skip ends it for nothing.
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("BUILDING")));
@@ -169,7 +165,7 @@ namespace Millennium.Tests
 
 			Task("BUILDING").OnCancel();
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.SlotHasBuilding(3));
-			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.Equal(5000, player.Stats[Oxygen]);
 			Assert.False(player.Buildings.ContainsKey(3));
 			Assert.Contains(7503, _notified); // the building system helper's cancelled-construction notification
 		}
@@ -187,12 +183,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
 			Assert.Empty(player.ResearchTasks);
 			Assert.Null(Task("RESEARCH"));
-			Assert.Equal(800, player.Stats[Metal]);
+			Assert.Equal(4800, player.Stats[Oxygen]);
 
 			Assert.False(research.IsNextLevelRequirementLocked(4001));
 			research.StartResearch(4001, false);
 			GameStart.RunUntil(() => Task("RESEARCH") != null);
-			Assert.Equal(700, player.Stats[Metal]);
+			Assert.Equal(4700, player.Stats[Oxygen]);
 
 			// The server's clock runs the research out; the client's timer then asks for the base.
 			player.ResearchTasks[0].End = DateTime.UtcNow;
@@ -217,7 +213,7 @@ namespace Millennium.Tests
 			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 			Assert.Equal(Laboratory, player.Buildings[2]);
-			Assert.Equal(800, player.Stats[Metal]);
+			Assert.Equal(4800, player.Stats[Oxygen]);
 		}
 
 		[Fact]
@@ -228,12 +224,12 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
 			// The header's level, in its level format text.
-			Assert.Equal("Level 1/2", Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			Assert.Equal("Level 1/6", Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 
 			Press(Shown<BuildingUpgradeTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 			Assert.Equal(300102, player.Buildings[1]);
-			Assert.Equal(500, player.Stats[Metal]);
+			Assert.Equal(4500, player.Stats[Oxygen]);
 			// The button closed the screen; opened again while the upgrade runs, it shows its in-progress tab.
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
@@ -245,7 +241,7 @@ namespace Millennium.Tests
 			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => Task("BUILDING") == null && Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			Assert.Equal(300101, player.Buildings[1]);
-			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.Equal(5000, player.Stats[Oxygen]);
 		}
 
 		[Fact]
@@ -281,7 +277,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.IsBuildingUnderConstruction(1) && Shown<ConsumableUseTimeSkipScreen>() == null);
 			Assert.Equal(300102, buildings.GetBuildingId(1));
 			Assert.Empty(player.BuildingTasks);
-			Assert.Equal(90, player.Stats[HardCurrency]); // the ten minutes beyond the free five
+			Assert.Equal(80, player.Stats[HardCurrency]); // two 5-minute skips: the ten minutes beyond the free five
 		}
 
 		[Fact]
@@ -398,7 +394,7 @@ namespace Millennium.Tests
 			ResearchDetailsScreen screen = Shown<ResearchDetailsScreen>();
 			Press(screen.transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("RESEARCH") != null && Shown<ScreenTaskWidget>() != null);
-			Assert.Equal(700, player.Stats[Metal]);
+			Assert.Equal(4700, player.Stats[Oxygen]);
 			Assert.Single(player.ResearchTasks);
 
 			// The header's task widget: its cancel button asks first; the dialog's confirm cancels.
@@ -407,14 +403,14 @@ namespace Millennium.Tests
 			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => Task("RESEARCH") == null);
 			Assert.Empty(player.ResearchTasks);
-			Assert.Equal(800, player.Stats[Metal]);
+			Assert.Equal(4800, player.Stats[Oxygen]);
 
 			// The instant button: the research is done at once for its cost and hard currency.
 			double hardCurrency = player.Stats[HardCurrency];
 			Press(screen.transform.Find("Actions/Instant").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Systems.Get<ResearchSystem>().DoesPlayerOwnResearchLevel(400101));
 			Assert.Null(Task("RESEARCH"));
-			Assert.Equal(hardCurrency - 2, player.Stats[HardCurrency]);
+			Assert.Equal(hardCurrency - 10, player.Stats[HardCurrency]);
 		}
 
 		[Fact]
@@ -427,7 +423,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, buildings.GetNextLevelBuildingId(1)));
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 			Assert.Equal(300102, player.Buildings[1]);
-			Assert.Equal(500, player.Stats[Metal]);
+			Assert.Equal(4500, player.Stats[Oxygen]);
 			player.BuildingTasks[0].End = DateTime.UtcNow;
 			Task("BUILDING").SecondsLeft = 0;
 			GameStart.RunUntil(() => Task("BUILDING") == null && buildings.GetBuildingId(1) == 300102 && !buildings.IsBuildingUnderConstruction(1));
@@ -457,21 +453,21 @@ namespace Millennium.Tests
 			double hardCurrency = player.Stats[HardCurrency];
 			EventsManager.SendEvent(new TimeSkipTaskEvent().Set(Task("RESEARCH"), null, true));
 			GameStart.RunUntil(() => Task("RESEARCH") == null && research.DoesPlayerOwnResearchLevel(400101));
-			Assert.Equal(hardCurrency - 2, player.Stats[HardCurrency]);
+			Assert.Equal(hardCurrency - 10, player.Stats[HardCurrency]);
 
 			// Refining needs mining level 1, owned now.
 			research.StartResearch(4002, false);
 			GameStart.RunUntil(() => Task("RESEARCH") != null);
-			Assert.Equal(300, player.Stats[Crystal]);
+			Assert.Equal(4800, player.Stats[Metal]);
 			Task("RESEARCH").OnCancel();
 			GameStart.RunUntil(() => Task("RESEARCH") == null);
-			Assert.Equal(400, player.Stats[Crystal]);
+			Assert.Equal(4900, player.Stats[Metal]);
 			Assert.Empty(player.ResearchTasks);
 			Assert.False(research.DoesPlayerOwnResearchLevel(400201));
 		}
 
 		[Fact]
-		public void ASecondBuildingQueueRunsTwoConstructions_AFullQueueIsRefused()
+		public void ASecondBuildingQueueRunsTwoConstructions_AFullQueueIsRefusedWithItsText_AnInstantOneIsBuilt()
 		{
 			PlayerState player = LogIn();
 			player.Stats[BuildingQueues] = 2;
@@ -485,7 +481,14 @@ namespace Millennium.Tests
 			Assert.Equal(0, tasks.CountAvailableQueuesForType("BUILDING"));
 
 			RunUntilErrorDialog(() => EventsManager.SendEvent(new ConstructBuildingEvent().Set(4, Refinery)));
+			GameStart.RunUntil(() => Shown<GenericDialog>() != null);
+			Assert.Contains(Shown<GenericDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Queue full");
 			Assert.False(player.Buildings.ContainsKey(4));
+			Assert.Equal(2, player.BuildingTasks.Count);
+
+			// An instant construction takes no queue.
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(4, Refinery, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(4) == Refinery);
 			Assert.Equal(2, player.BuildingTasks.Count);
 		}
 	}

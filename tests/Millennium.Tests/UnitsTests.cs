@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, Crystal = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -59,13 +59,8 @@ namespace Millennium.Tests
 			// The city scene that asks for the base after the login is not shipped: its event instead.
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().SlotHasBuilding(1));
-			PlayerState player = _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
-			player.Stats[Metal] = 1000;
-			player.Stats[Crystal] = 1000;
-			player.Stats[HardCurrency] = 100;
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatById(TrainingCapacity) != null);
-			return player;
+			return _server.World.Find(Systems.Get<PELSALIA.Millennium.AccountSystem>().PlayerId);
 		}
 
 		/// <summary>
@@ -145,7 +140,7 @@ namespace Millennium.Tests
 			Assert.True(train.Interactable);
 			train.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("UNIT") != null);
-			Assert.Equal(1000 - 3 * 20, player.Stats[Metal]);
+			Assert.Equal(5000 - 3 * 20, player.Stats[Metal]);
 			Assert.Equal(3, player.UnitTasks[0].Amount);
 
 			// The only training queue is busy: the train button offers to speed up the running
@@ -162,14 +157,13 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
-			player.Stats[HardCurrency] = 10;
 			var screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainNowButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 2);
-			Assert.Equal(9, player.Stats[HardCurrency]);
-			Assert.Equal(1000 - 2 * 20, player.Stats[Metal]);
+			Assert.Equal(90, player.Stats[HardCurrency]); // a 5-minute skip's price buys the 12 seconds
+			Assert.Equal(5000 - 2 * 20, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
 		}
 
@@ -219,7 +213,7 @@ namespace Millennium.Tests
 
 			CancelTheTaskFromTheBuildingScreensHeader<UnitProducerBuildingHeader>(player, TrainingGrounds);
 			GameStart.RunUntil(() => Task("UNIT") == null);
-			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.Equal(5000, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
 
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 4L), true));
@@ -239,20 +233,20 @@ namespace Millennium.Tests
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
-			Assert.Equal(940, player.Stats[Metal]);
+			Assert.Equal(4940, player.Stats[Metal]);
 
 			// With the trap queue busy, the train button offers to speed up the running task.
 			screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
 			SpeedUpTheRunningTaskFromTheTrainButton(screen);
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 2 && Task("TRAP") == null);
-			Assert.Equal(940, player.Stats[Metal]);
+			Assert.Equal(4940, player.Stats[Metal]);
 
 			// A trap being built is cancelled from the trap workshop's screen header, for its cost.
 			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 1L), false));
 			GameStart.RunUntil(() => Task("TRAP") != null);
 			CancelTheTaskFromTheBuildingScreensHeader<TrapProducerBuildingHeader>(player, TrapWorkshop);
 			GameStart.RunUntil(() => Task("TRAP") == null);
-			Assert.Equal(940, player.Stats[Metal]);
+			Assert.Equal(4940, player.Stats[Metal]);
 
 			// The trap screen's statistics button opens the stats screen, whose destroy slider and
 			// button, confirmed, destroy them.
@@ -386,12 +380,12 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
 			GameStart.RunUntil(() => crafting.CurrentTask != null);
-			Assert.Equal(900, player.Stats[Metal]);
+			Assert.Equal(4900, player.Stats[Metal]);
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
 
 			EventsManager.SendEvent(new CraftingCancelTaskRequestEvent().Set(crafting.CurrentTask.UniqueIdPerType));
 			GameStart.RunUntil(() => player.Crafting == null && crafting.CurrentTask == null);
-			Assert.Equal(1000, player.Stats[Metal]);
+			Assert.Equal(5000, player.Stats[Metal]);
 			Assert.Equal(2, player.Materials[501]);
 
 			// With the equipment inventory full nothing more is made; the stats asked next come after
@@ -440,10 +434,10 @@ namespace Millennium.Tests
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
 
 			// Sped up with hard currency: the revived units are back in the army.
-			player.Stats[HardCurrency] = 10;
+			double hardCurrency = player.Stats[HardCurrency];
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
-			Assert.Equal(9, player.Stats[HardCurrency]);
+			Assert.Equal(hardCurrency - 10, player.Stats[HardCurrency]);
 			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
 		}
 
@@ -453,7 +447,6 @@ namespace Millennium.Tests
 			PlayerState player = LogIn();
 			var crafting = Systems.Get<CraftingSystem>();
 			player.AddConsumables(601, 1);
-			player.Stats[HardCurrency] = 10;
 			// What the inventory notice sends.
 			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(601) == 1);
@@ -496,7 +489,7 @@ namespace Millennium.Tests
 			GameStart.Press(timed);
 			GameStart.RunUntil(() => crafting.CurrentTask != null && !blueprints.IsInitialized);
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
-			Assert.Equal(900, player.Stats[Metal]);
+			Assert.Equal(4900, player.Stats[Metal]);
 			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
 			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
