@@ -119,8 +119,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void DailyMission_IsStartedSkippedWithHardCurrencyAndCollectedFromItsEntry()
 		{
-			PlayerState player = StartGame();
-			player.Stats[HardCurrency] = 40;
+			StartGame();
 			QuestMissionsHandler missions = Systems.Get<QuestsSystem>().QuestMissionsHandler;
 			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
 			long id = missions.GetMissionsByType(MissionType.Daily)[0].Id;
@@ -129,9 +128,10 @@ namespace Millennium.Tests
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 			Raise<ServerMissionTimeSkippedEvent>(new MissionTimeSkipEvent().Set(id, null, true, false));
-			// The best mission comes first: half an hour left costs 30, and it pays 15.
+			// The best mission comes first: half an hour left costs six 5-minute skips, 60 of the
+			// new player's 100, and it pays 15.
 			Raise<ServerCollectedMissionEvent>(new CollectMissionEvent().Set(id));
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 25);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 55);
 			Assert.Empty(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 		}
 
