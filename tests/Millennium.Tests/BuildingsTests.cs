@@ -225,6 +225,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
 			// The header's level, in its level format text.
 			Assert.Equal("Level 1/6", Shown<BuildingHeader>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			// Its cost lines: what is held of each resource the upgrade costs (times the cost multiplier 8201).
+			Assert.Contains(Shown<BuildingUpgradeTab>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "<color=#33CC33>5,000</color> / 500");
 
 			Press(Shown<BuildingUpgradeTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
