@@ -421,7 +421,6 @@ namespace Millennium.Tests
 			}
 
 			_player = _world.Register("inventory-device", null, "secret", "en", "US");
-			_player.Stats[HardCurrency] = 100;
 			ISendCommand network = Systems.Get<ISendCommand>();
 			IPromise loggedIn = network.SendCommand(new ChatTests.TokenLogin(_player.Id, _player.AuthenticationToken));
 			GameStart.RunUntil(() => loggedIn.State != Statuses.Pending);
