@@ -241,8 +241,9 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
 
-			// The player's quests come in (nothing queries them at login yet); back from the world map by the
-			// footer's main button, the base's HUD shows the recommended quest.
+			// The player's quests come in (nothing queries them at login yet), the first one short of the 100 metal
+			// it asks, as once spent; back from the world map by the footer's main button, the HUD shows it.
+			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
 			RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
 			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
