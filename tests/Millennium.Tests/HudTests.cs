@@ -155,6 +155,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
 			GameStart.RunUntil(() => NativeNotifications.Scheduled.ContainsKey(building));
 			Assert.InRange(NativeNotifications.Scheduled[building].FireTime - started, 58, 61);
+			Assert.Equal("Construction complete", NativeNotifications.Scheduled[building].Title);
+			Assert.Equal(Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetLocalizedName(300201) + " is built", NativeNotifications.Scheduled[building].Message);
 
 			Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").OnCancel();
 			GameStart.RunUntil(() => !NativeNotifications.Scheduled.ContainsKey(building));

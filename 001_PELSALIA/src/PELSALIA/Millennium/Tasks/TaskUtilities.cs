@@ -132,7 +132,7 @@ namespace PELSALIA.Millennium.Tasks
                 var notificationId = completedNotificationIdProvider.Invoke(taskToExpireFirst);
                 // The id comes from the caller, so each task type can choose how ids map to
                 // scheduled reminders.
-                EventsManager.SendEvent(new ScheduleLocalNotificationEvent().Set(notificationId, localNotificationType, taskToExpireFirst.SecondsLeft));
+                EventsManager.SendEvent(new ScheduleLocalNotificationEvent().Set(notificationId, localNotificationType, taskToExpireFirst.SecondsLeft, taskToExpireFirst.Name));
             }
             else
             {
