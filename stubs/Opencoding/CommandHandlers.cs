@@ -188,8 +188,14 @@ namespace Opencoding.CommandHandlerSystem
 					ParamInfo info = i < described ? command.ParamInfos[i] : null;
 					if (fixedCount + i >= given.Count)
 					{
-						// An optional argument left out takes its default value.
-						tail.SetValue(info.DefaultValue, i);
+						// An optional argument left out takes its default value, as the array's type holds it.
+						object defaultValue = info.DefaultValue;
+						if (defaultValue != null && !elementType.IsInstanceOfType(defaultValue))
+						{
+							defaultValue = System.Convert.ChangeType(defaultValue, elementType, CultureInfo.InvariantCulture);
+						}
+
+						tail.SetValue(defaultValue, i);
 						continue;
 					}
 

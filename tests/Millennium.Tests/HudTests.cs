@@ -418,7 +418,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Automation_TheConsoleRunsOneQuestsGuide_AndTheQuestBatchRunsEachQuestsGuidesInTurn()
+		public void Automation_TheConsoleRunsOneQuestsGuide_TheQuestBatchEachQuestsGuidesInTurn_AndTestQuestTheRecommendedQuestsGuide()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			var guided = new List<string>();
@@ -440,6 +440,15 @@ namespace Millennium.Tests
 				GameStart.RunUntil(() => !runner.enabled);
 				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
 				Assert.Equal(3, notImplemented);
+
+				// The recommended quests' runner guides the player's first recommended quest (its quests in, the first short of its metal).
+				_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
+				RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
+				guided.Clear();
+				Assert.True(CommandHandlers.Execute("TestQuest Quest 1 Direct", out refused), refused);
+				var questRunner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedRecommendedQuestRunner>();
+				GameStart.RunUntil(() => !questRunner.enabled);
+				Assert.Equal(new[] { "1001 Direct" }, guided);
 			}
 			finally
 			{

@@ -135,9 +135,7 @@ namespace PELSALIA.Millennium.Automation
         {
             if (parameters.Length > 0)
             {
-                // This is a direct unboxing cast, so it only works when the console hands over a
-                // boxed int, not a string such as "3".
-                return (int) parameters[0];
+                return Convert.ToInt32(parameters[0]);
             }
 
             return 1;
