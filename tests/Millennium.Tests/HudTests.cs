@@ -165,30 +165,26 @@ namespace Millennium.Tests
 		[Fact]
 		public void Hud_LoadsWithItsScene_ItsHeaderShowsThePlayersResourcesAndHardCurrency_AndFollowsTheirChange()
 		{
-			GameStart.FirstStart(_server, _save);
-			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
-			player.Stats[10] = 1234;
-			player.Stats[1] = 40;
 			GameStart.StartAndLogIn(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			WaitForHud();
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 
-			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views.
-			HudHeaderResourceEntry metal = null;
-			GameStart.RunUntil(() => (metal = UnityEngine.Object.FindObjectsOfType<HudHeaderResourceEntry>().FirstOrDefault(e => e.Model.ResourceId == 10)) != null);
-			Func<string> shown = () => metal.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
-			// The amount goes through the label's localization, as every label text does.
-			Func<double, string> asShown = amount => Systems.Get<LocalizationSystem>().Text(amount.ToQuantityString());
-			GameStart.RunUntil(() => shown() == asShown(1234));
+			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views,
+			// show what the server holds; the amount goes through the label's localization, as every label text does.
+			Func<HudHeaderResourceEntry, string> shown = e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
+			Func<int, string> asServer = stat => Systems.Get<LocalizationSystem>().Text(player.StatValue(stat).ToQuantityString());
+			Func<bool> resourcesFollow = () => UnityEngine.Object.FindObjectsOfType<HudHeaderResourceEntry>().Count(e => shown(e) == asServer(e.Model.ResourceId)) == 4;
 			var hardCurrency = Shown<HudHeader>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudButtonWidget>()[1];
-			Func<string> hardCurrencyShown = () => hardCurrency.transform.Find("Amount").GetComponent<TMPro.TextMeshProUGUI>().text;
-			GameStart.RunUntil(() => hardCurrencyShown() == 40.0.ToQuantityString());
+			Func<bool> hardCurrencyFollows = () => hardCurrency.transform.Find("Amount").GetComponent<TMPro.TextMeshProUGUI>().text == player.StatValue(1).ToQuantityString();
+			GameStart.RunUntil(() => resourcesFollow() && hardCurrencyFollows() && player.StatValue(10) > 0);
 
-			// The server's amounts change; the game's next stats query brings them to the header.
-			player.Stats[10] = 2500;
-			player.Stats[1] = 47;
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
+			// The player builds a laboratory at once: what the server charges comes to the header.
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			double held = player.StatValue(1);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201, true));
+			GameStart.RunUntil(() => buildings.GetBuildingId(2) == 300201 && resourcesFollow() && hardCurrencyFollows());
+			Assert.True(player.StatValue(1) < held);
 
 			// The floating boost button leaves the HUD while prospecting, comes back with the base and opens the boost screen.
 			var floating = Shown<HudFloatingAction>();
