@@ -290,8 +290,6 @@ namespace Millennium.Tests
 		[Fact]
 		public void GameMenu_TheLaboratoryButtonStaysLockedUntilALaboratoryIsBuilt_ThenGoesToIt()
 		{
-			GameStart.FirstStart(_server, _save);
-			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 100;
 			GameStart.StartAndLogIn(_server, _save);
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
@@ -398,8 +396,6 @@ namespace Millennium.Tests
 		[Fact]
 		public void Badges_TurnedOffAsTheTutorialDoes_AreOnAgainWhenTheCommandCenterReachesLevelTwo()
 		{
-			GameStart.FirstStart(_server, _save);
-			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 1000;
 			GameStart.StartAndLogIn(_server, _save);
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
