@@ -155,6 +155,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
 			GameStart.RunUntil(() => NativeNotifications.Scheduled.ContainsKey(building));
 			Assert.InRange(NativeNotifications.Scheduled[building].FireTime - started, 58, 61);
+			Assert.Equal("Construction complete", NativeNotifications.Scheduled[building].Title);
+			Assert.Equal(Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetLocalizedName(300201) + " is built", NativeNotifications.Scheduled[building].Message);
 
 			Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").OnCancel();
 			GameStart.RunUntil(() => !NativeNotifications.Scheduled.ContainsKey(building));
@@ -163,30 +165,26 @@ namespace Millennium.Tests
 		[Fact]
 		public void Hud_LoadsWithItsScene_ItsHeaderShowsThePlayersResourcesAndHardCurrency_AndFollowsTheirChange()
 		{
-			GameStart.FirstStart(_server, _save);
-			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
-			player.Stats[10] = 1234;
-			player.Stats[1] = 40;
 			GameStart.StartAndLogIn(_server, _save);
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			WaitForHud();
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 
-			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views.
-			HudHeaderResourceEntry metal = null;
-			GameStart.RunUntil(() => (metal = UnityEngine.Object.FindObjectsOfType<HudHeaderResourceEntry>().FirstOrDefault(e => e.Model.ResourceId == 10)) != null);
-			Func<string> shown = () => metal.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
-			// The amount goes through the label's localization, as every label text does.
-			Func<double, string> asShown = amount => Systems.Get<LocalizationSystem>().Text(amount.ToQuantityString());
-			GameStart.RunUntil(() => shown() == asShown(1234));
+			// The header's resource bar and hard currency button, spawned by the HUD loader from their shipped views,
+			// show what the server holds; the amount goes through the label's localization, as every label text does.
+			Func<HudHeaderResourceEntry, string> shown = e => e.GetComponentInChildren<LabelWidget>().GetComponent<TMPro.TextMeshProUGUI>().text;
+			Func<int, string> asServer = stat => Systems.Get<LocalizationSystem>().Text(player.StatValue(stat).ToQuantityString());
+			Func<bool> resourcesFollow = () => UnityEngine.Object.FindObjectsOfType<HudHeaderResourceEntry>().Count(e => shown(e) == asServer(e.Model.ResourceId)) == 4;
 			var hardCurrency = Shown<HudHeader>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudButtonWidget>()[1];
-			Func<string> hardCurrencyShown = () => hardCurrency.transform.Find("Amount").GetComponent<TMPro.TextMeshProUGUI>().text;
-			GameStart.RunUntil(() => hardCurrencyShown() == 40.0.ToQuantityString());
+			Func<bool> hardCurrencyFollows = () => hardCurrency.transform.Find("Amount").GetComponent<TMPro.TextMeshProUGUI>().text == player.StatValue(1).ToQuantityString();
+			GameStart.RunUntil(() => resourcesFollow() && hardCurrencyFollows() && player.StatValue(10) > 0);
 
-			// The server's amounts change; the game's next stats query brings them to the header.
-			player.Stats[10] = 2500;
-			player.Stats[1] = 47;
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => shown() == asShown(2500) && hardCurrencyShown() == 47.0.ToQuantityString());
+			// The player builds a laboratory at once: what the server charges comes to the header.
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			double held = player.StatValue(1);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201, true));
+			GameStart.RunUntil(() => buildings.GetBuildingId(2) == 300201 && resourcesFollow() && hardCurrencyFollows());
+			Assert.True(player.StatValue(1) < held);
 
 			// The floating boost button leaves the HUD while prospecting, comes back with the base and opens the boost screen.
 			var floating = Shown<HudFloatingAction>();
@@ -241,8 +239,9 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
 
-			// The player's quests come in (nothing queries them at login yet); back from the world map by the
-			// footer's main button, the base's HUD shows the recommended quest.
+			// The player's quests come in (nothing queries them at login yet), the first one short of the 100 metal
+			// it asks, as once spent; back from the world map by the footer's main button, the HUD shows it.
+			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
 			RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
 			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
@@ -397,8 +396,6 @@ namespace Millennium.Tests
 		[Fact]
 		public void Badges_TurnedOffAsTheTutorialDoes_AreOnAgainWhenTheCommandCenterReachesLevelTwo()
 		{
-			GameStart.FirstStart(_server, _save);
-			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[1] = 1000;
 			GameStart.StartAndLogIn(_server, _save);
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
@@ -413,7 +410,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Automation_TheConsoleRunsOneQuestsGuide_AndTheQuestBatchRunsEachQuestsGuidesInTurn()
+		public void Automation_TheConsoleRunsOneQuestsGuide_TheQuestBatchEachQuestsGuidesInTurn_AndTestQuestTheRecommendedQuestsGuide()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			var guided = new List<string>();
@@ -435,6 +432,15 @@ namespace Millennium.Tests
 				GameStart.RunUntil(() => !runner.enabled);
 				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
 				Assert.Equal(3, notImplemented);
+
+				// The recommended quests' runner guides the player's first recommended quest (its quests in, the first short of its metal).
+				_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
+				RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
+				guided.Clear();
+				Assert.True(CommandHandlers.Execute("TestQuest Quest 1 Direct", out refused), refused);
+				var questRunner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedRecommendedQuestRunner>();
+				GameStart.RunUntil(() => !questRunner.enabled);
+				Assert.Equal(new[] { "1001 Direct" }, guided);
 			}
 			finally
 			{
