@@ -19,9 +19,6 @@ namespace ElroRia.Moonshots.Shared
         private IPromise _openingScreen = Promise.Resolved();
         private WidgetLoadingTransition _widetLoadingTransition;
 
-        /// <summary>
-        /// Never assigned here, so an open id other than -1 never matches it.
-        /// </summary>
         private int _lastOpenId = -1;
 
         #region methods
@@ -42,6 +39,7 @@ namespace ElroRia.Moonshots.Shared
             if (SameOpenRequestAsPrevious(eventData))
                 return;
 
+            _lastOpenId = eventData.OpenId;
             LoadScreen(eventData.WidgetId, eventData.Parameters);
         }
 
@@ -53,6 +51,7 @@ namespace ElroRia.Moonshots.Shared
             if (SameOpenRequestAsPrevious(eventData))
                 return;
 
+            _lastOpenId = eventData.OpenId;
             // Closing completes synchronously, then the load starts.
             Promise.Sequence(
                 CloseAllScreens,
