@@ -32,14 +32,15 @@ namespace GameServer
                 DateTime now = DateTime.UtcNow;
                 PlayerBaseQueryResponse response = new PlayerBaseQueryResponse
                 {
-                    StatList = AllStats(player),
+                    StatList = AllStats(world, player),
                     BuildingList = new List<ProtoBuilding>(),
                     BuildingTaskList = new List<ProtoBuildingTask>(),
                     ResearchList = new List<ProtoResearch>(),
                     ResearchTaskList = new List<ProtoResearchTask>(),
                     StartedMissions = new List<Com.Elroria.Millennium.Protobuf.Missions.MissionData>(),
                     SlotRestrictionWodIds = new List<int>(),
-                    UnlockedPremiumSlotWodIds = new List<int>()
+                    UnlockedPremiumSlotWodIds = new List<int>(),
+                    TeleportInformation = new TeleportInformation { TeleportStatus = TeleportStatus.Finished, SecondsUntilBaseIsStabilized = Math.Max(0, (long)Math.Ceiling((player.BaseStabilizedAt - now).TotalSeconds)) }
                 };
                 foreach (KeyValuePair<int, int> building in player.Buildings)
                     response.BuildingList.Add(new ProtoBuilding { SlotId = building.Key, WodId = building.Value });
@@ -62,7 +63,7 @@ namespace GameServer
                 BuildingRules.Level level = null;
                 int previous = -1;
                 if (player != null)
-                    refusal = CanConstruct(rules, player, request.SlotId, request.WodId, out level, out previous);
+                    refusal = CanConstruct(world, player, request.SlotId, request.WodId, out level, out previous);
                 if (refusal != null)
                     return Reply.Fail(new ConstructBuildingResponse { Error = AccountHandlers.Refused(refusal), Building = SlotAsItIs(player, request.SlotId) }.ToBytes());
 
@@ -164,6 +165,18 @@ namespace GameServer
                 return Reply.Ok(new RemoveBuildingResponse { BaseId = request.BaseId, StatList = new List<Stat>() }.ToBytes());
             });
 
+            // The debug console's cheat: the player's base is stabilized so many seconds from now.
+            server.On<ChangeBaseStabilizeTimeCheatRequest>(651, (session, request) =>
+            {
+                string refusal;
+                PlayerState player = Base(world, session, request.BaseId, out refusal);
+                if (player == null)
+                    return Reply.Fail(new ChangeBaseStabilizeTimeCheatResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+
+                player.BaseStabilizedAt = DateTime.UtcNow.AddSeconds(request.SecondsUntilStabilized);
+                return Reply.Ok(new ChangeBaseStabilizeTimeCheatResponse().ToBytes());
+            });
+
             server.On<ResearchStartRequest>(84, (session, request) =>
             {
                 string refusal;
@@ -180,7 +193,7 @@ namespace GameServer
                         refusal = "No further level of research " + request.CharacteristicWodId;
                     else if (player.ResearchTasks.Exists(t => t.Target.CharacteristicId == request.CharacteristicWodId))
                         refusal = "This research is already running";
-                    else if (!request.IsInstant && player.ResearchTasks.Count >= BuildingRules.Queues(player, rules.ResearchQueuesStatId, rules.ResearchQueues))
+                    else if (!request.IsInstant && player.ResearchTasks.Count >= BuildingRules.Queues(world, player, rules.ResearchQueuesStatId, rules.ResearchQueues))
                         refusal = "The research queue is full";
                     else if (!RequirementsMet(rules, player, level))
                         refusal = "Requirements not met";
@@ -291,8 +304,9 @@ namespace GameServer
         /// Null when the level may be built in the slot: a first level in an empty slot of its type
         /// (within the building's maximum), or the next level of the building the slot holds.
         /// </summary>
-        private static string CanConstruct(BuildingRules rules, PlayerState player, int slotId, int wodId, out BuildingRules.Level level, out int previous)
+        private static string CanConstruct(World world, PlayerState player, int slotId, int wodId, out BuildingRules.Level level, out int previous)
         {
+            BuildingRules rules = world.BuildingRules;
             previous = -1;
             string slotType;
             if (!rules.BuildingLevels.TryGetValue(wodId, out level))
@@ -304,7 +318,7 @@ namespace GameServer
                 return "This building does not fit slot " + slotId;
             if (player.BuildingTasks.Exists(t => t.SlotId == slotId))
                 return "Slot " + slotId + " is under construction";
-            if (player.BuildingTasks.Count >= BuildingRules.Queues(player, rules.BuildingQueuesStatId, rules.BuildingQueues))
+            if (player.BuildingTasks.Count >= BuildingRules.Queues(world, player, rules.BuildingQueuesStatId, rules.BuildingQueues))
                 return "The construction queue is full";
 
             int current;
@@ -469,10 +483,10 @@ namespace GameServer
             values[id] = held + amount;
         }
 
-        private static List<Stat> AllStats(PlayerState player)
+        private static List<Stat> AllStats(World world, PlayerState player)
         {
             List<Stat> stats = new List<Stat>();
-            foreach (KeyValuePair<int, double> stat in player.Stats)
+            foreach (KeyValuePair<int, double> stat in world.BuffedStats(player, DateTime.UtcNow))
                 stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
             return stats;
         }

@@ -68,12 +68,13 @@ namespace GameServer
         public int ResearchQueuesStatId = 8204;
 
         /// <summary>
-        /// The player's number of queues of the stat, or the default when the stat is not held.
+        /// The player's number of queues of the stat (with its running buffs), or the default when
+        /// the stat is not held.
         /// </summary>
-        public static int Queues(PlayerState player, int statId, int fallback)
+        public static int Queues(World world, PlayerState player, int statId, int fallback)
         {
             double held;
-            return player.Stats.TryGetValue(statId, out held) ? (int)held : fallback;
+            return world.BuffedStats(player, DateTime.UtcNow).TryGetValue(statId, out held) ? (int)held : fallback;
         }
 
         public static BuildingRules Load(string dataFolder)

@@ -81,7 +81,7 @@ namespace GameServer
                 return Reply.Ok(new ActivateConsumablesResponse
                 {
                     CurrentInventory = session.Player.ConsumableList(),
-                    StatList = session.Player.StatList(changedStats)
+                    StatList = world.BuffedStatList(session.Player, changedStats, DateTime.UtcNow)
                 }.ToBytes());
             });
 

@@ -24,7 +24,7 @@ namespace GameServer
                     return Reply.Fail(new PlayerStatsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 List<Stat> stats = new List<Stat>();
-                foreach (KeyValuePair<int, double> stat in session.Player.Stats)
+                foreach (KeyValuePair<int, double> stat in server.World.BuffedStats(session.Player, DateTime.UtcNow))
                     stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
                 // The events button's mining rig level is the rules' stat, the same for every player.
                 QuestRules quests = server.World.QuestRules;

@@ -39,5 +39,9 @@ namespace GameServer
         public readonly Dictionary<int, int> Researches = new Dictionary<int, int>();
         public readonly List<TimedTask> BuildingTasks = new List<TimedTask>();
         public readonly List<TimedTask> ResearchTasks = new List<TimedTask>();
+        /// <summary>
+        /// When the base's stabilizers are repaired (the stabilize cheat sets it).
+        /// </summary>
+        public DateTime BaseStabilizedAt;
     }
 }

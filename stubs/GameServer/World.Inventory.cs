@@ -1,9 +1,12 @@
 // Stand-in for the game's server: the consumables it sells and applies, read from the game's own
-// balancing data, and the shop offers on sale in this world.
+// balancing data, the stats its running timed buffs raise, and the shop offers on sale in this world.
+using System;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Payment;
 using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
+using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
 using UnityEngine;
@@ -16,6 +19,11 @@ namespace GameServer
         private readonly Dictionary<int, ConsumableTypeWod> _consumableTypes = new Dictionary<int, ConsumableTypeWod>();
 
         public ConsumablesMetadata ConsumablesMetadata { get; private set; }
+
+        /// <summary>
+        /// The stat modifiers a timed buff targets (StatsMetadata).
+        /// </summary>
+        public StatsMetadata StatsMetadata { get; private set; }
 
         /// <summary>
         /// The store whose prices a consumable purchase pays.
@@ -35,6 +43,7 @@ namespace GameServer
         {
             AssetBundle data = AssetBundle.LoadFromFile(dataFolder);
             ConsumablesMetadata = data.LoadAsset<ConsumablesMetadata>("ConsumablesMetadata");
+            StatsMetadata = data.LoadAsset<StatsMetadata>("StatsMetadata");
             PlayerStoreId = data.LoadAsset<WodIdAsset>("PlayerStore").Id;
             AllianceCatalogId = data.LoadAsset<WodIdAsset>("AllianceCatalog").Id;
             AllianceStoreId = data.LoadAsset<WodIdAsset>("AllianceStore").Id;
@@ -66,6 +75,43 @@ namespace GameServer
         public ConsumableStoreWod PlayerStorePrice(ConsumableWod consumable)
         {
             return consumable.ConsumableStores == null ? null : consumable.ConsumableStores.Find(store => store.TargetStoreWodId == PlayerStoreId);
+        }
+
+        /// <summary>
+        /// The player's stats with what its running timed buffs add: a buff's value to the stat
+        /// modifier it targets, and an additive modifier's to each stat it targets (the second
+        /// building queue's buff adds a building queue).
+        /// </summary>
+        public Dictionary<int, double> BuffedStats(PlayerState player, DateTime now)
+        {
+            Dictionary<int, double> stats = new Dictionary<int, double>(player.Stats);
+            foreach (ActiveBuff running in player.ActiveBuffs(now))
+            {
+                TargetStatEffect effect = Array.Find(ConsumablesMetadata.TimedBuffs, wod => wod.Id == running.WodId).PrimaryEffect;
+                List<int> raised = new List<int> { effect.TargetStatWodId };
+                StatModifierWod modifier = Array.Find(StatsMetadata.StatModifiers, wod => wod.Id == effect.TargetStatWodId);
+                if (modifier != null && modifier.Type == StatModifierType.Additive)
+                    raised.AddRange(modifier.TargetWods.ConvertAll(target => target.TargetWodId));
+                foreach (int statId in raised)
+                {
+                    double value;
+                    stats.TryGetValue(statId, out value);
+                    stats[statId] = value + effect.Value;
+                }
+            }
+            return stats;
+        }
+
+        /// <summary>
+        /// The stats changed, and those the running buffs raise, as the player now has them.
+        /// </summary>
+        public List<Stat> BuffedStatList(PlayerState player, List<int> changed, DateTime now)
+        {
+            List<Stat> list = new List<Stat>();
+            foreach (KeyValuePair<int, double> stat in BuffedStats(player, now))
+                if (changed.Contains(stat.Key) || stat.Value != player.StatValue(stat.Key))
+                    list.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+            return list;
         }
 
         public Offer FindOffer(int offerWodId)

@@ -28,6 +28,7 @@ namespace TMPro
 		public bool richText { get => m_isRichText; set => m_isRichText = value; }
 
 		public void SetText(string text) => this.text = text;
+		public TMP_TextInfo textInfo => TMP_TextUtilities.Parse(m_text);
 	}
 
 	public class TextMeshProUGUI : TMP_Text
