@@ -9,6 +9,8 @@ using ElroRia.Millenium.Buildings.Widgets.BuildingList;
 using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
 using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens;
+using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
+using ElroRia.Millenium.Buildings.Widgets.Manage;
 using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Research;
@@ -20,6 +22,7 @@ using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UI.GoTo;
+using ElroRia.Millenium.UI.GoTo.Events;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
@@ -70,7 +73,7 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, BuildingQueues = 8203, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
+		private const int Laboratory = 300201, Refinery = 300301, Metal = 1011003, Crystal = 1011004, HardCurrency = 1, SecondBuildingQueue = 8205, SecondBuildingQueueDay = 3007, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
 
 		private readonly List<int> _notified = new List<int>();
 
@@ -246,6 +249,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") == null && Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			Assert.Equal(300101, player.Buildings[1]);
 			Assert.Equal(1000, player.Stats[Metal]);
+
+			// The screen shows its upgrade tab again, once; the slot's tap again opens no second screen.
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().GetComponent<Canvas>().enabled);
+			Assert.Single(Object.FindObjectsOfType<BuildingUpgradeTab>());
+			Assert.False(Shown<BuildingOnUpgradeTab>().GetComponent<Canvas>().enabled);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			DateTime later = DateTime.Now.AddSeconds(1);
+			GameStart.RunUntil(() => DateTime.Now > later);
+			Assert.Single(Object.FindObjectsOfType<ElroRia.Millenium.UI.Widgets.Screens.BuildingScreen>());
 		}
 
 		[Fact]
@@ -418,6 +430,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ConsentTextsLinkTapped_OpensItsPage()
+		{
+			PlayerState player = LogIn();
+			// The server asks for the data consent; its text shows the terms and privacy links.
+			_server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes());
+			GameStart.RunUntil(() => Shown<PlayerGDPRDialog>() != null);
+			int opened = Engine.OpenedUrls.Count;
+			UnityEngine.EventSystems.ExecuteEvents.Execute(Shown<PlayerGDPRDialog>().GetComponentInChildren<TextLinkLabel>().gameObject,
+				new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+			Assert.Equal(Systems.Get<AccountSystem>().Helper.GetUrlLinkByType(UrlLinkType.TermsAndCondition), Engine.OpenedUrls[opened]);
+		}
+
+		[Fact]
 		public void UpgradedCommandCenterRaisesItsLevel_ARemovedBuildingLeavesItsSlot_TheCommandCenterStays()
 		{
 			PlayerState player = LogIn();
@@ -434,8 +459,15 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery, true));
 			GameStart.RunUntil(() => buildings.GetBuildingId(3) == Refinery);
-			EventsManager.SendEvent(new RemoveBuildingEvent().Set(3));
-			GameStart.RunUntil(() => !buildings.SlotHasBuilding(3));
+			// The building screen's manage tab: its destroy button, confirmed, removes the building.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(3));
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.UI.Widgets.Screens.BuildingScreen>() != null && Object.FindObjectsOfType<ScreenTabButton>().Length == 2);
+			Press(Object.FindObjectsOfType<ScreenTabButton>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "Manage").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<BuildingManageTab>() != null && Shown<BuildingManageTab>().GetComponent<Canvas>().enabled);
+			Press(Shown<BuildingManageTab>().transform.Find("Destroy").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<GenericDialog>() != null);
+			Press(Shown<GenericDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => !buildings.SlotHasBuilding(3) && Shown<BuildingManageTab>() == null);
 			Assert.False(player.Buildings.ContainsKey(3));
 
 			// A building the base must keep is refused with the error dialog: it stays on both sides.
@@ -474,10 +506,15 @@ namespace Millennium.Tests
 		public void ASecondBuildingQueueRunsTwoConstructions_AFullQueueIsRefused()
 		{
 			PlayerState player = LogIn();
-			player.Stats[BuildingQueues] = 2;
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
 			var tasks = Systems.Get<ITaskSystem>();
+			Assert.Equal(1, tasks.CountAvailableQueuesForType("BUILDING"));
+			// The second queue entry's button (its stat on the boost screen): the day's queue bought and used.
+			EventsManager.SendEvent(new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, 2).SetParameters(SecondBuildingQueue));
+			GameStart.RunUntil(() => Shown<ConsumableEntry>() != null);
+			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == SecondBuildingQueueDay).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => tasks.CountAvailableQueuesForType("BUILDING") == 2);
+			Assert.Equal(50, player.Stats[HardCurrency]);
 
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery));

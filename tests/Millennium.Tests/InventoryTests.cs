@@ -222,13 +222,13 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
 			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3003) == 1);
 
-			// The HUD's floating boost button opens the screen: the peace shield, then the production boost, off.
+			// The HUD's floating boost button opens the screen: the peace shield, then the production boost, off (and the second building queue).
 			var floating = default(PELSALIA.Millennium.HudFloatingAction);
 			GameStart.RunUntil(() => (floating = Shown<PELSALIA.Millennium.HudFloatingAction>()) != null);
 			Press(floating.transform.Find("Boost").GetComponentInChildren<PELSALIA.Millennium.HudFloatingActionButtonDefault>());
 			BoostScreenEntry[] entries = null;
-			GameStart.RunUntil(() => Shown<BoostScreen>() != null && (entries = Object.FindObjectsOfType<BoostScreenEntry>()).Length == 2 && entries.All(e => e.IsInitialized));
-			BoostScreenEntry boost = entries.Single(e => e.Model.EntryType == ConsumableType.TimedBuff);
+			GameStart.RunUntil(() => Shown<BoostScreen>() != null && (entries = Object.FindObjectsOfType<BoostScreenEntry>()).Length == 3 && entries.All(e => e.IsInitialized));
+			BoostScreenEntry boost = entries.Single(e => e.Model.EntryType == ConsumableType.TimedBuff && e.Model.RelatedConsumableIds.Contains(3003));
 			Func<string[]> texts = () => boost.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
 			Assert.Contains("Production boost", texts());
 			GameStart.RunUntil(() => texts().Contains("Off"));
