@@ -297,24 +297,23 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TimeProgressDialogCountsItsTimerDown_ItsButtonRunsItsAction_AtZeroItClosesItself()
+		public void StabilizersButtonOpensTheTimeProgressDialog_WhichCountsDown_ItsButtonClosesIt_AtZeroItClosesItself()
 		{
-			LogIn();
-			// As the unstable-terrain helper opens it for the base's stabilizers: the timer's total
-			// and remaining seconds, the time shown in the bar's label.
-			bool pressed = false;
-			var parameters = new TimeProgressDialogParameters { ProgressBarParameters = new TimeMultiTextProgressBarParameters
-				{ TotalTime = 600, RemainingTime = 90, Texts = new List<LabelParameters> { new LabelParameters() } } }
-				.SetButtonTexts(Resources.Load<LocalizationKey>("ok")).SetButtonActions(() => pressed = true);
-			EventsManager.SendEvent(new OpenDialog().Set("TimeProgressDialog", parameters));
+			PlayerState player = LogIn();
+			// The console's cheat: the base is stabilized in two minutes, which the next login's base tells.
+			Assert.True(Opencoding.CommandHandlerSystem.CommandHandlers.Execute("ChangeBaseStabilizeTime 120", out string _));
+			GameStart.RunUntil(() => player.BaseStabilizedAt > DateTime.UtcNow);
+			GameStart.StartAndLogIn(_server, _save);
+			// The HUD's stabilizers button, shown by the unstable-terrain helper, opens the dialog.
+			GameStart.RunUntil(() => Shown<ProgressButtonWidget>() != null);
+			Press(Shown<ProgressButtonWidget>());
 			GameStart.RunUntil(() => Shown<TimeProgressDialog>() != null && Shown<TimeMultiTextProgressBar>() != null);
-			TMPro.TextMeshProUGUI time = Shown<TimeMultiTextProgressBar>().GetComponentInChildren<TMPro.TextMeshProUGUI>();
-			Assert.StartsWith("00:01:", time.text);
+			Assert.StartsWith("00:01:", Shown<TimeMultiTextProgressBar>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			Press(Shown<TimeProgressDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			Assert.True(pressed);
 			GameStart.RunUntil(() => Shown<TimeProgressDialog>() == null);
 
-			parameters.ProgressBarParameters.RemainingTime = 1;
+			var parameters = new TimeProgressDialogParameters { ProgressBarParameters = new TimeMultiTextProgressBarParameters
+				{ TotalTime = 600, RemainingTime = 1, Texts = new List<LabelParameters> { new LabelParameters() } } };
 			EventsManager.SendEvent(new OpenDialog().Set("TimeProgressDialog", parameters));
 			GameStart.RunUntil(() => Shown<TimeProgressDialog>() != null);
 			GameStart.RunUntil(() => Shown<TimeProgressDialog>() == null);
