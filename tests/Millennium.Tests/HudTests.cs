@@ -181,10 +181,10 @@ namespace Millennium.Tests
 			// The player builds a laboratory at once: what the server charges comes to the header.
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
-			double held = player.StatValue(1);
+			double held = player.StatValue(10) + player.StatValue(11);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201, true));
 			GameStart.RunUntil(() => buildings.GetBuildingId(2) == 300201 && resourcesFollow() && hardCurrencyFollows());
-			Assert.True(player.StatValue(1) < held);
+			Assert.True(player.StatValue(10) + player.StatValue(11) < held);
 
 			// The floating boost button leaves the HUD while prospecting, comes back with the base and opens the boost screen.
 			var floating = Shown<HudFloatingAction>();
