@@ -81,8 +81,16 @@ namespace GameServer
                     Email = player.Email,
                     IsEmailConfirmed = player.IsEmailConfirmed,
                     RegionId = player.RegionId,
-                    AuthenticationToken = player.AuthenticationToken
+                    AuthenticationToken = player.AuthenticationToken,
+                    HasEverBeenInAlliance = player.HasEverBeenInAlliance,
+                    HasEverCreatedAlliance = player.HasEverCreatedAlliance
                 };
+                AllianceState alliance = world.FindAlliance(player.AllianceId);
+                if (alliance != null)
+                {
+                    response.AllianceData = new PrivatePlayerAllianceData { Alliance = world.ToMessage(alliance), AllianceRankWodId = player.AllianceRankWodId };
+                    response.AllianceData.Alliance.AllianceStats = AllianceHandlers.AllianceStats(alliance, player);
+                }
                 response.PlayerBaseId = new System.Collections.Generic.List<long> { player.BaseId };
                 return Reply.Ok(response.ToBytes());
             });

@@ -58,18 +58,21 @@ namespace GameServer
             return march.March.DurationData.SecondsDuration - march.March.DurationData.SecondsSinceStart;
         }
 
-        /// <summary>A player takes a place at the lowest rank; the members hear of it.</summary>
+        /// <summary>A player takes a place at the lowest rank (its first alliance grants the join reward); the members hear of it.</summary>
         public static void Join(Server server, AllianceState alliance, PlayerState player, PlayerState actor = null)
         {
+            bool first = !player.HasEverBeenInAlliance;
             server.World.AddMember(alliance, player, World.LowestRank);
-            Notify(server, alliance, new AllianceUpdateNotice { MemberJoined = server.World.ToMember(player) }, actor ?? player);
+            if (first)
+                QuestHandlers.GrantOneTimeReward(server, player, QuestRules.AllianceJoinRewardWodId);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberJoined = server.World.ToMember(player), UpdatedAlliance = server.World.ToMessage(alliance) }, actor ?? player);
         }
 
         /// <summary>A member leaves; the others hear of it.</summary>
         public static void Leave(Server server, AllianceState alliance, PlayerState player)
         {
             server.World.RemoveMember(alliance, player);
-            Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player) }, player);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player), UpdatedAlliance = server.World.ToMessage(alliance) }, player);
         }
 
         /// <summary>
@@ -713,7 +716,7 @@ namespace GameServer
         /// The member's alliance stats: the alliance's funds and its own loyalty points (the stat
         /// ids of the client's MillenniumStatsSystem settings).
         /// </summary>
-        private static List<Stat> AllianceStats(AllianceState alliance, PlayerState player)
+        public static List<Stat> AllianceStats(AllianceState alliance, PlayerState player)
         {
             return new List<Stat>
             {

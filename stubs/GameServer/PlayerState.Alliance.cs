@@ -8,6 +8,11 @@ namespace GameServer
         /// </summary>
         public int AllianceRankWodId;
         /// <summary>
+        /// Whether the player has ever been in an alliance, and ever founded one (the login tells them).
+        /// </summary>
+        public bool HasEverBeenInAlliance;
+        public bool HasEverCreatedAlliance;
+        /// <summary>
         /// Help the player gave to alliance members on the day HelpDay (UTC date).
         /// </summary>
         public int HelpGiven;

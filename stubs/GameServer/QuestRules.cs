@@ -133,9 +133,13 @@ namespace GameServer
             new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
         };
 
+        /// <summary>The one-time reward of a player's first alliance (the client's AllianceJoinRewardRule).</summary>
+        public const int AllianceJoinRewardWodId = 9601;
+
         public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>
         {
-            new OneTimeReward { WodId = 9501, Trigger = "mining_rig_level_up", Contents = new Dictionary<int, long> { { 1, 30 }, { 3002, 1 } } }
+            new OneTimeReward { WodId = 9501, Trigger = "mining_rig_level_up", Contents = new Dictionary<int, long> { { 1, 30 }, { 3002, 1 } } },
+            new OneTimeReward { WodId = AllianceJoinRewardWodId, Trigger = "alliance_join", Contents = new Dictionary<int, long> { { 1, 50 }, { 3001, 1 } } }
         };
 
         public readonly List<SpecialChest> SpecialChests = new List<SpecialChest>

@@ -145,6 +145,7 @@ namespace GameServer
             };
             _alliances[alliance.Id] = alliance;
             AddMember(alliance, leader, LeaderRank);
+            leader.HasEverCreatedAlliance = true;
             return alliance;
         }
 
@@ -157,6 +158,7 @@ namespace GameServer
                 alliance.LeaderId = player.Id;
             player.AllianceId = alliance.Id;
             player.AllianceRankWodId = rankWodId;
+            player.HasEverBeenInAlliance = true;
         }
 
         public void RemoveMember(AllianceState alliance, PlayerState player)

@@ -75,10 +75,10 @@ namespace ElroRia.Millenium.UI.Widgets.Banners
         
         private void OnBuyButtonClicked()
         {
-            // Buys whatever offer was cached at the last update; this may be null if no offer was
-            // ever found.
+            // Buys whatever offer was cached at the last update; with no offer there is nothing to buy.
             Offer offer = _myOffer;
-            Systems.Get<MillenniumPaymentsSystem>().BuyOffer(offer);
+            if (offer != null)
+                Systems.Get<MillenniumPaymentsSystem>().BuyOffer(offer);
         }
         
         private void OnButtonClicked()
