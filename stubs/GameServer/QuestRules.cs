@@ -139,7 +139,7 @@ namespace GameServer
         public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>
         {
             new OneTimeReward { WodId = 9501, Trigger = "mining_rig_level_up", Contents = new Dictionary<int, long> { { 1, 30 }, { 3002, 1 } } },
-            new OneTimeReward { WodId = AllianceJoinRewardWodId, Trigger = "alliance_join", Contents = new Dictionary<int, long> { { 1, 50 }, { 3001, 1 } } }
+            new OneTimeReward { WodId = AllianceJoinRewardWodId, Trigger = "alliance_join", Contents = new Dictionary<int, long> { { 1, 50 } } }
         };
 
         public readonly List<SpecialChest> SpecialChests = new List<SpecialChest>

@@ -126,13 +126,21 @@ namespace Millennium.Tests
 			AllianceHandlers.Join(_server, alliance, officer);
 			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 3);
 			Assert.Equal(joined.Id, alliances.AllianceMemberHandler.FindAllianceMemberByName(joined.Name));
+			Assert.Equal(3, alliances.PlayerAlliance.AllianceSize.CurrentAllianceSize);   // the header's count
 			AllianceHandlers.Leave(_server, alliance, joined);
 			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
 			Assert.False(alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(joined.Id));
+			Assert.Equal(2, alliances.PlayerAlliance.AllianceSize.CurrentAllianceSize);
 
 			alliance.Headline = "Hold the pass";
 			AllianceHandlers.Notify(_server, alliance, new AllianceUpdateNotice { UpdatedAlliance = _server.World.ToMessage(alliance) }, officer);
 			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceHeadline == "Hold the pass");
+
+			// The next login tells the leader its alliance and rank.
+			GameStart.StartAndLogIn(_server, _save);
+			alliances = Systems.Get<AllianceSystem>();
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceName == "Guard");
+			Assert.Equal(new object[] { World.LeaderRank, true, true }, new object[] { alliances.CurrentAllianceRankWodId, alliances.HasEverBeenInAlliance, alliances.AllianceRightsRankHandler.CanDisbandAlliance() });
 		}
 
 		[Fact]
@@ -463,7 +471,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
 			// Its entries are the categories the rank allows; the help entry opens the help screen.
 			var entries = ShownScreen<AllianceScreen>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>();
-			Assert.Equal(new[] { "Help", "Store", "Leave the alliance" }, Array.ConvertAll(entries, e => e.transform.Find("Title").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+			Assert.Equal(new[] { "Help", "Store", "Members", "Manage", "Leave the alliance" }, Array.ConvertAll(entries, e => e.transform.Find("Title").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
 			GameStart.Press(entries[0].transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
 			ShownScreen<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>();
 			EventsManager.SendEvent<CloseActiveScreen>(null);
@@ -521,8 +529,13 @@ namespace Millennium.Tests
 			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Iron Wolves", "IWO", "", 7001, 1);
 			wolves.Recruitment = OpenRecruitmentOption.Closed;
 			AllianceState dogs = _server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
-			// The create screen on its join tab, as the game's go-to opens it.
-			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
+			// The HUD's alliance button: the incentive to join first, its rewards, then the create screen on its join tab.
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Alliance").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<IncentivizedAllianceScreen>()?.IsInitialized == true);
+			GameStart.Press(GameStart.Shown<IncentivizedAllianceScreen>().transform.Find("Negative").GetComponentInChildren<DefaultButtonWidget>());
+			Func<IncentivizedAllianceRewardScreen> rewards = () => GameStart.Shown<OneTimeRewardEntry>()?.GetComponentInParent<IncentivizedAllianceRewardScreen>();
+			GameStart.RunUntil(() => rewards() != null);
+			GameStart.Press(rewards().transform.Find("Affirmative").GetComponentInChildren<DefaultButtonWidget>());
 			Func<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry[]> rows = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry>(), e => e.IsInitialized);
 			Func<long, DefaultButtonWidget> decide = id => Array.Find(rows(), e => e.Model.AllianceCandidate.AllianceId == id)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
 
@@ -533,11 +546,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
 			Assert.Equal(new object[] { true, 0L }, new object[] { wolves.Applicants.Contains(_player.Id), alliances.AllianceId });
 
+			// The open one from its public profile (the row's View button, the header's Join).
 			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "sea");
 			GameStart.RunUntil(() => decide(dogs.Id) != null);
-			GameStart.Press(decide(dogs.Id));
+			GameStart.Press(Array.Find(rows(), e => e.Model.AllianceCandidate.AllianceId == dogs.Id).transform.Find("View").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileScreen>()?.IsInitialized == true);
+			GameStart.Press(GameStart.Shown<AllianceScreenHeader>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => alliances.AllianceId == dogs.Id && !screens.IsScreenActive("CreateAllianceScreen"));
 			Assert.Contains(_player.Id, dogs.Members);
+			Assert.Contains(QuestRules.AllianceJoinRewardWodId, _player.GrantedOneTimeRewards);   // the first alliance's reward
 		}
 
 		[Fact]
@@ -636,7 +653,13 @@ namespace Millennium.Tests
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
-			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ViewRanks);
+			// Alliance screen, its Manage entry, the manage screen's Ranks entry.
+			EventsManager.SendEvent(new OpenScreen().Set("AllianceScreen"));
+			Func<string, int, DefaultButtonWidget> entry = (screen, id) => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>(), e => e.IsInitialized && e.Model.Id == id && e.GetComponentInParent<IScreenWidget>().WidgetId == screen)?.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>();
+			GameStart.RunUntil(() => entry("AllianceScreen", (int)AllianceScreenCategoryType.ManageAlliance) != null);
+			GameStart.Press(entry("AllianceScreen", (int)AllianceScreenCategoryType.ManageAlliance));
+			GameStart.RunUntil(() => entry("ManageAllianceScreen", (int)ManageAllianceScreenCategoryType.ViewRanks) != null);
+			GameStart.Press(entry("ManageAllianceScreen", (int)ManageAllianceScreenCategoryType.ViewRanks));
 			Func<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget[]> ranks = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>(), e => e.IsInitialized && e.GetComponentInParent<Slot>().name == "Ranks");
 			GameStart.RunUntil(() => ranks().Length == 5);
 			GameStart.Press(Array.Find(ranks(), r => r.Model.Id == 3).transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());

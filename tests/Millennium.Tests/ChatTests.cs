@@ -163,9 +163,10 @@ namespace Millennium.Tests
 			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
 			Enter(bobChat, channel);
 
-			Widget tab = null;
-			AssetProvider.GetWidget("AllianceChatTab", new WidgetParameters()).Then(w => tab = w);
-			GameStart.RunUntil(() => tab != null);
+			// The HUD's chat button opens the chat screen on the alliance tab.
+			GameStart.Press(GameStart.Shown<ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
+			GameStart.RunUntil(() => GameStart.Shown<AllianceChatTab>()?.GetComponent<Canvas>().enabled == true);
+			Widget tab = GameStart.Shown<AllianceChatTab>();
 			ChatMessage toBob = null;
 			bobChat.SetOnMessageReceivedListener(m => toBob = m);
 			tab.GetComponentInChildren<InputFieldWidget>().InputText = "Form up at the bridge";
@@ -180,7 +181,6 @@ namespace Millennium.Tests
 			// A message goes through the label's localization, as every label text does.
 			var localization = Systems.Get<LocalizationSystem>();
 			Assert.Equal(new[] { localization.Text("Form up at the bridge"), localization.Text("On my way") }, shown());
-			tab.Dispose();
 			bobChat.Dispose();
 		}
 

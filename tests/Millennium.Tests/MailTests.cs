@@ -204,7 +204,7 @@ namespace Millennium.Tests
 
 			// The mails screen opens on its battles tab; the report's entry opens its details, whose battle results open the battle details.
 			var screens = Object.FindObjectOfType<ScreenManager>();
-			EventsManager.SendEvent(new OpenScreen().Set("MailsScreen", new ScreenParameters()));
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("Button").GetComponent<ExpandingButton>());   // the HUD's mail button
 			GameStart.RunUntil(() => GameStart.Shown<MailsScreen>() != null && GameStart.Shown<MailEntry>() != null);
 			Assert.Contains(GameStart.Shown<MailEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Battle against " + _friend.Name);
 			Press(GameStart.Shown<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
@@ -229,7 +229,7 @@ namespace Millennium.Tests
 		{
 			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count == 1);
 			var screens = Object.FindObjectOfType<ScreenManager>();
-			EventsManager.SendEvent(new OpenScreen().Set("MailsScreen", new ScreenParameters()));
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("Button").GetComponent<ExpandingButton>());   // the HUD's mail button
 			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
 			var screen = Object.FindObjectOfType<MailsScreen>();
 			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());
