@@ -37,6 +37,13 @@ namespace GameServer
         /// </summary>
         private const int MaxHelpsPerTask = 10;
         private const int HelpSeconds = 60;
+        /// <summary>
+        /// The daily help bar's steps (the client's DailyAllianceHelpRewards): each step reached
+        /// gives the helper loyalty points and its alliance funds.
+        /// </summary>
+        private const int HelpsPerRewardStep = 10;
+        private const int FundsPerRewardStep = 100;
+        private const int LoyaltyPerRewardStep = 10;
         private const int AllianceFundStatId = 15;
         private const int LoyaltyPointsStatId = 16;
 
@@ -499,11 +506,16 @@ namespace GameServer
                         player.HelpGiven = 0;
                     }
                     player.HelpGiven++;
+                    if (player.HelpGiven % HelpsPerRewardStep == 0 && player.HelpGiven <= MaxDailyHelp)
+                    {
+                        player.Stats[LoyaltyPointsStatId] = player.StatValue(LoyaltyPointsStatId) + LoyaltyPerRewardStep;
+                        alliance.Funds += FundsPerRewardStep;
+                    }
                 }
                 alliance.Helps.RemoveAll(h => h.Task.End <= now || h.Helpers.Count >= MaxHelpsPerTask);
                 response.NewHelpsListVersion = HelpsFor(world, alliance, player);
                 response.DailyFundsloyaltyHelpBar = HelpBar(player);
-                response.StatList = new List<Stat>();
+                response.StatList = AllianceStats(alliance, player);
                 return Reply.Ok(response.ToBytes());
             });
 

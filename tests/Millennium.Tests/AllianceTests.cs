@@ -185,9 +185,14 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(alliance.Id, myTask.Id));
 			GameStart.RunUntil(() => alliance.Helps.Exists(h => h.Task == myTask));
+			// The day's tenth help reaches a step of the daily help bar: loyalty points and alliance funds.
+			_player.HelpDay = now.Date;
+			_player.HelpGiven = 9;
 			EventsManager.SendEvent(new HelpAllianceMembersEvent().Set(alliance.Id, new List<long> { othersTask.Id }));
 			GameStart.RunUntil(() => othersTask.End < now.AddHours(1));
 			Assert.Equal(now.AddHours(1).AddSeconds(-60), othersTask.End);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().LoyaltyPoints.CurrentValue == 10);
+			Assert.Equal(100, alliance.Funds);
 			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 0);
 			Assert.Equal(new List<long> { _player.Id }, alliance.Helps.Find(h => h.Task == othersTask).Helpers);
 		}
