@@ -37,6 +37,13 @@ namespace GameServer
         /// </summary>
         private const int MaxHelpsPerTask = 10;
         private const int HelpSeconds = 60;
+        /// <summary>
+        /// The daily help bar's steps (the client's DailyAllianceHelpRewards): each step reached
+        /// gives the helper loyalty points and its alliance funds.
+        /// </summary>
+        private const int HelpsPerRewardStep = 10;
+        private const int FundsPerRewardStep = 100;
+        private const int LoyaltyPerRewardStep = 10;
         private const int AllianceFundStatId = 15;
         private const int LoyaltyPointsStatId = 16;
 
@@ -58,18 +65,21 @@ namespace GameServer
             return march.March.DurationData.SecondsDuration - march.March.DurationData.SecondsSinceStart;
         }
 
-        /// <summary>A player takes a place at the lowest rank; the members hear of it.</summary>
+        /// <summary>A player takes a place at the lowest rank (its first alliance grants the join reward); the members hear of it.</summary>
         public static void Join(Server server, AllianceState alliance, PlayerState player, PlayerState actor = null)
         {
+            bool first = !player.HasEverBeenInAlliance;
             server.World.AddMember(alliance, player, World.LowestRank);
-            Notify(server, alliance, new AllianceUpdateNotice { MemberJoined = server.World.ToMember(player) }, actor ?? player);
+            if (first)
+                QuestHandlers.GrantOneTimeReward(server, player, QuestRules.AllianceJoinRewardWodId);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberJoined = server.World.ToMember(player), UpdatedAlliance = server.World.ToMessage(alliance) }, actor ?? player);
         }
 
         /// <summary>A member leaves; the others hear of it.</summary>
         public static void Leave(Server server, AllianceState alliance, PlayerState player)
         {
             server.World.RemoveMember(alliance, player);
-            Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player) }, player);
+            Notify(server, alliance, new AllianceUpdateNotice { MemberLeaved = server.World.ToMessage(player), UpdatedAlliance = server.World.ToMessage(alliance) }, player);
         }
 
         /// <summary>
@@ -496,11 +506,16 @@ namespace GameServer
                         player.HelpGiven = 0;
                     }
                     player.HelpGiven++;
+                    if (player.HelpGiven % HelpsPerRewardStep == 0 && player.HelpGiven <= MaxDailyHelp)
+                    {
+                        player.Stats[LoyaltyPointsStatId] = player.StatValue(LoyaltyPointsStatId) + LoyaltyPerRewardStep;
+                        alliance.Funds += FundsPerRewardStep;
+                    }
                 }
                 alliance.Helps.RemoveAll(h => h.Task.End <= now || h.Helpers.Count >= MaxHelpsPerTask);
                 response.NewHelpsListVersion = HelpsFor(world, alliance, player);
                 response.DailyFundsloyaltyHelpBar = HelpBar(player);
-                response.StatList = new List<Stat>();
+                response.StatList = AllianceStats(alliance, player);
                 return Reply.Ok(response.ToBytes());
             });
 
@@ -713,7 +728,7 @@ namespace GameServer
         /// The member's alliance stats: the alliance's funds and its own loyalty points (the stat
         /// ids of the client's MillenniumStatsSystem settings).
         /// </summary>
-        private static List<Stat> AllianceStats(AllianceState alliance, PlayerState player)
+        public static List<Stat> AllianceStats(AllianceState alliance, PlayerState player)
         {
             return new List<Stat>
             {
