@@ -84,6 +84,8 @@ namespace GameServer
                     AuthenticationToken = player.AuthenticationToken
                 };
                 response.PlayerBaseId = new System.Collections.Generic.List<long> { player.BaseId };
+                // The client asks for the inventory when it hears the inventory notice (173).
+                session.AfterReply = () => session.Push(173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
                 return Reply.Ok(response.ToBytes());
             });
 

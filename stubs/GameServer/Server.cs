@@ -186,6 +186,10 @@ namespace GameServer
                         continue;
                     Reply reply = Dispatch(session, frame);
                     session.Send(new BinaryServerCommand(BinaryServerCommand.RESPONSE, frame.MessageId, frame.Sequence, reply.ErrorCode, reply.Body));
+                    System.Action after = session.AfterReply;
+                    session.AfterReply = null;
+                    if (after != null)
+                        after();
                 }
             }
             catch (IOException)

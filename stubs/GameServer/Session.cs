@@ -12,6 +12,11 @@ namespace GameServer
 
         public readonly NetworkStream Stream;
         public PlayerState Player;
+        /// <summary>
+        /// What goes out once the answer to the request being handled has (the client registers
+        /// its notices once it has the login's answer).
+        /// </summary>
+        public System.Action AfterReply;
 
         public Session(TcpClient client)
         {

@@ -329,9 +329,11 @@ namespace Millennium.Tests
 			Assert.NotNull(refusals[1]);
 			Assert.Equal("Abraham", hero.Name);
 
-			// With the item held: the hero profile's plus button opens the customize screen, whose
-			// rename button opens the hero's rename dialog; the name typed there is the hero's.
-			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			// With the item held, at the next start (the login's inventory notice has the client ask for
+			// the inventory): the hero profile's plus button opens the customize screen, whose rename
+			// button opens the hero's rename dialog; the name typed there is the hero's.
+			GameStart.StartAndLogIn(_server, _save);
+			hero = Systems.Get<HeroSystem>();
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(3101) == 1);
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
 			HeroProfileWidget profile = null;
