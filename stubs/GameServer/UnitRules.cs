@@ -69,6 +69,11 @@ namespace GameServer
         /// </summary>
         public int HeroSkillPointsStatId = 580002;
         /// <summary>
+        /// The hospital's building (BuildingSystemHelper's HospitalCharacteristicId): a player who
+        /// has one keeps the units lost in a fight there, wounded.
+        /// </summary>
+        public int HospitalCharacteristicId = 3005;
+        /// <summary>
         /// Hard currency a started minute of a task costs to skip or to do at once.
         /// </summary>
         public int HardCurrencyPerMinute = 1;

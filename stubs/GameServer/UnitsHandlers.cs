@@ -1,8 +1,9 @@
-// Stand-in for the game's server: units (train, cancel, speed up, dismiss), the hospital (revive,
-// cancel, speed up, the hospitalize cheat) and traps, answered from the request and the player's
+// Stand-in for the game's server: units (train, cancel, speed up, dismiss, a fight's losses), the
+// hospital (revive, cancel, speed up, the hospitalize cheat) and traps, answered from the request and the player's
 // state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Base;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -345,6 +346,38 @@ namespace GameServer
             response.UnitsTaskList = player.UnitTasks.ConvertAll(UnitsTask);
             response.TrapsTaskList = player.TrapTask == null ? new List<TrapsTask>() : new List<TrapsTask> { TrapsTask(player.TrapTask) };
             response.HospitalsTaskList = player.HospitalTask == null ? new List<HospitalsTask>() : new List<HospitalsTask> { HospitalsTask(player.HospitalTask) };
+        }
+
+        /// <summary>
+        /// A fight's losses: each kind of unit of the army (the units at home when null) keeps the
+        /// share left (leftPercentage of 100); the units lost are wounded and wait in the player's
+        /// hospital to be revived, or die where the player has none. The player hears of its units
+        /// and wounded (PlayerPrivateUpdate notice, 66). Hands back what is left of the army.
+        /// </summary>
+        internal static List<Quantity> TakeLosses(Server server, PlayerState player, List<Quantity> army, int leftPercentage)
+        {
+            World world = server.World;
+            bool hospital = player.Buildings != null && player.Buildings.Values.Any(b => world.BuildingRules.BuildingLevels.TryGetValue(b, out BuildingRules.Level level) && level.CharacteristicId == world.UnitRules.HospitalCharacteristicId);
+            List<Quantity> left = new List<Quantity>();
+            foreach (Quantity unit in army ?? Quantities(player.Units))
+            {
+                long lost = unit.Amount - unit.Amount * leftPercentage / 100;
+                if (unit.Amount > lost)
+                    left.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount - lost });
+                if (army == null)
+                    PlayerState.Add(player.Units, unit.WodId, -lost);
+                if (hospital)
+                    PlayerState.Add(player.Hospitalized, unit.WodId, lost);
+            }
+            server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice
+            {
+                PlayerBaseData = new List<Com.Elroria.Millennium.Protobuf.Player.PlayerBasePrivateNoticeData> { new Com.Elroria.Millennium.Protobuf.Player.PlayerBasePrivateNoticeData
+                {
+                    BaseId = world.BaseOf(player).Id, StatList = new List<Stat>(), UnitsList = Quantities(player.Units),
+                    TrapsList = Quantities(player.Traps), HospitalizedUnitsList = Quantities(player.Hospitalized)
+                } }
+            }.ToBytes());
+            return left;
         }
 
         internal static List<Quantity> Quantities(Dictionary<int, long> amounts)

@@ -699,6 +699,8 @@ namespace GameServer
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
             PushToBothSides(server, notice, march.Owner, defender);
             MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
+            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
+            UnitsHandlers.TakeLosses(server, defender, null, notice.DefenderMightLeftPercentage);
         }
 
         /// <summary>
@@ -714,6 +716,7 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position);
+            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             if (notice.AttackerWon)
                 server.World.MapObjects.Remove(target.Id);
             server.PushTo(march.Owner, MarchBattleArrivalNoticeId, notice.ToBytes());
@@ -731,6 +734,8 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To);
+            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
+            target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, notice.DefenderMightLeftPercentage);
             if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))
                 server.World.Recall(target);
             PushToBothSides(server, notice, march.Owner, target.Owner);

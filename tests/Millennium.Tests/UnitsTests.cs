@@ -414,18 +414,21 @@ namespace Millennium.Tests
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 6L), true));
-			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6);
-			// The debug console's HospitalizeUnits sends the army to the hospital with this event.
-			EventsManager.SendEvent(new PELSALIA.Millennium.HospitalizeUnitsCheatEvent().Set(new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } }));
-			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 4);
+			player.Buildings[2] = Hospital;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6 && Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
+			// An enemy's 4 units attack the base: its 6 beat them and keep 2 * 100 / 6 = 33 % (1);
+			// the 5 lost are wounded and wait in the hospital.
+			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
+			var raid = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, _server.World.BaseOf(player).Position, _server.World.BaseOf(player).Id, new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } });
+			_server.World.Clock = () => DateTime.UtcNow.AddSeconds(raid.Seconds);
+			EventsManager.SendEvent(new PELSALIA.Millennium.GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 5 && units.GetOwnedCount(Rifleman) == 1);
 			long metal = (long)player.Stats[Metal];
 
 			// The hospital's screen opens on its wounded tab: a unit's entry opens its revive screen,
 			// whose queue button puts the slider's amount in the tab's selection; the tab's heal
 			// button revives the selection as a task.
-			player.Buildings[2] = Hospital;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
 			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
 			ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab tab = null;
 			GameStart.RunUntil(() => (tab = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab>()) != null);
@@ -444,9 +447,9 @@ namespace Millennium.Tests
 			// Sped up with hard currency: the revived units are back in the army.
 			player.Stats[HardCurrency] = 10;
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
-			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 4);
 			Assert.Equal(9, player.Stats[HardCurrency]);
-			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
+			Assert.Equal(2, PlayerState.Held(player.Hospitalized, Rifleman));
 		}
 
 		[Fact]
