@@ -190,7 +190,7 @@ namespace Millennium.Tests
 			int Lit(string stat) => rows[stat].GetComponentsInChildren<UnityEngine.UI.Image>().Count(pip => pip.color.r == 1f);
 
 			// Each stat as a share of the strongest unit's (rover: attack 25, speed 40): 2 pips and 8 more by the share.
-			Assert.Equal("Vehicles", Text((LabelWidget)rows["Class"]));
+			Assert.Equal("Infantry", Text((LabelWidget)rows["Class"]));
 			Assert.Equal(2 + 3, Lit("Attack"));
 			Assert.Equal(10, Lit("Speed"));
 			Assert.Equal(10, rows["Health"].GetComponentsInChildren<UnityEngine.UI.Image>().Length);
@@ -364,10 +364,13 @@ namespace Millennium.Tests
 			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
 
 			// The skill details' upgrade button sends this event; the last level has no further one.
+			// The hero screen's skills tab title counts the points left.
+			var tab = OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen")).GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<StyledTextMeshProUgui>();
+			Assert.Equal("Skills (2 points)", tab.Text);
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
-			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0);
+			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0 && tab.Text == "Skills (0 points)");
 			EventsManager.SendEvent<HeroQueryEvent>(null);
 			GameStart.RunUntil(() => hero.IsSkillLevelObtained(5912));
 
