@@ -234,8 +234,16 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
+			player.Buildings[2] = TrapWorkshop;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == TrapWorkshop);
 
-			var screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			// The console's GoTo opens the trap workshop on its traps tab, whose mine entry opens its
+			// production screen.
+			Opencoding.CommandHandlerSystem.CommandHandlers.Execute("GoTo GoToTrap 0", out string _);
+			ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry mine = null;
+			GameStart.RunUntil(() => (mine = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry>()) != null && mine.IsInitialized);
+			var screen = OpenScreen<CombatAssetDetailProductionScreen>(() => GameStart.Press(mine.GetComponentInLayoutSlot<Widget>("Button")));
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
