@@ -90,6 +90,8 @@ namespace GameServer
         public int UnobtainiumRateStatId = 1018;
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
+        /// <summary>Told of each march home with loot, once it is the player's.</summary>
+        public Action<ServerMarch> BroughtLoot;
         /// <summary>The server's time; a test may move it on.</summary>
         public Func<DateTime> Clock = () => DateTime.UtcNow;
 
@@ -524,6 +526,8 @@ namespace GameServer
                 foreach (Quantity item in march.Looted)
                     march.Owner.AddConsumables(item.WodId, item.Amount);
                 march.Owner.Stats[UnobtainiumStatId] = march.Owner.StatValue(UnobtainiumStatId) + march.Carried;
+                if (march.Looted.Count > 0 && BroughtLoot != null)
+                    BroughtLoot(march);
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.ReturnedHome });
             }

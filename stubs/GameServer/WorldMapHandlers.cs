@@ -364,6 +364,8 @@ namespace GameServer
                 else if (march.March.MarchData.Type == MarchType.PlayerToPlayerTransport)
                     Deliver(server, march);
             };
+            // The client asks for the inventory when it hears the inventory notice (173).
+            world.BroughtLoot = march => server.PushTo(march.Owner, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
 
             // The deployment stats of the base's units, as the march set-up reads them (the same
             // with the hero: the stand-in's hero gives no bonus).

@@ -1087,6 +1087,8 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
+			// The inventory notice has the client ask for them.
+			GameStart.RunUntil(() => mine.ConsumablesLooted.All(item => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(item.WodId) == held[item.WodId] + item.Amount));
 			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
 			Assert.Equal(mine.TotalLoadCapacity, mine.CurrentLoadCapacity);
 			Assert.Equal(unobtainium + mine.CurrentLoadCapacity, _player.StatValue(17));
