@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the hero query and its customization (first choice of name and
 // look; later changes use up a consumable the player holds, or buy it at the store's price); its
-// skills, learned a level at a time for a skill point and all reset with a consumable.
+// skills, learned a level at a time for a skill point and all reset with a consumable; its level,
+// reached by its experience, giving skill points.
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Hero;
@@ -20,10 +21,19 @@ namespace GameServer
                 PlayerState player = session.Player;
                 if (player == null)
                     return Reply.Fail(new HeroQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                // The hero reaches each level its experience allows, and gets that level's skill points.
+                UnitRules rules = world.UnitRules;
+                List<Stat> stats = new List<Stat>();
+                while (player.HeroLevel + 1 < rules.HeroLevels.Count && rules.HeroLevels[player.HeroLevel + 1][1] <= player.StatValue(rules.HeroExperienceStatId))
+                {
+                    player.HeroLevel++;
+                    player.Stats[rules.HeroSkillPointsStatId] = player.StatValue(rules.HeroSkillPointsStatId) + rules.HeroLevels[player.HeroLevel][2];
+                    stats = player.StatList(new[] { rules.HeroSkillPointsStatId });
+                }
                 return Reply.Ok(new HeroQueryResponse
                 {
-                    Hero = HeroOf(player),
-                    StatList = new List<Stat>(),
+                    Hero = HeroOf(player, rules),
+                    StatList = stats,
                     Skills = SkillsOf(player),
                     EquipmentIdList = new List<long>(player.HeroEquipment)
                 }.ToBytes());
@@ -41,7 +51,7 @@ namespace GameServer
                 player.HeroName = request.Name;
                 player.HeroVisualWodId = request.VisualWodId;
                 player.HeroCustomized = true;
-                return Reply.Ok(new HeroFirstCustomizationResponse { Hero = HeroOf(player), StatList = new List<Stat>(), Skills = new List<HeroSkill>() }.ToBytes());
+                return Reply.Ok(new HeroFirstCustomizationResponse { Hero = HeroOf(player, world.UnitRules), StatList = new List<Stat>(), Skills = new List<HeroSkill>() }.ToBytes());
             });
 
             server.On<HeroNameCustomizationRequest>(79, (session, request) =>
@@ -55,7 +65,7 @@ namespace GameServer
                     return Reply.Fail(new HeroNameCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.HeroName = request.Name;
-                return Reply.Ok(new HeroNameCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
+                return Reply.Ok(new HeroNameCustomizationResponse { Hero = HeroOf(player, world.UnitRules), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
 
             server.On<HeroVisualCustomizationRequest>(80, (session, request) =>
@@ -70,7 +80,7 @@ namespace GameServer
                     return Reply.Fail(new HeroVisualCustomizationResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.HeroVisualWodId = request.VisualWodId;
-                return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
+                return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player, world.UnitRules), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
             server.On<HeroSkillUpgradeRequest>(70, (session, request) =>
             {
@@ -132,11 +142,12 @@ namespace GameServer
             return skills;
         }
 
-        private static Hero HeroOf(PlayerState player)
+        private static Hero HeroOf(PlayerState player, UnitRules rules)
         {
             return new Hero
             {
                 Id = player.Id,
+                LevelWodId = (int)rules.HeroLevels[player.HeroLevel][0],
                 State = player.HeroCustomized ? HeroState.CUSTOMIZED : HeroState.INITIAL,
                 VisualWodId = player.HeroVisualWodId,
                 Name = player.HeroName

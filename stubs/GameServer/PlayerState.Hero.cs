@@ -10,6 +10,10 @@ namespace GameServer
         public int HeroVisualWodId = -1;
         public bool HeroCustomized;
         /// <summary>
+        /// The hero's level reached (an index of UnitRules.HeroLevels), its skill points given.
+        /// </summary>
+        public int HeroLevel;
+        /// <summary>
         /// Skill characteristic wod id to the skill level wod id learned.
         /// </summary>
         public readonly Dictionary<int, int> HeroSkills = new Dictionary<int, int>();

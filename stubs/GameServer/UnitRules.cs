@@ -68,6 +68,12 @@ namespace GameServer
         /// The hero's unspent skill points; a skill level takes one.
         /// </summary>
         public int HeroSkillPointsStatId = 580002;
+        public int HeroExperienceStatId = 580001;
+        /// <summary>
+        /// The hero's levels (HeroMetadata's HeroLevels), lowest first: the level wod id, the
+        /// experience it needs and the skill points it gives once reached.
+        /// </summary>
+        public readonly List<double[]> HeroLevels = new List<double[]> { new double[] { 5701, 0, 0 }, new double[] { 5702, 100, 1 }, new double[] { 5703, 300, 1 } };
         /// <summary>
         /// The hospital's building (BuildingSystemHelper's HospitalCharacteristicId): a player who
         /// has one keeps the units lost in a fight there, wounded.

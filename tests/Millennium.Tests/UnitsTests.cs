@@ -366,14 +366,20 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var hero = Systems.Get<HeroSystem>();
-			player.Stats[580002] = 2;
+			// The hero's experience (300) reaches its levels 2 and 3, a skill point each: the level-up
+			// dialog's button opens the hero screen, whose skills tab title counts the points left.
+			EventsManager.SendEvent<HeroQueryEvent>(null);
+			GameStart.RunUntil(() => hero.DisplayLevel == 1);
+			player.Stats[580001] = 300;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => hero.AvailableSkillPoints == 2);
+			Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog up = null;
+			GameStart.RunUntil(() => (up = GameStart.Shown<Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog>()) != null && up.IsInitialized);
+			Assert.Equal(2, hero.AvailableSkillPoints);
+			Assert.Equal("Level 3!", up.GetComponentInChildren<DialogTitleBar>().GetComponentInChildren<StyledTextMeshProUgui>().Text);
 			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
+			var tab = OpenScreen<HeroScreen>(() => GameStart.Press(up.GetComponentInChildren<DialogActionBar>().AffirmativeButton)).GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<StyledTextMeshProUgui>();
 
 			// The skill details' upgrade button sends this event; the last level has no further one.
-			// The hero screen's skills tab title counts the points left.
-			var tab = OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen")).GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<StyledTextMeshProUgui>();
 			Assert.Equal("Skills (2 points)", tab.Text);
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
