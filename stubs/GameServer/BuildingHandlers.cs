@@ -201,7 +201,7 @@ namespace GameServer
                 ResearchStartResponse response = new ResearchStartResponse { StatList = Pay(player, price) };
                 if (request.IsInstant || level.Seconds <= 0)
                 {
-                    player.Researches[level.CharacteristicId] = level.Id;
+                    Researched(player, level);
                     response.Research = new ProtoResearch { CharacteristicWodId = level.CharacteristicId, LevelWodId = level.Id };
                 }
                 else
@@ -237,7 +237,7 @@ namespace GameServer
                 if (task.End <= now)
                 {
                     player.ResearchTasks.Remove(task);
-                    player.Researches[task.Target.CharacteristicId] = task.Target.Id;
+                    Researched(player, task.Target);
                     response.Research = new ProtoResearch { CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id };
                 }
                 else
@@ -281,10 +281,20 @@ namespace GameServer
             player.BuildingTasks.RemoveAll(t => t.End <= now);
             foreach (PlayerState.TimedTask task in player.ResearchTasks.FindAll(t => t.End <= now))
             {
-                player.Researches[task.Target.CharacteristicId] = task.Target.Id;
+                Researched(player, task.Target);
                 player.ResearchTasks.Remove(task);
             }
             return player;
+        }
+
+        /// <summary>
+        /// The research level is the player's, with its rewards (the hero's experience...).
+        /// </summary>
+        private static void Researched(PlayerState player, BuildingRules.Level level)
+        {
+            player.Researches[level.CharacteristicId] = level.Id;
+            foreach (KeyValuePair<int, double> reward in level.Rewards)
+                Add(player.Stats, reward.Key, reward.Value);
         }
 
         /// <summary>

@@ -19,6 +19,10 @@ namespace GameServer
             public int Seconds;
             public readonly Dictionary<int, double> Costs = new Dictionary<int, double>();
             /// <summary>
+            /// Stat id to the amount the player gets when the level is done (the hero's experience...).
+            /// </summary>
+            public readonly Dictionary<int, double> Rewards = new Dictionary<int, double>();
+            /// <summary>
             /// Building or research level ids the player must own (that level or a higher one).
             /// </summary>
             public readonly List<int> Requirements = new List<int>();
@@ -171,6 +175,9 @@ namespace GameServer
             if (item.TryGetProperty("_costs", out JsonElement costs))
                 foreach (JsonElement cost in costs.EnumerateArray())
                     level.Costs[Int(cost, "_id")] = cost.GetProperty("_quantity").GetDouble();
+            if (item.TryGetProperty("_rewards", out JsonElement rewards))
+                foreach (JsonElement reward in rewards.EnumerateArray())
+                    level.Rewards[Int(reward, "_id")] = reward.GetProperty("_quantity").GetDouble();
             if (item.TryGetProperty("_requirements", out JsonElement requirements))
                 foreach (JsonElement requirement in requirements.EnumerateArray())
                     level.Requirements.Add(Int(requirement, "_targetId"));
