@@ -93,6 +93,8 @@ namespace GameServer
                     response.AllianceData.Alliance.AllianceStats = AllianceHandlers.AllianceStats(alliance, player);
                 }
                 response.PlayerBaseId = new System.Collections.Generic.List<long> { player.BaseId };
+                // The client asks for the inventory when it hears the inventory notice (173).
+                session.AfterReply = () => session.Push(173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
                 return Reply.Ok(response.ToBytes());
             });
 

@@ -184,7 +184,7 @@ namespace Millennium.Tests
 			int Lit(string stat) => rows[stat].GetComponentsInChildren<UnityEngine.UI.Image>().Count(pip => pip.color.r == 1f);
 
 			// Each stat as a share of the strongest unit's (rover: attack 25, speed 40): 2 pips and 8 more by the share.
-			Assert.Equal("Vehicles", Text((LabelWidget)rows["Class"]));
+			Assert.Equal("Infantry", Text((LabelWidget)rows["Class"]));
 			Assert.Equal(2 + 3, Lit("Attack"));
 			Assert.Equal(10, Lit("Speed"));
 			Assert.Equal(10, rows["Health"].GetComponentsInChildren<UnityEngine.UI.Image>().Length);
@@ -228,8 +228,16 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var traps = Systems.Get<TrapsSystem>();
+			player.Buildings[2] = TrapWorkshop;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == TrapWorkshop);
 
-			var screen = OpenScreen<CombatAssetDetailProductionScreen>(new OpenTrapProductionScreenEvent().Set(Mine));
+			// The console's GoTo opens the trap workshop on its traps tab, whose mine entry opens its
+			// production screen.
+			Opencoding.CommandHandlerSystem.CommandHandlers.Execute("GoTo GoToTrap 0", out string _);
+			ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry mine = null;
+			GameStart.RunUntil(() => (mine = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry>()) != null && mine.IsInitialized);
+			var screen = OpenScreen<CombatAssetDetailProductionScreen>(() => GameStart.Press(mine.GetComponentInLayoutSlot<Widget>("Button")));
 			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("TRAP") != null);
@@ -323,9 +331,11 @@ namespace Millennium.Tests
 			Assert.NotNull(refusals[1]);
 			Assert.Equal("Abraham", hero.Name);
 
-			// With the item held: the hero profile's plus button opens the customize screen, whose
-			// rename button opens the hero's rename dialog; the name typed there is the hero's.
-			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			// With the item held, at the next start (the login's inventory notice has the client ask for
+			// the inventory): the hero profile's plus button opens the customize screen, whose rename
+			// button opens the hero's rename dialog; the name typed there is the hero's.
+			GameStart.StartAndLogIn(_server, _save);
+			hero = Systems.Get<HeroSystem>();
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(3101) == 1);
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
 			HeroProfileWidget profile = null;
@@ -350,16 +360,25 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var hero = Systems.Get<HeroSystem>();
-			player.Stats[580002] = 2;
+			// The hero's experience (300) reaches its levels 2 and 3, a skill point each: the level-up
+			// dialog's button opens the hero screen, whose skills tab title counts the points left.
+			EventsManager.SendEvent<HeroQueryEvent>(null);
+			GameStart.RunUntil(() => hero.DisplayLevel == 1);
+			player.Stats[580001] = 300;
 			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => hero.AvailableSkillPoints == 2);
+			Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog up = null;
+			GameStart.RunUntil(() => (up = GameStart.Shown<Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog>()) != null && up.IsInitialized);
+			Assert.Equal(2, hero.AvailableSkillPoints);
+			Assert.Equal("Level 3!", up.GetComponentInChildren<DialogTitleBar>().GetComponentInChildren<StyledTextMeshProUgui>().Text);
 			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
+			var tab = OpenScreen<HeroScreen>(() => GameStart.Press(up.GetComponentInChildren<DialogActionBar>().AffirmativeButton)).GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<StyledTextMeshProUgui>();
 
 			// The skill details' upgrade button sends this event; the last level has no further one.
+			Assert.Equal("Skills (2 points)", tab.Text);
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
-			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0);
+			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0 && tab.Text == "Skills (0 points)");
 			EventsManager.SendEvent<HeroQueryEvent>(null);
 			GameStart.RunUntil(() => hero.IsSkillLevelObtained(5912));
 
@@ -406,18 +425,21 @@ namespace Millennium.Tests
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 6L), true));
-			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6);
-			// The debug console's HospitalizeUnits sends the army to the hospital with this event.
-			EventsManager.SendEvent(new PELSALIA.Millennium.HospitalizeUnitsCheatEvent().Set(new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } }));
-			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 4);
+			player.Buildings[2] = Hospital;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6 && Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
+			// An enemy's 4 units attack the base: its 6 beat them and keep 2 * 100 / 6 = 33 % (1);
+			// the 5 lost are wounded and wait in the hospital.
+			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
+			var raid = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, _server.World.BaseOf(player).Position, _server.World.BaseOf(player).Id, new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } });
+			_server.World.Clock = () => DateTime.UtcNow.AddSeconds(raid.Seconds);
+			EventsManager.SendEvent(new PELSALIA.Millennium.GetPlayerMarchesEvent());
+			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 5 && units.GetOwnedCount(Rifleman) == 1);
 			long metal = (long)player.Stats[Metal];
 
 			// The hospital's screen opens on its wounded tab: a unit's entry opens its revive screen,
 			// whose queue button puts the slider's amount in the tab's selection; the tab's heal
 			// button revives the selection as a task.
-			player.Buildings[2] = Hospital;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
 			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
 			ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab tab = null;
 			GameStart.RunUntil(() => (tab = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab>()) != null);
@@ -436,9 +458,9 @@ namespace Millennium.Tests
 			// Sped up with hard currency: the revived units are back in the army.
 			double hardCurrency = player.Stats[HardCurrency];
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
-			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 5);
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 4);
 			Assert.Equal(hardCurrency - 10, player.Stats[HardCurrency]);
-			Assert.Equal(1, PlayerState.Held(player.Hospitalized, Rifleman));
+			Assert.Equal(2, PlayerState.Held(player.Hospitalized, Rifleman));
 		}
 
 		[Fact]
