@@ -29,6 +29,7 @@ namespace GameServer
                 if (player == null)
                     return Reply.Fail(new PlayerBaseQueryResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
+                QuestHandlers.GrantMiningRigLevelUpRewards(server, player);
                 DateTime now = DateTime.UtcNow;
                 PlayerBaseQueryResponse response = new PlayerBaseQueryResponse
                 {

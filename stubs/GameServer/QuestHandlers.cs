@@ -762,6 +762,18 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The mining rig's level-up, seen once the rig is built above its first level: the
+        /// one-time rewards of that trigger are granted (each once).
+        /// </summary>
+        public static void GrantMiningRigLevelUpRewards(Server server, PlayerState player)
+        {
+            if (MiningRigLevel(server.World, player) > 1)
+                foreach (QuestRules.OneTimeReward reward in server.World.QuestRules.OneTimeRewards)
+                    if (reward.Trigger == "mining_rig_level_up")
+                        GrantOneTimeReward(server, player, reward.WodId);
+        }
+
+        /// <summary>
         /// The level the player's mining rig is built to (one under a level still being built),
         /// 0 without one.
         /// </summary>

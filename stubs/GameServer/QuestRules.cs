@@ -133,9 +133,18 @@ namespace GameServer
             new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
         };
 
-        public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>
+        /// <summary>
+        /// The one-time rewards of the client's balancing (GameConfig), read with the consumables.
+        /// </summary>
+        public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>();
+
+        /// <summary>
+        /// What a purchase of each of the balancing's offers gives, by offer characteristic (the
+        /// client's data names the offers and their prices, not their contents; chosen here).
+        /// </summary>
+        public readonly Dictionary<int, Dictionary<int, long>> OfferContents = new Dictionary<int, Dictionary<int, long>>
         {
-            new OneTimeReward { WodId = 9501, Trigger = "mining_rig_level_up", Contents = new Dictionary<int, long> { { 1, 30 }, { 3002, 1 } } }
+            { 9101, new Dictionary<int, long> { { 1, 500 }, { 3003, 2 } } }
         };
 
         public readonly List<SpecialChest> SpecialChests = new List<SpecialChest>

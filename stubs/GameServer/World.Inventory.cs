@@ -1,6 +1,9 @@
 // Stand-in for the game's server: the consumables it sells and applies, read from the game's own
-// balancing data, and the shop offers on sale in this world.
+// balancing data, and the shop offers on sale in this world (the balancing's offer prices).
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Payment;
 using ElroRia.Millenium.Consumables.Metadata;
 using ElroRia.Moonshots.Millenium.Consumables.Metadata;
@@ -46,6 +49,47 @@ namespace GameServer
                 _consumables[consumable.Id] = consumable;
             foreach (ConsumableTypeWod type in ConsumablesMetadata.ConsumableContentTypes)
                 _consumableTypes[type.Id] = type;
+            LoadGameConfig(Path.Combine(dataFolder, "..", "StreamingAssets", "Standalone", "__essentialfiles__", "assetbundles", "GameConfig.asset"));
+        }
+
+        /// <summary>
+        /// Reads the balancing's offers (one on sale a price entry, with the contents QuestRules
+        /// gives its offer) and one-time rewards from the client's GameConfig.
+        /// </summary>
+        private void LoadGameConfig(string file)
+        {
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                JsonElement config = document.RootElement.GetProperty("GameConfig");
+                Dictionary<int, string> offerIds = new Dictionary<int, string>();
+                foreach (JsonElement offer in config.GetProperty("OfferCharacteristics").EnumerateArray())
+                    offerIds[offer.GetProperty("_id").GetInt32()] = offer.GetProperty("OfferId").GetString();
+                Offers.Clear();
+                foreach (JsonElement price in config.GetProperty("OfferPrices").EnumerateArray())
+                {
+                    int characteristicId = price.GetProperty("TargetOfferWodId").GetInt32();
+                    List<Quantity> contents = new List<Quantity>();
+                    foreach (KeyValuePair<int, long> content in QuestRules.OfferContents[characteristicId])
+                        contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
+                    Offers.Add(new Offer
+                    {
+                        WodId = price.GetProperty("_id").GetInt32(),
+                        CharacteristicId = characteristicId,
+                        NameId = offerIds[characteristicId],
+                        PackageId = offerIds[characteristicId],
+                        PricePoint = price.GetProperty("OfferPriceId").GetInt32(),
+                        ContentList = contents
+                    });
+                }
+                QuestRules.OneTimeRewards.Clear();
+                foreach (JsonElement reward in config.GetProperty("OneTimeRewards").EnumerateArray())
+                {
+                    Dictionary<int, long> contents = new Dictionary<int, long>();
+                    foreach (JsonElement content in reward.GetProperty("Rewards").EnumerateArray())
+                        contents[content.GetProperty("_id").GetInt32()] = (long)content.GetProperty("_quantity").GetDouble();
+                    QuestRules.OneTimeRewards.Add(new QuestRules.OneTimeReward { WodId = reward.GetProperty("_id").GetInt32(), Trigger = reward.GetProperty("Trigger").GetString(), Contents = contents });
+                }
+            }
         }
 
         public ConsumableWod FindConsumable(int consumableId)

@@ -138,16 +138,8 @@ namespace Millennium.Tests
 		[Fact]
 		public void Shop_TheLockedVaultSendsThePlayerToTheShop_WhoseOfferPaidInTheStoreIsGranted_AndUnlocksTheVaultsNextLevel_AsItsPayoutDialogShows()
 		{
-			_world.Offers.Add(new Offer
-			{
-				WodId = 78,
-				CharacteristicId = 9101,
-				NameId = "starter",
-				PackageId = "starter",
-				PricePoint = 2,
-				ContentList = new List<Quantity> { new Quantity { WodId = HardCurrency, Amount = 500 }, new Quantity { WodId = 3003, Amount = 2 } }
-			});
-			// The player pays in the store; the game lists the store's products once the offers came.
+			// The balancing's offer (78, price point 2) is on sale. The player pays in the store; the
+			// game lists the store's products once the offers came.
 			Modularity.InstallModule<CorePaymentModule>().Pay(Product, "$4.99", "USD");
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			MillenniumPaymentsSystem payments = Systems.Get<MillenniumPaymentsSystem>();
@@ -162,7 +154,7 @@ namespace Millennium.Tests
 			Press(Shown<LockedVaultScreenContent>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<HCShopOffer>() != null);
 			Press(Shown<HCShopOffer>().GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 500);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 600);
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 2);
 			Assert.Equal(2, _world.Players()[0].VaultLevel);
 

@@ -89,7 +89,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
 			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 50);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
 		}
 
@@ -113,7 +113,7 @@ namespace Millennium.Tests
 			Assert.True(lootBox.Visible);
 			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(() => Press(lootBox));
 			Assert.Equal(25, opened.ConsumableList.Find(q => q.WodId == HardCurrency).Amount);
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 35);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 135);
 		}
 
 		[Fact]
@@ -184,7 +184,7 @@ namespace Millennium.Tests
 			entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
 			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
 			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 15);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 115);
 		}
 
 		[Fact]
@@ -214,13 +214,12 @@ namespace Millennium.Tests
 		[Fact]
 		public void SpecialChest_TheReadyChestsButtonOpensItsDialog_WhoseButtonCollectsIt()
 		{
-			PlayerState player = StartGame();
 			_server.World.QuestRules.SpecialChests[0].Seconds = 0;
-			GameStart.RunUntil(() => Object.FindObjectsOfType<SpecialChestManager>().Length == 1 && Shown<HudFloatingAction>() != null);
-			// The chests known, the ready one gets its button in the HUD, which opens its dialog.
-			Raise<SpawnHudFloatingActionWidgetEvent>(new SpecialChestQueryEvent());
+			PlayerState player = StartGame();
+			// The manager (loaded after the login) asks for the chests; the ready one gets its
+			// button in the HUD, which opens its dialog.
 			ChestButton chest = null;
-			GameStart.RunUntil(() => (chest = Shown<HudFloatingAction>().transform.Find("Chest").GetComponentInChildren<ChestButton>()) != null && chest.IsInitialized);
+			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (chest = Shown<HudFloatingAction>().transform.Find("Chest").GetComponentInChildren<ChestButton>()) != null && chest.IsInitialized);
 			Press(chest);
 			GameStart.RunUntil(() => Shown<SpecialChestDialog>() != null && Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>(true) != null);
 
@@ -228,7 +227,7 @@ namespace Millennium.Tests
 			Shown<SpecialChestDialog>().GetComponent<SpecialChestAnimationEvent>().CallAnimationEvent(SpecialChestAnimationEventEnum.IntroEnd);
 			DialogActionBar actions = Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>();
 			Raise<ServerStatsUpdatedEvent>(() => Press(actions.AffirmativeButton));
-			Assert.Equal(20, player.Stats[HardCurrency]);
+			Assert.Equal(120, player.Stats[HardCurrency]);
 		}
 
 		[Fact]
@@ -315,11 +314,13 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void OneTimeReward_TheServersGrantShowsItsDialog_WhoseButtonClosesIt_AndIsGrantedOnce()
+		public void OneTimeReward_TheRigsLevelUpGrantShowsItsDialog_WhoseButtonClosesIt_AndIsGrantedOnce()
 		{
 			PlayerState player = StartGame();
-			// The server grants the rig's level-up reward: 30 hard currency and a food pack.
-			Assert.Null(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
+			// The rig (the command center) built to level 2: the base's next query grants its
+			// level-up reward, 30 hard currency and a food pack.
+			player.Buildings[1] = 300102;
+			EventsManager.SendEvent(new PlayerBaseQueryEvent());
 			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
 			Assert.Equal(2, Object.FindObjectsOfType<OneTimeRewardEntry>().Length);
 			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1);
@@ -328,7 +329,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() == null);
 			// Once only.
 			Assert.NotNull(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
-			Assert.Equal(30, player.StatValue(HardCurrency));
+			Assert.Equal(130, player.StatValue(HardCurrency));
 		}
 
 		[Fact]
@@ -369,6 +370,7 @@ namespace Millennium.Tests
 		public void ImpossibleRequestsAreRefused()
 		{
 			_player.Stats[HardCurrency] = 50;
+			_player.Stats[TrackedStat] = 50;
 
 			// A quest not finished, and one the player does not have.
 			Assert.IsType<CommandException>(Refused(new FinishQuestCommand(1001)));

@@ -1,3 +1,4 @@
+using ElroRia.Millenium.Quest.Handlers;
 using ElroRia.Moonshots.Shared;
 using System;
 using UnityEngine;
@@ -13,10 +14,12 @@ namespace PELSALIA.Millennium
         public GameStateEnum ActiveGameState => _activeGameState;
 
         /// <summary>
-        /// Returns this so the event can be filled and sent in one expression.
+        /// Returns this so the event can be filled and sent in one expression. Every state change
+        /// also sends the quest query.
         /// </summary>
         public GameStateChangedEvent Set(GameStateEnum activeGameState)
         {
+            QuestDailyQuestHandler.SendQueryQuestEvent();
             _activeGameState = activeGameState;
             return this;
         }

@@ -75,6 +75,7 @@ namespace PELSALIA.Millennium
 			_dailyChestParameters.Action = OnDailyChestPressed;
 			_consumablesSystem = Systems.Get<ConsumablesSystem>();
 			this.AddListeners();
+			ServerUpdateSpecialChests();
 		}
 
 		private void Destroy()

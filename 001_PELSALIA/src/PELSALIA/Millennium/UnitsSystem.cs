@@ -18,6 +18,7 @@ namespace PELSALIA.Millennium
     using ElroRia.Millenium.Units.Metadata;
     using ElroRia.Millenium.Utils;
     using ElroRia.Millenium.Research;
+    using ElroRia.Millenium.Quest.Handlers;
     using ElroRia.Moonshots.CoreNetwork;
     using ElroRia.Moonshots.Millenium.Buildings.Metadata;
     using ElroRia.Moonshots.Millenium.Consumables;
@@ -113,7 +114,7 @@ namespace PELSALIA.Millennium
 
                 // add unit function
                 functions.Add(() => CheatAddUnits(unitId, count));
-                Promise.Sequence(functions);
+                Promise.Sequence(functions).Then(QuestDailyQuestHandler.SendQueryQuestEvent);
             }
         }
 

@@ -3,6 +3,7 @@ using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Consumables.Events;
+using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.Consumables.Events;
 using ElroRia.Millenium.Alliance;
@@ -18,7 +19,8 @@ namespace ElroRia.Millenium.Network
     {
         public override void AddListeners()
         {
-            this.Listeners().Add<PurchaseConsumablesEvent>(OnPurchaseConsumablesEvent)
+            this.Listeners().Add<LoginSuccessEvent>(OnLoginSuccessEvent)
+                            .Add<PurchaseConsumablesEvent>(OnPurchaseConsumablesEvent)
                             .Add<ActivateConsumablesEvent>(OnActivateConsumablesEvent)
                             .Add<PurchaseAndActivateConsumablesEvent>(OnPurchaseAndActivateConsumablesEvent)
                             .Add<PlayerActiveBuffQueryEvent>(OnPlayerActiveBuffQueryEvent)
@@ -32,6 +34,11 @@ namespace ElroRia.Millenium.Network
                             .Add<ChangeAllianceSymbolEvent>(OnChangeAllianceSymbolEvent)
                             .Add<AddItemToAllianceWishListEvent>(OnAddItemToAllianceWishList)
                             .Add <InventoryCheatEvent>(OnInventoryCheatEvent);
+        }
+
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
+        {
+            SendCommand(new PlayerActiveBuffQueryCommand());
         }
 
         private void OnUpdatePlayerInventoryEvent(UpdatePlayerInventoryEvent eventData)

@@ -1,5 +1,6 @@
 using System;
 using PELSALIA.Millennium;
+using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.Quest.Events;
@@ -18,6 +19,7 @@ namespace ElroRia.Millenium.Network.Handlers {
 		/// </summary>
 		public override void AddListeners() {
 			this.Listeners()
+				.Add<LoginSuccessEvent>(OnLoginSuccessEvent)
 				.Add<FinishQuestEvent>(OnFinishQuestEvent)
 				.Add<CollectDailyQuestLootboxEvent>(OnCollectDailyQuestLootboxEvent)
 				.Add<MissionsQueryEvent>(OnMissionsQueryEvent)
@@ -39,6 +41,10 @@ namespace ElroRia.Millenium.Network.Handlers {
 		#endregion
 
 		#region Handler
+		private void OnLoginSuccessEvent(LoginSuccessEvent eventData) {
+			this.SendCommand(new QuestQueryCommand(false));
+		}
+
 		private void OnFinishQuestEvent(FinishQuestEvent eventData) {
 			this.SendCommand(new FinishQuestCommand(eventData.QuestId));
 		}

@@ -40,6 +40,14 @@ namespace ElroRia.Millenium.Quest.Handlers
             IsLootAvailable = false;
         }
 
+        /// <summary>
+        /// Asks the server for the quests (at each game state change).
+        /// </summary>
+        public static void SendQueryQuestEvent()
+        {
+            EventsManager.SendEvent(new QueryQuestEvent().Set(false));
+        }
+
         public void ResetQuests()
         {
             _activeDailyQuestIds.Clear();

@@ -10,9 +10,9 @@ namespace Com.Elroria.Millennium.Protobuf.Missions {
     All = 4,
     Total = 5,
     Unknown = 6,
-    DAILY_MISSION = 7,
-    ALLIANCE_MISSION = 8,
-    DailyMission = 9,
-    ALLIANCEMISSION = 10
+    DAILY_MISSION = Daily,
+    ALLIANCE_MISSION = Alliance,
+    DailyMission = Daily,
+    ALLIANCEMISSION = Alliance
   }
 }
