@@ -194,7 +194,7 @@ namespace GameServer
             {
                 if (vaultOption.Level != level)
                     continue;
-                int first = 8110 + 10 * (int)vaultOption.Option;
+                int first = 8100 + 10 * (int)vaultOption.Option;
                 stats[first + 1] = vaultOption.Seconds;
                 stats[first + 2] = vaultOption.MinInvestment;
                 stats[first + 3] = vaultOption.MaxInvestment;

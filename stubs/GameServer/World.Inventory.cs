@@ -78,6 +78,7 @@ namespace GameServer
                         NameId = offerIds[characteristicId],
                         PackageId = offerIds[characteristicId],
                         PricePoint = price.GetProperty("OfferPriceId").GetInt32(),
+                        BasicHCAmount = contents.Find(content => content.WodId == QuestRules.HardCurrencyStatId)?.Amount ?? 0,
                         ContentList = contents
                     });
                 }

@@ -194,11 +194,14 @@ namespace Millennium.Tests
 			PlayerState player = StartGame();
 			player.Stats[HardCurrency] = 10;
 			EventsManager.SendEvent(new PlayerStatsRequestEvent());
-			Raise<VaultUpdatedEvent>(new VaultQueryEvent());
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 10);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 10 && Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
 
-			// The vault tab's option opens its screen; the minimum of 10 is held: its button invests it.
-			EventsManager.SendEvent(new OpenScreen().Set("VaultInvestmentScreen", new VaultInvestmentScreenParameters().Set(InvestmentOption.OPTION_1)));
+			// The vault building's tap opens the vault screen; its tab's first option opens its
+			// screen; the minimum of 10 is held: its button invests it.
+			EventsManager.SendEvent(new OpenScreen().Set("VaultScreen", new ScreenWithTabsParameters()));
+			VaultInvestmentTabEntry option = null;
+			GameStart.RunUntil(() => (option = Object.FindObjectsOfType<VaultInvestmentTabEntry>().FirstOrDefault(e => e.Model.Id == (int)InvestmentOption.OPTION_1)) != null);
+			Press(option.GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() != null && Shown<VaultInvestmentScreen>().GetComponentInChildren<DefaultButtonWidget>() != null);
 			DefaultButtonWidget button = Shown<VaultInvestmentScreen>().GetComponentsInChildren<DefaultButtonWidget>().Last();
 			Raise<VaultStartedInvestmentEvent>(() => Press(button));

@@ -334,6 +334,7 @@ namespace PELSALIA.Millennium
 
             ResetActiveInvestment();
             LoadVaultData();
+            EventsManager.SendEvent(new VaultQueryEvent());
         }
 
         #endregion

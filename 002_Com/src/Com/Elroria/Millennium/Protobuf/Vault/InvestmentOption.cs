@@ -3,8 +3,8 @@ namespace Com.Elroria.Millennium.Protobuf.Vault {
   /// The investment plans the vault offers.
   /// </summary>
   public enum InvestmentOption {
-    OPTION_1 = 0,
-    OPTION_2 = 1,
-    OPTION_3 = 2
+    OPTION_1 = 1,
+    OPTION_2 = 2,
+    OPTION_3 = 3
   }
 }
