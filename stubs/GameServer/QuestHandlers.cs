@@ -762,6 +762,20 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The points the units the player trains give in the events running now.
+        /// </summary>
+        public static void AwardEventPoints(World world, PlayerState player, int unitWodId, long amount)
+        {
+            foreach (QuestRules.EventCharacteristic characteristic in world.QuestRules.EventCharacteristics)
+            {
+                QuestRules.ScheduledEvent running = world.QuestRules.ScheduledEvents.Find(e => e.CharacteristicWodId == characteristic.WodId && SecondsUntil(e.Start.AddSeconds(e.SecondsDuration)) > 0 && e.Start <= DateTime.UtcNow);
+                double points;
+                if (running != null && characteristic.PointsPerUnit.TryGetValue(unitWodId, out points))
+                    player.EventPoints[running.Id] = Points(player, running.Id) + (long)(points * amount);
+            }
+        }
+
+        /// <summary>
         /// The mining rig's level-up, seen once the rig is built above its first level: the
         /// one-time rewards of that trigger are granted (each once).
         /// </summary>

@@ -2,6 +2,8 @@
 // events and the profile, as the server keeps it (a few entries; tests may change them).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using Com.Elroria.Millennium.Protobuf.Vault;
 
 namespace GameServer
@@ -69,9 +71,36 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The MTF season running; none unless set.
+        /// An event of the balancing (EventsMetadata): it runs in cycles of its duration from the
+        /// start of the cycles, the cycle's last CooldownSeconds without the event; points for the units
+        /// trained while it runs.
         /// </summary>
-        public ScheduledEvent MtfSeason;
+        public class EventCharacteristic
+        {
+            public int WodId;
+            public int CycleSeconds;
+            public int CooldownSeconds;
+            public readonly Dictionary<int, double> PointsPerUnit = new Dictionary<int, double>();
+        }
+
+        /// <summary>
+        /// The MTF seasons follow each other every MtfSeasonSeconds from the start of the cycles (the
+        /// balancing names no season length; chosen here), unless a test sets one.
+        /// </summary>
+        public int MtfSeasonSeconds = 7 * 86400;
+
+        /// <summary>
+        /// When the first cycle of the events and MTF seasons began.
+        /// </summary>
+        public DateTime CyclesStart = DateTime.UnixEpoch;
+        private ScheduledEvent _mtfSeason;
+        public ScheduledEvent MtfSeason
+        {
+            get { return _mtfSeason ?? Cycle(0, 0, MtfSeasonSeconds, 0, 0); }
+            set { _mtfSeason = value; }
+        }
+
+        public readonly List<EventCharacteristic> EventCharacteristics = new List<EventCharacteristic>();
 
         public int HardCurrencyStatId = 1;
         public int MightStatId = 100205;
@@ -128,10 +157,59 @@ namespace GameServer
         public int MissionsRefreshSeconds = 86400;
         public int StatusMessageMaxLength = 100;
 
-        public readonly List<ScheduledEvent> ScheduledEvents = new List<ScheduledEvent>
+        /// <summary>
+        /// The events of the running cycle of each of the balancing's events, and of the cycle
+        /// before (ended).
+        /// </summary>
+        public List<ScheduledEvent> ScheduledEvents
         {
-            new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
-        };
+            get
+            {
+                List<ScheduledEvent> events = new List<ScheduledEvent>();
+                foreach (EventCharacteristic characteristic in EventCharacteristics)
+                    for (int back = 1; back >= 0; back--)
+                        events.Add(Cycle(characteristic.WodId, characteristic.WodId, characteristic.CycleSeconds, characteristic.CooldownSeconds, back));
+                return events;
+            }
+        }
+
+        /// <summary>
+        /// The cycle of the given length running now (back: so many cycles before), its id the
+        /// cycle's number and the characteristic's id.
+        /// </summary>
+        private ScheduledEvent Cycle(int idSuffix, int characteristicWodId, int cycleSeconds, int cooldownSeconds, int back)
+        {
+            long cycle = (long)Math.Floor((DateTime.UtcNow - CyclesStart).TotalSeconds / cycleSeconds) - back;
+            return new ScheduledEvent
+            {
+                Id = cycle * 10000 + idSuffix,
+                CharacteristicWodId = characteristicWodId,
+                Start = CyclesStart.AddSeconds(cycle * cycleSeconds),
+                SecondsDuration = cycleSeconds - cooldownSeconds
+            };
+        }
+
+        /// <summary>
+        /// Reads the events of the client's balancing (Resources/EventsMetadata.asset).
+        /// </summary>
+        public void LoadEvents(string resources)
+        {
+            EventCharacteristics.Clear();
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "EventsMetadata.asset"))))
+                foreach (JsonElement item in document.RootElement.GetProperty("EventCharacteristics").EnumerateArray())
+                {
+                    EventCharacteristic characteristic = new EventCharacteristic
+                    {
+                        WodId = item.GetProperty("_id").GetInt32(),
+                        CycleSeconds = item.GetProperty("EventDurationSecondsIncludingCooldown").GetInt32(),
+                        CooldownSeconds = item.GetProperty("CooldownDurationSeconds").GetInt32()
+                    };
+                    if (item.TryGetProperty("EventPointsPerUnitAndTrap", out JsonElement units))
+                        foreach (JsonElement unit in units.EnumerateArray())
+                            characteristic.PointsPerUnit[unit.GetProperty("_targetWodId").GetInt32()] = unit.GetProperty("_pointsPerAmount").GetDouble() / unit.GetProperty("_unitAmount").GetInt32();
+                    EventCharacteristics.Add(characteristic);
+                }
+        }
 
         /// <summary>
         /// The one-time rewards of the client's balancing (GameConfig), read with the consumables.

@@ -39,6 +39,7 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
+                QuestHandlers.AwardEventPoints(server.World, player, unit.WodId, request.Quantity.Amount);
                 UnitsRecruitmentResponse response = new UnitsRecruitmentResponse { StatList = stats, IsInstant = request.IsInstant };
                 if (request.IsInstant)
                 {

@@ -50,6 +50,7 @@ namespace GameServer
             foreach (ConsumableTypeWod type in ConsumablesMetadata.ConsumableContentTypes)
                 _consumableTypes[type.Id] = type;
             LoadGameConfig(Path.Combine(dataFolder, "..", "StreamingAssets", "Standalone", "__essentialfiles__", "assetbundles", "GameConfig.asset"));
+            QuestRules.LoadEvents(dataFolder);
         }
 
         /// <summary>

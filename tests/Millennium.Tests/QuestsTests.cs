@@ -290,10 +290,12 @@ namespace Millennium.Tests
 		[Fact]
 		public void EventsButton_OpensTheEventList_WhoseEntryOpensTheEvent_AndItsRankingButtonTheRanking()
 		{
+			_server.World.QuestRules.CyclesStart = DateTime.UtcNow.AddHours(-1);
 			PlayerState player = StartGame();
 			PlayerState second = _server.World.Register("device-quests-2", null, "secret", "en", "US");
-			second.EventPoints[1] = 120;
-			_player.EventPoints[1] = 300;
+			long running = _server.World.QuestRules.ScheduledEvents.Last().Id;
+			second.EventPoints[running] = 120;
+			_player.EventPoints[running] = 300;
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			// The rig at level 2 turns the events button on; it shows once the events are known.
 			player.Buildings[1] = 300102;
