@@ -295,7 +295,8 @@ namespace Millennium.Tests
 			PlayerState second = _server.World.Register("device-quests-2", null, "secret", "en", "US");
 			long running = _server.World.QuestRules.ScheduledEvents.Last().Id;
 			second.EventPoints[running] = 120;
-			_player.EventPoints[running] = 300;
+			// The player trains ten rovers while the event runs: 20 points each.
+			Assert.Equal(Statuses.Resolved, Send(new UnitsRecruitmentCommand(new ElroRia.Millenium.Balancing.Metadata.QuantityItemWod(102, 10L))).State);
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			// The rig at level 2 turns the events button on; it shows once the events are known.
 			player.Buildings[1] = 300102;
@@ -314,7 +315,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Press(Shown<GenericActionBar>().GetButton(0));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
-			Assert.Equal(new[] { "1", _player.Name, "300", "2", second.Name, "120" },
+			Assert.Equal(new[] { "1", player.Name, "200", "2", second.Name, "120" },
 				Object.FindObjectsOfType<ScheduledEventRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 		}
 
