@@ -762,6 +762,32 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The points the units the player trains give in the events running now.
+        /// </summary>
+        public static void AwardEventPoints(World world, PlayerState player, int unitWodId, long amount)
+        {
+            foreach (QuestRules.EventCharacteristic characteristic in world.QuestRules.EventCharacteristics)
+            {
+                QuestRules.ScheduledEvent running = world.QuestRules.ScheduledEvents.Find(e => e.CharacteristicWodId == characteristic.WodId && SecondsUntil(e.Start.AddSeconds(e.SecondsDuration)) > 0 && e.Start <= DateTime.UtcNow);
+                double points;
+                if (running != null && characteristic.PointsPerUnit.TryGetValue(unitWodId, out points))
+                    player.EventPoints[running.Id] = Points(player, running.Id) + (long)(points * amount);
+            }
+        }
+
+        /// <summary>
+        /// The mining rig's level-up, seen once the rig is built above its first level: the
+        /// one-time rewards of that trigger are granted (each once).
+        /// </summary>
+        public static void GrantMiningRigLevelUpRewards(Server server, PlayerState player)
+        {
+            if (MiningRigLevel(server.World, player) > 1)
+                foreach (QuestRules.OneTimeReward reward in server.World.QuestRules.OneTimeRewards)
+                    if (reward.Trigger == "mining_rig_level_up")
+                        GrantOneTimeReward(server, player, reward.WodId);
+        }
+
+        /// <summary>
         /// The level the player's mining rig is built to (one under a level still being built),
         /// 0 without one.
         /// </summary>

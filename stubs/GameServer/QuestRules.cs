@@ -2,6 +2,8 @@
 // events and the profile, as the server keeps it (a few entries; tests may change them).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using Com.Elroria.Millennium.Protobuf.Vault;
 
 namespace GameServer
@@ -69,9 +71,36 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The MTF season running; none unless set.
+        /// An event of the balancing (EventsMetadata): it runs in cycles of its duration from the
+        /// start of the cycles, the cycle's last CooldownSeconds without the event; points for the units
+        /// trained while it runs.
         /// </summary>
-        public ScheduledEvent MtfSeason;
+        public class EventCharacteristic
+        {
+            public int WodId;
+            public int CycleSeconds;
+            public int CooldownSeconds;
+            public readonly Dictionary<int, double> PointsPerUnit = new Dictionary<int, double>();
+        }
+
+        /// <summary>
+        /// The MTF seasons follow each other every MtfSeasonSeconds from the start of the cycles (the
+        /// balancing names no season length; chosen here), unless a test sets one.
+        /// </summary>
+        public int MtfSeasonSeconds = 7 * 86400;
+
+        /// <summary>
+        /// When the first cycle of the events and MTF seasons began.
+        /// </summary>
+        public DateTime CyclesStart = DateTime.UnixEpoch;
+        private ScheduledEvent _mtfSeason;
+        public ScheduledEvent MtfSeason
+        {
+            get { return _mtfSeason ?? Cycle(0, 0, MtfSeasonSeconds, 0, 0); }
+            set { _mtfSeason = value; }
+        }
+
+        public readonly List<EventCharacteristic> EventCharacteristics = new List<EventCharacteristic>();
 
         public int HardCurrencyStatId = 1;
         public int MightStatId = 100205;
@@ -128,18 +157,75 @@ namespace GameServer
         public int MissionsRefreshSeconds = 86400;
         public int StatusMessageMaxLength = 100;
 
-        public readonly List<ScheduledEvent> ScheduledEvents = new List<ScheduledEvent>
+        /// <summary>
+        /// The events of the running cycle of each of the balancing's events, and of the cycle
+        /// before (ended).
+        /// </summary>
+        public List<ScheduledEvent> ScheduledEvents
         {
-            new ScheduledEvent { Id = 1, CharacteristicWodId = 4001, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 3 * 86400 }
-        };
+            get
+            {
+                List<ScheduledEvent> events = new List<ScheduledEvent>();
+                foreach (EventCharacteristic characteristic in EventCharacteristics)
+                    for (int back = 1; back >= 0; back--)
+                        events.Add(Cycle(characteristic.WodId, characteristic.WodId, characteristic.CycleSeconds, characteristic.CooldownSeconds, back));
+                return events;
+            }
+        }
 
         /// <summary>The one-time reward of a player's first alliance (the client's AllianceJoinRewardRule).</summary>
         public const int AllianceJoinRewardWodId = 9601;
 
-        public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>
+        /// <summary>
+        /// The cycle of the given length running now (back: so many cycles before), its id the
+        /// cycle's number and the characteristic's id.
+        /// </summary>
+        private ScheduledEvent Cycle(int idSuffix, int characteristicWodId, int cycleSeconds, int cooldownSeconds, int back)
         {
-            new OneTimeReward { WodId = 9501, Trigger = "mining_rig_level_up", Contents = new Dictionary<int, long> { { 1, 30 }, { 3002, 1 } } },
-            new OneTimeReward { WodId = AllianceJoinRewardWodId, Trigger = "alliance_join", Contents = new Dictionary<int, long> { { 1, 50 } } }
+            long cycle = (long)Math.Floor((DateTime.UtcNow - CyclesStart).TotalSeconds / cycleSeconds) - back;
+            return new ScheduledEvent
+            {
+                Id = cycle * 10000 + idSuffix,
+                CharacteristicWodId = characteristicWodId,
+                Start = CyclesStart.AddSeconds(cycle * cycleSeconds),
+                SecondsDuration = cycleSeconds - cooldownSeconds
+            };
+        }
+
+        /// <summary>
+        /// Reads the events of the client's balancing (Resources/EventsMetadata.asset).
+        /// </summary>
+        public void LoadEvents(string resources)
+        {
+            EventCharacteristics.Clear();
+            using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "EventsMetadata.asset"))))
+                foreach (JsonElement item in document.RootElement.GetProperty("EventCharacteristics").EnumerateArray())
+                {
+                    EventCharacteristic characteristic = new EventCharacteristic
+                    {
+                        WodId = item.GetProperty("_id").GetInt32(),
+                        CycleSeconds = item.GetProperty("EventDurationSecondsIncludingCooldown").GetInt32(),
+                        CooldownSeconds = item.GetProperty("CooldownDurationSeconds").GetInt32()
+                    };
+                    if (item.TryGetProperty("EventPointsPerUnitAndTrap", out JsonElement units))
+                        foreach (JsonElement unit in units.EnumerateArray())
+                            characteristic.PointsPerUnit[unit.GetProperty("_targetWodId").GetInt32()] = unit.GetProperty("_pointsPerAmount").GetDouble() / unit.GetProperty("_unitAmount").GetInt32();
+                    EventCharacteristics.Add(characteristic);
+                }
+        }
+
+        /// <summary>
+        /// The one-time rewards of the client's balancing (GameConfig), read with the consumables.
+        /// </summary>
+        public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>();
+
+        /// <summary>
+        /// What a purchase of each of the balancing's offers gives, by offer characteristic (the
+        /// client's data names the offers and their prices, not their contents; chosen here).
+        /// </summary>
+        public readonly Dictionary<int, Dictionary<int, long>> OfferContents = new Dictionary<int, Dictionary<int, long>>
+        {
+            { 9101, new Dictionary<int, long> { { 1, 500 }, { 3003, 2 } } }
         };
 
         public readonly List<SpecialChest> SpecialChests = new List<SpecialChest>
@@ -189,7 +275,7 @@ namespace GameServer
             {
                 if (vaultOption.Level != level)
                     continue;
-                int first = 8110 + 10 * (int)vaultOption.Option;
+                int first = 8100 + 10 * (int)vaultOption.Option;
                 stats[first + 1] = vaultOption.Seconds;
                 stats[first + 2] = vaultOption.MinInvestment;
                 stats[first + 3] = vaultOption.MaxInvestment;
