@@ -30,7 +30,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void PromisesChainInOrder_AndARejectionSkipsToTheFirstHandler()
+		public void PromisesChainInOrder_AndARejectionReachesEachHandler()
 		{
 			var log = new List<string>();
 			var first = new Promise();
@@ -46,13 +46,13 @@ namespace Millennium.Tests
 			var failing = new Promise();
 			failing.Then(() => log.Add("skipped"))
 			       .Then(() => log.Add("skipped too"), e => log.Add("handled " + e.Message))
-			       .Then(() => log.Add("after"));
+			       .Then(() => log.Add("skipped after"), e => log.Add("passed on " + e.Message));
 			failing.Reject(new Exception("boom"));
 
 			Exception rejection = null;
 			Promise.All(Promise.Resolved(), Promise.Rejected(new Exception("no"))).Then(() => log.Add("never"), e => rejection = e);
 
-			Assert.Equal(new[] { "step 2", "first", "all", "value 7", "sequence", "handled boom", "after" }, log);
+			Assert.Equal(new[] { "step 2", "first", "all", "value 7", "sequence", "handled boom", "passed on boom" }, log);
 			Assert.Equal("no", rejection.Message);
 		}
 

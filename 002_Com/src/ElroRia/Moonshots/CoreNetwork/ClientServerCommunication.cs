@@ -167,8 +167,8 @@ namespace ElroRia.Moonshots.CoreNetwork
         }
 
         /// <summary>
-        /// A failed connect rejects Initialize; a closed connection also sends ConnectionLostEvent.
-        /// Either way the waiting commands are rejected.
+        /// A failed connect rejects Initialize; either way the waiting commands are rejected and
+        /// ConnectionFailEvent is sent (the game's dialog, whose button sends ConnectionLostEvent).
         /// </summary>
         protected void OnConnectionError(ConnectionError error)
         {
@@ -185,9 +185,6 @@ namespace ElroRia.Moonshots.CoreNetwork
 
             if (connecting != null)
                 connecting.Reject(new ServerConnectionException(error.message));
-
-            if (error.code == SocketConnectionErrors.CLOSED)
-                EventsManager.SendEvent(new ConnectionLostEvent());
         }
 
         /// <summary>

@@ -7,8 +7,8 @@ namespace ElroRia.Moonshots.Shared
 	/// A result that comes later: it is resolved or rejected once, and the callbacks chained with
 	/// Then run in the order they were added, at once if it has already settled. Then returns a new
 	/// promise that settles when the callback has run; a rejection passes down the chain to the
-	/// first Then with a failCallback, and that chain goes on resolved after it. An exception thrown
-	/// by a callback is logged and rejects the promise that Then returned.
+	/// Thens with a failCallback, each of which runs it and passes the rejection on. An exception
+	/// thrown by a callback is logged and rejects the promise that Then returned.
 	/// </summary>
 	public class Promise : IPromise, IRejectable
 	{
@@ -60,21 +60,21 @@ namespace ElroRia.Moonshots.Shared
 					successCallback();
 				}
 				result.Resolve();
-			}, failCallback, result.Resolve);
+			}, failCallback);
 			return result;
 		}
 
 		public IPromise Then(Func<IPromise> successCallback, Action<Exception> failCallback = null)
 		{
 			var result = new Promise();
-			Handle(result, () => successCallback().Then(result.Resolve, result.Reject), failCallback, result.Resolve);
+			Handle(result, () => successCallback().Then(result.Resolve, result.Reject), failCallback);
 			return result;
 		}
 
 		public IPromise<T> Then<T>(Func<IPromise<T>> successCallback, Action<Exception> failCallback = null)
 		{
 			var result = new Promise<T>();
-			Handle(result, () => successCallback().Then(result.Resolve, result.Reject), failCallback, () => result.Resolve(default(T)));
+			Handle(result, () => successCallback().Then(result.Resolve, result.Reject), failCallback);
 			return result;
 		}
 
@@ -110,9 +110,9 @@ namespace ElroRia.Moonshots.Shared
 
 		/// <summary>
 		/// The common part of the Thens: onResolved runs on success, a rejection goes to
-		/// failCallback and then afterHandled, or without one on to result.
+		/// failCallback, if any, and on to result.
 		/// </summary>
-		protected void Handle(IRejectable result, Action onResolved, Action<Exception> failCallback, Action afterHandled)
+		protected void Handle(IRejectable result, Action onResolved, Action<Exception> failCallback)
 		{
 			Done(() =>
 			{
@@ -127,16 +127,13 @@ namespace ElroRia.Moonshots.Shared
 				}
 			}, ex =>
 			{
-				if (failCallback == null)
-				{
-					result.Reject(ex);
-					return;
-				}
-
 				try
 				{
-					failCallback(ex);
-					afterHandled();
+					if (failCallback != null)
+					{
+						failCallback(ex);
+					}
+					result.Reject(ex);
 				}
 				catch (Exception handlerException)
 				{

@@ -31,7 +31,7 @@ namespace ElroRia.Moonshots.Shared
 					successCallback(_value);
 				}
 				result.Resolve(_value);
-			}, failCallback, () => result.Resolve(default(T)));
+			}, failCallback);
 			return result;
 		}
 	}

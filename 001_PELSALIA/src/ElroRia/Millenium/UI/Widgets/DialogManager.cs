@@ -1,4 +1,5 @@
 using PELSALIA.Millennium;
+using ElroRia.Millenium.Hud.Widgets.HudHeader;
 using ElroRia.Millenium.Inputs.World.Events;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Moonshots.CoreNetwork;
@@ -104,8 +105,9 @@ namespace ElroRia.Millenium.UI.Widgets
                 SetButtonActions(() => EventsManager.SendEvent<ConnectionLostEvent>(), null) // currently need to assign event handler here instead in the event just be send since window has already been destroyed by the time a click event is received.
                 .SetButtonTexts(_okKey, null, null);
 
-            // Opened through an event instead of the request queue.
-            EventsManager.SendEvent(new OpenGenericDialog(parameters));
+            // Opened through an event instead of the request queue, once the HUD is up: a connect
+            // that fails at the first scene's start comes before the dialogs and their texts load.
+            Systems.Get<ReadySystem>().OnReady<HudLoader>(_ => EventsManager.SendEvent(new OpenGenericDialog(parameters)));
         }
     }
 }
