@@ -156,6 +156,19 @@ namespace GameServer
                 }.ToBytes());
             });
 
+            // The console's cheat: the base's shield lasts the given seconds from now (0 ends it).
+            server.On<UpdatePlayerBaseShieldCheatRequest>(523, (session, request) =>
+            {
+                if (session.Player == null)
+                    return Reply.Fail(new UpdatePlayerBaseShieldCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new UpdatePlayerBaseShieldCheatResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
+
+                session.Player.ShieldUntil = world.Clock().AddSeconds(request.TimeInSecondsShielded);
+                UpdateShield(world, session.Player);
+                return Reply.Ok(new UpdatePlayerBaseShieldCheatResponse().ToBytes());
+            });
+
             server.On<ScanVeinsRequest>(28, (session, request) =>
             {
                 if (session.Player == null)

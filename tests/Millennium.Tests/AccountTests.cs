@@ -364,24 +364,34 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LostConnectionLogoutOrKick_TheFirstSceneReloadsAndLogsInAgain()
+		public void LoginElsewhereIsToldAndStays_ALostConnectionsDialogReconnects_AKickForgetsABannedAccount()
 		{
 			PlayerState player = LogIn();
 			AccountSystem before = Account;
 
-			// The server restarts: the connection drops, the game reloads its first scene.
+			// Once its start's queries are answered, the player logs in on another device: this one is
+			// told why (205) and stays, rather than log in again over it.
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 2);
+			using (var other = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port))
+			{
+				new ElroRia.Millenium.Network.Commands.LoginCommand(player.Id, null, null, player.AuthenticationToken).GetBinaryCommand().WriteTo(other.GetStream());
+				Assert.Equal(0, Core.Net.BinaryServerCommand.ReadFrom(other.GetStream()).ErrorCode);
+				clock.Restart();
+				GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 1);
+			}
+			Assert.Same(before, Account);
+
+			// The server goes down: the connection-lost dialog's button reloads the first scene, whose
+			// connect fails and shows it again; once the server is back, its button logs in again.
 			int port = _server.Port;
 			_server.Stop();
+			RunUntilEvent<ConnectionFailEvent>(() => Press(Opened<GenericDialog>(), bar => bar.AffirmativeButton));
 			_restarted = new Server(_server.World);
 			_restarted.Start(port);
-			RunUntilLoggedIn(() => { });
+			RunUntilLoggedIn(() => Press(Opened<GenericDialog>(), bar => bar.AffirmativeButton));
 			Assert.NotSame(before, Account);
 			Assert.Equal(player.Id, Account.PlayerId);
-
-			// The server logs the player out (a login elsewhere): the game reconnects the same way.
-			before = Account;
-			RunUntilLoggedIn(() => _restarted.PushTo(player, 205, new Com.Elroria.Millennium.Protobuf.Account.LogoutUpdateNotice().ToBytes()));
-			Assert.NotSame(before, Account);
 
 			// A banned player is kicked: the game reloads and the server refuses its login; the error
 			// dialog's button makes the game forget the account and ask for another.
@@ -469,18 +479,19 @@ namespace Millennium.Tests
 		public void ConsoleCommands_SetServerBypassVersionCheckTutorialAndClearSave()
 		{
 			PlayerState player = LogIn();
-			ISave save = Systems.Get<ISave>();
 
-			// SetServer: the game reconnects from its first scene.
+			// SetServer: the game reconnects from its first scene to the saved server (the old one is down).
+			_restarted = new Server(_server.World);
+			_restarted.Start(0);
+			_server.Stop();
 			AccountSystem before = Account;
-			RunUntilLoggedIn(() => Console("SetServer 127.0.0.1 " + _server.Port));
+			RunUntilLoggedIn(() => Console("SetServer 127.0.0.1 " + _restarted.Port));
 			Assert.NotSame(before, Account);
-			save = Systems.Get<ISave>();
 
 			Console("BypassVersionCheck");
-			bool versionCheckThrows = true;
-			Assert.True(save.Load("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", ref versionCheckThrows));
-			Assert.False(versionCheckThrows);
+			Assert.Contains("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", File.ReadAllText(Path.Combine(_save, "save.json")));
+			Console("UpdatePlayerBaseShieldCheat 3600");
+			GameStart.RunUntil(() => player.ShieldUntil > DateTime.UtcNow.AddMinutes(59));
 
 			// FTEForce: the tutorial runs again on the next start; FteSkip passes it.
 			Console("FTEForce");
@@ -491,7 +502,7 @@ namespace Millennium.Tests
 			// ClearSaveFile: the next start is a first start, and registers again.
 			Console("ClearSaveFile");
 			Engine.Quit();
-			GameStart.StartAndLogIn(_server, _save);
+			GameStart.StartAndLogIn(_restarted, _save);
 			Assert.NotEqual(player.Id, Account.PlayerId);
 		}
 

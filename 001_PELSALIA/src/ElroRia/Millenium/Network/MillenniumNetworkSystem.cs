@@ -89,11 +89,12 @@ namespace ElroRia.Millenium.Network
         }
         
         /// <summary>
-        /// Overridden so the saved host and port are not applied here; it only refreshes the debug
-        /// label, which is null until AddCheats has registered it.
+        /// Applies the saved host and port (SetServer's) and refreshes the debug label, which is null
+        /// until AddCheats has registered it.
         /// </summary>
         protected override void LoadSavedEndPoint()
         {
+            base.LoadSavedEndPoint();
             _updateDebugText?.Invoke(GetDebugServerName());
         }
         
@@ -142,6 +143,7 @@ namespace ElroRia.Millenium.Network
             {
                 ISave saveSystem = Systems.Get<ISave>();
                 saveSystem.Save("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", false);
+                saveSystem.SaveToPersistentLocation();
 
             }, "BypassVersionCheck", "Version Check will not throw exception");
 
@@ -215,8 +217,9 @@ namespace ElroRia.Millenium.Network
             _saveSystem.Save("SavedHost", host);
             // The port is saved as a string, unlike the host, which is saved as is.
             _saveSystem.Save("SavedPort", port.ToString());
+            _saveSystem.SaveToPersistentLocation();
 
-            // Reconnect reloads scene 0, which restarts the connection with the new endpoint.
+            // Reconnect reloads scene 0, which restarts the connection with the saved endpoint.
             Reconnect();
         }
 
