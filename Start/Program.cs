@@ -4,11 +4,13 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Moonshots.CoreNetwork;
 using Systems = ElroRia.Moonshots.Shared.Systems;
 using Opencoding.CommandHandlerSystem;
+using PELSALIA.Millennium;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
@@ -73,7 +75,8 @@ namespace Start
 		/// <summary>
 		/// The engine's start with the first scene: the app's folders (data, saved files, and the
 		/// asset bundles under data/StreamingAssets), the scene registered as build index 0 and
-		/// loaded. The server's port replaces the one of the server configuration asset.
+		/// loaded. The server's port replaces the one of the server configuration asset, and the
+		/// next port the one of the gateway's address.
 		/// </summary>
 		public static void SetUp(string dataFolder, string saveFolder, int port)
 		{
@@ -85,6 +88,10 @@ namespace Start
 				var servers = Resources.Load<NetworkServerConfigurations>("Servers");
 				foreach (var server in servers.NetworkConfigurations)
 					server.Port = port;
+				// The gateway's setting likewise: the server program starts it on the next port.
+				var gateway = Resources.Load<GameObject>("Systems").GetComponentInChildren<GatewaySystem>(true);
+				var gatewayUrl = typeof(GatewaySystem).GetField("_gateWayUrl", BindingFlags.NonPublic | BindingFlags.Instance);
+				gatewayUrl.SetValue(gateway, new UriBuilder((string)gatewayUrl.GetValue(gateway)) { Port = port + 1 }.Uri.GetLeftPart(UriPartial.Authority));
 				Object.Instantiate(Resources.Load<GameObject>("Systems")).name = "Systems";
 				// The loader starts once the asset bundles and the balancing are ready, as the unshipped
 				// scenes it loads besides the HUD's would have made it wait.

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ElroRia.Millenium.Account.Widgets;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
@@ -187,6 +186,10 @@ namespace Millennium.Tests
 			// The create-account dialog's login button, then the login dialog's.
 			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
 			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			// A wrong password: the server's error, and the login dialog stays, its buttons enabled again.
+			TypeEmailAndPassword(login, "bob@example.com", "wrong");
+			RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton));
+			Assert.True(login.IsInitialized);
 			TypeEmailAndPassword(login, "bob@example.com", "pw-bob");
 			Press(login, bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => Account.PlayerId == player.Id);
@@ -417,21 +420,21 @@ namespace Millennium.Tests
 		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
 		{
 			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
+			// Started as the server program starts it: the scene's gateway setting names it.
 			_gateway = new Gateway(_server, "QA");
-			_gateway.Start(0);
+			_gateway.Start(_server.Port + 1);
 			LogOut();
-			// The scene's gateway setting names this gateway; the console switches it on.
-			typeof(GatewaySystem).GetField("_gateWayUrl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Systems.Get<GatewaySystem>(), _gateway.Url);
 			Console("SetUseGateway true");
 
 			// An email the gateway knows no account for is refused (HTTP 404) before any login.
-			bool done = false;
-			Account.ManualLogin("nobody@example.com", "x").Then(() => done = true);
-			GameStart.RunUntil(() => done);
+			Exception refused = null;
+			Account.ManualLogin("nobody@example.com", "x").Then(() => { }, e => refused = e);
+			GameStart.RunUntil(() => refused != null);
+			Assert.IsType<GatewayConnectionException>(refused);
 			Assert.Equal(0, _gateway.Lookups);
 			Assert.Equal(0, Account.PlayerId);
 
-			done = false;
+			bool done = false;
 			Account.ManualLogin("ivy@example.com", "pw-ivy").Then(() => done = true);
 			GameStart.RunUntil(() => done);
 			Assert.Equal(player.Id, Account.PlayerId);
