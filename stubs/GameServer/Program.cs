@@ -7,16 +7,15 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
-        /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR] [--gateway-port G]
-        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies;
-        /// G: the gateway stand-in's port, N + 1 when not given, as Start names it to the client)
+        /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR]
+        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies);
+        /// the gateway stand-in listens on the next port, where Start names it to the client
         /// </summary>
         public static int Main(string[] args)
         {
             int port = -1;
             string protoVersion = null;
             string data = null;
-            int gatewayPort = -1;
             for (int i = 0; i + 1 < args.Length; i++)
             {
                 if (args[i] == "--port")
@@ -25,12 +24,10 @@ namespace GameServer
                     protoVersion = args[i + 1];
                 else if (args[i] == "--data")
                     data = args[i + 1];
-                else if (args[i] == "--gateway-port")
-                    int.TryParse(args[i + 1], out gatewayPort);
             }
             if (port < 0 || port > 65535)
             {
-                Console.Error.WriteLine("usage: GameServer --port N [--proto-version V] [--data DIR] [--gateway-port G]");
+                Console.Error.WriteLine("usage: GameServer --port N [--proto-version V] [--data DIR]");
                 return 1;
             }
 
@@ -43,7 +40,7 @@ namespace GameServer
             server.Start(port);
             Console.WriteLine("Game server listening on 127.0.0.1:" + server.Port);
             Gateway gateway = new Gateway(server, "QA");
-            gateway.Start(gatewayPort < 0 ? server.Port + 1 : gatewayPort);
+            gateway.Start(server.Port + 1);
             Console.WriteLine("Gateway listening on " + gateway.Url);
             Thread.Sleep(Timeout.Infinite);
             return 0;
