@@ -419,10 +419,10 @@ namespace Millennium.Tests
 		[Fact]
 		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
 		{
-			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
-			// Started as the server program starts it: the scene's gateway setting names it.
+			// Started as the server program starts it, on the next port: the scene's gateway setting names it.
 			_gateway = new Gateway(_server, "QA");
 			_gateway.Start(_server.Port + 1);
+			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
 			LogOut();
 			Console("SetUseGateway true");
 
