@@ -8,7 +8,8 @@ namespace GameServer
     {
         /// <summary>
         /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR]
-        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies)
+        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies);
+        /// the gateway stand-in listens on the next port, where Start names it to the client
         /// </summary>
         public static int Main(string[] args)
         {
@@ -38,6 +39,9 @@ namespace GameServer
             Server server = new Server(world);
             server.Start(port);
             Console.WriteLine("Game server listening on 127.0.0.1:" + server.Port);
+            Gateway gateway = new Gateway(server, "QA");
+            gateway.Start(server.Port + 1);
+            Console.WriteLine("Gateway listening on " + gateway.Url);
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

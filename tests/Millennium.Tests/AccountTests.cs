@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ElroRia.Millenium.Account.Widgets;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
@@ -187,6 +186,10 @@ namespace Millennium.Tests
 			// The create-account dialog's login button, then the login dialog's.
 			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
 			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
+			// A wrong password: the server's error, and the login dialog stays, its buttons enabled again.
+			TypeEmailAndPassword(login, "bob@example.com", "wrong");
+			RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton));
+			Assert.True(login.IsInitialized);
 			TypeEmailAndPassword(login, "bob@example.com", "pw-bob");
 			Press(login, bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => Account.PlayerId == player.Id);
@@ -364,24 +367,34 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LostConnectionLogoutOrKick_TheFirstSceneReloadsAndLogsInAgain()
+		public void LoginElsewhereIsToldAndStays_ALostConnectionsDialogReconnects_AKickForgetsABannedAccount()
 		{
 			PlayerState player = LogIn();
 			AccountSystem before = Account;
 
-			// The server restarts: the connection drops, the game reloads its first scene.
+			// Once its start's queries are answered, the player logs in on another device: this one is
+			// told why (205) and stays, rather than log in again over it.
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 2);
+			using (var other = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port))
+			{
+				new ElroRia.Millenium.Network.Commands.LoginCommand(player.Id, null, null, player.AuthenticationToken).GetBinaryCommand().WriteTo(other.GetStream());
+				Assert.Equal(0, Core.Net.BinaryServerCommand.ReadFrom(other.GetStream()).ErrorCode);
+				clock.Restart();
+				GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 1);
+			}
+			Assert.Same(before, Account);
+
+			// The server goes down: the connection-lost dialog's button reloads the first scene, whose
+			// connect fails and shows it again; once the server is back, its button logs in again.
 			int port = _server.Port;
 			_server.Stop();
+			RunUntilEvent<ConnectionFailEvent>(() => Press(Opened<GenericDialog>(), bar => bar.AffirmativeButton));
 			_restarted = new Server(_server.World);
 			_restarted.Start(port);
-			RunUntilLoggedIn(() => { });
+			RunUntilLoggedIn(() => Press(Opened<GenericDialog>(), bar => bar.AffirmativeButton));
 			Assert.NotSame(before, Account);
 			Assert.Equal(player.Id, Account.PlayerId);
-
-			// The server logs the player out (a login elsewhere): the game reconnects the same way.
-			before = Account;
-			RunUntilLoggedIn(() => _restarted.PushTo(player, 205, new Com.Elroria.Millennium.Protobuf.Account.LogoutUpdateNotice().ToBytes()));
-			Assert.NotSame(before, Account);
 
 			// A banned player is kicked: the game reloads and the server refuses its login; the error
 			// dialog's button makes the game forget the account and ask for another.
@@ -406,22 +419,22 @@ namespace Millennium.Tests
 		[Fact]
 		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
 		{
-			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
+			// Started as the server program starts it, on the next port: the scene's gateway setting names it.
 			_gateway = new Gateway(_server, "QA");
-			_gateway.Start(0);
+			_gateway.Start(_server.Port + 1);
+			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
 			LogOut();
-			// The scene's gateway setting names this gateway; the console switches it on.
-			typeof(GatewaySystem).GetField("_gateWayUrl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Systems.Get<GatewaySystem>(), _gateway.Url);
 			Console("SetUseGateway true");
 
 			// An email the gateway knows no account for is refused (HTTP 404) before any login.
-			bool done = false;
-			Account.ManualLogin("nobody@example.com", "x").Then(() => done = true);
-			GameStart.RunUntil(() => done);
+			Exception refused = null;
+			Account.ManualLogin("nobody@example.com", "x").Then(() => { }, e => refused = e);
+			GameStart.RunUntil(() => refused != null);
+			Assert.IsType<GatewayConnectionException>(refused);
 			Assert.Equal(0, _gateway.Lookups);
 			Assert.Equal(0, Account.PlayerId);
 
-			done = false;
+			bool done = false;
 			Account.ManualLogin("ivy@example.com", "pw-ivy").Then(() => done = true);
 			GameStart.RunUntil(() => done);
 			Assert.Equal(player.Id, Account.PlayerId);
@@ -469,18 +482,19 @@ namespace Millennium.Tests
 		public void ConsoleCommands_SetServerBypassVersionCheckTutorialAndClearSave()
 		{
 			PlayerState player = LogIn();
-			ISave save = Systems.Get<ISave>();
 
-			// SetServer: the game reconnects from its first scene.
+			// SetServer: the game reconnects from its first scene to the saved server (the old one is down).
+			_restarted = new Server(_server.World);
+			_restarted.Start(0);
+			_server.Stop();
 			AccountSystem before = Account;
-			RunUntilLoggedIn(() => Console("SetServer 127.0.0.1 " + _server.Port));
+			RunUntilLoggedIn(() => Console("SetServer 127.0.0.1 " + _restarted.Port));
 			Assert.NotSame(before, Account);
-			save = Systems.Get<ISave>();
 
 			Console("BypassVersionCheck");
-			bool versionCheckThrows = true;
-			Assert.True(save.Load("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", ref versionCheckThrows));
-			Assert.False(versionCheckThrows);
+			Assert.Contains("VERSION_CHECK_COMMAND_CHEAT_SAVE_KEY", File.ReadAllText(Path.Combine(_save, "save.json")));
+			Console("UpdatePlayerBaseShieldCheat 3600");
+			GameStart.RunUntil(() => player.ShieldUntil > DateTime.UtcNow.AddMinutes(59));
 
 			// FTEForce: the tutorial runs again on the next start; FteSkip passes it.
 			Console("FTEForce");
@@ -491,7 +505,7 @@ namespace Millennium.Tests
 			// ClearSaveFile: the next start is a first start, and registers again.
 			Console("ClearSaveFile");
 			Engine.Quit();
-			GameStart.StartAndLogIn(_server, _save);
+			GameStart.StartAndLogIn(_restarted, _save);
 			Assert.NotEqual(player.Id, Account.PlayerId);
 		}
 
