@@ -72,7 +72,7 @@ namespace Millennium.Tests
 			// On the world map, the base tapped: its own info box, whose enter button takes the player into the base.
 			IGameStateTrackingSystem gameState = Systems.Get<IGameStateTrackingSystem>();
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
-			Press(Tap<OwnPlayerBaseInfoBox>(serverBase, WorldMapObjectType.PlayerBase), "Enter base");
+			Press(Tap<OwnPlayerBaseInfoBox>(serverBase), "Enter base");
 			GameStart.RunUntil(() => gameState.GetCurrentGameState() == GameStateEnum.PLAYER_BASE);
 
 			Assert.Equal(Statuses.Rejected, Send(new WorldMapObjectQueryCommand(new List<long> { 424242 }, false, false)).State);
@@ -167,7 +167,7 @@ namespace Millennium.Tests
 			WorldMapObject enemy = _server.World.BaseOf(owner);
 
 			// The player taps the enemy base: its info box's attack button opens the set-up, which asks for the units' deployment stats.
-			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase);
+			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy);
 			// It names the base's owner and shows the owner's might, from the server's player info.
 			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name)
 				&& box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "500");
@@ -284,7 +284,7 @@ namespace Millennium.Tests
 
 			// The tapped vein's info box. Its loot view's more button lists the loot the vein's level and quality may give:
 			// level 1's box at power 100 holds the time skip and the food pack, not the boost (from power 150).
-			RevealedVeinInfoBox box = Tap<RevealedVeinInfoBox>(vein, WorldMapObjectType.RevealedVein);
+			RevealedVeinInfoBox box = Tap<RevealedVeinInfoBox>(vein);
 			VeinLoot loot = null;
 			GameStart.RunUntil(() => (loot = box.GetComponentInChildren<VeinLoot>()) != null && loot.IsInitialized);
 			GameStart.Press(loot.transform.Find("More").GetComponentInChildren<DefaultButtonWidget>());
@@ -372,7 +372,7 @@ namespace Millennium.Tests
 			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 
 			// The tapped base's info box: its rally button, the set-up time dialog, its second time (an hour), its OK.
-			Press(Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase), "Rally");
+			Press(Tap<EnemyPlayerBaseInfoBox>(enemy), "Rally");
 			SetupRallyDialog times = Opened<SetupRallyDialog>();
 			times.GetComponentInChildren<ControlGroup>().GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.Invoke();
 			Press(times);
@@ -393,7 +393,7 @@ namespace Millennium.Tests
 			_player.Stats[metal] = 150;
 			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 			// The tapped base's info box: its scout button.
-			Press(Tap<EnemyPlayerBaseInfoBox>(otherBase, WorldMapObjectType.PlayerBase), "Scout");
+			Press(Tap<EnemyPlayerBaseInfoBox>(otherBase), "Scout");
 			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
 			// A level 1 base costs 100 metal to scout.
 			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
@@ -492,7 +492,7 @@ namespace Millennium.Tests
 			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
 
 			// The tapped base's info box shows the licences; its attack button opens the set-up, whose buttons send the troops as a mercenary base march.
-			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary, WorldMapObjectType.MercenaryBase);
+			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary);
 			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "2/5"));
 			Press(box, "Attack");
 			QueueAndDeploy();
@@ -531,7 +531,7 @@ namespace Millennium.Tests
 			HoldTroops(8);
 			WorldMapObject allyBase = _server.World.BaseOf(ally);
 			// The tapped ally base's info box: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
-			Press(Tap<AllyPlayerBaseInfoBox>(allyBase, WorldMapObjectType.PlayerBase), "Reinforce");
+			Press(Tap<AllyPlayerBaseInfoBox>(allyBase), "Reinforce");
 			ReinforceDialog dialog = Opened<ReinforceDialog>();
 			GameStart.RunUntil(() => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Visible);
 			Press(dialog);
@@ -842,7 +842,7 @@ namespace Millennium.Tests
 			EventsManager.AddListener(onReport);
 
 			// The tapped spaceport's info box: its deliver button opens the set-up with the delivery header, whose units carry what they can of the unobtainium held.
-			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port), WorldMapObjectType.Spaceport), "Deliver");
+			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port)), "Deliver");
 			Assert.NotNull(Opened<MarchSetupScreen>().GetComponentInChildren<MarchSetupDeliveryHeader>());
 			QueueAndDeploy();
 			March delivery = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
@@ -920,12 +920,14 @@ namespace Millennium.Tests
 			SendMarch(Gathering(veins[1].Id));
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, Systems.Get<MarchSystem>().GetPlayerMarches()[0].MarchData.Id, 4403, false)).State);
 
-			// Prospecting: a second free scan before its time, a deep scan without the currency,
-			// a reveal without a probe.
+			// Prospecting: a second free scan before its time, a deep scan once a new player's hard currency is spent on two,
+			// a reveal without a premium probe.
 			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
+			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
-			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 40)).State);
+			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 43)).State);
 		}
 
 		/// <summary>The dialog of that type once the dialog manager has shown it.</summary>
@@ -953,15 +955,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !dialog.IsInitialized);
 		}
 
-		/// <summary>The player taps the object on the map (the event its view sends, with the view's object type and the
+		/// <summary>The player taps the object on the map (the event its view sends, with the object's type and the
 		/// client's copy of the object once the map around it is loaded); the content of the info box it opens, once shown.</summary>
-		private T Tap<T>(WorldMapObject serverObject, WorldMapObjectType type) where T : InfoBoxWidget
+		private T Tap<T>(WorldMapObject serverObject) where T : InfoBoxWidget
 		{
 			WorldMapCoordinates at = (WorldMapCoordinates)serverObject.Position;
 			_worldMap.WorldmapObjectsRequest(at);
 			GameStart.RunUntil(() => _worldMap.GetObjectById(serverObject.Id) != null);
 			WorldMapObject tapped = _worldMap.GetObjectById(serverObject.Id);
-			EventsManager.SendEvent(new WorldMapObjectClickedEvent().Set(tapped, type, at));
+			EventsManager.SendEvent(new WorldMapObjectClickedEvent().Set(tapped, _worldMap.GetObjectType(tapped), at));
 			return ShownInfoBox<T>();
 		}
 

@@ -269,7 +269,7 @@ namespace ElroRia.Millenium.WorldMap
 
 		/// <summary>
 		/// The data an object carries tells its type; a vein whose characteristic is a
-		/// mercenary base vein counts as one.
+		/// mercenary base vein counts as one; an object without data on a spaceport's tile is the spaceport.
 		/// </summary>
 		public WorldMapObjectType GetObjectType(WorldMapObject worldMapObject)
 		{
@@ -301,7 +301,9 @@ namespace ElroRia.Millenium.WorldMap
 					: WorldMapObjectType.RevealedVein;
 			}
 
-			return WorldMapObjectType.Unknown;
+			return worldMapObject.Position != null && GetTileTypeAt((WorldMapCoordinates)worldMapObject.Position) == WorldMapObjectType.Spaceport
+				? WorldMapObjectType.Spaceport
+				: WorldMapObjectType.Unknown;
 		}
 
 		/// <summary>
