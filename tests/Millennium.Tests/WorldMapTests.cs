@@ -717,11 +717,20 @@ namespace Millennium.Tests
 		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			// The radar, built in a free slot and finished by its task's free skip, shows the HUD's prospecting button.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300901));
+			ITask radar = null;
+			GameStart.RunUntil(() => (radar = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING")) != null);
+			EventsManager.SendEvent(new ElroRia.Millenium.Tasks.Events.TimeSkipTaskEvent().Set(radar));
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
-			// Prospecting (where the HUD's prospecting button leads) shows the panel and the prospecting widget.
-			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60 && prospecting.CanProspect);
+			ElroRia.Millenium.Scripts.Hud.Widgets.HudProspecting.HudProspectingAccess access = null;
+			GameStart.RunUntil(() => (access = GameStart.Shown<ElroRia.Millenium.Scripts.Hud.Widgets.HudProspecting.HudProspectingAccess>()) != null);
+			BasicToggleButtonWidget toProspecting = null;
+			GameStart.RunUntil(() => (toProspecting = access.GetComponentInChildren<BasicToggleButtonWidget>()) != null);
+			// It leads into prospecting, which shows the panel and the prospecting widget.
+			GameStart.Press(toProspecting);
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
@@ -755,7 +764,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4 && prospecting.RevealedObjects.Values.All(o => o.Id > lastFound));
 
 			// Back on the world map (the HUD's prospecting button again) the panel and the widget are gone.
-			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			GameStart.Press(toProspecting);
 			GameStart.RunUntil(() => !panel.IsInitialized && !widget.IsInitialized);
 
 			_player.Stats[40] = 1;
