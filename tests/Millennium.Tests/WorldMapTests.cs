@@ -93,6 +93,9 @@ namespace Millennium.Tests
 			UnityEngine.UI.Button main = footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
 			Assert.Equal(GameStateEnum.WORLD_MAP, gameState.GetCurrentGameState());
+			// Its header's position label reads where the map is: over the base.
+			Assert.Equal($"R{_player.RegionId} X:{_worldMap.PlayerBasePosition.X} Y:{_worldMap.PlayerBasePosition.Y}",
+				GameStart.Shown<ElroRia.Millenium.UI.Widgets.Buttons.WorldMapPositionIndicator>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			// The world map shows the button that takes the map back to the base.
 			ElroRia.Millenium.WorldMap.Widgets.PlayerBasePositionButton toBase = null;
 			GameStart.RunUntil(() => (toBase = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.PlayerBasePositionButton>()) != null);
@@ -148,14 +151,18 @@ namespace Millennium.Tests
 			EventsManager.RemoveListener(onMove);
 			Assert.Equal(place, shown);
 
-			// Its delete button, then the dialog's OK.
-			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
+			// Its delete button, then the dialog's OK; the list opened by the world map header's button, tapped twice: one list.
+			ExpandingButton header = null;
+			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>()?.transform.Find("Bookmarks").GetComponentInChildren<ExpandingButton>()) != null);
+			GameStart.Press(header);
 			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
+			GameStart.Press(header);
 			Button(Assert.Single(list.GetComponentsInChildren<WorldMapBookmarkEntry>()), "Delete").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
 			Assert.Empty(_player.Bookmarks);
 			GameStart.RunUntil(() => list.GetComponentsInChildren<WorldMapBookmarkEntry>().Length == 0);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<WorldMapBookmarkScreen>());
 		}
 
 		[Fact]
@@ -245,6 +252,14 @@ namespace Millennium.Tests
 			Press(warning);
 			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
 			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == unstable.X);
+
+			// None left: the item dialog's button buys one, for more gems than a new player holds; the dialog saying so
+			// shows over the item's, which waits hidden.
+			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, 379, 384)), "Teleport");
+			var item = Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>();
+			item.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Assert.Equal("InsufficientHardCurrencyDialog", Opened<DialogWithLabel>().name);
+			Assert.False(item.gameObject.activeInHierarchy);
 		}
 
 		[Fact]

@@ -48,7 +48,25 @@ namespace ElroRia.Millenium.WorldMap
 		/// <summary>The player's own bases by object id, filled from the base position query.</summary>
 		public Dictionary<long, WorldMapObject> OwnPlayerBasesDictionary { get; } = new Dictionary<long, WorldMapObject>();
 
-		public WorldMapCoordinates PlayerBasePosition { get; set; }
+		private WorldMapCoordinates _playerBasePosition;
+
+		/// <summary>The map's place (CurrentCoordinates) follows the base while it is over the base, as the camera that starts
+		/// there does (and tells it moved).</summary>
+		public WorldMapCoordinates PlayerBasePosition
+		{
+			get { return _playerBasePosition; }
+			set
+			{
+				if (CurrentCoordinates == null || CurrentCoordinates == _playerBasePosition)
+				{
+					CurrentCoordinates = value;
+					EventsManager.SendEvent<WorldMapCameraMovedEvent>(null);
+				}
+
+				_playerBasePosition = value;
+			}
+		}
+
 		public WorldMapCoordinates CurrentCoordinates { get; set; }
 		public Vector3 CurrentGlobalPosition { get; set; }
 		public Rect VisibleRegion { get; set; }

@@ -11,7 +11,7 @@ namespace ElroRia.Moonshots.Shared
         /// <summary>
         /// -1 means no id; with -1, a request for the already active screen is always ignored.
         /// </summary>
-        public int OpenId { get; private set; }
+        public int OpenId { get; private set; } = -1;
 
         public OpenScreen Set(string widgetId, ScreenParameters parameters, int openId = -1)
         {
