@@ -23,6 +23,7 @@ namespace GameServer
                 if (session.Player == null)
                     return Reply.Fail(new PlayerStatsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
+                server.World.ProducePveLicences(session.Player);
                 List<Stat> stats = new List<Stat>();
                 foreach (KeyValuePair<int, double> stat in session.Player.Stats)
                     stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });

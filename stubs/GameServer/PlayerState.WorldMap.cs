@@ -16,5 +16,7 @@ namespace GameServer
         public DateTime NextFreeScan;
         /// <summary>The unobtainium this player's delivery marches have handed in at spaceports.</summary>
         public long Delivered;
+        /// <summary>Until when the PvE licences' production is counted.</summary>
+        public DateTime PveLicencesCounted;
     }
 }

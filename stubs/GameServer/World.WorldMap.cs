@@ -74,8 +74,8 @@ namespace GameServer
         };
         /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
         public int ScoutCostStatId = 10;
-        /// <summary>The PvE licences an attack on a mercenary base costs (the client's production stat).</summary>
-        public int PveLicenceStatId = 18;
+        /// <summary>The PvE licences an attack on a mercenary base costs (the client's production stat: held, capacity, licences an hour).</summary>
+        public int PveLicenceStatId = 18, PveLicenceCapacityStatId = 25, PveLicenceProductionStatId = 35;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
         /// <summary>
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
@@ -92,6 +92,18 @@ namespace GameServer
         public Action<ServerMarch> Arrived;
         /// <summary>The server's time; a test may move it on.</summary>
         public Func<DateTime> Clock = () => DateTime.UtcNow;
+
+        /// <summary>The PvE licences produced since they were last counted, up to the capacity.</summary>
+        public void ProducePveLicences(PlayerState player)
+        {
+            DateTime now = Clock();
+            if (player.PveLicencesCounted != DateTime.MinValue)
+            {
+                double produced = player.StatValue(PveLicenceProductionStatId) * (now - player.PveLicencesCounted).TotalHours;
+                player.Stats[PveLicenceStatId] = Math.Max(player.StatValue(PveLicenceStatId), Math.Min(player.StatValue(PveLicenceCapacityStatId), player.StatValue(PveLicenceStatId) + produced));
+            }
+            player.PveLicencesCounted = now;
+        }
 
         public readonly Dictionary<long, WorldMapObject> MapObjects = new Dictionary<long, WorldMapObject>();
         public readonly Dictionary<long, ServerMarch> Marches = new Dictionary<long, ServerMarch>();

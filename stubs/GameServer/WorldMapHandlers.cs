@@ -406,6 +406,7 @@ namespace GameServer
                 if (request.TargetBase != null)
                     world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
                 PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                world.ProducePveLicences(session.Player);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
                     : defender == session.Player ? "That is your own base"

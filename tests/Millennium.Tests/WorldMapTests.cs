@@ -500,22 +500,18 @@ namespace Millennium.Tests
 			Assert.Equal(WorldMapObjectType.MercenaryBase, _worldMap.GetObjectType(mercenary));
 			HoldTroops(mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel + 1);
 
-			// An attack takes a PvE licence: 2 held (stat 18) of 5 (25), one more an hour (35), as the stats query tells the client.
-			_player.Stats[18] = 2;
-			_player.Stats[25] = 5;
-			_player.Stats[35] = 1;
-			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
-
+			// An attack takes a PvE licence: a new player holds 5 (stat 18) of 5 (25), two more an hour (35).
 			// The tapped base's info box shows the licences; its attack button opens the set-up, whose buttons send the troops as a mercenary base march.
 			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary);
-			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "2/5"));
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "5/5"));
 			Press(box, "Attack");
 			QueueAndDeploy();
 			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 			Assert.Equal(MarchType.MarchMercenaryBase, sent.MarchData.Type);
 			Assert.Equal(mercenary.Id, sent.TargetWorldMapObjectId);
 			// The attack took a licence; with none left another (of a unit held) is refused.
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(18) == 1);
+			Assert.Equal(4, _player.StatValue(18));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(18) < 5);
 			_player.Stats[18] = 0;
 			_player.Units[101] = 1;
 			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
@@ -535,6 +531,10 @@ namespace Millennium.Tests
 			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
 			Assert.Equal("You attacked a mercenary base", text("Header").text);
 			Assert.Equal("Mercenary base", text("Body").text);
+			// Half an hour later the stats query tells of the licence produced.
+			_now = _now.AddMinutes(30);
+			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
+			Assert.Equal(1, Math.Truncate(Systems.Get<MillenniumStatsSystem>().GetStatValueById(18)));
 		}
 
 		[Fact]
