@@ -118,15 +118,7 @@ namespace GameServer
 
                 UseItem(session.Player, request.ConsumableWodId);
                 playerBase.Position = target;
-                server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
-                {
-                    AddedOrUpdatedWorldMapObject = new List<WorldMapObject> { playerBase },
-                    RemovedWorldMapObject = new List<RemovedWorldMapObject>(),
-                    AddedOrUpdatedMarch = new List<March>(),
-                    RemovedMarch = new List<RemovedMarch>(),
-                    Players = PlayersOf(world, new List<WorldMapObject> { playerBase }),
-                    Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>()
-                }.ToBytes());
+                PushAreaUpdate(server, playerBase, null);
                 return Reply.Ok(new TeleportPlayerBaseResponse
                 {
                     TeleportedBase = playerBase,
@@ -228,6 +220,7 @@ namespace GameServer
                         session.Player.AddConsumables(item.WodId, item.Amount);
                     world.TreasureContents.Remove(vein.Id);
                     world.MapObjects.Remove(vein.Id);
+                    PushAreaUpdate(server, null, vein);
                     session.Player.ScannedVeins.Remove(vein.Id);
                     vein.RevealedTreasureData = new RevealedTreasureData { LevelAndQualityWodId = vein.UnrevealedTreasureData.LevelAndQualityWodId, TreasureRewards = contents };
                     vein.UnrevealedTreasureData = null;
@@ -243,6 +236,7 @@ namespace GameServer
                 long amount = level != null ? level.MaximumAmountResourceInVeins : 0;
                 vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600, MaxResourceAmount = amount, CurrentResourceAmount = amount };
                 vein.UnrevealedVeinData = null;
+                PushAreaUpdate(server, vein, null);
                 return Reply.Ok(new RevealScannedObjectResponse
                 {
                     WorldMapObject = vein,
@@ -716,7 +710,10 @@ namespace GameServer
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position);
             if (notice.AttackerWon)
+            {
                 server.World.MapObjects.Remove(target.Id);
+                PushAreaUpdate(server, null, target);
+            }
             server.PushTo(march.Owner, MarchBattleArrivalNoticeId, notice.ToBytes());
         }
 
@@ -911,6 +908,23 @@ namespace GameServer
             PlayerBaseData data = world.BaseOf(player).PlayerBaseData;
             data.ShieldSecondsRemaining = ShieldSeconds(world, player);
             data.HasShield = data.ShieldSecondsRemaining > 0;
+        }
+
+        /// <summary>The objects around the players changed (one added or updated, one removed): the InterestAreaUpdate notice tells them.</summary>
+        private static void PushAreaUpdate(Server server, WorldMapObject changed, WorldMapObject removed)
+        {
+            List<WorldMapObject> objects = changed != null ? new List<WorldMapObject> { changed } : new List<WorldMapObject>();
+            server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
+            {
+                AddedOrUpdatedWorldMapObject = objects,
+                RemovedWorldMapObject = removed != null
+                    ? new List<RemovedWorldMapObject> { new RemovedWorldMapObject { WorldMapObjectPosition = new WorldMapObjectPosition { ObjectId = removed.Id, Position = removed.Position }, Reason = WorldMapObjectRemovalReason.REMOVAL_DESTROYED } }
+                    : new List<RemovedWorldMapObject>(),
+                AddedOrUpdatedMarch = new List<March>(),
+                RemovedMarch = new List<RemovedMarch>(),
+                Players = PlayersOf(server.World, objects),
+                Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>()
+            }.ToBytes());
         }
 
         private static List<Player> PlayersOf(World world, List<WorldMapObject> objects)

@@ -522,8 +522,9 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
 			GameStart.RunUntil(() => battles.DidWinAttackAgainst((WorldMapCoordinates)mercenary.Position));
-			// The beaten base has left the server's map.
+			// The beaten base has left the server's map, and the client's, told by the map's update notice.
 			Assert.False(_server.World.MapObjects.ContainsKey(mercenary.Id));
+			GameStart.RunUntil(() => _worldMap.GetObjectById(mercenary.Id) == null);
 
 			// The HUD's battle notice names the mercenary base.
 			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
