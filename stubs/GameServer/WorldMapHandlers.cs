@@ -152,14 +152,15 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
-                    : !FreeScanDue(world, session.Player) ? "The free scan is not due yet"
-                    : null;
-                if (refusal != null)
-                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
 
-                StartFreeScanCooldown(world, session.Player);
-                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
+                // Before the free scan is due the scan asked (the prospecting camera's request of the last scan on entering
+                // prospecting) answers the player's finds still hidden, and the costs of the next scan.
+                bool due = FreeScanDue(world, session.Player);
+                if (due)
+                    StartFreeScanCooldown(world, session.Player);
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = due ? world.Scan(session.Player) : world.MapObjects.Values.Where(o => session.Player.ScannedVeins.Contains(o.Id) && (o.UnrevealedVeinData != null || o.UnrevealedTreasureData != null)).ToList(), NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
             server.On<DeepScanRequest>(29, (session, request) =>

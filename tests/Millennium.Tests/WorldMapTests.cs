@@ -945,10 +945,12 @@ namespace Millennium.Tests
 			SendMarch(Gathering(veins[1].Id));
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, Systems.Get<MarchSystem>().GetPlayerMarches()[0].MarchData.Id, 4403, false)).State);
 
-			// Prospecting: a second free scan before its time, a deep scan once a new player's hard currency is spent on two,
-			// a reveal without a premium probe.
+			// Prospecting: a scan before its time finds nothing new (it answers the last finds), a deep scan once a new
+			// player's hard currency is spent on two, a reveal without a premium probe.
 			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
-			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
+			int found = _player.ScannedVeins.Count;
+			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(found, _player.ScannedVeins.Count);
 			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
