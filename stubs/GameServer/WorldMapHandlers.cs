@@ -118,15 +118,7 @@ namespace GameServer
 
                 UseItem(session.Player, request.ConsumableWodId);
                 playerBase.Position = target;
-                server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
-                {
-                    AddedOrUpdatedWorldMapObject = new List<WorldMapObject> { playerBase },
-                    RemovedWorldMapObject = new List<RemovedWorldMapObject>(),
-                    AddedOrUpdatedMarch = new List<March>(),
-                    RemovedMarch = new List<RemovedMarch>(),
-                    Players = PlayersOf(world, new List<WorldMapObject> { playerBase }),
-                    Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>()
-                }.ToBytes());
+                PushAreaUpdate(server, playerBase, null);
                 return Reply.Ok(new TeleportPlayerBaseResponse
                 {
                     TeleportedBase = playerBase,
@@ -173,14 +165,15 @@ namespace GameServer
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
-                string refusal = request.BaseId != world.BaseOf(session.Player).Id ? "Not your base"
-                    : !FreeScanDue(world, session.Player) ? "The free scan is not due yet"
-                    : null;
-                if (refusal != null)
-                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
+                if (request.BaseId != world.BaseOf(session.Player).Id)
+                    return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.Refused("Not your base") }.ToBytes());
 
-                StartFreeScanCooldown(world, session.Player);
-                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = world.Scan(session.Player), NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
+                // Before the free scan is due the scan asked (the prospecting camera's request of the last scan on entering
+                // prospecting) answers the player's finds still hidden, and the costs of the next scan.
+                bool due = FreeScanDue(world, session.Player);
+                if (due)
+                    StartFreeScanCooldown(world, session.Player);
+                return Reply.Ok(new ScanVeinsResponse { WorldMapObject = due ? world.Scan(session.Player) : world.MapObjects.Values.Where(o => session.Player.ScannedVeins.Contains(o.Id) && (o.UnrevealedVeinData != null || o.UnrevealedTreasureData != null)).ToList(), NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
             server.On<DeepScanRequest>(29, (session, request) =>
@@ -241,6 +234,7 @@ namespace GameServer
                         session.Player.AddConsumables(item.WodId, item.Amount);
                     world.TreasureContents.Remove(vein.Id);
                     world.MapObjects.Remove(vein.Id);
+                    PushAreaUpdate(server, null, vein);
                     session.Player.ScannedVeins.Remove(vein.Id);
                     vein.RevealedTreasureData = new RevealedTreasureData { LevelAndQualityWodId = vein.UnrevealedTreasureData.LevelAndQualityWodId, TreasureRewards = contents };
                     vein.UnrevealedTreasureData = null;
@@ -256,6 +250,7 @@ namespace GameServer
                 long amount = level != null ? level.MaximumAmountResourceInVeins : 0;
                 vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = vein.UnrevealedVeinData.RichnessWodId, SecondsDuration = 3600, MaxResourceAmount = amount, CurrentResourceAmount = amount };
                 vein.UnrevealedVeinData = null;
+                PushAreaUpdate(server, vein, null);
                 return Reply.Ok(new RevealScannedObjectResponse
                 {
                     WorldMapObject = vein,
@@ -421,6 +416,7 @@ namespace GameServer
                 if (request.TargetBase != null)
                     world.MapObjects.TryGetValue(request.TargetBase.ObjectId, out target);
                 PlayerState defender = target != null && target.PlayerBaseData != null ? world.Find(target.PlayerBaseData.OwnerId) : null;
+                world.ProducePveLicences(session.Player);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (target == null || (target.PlayerBaseData == null && target.MercenaryBaseData == null) ? "No base there"
                     : defender == session.Player ? "That is your own base"
@@ -733,7 +729,10 @@ namespace GameServer
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             if (notice.AttackerWon)
+            {
                 server.World.MapObjects.Remove(target.Id);
+                PushAreaUpdate(server, null, target);
+            }
             server.PushTo(march.Owner, MarchBattleArrivalNoticeId, notice.ToBytes());
         }
 
@@ -930,6 +929,23 @@ namespace GameServer
             PlayerBaseData data = world.BaseOf(player).PlayerBaseData;
             data.ShieldSecondsRemaining = ShieldSeconds(world, player);
             data.HasShield = data.ShieldSecondsRemaining > 0;
+        }
+
+        /// <summary>The objects around the players changed (one added or updated, one removed): the InterestAreaUpdate notice tells them.</summary>
+        private static void PushAreaUpdate(Server server, WorldMapObject changed, WorldMapObject removed)
+        {
+            List<WorldMapObject> objects = changed != null ? new List<WorldMapObject> { changed } : new List<WorldMapObject>();
+            server.PushToAll(InterestAreaUpdateNoticeId, new InterestAreaUpdateNotice
+            {
+                AddedOrUpdatedWorldMapObject = objects,
+                RemovedWorldMapObject = removed != null
+                    ? new List<RemovedWorldMapObject> { new RemovedWorldMapObject { WorldMapObjectPosition = new WorldMapObjectPosition { ObjectId = removed.Id, Position = removed.Position }, Reason = WorldMapObjectRemovalReason.REMOVAL_DESTROYED } }
+                    : new List<RemovedWorldMapObject>(),
+                AddedOrUpdatedMarch = new List<March>(),
+                RemovedMarch = new List<RemovedMarch>(),
+                Players = PlayersOf(server.World, objects),
+                Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>()
+            }.ToBytes());
         }
 
         private static List<Player> PlayersOf(World world, List<WorldMapObject> objects)

@@ -72,7 +72,7 @@ namespace Millennium.Tests
 			// On the world map, the base tapped: its own info box, whose enter button takes the player into the base.
 			IGameStateTrackingSystem gameState = Systems.Get<IGameStateTrackingSystem>();
 			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
-			Press(Tap<OwnPlayerBaseInfoBox>(serverBase, WorldMapObjectType.PlayerBase), "Enter base");
+			Press(Tap<OwnPlayerBaseInfoBox>(serverBase), "Enter base");
 			GameStart.RunUntil(() => gameState.GetCurrentGameState() == GameStateEnum.PLAYER_BASE);
 
 			Assert.Equal(Statuses.Rejected, Send(new WorldMapObjectQueryCommand(new List<long> { 424242 }, false, false)).State);
@@ -93,6 +93,9 @@ namespace Millennium.Tests
 			UnityEngine.UI.Button main = footer.transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
 			Assert.Equal(GameStateEnum.WORLD_MAP, gameState.GetCurrentGameState());
+			// Its header's position label reads where the map is: over the base.
+			Assert.Equal($"R{_player.RegionId} X:{_worldMap.PlayerBasePosition.X} Y:{_worldMap.PlayerBasePosition.Y}",
+				GameStart.Shown<ElroRia.Millenium.UI.Widgets.Buttons.WorldMapPositionIndicator>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			// The world map shows the button that takes the map back to the base.
 			ElroRia.Millenium.WorldMap.Widgets.PlayerBasePositionButton toBase = null;
 			GameStart.RunUntil(() => (toBase = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.PlayerBasePositionButton>()) != null);
@@ -148,14 +151,18 @@ namespace Millennium.Tests
 			EventsManager.RemoveListener(onMove);
 			Assert.Equal(place, shown);
 
-			// Its delete button, then the dialog's OK.
-			EventsManager.SendEvent(new OpenScreen().Set("WorldMapBookmarkScreen", new ScreenParameters()));
+			// Its delete button, then the dialog's OK; the list opened by the world map header's button, tapped twice: one list.
+			ExpandingButton header = null;
+			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>()?.transform.Find("Bookmarks").GetComponentInChildren<ExpandingButton>()) != null);
+			GameStart.Press(header);
 			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
+			GameStart.Press(header);
 			Button(Assert.Single(list.GetComponentsInChildren<WorldMapBookmarkEntry>()), "Delete").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => bookmarks.GetWorldMapBookmarksList().Count == 0);
 			Assert.Empty(_player.Bookmarks);
 			GameStart.RunUntil(() => list.GetComponentsInChildren<WorldMapBookmarkEntry>().Length == 0);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<WorldMapBookmarkScreen>());
 		}
 
 		[Fact]
@@ -167,7 +174,7 @@ namespace Millennium.Tests
 			WorldMapObject enemy = _server.World.BaseOf(owner);
 
 			// The player taps the enemy base: its info box's attack button opens the set-up, which asks for the units' deployment stats.
-			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase);
+			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy);
 			// It names the base's owner and shows the owner's might, from the server's player info.
 			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name)
 				&& box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "500");
@@ -245,6 +252,14 @@ namespace Millennium.Tests
 			Press(warning);
 			Press(Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>());
 			GameStart.RunUntil(() => _worldMap.PlayerBasePosition.X == unstable.X);
+
+			// None left: the item dialog's button buys one, for more gems than a new player holds; the dialog saying so
+			// shows over the item's, which waits hidden.
+			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, 379, 384)), "Teleport");
+			var item = Opened<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>();
+			item.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Assert.Equal("InsufficientHardCurrencyDialog", Opened<DialogWithLabel>().name);
+			Assert.False(item.gameObject.activeInHierarchy);
 		}
 
 		[Fact]
@@ -284,7 +299,7 @@ namespace Millennium.Tests
 
 			// The tapped vein's info box. Its loot view's more button lists the loot the vein's level and quality may give:
 			// level 1's box at power 100 holds the time skip and the food pack, not the boost (from power 150).
-			RevealedVeinInfoBox box = Tap<RevealedVeinInfoBox>(vein, WorldMapObjectType.RevealedVein);
+			RevealedVeinInfoBox box = Tap<RevealedVeinInfoBox>(vein);
 			VeinLoot loot = null;
 			GameStart.RunUntil(() => (loot = box.GetComponentInChildren<VeinLoot>()) != null && loot.IsInitialized);
 			GameStart.Press(loot.transform.Find("More").GetComponentInChildren<DefaultButtonWidget>());
@@ -372,7 +387,7 @@ namespace Millennium.Tests
 			WorldMapObject enemy = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 
 			// The tapped base's info box: its rally button, the set-up time dialog, its second time (an hour), its OK.
-			Press(Tap<EnemyPlayerBaseInfoBox>(enemy, WorldMapObjectType.PlayerBase), "Rally");
+			Press(Tap<EnemyPlayerBaseInfoBox>(enemy), "Rally");
 			SetupRallyDialog times = Opened<SetupRallyDialog>();
 			times.GetComponentInChildren<ControlGroup>().GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.Invoke();
 			Press(times);
@@ -393,7 +408,7 @@ namespace Millennium.Tests
 			_player.Stats[metal] = 150;
 			WorldMapObject otherBase = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 			// The tapped base's info box: its scout button.
-			Press(Tap<EnemyPlayerBaseInfoBox>(otherBase, WorldMapObjectType.PlayerBase), "Scout");
+			Press(Tap<EnemyPlayerBaseInfoBox>(otherBase), "Scout");
 			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
 			// A level 1 base costs 100 metal to scout.
 			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
@@ -485,22 +500,18 @@ namespace Millennium.Tests
 			Assert.Equal(WorldMapObjectType.MercenaryBase, _worldMap.GetObjectType(mercenary));
 			HoldTroops(mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel + 1);
 
-			// An attack takes a PvE licence: 2 held (stat 18) of 5 (25), one more an hour (35), as the stats query tells the client.
-			_player.Stats[18] = 2;
-			_player.Stats[25] = 5;
-			_player.Stats[35] = 1;
-			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
-
+			// An attack takes a PvE licence: a new player holds 5 (stat 18) of 5 (25), two more an hour (35).
 			// The tapped base's info box shows the licences; its attack button opens the set-up, whose buttons send the troops as a mercenary base march.
-			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary, WorldMapObjectType.MercenaryBase);
-			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "2/5"));
+			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary);
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "5/5"));
 			Press(box, "Attack");
 			QueueAndDeploy();
 			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 			Assert.Equal(MarchType.MarchMercenaryBase, sent.MarchData.Type);
 			Assert.Equal(mercenary.Id, sent.TargetWorldMapObjectId);
 			// The attack took a licence; with none left another (of a unit held) is refused.
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(18) == 1);
+			Assert.Equal(4, _player.StatValue(18));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(18) < 5);
 			_player.Stats[18] = 0;
 			_player.Units[101] = 1;
 			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
@@ -511,8 +522,9 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
 			GameStart.RunUntil(() => battles.DidWinAttackAgainst((WorldMapCoordinates)mercenary.Position));
-			// The beaten base has left the server's map.
+			// The beaten base has left the server's map, and the client's, told by the map's update notice.
 			Assert.False(_server.World.MapObjects.ContainsKey(mercenary.Id));
+			GameStart.RunUntil(() => _worldMap.GetObjectById(mercenary.Id) == null);
 
 			// The HUD's battle notice names the mercenary base.
 			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
@@ -520,6 +532,10 @@ namespace Millennium.Tests
 			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
 			Assert.Equal("You attacked a mercenary base", text("Header").text);
 			Assert.Equal("Mercenary base", text("Body").text);
+			// Half an hour later the stats query tells of the licence produced.
+			_now = _now.AddMinutes(30);
+			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
+			Assert.Equal(1, Math.Truncate(Systems.Get<MillenniumStatsSystem>().GetStatValueById(18)));
 		}
 
 		[Fact]
@@ -531,7 +547,7 @@ namespace Millennium.Tests
 			HoldTroops(8);
 			WorldMapObject allyBase = _server.World.BaseOf(ally);
 			// The tapped ally base's info box: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
-			Press(Tap<AllyPlayerBaseInfoBox>(allyBase, WorldMapObjectType.PlayerBase), "Reinforce");
+			Press(Tap<AllyPlayerBaseInfoBox>(allyBase), "Reinforce");
 			ReinforceDialog dialog = Opened<ReinforceDialog>();
 			GameStart.RunUntil(() => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Visible);
 			Press(dialog);
@@ -717,11 +733,20 @@ namespace Millennium.Tests
 		public void ScansFindVeinsAroundTheBaseADeepScanPaysAndAProbeRevealsOne()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			// The radar, built in a free slot and finished by its task's free skip, shows the HUD's prospecting button.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300901));
+			ITask radar = null;
+			GameStart.RunUntil(() => (radar = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING")) != null);
+			EventsManager.SendEvent(new ElroRia.Millenium.Tasks.Events.TimeSkipTaskEvent().Set(radar));
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60);
-			// Prospecting (where the HUD's prospecting button leads) shows the panel and the prospecting widget.
-			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60 && prospecting.CanProspect);
+			ElroRia.Millenium.Scripts.Hud.Widgets.HudProspecting.HudProspectingAccess access = null;
+			GameStart.RunUntil(() => (access = GameStart.Shown<ElroRia.Millenium.Scripts.Hud.Widgets.HudProspecting.HudProspectingAccess>()) != null);
+			BasicToggleButtonWidget toProspecting = null;
+			GameStart.RunUntil(() => (toProspecting = access.GetComponentInChildren<BasicToggleButtonWidget>()) != null);
+			// It leads into prospecting, which shows the panel and the prospecting widget.
+			GameStart.Press(toProspecting);
 			ProspectingPanelWidget panel = null;
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			Assert.Equal(GameStateEnum.PROSPECTING, Systems.Get<IGameStateTrackingSystem>().GetCurrentGameState());
@@ -755,7 +780,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4 && prospecting.RevealedObjects.Values.All(o => o.Id > lastFound));
 
 			// Back on the world map (the HUD's prospecting button again) the panel and the widget are gone.
-			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			GameStart.Press(toProspecting);
 			GameStart.RunUntil(() => !panel.IsInitialized && !widget.IsInitialized);
 
 			_player.Stats[40] = 1;
@@ -842,7 +867,7 @@ namespace Millennium.Tests
 			EventsManager.AddListener(onReport);
 
 			// The tapped spaceport's info box: its deliver button opens the set-up with the delivery header, whose units carry what they can of the unobtainium held.
-			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port), WorldMapObjectType.Spaceport), "Deliver");
+			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port)), "Deliver");
 			Assert.NotNull(Opened<MarchSetupScreen>().GetComponentInChildren<MarchSetupDeliveryHeader>());
 			QueueAndDeploy();
 			March delivery = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
@@ -920,12 +945,16 @@ namespace Millennium.Tests
 			SendMarch(Gathering(veins[1].Id));
 			Assert.Equal(Statuses.Rejected, Send(new RecallMarchCommand(_player.BaseId, Systems.Get<MarchSystem>().GetPlayerMarches()[0].MarchData.Id, 4403, false)).State);
 
-			// Prospecting: a second free scan before its time, a deep scan without the currency,
-			// a reveal without a probe.
+			// Prospecting: a scan before its time finds nothing new (it answers the last finds), a deep scan once a new
+			// player's hard currency is spent on two, a reveal without a premium probe.
 			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
-			Assert.Equal(Statuses.Rejected, Send(new ScanVeinsCommand()).State);
+			int found = _player.ScannedVeins.Count;
+			Assert.Equal(Statuses.Resolved, Send(new ScanVeinsCommand()).State);
+			Assert.Equal(found, _player.ScannedVeins.Count);
+			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
+			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
-			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 40)).State);
+			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 43)).State);
 		}
 
 		/// <summary>The dialog of that type once the dialog manager has shown it.</summary>
@@ -953,15 +982,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !dialog.IsInitialized);
 		}
 
-		/// <summary>The player taps the object on the map (the event its view sends, with the view's object type and the
+		/// <summary>The player taps the object on the map (the event its view sends, with the object's type and the
 		/// client's copy of the object once the map around it is loaded); the content of the info box it opens, once shown.</summary>
-		private T Tap<T>(WorldMapObject serverObject, WorldMapObjectType type) where T : InfoBoxWidget
+		private T Tap<T>(WorldMapObject serverObject) where T : InfoBoxWidget
 		{
 			WorldMapCoordinates at = (WorldMapCoordinates)serverObject.Position;
 			_worldMap.WorldmapObjectsRequest(at);
 			GameStart.RunUntil(() => _worldMap.GetObjectById(serverObject.Id) != null);
 			WorldMapObject tapped = _worldMap.GetObjectById(serverObject.Id);
-			EventsManager.SendEvent(new WorldMapObjectClickedEvent().Set(tapped, type, at));
+			EventsManager.SendEvent(new WorldMapObjectClickedEvent().Set(tapped, _worldMap.GetObjectType(tapped), at));
 			return ShownInfoBox<T>();
 		}
 

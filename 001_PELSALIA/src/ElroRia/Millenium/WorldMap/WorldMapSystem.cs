@@ -48,7 +48,25 @@ namespace ElroRia.Millenium.WorldMap
 		/// <summary>The player's own bases by object id, filled from the base position query.</summary>
 		public Dictionary<long, WorldMapObject> OwnPlayerBasesDictionary { get; } = new Dictionary<long, WorldMapObject>();
 
-		public WorldMapCoordinates PlayerBasePosition { get; set; }
+		private WorldMapCoordinates _playerBasePosition;
+
+		/// <summary>The map's place (CurrentCoordinates) follows the base while it is over the base, as the camera that starts
+		/// there does (and tells it moved).</summary>
+		public WorldMapCoordinates PlayerBasePosition
+		{
+			get { return _playerBasePosition; }
+			set
+			{
+				if (CurrentCoordinates == null || CurrentCoordinates == _playerBasePosition)
+				{
+					CurrentCoordinates = value;
+					EventsManager.SendEvent<WorldMapCameraMovedEvent>(null);
+				}
+
+				_playerBasePosition = value;
+			}
+		}
+
 		public WorldMapCoordinates CurrentCoordinates { get; set; }
 		public Vector3 CurrentGlobalPosition { get; set; }
 		public Rect VisibleRegion { get; set; }
@@ -269,7 +287,7 @@ namespace ElroRia.Millenium.WorldMap
 
 		/// <summary>
 		/// The data an object carries tells its type; a vein whose characteristic is a
-		/// mercenary base vein counts as one.
+		/// mercenary base vein counts as one; an object without data on a spaceport's tile is the spaceport.
 		/// </summary>
 		public WorldMapObjectType GetObjectType(WorldMapObject worldMapObject)
 		{
@@ -301,7 +319,9 @@ namespace ElroRia.Millenium.WorldMap
 					: WorldMapObjectType.RevealedVein;
 			}
 
-			return WorldMapObjectType.Unknown;
+			return worldMapObject.Position != null && GetTileTypeAt((WorldMapCoordinates)worldMapObject.Position) == WorldMapObjectType.Spaceport
+				? WorldMapObjectType.Spaceport
+				: WorldMapObjectType.Unknown;
 		}
 
 		/// <summary>
