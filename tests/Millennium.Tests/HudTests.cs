@@ -227,6 +227,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !notice.gameObject.activeInHierarchy);
 		}
 
+		private void ClaimTheFirstQuestWithTheFoodSpent()
+		{
+			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
+			var book = Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler;
+			GameStart.RunUntil(() => book.IsQuestCompleted(1001));
+			EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.FinishQuestEvent().Set(1001));
+			GameStart.RunUntil(() => book.GetFirstRecommendedQuestLevelWodId() == 1002);
+		}
+
 		[Fact]
 		public void Guidance_TheRecommendedQuestsButtonRunsItsGuide_WhichHighlightsTheRunningConstructionOfTheQuestsBuildingInTheHud()
 		{
@@ -239,10 +248,9 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
 
-			// The player's quests come in (nothing queries them at login yet), the first one short of the 100 metal
-			// it asks, as once spent; back from the world map by the footer's main button, the HUD shows it.
-			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
-			RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
+			// The player's quests came in at login, the first one done by the food a new player holds; the food spent,
+			// the first one claimed, the next one is short of its 500; back from the world map by the footer's main button, the HUD shows it.
+			ClaimTheFirstQuestWithTheFoodSpent();
 			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
 			main.onClick.Invoke();
@@ -433,14 +441,13 @@ namespace Millennium.Tests
 				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
 				Assert.Equal(3, notImplemented);
 
-				// The recommended quests' runner guides the player's first recommended quest (its quests in, the first short of its metal).
-				_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
-				RunUntilEvent<ElroRia.Millenium.Quest.Events.QuestsUpdatedEvent>(() => EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.QueryQuestEvent().Set(false)));
+				// The recommended quests' runner guides the player's first recommended quest (the first claimed, the next short of its food).
+				ClaimTheFirstQuestWithTheFoodSpent();
 				guided.Clear();
 				Assert.True(CommandHandlers.Execute("TestQuest Quest 1 Direct", out refused), refused);
 				var questRunner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedRecommendedQuestRunner>();
 				GameStart.RunUntil(() => !questRunner.enabled);
-				Assert.Equal(new[] { "1001 Direct" }, guided);
+				Assert.Equal(new[] { "1002 Direct" }, guided);
 			}
 			finally
 			{
