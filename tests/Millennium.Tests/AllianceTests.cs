@@ -545,8 +545,8 @@ namespace Millennium.Tests
 			Func<long, DefaultButtonWidget> decide = id => Array.Find(rows(), e => e.Model.AllianceCandidate.AllianceId == id)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
 
 			Search(ShownScreen<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "wol");
-			GameStart.RunUntil(() => decide(wolves.Id) != null);
-			Assert.Single(rows());
+			// The search's answer replaces the tab's first list (both alliances).
+			GameStart.RunUntil(() => decide(wolves.Id) != null && rows().Length == 1);
 			GameStart.Press(decide(wolves.Id));
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
 			Assert.Equal(new object[] { true, 0L }, new object[] { wolves.Applicants.Contains(_player.Id), alliances.AllianceId });
