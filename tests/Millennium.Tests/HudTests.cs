@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Text.Json;
 using System.Threading;
+using ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade;
 using ElroRia.Millenium.Hud.Widgets.HudHeader;
 using ElroRia.Millenium.Network.Events;
 using ElroRia.Millennium.Stats;
@@ -370,42 +371,36 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void Badge_TheAccountButtonShowsAnUnconfirmedEmail_UntilTheEmailIsConfirmed()
+		public void Badge_TheAccountButtonOfCommandCenterLevelThreeShowsAnUnconfirmedEmail_UntilTheEmailIsConfirmed()
 		{
 			GameStart.FirstStart(_server, _save);
 			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
 			_server.World.ChangeEmail(player, "badge@example.com");
 			GameStart.StartAndLogIn(_server, _save);
 
-			Widget button = null;
-			AssetBundlesSystem bundles = Systems.Get<AssetBundlesSystem>();
-			bundles.LoadAssetAsync<ExpandingButtonTypeConfig>("hud", "ButtonType").Then(type => bundles.LoadAssetAsync<ButtonStyleConfig>("hud", "ButtonStyle")
-				.Then(style => bundles.LoadAssetAsync<ExpandingButton>("hud", "AccountButton")
-				.Then(prefab => AssetProvider.GetWidget(prefab, new ExpandingButtonParameters { Type = type, Style = style }, null).Then(w => button = w))));
-			Func<BadgeWidget> badge = () => button.GetComponentInChildren<BadgeWidget>();
-			GameStart.RunUntil(() => button != null && badge() != null);
+			// The command center upgraded to level 3 at once with hard currency: the account helper spawns the HUD's account button.
+			Func<BadgeWidget> badge = () => UnityEngine.Object.FindObjectOfType<AccountFloatingButton>()?.GetComponentInChildren<BadgeWidget>();
+			UpgradeCommandCenter(3, true);
+			GameStart.RunUntil(() => badge() != null);
 			Assert.Equal("1", badge().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 
-			// The confirmation link of the mail, as the console's cheat follows it; the server's notice takes the badge off.
+			// The confirmation link of the mail, as the console's cheat follows it; the server's notice takes the button off.
 			CommandHandlers.Execute("Account-ConfirmEmail", out string _);
 			GameStart.RunUntil(() => badge() == null);
 			Assert.True(player.IsEmailConfirmed);
-			button.Dispose();
 		}
 
 		[Fact]
 		public void Badges_TurnedOffAsTheTutorialDoes_AreOnAgainWhenTheCommandCenterReachesLevelTwo()
 		{
 			GameStart.StartAndLogIn(_server, _save);
-			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
-			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(1) == 300101);
 			IBadgeSystem badges = Systems.Get<IBadgeSystem>();
 			EventsManager.SendEvent<PELSALIA.Millennium.Events.DisableUiBadgesEvent>(null);
 			Assert.False(badges.AreBadgesEnabled);
 
 			// The badge system's requirement: the command center at level 2, upgraded at once with hard currency.
-			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102, true));
-			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300102);
+			UpgradeCommandCenter(2, true);
 			Assert.True(badges.AreBadgesEnabled);
 		}
 
@@ -449,8 +444,10 @@ namespace Millennium.Tests
 			}
 		}
 
-		[Fact]
-		public void RateUs_ALowRatingAsksForFeedbackThatIsTracked_FiveStarsOpenTheStore()
+		[Theory]
+		[InlineData(2)]
+		[InlineData(5)]
+		public void RateUs_TheCommandCenterAtLevelSixShowsItsButton_ALowRatingAsksForFeedbackThatIsTracked_FiveStarsOpenTheStore_EitherOnce(int stars)
 		{
 			using (var tracking = new FormListener(SystemField("TrackingSystem", "_trackingServerUrl")))
 			{
@@ -460,31 +457,34 @@ namespace Millennium.Tests
 				EventsManager.AddListener(onOpened);
 				try
 				{
-					Func<string, Widget> open = name =>
-					{
-						shown = null;
-						// What the HUD's rate-us button sends.
-						EventsManager.SendEvent(new OpenDialog().Set(name, new DialogParameters()));
-						GameStart.RunUntil(() => shown != null);
-						return shown;
-					};
-					Action<Widget> affirm = dialog => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+					// The command center's timed upgrades to level 6: the HUD's rate-us button opens the dialog.
+					UpgradeCommandCenter(6, false);
+					Func<RateUsFloatingButton> button = () => UnityEngine.Object.FindObjectOfType<RateUsFloatingButton>();
+					GameStart.RunUntil(() => button() != null);
+					shown = null;
+					Press(button());
+					GameStart.RunUntil(() => shown != null);
+					Widget rating = shown;
+					Action<Widget> affirm = dialog => Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 
-					// The player gives two stars; fewer than four open the feedback dialog instead of the store.
-					Widget rating = open("RateUsDialog");
-					rating.GetComponentInChildren<RateUsDialogContent>().GetComponentsInChildren<ExpandingButton>()[1].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+					// Five stars are the dialog's choice until the player taps another; fewer than four open the feedback dialog instead of the store.
+					if (stars < 5)
+						Press(rating.GetComponentInChildren<RateUsDialogContent>().GetComponentsInChildren<ExpandingButton>()[stars - 1]);
 					shown = null;
 					affirm(rating);
-					GameStart.RunUntil(() => shown is RateUsFeedbackDialog);
-					Widget feedback = shown;
-					feedback.GetComponentInChildren<UnityEngine.UI.InputField>().onEndEdit.Invoke("Too few units");
-					affirm(feedback);
-					Assert.Equal("Too few units", RunUntilPosted(tracking, f => f["Feedback_data"] != null)["Feedback_data"]);
-					Assert.Empty(Engine.OpenedUrls);
-
-					// Five stars, the dialog's choice until the player taps another, open the store's page.
-					affirm(open("RateUsDialog"));
-					Assert.Contains("details?id=", Assert.Single(Engine.OpenedUrls));
+					if (stars < 4)
+					{
+						GameStart.RunUntil(() => shown is RateUsFeedbackDialog);
+						Widget feedback = shown;
+						feedback.GetComponentInChildren<UnityEngine.UI.InputField>().onEndEdit.Invoke("Too few units");
+						affirm(feedback);
+						Assert.Equal("Too few units", RunUntilPosted(tracking, f => f["Feedback_data"] != null)["Feedback_data"]);
+						Assert.Empty(Engine.OpenedUrls);
+					}
+					else
+						Assert.Contains("details?id=", Assert.Single(Engine.OpenedUrls));
+					// Rated once, the button is gone for good.
+					GameStart.RunUntil(() => button() == null);
 					bool rated = false;
 					Systems.Get<SaveSystem>().Load("HasRatedApp", ref rated);
 					Assert.True(rated);
@@ -494,6 +494,34 @@ namespace Millennium.Tests
 					EventsManager.RemoveListener(onOpened);
 				}
 			}
+		}
+
+		/// <summary>Upgrades the command center level by level: at once with hard currency, or timed, the server's and the client's timers run out.</summary>
+		private void UpgradeCommandCenter(int level, bool instant)
+		{
+			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			for (int id = 300102; id <= 300100 + level; id++)
+			{
+				GameStart.RunUntil(() => buildings.GetMiningRigLevel() == id - 300101 && Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING") == null);
+				// The city slot's tap opens its screen, whose upgrade button the player taps.
+				EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(1));
+				GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
+				Press(Shown<BuildingUpgradeTab>().transform.Find(instant ? "Actions/Instant" : "Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+				if (id == 300106)
+				{
+					// Past level 5 the beginner's boost ends: the player confirms the warning.
+					GameStart.RunUntil(() => Shown<WarningDialog>() != null);
+					Press(Shown<WarningDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+				}
+				ITask task = null;
+				GameStart.RunUntil(() => instant || (task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING")) != null);
+				if (task == null)
+					continue;
+				player.BuildingTasks[0].End = DateTime.UtcNow;
+				task.SecondsLeft = 0;
+			}
+			GameStart.RunUntil(() => buildings.GetMiningRigLevel() == level);
 		}
 
 		/// <summary>Runs until the HUD loader of the scene the scenes loader loads has spawned its parts.</summary>
