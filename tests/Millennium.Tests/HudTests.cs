@@ -466,6 +466,9 @@ namespace Millennium.Tests
 				{
 					// The command center's timed upgrades to level 6: the HUD's rate-us button opens the dialog.
 					UpgradeCommandCenter(6, false);
+					// The rig's level-up reward dialog, closed as the player does: the rate-us button waits for no screen or dialog open.
+					GameStart.RunUntil(() => Shown<PELSALIA.Millennium.OneTimeRewardDialog>() != null);
+					Press(Shown<PELSALIA.Millennium.OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 					Func<RateUsFloatingButton> button = () => UnityEngine.Object.FindObjectOfType<RateUsFloatingButton>();
 					GameStart.RunUntil(() => button() != null);
 					shown = null;
