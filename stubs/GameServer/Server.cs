@@ -22,6 +22,7 @@ namespace GameServer
         private readonly List<Session> _sessions = new List<Session>();
         private readonly object _worldLock = new object();
         private TcpListener _listener;
+        private volatile bool _stopped;
 
         public readonly World World;
 
@@ -143,10 +144,35 @@ namespace GameServer
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" }.Start();
+            new Thread(MarchLoop) { IsBackground = true, Name = "GameServer marches" }.Start();
+        }
+
+        /// <summary>
+        /// The marches move on with the clock each second, whether or not the map is read (their
+        /// players are told of each change).
+        /// </summary>
+        private void MarchLoop()
+        {
+            while (!_stopped)
+            {
+                Thread.Sleep(1000);
+                lock (_worldLock)
+                {
+                    try
+                    {
+                        World.AdvanceMarches();
+                    }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine("{0:HH:mm:ss} marches: {1}", DateTime.Now, e);
+                    }
+                }
+            }
         }
 
         public void Stop()
         {
+            _stopped = true;
             _listener.Stop();
             lock (_worldLock)
             {

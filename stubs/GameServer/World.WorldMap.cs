@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the world map it keeps (bases, veins, marches) and the rules
 // that move them. Positions are tiles of a region; a march moves in a straight line at
-// MarchTilesPerSecond and is advanced whenever the map is read.
+// MarchTilesPerSecond and is advanced each second of the clock and whenever the map is read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -90,6 +90,8 @@ namespace GameServer
         public int UnobtainiumRateStatId = 1018;
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
+        /// <summary>Told of the marches that changed or ended (with their ends) as they were brought up to the clock.</summary>
+        public Action<List<ServerMarch>, List<RemovedMarch>> Moved;
         /// <summary>Told of each march home with loot, once it is the player's.</summary>
         public Action<ServerMarch> BroughtLoot;
         /// <summary>The server's time; a test may move it on.</summary>
@@ -507,8 +509,12 @@ namespace GameServer
         public List<RemovedMarch> AdvanceMarches()
         {
             List<RemovedMarch> ended = new List<RemovedMarch>();
-            foreach (ServerMarch march in new List<ServerMarch>(Marches.Values))
+            List<ServerMarch> marches = new List<ServerMarch>(Marches.Values);
+            Dictionary<ServerMarch, int> versions = marches.ToDictionary(m => m, m => m.March.Version);
+            foreach (ServerMarch march in marches)
                 AdvanceMarch(march, ended);
+            if (Moved != null)
+                Moved(marches.Where(m => m.March.Version != versions[m] || ended.Exists(r => r.MarchId == m.March.MarchData.Id)).ToList(), ended);
             return ended;
         }
 

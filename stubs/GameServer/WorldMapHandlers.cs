@@ -372,6 +372,11 @@ namespace GameServer
                 else if (march.March.MarchData.Type == MarchType.PlayerToPlayerTransport)
                     Deliver(server, march);
             };
+            world.Moved = (marches, ended) =>
+            {
+                foreach (World.ServerMarch march in marches)
+                    PushMarch(server, march, ended.Find(r => r.MarchId == march.March.MarchData.Id));
+            };
             // The client asks for the inventory when it hears the inventory notice (173).
             world.BroughtLoot = march => server.PushTo(march.Owner, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
 
@@ -784,6 +789,34 @@ namespace GameServer
                 notice.EnemyPlayerId = enemy.Id;
                 notice.EnemyName = enemy.Name;
                 server.PushTo(side, MarchBattleArrivalNoticeId, notice.ToBytes());
+            }
+        }
+
+        /// <summary>
+        /// Tells the march's owner, the player it targets and a rally's participants that it
+        /// arrived, turned home or ended (PlayerPrivateUpdate notice, 66); the owner of a march
+        /// back home hears of the units, wounded and unobtainium it brought.
+        /// </summary>
+        private static void PushMarch(Server server, World.ServerMarch march, RemovedMarch removed)
+        {
+            World world = server.World;
+            PlayerPrivateUpdateNotice notice = new PlayerPrivateUpdateNotice
+            {
+                UpdatedMarch = removed == null ? new List<UpdatedMarch> { new UpdatedMarch { March = march.March, Reason = World.Returning(march) ? MarchUpdateReason.Returning : MarchUpdateReason.Arrived } } : new List<UpdatedMarch>(),
+                RemovedMarch = removed != null ? new List<RemovedMarch> { removed } : new List<RemovedMarch>(),
+                Players = new List<Player> { PlayerOf(march.Owner) }
+            };
+            HashSet<long> told = new HashSet<long>();
+            foreach (long playerId in new[] { march.Owner.Id, march.March.TargetPlayerId }.Concat(march.March.RallyData != null ? march.March.RallyData.Marches.Select(m => m.PlayerId) : new long[0]))
+            {
+                PlayerState player = world.Find(playerId);
+                if (player == null || !told.Add(playerId))
+                    continue;
+                notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player == march.Owner
+                    ? new List<PlayerBasePrivateNoticeData> { new PlayerBasePrivateNoticeData { BaseId = player.BaseId, UnitsList = UnitsHandlers.Quantities(player.Units),
+                        TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Quantities(player.Hospitalized), StatList = player.StatList(new[] { world.UnobtainiumStatId }) } }
+                    : new List<PlayerBasePrivateNoticeData>();
+                server.PushTo(player, 66, notice.ToBytes());
             }
         }
 

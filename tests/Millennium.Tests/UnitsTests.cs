@@ -433,7 +433,6 @@ namespace Millennium.Tests
 			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
 			var raid = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, _server.World.BaseOf(player).Position, _server.World.BaseOf(player).Id, new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } });
 			_server.World.Clock = () => DateTime.UtcNow.AddSeconds(raid.Seconds);
-			EventsManager.SendEvent(new PELSALIA.Millennium.GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 5 && units.GetOwnedCount(Rifleman) == 1);
 			long metal = (long)player.Stats[Metal];
 

@@ -317,7 +317,6 @@ namespace Millennium.Tests
 
 			// At the vein it gathers; its entry's recall button, then the dialog's OK, call it home for free.
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id)?.Status == MarchStatus.Gathering);
 			// Its camp, tapped on the map: the mining camp's box, with the load the server tells the owner.
 			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
@@ -327,10 +326,9 @@ namespace Millennium.Tests
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 
+			// Back home, the server's notice ends it and gives its units back to the base.
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
-			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
-			Assert.Equal(8, _player.Units[101]);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0 && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
 		}
 
 		[Fact]
@@ -453,7 +451,6 @@ namespace Millennium.Tests
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
 
 			_now = _now.AddSeconds(10);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
 			// Tapped on its tile, the stationed march's box offers it home.
 			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying));
@@ -475,7 +472,6 @@ namespace Millennium.Tests
 			Assert.False(battles.DidAttack(defender.Id));
 
 			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => battles.DidWinAttackAgainst(defender.Id));
 			Assert.True(battles.DidWinAttackAgainst((WorldMapCoordinates)attack.Target.Position));
 
@@ -519,7 +515,6 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new SendMilitaryMarchToAttackBaseCommand(again)).State);
 
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			BattleTracker battles = Systems.Get<MarchSystem>().BattleTracker;
 			GameStart.RunUntil(() => battles.DidWinAttackAgainst((WorldMapCoordinates)mercenary.Position));
 			// The beaten base has left the server's map, and the client's, told by the map's update notice.
@@ -560,7 +555,6 @@ namespace Millennium.Tests
 			defend.Target = allyBase;
 			Assert.Equal(Statuses.Rejected, Send(new SendDefendBaseMarchCommand(defend)).State);
 			_now = _now.AddSeconds(defending.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(defending.MarchData.Id).Status == MarchStatus.Stationed);
 
 			// An enemy's base, defended by its ally's 8 units besides its own 3: the 10 attackers lose.
@@ -576,7 +570,6 @@ namespace Millennium.Tests
 			attack.Target = enemyBase;
 			SendMarch(attack);
 			_now = _now.AddSeconds(marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.Attack).DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id));
 			Assert.False(marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 
@@ -617,13 +610,11 @@ namespace Millennium.Tests
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
 			GameStart.RunUntil(() => displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id)?.VehicleComponent != null);
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
 			// Home again, the interceptor's march is removed and its vehicle with it.
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 			_now = _now.AddSeconds(marches.GetMarch(sent.MarchData.Id).DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) == null);
 			Assert.Null(displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id)?.VehicleComponent);
 
@@ -667,7 +658,6 @@ namespace Millennium.Tests
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			// Beaten, it leaves the tile for home.
 			Assert.True(World.Returning(occupying));
@@ -878,7 +868,6 @@ namespace Millennium.Tests
 
 			// At the spaceport the load is handed in and reported; the units come home.
 			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => report != null);
 			EventsManager.RemoveListener(onReport);
 			Assert.Equal(carried, report.MillenniumDelivered);
@@ -888,7 +877,6 @@ namespace Millennium.Tests
 			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == carried.ToString());
 			Press(shown);
 			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetPlayerMarches().Count == 0);
 			Assert.Equal(8, _player.Units[101]);
 
@@ -1095,7 +1083,6 @@ namespace Millennium.Tests
 			SendMarch(Gathering(vein.Id));
 			long id = marches.GetPlayerMarches()[0].MarchData.Id;
 			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetMarch(id)?.Status == MarchStatus.Gathering);
 			Func<RevealedVeinPrivateMessage> query = () => GameStart.RunUntilEvent<Assets.ElroRia.Millenium.Scripts.Network.Events.ServerRevealedVeinQueryEvent>(
 				() => EventsManager.SendEvent(new RevealedVeinQueryEvent().Set(vein.Id))).PrivateData;
@@ -1114,7 +1101,6 @@ namespace Millennium.Tests
 			// Recalled, the march brings the items home, and the unobtainium it mined (its full load), which leaves the vein.
 			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, id, 0, false)).State);
 			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
-			EventsManager.SendEvent(new GetPlayerMarchesEvent());
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
 			// The inventory notice has the client ask for them.
 			GameStart.RunUntil(() => mine.ConsumablesLooted.All(item => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(item.WodId) == held[item.WodId] + item.Amount));
