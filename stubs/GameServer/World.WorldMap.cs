@@ -18,6 +18,8 @@ namespace GameServer
         public const int RegionWidth = 768;
         public const int RegionHeight = 768;
         public double MarchTilesPerSecond = 1;
+        /// <summary>How many times its units' speed a march may go at most, sped up (the client's game constant 9004).</summary>
+        public double MaxSpeedMultiplier = 3;
         /// <summary>The march's speed stat (the client's active march tiles per hour).</summary>
         public int MarchSpeedStatId = 68;
         public long PeaceShieldSeconds = 8 * 3600;
@@ -455,11 +457,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Doubles the march's speed for the rest of its way, from where it is now.
+        /// Doubles the march's speed (up to its highest) for the rest of its way, from where it is now.
         /// </summary>
         public void SpeedUp(ServerMarch march)
         {
-            march.SpeedFactor *= 2;
+            march.SpeedFactor = Math.Min(march.SpeedFactor * 2, MaxSpeedMultiplier);
             Move(march, PositionOf(march), march.To, march.March.Status, Clock());
         }
 
@@ -483,7 +485,7 @@ namespace GameServer
                     new WorldMapFloatSegment { RegionId = to.RegionId, Source = FloatPosition(from).TileFloatPosition, Target = FloatPosition(to).TileFloatPosition, TerrainSpeedModifierOnSegment = 1 }
                 },
                 DefaultSpeed = (float)(MarchTilesPerSecond * 3600),
-                MaxSpeed = (float)(MarchTilesPerSecond * 3600 * march.SpeedFactor)
+                MaxSpeed = (float)(MarchTilesPerSecond * 3600 * MaxSpeedMultiplier)
             };
             march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * march.SpeedFactor * 3600 } };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
