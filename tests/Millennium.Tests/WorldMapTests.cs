@@ -439,7 +439,9 @@ namespace Millennium.Tests
 			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(speedUpItem) == 1);
 			_now = _now.AddSeconds(20);
-			Button(MarchListEntry(), "SpeedUp").onClick.Invoke();
+			UnityEngine.UI.Button speedUp = Button(MarchListEntry(), "SpeedUp");
+			Assert.True(speedUp.IsInteractable());
+			speedUp.onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
 			// Its task is the march's, shown while the march moves.
 			Assert.Equal(occupying, GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().Model.ActiveTask.UniqueIdPerType);
