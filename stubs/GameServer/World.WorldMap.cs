@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the world map it keeps (bases, veins, marches) and the rules
 // that move them. Positions are tiles of a region; a march moves in a straight line at
-// MarchTilesPerSecond and is advanced whenever the map is read.
+// MarchTilesPerSecond and is advanced each second of the clock and whenever the map is read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +18,8 @@ namespace GameServer
         public const int RegionWidth = 768;
         public const int RegionHeight = 768;
         public double MarchTilesPerSecond = 1;
+        /// <summary>How many times its units' speed a march may go at most, sped up (the client's game constant 9004).</summary>
+        public double MaxSpeedMultiplier = 3;
         /// <summary>The march's speed stat (the client's active march tiles per hour).</summary>
         public int MarchSpeedStatId = 68;
         public long PeaceShieldSeconds = 8 * 3600;
@@ -90,6 +92,8 @@ namespace GameServer
         public int UnobtainiumRateStatId = 1018;
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
         public Action<ServerMarch> Arrived;
+        /// <summary>Told of the marches that changed or ended (with their ends) as they were brought up to the clock.</summary>
+        public Action<List<ServerMarch>, List<RemovedMarch>> Moved;
         /// <summary>Told of each march home with loot, once it is the player's.</summary>
         public Action<ServerMarch> BroughtLoot;
         /// <summary>The server's time; a test may move it on.</summary>
@@ -453,11 +457,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Doubles the march's speed for the rest of its way, from where it is now.
+        /// Doubles the march's speed (up to its highest) for the rest of its way, from where it is now.
         /// </summary>
         public void SpeedUp(ServerMarch march)
         {
-            march.SpeedFactor *= 2;
+            march.SpeedFactor = Math.Min(march.SpeedFactor * 2, MaxSpeedMultiplier);
             Move(march, PositionOf(march), march.To, march.March.Status, Clock());
         }
 
@@ -481,7 +485,7 @@ namespace GameServer
                     new WorldMapFloatSegment { RegionId = to.RegionId, Source = FloatPosition(from).TileFloatPosition, Target = FloatPosition(to).TileFloatPosition, TerrainSpeedModifierOnSegment = 1 }
                 },
                 DefaultSpeed = (float)(MarchTilesPerSecond * 3600),
-                MaxSpeed = (float)(MarchTilesPerSecond * 3600 * march.SpeedFactor)
+                MaxSpeed = (float)(MarchTilesPerSecond * 3600 * MaxSpeedMultiplier)
             };
             march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * march.SpeedFactor * 3600 } };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
@@ -507,8 +511,12 @@ namespace GameServer
         public List<RemovedMarch> AdvanceMarches()
         {
             List<RemovedMarch> ended = new List<RemovedMarch>();
-            foreach (ServerMarch march in new List<ServerMarch>(Marches.Values))
+            List<ServerMarch> marches = new List<ServerMarch>(Marches.Values);
+            Dictionary<ServerMarch, int> versions = marches.ToDictionary(m => m, m => m.March.Version);
+            foreach (ServerMarch march in marches)
                 AdvanceMarch(march, ended);
+            if (Moved != null)
+                Moved(marches.Where(m => m.March.Version != versions[m] || ended.Exists(r => r.MarchId == m.March.MarchData.Id)).ToList(), ended);
             return ended;
         }
 
