@@ -215,7 +215,7 @@ namespace GameServer
                 ResearchStartResponse response = new ResearchStartResponse { StatList = Pay(player, price) };
                 if (request.IsInstant || level.Seconds <= 0)
                 {
-                    Researched(player, level);
+                    response.StatList.AddRange(Researched(player, level));
                     response.Research = new ProtoResearch { CharacteristicWodId = level.CharacteristicId, LevelWodId = level.Id };
                 }
                 else
@@ -251,7 +251,7 @@ namespace GameServer
                 if (task.End <= now)
                 {
                     player.ResearchTasks.Remove(task);
-                    Researched(player, task.Target);
+                    response.StatList.AddRange(Researched(player, task.Target));
                     response.Research = new ProtoResearch { CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id };
                 }
                 else
@@ -298,13 +298,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The research level is the player's, with its rewards (the hero's experience...).
+        /// The research level is the player's, with its rewards (the hero's experience...); returns
+        /// the stats the rewards changed.
         /// </summary>
-        private static void Researched(PlayerState player, BuildingRules.Level level)
+        private static List<Stat> Researched(PlayerState player, BuildingRules.Level level)
         {
+            List<Stat> changed = new List<Stat>();
             player.Researches[level.CharacteristicId] = level.Id;
             foreach (KeyValuePair<int, double> reward in level.Rewards)
+            {
                 Add(player.Stats, reward.Key, reward.Value);
+                changed.Add(new Stat { StatId = reward.Key, CurrentValue = player.Stats[reward.Key] });
+            }
+            return changed;
         }
 
         /// <summary>

@@ -360,12 +360,17 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var hero = Systems.Get<HeroSystem>();
-			// The hero's experience (300) reaches its levels 2 and 3, a skill point each: the level-up
-			// dialog's button opens the hero screen, whose skills tab title counts the points left.
+			// The two mining levels researched at once in the laboratory give the hero 300 experience,
+			// which reaches its levels 2 and 3, a skill point each: the level-up dialog's button opens
+			// the hero screen, whose skills tab title counts the points left.
 			EventsManager.SendEvent<HeroQueryEvent>(null);
 			GameStart.RunUntil(() => hero.DisplayLevel == 1);
-			player.Stats[580001] = 300;
-			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			player.Buildings[2] = 300202;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == 300202);
+			Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().StartResearch(4001, true);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().DoesPlayerOwnResearchLevel(400101));
+			Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().StartResearch(4001, true);
 			Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog up = null;
 			GameStart.RunUntil(() => (up = GameStart.Shown<Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog>()) != null && up.IsInitialized);
 			Assert.Equal(2, hero.AvailableSkillPoints);

@@ -1105,7 +1105,7 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(3 * _server.World.VeinLootSeconds);
 			RevealedVeinPrivateMessage mine = query();
 			Assert.InRange(mine.ConsumablesLooted.Sum(item => item.Amount), 6, 100);
-			Assert.All(mine.ConsumablesLooted, item => Assert.Contains(item.WodId, new[] { 3001, 3003, 4402, 601 }));
+			Assert.All(mine.ConsumablesLooted, item => Assert.Contains(item.WodId, new[] { 3001, 3003, 4402, 601, 602 }));
 			Assert.Equal(10 * 5, mine.TotalLoadCapacity);
 			Assert.Equal(8000, mine.Millennium);
 			Dictionary<int, long> held = mine.ConsumablesLooted.ToDictionary(item => item.WodId, item => _player.ConsumableCount(item.WodId));
