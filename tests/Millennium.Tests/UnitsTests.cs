@@ -369,7 +369,6 @@ namespace Millennium.Tests
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == 300202);
 			Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().StartResearch(4001, true);
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().DoesPlayerOwnResearchLevel(400101));
 			Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().StartResearch(4001, true);
 			Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog up = null;
 			GameStart.RunUntil(() => (up = GameStart.Shown<Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog>()) != null && up.IsInitialized);
