@@ -93,8 +93,14 @@ namespace GameServer
                     response.AllianceData.Alliance.AllianceStats = AllianceHandlers.AllianceStats(alliance, player);
                 }
                 response.PlayerBaseId = new System.Collections.Generic.List<long> { player.BaseId };
-                // The client asks for the inventory when it hears the inventory notice (173).
-                session.AfterReply = () => session.Push(173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
+                // The client asks for the inventory when it hears the inventory notice (173); a player
+                // who has not accepted the data consent is asked for it (RequestDataConsentPopup, 539).
+                session.AfterReply = () =>
+                {
+                    session.Push(173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
+                    if (!player.DataConsentGiven)
+                        session.Push(539, new RequestDataConsentPopup().ToBytes());
+                };
                 return Reply.Ok(response.ToBytes());
             });
 

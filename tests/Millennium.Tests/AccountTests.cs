@@ -316,9 +316,13 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void RenamePlayer_WithARenameConsumable()
+		public void RenamePlayer_BuyAndRename_ThenWithARenameConsumable()
 		{
 			PlayerState player = LogIn();
+			// With none held, the profile's rename buys one at its price: the new player's 100 hard currency.
+			Systems.Get<ConsumablesSystem>().BuyAndUseConsumable(RenameConsumable, 1, true);
+			Assert.Null(Rename("Ned").Error);
+			Assert.Equal(0, player.StatValue(1));
 			player.AddConsumables(RenameConsumable, 1);
 
 			Assert.Null(Rename("Zed").Error);
@@ -328,15 +332,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void DataConsent_TheServerAsksAndThePlayerAccepts()
+		public void DataConsent_TheServerAsksAtLogin_ALinkOpensItsPage_ThePlayerAccepts()
 		{
-			PlayerState player = LogIn();
-
-			// The server asks (RequestDataConsentPopup); the account helper opens the consent dialog
-			// with the terms and privacy links in its text.
-			_server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes());
+			// At the first start the server asks the new player (RequestDataConsentPopup); the
+			// account helper opens the consent dialog with the terms and privacy links in its text.
+			GameStart.Restart();
+			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
 			PlayerGDPRDialog consent = Opened<PlayerGDPRDialog>();
-			Assert.Contains(consent.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("Terms of Service") && t.text.Contains("Privacy Policy"));
+			PlayerState player = _server.World.Find(Account.PlayerId);
+			TMPro.TextMeshProUGUI text = consent.GetComponentInChildren<PELSALIA.Millennium.TextLink.TextLinkLabel>().GetComponent<TMPro.TextMeshProUGUI>();
+			Assert.Contains("<color=#FFFFFFFF><link=GoToUrlLink_1>Terms of Service</link></color>", text.text);
+			Assert.Contains("Privacy Policy", text.text);
+			// A tap on the text meets its first link, whose page opens.
+			int opened = Engine.OpenedUrls.Count;
+			UnityEngine.EventSystems.ExecuteEvents.Execute(text.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+			Assert.Equal("https://www.example.com/en/terms", Engine.OpenedUrls[opened]);
 			// Its accept button.
 			Press(consent, bar => bar.AffirmativeButton);
 			GameStart.RunUntil(() => player.DataConsentGiven && !consent.IsInitialized);

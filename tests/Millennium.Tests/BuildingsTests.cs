@@ -427,19 +427,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void ConsentTextsLinkTapped_OpensItsPage()
-		{
-			PlayerState player = LogIn();
-			// The server asks for the data consent; its text shows the terms and privacy links.
-			_server.PushTo(player, 539, new Com.Elroria.Millennium.Protobuf.Misc.RequestDataConsentPopup().ToBytes());
-			GameStart.RunUntil(() => Shown<PlayerGDPRDialog>() != null);
-			int opened = Engine.OpenedUrls.Count;
-			UnityEngine.EventSystems.ExecuteEvents.Execute(Shown<PlayerGDPRDialog>().GetComponentInChildren<TextLinkLabel>().gameObject,
-				new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
-			Assert.Equal(Systems.Get<AccountSystem>().Helper.GetUrlLinkByType(UrlLinkType.TermsAndCondition), Engine.OpenedUrls[opened]);
-		}
-
-		[Fact]
 		public void UpgradedCommandCenterRaisesItsLevel_ARemovedBuildingLeavesItsSlot_TheCommandCenterStays()
 		{
 			PlayerState player = LogIn();

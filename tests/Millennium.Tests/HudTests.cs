@@ -140,7 +140,8 @@ namespace Millennium.Tests
 			Assert.Equal(2000, NativeNotifications.Scheduled[vault].FireTime);
 
 			EventsManager.SendEvent(new CancelLocalNotificationEvent(LocalNotificationType.VAULT));
-			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.ToArray());
+			// (The special chest's notifications of the first start stay on the device too.)
+			Assert.Equal(new[] { building }, NativeNotifications.Scheduled.Keys.Where(id => id == vault || id == building));
 		}
 
 		[Fact]

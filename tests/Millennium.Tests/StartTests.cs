@@ -80,15 +80,17 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>
-		/// A first start of the game on a new device: it registers. The tutorial scene is not
-		/// shipped, so the game's own FteSkip console command passes it, and the app closes (its
-		/// save is written).
+		/// A first start of the game on a new device: it registers and the player accepts the data
+		/// consent the server asks for. The tutorial scene is not shipped, so the game's own FteSkip
+		/// console command passes it, and the app closes (its save is written).
 		/// </summary>
 		internal static void FirstStart(Server server, string saveFolder)
 		{
 			Restart();
 			Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
-			RunUntil(() => !string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName) && BalancingLoaded());
+			RunUntil(() => !string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName) && BalancingLoaded() && Shown<PlayerGDPRDialog>() != null);
+			Press(Shown<PlayerGDPRDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			RunUntil(() => server.World.Find(Systems.Get<AccountSystem>().PlayerId).DataConsentGiven);
 			CommandHandlers.Execute("FteSkip", out string _);
 			Engine.Quit();
 		}
