@@ -68,7 +68,7 @@ namespace GameServer
                 {
                     return Reply.Fail(new LoginResponse
                     {
-                        Error = Error(player == null ? ErrorCodes.PlayerProfileAccountNotFound : ErrorCodes.UNKNOWN, refusal)
+                        Error = player == null ? Error(ErrorCodes.PlayerProfileAccountNotFound, refusal) : Refused(refusal)
                     }.ToBytes());
                 }
 
@@ -258,7 +258,8 @@ namespace GameServer
             { "The construction queue is full", ErrorCodes.QueueFull },
             { "The research queue is full", ErrorCodes.QueueFull },
             { "All training queues are busy", ErrorCodes.QueueFull },
-            { "Requirements not met", ErrorCodes.RequirementsNotMet }
+            { "Requirements not met", ErrorCodes.RequirementsNotMet },
+            { "Wrong password", ErrorCodes.WrongPassword }
         };
 
         public static ErrorMessage Refused(string why)

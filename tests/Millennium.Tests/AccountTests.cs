@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Com.Elroria.Millennium.Protobuf;
 using ElroRia.Millenium.Account.Widgets;
 using ElroRia.Millenium.Localization;
 using ElroRia.Millenium.Network;
@@ -186,9 +187,9 @@ namespace Millennium.Tests
 			// The create-account dialog's login button, then the login dialog's.
 			Press(Opened<PlayerCreateAccountDialog>(), bar => bar.SecondaryButton);
 			PlayerLoginDialog login = Opened<PlayerLoginDialog>();
-			// A wrong password: the server's error, and the login dialog stays, its buttons enabled again.
+			// A wrong password: the server's error of its own, and the login dialog stays, its buttons enabled again.
 			TypeEmailAndPassword(login, "bob@example.com", "wrong");
-			RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton));
+			Assert.Equal(ErrorCodes.WrongPassword, RunUntilErrorDialog(() => Press(login, bar => bar.AffirmativeButton)).Code);
 			Assert.True(login.IsInitialized);
 			TypeEmailAndPassword(login, "bob@example.com", "pw-bob");
 			Press(login, bar => bar.AffirmativeButton);

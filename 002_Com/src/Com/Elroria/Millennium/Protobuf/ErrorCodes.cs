@@ -10,6 +10,7 @@ namespace Com.Elroria.Millennium.Protobuf {
     NotEnoughResources = 4,
     NotEnoughHardCurrency = 5,
     QueueFull = 6,
-    RequirementsNotMet = 7
+    RequirementsNotMet = 7,
+    WrongPassword = 8
   }
 }
