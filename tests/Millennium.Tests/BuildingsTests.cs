@@ -292,6 +292,8 @@ namespace Millennium.Tests
 			Assert.Equal(300102, buildings.GetBuildingId(1));
 			Assert.Empty(player.BuildingTasks);
 			Assert.Equal(80, player.Stats[HardCurrency]); // two 5-minute skips: the ten minutes beyond the free five
+			// The building's screen, shown again, offers the next upgrade.
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.UI.Widgets.Screens.BuildingScreen>()?.ActiveITab.Widget is MiningRigUpgradeTab);
 		}
 
 		[Fact]

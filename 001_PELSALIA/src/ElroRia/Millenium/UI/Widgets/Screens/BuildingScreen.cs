@@ -68,10 +68,20 @@ namespace ElroRia.Millenium.UI.Widgets.Screens
             EventsManager.RemoveListener<ActiveTaskUpdatedEvent>(OnActiveTaskUpdatedEvent);
         }
 
+        /// <summary>
+        /// A screen shown again, once the screen opened over it closes, gets the tabs of the
+        /// tasks that changed while it was hidden.
+        /// </summary>
+        public override void Activate()
+        {
+            base.Activate();
+            UpdateTabs();
+        }
+
         private void OnConstructionCancelEvent(ConstructionCancelSuccessEvent obj)
         {
-            // Only a visible screen refreshes its tabs; a hidden one gets the right tab from
-            // OnInitialized next time.
+            // Only a visible screen refreshes its tabs; a hidden one refreshes them when it is
+            // shown again.
             if (Visible)
                 UpdateTabs();
         }
