@@ -92,6 +92,8 @@ namespace GameServer
                     player.BuildingTasks.Add(task);
                     response.BuildingTask = BuildingTaskOf(task, now);
                 }
+                QuestHandlers.GrantMiningRigLevelUpRewards(server, player);
+                response.StatList = StatsOf(player, response.StatList.ConvertAll(stat => stat.StatId));
                 return Reply.Ok(response.ToBytes());
             });
 
@@ -134,6 +136,7 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ConstructionTimeSkipResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
+                QuestHandlers.GrantMiningRigLevelUpRewards(server, player);
                 ConstructionTimeSkipResponse response = new ConstructionTimeSkipResponse
                 {
                     BaseId = request.BaseId,

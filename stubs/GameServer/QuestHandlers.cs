@@ -738,7 +738,8 @@ namespace GameServer
 
         /// <summary>
         /// Grants the player a one-time reward of the rules, once: its contents (consumables, else
-        /// stats) are added and the player is told (notice 172). Returns why it was refused, or null.
+        /// stats) are added and the player is told (notice 172) and given its stats (notice 66).
+        /// Returns why it was refused, or null.
         /// </summary>
         public static string GrantOneTimeReward(Server server, PlayerState player, int wodId)
         {
@@ -749,15 +750,17 @@ namespace GameServer
                 return "One-time reward " + wodId + " already granted";
 
             List<Quantity> contents = new List<Quantity>();
+            List<Stat> stats = new List<Stat>();
             foreach (KeyValuePair<int, long> content in reward.Contents)
             {
                 if (server.World.FindConsumable(content.Key) != null)
                     player.AddConsumables(content.Key, content.Value);
                 else
-                    player.Stats[content.Key] = player.StatValue(content.Key) + content.Value;
+                    stats.AddRange(AddStat(player, content.Key, content.Value));
                 contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
             }
             server.PushTo(player, OneTimeRewardNoticeId, new OneTimeReward { OneTimeRewardId = wodId, Trigger = reward.Trigger, Rewards = contents, AdditionalNumbers = new List<int>() }.ToBytes());
+            server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = stats } }.ToBytes());
             return null;
         }
 

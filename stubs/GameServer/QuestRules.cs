@@ -117,7 +117,7 @@ namespace GameServer
         public readonly List<Quest> BaseQuests = new List<Quest>
         {
             new Quest { WodId = 1001, StatId = 10, Amount = 100, RewardStatId = 1, RewardAmount = 50, NextWodId = 1002 },
-            new Quest { WodId = 1002, StatId = 10, Amount = 500, RewardStatId = 1, RewardAmount = 100 }
+            new Quest { WodId = 1002, StatId = 10, Amount = 6000, RewardStatId = 1, RewardAmount = 100 }
         };
 
         /// <summary>
@@ -135,11 +135,11 @@ namespace GameServer
 
         public readonly List<VaultOption> VaultOptions = new List<VaultOption>
         {
-            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 1000, Seconds = 3600, Interest = 0.1 },
-            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 5000, Seconds = 86400, Interest = 0.25 },
-            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 2000, Seconds = 3600, Interest = 0.15 },
-            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 10000, Seconds = 86400, Interest = 0.3 },
-            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_3, MinInvestment = 1000, MaxInvestment = 50000, Seconds = 3 * 86400, Interest = 0.5 }
+            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 1000, Seconds = 86400, Interest = 0.1 },
+            new VaultOption { Level = 1, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 5000, Seconds = 3 * 86400, Interest = 0.25 },
+            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_1, MinInvestment = 10, MaxInvestment = 2000, Seconds = 86400, Interest = 0.15 },
+            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_2, MinInvestment = 100, MaxInvestment = 10000, Seconds = 3 * 86400, Interest = 0.3 },
+            new VaultOption { Level = 2, Option = InvestmentOption.OPTION_3, MinInvestment = 1000, MaxInvestment = 50000, Seconds = 7 * 86400, Interest = 0.5 }
         };
 
         /// <summary>

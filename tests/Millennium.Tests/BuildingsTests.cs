@@ -270,7 +270,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetMiningRigLevel() == 2);
 			Assert.Equal(300102, player.Buildings[1]);
 			Assert.Null(Task("BUILDING"));
-			Assert.True(player.Stats[HardCurrency] < 100);
+			Assert.Equal(110, player.Stats[HardCurrency]); // 20 paid, 30 of the rig's level-up reward
 		}
 
 		[Fact]
@@ -291,7 +291,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.IsBuildingUnderConstruction(1) && Shown<ConsumableUseTimeSkipScreen>() == null);
 			Assert.Equal(300102, buildings.GetBuildingId(1));
 			Assert.Empty(player.BuildingTasks);
-			Assert.Equal(80, player.Stats[HardCurrency]); // two 5-minute skips: the ten minutes beyond the free five
+			Assert.Equal(110, player.Stats[HardCurrency]); // two 5-minute skips (the ten minutes beyond the free five), then 30 of the rig's level-up reward
 		}
 
 		[Fact]

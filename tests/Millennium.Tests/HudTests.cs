@@ -227,9 +227,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !notice.gameObject.activeInHierarchy);
 		}
 
-		private void ClaimTheFirstQuestWithTheFoodSpent()
+		private void ClaimTheFirstQuest()
 		{
-			_server.World.Find(Systems.Get<AccountSystem>().PlayerId).Stats[10] = 0;
 			var book = Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler;
 			GameStart.RunUntil(() => book.IsQuestCompleted(1001));
 			EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.FinishQuestEvent().Set(1001));
@@ -248,9 +247,9 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
 
-			// The player's quests came in at login, the first one done by the food a new player holds; the food spent,
-			// the first one claimed, the next one is short of its 500; back from the world map by the footer's main button, the HUD shows it.
-			ClaimTheFirstQuestWithTheFoodSpent();
+			// The player's quests came in at login, the first one done by the food a new player holds; the first one
+			// claimed, the next one is short of its 6,000; back from the world map by the footer's main button, the HUD shows it.
+			ClaimTheFirstQuest();
 			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
 			main.onClick.Invoke();
@@ -442,7 +441,7 @@ namespace Millennium.Tests
 				Assert.Equal(3, notImplemented);
 
 				// The recommended quests' runner guides the player's first recommended quest (the first claimed, the next short of its food).
-				ClaimTheFirstQuestWithTheFoodSpent();
+				ClaimTheFirstQuest();
 				guided.Clear();
 				Assert.True(CommandHandlers.Execute("TestQuest Quest 1 Direct", out refused), refused);
 				var questRunner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedRecommendedQuestRunner>();

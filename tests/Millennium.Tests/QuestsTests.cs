@@ -323,19 +323,18 @@ namespace Millennium.Tests
 		public void OneTimeReward_TheRigsLevelUpGrantShowsItsDialog_WhoseButtonClosesIt_AndIsGrantedOnce()
 		{
 			PlayerState player = StartGame();
-			// The rig (the command center) built to level 2: the base's next query grants its
-			// level-up reward, 30 hard currency and a food pack.
-			player.Buildings[1] = 300102;
-			EventsManager.SendEvent(new PlayerBaseQueryEvent());
+			// The rig (the command center) upgraded to level 2 at once for 20 hard currency: its
+			// level-up reward comes with it, 30 hard currency and a food pack.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102, true));
 			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
 			Assert.Equal(2, Object.FindObjectsOfType<OneTimeRewardEntry>().Length);
-			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1);
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1 && Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 110);
 
 			Press(Shown<OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() == null);
 			// Once only.
 			Assert.NotNull(QuestHandlers.GrantOneTimeReward(_server, player, 9501));
-			Assert.Equal(130, player.StatValue(HardCurrency));
+			Assert.Equal(110, player.StatValue(HardCurrency));
 		}
 
 		[Fact]

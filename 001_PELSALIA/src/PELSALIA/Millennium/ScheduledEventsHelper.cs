@@ -73,6 +73,12 @@ namespace PELSALIA.Millennium
 			_buttonParameters = ScriptableObject.CreateInstance<ScheduledEventButtonParameters>();
 			_buttonParameters.Action = ShowEventListScreen;
 			QueryEventButtonActivationTimestamp();
+			// An activation kept from an earlier session asks nothing of the server: the events
+			// are asked for, so that their button shows again.
+			if (ShouldShowEventButton())
+			{
+				_scheduledEventsSystem.QueryEvents();
+			}
 
 			this.Listeners().Add<ScheduledEventProgressEvent>(OnScheduledEventProgressEvent)
 				.Add<ServerScheduledEventEndEvent>(OnServerScheduledEventEndEvent)
