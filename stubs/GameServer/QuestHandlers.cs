@@ -760,7 +760,7 @@ namespace GameServer
                 contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
             }
             server.PushTo(player, OneTimeRewardNoticeId, new OneTimeReward { OneTimeRewardId = wodId, Trigger = reward.Trigger, Rewards = contents, AdditionalNumbers = new List<int>() }.ToBytes());
-            server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = stats } }.ToBytes());
+            server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = stats } }.ToBytes());
             return null;
         }
 
