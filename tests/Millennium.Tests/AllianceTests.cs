@@ -6,6 +6,8 @@ using Com.Elroria.Millennium.Protobuf.Alliance.General;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
 using ElroRia.Millenium.Alliance;
 using ElroRia.Millenium.Alliance.Widgets;
+using ElroRia.Millenium.Buildings;
+using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
@@ -92,9 +94,34 @@ namespace Millennium.Tests
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			var screens = UnityEngine.Object.FindObjectOfType<ScreenManager>();
-			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters()));
-			GameStart.RunUntil(() => screens.IsScreenActive("CreateAllianceScreen") && UnityEngine.Object.FindObjectOfType<CreateAllianceScreen>().IsInitialized);
-			var tab = UnityEngine.Object.FindObjectOfType<CreateAllianceTab>();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+			ExpandingButton found = null;
+			Action openFoundTab = () =>
+			{
+				// Opened as the game's go-to opens it, on its join tab; the found tab's button.
+				EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
+				GameStart.RunUntil(() => GameStart.Shown<JoinAllianceTab>() != null && (found = GameStart.Shown<CreateAllianceScreen>()?.GetComponentsInChildren<ScreenTabButton>()[0].GetComponentInChildren<ExpandingButton>()) != null);
+				GameStart.Press(found);
+			};
+			// A new player's mining rig, the command centre, is short of level 5: the refusal's dialog.
+			openFoundTab();
+			GameStart.RunUntil(() => GameStart.Shown<GenericDialog>() != null);
+			Assert.Equal("Your mining rig must reach level 5 to found an alliance.", GameStart.Shown<GenericDialog>().transform.Find("Label").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			GameStart.Press(GameStart.Shown<GenericDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			EventsManager.SendEvent<CloseActiveScreen>(null);
+			// Upgraded to level 5, each upgrade's timer run out.
+			while (buildings.GetMiningRigLevel() < 5)
+			{
+				EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, buildings.GetNextLevelBuildingId(1)));
+				GameStart.RunUntil(() => _player.BuildingTasks.Count == 1 && Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING") != null);
+				_player.BuildingTasks[0].End = DateTime.UtcNow;
+				Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING").SecondsLeft = 0;
+				GameStart.RunUntil(() => _player.BuildingTasks.Count == 0 && !buildings.IsBuildingUnderConstruction(1));
+			}
+			GameStart.RunUntil(() => !screens.IsScreenActive("CreateAllianceScreen"));
+			openFoundTab();
+			GameStart.RunUntil(() => GameStart.Shown<CreateAllianceTab>()?.GetComponent<Canvas>().enabled == true);
+			var tab = GameStart.Shown<CreateAllianceTab>();
 			DefaultButtonWidget form = tab.transform.Find("Form").GetComponentInChildren<DefaultButtonWidget>();
 			tab.transform.Find("Name").GetComponentInChildren<InputFieldWidget>().InputText = "Guard";
 			Assert.False(form.GetComponent<UnityEngine.UI.Button>().interactable);   // the tag is still missing
@@ -550,6 +577,8 @@ namespace Millennium.Tests
 			GameStart.Press(decide(wolves.Id));
 			GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.AllianceSentApplicationsList.Exists(a => a.AllianceId == wolves.Id));
 			Assert.Equal(new object[] { true, 0L }, new object[] { wolves.Applicants.Contains(_player.Id), alliances.AllianceId });
+			GameStart.RunUntil(() => decide(wolves.Id)?.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "Withdraw");   // the row tells of the application
+			Assert.False(decide(wolves.Id).Interactable);
 
 			// The open one from its public profile (the row's View button, the header's Join).
 			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>(), "sea");

@@ -107,10 +107,12 @@ namespace ElroRia.Millenium.Alliance.Widgets
         {
             var returnList = new List<JoinAllianceEntryParameters>();
             var allianceList = Systems.Get<AllianceSystem>().GetAllianceCandiadatesList();
+            var applications = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler.AllianceSentApplicationsList;
 
             foreach (var alliance in allianceList)
             {
-                returnList.Add(new JoinAllianceEntryParameters(alliance));
+                returnList.Add(new JoinAllianceEntryParameters(alliance, applications.Exists(a => a.AllianceId == alliance.AllianceId)
+                    ? AllianceInvitesTab.BaseAllianceInvitesCategoryType.SentApplications : AllianceInvitesTab.BaseAllianceInvitesCategoryType.None));
             }
 
             return returnList.ConvertAll<object>((JoinAllianceEntryParameters entry) => entry);
