@@ -200,8 +200,7 @@ namespace GameServer
                 foreach (long id in entry.Thread.Participants)
                 {
                     PlayerState participant = world.Find(id);
-                    if (participant != session.Player)
-                        server.PushTo(participant, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(participant.FindMail(entry.Thread.Id)) } }.ToBytes());
+                    server.PushTo(participant, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(participant.FindMail(entry.Thread.Id)) } }.ToBytes());
                 }
                 return Reply.Ok(new ReplyPlayerMailResponse().ToBytes());
             });

@@ -71,17 +71,15 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void PlayerRepliesToAMailOnTheComposeScreen_TheAnswerJoinsTheThread()
+		public void PlayerRepliesFromTheDetailsScreen_TheAnswerJoinsTheThreadTheScreenShows()
 		{
 			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
-			var mails = Systems.Get<MailSystem>();
-			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
-			// The mail's details, as its details screen asks for them, then its reply button.
-			var mail = (MailPlayerData)mails.GetMailsByType(Category.Inbox)[0];
-			EventsManager.SendEvent(new GetPlayerMailDetailsRequestEvent().Set(mail));
-			GameStart.RunUntil(() => mail.Details != null);
 			var screens = Object.FindObjectOfType<ScreenManager>();
-			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(mail)));
+			Press(Assert.Single(OpenTheInbox().GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => screens.IsScreenActive("MailDetailsScreen") && Object.FindObjectOfType<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>() != null);
+			var details = Object.FindObjectOfType<MailDetailsScreen>();
+			// Its reply button: the compose screen, addressed to the sender.
+			Press(details.transform.Find("Reply").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
 			var screen = Object.FindObjectOfType<MailComposeScreen>();
 			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
@@ -91,6 +89,8 @@ namespace Millennium.Tests
 			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
 			GameStart.RunUntil(() => thread.Messages.Count == 2 && !screens.IsScreenActive("MailComposeScreen"));
 			Assert.Equal(new object[] { _player, "Sending two carts" }, new object[] { thread.Messages[1].Sender, thread.Messages[1].Text });
+			// The details screen's thread shows the answer too.
+			GameStart.RunUntil(() => details.GetComponentsInChildren<MailMessageEntry>().Length == 2);
 		}
 
 		[Fact]
