@@ -733,6 +733,9 @@ namespace Millennium.Tests
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60 && prospecting.CanProspect);
+			// Opening the radar shows its scan tab, whose scan info query brings the scan's costs.
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Prospecting.BuildingRadarScanTab>() != null && prospecting.CanScan);
 			ElroRia.Millenium.Scripts.Hud.Widgets.HudProspecting.HudProspectingAccess access = null;
 			GameStart.RunUntil(() => (access = GameStart.Shown<ElroRia.Millenium.Scripts.Hud.Widgets.HudProspecting.HudProspectingAccess>()) != null);
 			BasicToggleButtonWidget toProspecting = null;
@@ -748,6 +751,7 @@ namespace Millennium.Tests
 
 			// The free scan is due: the panel's scan button costs nothing and finds three veins and a treasure, which the
 			// widget's list, opened by its toggle, holds.
+			Assert.True(scan.Interactable);
 			GameStart.Press(scan);
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
 			Assert.Equal(60, _player.StatValue(1));
