@@ -325,6 +325,7 @@ namespace Millennium.Tests
 			Button(MarchListEntry(), "Recall").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "March recalled") == true);
 
 			// Back home, the server's notice ends it and gives its units back to the base.
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);

@@ -31,7 +31,7 @@ namespace PELSALIA.Millennium
             {
                 // The returned march is added again with the recall reason, so listeners can tell
                 // it apart from a new launch.
-                EventsManager.SendEvent(new ServerAddMarchEvent().Set(response.March, MarchUpdateReason.ReasonRecall));
+                EventsManager.SendEvent(new ServerAddMarchEvent().Set(response.March, MarchUpdateReason.Recalled));
                 // The server's stat list is converted to the client's value stats before it is
                 // broadcast.
                 EventsManager.SendEvent(new ServerStatsUpdatedEvent().Set(response.StatList.ToValueStatList()));
