@@ -107,6 +107,8 @@ namespace Millennium.Tests
 			MailThread fresh = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Later", "Bring wood", Category.Inbox);
 			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 2);
 			Assert.Equal(2, mails.GetUnreadMailsCountByCategory(Category.Inbox));
+			// The HUD footer's mail button shows the unread badge.
+			RunUntil(() => Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>()?.GetComponentInChildren<BadgeSpawner>()?.GetComponentInChildren<BadgeWidget>() != null);
 
 			EventsManager.SendEvent(new ReadMailRequestEvent().Set(new List<string> { fresh.Id }, Category.Inbox));
 			GameStart.RunUntil(() => mails.GetUnreadMailsCountByCategory(Category.Inbox) == 1);
@@ -204,7 +206,7 @@ namespace Millennium.Tests
 
 			// The mails screen opens on its battles tab; the report's entry opens its details, whose battle results open the battle details.
 			var screens = Object.FindObjectOfType<ScreenManager>();
-			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("Button").GetComponent<ExpandingButton>());   // the HUD's mail button
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());   // the HUD's mail button
 			GameStart.RunUntil(() => GameStart.Shown<MailsScreen>() != null && GameStart.Shown<MailEntry>() != null);
 			Assert.Contains(GameStart.Shown<MailEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Battle against " + _friend.Name);
 			Press(GameStart.Shown<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
@@ -229,7 +231,7 @@ namespace Millennium.Tests
 		{
 			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count == 1);
 			var screens = Object.FindObjectOfType<ScreenManager>();
-			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("Button").GetComponent<ExpandingButton>());   // the HUD's mail button
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());   // the HUD's mail button
 			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
 			var screen = Object.FindObjectOfType<MailsScreen>();
 			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());
