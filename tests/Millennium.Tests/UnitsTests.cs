@@ -339,7 +339,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(3101) == 1);
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
 			HeroProfileWidget profile = null;
-			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null);
+			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null && hero.Name == "Abraham");   // the screen's hero query answered
 			var customize = OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroCustomize.HeroCustomizeScreen>(() => GameStart.Press(profile.GetComponentInLayoutSlot<DefaultButtonWidget>("Plus")));
 			GameStart.Press(customize.GetComponentInLayoutSlot<Widget>("Content").GetComponentInLayoutSlot<DefaultButtonWidget>("RenameButton"));
 			ElroRia.Millenium.Hero.UI.Screens.HeroRename.HeroRenameDialog dialog = null;
