@@ -220,6 +220,12 @@ namespace GameServer
         public readonly List<OneTimeReward> OneTimeRewards = new List<OneTimeReward>();
 
         /// <summary>
+        /// The MTF points a unit of unobtainium handed in gives, by the least amount of the hand-in
+        /// (GameConfig's MtfHandInRewards): a hand-in takes the band of the highest amount it reaches.
+        /// </summary>
+        public readonly SortedDictionary<long, double> MtfHandInPoints = new SortedDictionary<long, double>();
+
+        /// <summary>
         /// What a purchase of each of the balancing's offers gives, by offer characteristic (the
         /// client's data names the offers and their prices, not their contents; chosen here).
         /// </summary>

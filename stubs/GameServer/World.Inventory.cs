@@ -63,7 +63,7 @@ namespace GameServer
 
         /// <summary>
         /// Reads the balancing's offers (one on sale a price entry, with the contents QuestRules
-        /// gives its offer) and one-time rewards from the client's GameConfig.
+        /// gives its offer), one-time rewards and MTF hand-in bands from the client's GameConfig.
         /// </summary>
         private void LoadGameConfig(string file)
         {
@@ -99,6 +99,9 @@ namespace GameServer
                         contents[content.GetProperty("_id").GetInt32()] = (long)content.GetProperty("_quantity").GetDouble();
                     QuestRules.OneTimeRewards.Add(new QuestRules.OneTimeReward { WodId = reward.GetProperty("_id").GetInt32(), Trigger = reward.GetProperty("Trigger").GetString(), Contents = contents });
                 }
+                QuestRules.MtfHandInPoints.Clear();
+                foreach (JsonElement band in config.GetProperty("MtfHandInRewards").EnumerateArray())
+                    QuestRules.MtfHandInPoints[band.GetProperty("HandInThreshold").GetInt64()] = band.GetProperty("PointsPerUnit").GetDouble();
             }
         }
 

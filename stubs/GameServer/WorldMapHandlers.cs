@@ -866,12 +866,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A delivery march hands its load in at the spaceport, which counts it to the player, and
-        /// tells the player (DeliveryMarchReport notice); it then turns home.
+        /// A delivery march hands its load in at the spaceport, which counts it to the player with its
+        /// MTF points (1 a unit below the first band, as the client reckons), and tells the player
+        /// (DeliveryMarchReport notice); it then turns home.
         /// </summary>
         private static void Deliver(Server server, World.ServerMarch march)
         {
             march.Owner.Delivered += march.Carried;
+            double perUnit = 1;
+            foreach (KeyValuePair<long, double> band in server.World.QuestRules.MtfHandInPoints)
+                if (march.Carried >= band.Key)
+                    perUnit = band.Value;
+            march.Owner.MtfPoints += (long)(march.Carried * perUnit);
             server.PushTo(march.Owner, DeliveryMarchReportNoticeId, new DeliveryMarchReportNotice { MillenniumDelivered = march.Carried, StatChanges = new List<Stat>() }.ToBytes());
             march.Carried = 0;
         }

@@ -44,7 +44,9 @@ namespace PELSALIA.Millennium {
         [SerializeField]
         public DefaultButtonStyleConfig EnableButtonSytle;
         [SerializeField]
-        private FloatingMtfButtonConfig _buttonConfig;
+        private ScriptableGuid _buttonSlot;
+        [SerializeField]
+        private FloatingActionButtonDefaultParameters _buttonParameters;
 
         public Dictionary<int, Sprite> TitleDict { get; private set; }
 
@@ -325,21 +327,18 @@ namespace PELSALIA.Millennium {
 
         private void AddMtfEventButton() {
             _floatingButtonAdded = true;
-            _buttonConfig.ButtonParameters.Action = _mtfSystem.OpenMtfEventScreen;
-            EventsManager.SendEvent(new CreateHudFloatingActionButtonEvent() { ButtonConfig = _buttonConfig });
+            _buttonParameters.Action = _mtfSystem.OpenMtfEventScreen;
+            EventsManager.SendEvent(new SpawnHudFloatingActionWidgetEvent().Set(_buttonSlot.Guid, _buttonParameters));
         }
 
         private void UpdateMtfEventButton() {
-            _buttonConfig.ButtonParameters.Action = _mtfSystem.OpenMtfEventScreen;
-            EventsManager.SendEvent(new UpdateHudFloatingActionButtonEvent() { ButtonConfig = _buttonConfig });
+            _buttonParameters.Action = _mtfSystem.OpenMtfEventScreen;
+            EventsManager.SendEvent(new SpawnHudFloatingActionWidgetEvent().Set(_buttonSlot.Guid, _buttonParameters));
         }
 
         private void RemoveMtfEventButton() {
             _floatingButtonAdded = false;
-            // The removal event carries only the slot. Setting the action here has no effect on
-            // that event.
-            _buttonConfig.ButtonParameters.Action = _mtfSystem.OpenMtfEventScreen;
-            EventsManager.SendEvent(new RemoveHudFloatingActionButtonEvent() { Slot = _buttonConfig.Slot });
+            EventsManager.SendEvent(new DisposeHudFloatingActionWidgetEvent().Set(_buttonSlot.Guid));
         }
         #endregion
 
