@@ -201,6 +201,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new OpenScreen().Set("VaultScreen", new ScreenWithTabsParameters()));
 			VaultInvestmentTabEntry option = null;
 			GameStart.RunUntil(() => (option = Object.FindObjectsOfType<VaultInvestmentTabEntry>().FirstOrDefault(e => e.Model.Id == (int)InvestmentOption.OPTION_1)) != null);
+			Assert.Contains("3 d", Object.FindObjectsOfType<VaultInvestmentTabEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text));
 			Press(option.GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() != null && Shown<VaultInvestmentScreen>().GetComponentInChildren<DefaultButtonWidget>() != null);
 			DefaultButtonWidget button = Shown<VaultInvestmentScreen>().GetComponentsInChildren<DefaultButtonWidget>().Last();
@@ -244,9 +245,11 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
 			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 40);
 
-			// The event screen (the MTF floating button's action) lists the regional event with the player's place;
+			// The HUD's season button opens the event screen: the regional event with the player's place;
 			// its entry's button opens the goals: the first set of milestones from the balancing, none reached yet.
-			Systems.Get<MtfSystem>().OpenMtfEventScreen();
+			HudFloatingActionButtonDefault season = null;
+			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (season = Shown<HudFloatingAction>().transform.Find("Mtf").GetComponentInChildren<HudFloatingActionButtonDefault>()) != null && season.IsInitialized);
+			Press(season);
 			MtfEventEntry regional = null;
 			GameStart.RunUntil(() => (regional = Object.FindObjectsOfType<MtfEventEntry>().FirstOrDefault(e => e.IsInitialized && Text(e.transform.Find("Rank").GetComponentInChildren<LabelWidget>()) == "Rank 2")) != null);
 			Assert.Equal("40 points", Text(regional.transform.Find("Points").GetComponentInChildren<LabelWidget>()));
@@ -311,8 +314,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (events = Shown<HudFloatingAction>().transform.Find("Events").GetComponentInChildren<ScheduledEventButton>()) != null && events.IsInitialized);
 			Press(events);
 			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventEntry>() != null);
+			Assert.Equal("Events", Text(Shown<ScheduledEventsMainScreen>().transform.Find("TitleBar/ScreenTitleBar/Title").GetComponentInChildren<LabelWidget>()));
+			Assert.Matches("^Ends in 2d 2[23]:[0-9]{2}:[0-9]{2}$", Text(Shown<ScheduledEventEntry>().transform.Find("Time").GetComponentInChildren<LabelWidget>()));
 			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
+			Assert.Equal("Ends in", Text(Shown<ScheduledEventScreen>().transform.Find("Header/ScheduledEventScreenHeader/EndsInTitle").GetComponentInChildren<LabelWidget>()));
 			Press(Shown<GenericActionBar>().GetButton(0));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
 			Assert.Equal(new[] { "1", player.Name, "200", "2", second.Name, "120" },
@@ -327,7 +333,9 @@ namespace Millennium.Tests
 			// level-up reward comes with it, 30 hard currency and a food pack.
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102, true));
 			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
-			Assert.Equal(2, Object.FindObjectsOfType<OneTimeRewardEntry>().Length);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<OneTimeRewardEntry>().Length == 2);
+			Assert.Equal(new[] { "Gems", "x30", "Food pack (1,000 food)", "x1" },
+				Object.FindObjectsOfType<OneTimeRewardEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1 && Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 110);
 
 			Press(Shown<OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);

@@ -879,6 +879,8 @@ namespace Millennium.Tests
 			EventsManager.RemoveListener(onReport);
 			Assert.Equal(carried, report.MillenniumDelivered);
 			Assert.Equal(carried, _player.Delivered);
+			// Its MTF points by GameConfig's hand-in bands: the 140 carried are in the band of 2 a unit (from 100).
+			Assert.Equal(2 * carried, _player.MtfPoints);
 			// The report's dialog shows the amount handed in; its OK closes it.
 			MtfDeliveryReportDialog shown = Opened<MtfDeliveryReportDialog>();
 			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == carried.ToString());
