@@ -271,8 +271,8 @@ namespace PELSALIA.Millennium {
 
         private void UpdateFloatingButton(MtfSeason season) {
             if(season != null) {
-                // The flag decides between the create and update events, so the HUD is not asked
-                // to create the same button twice.
+                // The flag decides between adding and updating; both spawn into the same slot, which
+                // replaces the button there.
                 if (!_floatingButtonAdded) {
                     AddMtfEventButton();  
                 }
