@@ -91,13 +91,7 @@ namespace GameServer
                         EndsAt = DateTime.UtcNow.AddSeconds(recipe.Seconds),
                         Paid = paid
                     };
-                    response.Task = new ManufacturingTask
-                    {
-                        TaskId = player.Crafting.Id,
-                        EquipmentLevelWodId = recipe.EquipmentLevelWodId,
-                        InputMaterials = new List<int>(request.MaterialIdList),
-                        TaskDuration = new TaskDuration { SecondsDuration = recipe.Seconds, SecondsUntilEnd = recipe.Seconds }
-                    };
+                    response.Task = Task(player.Crafting);
                 }
                 return Reply.Ok(response.ToBytes());
             });
@@ -133,13 +127,7 @@ namespace GameServer
                 ManufactureEquipmentTimeSkipResponse response = new ManufactureEquipmentTimeSkipResponse { StatList = stats, ItemList = player.ConsumableList() };
                 if (task.EndsAt > DateTime.UtcNow)
                 {
-                    response.Task = new ManufacturingTask
-                    {
-                        TaskId = task.Id,
-                        EquipmentLevelWodId = task.LevelWodId,
-                        InputMaterials = new List<int>(task.Materials),
-                        TaskDuration = new TaskDuration { SecondsDuration = task.SecondsDuration, SecondsUntilEnd = (int)Math.Ceiling((task.EndsAt - DateTime.UtcNow).TotalSeconds) }
-                    };
+                    response.Task = Task(task);
                 }
                 else
                 {
@@ -281,7 +269,19 @@ namespace GameServer
                 : null;
         }
 
-        private static ProtoEquipment ToProto(PlayerState.OwnedEquipment equipment)
+        /// <summary>The player's crafting as the client's task; null when nothing is being made.</summary>
+        internal static ManufacturingTask Task(PlayerState.CraftingTask task)
+        {
+            return task == null ? null : new ManufacturingTask
+            {
+                TaskId = task.Id,
+                EquipmentLevelWodId = task.LevelWodId,
+                InputMaterials = new List<int>(task.Materials),
+                TaskDuration = new TaskDuration { SecondsDuration = task.SecondsDuration, SecondsUntilEnd = (int)Math.Ceiling((task.EndsAt - DateTime.UtcNow).TotalSeconds) }
+            };
+        }
+
+        internal static ProtoEquipment ToProto(PlayerState.OwnedEquipment equipment)
         {
             return new ProtoEquipment
             {

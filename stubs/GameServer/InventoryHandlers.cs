@@ -2,6 +2,7 @@
 // and the paid purchases, answered from the world's consumables balancing and the player's state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Payment;
@@ -31,15 +32,17 @@ namespace GameServer
 
             server.On<PlayerInventoryQueryRequest>(42, (session, request) =>
             {
-                if (session.Player == null)
+                PlayerState player = UnitsHandlers.Settled(session, world.UnitRules);
+                if (player == null)
                     return Reply.Fail(new PlayerInventoryQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
-                // This world keeps no crafting materials or equipment: those lists are empty.
+                // The consumables, the crafting materials, the equipment and what is being made.
                 return Reply.Ok(new PlayerInventoryQueryResponse
                 {
-                    ConsumableList = session.Player.ConsumableList(),
-                    MaterialList = new List<Quantity>(),
-                    EquipmentList = new List<Com.Elroria.Millennium.Protobuf.Equipment.Equipment>()
+                    ConsumableList = player.ConsumableList(),
+                    MaterialList = UnitsHandlers.Quantities(player.Materials),
+                    EquipmentList = player.Equipment.Values.Select(CraftingHandlers.ToProto).ToList(),
+                    ManufacturingTask = CraftingHandlers.Task(player.Crafting)
                 }.ToBytes());
             });
 

@@ -33,7 +33,7 @@ namespace ElroRia.Millenium.Network.Commands
 				{
 					EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Events.ServerInventoryUpdatedEvent().Set(response.ConsumableList));
 					EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Events.ServerUpdateCraftingTaskEvent().Set(response.ManufacturingTask));
-					EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Events.ServerCraftingInventoryUpdatedEvent().Set(Request.Type, response.MaterialList, response.EquipmentList));
+					EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Events.ServerCraftingInventoryUpdatedEvent().Set(InventoryType.All, response.MaterialList, response.EquipmentList));
 				}
 				else if (Request.Type == InventoryType.CONSUMABLE)
 				{
