@@ -516,6 +516,9 @@ namespace Millennium.Tests
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
 			Assert.Equal(4900, player.Stats[Metal]);
 			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
+			// At the next start the login's inventory query brings the equipment held.
+			GameStart.StartAndLogIn(_server, _save);
+			crafting = Systems.Get<CraftingSystem>();
 			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
 			Equipment rifle = crafting.GetPlayerOwnedEquipmentSortedByMight()[0];
 			Assert.Equal(401, rifle.EquipmentSpec.LevelWodId);
