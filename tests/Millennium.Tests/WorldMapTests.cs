@@ -818,14 +818,14 @@ namespace Millennium.Tests
 		public void ATreasureRevealedWhileProspectingGivesItsItemsWhichThePanelsTreasureButtonLists()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			// Scanned while prospecting, the finds get their markers (whose unshipped prefabs never load).
 			EventsManager.SendEvent(new ScanVeinsEvent());
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Values.Any(o => o.WorldMapObject.UnrevealedTreasureData != null));
 			var treasure = prospecting.RevealedObjects.Values.First(o => o.WorldMapObject.UnrevealedTreasureData != null);
 			List<Quantity> contents = _server.World.TreasureContents[treasure.WorldMapObject.Id];
-
-			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
-			ProspectingPanelWidget panel = null;
-			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			// The prospecting widget's list holds the treasure's entry until it is revealed.
 			ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget widget = null;
 			GameStart.RunUntil(() => (widget = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()) != null);

@@ -254,7 +254,11 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Prospecting
             Marker marker = _markers.Find(x => WorldMapPositionSame(x.WorldMapObject.Position, scanGridObject.Position));
             if (marker != null)
             {
-                marker.GameObject.Recycle();
+                // A marker whose prefab has not loaded yet has no instance to recycle.
+                if (marker.GameObject != null)
+                {
+                    marker.GameObject.Recycle();
+                }
                 _markers.Remove(marker);
             }
 
