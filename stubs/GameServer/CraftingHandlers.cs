@@ -91,7 +91,7 @@ namespace GameServer
                         EndsAt = DateTime.UtcNow.AddSeconds(recipe.Seconds),
                         Paid = paid
                     };
-                    response.Task = Task(player.Crafting);
+                    response.Task = Task(player.Crafting, rules);
                 }
                 return Reply.Ok(response.ToBytes());
             });
@@ -127,7 +127,7 @@ namespace GameServer
                 ManufactureEquipmentTimeSkipResponse response = new ManufactureEquipmentTimeSkipResponse { StatList = stats, ItemList = player.ConsumableList() };
                 if (task.EndsAt > DateTime.UtcNow)
                 {
-                    response.Task = Task(task);
+                    response.Task = Task(task, rules);
                 }
                 else
                 {
@@ -270,12 +270,13 @@ namespace GameServer
         }
 
         /// <summary>The player's crafting as the client's task; null when nothing is being made.</summary>
-        internal static ManufacturingTask Task(PlayerState.CraftingTask task)
+        internal static ManufacturingTask Task(PlayerState.CraftingTask task, UnitRules rules)
         {
             return task == null ? null : new ManufacturingTask
             {
                 TaskId = task.Id,
                 EquipmentLevelWodId = task.LevelWodId,
+                Quality = PlayerState.Quality(rules, task.Materials),
                 InputMaterials = new List<int>(task.Materials),
                 TaskDuration = new TaskDuration { SecondsDuration = task.SecondsDuration, SecondsUntilEnd = (int)Math.Ceiling((task.EndsAt - DateTime.UtcNow).TotalSeconds) }
             };

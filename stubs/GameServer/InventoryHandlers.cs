@@ -42,7 +42,7 @@ namespace GameServer
                     ConsumableList = player.ConsumableList(),
                     MaterialList = UnitsHandlers.Quantities(player.Materials),
                     EquipmentList = player.Equipment.Values.Select(CraftingHandlers.ToProto).ToList(),
-                    ManufacturingTask = CraftingHandlers.Task(player.Crafting)
+                    ManufacturingTask = CraftingHandlers.Task(player.Crafting, world.UnitRules)
                 }.ToBytes());
             });
 

@@ -124,13 +124,7 @@ namespace GameServer
         /// </summary>
         public OwnedEquipment MakeEquipment(UnitRules rules, UnitRules.Recipe recipe, List<int> materials)
         {
-            int quality = 1;
-            foreach (int material in materials)
-            {
-                UnitRules.Material rule;
-                if (rules.Materials.TryGetValue(material, out rule))
-                    quality = Math.Max(quality, rule.Quality);
-            }
+            int quality = Quality(rules, materials);
             OwnedEquipment equipment = new OwnedEquipment
             {
                 Id = ++LastEquipmentId,
@@ -141,6 +135,19 @@ namespace GameServer
             };
             Equipment[equipment.Id] = equipment;
             return equipment;
+        }
+
+        /// <summary>The quality of what the materials make: their best, at least 1.</summary>
+        public static int Quality(UnitRules rules, List<int> materials)
+        {
+            int quality = 1;
+            foreach (int material in materials)
+            {
+                UnitRules.Material rule;
+                if (rules.Materials.TryGetValue(material, out rule))
+                    quality = Math.Max(quality, rule.Quality);
+            }
+            return quality;
         }
     }
 }

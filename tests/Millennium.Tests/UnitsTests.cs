@@ -513,6 +513,7 @@ namespace Millennium.Tests
 			Assert.Equal(0, player.ConsumableCount(601));
 			GameStart.Press(timed);
 			GameStart.RunUntil(() => crafting.CurrentTask != null && !blueprints.IsInitialized);
+			Assert.Equal("Common Rifle", crafting.CurrentTask.Name);
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
 			Assert.Equal(4900, player.Stats[Metal]);
 			EventsManager.SendEvent(new CraftingTimeSkipRequestEvent { TaskId = crafting.CurrentTask.UniqueIdPerType, UseHardCurrency = true });
