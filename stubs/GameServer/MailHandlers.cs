@@ -50,6 +50,12 @@ namespace GameServer
             server.PushTo(defender, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[1]) }.ToBytes());
         }
 
+        /// <summary>The scouts reached a player's base: their report is the scouting player's (NewReport notice).</summary>
+        public static void ReportScouting(Server server, World.ServerMarch march, PlayerState owner)
+        {
+            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportScouting(march, owner)) }.ToBytes());
+        }
+
         public static void Register(Server server)
         {
             World world = server.World;

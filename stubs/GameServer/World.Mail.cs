@@ -177,6 +177,25 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The scouts reached a player's base: the scouting player's report names it.
+        /// </summary>
+        public BattleReportEntry ReportScouting(ServerMarch march, PlayerState owner)
+        {
+            string id = "report-" + (++_lastMailId);
+            BattleReportEntry report = new BattleReportEntry
+            {
+                Details = new BattleUpdateNotice(), At = Clock(),
+                Header = new ReportMail
+                {
+                    Id = id, Type = ReportType.Scouting, Position = march.To, OpponentName = owner.Name, OpponentAllianceTag = string.Empty,
+                    Status = ReportStatus.COMPLETE_VICTORY, ParticipantType = ParticipantType.ATTACKER, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
+                }
+            };
+            march.Owner.Reports.Add(report);
+            return report;
+        }
+
+        /// <summary>
         /// The report as the player is sent it: its age counted from the battle.
         /// </summary>
         public ReportMail ToHeader(BattleReportEntry report)

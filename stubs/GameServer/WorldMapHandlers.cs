@@ -371,6 +371,8 @@ namespace GameServer
                     InterceptionBattle(server, march);
                 else if (march.March.MarchData.Type == MarchType.PlayerToPlayerTransport)
                     Deliver(server, march);
+                else if (march.March.MarchData.Type == MarchType.Scout && world.Find(march.March.TargetPlayerId) is PlayerState scouted)
+                    MailHandlers.ReportScouting(server, march, scouted);
             };
             world.Moved = (marches, ended) =>
             {

@@ -417,6 +417,10 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !dialog.IsInitialized);
 			Assert.Equal(otherBase.Id, marches.GetPlayerMarches()[0].TargetWorldMapObjectId);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(metal) == 50);
+			// At the base the scouts' report arrives in the mail, naming its owner.
+			_now = _now.AddSeconds(marches.GetPlayerMarches()[0].DurationData.SecondsDuration);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			Assert.Equal("Scouted Player2", Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
 
 			// The 50 metal left do not pay for another.
 			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
@@ -455,7 +459,11 @@ namespace Millennium.Tests
 
 			_now = _now.AddSeconds(10);
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
-			// Tapped on its tile, the stationed march's box offers it home.
+			// Logged in again, the client is told of the march at once; tapped on its tile, the stationed march's box offers it home.
+			GameStart.Restart();
+			GameStart.StartAndLogIn(_server, _save);
+			marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetMarch(occupying)?.Status == MarchStatus.Stationed);
 			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying));
 			Press(ShownInfoBox<StationedMarchInfoBox>(), "Recall");
 			Press(Opened<DialogWithLabel>());

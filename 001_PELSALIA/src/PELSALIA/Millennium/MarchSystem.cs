@@ -94,6 +94,8 @@ namespace PELSALIA.Millennium
 	  // register event handlers
 	  this.Listeners()
 		.Add<ConnectionLostEvent>(OnConnectionLostEvent)
+		// Each login asks for the player's marches, which the connection's loss dropped.
+		.Add<LoginSuccessEvent>(data => { EventsManager.SendEvent(new GetPlayerMarchesEvent()); })
 		.Add<PauseMarchesUpdateEvent>(OnPauseMarchesUpdateEvent)
 		.Add<ServerUpdateMarchesEvent>(data => { UpdateMarches(data.Marches); })
 		.Add<ServerReplaceMarchesEvent>(data => { ReplaceMarches(data.Marches); })
