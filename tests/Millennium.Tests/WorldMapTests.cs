@@ -450,8 +450,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
 			// Its task is the march's, shown while the march moves.
 			Assert.Equal(occupying, GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().Model.ActiveTask.UniqueIdPerType);
-			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use)
-				.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			var item = UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use);
+			Assert.Equal("March speed-up +100%", item.transform.Find("Name").GetComponentInChildren<TMPro.TMP_Text>().text + " " + item.transform.Find("EffectValue").GetComponentInChildren<TMPro.TMP_Text>().text);
+			item.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.Shown<SliderWithInputField>().OnEndEdit("1");
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
