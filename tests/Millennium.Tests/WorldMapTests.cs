@@ -621,6 +621,8 @@ namespace Millennium.Tests
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
 			GameStart.RunUntil(() => displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id)?.VehicleComponent != null);
+			// An attacking march's vehicle aims its turrets at the march it meets.
+			Assert.NotNull(displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id).VehicleMilitaryComponent);
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
