@@ -417,6 +417,10 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !dialog.IsInitialized);
 			Assert.Equal(otherBase.Id, marches.GetPlayerMarches()[0].TargetWorldMapObjectId);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(metal) == 50);
+			// At the base the scouts' report arrives in the mail, naming its owner.
+			_now = _now.AddSeconds(marches.GetPlayerMarches()[0].DurationData.SecondsDuration);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			Assert.Equal("Scouted Player2", Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
 
 			// The 50 metal left do not pay for another.
 			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
@@ -446,8 +450,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
 			// Its task is the march's, shown while the march moves.
 			Assert.Equal(occupying, GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().Model.ActiveTask.UniqueIdPerType);
-			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use)
-				.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			var item = UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use);
+			Assert.Equal("March speed-up +100%", item.transform.Find("Name").GetComponentInChildren<TMPro.TMP_Text>().text + " " + item.transform.Find("EffectValue").GetComponentInChildren<TMPro.TMP_Text>().text);
+			item.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.Shown<SliderWithInputField>().OnEndEdit("1");
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
@@ -455,7 +460,11 @@ namespace Millennium.Tests
 
 			_now = _now.AddSeconds(10);
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
-			// Tapped on its tile, the stationed march's box offers it home.
+			// Logged in again, the client is told of the march at once; tapped on its tile, the stationed march's box offers it home.
+			GameStart.Restart();
+			GameStart.StartAndLogIn(_server, _save);
+			marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetMarch(occupying)?.Status == MarchStatus.Stationed);
 			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying));
 			Press(ShownInfoBox<StationedMarchInfoBox>(), "Recall");
 			Press(Opened<DialogWithLabel>());
@@ -612,6 +621,8 @@ namespace Millennium.Tests
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
 			GameStart.RunUntil(() => displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id)?.VehicleComponent != null);
+			// An attacking march's vehicle aims its turrets at the march it meets.
+			Assert.NotNull(displays.GetTrackable<MarchDisplayVehicleMove>(sent.MarchData.Id).VehicleMilitaryComponent);
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
