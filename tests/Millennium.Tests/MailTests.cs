@@ -64,6 +64,13 @@ namespace Millennium.Tests
 
 			fields[1].InputText = "Supplies";
 			fields[2].InputText = "Wagons leave at noon";
+			// An unknown receiver: the server's refusal names him in the game's dialog.
+			fields[0].InputText = "Nobody";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null && Shown<DialogWithLabel>().IsInitialized);
+			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "No player is called Nobody.");
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
+			fields[0].InputText = _friend.Name;
 			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !screens.IsScreenActive("MailComposeScreen"));
 			GameServer.MailEntry received = Assert.Single(_friend.Mails);
