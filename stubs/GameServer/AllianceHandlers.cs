@@ -466,6 +466,7 @@ namespace GameServer
                     return Reply.Fail(new SeekForAllianceHelpResponse { Error = error }.ToBytes());
 
                 alliance.Helps.Add(new HelpRequest { MemberId = session.Player.Id, Task = task, IsResearch = session.Player.ResearchTasks.Contains(task) });
+                task.HelpAsked = true;
                 return Reply.Ok(new SeekForAllianceHelpResponse
                 {
                     Helps = HelpsFor(world, alliance, session.Player),

@@ -510,12 +510,12 @@ namespace GameServer
 
         private static ProtoBuildingTask BuildingTaskOf(PlayerState.TimedTask task, DateTime now)
         {
-            return new ProtoBuildingTask { Id = task.Id, SlotId = task.SlotId, TaskDuration = DurationOf(task, now) };
+            return new ProtoBuildingTask { Id = task.Id, SlotId = task.SlotId, TaskDuration = DurationOf(task, now), CanRequestHelp = !task.HelpAsked };
         }
 
         private static ProtoResearchTask ResearchTaskOf(PlayerState.TimedTask task, DateTime now)
         {
-            return new ProtoResearchTask { Id = task.Id, CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id, TaskDuration = DurationOf(task, now) };
+            return new ProtoResearchTask { Id = task.Id, CharacteristicWodId = task.Target.CharacteristicId, LevelWodId = task.Target.Id, TaskDuration = DurationOf(task, now), CanRequestHelp = !task.HelpAsked };
         }
 
         private static TaskDuration DurationOf(PlayerState.TimedTask task, DateTime now)

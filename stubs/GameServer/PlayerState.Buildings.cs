@@ -22,6 +22,8 @@ namespace GameServer
             public Dictionary<int, double> Paid;
             public DateTime Start;
             public DateTime End;
+            /// <summary>Whether the player asked its alliance's help for the task (asked once).</summary>
+            public bool HelpAsked;
 
             public int SecondsUntilEnd(DateTime now)
             {

@@ -257,12 +257,15 @@ namespace Millennium.Tests
 			LabelWidget empty = Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "EmptyList").GetComponentInChildren<LabelWidget>(true);
 			GameStart.RunUntil(() => row() == null && empty.Visible);
 
-			// The player asks help for its own task as the task's help button does; the screen, opened
-			// again, lists the request without a help button for the asker.
+			// The player upgrades the command centre and asks help by the HUD task's button; the screen,
+			// opened again, lists the request without a help button for the asker.
 			screen.Close();
-			var myTask = new PlayerState.TimedTask { Id = 9012, SlotId = 4, Start = DateTime.UtcNow, End = end };
-			_player.BuildingTasks.Add(myTask);
-			EventsManager.SendEvent(new SeekForAllianceHelpEvent().Set(alliance.Id, myTask.Id));
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, 300102));
+			PlayerState.TimedTask myTask = null;
+			GameStart.RunUntil(() => (myTask = _player.BuildingTasks.Find(t => t.SlotId == 1)) != null);
+			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
+			GameStart.RunUntil(() => (entry = GameStart.Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null && entry.Model.ActiveTask is IAllianceHelpEligibleTask task && task.CanRequestHelp);
+			GameStart.Press((Widget)entry.GetActionWidget());
 			GameStart.RunUntil(() => alliance.Helps.Exists(h => h.Task == myTask));
 			EventsManager.SendEvent(new OpenScreen().Set(alliances.AllianceHelper.GetAllianceScreenCategoryNameByType(AllianceScreenCategoryType.AllianceHelp)));
 			Func<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry> mine = () => Array.Find(
