@@ -158,13 +158,13 @@ namespace GameServer
 
             server.On<SendAllianceMailRequest>((int)CommandId.AllianceSendMail, (session, request) =>
             {
-                // The receiver is one member of the sender's alliance, or the alliance's id for
-                // all its other members; any other id is of a different alliance.
+                // The receiver is one member of the sender's alliance, or -1 (the compose widget's
+                // whole alliance) for all its other members; any other id is of a different alliance.
                 PlayerState sender = session.Player;
                 AllianceState alliance = sender != null ? world.FindAlliance(sender.AllianceId) : null;
                 PlayerState single = world.Find(request.ReceiverPlayerId);
                 List<PlayerState> receivers = new List<PlayerState>();
-                if (alliance != null && request.ReceiverPlayerId == alliance.Id)
+                if (alliance != null && request.ReceiverPlayerId == -1)
                 {
                     foreach (long id in alliance.Members)
                         if (id != sender.Id)
@@ -173,7 +173,7 @@ namespace GameServer
                 else if (alliance != null && single != null && single != sender && single.AllianceId == alliance.Id)
                     receivers.Add(single);
                 ErrorMessage error = sender == null ? AccountHandlers.NotLoggedIn()
-                    : alliance == null || (receivers.Count == 0 && request.ReceiverPlayerId != alliance.Id) ? AccountHandlers.Error(DifferentAlliance, "The receiver is not in the sender's alliance")
+                    : alliance == null || (receivers.Count == 0 && request.ReceiverPlayerId != -1) ? AccountHandlers.Error(DifferentAlliance, "The receiver is not in the sender's alliance")
                     : receivers.Count == 0 ? AccountHandlers.Refused("No other member")
                     : string.IsNullOrWhiteSpace(request.Text) ? AccountHandlers.Refused("No text")
                     : null;

@@ -165,7 +165,7 @@ namespace Millennium.Tests
 			_server.World.AddMember(alliance, _friend, World.LowestRank);
 			PlayerState outsider = _server.World.Register("device-outsider", null, "pw", "en", "US");
 
-			Send(new SendAlliancePlayerMailCommand(new SendMailRequestEvent().Set("Gate", "Hold it").SetAllianceReceiver(alliance.Id)));
+			Send(new SendAlliancePlayerMailCommand(new SendMailRequestEvent().Set("Gate", "Hold it").SetAllianceReceiver(-1)));   // the whole alliance, as the compose widget names it
 			Assert.Equal(Category.Alliance, Assert.Single(_friend.Mails).Category);
 
 			ServerSentMailEvent sent = null;
