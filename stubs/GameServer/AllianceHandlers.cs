@@ -467,9 +467,12 @@ namespace GameServer
 
                 alliance.Helps.Add(new HelpRequest { MemberId = session.Player.Id, Task = task, IsResearch = session.Player.ResearchTasks.Contains(task) });
                 task.HelpAsked = true;
+                // The other members are told of the request (the asker's list ends with it).
+                List<AllianceHelp> helps = HelpsFor(world, alliance, session.Player);
+                Notify(server, alliance, new AllianceUpdateNotice { SingleAllianceHelpUpdate = helps[helps.Count - 1], HasAllianceHelpData = true }, session.Player);
                 return Reply.Ok(new SeekForAllianceHelpResponse
                 {
-                    Helps = HelpsFor(world, alliance, session.Player),
+                    Helps = helps,
                     DailyFundsloyaltyHelpBar = HelpBar(session.Player)
                 }.ToBytes());
             });

@@ -205,6 +205,24 @@ namespace GameServer
                 return Reply.Ok(new ReplyPlayerMailResponse().ToBytes());
             });
 
+            server.On<ReplyAllianceMailRequest>((int)CommandId.ReplyAllianceMail, (session, request) =>
+            {
+                // A reply to an alliance mail, refused (DifferentAlliance) once the player is out of
+                // the alliance its first message tells.
+                MailEntry entry = session.Player != null ? session.Player.FindMail(request.MailId) : null;
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn()
+                    : entry == null ? AccountHandlers.Refused("No mail " + request.MailId)
+                    : world.FindAlliance(session.Player.AllianceId) == null || entry.Thread.Messages[0].Sender.AllianceId != session.Player.AllianceId
+                        ? AccountHandlers.Error(DifferentAlliance, "Not in the mail's alliance")
+                    : string.IsNullOrWhiteSpace(request.Text) ? AccountHandlers.Refused("No text")
+                    : null;
+                if (error != null)
+                    return Reply.Fail(new ReplyAllianceMailResponse { Error = error }.ToBytes());
+
+                world.Reply(session.Player, entry.Thread, request.Text);
+                return Reply.Ok(new ReplyAllianceMailResponse().ToBytes());
+            });
+
             server.On<GetPlayerMailItemRequest>(GetPlayerMailDetails, (session, request) =>
             {
                 MailEntry entry = session.Player != null ? session.Player.FindMail(request.MailId) : null;

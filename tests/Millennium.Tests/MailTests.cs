@@ -181,6 +181,15 @@ namespace Millennium.Tests
 			}
 			Assert.Equal(884, (int)sent.Error.Code);   // the compose screen's "not in that alliance"
 			Assert.Empty(outsider.Mails);
+
+			// Out of the alliance, the player's reply to its mail is refused so too.
+			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Muster", "At dawn", Category.Alliance);
+			_server.World.RemoveMember(alliance, _player);
+			sent = null;
+			EventsManager.AddListener(onSent);
+			Refused(new ReplyAlliancePlayerMailCommand(new SendMailRequestEvent().Set("", "Coming", new MailPlayerData(_server.World.ToHeader(_player.FindMail(thread.Id)), Category.Alliance))));
+			EventsManager.RemoveListener(onSent);
+			Assert.Equal(884, (int)sent.Error.Code);
 		}
 
 		[Fact]
