@@ -64,6 +64,13 @@ namespace Millennium.Tests
 
 			fields[1].InputText = "Supplies";
 			fields[2].InputText = "Wagons leave at noon";
+			// An unknown receiver: the server's refusal names him in the game's dialog.
+			fields[0].InputText = "Nobody";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null && Shown<DialogWithLabel>().IsInitialized);
+			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "No player is called Nobody.");
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
+			fields[0].InputText = _friend.Name;
 			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
 			GameStart.RunUntil(() => !screens.IsScreenActive("MailComposeScreen"));
 			GameServer.MailEntry received = Assert.Single(_friend.Mails);
@@ -158,7 +165,7 @@ namespace Millennium.Tests
 			_server.World.AddMember(alliance, _friend, World.LowestRank);
 			PlayerState outsider = _server.World.Register("device-outsider", null, "pw", "en", "US");
 
-			Send(new SendAlliancePlayerMailCommand(new SendMailRequestEvent().Set("Gate", "Hold it").SetAllianceReceiver(alliance.Id)));
+			Send(new SendAlliancePlayerMailCommand(new SendMailRequestEvent().Set("Gate", "Hold it").SetAllianceReceiver(-1)));   // the whole alliance, as the compose widget names it
 			Assert.Equal(Category.Alliance, Assert.Single(_friend.Mails).Category);
 
 			ServerSentMailEvent sent = null;
@@ -174,6 +181,15 @@ namespace Millennium.Tests
 			}
 			Assert.Equal(884, (int)sent.Error.Code);   // the compose screen's "not in that alliance"
 			Assert.Empty(outsider.Mails);
+
+			// Out of the alliance, the player's reply to its mail is refused so too.
+			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Muster", "At dawn", Category.Alliance);
+			_server.World.RemoveMember(alliance, _player);
+			sent = null;
+			EventsManager.AddListener(onSent);
+			Refused(new ReplyAlliancePlayerMailCommand(new SendMailRequestEvent().Set("", "Coming", new MailPlayerData(_server.World.ToHeader(_player.FindMail(thread.Id)), Category.Alliance))));
+			EventsManager.RemoveListener(onSent);
+			Assert.Equal(884, (int)sent.Error.Code);
 		}
 
 		[Fact]
