@@ -369,6 +369,12 @@ namespace GameServer
             return join;
         }
 
+        /// <summary>The marches that joined the rally (none for another march).</summary>
+        public List<MarchData> Participants(ServerMarch rally)
+        {
+            return rally.March.RallyData == null ? new List<MarchData>() : rally.March.RallyData.Marches.Where(m => m.Id != rally.March.MarchData.Id).ToList();
+        }
+
         /// <summary>
         /// A march sent to where another march is now, to fight it there.
         /// </summary>
@@ -396,17 +402,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The set-up is over: the joined marches' units go with the rally, which leaves for its
-        /// target.
+        /// The set-up is over: the joined marches go with the rally (their units stay theirs, in
+        /// the rally's participants, as the client counts them), which leaves for its target.
         /// </summary>
         private void SetOutRally(ServerMarch rally, List<RemovedMarch> ended)
         {
-            foreach (MarchData joined in rally.March.RallyData.Marches)
+            foreach (MarchData joined in Participants(rally))
             {
-                ServerMarch join;
-                if (joined.Id == rally.March.MarchData.Id || !Marches.TryGetValue(joined.Id, out join))
-                    continue;
-                rally.March.MarchData.PrivateData.Army.Units.AddRange(join.March.MarchData.PrivateData.Army.Units);
                 Marches.Remove(joined.Id);
                 ended.Add(new RemovedMarch { MarchId = joined.Id, Reason = MarchRemovalReason.Completed });
             }
@@ -543,6 +545,9 @@ namespace GameServer
                 // Its units are back in the base, with what it looted and the unobtainium it carries.
                 foreach (Quantity unit in march.March.MarchData.PrivateData.Army.Units)
                     PlayerState.Add(march.Owner.Units, unit.WodId, unit.Amount);
+                foreach (MarchData joined in Participants(march))
+                    foreach (Quantity unit in joined.PrivateData.Army.Units)
+                        PlayerState.Add(Find(joined.PlayerId).Units, unit.WodId, unit.Amount);
                 foreach (Quantity item in march.Looted)
                     march.Owner.AddConsumables(item.WodId, item.Amount);
                 march.Owner.Stats[UnobtainiumStatId] = march.Owner.StatValue(UnobtainiumStatId) + march.Carried;

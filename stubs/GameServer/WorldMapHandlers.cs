@@ -639,8 +639,9 @@ namespace GameServer
                         incoming.Add(march.March);
                     else
                         continue;
-                    if (!players.Exists(p => p.Id == march.Owner.Id))
-                        players.Add(PlayerOf(march.Owner));
+                    foreach (PlayerState shown in new[] { march.Owner, targeted })
+                        if (shown != null && !players.Exists(p => p.Id == shown.Id))
+                            players.Add(PlayerOf(shown));
                 }
                 return Reply.Ok(new GetAllianceRalliesResponse { Marches = rallies, IncomingMarch = incoming, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
             });
@@ -703,7 +704,7 @@ namespace GameServer
             if (defender == null)
                 return;
 
-            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + server.World.Participants(march).Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));
             long defense = defender.Units.Values.Sum();
             // The alliance's marches stationed at the base defend it too.
             foreach (World.ServerMarch defending in server.World.Marches.Values)
@@ -716,6 +717,8 @@ namespace GameServer
             PushToBothSides(server, notice, march.Owner, defender);
             MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
+            foreach (MarchData joined in server.World.Participants(march))
+                joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             UnitsHandlers.TakeLosses(server, defender, null, notice.DefenderMightLeftPercentage);
         }
 

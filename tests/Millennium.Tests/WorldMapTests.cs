@@ -678,14 +678,14 @@ namespace Millennium.Tests
 			GameServer.AllianceState alliance = _server.World.CreateAlliance(leader, "Wardens", "WRD", "", 7001, 1);
 			Send(new JoinAllianceCommand(alliance.Id));
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceId == alliance.Id);
+			_player.Buildings[2] = 300601;
 			HoldTroops(8);
 			long rally = _server.World.BeginRally(leader, _server.World.BaseOf(enemy), new List<Quantity> { new Quantity { WodId = 101, Amount = 5 } }).March.MarchData.Id;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 
-			// The alliance's rallies, and the rally screen a listed rally opens: the leader's troops.
-			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
-			GameStart.RunUntil(() => marches.GetMarch(rally) != null);
-			EventsManager.SendEvent(new OpenRallyScreenEvent().Set(new RallyScreenParameters().Set(marches.GetMarch(rally))));
+			// The war room's rallies tab lists the alliance's rallies; an entry opens the rally screen: the leader's troops.
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2, null));
+			GameStart.Press(Opened<AllianceMarchEntry>().GetComponentInChildren<ExpandingButton>());
 			RallyScreen screen = Opened<RallyScreen>();
 			Assert.Contains(Assert.Single(screen.GetComponentsInChildren<RallyParticipantEntry>()).GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains(leader.Name));
 
@@ -712,7 +712,11 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(_server.World.RallySetUpSeconds - 60);
 			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
-			Assert.Equal(23, _server.World.Marches[rally].March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
+			Assert.Equal(23, marches.MarchHelper.GetMarchUnitCount(marches.GetMarch(rally)));
+			// Back from its battle, each participant's units come home to their owner.
+			_now = _now.AddHours(1);
+			_server.World.AdvanceMarches();
+			Assert.Equal(new long[] { 5, 8 }, new[] { leader.Units[101], _player.Units[101] });
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
