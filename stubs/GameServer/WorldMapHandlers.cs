@@ -714,7 +714,7 @@ namespace GameServer
                         defense += unit.Amount;
             }
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
-            PushToBothSides(server, notice, march.Owner, defender);
+            PushToBothSides(server, notice, march.Owner, defender, server.World.Participants(march).Select(m => server.World.Find(m.PlayerId)));
             MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             foreach (MarchData joined in server.World.Participants(march))
@@ -781,11 +781,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Tells the attacker and the defender of a fight its outcome, each with the other as the enemy.
+        /// Tells the attacker (and those beside it: a rally's participants) and the defender of a fight its outcome, each with the other as the enemy.
         /// </summary>
-        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender)
+        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender, IEnumerable<PlayerState> beside = null)
         {
-            foreach (PlayerState side in new[] { attacker, defender })
+            foreach (PlayerState side in new[] { attacker, defender }.Concat(beside ?? new PlayerState[0]))
             {
                 PlayerState enemy = side == defender ? attacker : defender;
                 notice.EnemyIsAttacker = side == defender;

@@ -713,9 +713,10 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
 			GameStart.RunUntil(() => marches.GetMarch(rally).Status == MarchStatus.Outbound);
 			Assert.Equal(23, marches.MarchHelper.GetMarchUnitCount(marches.GetMarch(rally)));
-			// Back from its battle, each participant's units come home to their owner.
+			// Each participant is told of its battle; back from it, each participant's units come home to their owner.
 			_now = _now.AddHours(1);
 			_server.World.AdvanceMarches();
+			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id));
 			Assert.Equal(new long[] { 5, 8 }, new[] { leader.Units[101], _player.Units[101] });
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
