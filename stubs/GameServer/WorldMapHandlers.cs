@@ -798,7 +798,7 @@ namespace GameServer
         /// <summary>
         /// Tells the march's owner, the player it targets and a rally's participants that it
         /// arrived, turned home or ended (PlayerPrivateUpdate notice, 66); the owner of a march
-        /// back home hears of the units, wounded and unobtainium it brought.
+        /// back home (and a rally's participants) hears of the units, wounded and unobtainium it brought.
         /// </summary>
         private static void PushMarch(Server server, World.ServerMarch march, RemovedMarch removed)
         {
@@ -815,7 +815,7 @@ namespace GameServer
                 PlayerState player = world.Find(playerId);
                 if (player == null || !told.Add(playerId))
                     continue;
-                notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player == march.Owner
+                notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player.Id != march.March.TargetPlayerId
                     ? new List<PlayerBasePrivateNoticeData> { new PlayerBasePrivateNoticeData { BaseId = player.BaseId, UnitsList = UnitsHandlers.Quantities(player.Units),
                         TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Quantities(player.Hospitalized), StatList = player.StatList(new[] { world.UnobtainiumStatId }) } }
                     : new List<PlayerBasePrivateNoticeData>();

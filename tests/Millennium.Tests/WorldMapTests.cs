@@ -716,8 +716,8 @@ namespace Millennium.Tests
 			// Each participant is told of its battle; back from it, each participant's units come home to their owner.
 			_now = _now.AddHours(1);
 			_server.World.AdvanceMarches();
-			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id));
-			Assert.Equal(new long[] { 5, 8 }, new[] { leader.Units[101], _player.Units[101] });
+			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id) && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			Assert.Equal(5, leader.Units[101]);
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
