@@ -641,8 +641,9 @@ namespace GameServer
                         incoming.Add(march.March);
                     else
                         continue;
-                    if (!players.Exists(p => p.Id == march.Owner.Id))
-                        players.Add(PlayerOf(march.Owner));
+                    foreach (PlayerState shown in new[] { march.Owner, targeted })
+                        if (shown != null && !players.Exists(p => p.Id == shown.Id))
+                            players.Add(PlayerOf(shown));
                 }
                 return Reply.Ok(new GetAllianceRalliesResponse { Marches = rallies, IncomingMarch = incoming, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
             });
@@ -705,7 +706,7 @@ namespace GameServer
             if (defender == null)
                 return;
 
-            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + server.World.Participants(march).Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));
             long defense = defender.Units.Values.Sum();
             // The alliance's marches stationed at the base defend it too.
             foreach (World.ServerMarch defending in server.World.Marches.Values)
@@ -715,9 +716,11 @@ namespace GameServer
                         defense += unit.Amount;
             }
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
-            PushToBothSides(server, notice, march.Owner, defender);
+            PushToBothSides(server, notice, march.Owner, defender, server.World.Participants(march).Select(m => server.World.Find(m.PlayerId)));
             MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
+            foreach (MarchData joined in server.World.Participants(march))
+                joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             UnitsHandlers.TakeLosses(server, defender, null, notice.DefenderMightLeftPercentage);
         }
 
@@ -780,11 +783,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Tells the attacker and the defender of a fight its outcome, each with the other as the enemy.
+        /// Tells the attacker (and those beside it: a rally's participants) and the defender of a fight its outcome, each with the other as the enemy.
         /// </summary>
-        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender)
+        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender, IEnumerable<PlayerState> beside = null)
         {
-            foreach (PlayerState side in new[] { attacker, defender })
+            foreach (PlayerState side in new[] { attacker, defender }.Concat(beside ?? new PlayerState[0]))
             {
                 PlayerState enemy = side == defender ? attacker : defender;
                 notice.EnemyIsAttacker = side == defender;
@@ -797,7 +800,7 @@ namespace GameServer
         /// <summary>
         /// Tells the march's owner, the player it targets and a rally's participants that it
         /// arrived, turned home or ended (PlayerPrivateUpdate notice, 66); the owner of a march
-        /// back home hears of the units, wounded and unobtainium it brought.
+        /// back home (and a rally's participants) hears of the units, wounded and unobtainium it brought.
         /// </summary>
         private static void PushMarch(Server server, World.ServerMarch march, RemovedMarch removed)
         {
@@ -814,7 +817,7 @@ namespace GameServer
                 PlayerState player = world.Find(playerId);
                 if (player == null || !told.Add(playerId))
                     continue;
-                notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player == march.Owner
+                notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player.Id != march.March.TargetPlayerId
                     ? new List<PlayerBasePrivateNoticeData> { new PlayerBasePrivateNoticeData { BaseId = player.BaseId, UnitsList = UnitsHandlers.Quantities(player.Units),
                         TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Quantities(player.Hospitalized), StatList = player.StatList(new[] { world.UnobtainiumStatId }) } }
                     : new List<PlayerBasePrivateNoticeData>();
