@@ -162,6 +162,7 @@ namespace Millennium.Tests
 
 			screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainNowButton").GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 2);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text == "2 Rifleman trained");
 			Assert.Equal(90, player.Stats[HardCurrency]); // a 5-minute skip's price buys the 12 seconds
 			Assert.Equal(5000 - 2 * 20, player.Stats[Metal]);
 			Assert.Empty(player.UnitTasks);
