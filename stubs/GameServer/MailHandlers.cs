@@ -40,11 +40,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A battle at a defender's base: the report of it goes to both sides, told if online.
+        /// A battle at a defender's base (or with a march of the defender's, its units): the report of it goes to both sides, told if online.
         /// </summary>
-        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, int attackerLeft, int defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position)
+        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, int attackerLeft, int defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position, Dictionary<int, long> defending = null)
         {
-            BattleReportEntry[] reports = server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defender.Units,
+            BattleReportEntry[] reports = server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defending ?? defender.Units,
                 attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id);
             server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[0]) }.ToBytes());
             server.PushTo(defender, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[1]) }.ToBytes());

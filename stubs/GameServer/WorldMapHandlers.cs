@@ -745,7 +745,7 @@ namespace GameServer
 
         /// <summary>
         /// The interceptors meet the march they were sent to, on its way or where it stands; the
-        /// more units win, and a beaten march turns home from there.
+        /// more units win, and a beaten march turns home from there. Both sides get the report.
         /// </summary>
         private static void InterceptionBattle(Server server, World.ServerMarch march)
         {
@@ -755,6 +755,8 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To);
+            MailHandlers.ReportBattle(server, march, target.Owner, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, march.To,
+                target.March.MarchData.PrivateData.Army.Units.GroupBy(u => u.WodId).ToDictionary(g => g.Key, g => g.Sum(u => u.Amount)));
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, notice.DefenderMightLeftPercentage);
             if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))

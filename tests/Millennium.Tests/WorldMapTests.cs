@@ -626,6 +626,9 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
+			// Both sides get the battle's report.
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.Mail.ReportStatus.LST_LOST, Assert.Single(enemy.Reports).Header.Status);
+			Assert.Single(_player.Reports);
 			// Home again, the interceptor's march is removed and its vehicle with it.
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 			_now = _now.AddSeconds(marches.GetMarch(sent.MarchData.Id).DurationData.SecondsDuration);
