@@ -42,7 +42,9 @@ namespace GameServer
                         if (!players.Exists(p => p.Id == march.Owner.Id))
                             players.Add(PlayerOf(march.Owner));
                     }
-                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
+                // The players' alliances, whose names and tags their info boxes show.
+                List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance> alliances = players.Select(p => world.FindAlliance(p.AllianceId)).Where(a => a != null).Distinct().Select(world.ToMessage).ToList();
+                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = players, Alliances = alliances }.ToBytes());
             });
 
             Func<Session, WorldMapObjectQueryRequest, Reply> objectQuery = (session, request) =>
