@@ -555,7 +555,7 @@ namespace Millennium.Tests
 			WorldMapObject allyBase = _server.World.BaseOf(ally);
 			// The tapped ally base's info box, naming the alliance: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
 			AllyPlayerBaseInfoBox allyBox = Tap<AllyPlayerBaseInfoBox>(allyBase);
-			Assert.Contains(allyBox.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.Contains("[GRD] Guard"));
+			GameStart.RunUntil(() => allyBox.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text.Contains("[GRD] Guard")));
 			Press(allyBox, "Reinforce");
 			ReinforceDialog dialog = Opened<ReinforceDialog>();
 			GameStart.RunUntil(() => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Visible);
