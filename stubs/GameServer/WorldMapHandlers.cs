@@ -42,7 +42,9 @@ namespace GameServer
                         if (!players.Exists(p => p.Id == march.Owner.Id))
                             players.Add(PlayerOf(march.Owner));
                     }
-                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
+                // The players' alliances, whose names and tags their info boxes show.
+                List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance> alliances = players.Select(p => world.FindAlliance(p.AllianceId)).Where(a => a != null).Distinct().Select(world.ToMessage).ToList();
+                return Reply.Ok(new RegionSegmentQueryResponse { WorldMapObject = objects, Marches = marches, Players = players, Alliances = alliances }.ToBytes());
             });
 
             Func<Session, WorldMapObjectQueryRequest, Reply> objectQuery = (session, request) =>
@@ -748,7 +750,7 @@ namespace GameServer
 
         /// <summary>
         /// The interceptors meet the march they were sent to, on its way or where it stands; the
-        /// more units win, and a beaten march turns home from there.
+        /// more units win, and a beaten march turns home from there. Both sides get the report.
         /// </summary>
         private static void InterceptionBattle(Server server, World.ServerMarch march)
         {
@@ -758,6 +760,8 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To);
+            MailHandlers.ReportBattle(server, march, target.Owner, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, march.To,
+                target.March.MarchData.PrivateData.Army.Units.GroupBy(u => u.WodId).ToDictionary(g => g.Key, g => g.Sum(u => u.Amount)));
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, notice.DefenderMightLeftPercentage);
             if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))

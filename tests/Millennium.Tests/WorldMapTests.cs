@@ -553,8 +553,10 @@ namespace Millennium.Tests
 			_server.World.AddMember(JoinOwnAlliance(), ally, World.LowestRank);
 			HoldTroops(8);
 			WorldMapObject allyBase = _server.World.BaseOf(ally);
-			// The tapped ally base's info box: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
-			Press(Tap<AllyPlayerBaseInfoBox>(allyBase), "Reinforce");
+			// The tapped ally base's info box, naming the alliance: its reinforce button; the dialog's, once the base's room for defenders is known; the set-up's.
+			AllyPlayerBaseInfoBox allyBox = Tap<AllyPlayerBaseInfoBox>(allyBase);
+			GameStart.RunUntil(() => allyBox.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text.Contains("[GRD] Guard")));
+			Press(allyBox, "Reinforce");
 			ReinforceDialog dialog = Opened<ReinforceDialog>();
 			GameStart.RunUntil(() => dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Visible);
 			Press(dialog);
@@ -626,6 +628,9 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			Assert.True(World.Returning(raid));
+			// Both sides get the battle's report.
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.Mail.ReportStatus.LST_LOST, Assert.Single(enemy.Reports).Header.Status);
+			Assert.Single(_player.Reports);
 			// Home again, the interceptor's march is removed and its vehicle with it.
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 			_now = _now.AddSeconds(marches.GetMarch(sent.MarchData.Id).DurationData.SecondsDuration);
