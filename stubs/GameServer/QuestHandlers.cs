@@ -724,13 +724,14 @@ namespace GameServer
             };
         }
 
+        // The client reads the interest as the factor of the payout (principal included): 1.1 pays 110%.
         private static VaultInvestmentData Investment(PlayerState.Investment investment)
         {
             return new VaultInvestmentData
             {
                 InvestmentOption = investment.Option,
                 InvestmentAmount = investment.Amount,
-                InvestmentInterest = investment.Interest,
+                InvestmentInterest = 1 + investment.Interest,
                 InvestmentSeconds = investment.Seconds,
                 InvestmentSecondsRemaining = SecondsUntil(investment.EndsAt)
             };

@@ -192,27 +192,27 @@ namespace Millennium.Tests
 		{
 			_server.World.QuestRules.FindVaultOption(1, InvestmentOption.OPTION_1).Seconds = 1;
 			PlayerState player = StartGame();
-			player.Stats[HardCurrency] = 10;
-			EventsManager.SendEvent(new PlayerStatsRequestEvent());
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 10 && Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
 
 			// The vault building's tap opens the vault screen; its tab's first option opens its
-			// screen; the minimum of 10 is held: its button invests it.
+			// screen, its terms and slider (at the minimum of 10); its button invests it.
 			EventsManager.SendEvent(new OpenScreen().Set("VaultScreen", new ScreenWithTabsParameters()));
 			VaultInvestmentTabEntry option = null;
 			GameStart.RunUntil(() => (option = Object.FindObjectsOfType<VaultInvestmentTabEntry>().FirstOrDefault(e => e.Model.Id == (int)InvestmentOption.OPTION_1)) != null);
 			Assert.Contains("3 d", Object.FindObjectsOfType<VaultInvestmentTabEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text));
 			Press(option.GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() != null && Shown<VaultInvestmentScreen>().GetComponentInChildren<DefaultButtonWidget>() != null);
+			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>()?.GetComponentInChildren<VaultInvestmentScreenSliderContent>() != null);
+			Func<string[]> texts = () => Shown<VaultInvestmentScreen>().GetComponentsInChildren<LabelWidget>().Select(Text).ToArray();
+			Assert.Superset(new HashSet<string> { "+10%", "10 credits", "1,000 credits", "11", "Credits left: 90" }, texts().ToHashSet());
 			DefaultButtonWidget button = Shown<VaultInvestmentScreen>().GetComponentsInChildren<DefaultButtonWidget>().Last();
 			Raise<VaultStartedInvestmentEvent>(() => Press(button));
-			Assert.Equal(0, player.StatValue(HardCurrency));
-			Assert.True(Systems.Get<VaultSystem>().IsInvestmentOngoing());
+			Assert.Equal(90, player.StatValue(HardCurrency));
+			Assert.Contains("11 credits", texts());
 
 			// Its time run, the same button collects 10 and the interest of 10%.
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().GetInvestmentState(InvestmentOption.OPTION_1) == InvestmentState.Completed);
 			Raise<VaultCollectedInvestmentEvent>(() => Press(button));
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 11);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 101);
 		}
 
 		[Fact]
