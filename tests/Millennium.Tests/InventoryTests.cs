@@ -223,6 +223,7 @@ namespace Millennium.Tests
 			BoostScreenEntry boost = entries.Single(e => e.Model.EntryType == ConsumableType.TimedBuff && e.Model.RelatedConsumableIds.Contains(3003));
 			Func<string[]> texts = () => boost.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
 			Assert.Contains("Production boost", texts());
+			Assert.Contains("Shield 8 h", entries.SelectMany(e => e.GetComponentsInChildren<TMPro.TextMeshProUGUI>()).Select(t => t.text));
 			GameStart.RunUntil(() => texts().Contains("Off"));
 
 			// Its button opens the use screen for the boost's consumables: the held one is picked and used.

@@ -177,6 +177,7 @@ namespace Millennium.Tests
 			DefaultButtonWidget action = ActionButton(entry);
 			Raise<ServerStartedMissionQueryEvent>(() => Press(action));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
+			Assert.Equal("Daily mission", Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION").Name);
 
 			// Its time run out, the same entry's button collects its 15.
 			player.DailyMissions.Find(m => m.Id == id).FinishesAt = DateTime.UtcNow;
