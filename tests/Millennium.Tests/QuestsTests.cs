@@ -89,6 +89,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
 			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text == "Quest reward collected");
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
 		}
