@@ -857,6 +857,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => dialog.GetComponentsInChildren<OneTimeRewardEntry>().Length == contents.Count);
 			Assert.Equal(contents.Select(item => (item.WodId, (double)item.Amount)),
 				dialog.GetComponentsInChildren<OneTimeRewardEntry>().Select(entry => (entry.Model.WodId, entry.Model.Amount)));
+			// Each entry reads its item's name (not blank, not a raw key), under the dialog's title.
+			Assert.All(dialog.GetComponentsInChildren<OneTimeRewardEntry>(), entry => Assert.Matches("^[^_]+$", entry.transform.Find("Description").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+			Assert.Contains(dialog.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Treasures found");
 		}
 
 		[Fact]
