@@ -230,6 +230,8 @@ namespace Millennium.Tests
 			Func<Widget, string, string> text = (widget, slot) => widget.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
 			Assert.Equal("0", text(GameStart.Shown<MailBattleResultsUnitsWidget>(), "Survived"));
 			GameStart.RunUntil(() => _player.Reports[0].Header.Read);
+			Assert.Equal("Battle details", text(GameStart.Shown<MailBattleResultsWidget>(), "Details"));
+			Assert.Contains(GameStart.Shown<MailBattleResultsWidget>().GetComponentsInChildren<TMPro.TMP_Text>(), label => label.text.Contains($">K:{home.Position.RegionId} X:{home.Position.TilePosition.X} Y:{home.Position.TilePosition.Y}<"));
 			Press(GameStart.Shown<MailBattleResultsWidget>().transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailBattleDetailsScreen") && GameStart.Shown<MailBattleDetailsScreen>() != null
 				&& GameStart.Shown<MailBattleDetailsScreen>().GetComponentsInChildren<MailBattleDetailsUnitListEntry>().Length == 2);
