@@ -108,6 +108,7 @@ namespace GameServer
                     return Reply.Fail(new ConstructionCancelResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.BuildingTasks.Remove(task);
+                world.FindAlliance(player.AllianceId)?.Helps.RemoveAll(help => help.Task == task);
                 if (task.PreviousWodId == -1)
                     player.Buildings.Remove(request.SlotId);
                 else
@@ -273,6 +274,7 @@ namespace GameServer
                     return Reply.Fail(new ResearchCancelResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 player.ResearchTasks.Remove(task);
+                world.FindAlliance(player.AllianceId)?.Helps.RemoveAll(help => help.Task == task);
                 return Reply.Ok(new ResearchCancelResponse { IsCanceled = true, TaskId = task.Id, StatList = Refund(player, task.Paid) }.ToBytes());
             });
         }

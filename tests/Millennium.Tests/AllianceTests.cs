@@ -272,6 +272,9 @@ namespace Millennium.Tests
 				UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry>(), e => e.IsInitialized && e.Model.GetTaskIdFromHelp() == myTask.Id);
 			GameStart.RunUntil(() => mine() != null);
 			Assert.False(mine().GetComponentInChildren<DefaultButtonWidget>(true).Visible);
+			// The player cancels the upgrade (the task screen's confirmed cancel): its request goes too.
+			entry.Model.ActiveTask.OnCancel();
+			GameStart.RunUntil(() => !alliance.Helps.Exists(h => h.Task == myTask));
 		}
 
 		[Fact]
