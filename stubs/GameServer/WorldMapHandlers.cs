@@ -708,7 +708,8 @@ namespace GameServer
             if (defender == null)
                 return;
 
-            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + server.World.Participants(march).Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));
+            List<MarchData> participants = server.World.Participants(march);
+            long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + participants.Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));
             long defense = defender.Units.Values.Sum();
             // The alliance's marches stationed at the base defend it too.
             foreach (World.ServerMarch defending in server.World.Marches.Values)
@@ -718,10 +719,10 @@ namespace GameServer
                         defense += unit.Amount;
             }
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
-            PushToBothSides(server, notice, march.Owner, defender, server.World.Participants(march).Select(m => server.World.Find(m.PlayerId)));
+            PushToBothSides(server, notice, march.Owner, defender, participants.Select(m => server.World.Find(m.PlayerId)));
             MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
-            foreach (MarchData joined in server.World.Participants(march))
+            foreach (MarchData joined in participants)
                 joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             UnitsHandlers.TakeLosses(server, defender, null, notice.DefenderMightLeftPercentage);
         }
