@@ -707,7 +707,7 @@ namespace GameServer
         /// <summary>
         /// The alliance's open helps as a member sees them: its own requests and the other members' tasks it has not helped yet.
         /// </summary>
-        private static List<AllianceHelp> HelpsFor(World world, AllianceState alliance, PlayerState player)
+        public static List<AllianceHelp> HelpsFor(World world, AllianceState alliance, PlayerState player)
         {
             DateTime now = DateTime.UtcNow;
             List<AllianceHelp> helps = new List<AllianceHelp>();
@@ -771,7 +771,7 @@ namespace GameServer
             return alliance.BlockedPlayers.ConvertAll(id => new PlayerWithMight { Player = world.ToMessage(world.Find(id)) });
         }
 
-        private static DailyAllianceHelpBar HelpBar(PlayerState player)
+        public static DailyAllianceHelpBar HelpBar(PlayerState player)
         {
             DateTime now = DateTime.UtcNow;
             return new DailyAllianceHelpBar

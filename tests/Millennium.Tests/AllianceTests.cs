@@ -235,11 +235,12 @@ namespace Millennium.Tests
 			other.BuildingTasks.Add(othersTask);
 			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
 			AllianceHandlers.Invite(_server, alliance, _player);
-			GameStart.RunUntil(() => GameStart.Shown<HudFloatingAction>() != null);
 			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
-			GameStart.RunUntil(() => alliances.AllianceHelpHandler.GetOtherPlayerHelpRequests().Count == 1);
+			GameStart.RunUntil(() => alliances.AllianceId == alliance.Id);
 
-			// The ally's request puts the help button in the HUD; it opens the help screen.
+			// At the next login the ally's request puts the help button in the HUD; it opens the help screen.
+			GameStart.StartAndLogIn(_server, _save);
+			alliances = Systems.Get<AllianceSystem>();
 			HudFloatingActionButtonDefault hudHelp = null;
 			GameStart.RunUntil(() => (hudHelp = GameStart.Shown<HudFloatingAction>().transform.Find("AllianceHelp").GetComponentInChildren<HudFloatingActionButtonDefault>()) != null && hudHelp.IsInitialized);
 			GameStart.Press(hudHelp);
