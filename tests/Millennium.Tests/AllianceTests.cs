@@ -106,7 +106,7 @@ namespace Millennium.Tests
 			// A new player's mining rig, the command centre, is short of level 5: the refusal's dialog.
 			openFoundTab();
 			GameStart.RunUntil(() => GameStart.Shown<GenericDialog>() != null);
-			Assert.Equal("Your mining rig must reach level 5 to found an alliance.", GameStart.Shown<GenericDialog>().transform.Find("Label").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			Assert.Equal("Your command center must reach level 5 to found an alliance.", GameStart.Shown<GenericDialog>().transform.Find("Label").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			GameStart.Press(GameStart.Shown<GenericDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			EventsManager.SendEvent<CloseActiveScreen>(null);
 			// Upgraded to level 5, each upgrade's timer run out.
