@@ -392,6 +392,7 @@ namespace Millennium.Tests
 			Assert.Equal(new[] { "alliance_rank_4", "alliance_rank_3", "alliance_rank_2", "alliance_rank_1" }, Array.ConvertAll(ranks(), r => r.Model.LabelText.name));
 			GameStart.Press(Array.Find(ranks(), r => r.Model.LabelText.name == "alliance_rank_3").GetComponentInChildren<ExpandingButton>());
 			var screen = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeScreen>();
+			Assert.Equal(member.Name + " rises to rank 3.", Array.FindLast(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "DescriptionLabel").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			GameStart.Press(Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "ApplyButton").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
 			Assert.Equal(3, member.AllianceRankWodId);

@@ -63,11 +63,11 @@ namespace ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen
         {
             if (selectedRankWod.RankValue > oldRankWod.RankValue)
             {
-                DescriptionLabel.As<LabelWidget>().SetText(PromoteTextKey.Text(), Model.PlayerName, selectedRankWod.RankValue);
+                DescriptionLabel.As<LabelWidget>().SetText(PromoteTextKey, Model.PlayerName, selectedRankWod.RankValue);
             }
             else if (selectedRankWod.RankValue < oldRankWod.RankValue)
             {
-                DescriptionLabel.As<LabelWidget>().SetText(DemoteTextKey.Text(), Model.PlayerName, selectedRankWod.RankValue, oldRankWod.RankValue);
+                DescriptionLabel.As<LabelWidget>().SetText(DemoteTextKey, Model.PlayerName, selectedRankWod.RankValue, oldRankWod.RankValue);
             }
             else
             {
