@@ -106,7 +106,7 @@ namespace Millennium.Tests
 			// A new player's mining rig, the command centre, is short of level 5: the refusal's dialog.
 			openFoundTab();
 			GameStart.RunUntil(() => GameStart.Shown<GenericDialog>() != null);
-			Assert.Equal("Your mining rig must reach level 5 to found an alliance.", GameStart.Shown<GenericDialog>().transform.Find("Label").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			Assert.Equal("Your command center must reach level 5 to found an alliance.", GameStart.Shown<GenericDialog>().transform.Find("Label").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			GameStart.Press(GameStart.Shown<GenericDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			EventsManager.SendEvent<CloseActiveScreen>(null);
 			// Upgraded to level 5, each upgrade's timer run out.
@@ -393,6 +393,7 @@ namespace Millennium.Tests
 			Assert.Equal(new[] { "alliance_rank_4", "alliance_rank_3", "alliance_rank_2", "alliance_rank_1" }, Array.ConvertAll(ranks(), r => r.Model.LabelText.name));
 			GameStart.Press(Array.Find(ranks(), r => r.Model.LabelText.name == "alliance_rank_3").GetComponentInChildren<ExpandingButton>());
 			var screen = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeScreen>();
+			Assert.Equal(member.Name + " rises to rank 3.", Array.FindLast(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "DescriptionLabel").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			GameStart.Press(Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "ApplyButton").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMemeberById(member.Id).RankWodId == 3);
 			Assert.Equal(3, member.AllianceRankWodId);
