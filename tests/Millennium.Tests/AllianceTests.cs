@@ -296,8 +296,8 @@ namespace Millennium.Tests
 			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.AllianceStore);
 			var screen = ShownScreen<ElroRia.Millenium.Consumables.Widgets.AllianceStoreConsumableScreen>();
 
-			// The store's item for 30 loyalty points (ConsumablesMetadata), by its buy button.
-			PressItem(TimeSkip);
+			// The store's item for 30 loyalty points (ConsumablesMetadata), its effect shown as a time, by its buy button.
+			Assert.Equal("00:05:00", PressItem(TimeSkip).transform.Find("EffectValue").GetComponentInChildren<TMPro.TMP_Text>().text);
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
 			Assert.Equal(new object[] { 70.0, false }, new object[] { stats.LoyaltyPoints.CurrentValue, alliance.Store.ContainsKey(TimeSkip) });
@@ -337,11 +337,12 @@ namespace Millennium.Tests
 		}
 
 		/// <summary>Presses the shown item's action, as the player taps it on the consumables screen.</summary>
-		private static void PressItem(int consumableId)
+		private static ElroRia.Millenium.Consumables.Widgets.ConsumableEntry PressItem(int consumableId)
 		{
 			Func<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry> item = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>(), e => e.IsInitialized && e.Model.ConsumableId == consumableId);
 			GameStart.RunUntil(() => item() != null);
 			item().transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			return item();
 		}
 
 		private static T ShownScreen<T>() where T : Widget
