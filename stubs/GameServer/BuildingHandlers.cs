@@ -455,7 +455,7 @@ namespace GameServer
 
         private static PlayerState.TimedTask NewTask(PlayerState player, BuildingRules.Level level, DateTime now)
         {
-            return new PlayerState.TimedTask { Id = ++player.LastTaskId, Target = level, Start = now, End = now.AddSeconds(level.Seconds) };
+            return new PlayerState.TimedTask { Id = ++PlayerState.LastTaskId, Target = level, Start = now, End = now.AddSeconds(level.Seconds) };
         }
 
         private static bool CanPay(PlayerState player, Dictionary<int, double> price)

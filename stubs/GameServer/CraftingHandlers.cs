@@ -84,7 +84,7 @@ namespace GameServer
                 {
                     player.Crafting = new PlayerState.CraftingTask
                     {
-                        Id = ++player.LastTaskId,
+                        Id = ++PlayerState.LastTaskId,
                         LevelWodId = recipe.EquipmentLevelWodId,
                         Materials = new List<int>(request.MaterialIdList),
                         SecondsDuration = recipe.Seconds,

@@ -63,7 +63,10 @@ namespace GameServer
         /// </summary>
         public CombatTask TrapTask;
         public RevivalTask HospitalTask;
-        public long LastTaskId;
+        /// <summary>
+        /// Task ids are unique on the server: an alliance help names a member's task by its id alone.
+        /// </summary>
+        public static long LastTaskId;
 
         public readonly Dictionary<long, OwnedEquipment> Equipment = new Dictionary<long, OwnedEquipment>();
         /// <summary>

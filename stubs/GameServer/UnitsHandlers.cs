@@ -166,7 +166,7 @@ namespace GameServer
                 };
                 PlayerState.RevivalTask task = request.IsInstant ? null : new PlayerState.RevivalTask
                 {
-                    Id = ++player.LastTaskId,
+                    Id = ++PlayerState.LastTaskId,
                     SecondsDuration = (int)seconds,
                     EndsAt = DateTime.UtcNow.AddSeconds(seconds),
                     Paid = paid
@@ -476,7 +476,7 @@ namespace GameServer
         {
             return new PlayerState.CombatTask
             {
-                Id = ++player.LastTaskId,
+                Id = ++PlayerState.LastTaskId,
                 WodId = wodId,
                 Amount = amount,
                 SecondsDuration = (int)seconds,

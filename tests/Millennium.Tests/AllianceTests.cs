@@ -230,9 +230,18 @@ namespace Millennium.Tests
 			var alliances = Systems.Get<AllianceSystem>();
 			PlayerState other = OtherPlayer();
 			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
-			DateTime end = DateTime.UtcNow.AddHours(1);
-			var othersTask = new PlayerState.TimedTask { Id = 9011, SlotId = 3, Start = DateTime.UtcNow, End = end };
-			other.BuildingTasks.Add(othersTask);
+			// The ally upgrades its command centre on its device (a help names a task by its id alone).
+			using (var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port))
+			{
+				new LoginCommand(other.Id, null, null, other.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
+				Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+				var build = new ConstructBuildingCommand(1, 300102, false);
+				build.Request.BaseId = other.BaseId;
+				build.GetBinaryCommand().WriteTo(device.GetStream());
+				GameStart.RunUntil(() => other.BuildingTasks.Count == 1);
+			}
+			PlayerState.TimedTask othersTask = other.BuildingTasks[0];
+			DateTime end = othersTask.End;
 			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
 			AllianceHandlers.Invite(_server, alliance, _player);
 			GameStart.RunUntil(() => GameStart.Shown<HudFloatingAction>() != null);
@@ -263,6 +272,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, 300102));
 			PlayerState.TimedTask myTask = null;
 			GameStart.RunUntil(() => (myTask = _player.BuildingTasks.Find(t => t.SlotId == 1)) != null);
+			Assert.NotEqual(othersTask.Id, myTask.Id);
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = GameStart.Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null && entry.Model.ActiveTask is IAllianceHelpEligibleTask task && task.CanRequestHelp);
 			GameStart.Press((Widget)entry.GetActionWidget());
