@@ -504,6 +504,11 @@ namespace GameServer
                     }
                     help.Helpers.Add(player.Id);
                     help.Task.End = help.Task.End.AddSeconds(-HelpSeconds);
+                    // The asker (its task's new end) and the members yet to help (the help bar) are told.
+                    AllianceHelp update = HelpsFor(world, alliance, world.Find(help.MemberId)).Find(h => (h.BuildingTask != null ? h.BuildingTask.Id : h.ResearchTask.Id) == taskId);
+                    foreach (long id in alliance.Members)
+                        if (update != null && !help.Helpers.Contains(id))
+                            server.PushTo(world.Find(id), AllianceUpdateNoticeId, new AllianceUpdateNotice { SingleAllianceHelpUpdate = update, HasAllianceHelpData = true }.ToBytes());
                     if (player.HelpDay != now.Date)
                     {
                         player.HelpDay = now.Date;

@@ -231,15 +231,13 @@ namespace Millennium.Tests
 			PlayerState other = OtherPlayer();
 			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
 			// The ally upgrades its command centre on its device (a help names a task by its id alone).
-			using (var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port))
-			{
-				new LoginCommand(other.Id, null, null, other.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
-				Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
-				var build = new ConstructBuildingCommand(1, 300102, false);
-				build.Request.BaseId = other.BaseId;
-				build.GetBinaryCommand().WriteTo(device.GetStream());
-				GameStart.RunUntil(() => other.BuildingTasks.Count == 1);
-			}
+			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
+			new LoginCommand(other.Id, null, null, other.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
+			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			var build = new ConstructBuildingCommand(1, 300102, false);
+			build.Request.BaseId = other.BaseId;
+			build.GetBinaryCommand().WriteTo(device.GetStream());
+			GameStart.RunUntil(() => other.BuildingTasks.Count == 1);
 			PlayerState.TimedTask othersTask = other.BuildingTasks[0];
 			DateTime end = othersTask.End;
 			alliance.Helps.Add(new HelpRequest { MemberId = other.Id, Task = othersTask });
@@ -282,6 +280,9 @@ namespace Millennium.Tests
 				UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry>(), e => e.IsInitialized && e.Model.GetTaskIdFromHelp() == myTask.Id);
 			GameStart.RunUntil(() => mine() != null);
 			Assert.False(mine().GetComponentInChildren<DefaultButtonWidget>(true).Visible);
+			// The ally helps it on its device: the player's task is told its new end.
+			new HelpAllianceMembersCommand(alliance.Id, new List<long> { myTask.Id }).GetBinaryCommand().WriteTo(device.GetStream());
+			GameStart.RunUntil(() => entry.Model.ActiveTask.SecondsLeft < 850);
 			// The player cancels the upgrade (the task screen's confirmed cancel): its request goes too.
 			entry.Model.ActiveTask.OnCancel();
 			GameStart.RunUntil(() => !alliance.Helps.Exists(h => h.Task == myTask));
