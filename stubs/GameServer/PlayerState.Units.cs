@@ -64,7 +64,7 @@ namespace GameServer
         public CombatTask TrapTask;
         public RevivalTask HospitalTask;
         /// <summary>
-        /// Task ids are unique on the server: an alliance help names the task by its id alone.
+        /// Task ids are unique on the server: an alliance help names a member's task by its id alone.
         /// </summary>
         public static long LastTaskId;
 
