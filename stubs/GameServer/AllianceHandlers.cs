@@ -465,14 +465,14 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new SeekForAllianceHelpResponse { Error = error }.ToBytes());
 
-                alliance.Helps.Add(new HelpRequest { MemberId = session.Player.Id, Task = task, IsResearch = session.Player.ResearchTasks.Contains(task) });
+                HelpRequest asked = new HelpRequest { MemberId = session.Player.Id, Task = task, IsResearch = session.Player.ResearchTasks.Contains(task) };
+                alliance.Helps.Add(asked);
                 task.HelpAsked = true;
-                // The other members are told of the request (the asker's list ends with it).
-                List<AllianceHelp> helps = HelpsFor(world, alliance, session.Player);
-                Notify(server, alliance, new AllianceUpdateNotice { SingleAllianceHelpUpdate = helps[helps.Count - 1], HasAllianceHelpData = true }, session.Player);
+                // The other members are told of the request.
+                Notify(server, alliance, new AllianceUpdateNotice { SingleAllianceHelpUpdate = HelpOf(world, asked, DateTime.UtcNow), HasAllianceHelpData = true }, session.Player);
                 return Reply.Ok(new SeekForAllianceHelpResponse
                 {
-                    Helps = helps,
+                    Helps = HelpsFor(world, alliance, session.Player),
                     DailyFundsloyaltyHelpBar = HelpBar(session.Player)
                 }.ToBytes());
             });
@@ -505,10 +505,13 @@ namespace GameServer
                     help.Helpers.Add(player.Id);
                     help.Task.End = help.Task.End.AddSeconds(-HelpSeconds);
                     // The asker (its task's new end) and the members yet to help (the help bar) are told.
-                    AllianceHelp update = HelpsFor(world, alliance, world.Find(help.MemberId)).Find(h => (h.BuildingTask != null ? h.BuildingTask.Id : h.ResearchTask.Id) == taskId);
-                    foreach (long id in alliance.Members)
-                        if (update != null && !help.Helpers.Contains(id))
-                            server.PushTo(world.Find(id), AllianceUpdateNoticeId, new AllianceUpdateNotice { SingleAllianceHelpUpdate = update, HasAllianceHelpData = true }.ToBytes());
+                    if (help.Task.End > now)
+                    {
+                        byte[] update = new AllianceUpdateNotice { SingleAllianceHelpUpdate = HelpOf(world, help, now), HasAllianceHelpData = true }.ToBytes();
+                        foreach (long id in alliance.Members)
+                            if (!help.Helpers.Contains(id))
+                                server.PushTo(world.Find(id), AllianceUpdateNoticeId, update);
+                    }
                     if (player.HelpDay != now.Date)
                     {
                         player.HelpDay = now.Date;
@@ -718,19 +721,26 @@ namespace GameServer
             List<AllianceHelp> helps = new List<AllianceHelp>();
             foreach (HelpRequest help in alliance.Helps)
             {
-                if (help.Helpers.Contains(player.Id) || help.Task.End <= now)
-                    continue;
-                TaskDuration duration = new TaskDuration { SecondsDuration = (int)(help.Task.End - help.Task.Start).TotalSeconds, SecondsUntilEnd = help.Task.SecondsUntilEnd(now) };
-                helps.Add(new AllianceHelp
-                {
-                    AllianceMemberId = help.MemberId,
-                    AllianceMemberName = world.Find(help.MemberId).Name,
-                    BuildingTask = help.IsResearch ? null : new Com.Elroria.Millennium.Protobuf.Building.BuildingTask { Id = help.Task.Id, SlotId = help.Task.SlotId, TaskDuration = duration, CanRequestHelp = false },
-                    ResearchTask = help.IsResearch ? new Com.Elroria.Millennium.Protobuf.Research.ResearchTask { Id = help.Task.Id, CharacteristicWodId = help.Task.Target.CharacteristicId, LevelWodId = help.Task.Target.Id, TaskDuration = duration } : null,
-                    HelpBar = new HelpBar { ReceivedHelp = help.Helpers.Count, MaximumNumberOfHelp = MaxHelpsPerTask, AllianceHelpers = new List<long>(help.Helpers) }
-                });
+                if (!help.Helpers.Contains(player.Id) && help.Task.End > now)
+                    helps.Add(HelpOf(world, help, now));
             }
             return helps;
+        }
+
+        /// <summary>
+        /// One member's request as the members see it: its task and its help bar.
+        /// </summary>
+        private static AllianceHelp HelpOf(World world, HelpRequest help, DateTime now)
+        {
+            TaskDuration duration = new TaskDuration { SecondsDuration = (int)(help.Task.End - help.Task.Start).TotalSeconds, SecondsUntilEnd = help.Task.SecondsUntilEnd(now) };
+            return new AllianceHelp
+            {
+                AllianceMemberId = help.MemberId,
+                AllianceMemberName = world.Find(help.MemberId).Name,
+                BuildingTask = help.IsResearch ? null : new Com.Elroria.Millennium.Protobuf.Building.BuildingTask { Id = help.Task.Id, SlotId = help.Task.SlotId, TaskDuration = duration, CanRequestHelp = false },
+                ResearchTask = help.IsResearch ? new Com.Elroria.Millennium.Protobuf.Research.ResearchTask { Id = help.Task.Id, CharacteristicWodId = help.Task.Target.CharacteristicId, LevelWodId = help.Task.Target.Id, TaskDuration = duration } : null,
+                HelpBar = new HelpBar { ReceivedHelp = help.Helpers.Count, MaximumNumberOfHelp = MaxHelpsPerTask, AllianceHelpers = new List<long>(help.Helpers) }
+            };
         }
 
         /// <summary>
