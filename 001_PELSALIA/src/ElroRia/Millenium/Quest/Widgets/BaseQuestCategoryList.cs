@@ -80,8 +80,8 @@ namespace ElroRia.Millenium.Quest.Widgets
         }
 
         /// <summary>
-        /// Rebuilds entries on every quest update. The title follows the entry count, but the
-        /// widget's own Visible is not changed here, so a category that empties keeps its frame.
+        /// Rebuilds entries on every quest update. The widget and its title follow the entry
+        /// count, as at initialization, so a category that was empty shows its new quest.
         /// </summary>
         private void OnQuestsUpdated(QuestsUpdatedEvent eventData)
         {
@@ -90,6 +90,7 @@ namespace ElroRia.Millenium.Quest.Widgets
 			var questDetailsSubTitle = QuestCategoryTitle.As<QuestDetailsSubTitle>();
 			questDetailsSubTitle.SetLocalizedText(_baseQuestHandler.GetQuestCategoryName(Model.CategoryId));
 	        questDetailsSubTitle.Visible = QuestCategoryList.Parameters.EntriesParameters.Count > 0;
+	        Visible = QuestCategoryList.Parameters.EntriesParameters.Count > 0;
 			
         }
     }
