@@ -92,6 +92,16 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text == "Quest reward collected");
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
+
+			// The next quest shows at once, in the category that was empty, without the Complete
+			// button of done quests; its Details opens its details and rewards.
+			BaseQuestEntry next = null;
+			GameStart.RunUntil(() => (next = Object.FindObjectsOfType<BaseQuestEntry>().FirstOrDefault(e => e.Model.BaseQuestId == 1002 && e.gameObject.activeInHierarchy)) != null);
+			Assert.False(next.transform.Find("Complete").gameObject.activeSelf);
+			Press(next.transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
+			Assert.Superset(new HashSet<string> { "Gather food", "150/6,000", "Go", "Rewards", "Gems", "100" },
+				Shown<QuestDetailsScreen>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToHashSet());
 		}
 
 		[Fact]
@@ -106,6 +116,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.DailyQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<DailyQuestScreen>() != null && Shown<DailyQuestTask>() != null);
+			Assert.Equal(new[] { "Oxygen stock", "10" }, new[] { "Title", "HardCurrency" }.Select(slot => Text(Shown<DailyQuestTask>().transform.Find(slot).GetComponentInChildren<LabelWidget>())).ToArray());
 
 			// The done task's claim button, then the progress bar's loot box.
 			Raise<ServerQuestFinishedEvent>(() => Press(Shown<DailyQuestTask>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>()));
