@@ -164,7 +164,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
 			SetUseVisibility(false);
 			var sc = gameObject.GetComponentInChildren<ScrollRectMoonshots>();
 			// Resets the scroll to the top when the category changes; unlike InitializeData this
-			// does not null-check the scroll rect.
+			// does not null-check the scroll rect, which the screen's view holds.
 			sc.ForceScrollPosition(1);
 		}
 
