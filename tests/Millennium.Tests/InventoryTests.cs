@@ -243,7 +243,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void ConsumablesScreen_TheInventoryViewListsTheHeldPack_WhoseUseButtonUsesIt_TheStoreViewBuysOne()
 		{
-			const int FoodPack = 3002, Food = 201;
+			const int FoodPack = 3002, Food = 10;
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			PlayerState player = _world.Players()[0];
 			player.AddConsumables(FoodPack, 2);
@@ -255,19 +255,22 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == hardCurrency);
 
-			// The screen opens on the store's resources; its button turns it to the player's items.
+			// The screen opens on the store's resources, the pack's effect an amount; its button turns it to the player's items.
 			EventsManager.SendEvent(new OpenConsumablesScreenEvent());
 			GameStart.RunUntil(() => Shown<PlayerStoreConsumableScreen>() != null && Shown<ConsumableEntry>() != null);
 			PlayerStoreConsumableScreen screen = Shown<PlayerStoreConsumableScreen>();
+			Func<Component, string[]> texts = c => c.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			Assert.Contains("+1,000", texts(Shown<ConsumableEntry>()));
 			Press(screen.transform.Find("ShowShopItems").GetComponentInChildren<DefaultButtonWidget>());
 			ConsumableEntry pack = Assert.Single(Object.FindObjectsOfType<ConsumableEntry>());
 			Assert.Equal(new object[] { FoodPack, ConsumableEntry.ActionType.Use }, new object[] { pack.Model.ConsumableId, pack.Model.InitialActionType });
 
-			// The entry opens the use panel; its use-now button uses one.
+			// The entry opens the use panel; its use-now button uses one: the food the HUD shows rises.
+			double food = player.StatValue(Food);
 			pack.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			Press(Shown<ConsumableUseInStoreWidget>().transform.Find("UseNow").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 1);
-			Assert.Equal(1000, player.StatValue(Food));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(Food) == food + 1000);
 
 			// The background closes the panel; back in the store, the held pack's panel turns to
 			// buying, and its buy button buys one for 20 hard currency.
@@ -279,6 +282,13 @@ namespace Millennium.Tests
 			Press(panel.transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 2);
 			Assert.Equal(hardCurrency - 20, player.StatValue(HardCurrency));
+
+			// Each category tab lists its items, named.
+			foreach (TabBarButton tab in screen.transform.Find("Categories").GetComponentsInChildren<TabBarButton>())
+			{
+				Press(tab.GetComponentInChildren<ExpandingButton>());
+				Assert.DoesNotContain(texts(screen.transform.Find("Consumables")), t => t.EndsWith("_name"));
+			}
 		}
 
 		[Fact]
