@@ -66,7 +66,12 @@ namespace GameServer
                 if (session.Player == null)
                     return Reply.Fail(new VaultQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
-                return Reply.Ok(new VaultQueryResponse { VaultLevel = session.Player.VaultLevel }.ToBytes());
+                PlayerState.Investment investment = session.Player.VaultInvestment;
+                return Reply.Ok(new VaultQueryResponse
+                {
+                    VaultLevel = session.Player.VaultLevel,
+                    VaultInvestment = investment == null ? null : QuestHandlers.Investment(investment)
+                }.ToBytes());
             });
         }
 

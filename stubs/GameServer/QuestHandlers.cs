@@ -725,7 +725,7 @@ namespace GameServer
         }
 
         // The client reads the interest as the factor of the payout (principal included): 1.1 pays 110%.
-        private static VaultInvestmentData Investment(PlayerState.Investment investment)
+        public static VaultInvestmentData Investment(PlayerState.Investment investment)
         {
             return new VaultInvestmentData
             {

@@ -215,6 +215,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().GetInvestmentState(InvestmentOption.OPTION_1) == InvestmentState.Completed);
 			Raise<VaultCollectedInvestmentEvent>(() => Press(button));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 101);
+
+			// With less than the 3-day option's minimum (100), its screen tells why.
+			player.Stats[HardCurrency] = 50;
+			Raise<ServerStatsUpdatedEvent>(new PlayerStatsRequestEvent());
+			Press(Shown<VaultInvestmentScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() == null);
+			Press(Object.FindObjectsOfType<VaultInvestmentTabEntry>().Single(e => e.Model.Id == (int)InvestmentOption.OPTION_2).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>()?.Model.InvestmentOption == InvestmentOption.OPTION_2);
+			Assert.Contains("You hold fewer credits than this investment's minimum. Get more in the shop.", texts());
 		}
 
 		[Fact]
@@ -372,6 +381,8 @@ namespace Millennium.Tests
 			ServerStatsUpdatedEvent stats = Await<ServerStatsUpdatedEvent, ServerVaultStartedInvestmentEvent>(new VaultStartInvestmentCommand(100, InvestmentOption.OPTION_1), out started);
 			Assert.Equal(100, started.VaultInvestment.InvestmentAmount);
 			Assert.Equal(400, stats.Stats.Find(s => s.Id == HardCurrency).Value);
+			// A new login's vault query gets the running investment.
+			Assert.Equal(100, Await<ServerVaultUpdatedEvent>(new VaultQueryCommand()).VaultInvestment.InvestmentAmount);
 
 			// Not yet ripe: collecting is refused.
 			Assert.IsType<CommandException>(Refused(new VaultCollectInvestmentCommand()));
