@@ -30,6 +30,7 @@ namespace GameServer
                     return Reply.Fail(new PlayerBaseQueryResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 QuestHandlers.GrantMiningRigLevelUpRewards(server, player);
+                UnitsHandlers.Might(world, player);
                 DateTime now = DateTime.UtcNow;
                 PlayerBaseQueryResponse response = new PlayerBaseQueryResponse
                 {

@@ -24,6 +24,7 @@ namespace GameServer
                     return Reply.Fail(new PlayerStatsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
                 server.World.ProducePveLicences(session.Player);
+                UnitsHandlers.Might(server.World, session.Player);
                 List<Stat> stats = new List<Stat>();
                 foreach (KeyValuePair<int, double> stat in server.World.BuffedStats(session.Player, DateTime.UtcNow))
                     stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });

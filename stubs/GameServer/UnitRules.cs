@@ -18,6 +18,10 @@ namespace GameServer
             public int SecondsPerUnit;
             public Dictionary<int, long> HealingCosts = new Dictionary<int, long>();
             public int HealingSecondsPerUnit;
+            /// <summary>
+            /// What one adds to the player's might: its might ability (stat 100205) in the balancing.
+            /// </summary>
+            public long Might;
         }
 
         public class Recipe
@@ -108,13 +112,13 @@ namespace GameServer
 
         public readonly Dictionary<int, CombatAsset> Units = new Dictionary<int, CombatAsset>
         {
-            { 101, new CombatAsset { WodId = 101, Costs = { { 10, 20 }, { 11, 10 } }, SecondsPerUnit = 6, HealingCosts = { { 10, 5 } }, HealingSecondsPerUnit = 2 } },
-            { 102, new CombatAsset { WodId = 102, Costs = { { 10, 40 }, { 11, 30 } }, SecondsPerUnit = 12, HealingCosts = { { 10, 10 } }, HealingSecondsPerUnit = 4 } }
+            { 101, new CombatAsset { WodId = 101, Costs = { { 10, 20 }, { 11, 10 } }, SecondsPerUnit = 6, HealingCosts = { { 10, 5 } }, HealingSecondsPerUnit = 2, Might = 3 } },
+            { 102, new CombatAsset { WodId = 102, Costs = { { 10, 40 }, { 11, 30 } }, SecondsPerUnit = 12, HealingCosts = { { 10, 10 } }, HealingSecondsPerUnit = 4, Might = 6 } }
         };
 
         public readonly Dictionary<int, CombatAsset> Traps = new Dictionary<int, CombatAsset>
         {
-            { 201, new CombatAsset { WodId = 201, Costs = { { 10, 30 } }, SecondsPerUnit = 10 } }
+            { 201, new CombatAsset { WodId = 201, Costs = { { 10, 30 } }, SecondsPerUnit = 10, Might = 2 } }
         };
 
         public readonly Dictionary<int, Recipe> Recipes = new Dictionary<int, Recipe>

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: units (train, cancel, speed up, dismiss, a fight's losses), the
-// hospital (revive, cancel, speed up, the hospitalize cheat) and traps, answered from the request and the player's
-// state.
+// hospital (revive, cancel, speed up, the hospitalize cheat) and traps, and the might they give the player, answered
+// from the request and the player's state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +46,7 @@ namespace GameServer
                 {
                     PlayerState.Add(player.Units, unit.WodId, request.Quantity.Amount);
                     response.Quantity = Held(player.Units, unit.WodId);
+                    stats.Add(Might(server.World, player));
                 }
                 else
                 {
@@ -92,6 +93,7 @@ namespace GameServer
                     player.UnitTasks.Remove(task);
                     PlayerState.Add(player.Units, task.WodId, task.Amount);
                     response.UnitsQuantity = Held(player.Units, task.WodId);
+                    stats.Add(Might(server.World, player));
                 }
                 return Reply.Ok(response.ToBytes());
             });
@@ -107,7 +109,7 @@ namespace GameServer
                     return Reply.Fail(new UnitsDestroyResponse { Error = AccountHandlers.Refused("Not so many units held") }.ToBytes());
 
                 PlayerState.Add(player.Units, wodId, -request.Quantity.Amount);
-                return Reply.Ok(new UnitsDestroyResponse { Quantity = Held(player.Units, wodId), StatList = new List<Stat>() }.ToBytes());
+                return Reply.Ok(new UnitsDestroyResponse { Quantity = Held(player.Units, wodId), StatList = new List<Stat> { Might(server.World, player) } }.ToBytes());
             });
 
             server.On<HospitalizeUnitsCheatRequest>(507, (session, request) =>
@@ -181,6 +183,7 @@ namespace GameServer
                     response.UpdatedBaseUnits.Add(Held(player.Units, unit.WodId));
                     response.HospitalizedUnitsList.Add(Held(player.Hospitalized, unit.WodId));
                 }
+                stats.Add(Might(server.World, player));
                 if (task != null)
                 {
                     player.HospitalTask = task;
@@ -235,6 +238,7 @@ namespace GameServer
                     response.UnitsQuantity.Add(Held(player.Units, unit.Key));
                     response.HospitalizedUnitsList.Add(Held(player.Hospitalized, unit.Key));
                 }
+                stats.Add(Might(server.World, player));
                 return Reply.Ok(response.ToBytes());
             });
 
@@ -263,6 +267,7 @@ namespace GameServer
                 {
                     PlayerState.Add(player.Traps, trap.WodId, request.Quantity.Amount);
                     response.Quantity = Held(player.Traps, trap.WodId);
+                    stats.Add(Might(server.World, player));
                 }
                 else
                 {
@@ -307,6 +312,7 @@ namespace GameServer
                     player.TrapTask = null;
                     PlayerState.Add(player.Traps, task.WodId, task.Amount);
                     response.TrapsQuantity = Held(player.Traps, task.WodId);
+                    stats.Add(Might(server.World, player));
                 }
                 return Reply.Ok(response.ToBytes());
             });
@@ -322,7 +328,7 @@ namespace GameServer
                     return Reply.Fail(new TrapsDestroyResponse { Error = AccountHandlers.Refused("Not so many traps held") }.ToBytes());
 
                 PlayerState.Add(player.Traps, wodId, -request.Quantity.Amount);
-                return Reply.Ok(new TrapsDestroyResponse { Quantity = Held(player.Traps, wodId), StatList = new List<Stat>() }.ToBytes());
+                return Reply.Ok(new TrapsDestroyResponse { Quantity = Held(player.Traps, wodId), StatList = new List<Stat> { Might(server.World, player) } }.ToBytes());
             });
         }
 
@@ -350,6 +356,27 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Sets the player's might (stat 100205, the ability its units and traps carry in the
+        /// balancing) from what it holds, its tasks settled: each unit in the base and each trap, its
+        /// might times the amount (none for a kind the rules do not know). Returns the stat, as the
+        /// player now has it.
+        /// </summary>
+        internal static Stat Might(World world, PlayerState player)
+        {
+            UnitRules rules = world.UnitRules;
+            player.SettleTasks(DateTime.UtcNow, rules);
+            double might = Might(rules.Units, player.Units) + Might(rules.Traps, player.Traps);
+            player.Stats[world.QuestRules.MightStatId] = might;
+            return new Stat { StatId = world.QuestRules.MightStatId, CurrentValue = might };
+        }
+
+        private static double Might(Dictionary<int, UnitRules.CombatAsset> kinds, Dictionary<int, long> held)
+        {
+            UnitRules.CombatAsset kind;
+            return held.Sum(amount => kinds.TryGetValue(amount.Key, out kind) ? kind.Might * amount.Value : 0);
+        }
+
+        /// <summary>
         /// A fight's losses: each kind of unit of the army (the units at home when null) keeps the
         /// share left (leftPercentage of 100); the units lost are wounded and wait in the player's
         /// hospital to be revived, or die where the player has none. The player hears of its units
@@ -374,7 +401,7 @@ namespace GameServer
             {
                 PlayerBaseData = new List<Com.Elroria.Millennium.Protobuf.Player.PlayerBasePrivateNoticeData> { new Com.Elroria.Millennium.Protobuf.Player.PlayerBasePrivateNoticeData
                 {
-                    BaseId = world.BaseOf(player).Id, StatList = new List<Stat>(), UnitsList = Quantities(player.Units),
+                    BaseId = world.BaseOf(player).Id, StatList = new List<Stat> { Might(world, player) }, UnitsList = Quantities(player.Units),
                     TrapsList = Quantities(player.Traps), HospitalizedUnitsList = Quantities(player.Hospitalized)
                 } }
             }.ToBytes());

@@ -284,10 +284,12 @@ namespace Millennium.Tests
 		[Fact]
 		public void Profile_TheHudsMightButtonShowsThePlayersStats_ItsStatusButtonChangesTheStatus_ItsPictureButtonOpensTheIconSelect_WhereAPictureIsBoughtWhileHardCurrencyLasts()
 		{
-			const int Might = 100205, Picture2 = 8202;
+			const int Rifleman = 101, Mine = 201, Picture2 = 8202;
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			PlayerState player = _world.Players()[0];
-			player.Stats[Might] = 1234;
+			// The might its units and traps give: 3 a rifleman, 2 a mine.
+			player.Units[Rifleman] = 400;
+			player.Traps[Mine] = 17;
 			player.Stats[HardCurrency] = 150;
 			EventsManager.SendEvent(new PlayerStatsRequestEvent());
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 150);

@@ -150,6 +150,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
 			Assert.Equal(3, player.Units[Rifleman]);
 			Assert.True(player.Stats[HardCurrency] < 100);
+			// Each rifleman adds its might, 3.
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(100205) == 9);
 		}
 
 		[Fact]
