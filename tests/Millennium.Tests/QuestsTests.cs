@@ -6,7 +6,6 @@ using System.Linq;
 using ElroRia.Millenium.Quest.Widgets;
 using ElroRia.Millenium.GameMenu.Widgets;
 using ElroRia.Millenium.Mail.Widgets;
-using ElroRia.Millenium.WorldMap.Prospecting;
 using System.Threading;
 using Com.Elroria.Millennium.Protobuf.Account;
 using Com.Elroria.Millennium.Protobuf.Vault;
@@ -227,13 +226,14 @@ namespace Millennium.Tests
 			ChestButton chest = null;
 			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (chest = Shown<HudFloatingAction>().transform.Find("Chest").GetComponentInChildren<ChestButton>()) != null && chest.IsInitialized);
 			Press(chest);
-			GameStart.RunUntil(() => Shown<SpecialChestDialog>() != null && Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>(true) != null);
 
-			// The end of its intro animation (the clip's event) shows its collect button.
-			Shown<SpecialChestDialog>().GetComponent<SpecialChestAnimationEvent>().CallAnimationEvent(SpecialChestAnimationEventEnum.IntroEnd);
-			DialogActionBar actions = Shown<SpecialChestDialog>().GetComponentInChildren<DialogActionBar>();
+			// The end of its intro animation (the clip's event) shows its collect button; the
+			// collect's outro closes it.
+			DialogActionBar actions = null;
+			GameStart.RunUntil(() => (actions = Shown<SpecialChestDialog>()?.GetComponentInChildren<DialogActionBar>()) != null);
 			Raise<ServerStatsUpdatedEvent>(() => Press(actions.AffirmativeButton));
 			Assert.Equal(120, player.Stats[HardCurrency]);
+			GameStart.RunUntil(() => Shown<SpecialChestDialog>() == null);
 		}
 
 		[Fact]

@@ -4,6 +4,8 @@
 // Order: Awake then OnEnable on each script when its object becomes active (at creation,
 // AddComponent, Instantiate or SetActive); Start before its first Update; per frame Start, FixedUpdate,
 // Update, due Invokes, coroutines, end-of-frame coroutines, then the deferred Destroy calls.
+// An animator plays its default state when its object becomes active; its step (the played state's
+// animation events) comes after the frame's coroutines, before LateUpdate.
 using System;
 using System.Collections.Generic;
 
@@ -42,6 +44,8 @@ namespace UnityEngine
 
 		internal static void Wake(Component c)
 		{
+			if (c is Animator animator && animator.isActiveAndEnabled)
+				animator.Enable();
 			if (!(c is MonoBehaviour mb) || mb._destroyed)
 				return;
 			if (!mb._awoken)
@@ -218,6 +222,7 @@ namespace UnityEngine
 						Messages.Send(mb, "Update", null);
 				Invokes.RunDue();
 				Coroutines.Step(false);
+				Animator.Step(Time.deltaTime);
 				foreach (var mb in scripts)
 					if (mb._started && !mb._destroyed && mb.isActiveAndEnabled)
 						Messages.Send(mb, "LateUpdate", null);
