@@ -216,12 +216,12 @@ namespace GameServer
 
             server.On<CompleteMissionRequest>(204, (session, request) =>
             {
-                // Cheat: the running mission finishes now.
-                PlayerState.MissionState running = session.Player == null || session.Player.DailyMissions == null ? null
-                    : session.Player.DailyMissions.Find(mission => mission.FinishesAt > DateTime.UtcNow);
-                if (running == null)
-                    return Reply.Fail(new CompleteMissionResponse().ToBytes());
-                running.FinishesAt = DateTime.UtcNow;
+                // The client tells of its mission whose time has run (or was skipped): accepted for
+                // the player's mission that has finished.
+                PlayerState.MissionState finished = session.Player == null || session.Player.DailyMissions == null ? null
+                    : FindMission(session.Player, request.Id);
+                if (finished == null || finished.FinishesAt == null || finished.FinishesAt > DateTime.UtcNow)
+                    return Reply.Fail(new CompleteMissionResponse { Error = session.Player == null ? AccountHandlers.NotLoggedIn() : AccountHandlers.Refused("Mission not finished") }.ToBytes());
                 return Reply.Ok(new CompleteMissionResponse().ToBytes());
             });
 
@@ -431,6 +431,9 @@ namespace GameServer
                     Season = new Season { Id = season.Id, SecondsSinceStart = (long)(now - season.Start).TotalSeconds, SecondsDuration = season.SecondsDuration },
                     PlayerRanking = Page(ranking, place, 1, other => other.MtfPoints)[0]
                 };
+                // Without points the player is unranked (0), as the season's ranking leaves them out.
+                if (player.MtfPoints <= 0)
+                    response.PlayerRanking.Position = 0;
                 AllianceState alliance = server.World.FindAlliance(player.AllianceId);
                 if (alliance != null)
                 {

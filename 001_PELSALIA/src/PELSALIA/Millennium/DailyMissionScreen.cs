@@ -137,11 +137,11 @@ namespace PELSALIA.Millennium
         var inventoryManager = Systems.Get<InventorySystem>();
         var consumablesSystem = Systems.Get<ConsumablesSystem>();
 
-        // With at least one consumable the dialog offers "use"; with none it offers "buy" and no
-        // use callback is passed.
+        // With at least one consumable the dialog offers "use"; with none it offers "buy", whose
+        // callback buys one and uses it.
         _hasConsumable = inventoryManager.GetConsumableCountById(_refreshConsumableId.Id) > 0;
         var actionType = _hasConsumable ? ConsumableEntry.ActionType.Use : ConsumableEntry.ActionType.Buy;
-        Action<int> action = _hasConsumable ? OnUseRefreshConsumable : (Action<int>)null;
+        Action<int> action = OnUseRefreshConsumable;
       
         ConsumableUseDialogParameters consumableDialogParams = new ConsumableUseDialogParameters()
           .Set(action,
@@ -154,11 +154,11 @@ namespace PELSALIA.Millennium
 
       /// <summary>
       /// The dialog's int argument is not used; the refresh request carries the mission type and
-      /// consumable id, and buys none.
+      /// consumable id, and buys one when none is held.
       /// </summary>
       private void OnUseRefreshConsumable(int value)
       {
-        EventsManager.SendEvent(new RefreshMissionTypeEvent().Set(_missionType, _refreshConsumableId.Id, false));
+        EventsManager.SendEvent(new RefreshMissionTypeEvent().Set(_missionType, _refreshConsumableId.Id, !_hasConsumable));
       }
 
       private void OnMissionsUpdatedEvent(MissionsUpdatedEvent eventData)
