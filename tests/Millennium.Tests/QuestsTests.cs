@@ -84,7 +84,7 @@ namespace Millennium.Tests
 			// screen listing the done quest; its entry's complete button claims it.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
 			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
-			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 3);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
@@ -103,7 +103,7 @@ namespace Millennium.Tests
 
 			// The footer's quest button opens the quest book; the daily quests' entry their screen.
 			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
-			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 3);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.DailyQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<DailyQuestScreen>() != null && Shown<DailyQuestTask>() != null);
 
@@ -129,6 +129,8 @@ namespace Millennium.Tests
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 			Raise<ServerMissionTimeSkippedEvent>(new MissionTimeSkipEvent().Set(id, null, true, false));
+			// The finished mission's completion, which the skip sends, is taken.
+			Assert.Equal(Statuses.Resolved, Send(new CompleteMissionCommand(id)).State);
 			// The best mission comes first: half an hour left costs six 5-minute skips, 60 of the
 			// new player's 100, and it pays 15.
 			Raise<ServerCollectedMissionEvent>(new CollectMissionEvent().Set(id));
@@ -187,6 +189,14 @@ namespace Millennium.Tests
 			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
 			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 115);
+
+			// The screen's refresh button opens the refresh item's dialog, whose buy button buys
+			// one for 20 and uses it: the open missions are offered anew.
+			Press(Shown<DailyMissionScreen>().transform.Find("Refresh").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>() != null);
+			Raise<ServerRefreshedMissionsQueryEvent>(() => Press(Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton));
+			Assert.DoesNotContain(missions.GetMissionsByType(MissionType.Daily), m => m.Id == id);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 95);
 		}
 
 		[Fact]
@@ -242,6 +252,9 @@ namespace Millennium.Tests
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
 			_player.MtfPoints = 300;
 			PlayerState player = StartGame();
+			// Without points the player is unranked, as the ranking leaves them out.
+			GameStart.RunUntil(() => Systems.Get<MtfSystem>().CurrentSeason != null);
+			Assert.Equal(0, Systems.Get<MtfSystem>().CurrentSeason.PlayerRanking.Position);
 			player.MtfPoints = 40;
 			// The login's season query may have been answered before the points; the event screen asks again.
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
