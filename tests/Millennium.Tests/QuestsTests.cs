@@ -14,6 +14,7 @@ using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.PlayerBase.Events;
+using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
@@ -334,10 +335,17 @@ namespace Millennium.Tests
 			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Assert.Equal("Ends in", Text(Shown<ScheduledEventScreen>().transform.Find("Header/ScheduledEventScreenHeader/EndsInTitle").GetComponentInChildren<LabelWidget>()));
+			// Its rewards tab: the ranking rewards of the balancing, by ranks.
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingRewardEntry>().Length == 3);
+			Assert.Equal(new[] { "1", "x100", "x2", "2 - 3", "x50", "x1", "4 - 10", "x20" }, Object.FindObjectsOfType<ScheduledEventRankingRewardEntry>()
+				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>().Where(l => l.GetComponentInParent<DefaultButtonWidget>() == null)).Select(Text).ToArray());
 			Press(Shown<GenericActionBar>().GetButton(0));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
 			Assert.Equal(new[] { "1", player.Name, "200", "2", second.Name, "120" },
 				Object.FindObjectsOfType<ScheduledEventRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			// The event's go button: the event counts trained units, so it goes to the training
+			// grounds, which the player has yet to build: the city is focused on a slot for them.
+			Raise<FocusCitySlotEvent>(() => Press(Object.FindObjectsOfType<ScheduledEventScreen>().Single().GetComponentInChildren<GenericActionBar>().GetButton(1)));
 		}
 
 		[Fact]
