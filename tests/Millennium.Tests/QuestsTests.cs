@@ -13,6 +13,7 @@ using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Network.Commands.Quest;
 using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.PlayerBase.Events;
+using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Millenium.Quest.Handlers;
@@ -83,7 +84,7 @@ namespace Millennium.Tests
 			// screen listing the done quest; its entry's complete button claims it.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
 			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
-			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 3);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
@@ -112,7 +113,7 @@ namespace Millennium.Tests
 
 			// The footer's quest button opens the quest book; the daily quests' entry their screen.
 			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
-			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 3);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.DailyQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<DailyQuestScreen>() != null && Shown<DailyQuestTask>() != null);
 			Assert.Equal(new[] { "Oxygen stock", "10" }, new[] { "Title", "HardCurrency" }.Select(slot => Text(Shown<DailyQuestTask>().transform.Find(slot).GetComponentInChildren<LabelWidget>())).ToArray());
@@ -139,6 +140,8 @@ namespace Millennium.Tests
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 			Raise<ServerMissionTimeSkippedEvent>(new MissionTimeSkipEvent().Set(id, null, true, false));
+			// The finished mission's completion, which the skip sends, is taken.
+			Assert.Equal(Statuses.Resolved, Send(new CompleteMissionCommand(id)).State);
 			// The best mission comes first: half an hour left costs six 5-minute skips, 60 of the
 			// new player's 100, and it pays 15.
 			Raise<ServerCollectedMissionEvent>(new CollectMissionEvent().Set(id));
@@ -197,6 +200,14 @@ namespace Millennium.Tests
 			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
 			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 115);
+
+			// The screen's refresh button opens the refresh item's dialog, whose buy button buys
+			// one for 20 and uses it: the open missions are offered anew.
+			Press(Shown<DailyMissionScreen>().transform.Find("Refresh").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>() != null);
+			Raise<ServerRefreshedMissionsQueryEvent>(() => Press(Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton));
+			Assert.DoesNotContain(missions.GetMissionsByType(MissionType.Daily), m => m.Id == id);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 95);
 		}
 
 		[Fact]
@@ -262,6 +273,9 @@ namespace Millennium.Tests
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
 			_player.MtfPoints = 300;
 			PlayerState player = StartGame();
+			// Without points the player is unranked, as the ranking leaves them out.
+			GameStart.RunUntil(() => Systems.Get<MtfSystem>().CurrentSeason != null);
+			Assert.Equal(0, Systems.Get<MtfSystem>().CurrentSeason.PlayerRanking.Position);
 			player.MtfPoints = 40;
 			// The login's season query may have been answered before the points; the event screen asks again.
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
@@ -341,10 +355,17 @@ namespace Millennium.Tests
 			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Assert.Equal("Ends in", Text(Shown<ScheduledEventScreen>().transform.Find("Header/ScheduledEventScreenHeader/EndsInTitle").GetComponentInChildren<LabelWidget>()));
+			// Its rewards tab: the ranking rewards of the balancing, by ranks.
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingRewardEntry>().Length == 3);
+			Assert.Equal(new[] { "1", "x100", "x2", "2 - 3", "x50", "x1", "4 - 10", "x20" }, Object.FindObjectsOfType<ScheduledEventRankingRewardEntry>()
+				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>().Where(l => l.GetComponentInParent<DefaultButtonWidget>() == null)).Select(Text).ToArray());
 			Press(Shown<GenericActionBar>().GetButton(0));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
 			Assert.Equal(new[] { "1", player.Name, "200", "2", second.Name, "120" },
 				Object.FindObjectsOfType<ScheduledEventRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			// The event's go button: the event counts trained units, so it goes to the training
+			// grounds, which the player has yet to build: the city is focused on a slot for them.
+			Raise<FocusCitySlotEvent>(() => Press(Object.FindObjectsOfType<ScheduledEventScreen>().Single().GetComponentInChildren<GenericActionBar>().GetButton(1)));
 		}
 
 		[Fact]
