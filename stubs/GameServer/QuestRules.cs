@@ -117,13 +117,14 @@ namespace GameServer
         public readonly List<Quest> BaseQuests = new List<Quest>
         {
             new Quest { WodId = 1001, StatId = 10, Amount = 100, RewardStatId = 1, RewardAmount = 50, NextWodId = 1002 },
-            new Quest { WodId = 1002, StatId = 10, Amount = 6000, RewardStatId = 1, RewardAmount = 100 }
+            new Quest { WodId = 1002, StatId = 10, Amount = 6000, RewardStatId = 1, RewardAmount = 100 },
+            new Quest { WodId = 1101, StatId = 11, Amount = 6000, RewardStatId = 1, RewardAmount = 100 }
         };
 
         /// <summary>
         /// The base quests every player starts with.
         /// </summary>
-        public readonly List<int> FirstBaseQuests = new List<int> { 1001 };
+        public readonly List<int> FirstBaseQuests = new List<int> { 1001, 1101 };
 
         public readonly List<Quest> DailyQuests = new List<Quest>
         {

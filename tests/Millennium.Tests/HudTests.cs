@@ -234,7 +234,7 @@ namespace Millennium.Tests
 			var book = Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler;
 			GameStart.RunUntil(() => book.IsQuestCompleted(1001));
 			EventsManager.SendEvent(new ElroRia.Millenium.Quest.Events.FinishQuestEvent().Set(1001));
-			GameStart.RunUntil(() => book.GetFirstRecommendedQuestLevelWodId() == 1002);
+			GameStart.RunUntil(() => book.GetRecommendedQuestList().Contains(1002));
 		}
 
 		[Fact]
@@ -244,18 +244,22 @@ namespace Millennium.Tests
 			WaitForHud();
 			var buildings = Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>();
 			GameStart.RunUntil(() => buildings.GetBuildingId(1) == 300101);
-			// A refinery, the building of the recommended quest (gather food), under construction in slot 2.
+			// A refinery, the building of the recommended quest (gather oxygen), under construction in slot 2.
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300301));
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
 
-			// The player's quests came in at login, the first one done by the food a new player holds; the first one
-			// claimed, the next one is short of its 6,000; back from the world map by the footer's main button, the HUD shows it.
+			// The player's quests came in at login, the first one done by the food a new player holds: the HUD shows the
+			// one in progress, short of its 6,000 oxygen.
+			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
+			Func<string, string> shows = slot => recommended.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text;
+			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null
+				&& shows("Progress") == "5,000/6,000" && shows("Description") == "Build up your oxygen stock.");
+			// The first one claimed; back from the world map by the footer's main button, the HUD shows the recommended quest.
 			ClaimTheFirstQuest();
 			UnityEngine.UI.Button main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main").GetComponentInChildren<UnityEngine.UI.Button>();
 			main.onClick.Invoke();
 			main.onClick.Invoke();
-			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
 			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null);
 
 			// Its button runs the quest's step-by-step guide (a shipped tree): it finds the refinery's
@@ -433,16 +437,16 @@ namespace Millennium.Tests
 				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
 				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
 				GameStart.RunUntil(() => !runner.enabled);
-				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep" }, guided);
-				Assert.Equal(3, notImplemented);
+				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep", "1101 Direct", "1101 StepByStep" }, guided);
+				Assert.Equal(4, notImplemented);
 
-				// The recommended quests' runner guides the player's first recommended quest (the first claimed, the next short of its food).
+				// The recommended quests' runner guides the player's first recommended quest (oxygen, still first once the first is claimed).
 				ClaimTheFirstQuest();
 				guided.Clear();
 				Assert.True(CommandHandlers.Execute("TestQuest Quest 1 Direct", out refused), refused);
 				var questRunner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedRecommendedQuestRunner>();
 				GameStart.RunUntil(() => !questRunner.enabled);
-				Assert.Equal(new[] { "1002 Direct" }, guided);
+				Assert.Equal(new[] { "1101 Direct" }, guided);
 			}
 			finally
 			{

@@ -92,7 +92,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
 
-			// The next quest shows at once, in the category that was empty, without the Complete
+			// The next quest shows at once, under Economy beside the one in progress, without the Complete
 			// button of done quests; its Details opens its details and rewards.
 			BaseQuestEntry next = null;
 			GameStart.RunUntil(() => (next = Object.FindObjectsOfType<BaseQuestEntry>().FirstOrDefault(e => e.Model.BaseQuestId == 1002 && e.gameObject.activeInHierarchy)) != null);
