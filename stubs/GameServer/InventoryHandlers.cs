@@ -81,6 +81,9 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new ActivateConsumablesResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
+                // A resource pack moves the quests that count that resource.
+                if (session.Player.BaseQuests != null)
+                    QuestHandlers.PushQuestUpdates(session, session.Player, world.QuestRules);
                 return Reply.Ok(new ActivateConsumablesResponse
                 {
                     CurrentInventory = session.Player.ConsumableList(),

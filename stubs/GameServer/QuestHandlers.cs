@@ -633,7 +633,7 @@ namespace GameServer
         /// Pushes QuestUpdateNotice with the quests whose progress moved, and the base quests just
         /// given.
         /// </summary>
-        private static void PushQuestUpdates(Session session, PlayerState player, QuestRules rules)
+        internal static void PushQuestUpdates(Session session, PlayerState player, QuestRules rules)
         {
             List<PlayerState.QuestState> changedBase = new List<PlayerState.QuestState>();
             foreach (PlayerState.QuestState quest in player.BaseQuests)

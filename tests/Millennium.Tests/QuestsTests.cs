@@ -92,6 +92,10 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text == "Quest reward collected");
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
+			// A food pack used moves it at once.
+			player.AddConsumables(3002, 1);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3002, 1 } }));
+			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 1150);
 
 			// The next quest shows at once, under Economy beside the one in progress, without the Complete
 			// button of done quests; its Details opens its details and rewards.
@@ -100,7 +104,7 @@ namespace Millennium.Tests
 			Assert.False(next.transform.Find("Complete").gameObject.activeSelf);
 			Press(next.transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
-			Assert.Superset(new HashSet<string> { "Gather food", "150/6,000", "Go", "Rewards", "Gems", "100" },
+			Assert.Superset(new HashSet<string> { "Gather food", "1,150/6,000", "Go", "Rewards", "Gems", "100" },
 				Shown<QuestDetailsScreen>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToHashSet());
 		}
 
