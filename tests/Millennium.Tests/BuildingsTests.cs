@@ -239,6 +239,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible && Shown<ScreenTaskWidget>() != null);
+			// Its task's speed-up screen, opened and left by its back button, shows this screen again.
+			Press(Shown<ScreenTaskWidget>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>() != null);
+			Press(Shown<ConsumableUseTimeSkipScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>() == null && Shown<ScreenTaskWidget>() != null);
 
 			// The header lists the upgrade's task: its cancel button, confirmed, cancels the upgrade.
 			Press(Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());

@@ -20,6 +20,8 @@ namespace ElroRia.Moonshots.Shared
         private WidgetLoadingTransition _widetLoadingTransition;
 
         private int _lastOpenId = -1;
+        // The open id each screen was opened with, for when an earlier screen is active again.
+        private readonly Dictionary<IScreenWidget, int> _openIds = new Dictionary<IScreenWidget, int>();
 
         #region methods
 
@@ -79,12 +81,12 @@ namespace ElroRia.Moonshots.Shared
 
         /// <summary>
         /// True when the active screen already has this id and either no open id was given or the
-        /// id matches the last one.
+        /// id matches the one it was opened with.
         /// </summary>
         private bool SameOpenRequestAsPrevious(OpenScreen eventData)
         {
             return ActiveScreen != null && eventData.WidgetId == ActiveScreen.WidgetId &&
-                (eventData.OpenId == -1 || eventData.OpenId == _lastOpenId);
+                (eventData.OpenId == -1 || eventData.OpenId == _openIds[ActiveScreen]);
         }
 
         /// <summary>
@@ -110,6 +112,7 @@ namespace ElroRia.Moonshots.Shared
             }
 
             ActiveScreen = screen;
+            _openIds[screen] = _lastOpenId;
 
             // Listeners see the new ActiveScreen before it activates.
             EventsManager.SendEvent(new BeforeScreenActivateEvent().Set(widget));
@@ -277,6 +280,7 @@ namespace ElroRia.Moonshots.Shared
             // finish.
             yield return null;
             yield return null;
+            _openIds.Remove(screen);
             screen.Dispose();
         }
         #endregion
