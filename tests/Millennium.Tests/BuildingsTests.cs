@@ -264,12 +264,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MiningRigOpensItsOwnScreen_WhoseUpgradeTabInstantButtonUpgradesItAtOnce()
+		public void MiningRigOpensItsOwnScreen_WhoseManageTabListsItsLevels_WhoseUpgradeTabInstantButtonUpgradesItAtOnce()
 		{
 			PlayerState player = LogIn();
 			// The command center is the mining rig (the building helper's characteristic): its view names its own screen.
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<PELSALIA.Millennium.MiningRigUpgradeTab>() != null && Shown<PELSALIA.Millennium.MiningRigUpgradeTab>().Visible);
+			// Its manage tab: a row a level, of the base level each gives.
+			Press(Object.FindObjectsOfType<ScreenTabButton>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "Manage").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<BuildingManageTab>() != null && Shown<BuildingManageTab>().GetComponent<Canvas>().enabled);
+			Assert.Equal(6, Shown<BuildingManageTab>().transform.Find("Entries").GetComponentsInChildren<ManageEntry>().Length);
+			Assert.Contains(Shown<ManageEntriesHeader>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Base level");
+			Press(Object.FindObjectsOfType<ScreenTabButton>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "Upgrade").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<PELSALIA.Millennium.MiningRigUpgradeTab>().GetComponent<Canvas>().enabled);
 
 			Press(Shown<PELSALIA.Millennium.MiningRigUpgradeTab>().transform.Find("Actions/Instant").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetMiningRigLevel() == 2);
@@ -337,6 +344,9 @@ namespace Millennium.Tests
 
 			mining.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() != null);
+			// Its description names the bonus its first level gives.
+			GameStart.RunUntil(() => Shown<ResearchDetailsDescriptionWidget>() != null && Shown<ResearchDetailsDescriptionWidget>().IsInitialized);
+			Assert.Equal("Next bonus: +5%", Shown<ResearchDetailsDescriptionWidget>().transform.Find("Next").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 		}
 
 		[Fact]
@@ -389,6 +399,7 @@ namespace Millennium.Tests
 			Assert.True(purchase.Interactable);
 			Press(purchase);
 			GameStart.RunUntil(() => rank.text != none);
+			Assert.Equal("Current rank: +5%", rank.text);
 			Assert.Equal(0, Systems.Get<ElroRia.Millenium.Hero.HeroSystem>().AvailableSkillPoints);
 			Assert.False(purchase.Interactable);
 			Assert.Equal(0, player.Stats[580002]);

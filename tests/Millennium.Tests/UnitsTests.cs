@@ -365,8 +365,7 @@ namespace Millennium.Tests
 			var hero = Systems.Get<HeroSystem>();
 			// The two mining levels researched at once in the laboratory give the hero 300 experience,
 			// which reaches its levels 2 and 3, a skill point each: the level-up dialog's button opens
-			// the hero screen, whose skills tab title counts the points left.
-			EventsManager.SendEvent<HeroQueryEvent>(null);
+			// the hero screen, whose skills tab title counts the points left. The hero, asked for at the login, is at level 1.
 			GameStart.RunUntil(() => hero.DisplayLevel == 1);
 			player.Buildings[2] = 300202;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);

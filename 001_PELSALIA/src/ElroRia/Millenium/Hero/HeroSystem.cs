@@ -319,14 +319,15 @@ namespace ElroRia.Millenium.Hero
         }
 
         /// <summary>
-        /// After login the level, the points and the cached hero are cleared, so the next hero
-        /// update does not count as a level-up.
+        /// After login the level, the points and the cached hero are cleared and the hero is asked
+        /// for, so its answer sets the level without counting as a level-up.
         /// </summary>
         private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
         {
             DisplayLevel = 0;
             AvailableSkillPoints = 0;
             _protobufHero = null;
+            EventsManager.SendEvent<HeroQueryEvent>(null);
         }
 
         /// <summary>
