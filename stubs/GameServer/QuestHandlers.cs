@@ -437,10 +437,17 @@ namespace GameServer
                 AllianceState alliance = server.World.FindAlliance(player.AllianceId);
                 if (alliance != null)
                 {
-                    long points = 0;
-                    foreach (long id in alliance.Members)
-                        points += server.World.Find(id).MtfPoints;
-                    response.AllianceRanking = new RankingAlliance { TotalPoints = points, Alliance = server.World.ToMessage(alliance) };
+                    Func<AllianceState, long> points = other =>
+                    {
+                        long sum = 0;
+                        foreach (long id in other.Members)
+                            sum += server.World.Find(id).MtfPoints;
+                        return sum;
+                    };
+                    long total = points(alliance);
+                    // Its place among the alliances by their points; without points it is unranked (0), as their ranking leaves it out.
+                    response.AllianceRanking = new RankingAlliance { TotalPoints = total, Alliance = server.World.ToMessage(alliance),
+                        Position = total <= 0 ? 0 : 1 + server.World.Alliances().FindAll(other => points(other) > total).Count };
                 }
                 return Reply.Ok(response.ToBytes());
             });

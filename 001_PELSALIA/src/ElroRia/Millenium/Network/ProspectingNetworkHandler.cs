@@ -1,6 +1,7 @@
 using PELSALIA.Millennium;
 using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.Shared;
+using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Millenium.Network.Commands;
 using ElroRia.Millenium.Prospecting;
 
@@ -15,6 +16,7 @@ namespace ElroRia.Millenium.Network {
 		
 		public override void AddListeners() {
 			this.Listeners()
+			    .Add<LoginSuccessEvent>(OnLoginSuccessEvent)
 			    .Add<RevealScannedObjectEvent>(OnRevealScannedObjectEvent)
 			    .Add<ScanVeinsEvent>(OnScanVeinsEvent)
 				.Add<ScanInfoQueryEvent>(OnScanInfoQueryEvent)
@@ -29,6 +31,14 @@ namespace ElroRia.Millenium.Network {
 		#endregion
 
 		#region Handler
+
+		/// <summary>
+		/// Each login asks for the scan's timers and cost, without which the prospecting panel's
+		/// scan button stays disabled.
+		/// </summary>
+		private void OnLoginSuccessEvent(LoginSuccessEvent eventData) {
+			this.SendCommand(new ScanInfoQueryCommand());
+		}
 
 		/// <summary>
 		/// The reveal command is built from the account's base id and the probe selected in the

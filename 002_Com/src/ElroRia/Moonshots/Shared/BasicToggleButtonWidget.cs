@@ -58,6 +58,12 @@ namespace ElroRia.Moonshots.Shared
 			SetAction(parameters.Action != null ? () => { parameters.Action(_currentValue); } : (Action)null);
 		}
 
+		protected override IPromise OnDataChanged()
+		{
+			ApplyParameters(Model);
+			return base.OnDataChanged();
+		}
+
 		public void SetText(string text)
 		{
 			if (_text != null)
