@@ -281,6 +281,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MtfSystem>().CurrentSeason != null);
 			Assert.Equal(0, Systems.Get<MtfSystem>().CurrentSeason.PlayerRanking.Position);
 			player.MtfPoints = 40;
+			_server.World.CreateAlliance(player, "Wardens", "WRD", "", 7001, 1);
 			// The login's season query may have been answered before the points; the event screen asks again.
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
 			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 40);
@@ -293,6 +294,8 @@ namespace Millennium.Tests
 			MtfEventEntry regional = null;
 			GameStart.RunUntil(() => (regional = Object.FindObjectsOfType<MtfEventEntry>().FirstOrDefault(e => e.IsInitialized && Text(e.transform.Find("Rank").GetComponentInChildren<LabelWidget>()) == "Rank 2")) != null);
 			Assert.Equal("40 points", Text(regional.transform.Find("Points").GetComponentInChildren<LabelWidget>()));
+			// The player's alliance is the only one with points: first.
+			GameStart.RunUntil(() => Object.FindObjectsOfType<MtfEventEntry>().Any(e => e.IsInitialized && Text(e.transform.Find("Rank").GetComponentInChildren<LabelWidget>()) == "Rank 1"));
 			Press(regional.transform.Find("Event").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
 			Assert.Equal(new[] { "100 points", "250 points", "600 points" },

@@ -454,7 +454,9 @@ namespace Millennium.Tests
 			Assert.Equal("March speed-up +100%", item.transform.Find("Name").GetComponentInChildren<TMPro.TMP_Text>().text + " " + item.transform.Find("EffectValue").GetComponentInChildren<TMPro.TMP_Text>().text);
 			item.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.Shown<SliderWithInputField>().OnEndEdit("1");
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			DefaultButtonWidget use = GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>();
+			Assert.Equal("Use", use.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			GameStart.Press(use);
 			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
 
@@ -754,7 +756,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Millenium.Tasks.Events.TimeSkipTaskEvent().Set(radar));
 			_player.Stats[1] = 60;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60 && prospecting.CanProspect);
+			// The login's scan info query has brought the scan's costs: the scan can be asked from the HUD at once.
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetStatValueById(1) == 60 && prospecting.CanProspect && prospecting.CanScan);
 			// Opening the radar shows its scan tab, whose scan info query brings the scan's costs.
 			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Prospecting.BuildingRadarScanTab>() != null && prospecting.CanScan);
@@ -777,6 +780,7 @@ namespace Millennium.Tests
 			GameStart.Press(scan);
 			GameStart.RunUntil(() => prospecting.RevealedObjects.Count == 4);
 			Assert.Equal(60, _player.StatValue(1));
+			Assert.Equal("4", widget.GetComponentInChildren<BasicToggleButtonWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			GameStart.Press(widget.GetComponentInChildren<BasicToggleButtonWidget>());
 			GameStart.RunUntil(() => widget.GetComponentsInChildren<ListEntry<ProspectingItemEntryModel>>().Length == 4);
 			Assert.Equal(prospecting.RevealedObjects.Values.Select(o => o.Id).OrderBy(id => id),
@@ -822,6 +826,8 @@ namespace Millennium.Tests
 			Assert.Equal(found.Id, vein.Model.Id);
 			GameStart.Press(vein.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "Locate"));
 			Assert.Equal(found.Id, ShownInfoBox<RevealedVeinInfoBox>().Model.WorldMapObject.Id);
+			// Its time bar tells the vein's time remaining.
+			Assert.Matches(@"^00:59:\d\d$", ShownInfoBox<RevealedVeinInfoBox>().transform.Find("Progress").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			Assert.False(widget.GetComponentInChildren<BasicToggleButtonWidget>().CurrentValue);
 
 			// Its occupy button opens the march set-up, whose buttons send a gathering march to the vein.
