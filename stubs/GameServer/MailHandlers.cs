@@ -40,14 +40,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A battle at a defender's base (or with a march of the defender's, its units): the report of it goes to both sides, told if online.
+        /// A battle at a defender's base (or with a march of the defender's, its units): the report of it goes to both sides, told if online
+        /// (a rally's participants beside its leader; a mercenary base, no defender, is named by defenderName).
         /// </summary>
-        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, int attackerLeft, int defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position, Dictionary<int, long> defending = null)
+        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, int attackerLeft, int defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position, Dictionary<int, long> defending = null,
+            List<Com.Elroria.Millennium.Protobuf.Marches.MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
         {
-            BattleReportEntry[] reports = server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defending ?? defender.Units,
-                attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id);
-            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[0]) }.ToBytes());
-            server.PushTo(defender, NewReportNotice, new NewReport { Mail = server.World.ToHeader(reports[1]) }.ToBytes());
+            foreach (KeyValuePair<PlayerState, BattleReportEntry> report in server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defending ?? defender.Units,
+                attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id, beside, scenario, defenderName))
+                server.PushTo(report.Key, NewReportNotice, new NewReport { Mail = server.World.ToHeader(report.Value) }.ToBytes());
         }
 
         /// <summary>The scouts reached a player's base: their report is the scouting player's (NewReport notice).</summary>

@@ -4,8 +4,10 @@
 // the battle, the details shared).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Mail;
+using Com.Elroria.Millennium.Protobuf.Marches;
 using Com.Elroria.Millennium.Protobuf.Military;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 
@@ -136,42 +138,55 @@ namespace GameServer
     
         /// <summary>
         /// Reports a battle at a base to both sides: each side's units at the start and the share
-        /// of them left after it (percent), the winner seeing a victory, the other a loss.
+        /// of them left after it (percent), the winner seeing a victory, the other a loss. A rally's
+        /// participants (beside) fight as the leader's supporters and each gets the attackers'
+        /// report; a mercenary base (no defender) is named by defenderName.
         /// </summary>
-        public BattleReportEntry[] ReportBattle(PlayerState attacker, List<Quantity> attackingUnits, PlayerState defender, Dictionary<int, long> defendingUnits,
-            bool attackerWon, int attackerLeft, int defenderLeft, WorldMapPosition position, long marchId)
+        public List<KeyValuePair<PlayerState, BattleReportEntry>> ReportBattle(PlayerState attacker, List<Quantity> attackingUnits, PlayerState defender, Dictionary<int, long> defendingUnits,
+            bool attackerWon, int attackerLeft, int defenderLeft, WorldMapPosition position, long marchId,
+            List<MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
         {
-            IndividualBattleReport attack = SideReport(attacker, ParticipantType.ParticipantType_1_Attacker, attackingUnits, attackerLeft);
+            List<IndividualBattleReport> attack = new List<IndividualBattleReport> { SideReport(attacker, ParticipantType.ParticipantType_1_Attacker, attackingUnits, attackerLeft, position) };
+            List<PlayerState> attackers = new List<PlayerState> { attacker };
+            foreach (MarchData joined in beside ?? new List<MarchData>())
+            {
+                PlayerState supporter = Find(joined.PlayerId);
+                attack.Add(SideReport(supporter, ParticipantType.ParticipantType_2_SupportAttacker, joined.PrivateData.Army.Units, attackerLeft, position));
+                if (!attackers.Contains(supporter))
+                    attackers.Add(supporter);
+            }
             List<Quantity> defending = new List<Quantity>();
             foreach (KeyValuePair<int, long> unit in defendingUnits)
                 defending.Add(new Quantity { WodId = unit.Key, Amount = unit.Value });
-            IndividualBattleReport defense = SideReport(defender, ParticipantType.ParticipantType_3_Defender, defending, defenderLeft);
-            attack.EnemyUnitsKilled = Lost(defense);
-            defense.EnemyUnitsKilled = Lost(attack);
+            IndividualBattleReport defense = SideReport(defender, ParticipantType.ParticipantType_3_Defender, defending, defenderLeft, position);
+            if (defender == null)
+                defense.Name = defenderName;
+            attack[0].EnemyUnitsKilled = Lost(defense);
+            defense.EnemyUnitsKilled = attack.Sum(Lost);
             string id = "report-" + (++_lastMailId);
             BattleUpdateNotice details = new BattleUpdateNotice
             {
-                Location = position, MarchId = marchId, ReportId = id, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK,
-                BattleReports = new List<IndividualBattleReport> { attack, defense }
+                Location = position, MarchId = marchId, ReportId = id, ScenarioType = scenario,
+                BattleReports = new List<IndividualBattleReport>(attack) { defense }
             };
             DateTime at = Clock();
-            BattleReportEntry[] reports = new BattleReportEntry[2];
-            for (int i = 0; i < 2; i++)
+            List<KeyValuePair<PlayerState, BattleReportEntry>> reports = new List<KeyValuePair<PlayerState, BattleReportEntry>>();
+            foreach (PlayerState side in defender == null ? attackers : attackers.Concat(new[] { defender }))
             {
-                PlayerState side = i == 0 ? attacker : defender;
-                PlayerState enemy = i == 0 ? defender : attacker;
-                reports[i] = new BattleReportEntry
+                bool attacking = side != defender;
+                BattleReportEntry report = new BattleReportEntry
                 {
                     Details = details, At = at,
                     Header = new ReportMail
                     {
-                        Id = id, Type = ReportType.PVP, Position = position, OpponentName = enemy.Name, OpponentAllianceTag = string.Empty,
-                        Status = attackerWon == (i == 0) ? ReportStatus.COMPLETE_VICTORY : ReportStatus.LST_LOST,
-                        ParticipantType = i == 0 ? ParticipantType.ATTACKER : ParticipantType.DEFENDER,
-                        ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
+                        Id = id, Type = ReportType.PVP, Position = position, OpponentName = attacking ? defense.Name : attacker.Name, OpponentAllianceTag = string.Empty,
+                        Status = attackerWon == attacking ? ReportStatus.COMPLETE_VICTORY : ReportStatus.LST_LOST,
+                        ParticipantType = attacking ? ParticipantType.ATTACKER : ParticipantType.DEFENDER,
+                        ScenarioType = scenario
                     }
                 };
-                side.Reports.Add(reports[i]);
+                side.Reports.Add(report);
+                reports.Add(new KeyValuePair<PlayerState, BattleReportEntry>(side, report));
             }
             return reports;
         }
@@ -205,14 +220,14 @@ namespace GameServer
             return report.Header;
         }
 
-        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, int leftPercent)
+        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, int leftPercent, WorldMapPosition position)
         {
             List<Quantity> ended = new List<Quantity>();
             foreach (Quantity unit in units)
                 ended.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount * leftPercent / 100 });
             return new IndividualBattleReport
             {
-                PlayerId = player.Id, ParticipantType = side, Name = player.Name, BaseLocation = BaseOf(player).Position,
+                PlayerId = player?.Id ?? 0, ParticipantType = side, Name = player?.Name, BaseLocation = player != null ? BaseOf(player).Position : position,
                 UnitsStartedWith = units, UnitsEndedWith = ended, UnitsWounded = new List<Quantity>(),
                 TrapsStartedWith = new List<Quantity>(), TrapsEndedWith = new List<Quantity>(), ResourcesLooted = new List<Stat>(),
                 ConsumablesAwarded = new List<Quantity>(), HeroBoostedStatIds = new List<int>(), ResearchBoostedStatIds = new List<int>(),

@@ -22,6 +22,12 @@ namespace GameServer
         public double MaxSpeedMultiplier = 3;
         /// <summary>The march's speed stat (the client's active march tiles per hour).</summary>
         public int MarchSpeedStatId = 68;
+        /// <summary>
+        /// The beginner's boost: while the player's base level stat is at most NewbieMaxBaseLevel
+        /// (the client's buffs helper), marches go the game constant's times faster (the client's
+        /// newbie march and delivery march boosts).
+        /// </summary>
+        public int BaseLevelStatId = 50, NewbieMaxBaseLevel = 5, NewbieMarchBoostConstantId = 9002, NewbieDeliveryBoostConstantId = 9003;
         public long PeaceShieldSeconds = 8 * 3600;
         public int VeinWodId = 1;
         public int ScanRadius = 20;
@@ -63,6 +69,8 @@ namespace GameServer
         public int MercenaryBaseConfigWodId = 1;
         public int MercenaryBaseOffset = 4;
         public long DefendersPerMercenaryLevel = 5;
+        /// <summary>The mercenary base as its battle report names it (the client's march_mercenary_base text).</summary>
+        public string MercenaryBaseName = "Mercenary base";
         /// <summary>
         /// The units' march speed stats (tiles per hour), which are MarchTilesPerSecond for every unit
         /// here, the delivery convoy's (66) too; and their other deployment stats (loads, mining
@@ -474,7 +482,7 @@ namespace GameServer
             march.Start = start;
             double dx = to.TilePosition.X - from.TilePosition.X;
             double dy = to.TilePosition.Y - from.TilePosition.Y;
-            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * march.SpeedFactor);
+            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * Speed(march));
             march.March.Status = status;
             // Whether the client offers to intercept a march on its way (a stationed one it offers to attack by its status).
             march.March.CanBeIntercepted = status == MarchStatus.Outbound;
@@ -489,8 +497,20 @@ namespace GameServer
                 DefaultSpeed = (float)(MarchTilesPerSecond * 3600),
                 MaxSpeed = (float)(MarchTilesPerSecond * 3600 * MaxSpeedMultiplier)
             };
-            march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * march.SpeedFactor * 3600 } };
+            march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * Speed(march) * 3600 } };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
+        }
+
+        /// <summary>
+        /// How many times its units' speed the march goes: its speed-ups times the beginner's boost
+        /// (as the client's march set-up applies it: not to a conquest), up to MaxSpeedMultiplier.
+        /// </summary>
+        private double Speed(ServerMarch march)
+        {
+            double boost = march.Owner.StatValue(BaseLevelStatId) <= NewbieMaxBaseLevel && march.March.MarchData.Type != MarchType.Conquer
+                ? StatsMetadata.GetGameConstantValueStat(march.March.MarchData.Type == MarchType.PlayerToPlayerTransport ? NewbieDeliveryBoostConstantId : NewbieMarchBoostConstantId).Value
+                : 1;
+            return Math.Min(march.SpeedFactor * boost, MaxSpeedMultiplier);
         }
 
         private static WorldMapFloatPosition FloatPosition(WorldMapPosition position)

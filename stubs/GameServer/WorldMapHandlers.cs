@@ -499,7 +499,7 @@ namespace GameServer
                 WorldMapObject spaceport;
                 world.MapObjects.TryGetValue(request.SpaceportId, out spaceport);
                 long amount = request.Resources != null && request.Resources.WodId == world.UnobtainiumStatId ? request.Resources.Amount : 0;
-                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
+                string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList, true)
                     ?? (!world.IsSpaceport(spaceport) ? "No spaceport there"
                     : amount <= 0 ? "Nothing to deliver"
                     : session.Player.StatValue(world.UnobtainiumStatId) < amount ? "Not so much unobtainium held"
@@ -720,7 +720,7 @@ namespace GameServer
             }
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
             PushToBothSides(server, notice, march.Owner, defender, participants.Select(m => server.World.Find(m.PlayerId)));
-            MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position);
+            MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position, null, participants);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             foreach (MarchData joined in participants)
                 joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
@@ -730,7 +730,7 @@ namespace GameServer
         /// <summary>
         /// An attack on a mercenary base fights its defenders (DefendersPerMercenaryLevel a
         /// level): the more units win, and a beaten base leaves the map. The attacker is told
-        /// (MarchBattleArrival notice).
+        /// (MarchBattleArrival notice) and gets the battle's report.
         /// </summary>
         private static void MercenaryBattle(Server server, World.ServerMarch march)
         {
@@ -740,6 +740,8 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position);
+            MailHandlers.ReportBattle(server, march, null, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position, new Dictionary<int, long>(),
+                null, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, server.World.MercenaryBaseName);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
             if (notice.AttackerWon)
             {
@@ -893,13 +895,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A march leaves the player's own base with at least one unit, of those the base holds.
+        /// A march leaves the player's own base with at least one unit, of those the base holds; a
+        /// delivery may go with its convoy alone (the client's set-up asks no units of it).
         /// </summary>
-        private static string MarchRefusal(World world, PlayerState player, WorldMapObjectPosition owningBase, List<Quantity> units)
+        private static string MarchRefusal(World world, PlayerState player, WorldMapObjectPosition owningBase, List<Quantity> units, bool convoy = false)
         {
             if (owningBase == null || owningBase.ObjectId != world.BaseOf(player).Id)
                 return "Not your base";
-            if (units == null || units.Count == 0 || units.Exists(u => u.Amount <= 0))
+            if (units == null || units.Count == 0 && !convoy || units.Exists(u => u.Amount <= 0))
                 return "A march needs units";
             if (units.Exists(u => PlayerState.Held(player.Units, u.WodId) < u.Amount))
                 return "Not so many units held";

@@ -190,11 +190,14 @@ namespace Millennium.Tests
 			// Its queue button takes every troop the march holds; its deploy button sends them.
 			Button(setup, "QueueMax").onClick.Invoke();
 			Assert.True(deploy.interactable);
+			string travel = deploy.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).Single(t => t.Contains(":"));
 			deploy.onClick.Invoke();
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && !setup.IsInitialized);
 			March sent = marches.GetPlayerMarches()[0];
 			Assert.Equal(MarchType.Attack, sent.MarchData.Type);
+			// The march takes the travel time the deploy button showed, boosted (to the second).
+			Assert.InRange(sent.DurationData.SecondsDuration - TimeSpan.Parse(travel).TotalSeconds, 0, 1);
 			Assert.Equal(enemy.Id, sent.TargetWorldMapObjectId);
 			Assert.Equal(8, _server.World.Marches[sent.MarchData.Id].March.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
 			// The base's units left with it.
@@ -539,6 +542,10 @@ namespace Millennium.Tests
 			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
 			Assert.Equal("You attacked a mercenary base", text("Header").text);
 			Assert.Equal("Mercenary base", text("Body").text);
+			// The attacker gets the battle's report, as for a base.
+			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			Assert.Equal("Battle against Mercenary base", mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
 			// Half an hour later the stats query tells of the licence produced.
 			_now = _now.AddMinutes(30);
 			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
@@ -734,6 +741,10 @@ namespace Millennium.Tests
 			_server.World.AdvanceMarches();
 			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id) && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
 			Assert.Equal(5, leader.Units[101]);
+			// Each participant gets the battle's report, whose attackers count the rally's whole army.
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			Assert.Equal(23, Assert.Single(leader.Reports).Details.BattleReports
+				.Where(r => r.ParticipantType != Com.Elroria.Millennium.Protobuf.Military.ParticipantType.ParticipantType_3_Defender).Sum(r => r.UnitsStartedWith.Sum(u => u.Amount)));
 
 			// A rally needs an alliance; only the own alliance's rallies are listed.
 			_player.AllianceId = 0;
@@ -912,6 +923,12 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetPlayerMarches().Count == 0);
 			Assert.Equal(8, _player.Units[101]);
+			// The convoy carries a delivery by itself: the set-up's deploy button sends one with no unit queued.
+			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port)), "Deliver");
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().MarchSetupHelper.GetDeploymentData(66) != null);
+			Button(Opened<MarchSetupScreen>(), "Deploy").onClick.Invoke();
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetPlayerMarches().Count == 1);
+			Assert.Empty(_server.World.Marches[Systems.Get<MarchSystem>().GetPlayerMarches()[0].MarchData.Id].March.MarchData.PrivateData.Army.Units);
 
 			// No more than held is carried, and only to a spaceport.
 			MarchSetupModel again = Gathering(_worldMap.GetObjectAt(port).Id);
