@@ -438,15 +438,15 @@ namespace Millennium.Tests
 			_player.AddConsumables(speedUpItem, 1);
 			HoldTroops(8);
 			// A tapped free tile's info box: its occupy button, then the set-up's buttons.
-			WorldMapCoordinates tile = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 40, _worldMap.PlayerBasePosition.Y);
+			WorldMapCoordinates tile = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 60, _worldMap.PlayerBasePosition.Y);
 			Press(TapTile<FreeTileInfoBox>(tile), "Occupy");
 			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
-			// Half way, the item doubles the speed for the 20 tiles left: the march list entry's speed-up button, the speed-up screen's item, its use button.
+			// Half way, the item doubles the beginner's boosted speed, up to the highest (3 tiles a second), for the 30 tiles left: the march list entry's speed-up button, the speed-up screen's item, its use button.
 			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(speedUpItem) == 1);
-			_now = _now.AddSeconds(20);
+			_now = _now.AddSeconds(15);
 			UnityEngine.UI.Button speedUp = Button(MarchListEntry(), "SpeedUp");
 			Assert.True(speedUp.IsInteractable());
 			speedUp.onClick.Invoke();
