@@ -75,6 +75,9 @@ namespace GameServer
                 if (player.Banned)
                     return Reply.Fail(new LoginResponse { Error = Refused("Banned") }.ToBytes());
 
+                // A login with the password opens a new session: the token other devices hold expires.
+                if (!string.IsNullOrEmpty(request.Password))
+                    player.AuthenticationToken = World.NewToken();
                 server.LogIn(session, player);
                 LoginResponse response = new LoginResponse
                 {
@@ -268,7 +271,13 @@ namespace GameServer
             { "The research queue is full", ErrorCodes.QueueFull },
             { "All training queues are busy", ErrorCodes.QueueFull },
             { "Requirements not met", ErrorCodes.RequirementsNotMet },
-            { "Wrong password", ErrorCodes.WrongPassword }
+            { "Wrong password", ErrorCodes.WrongPassword },
+            { "Name taken", ErrorCodes.NameTaken },
+            { "Empty name", ErrorCodes.EmptyName },
+            { "The hero needs a name", ErrorCodes.EmptyName },
+            { "The leader hands over the lead before leaving", ErrorCodes.AllianceLeaderCannotLeave },
+            { "Nothing scanned there", ErrorCodes.NothingToReveal },
+            { "Session token expired", ErrorCodes.SessionExpired }
         };
 
         public static ErrorMessage Refused(string why)

@@ -252,7 +252,7 @@ namespace GameServer
 
             foreach (KeyValuePair<int, double> cost in costs)
                 if (player.StatValue(cost.Key) < cost.Value)
-                    return "Not enough of currency " + cost.Key;
+                    return cost.Key == world.BuildingRules.HardCurrencyStatId ? "Not enough hard currency" : "Not enough of currency " + cost.Key;
 
             foreach (KeyValuePair<int, double> cost in costs)
             {

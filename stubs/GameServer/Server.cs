@@ -63,8 +63,7 @@ namespace GameServer
 
         /// <summary>
         /// Logs the player in on this session. A session where the same player was logged in gets a
-        /// LogoutUpdateNotice (205) whose error gives the reason, and loses the player (the client
-        /// stays, as it does for a notice with an error, rather than log in again over this one).
+        /// LogoutUpdateNotice (205) and loses the player.
         /// </summary>
         public void LogIn(Session session, PlayerState player)
         {
@@ -75,7 +74,7 @@ namespace GameServer
                 Log(previous, "logged out: player " + player.Id + " logged in elsewhere");
                 try
                 {
-                    previous.Push(205, new LogoutUpdateNotice { Error = new ErrorMessage { Message = "Logged in on another device" } }.ToBytes());
+                    previous.Push(205, new LogoutUpdateNotice().ToBytes());
                 }
                 catch (IOException)
                 {

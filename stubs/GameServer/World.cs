@@ -71,7 +71,7 @@ namespace GameServer
             return !string.IsNullOrEmpty(email) && _byEmail.TryGetValue(email, out player) ? player : null;
         }
 
-        private static string NewToken()
+        public static string NewToken()
         {
             return Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
         }

@@ -11,6 +11,11 @@ namespace Com.Elroria.Millennium.Protobuf {
     NotEnoughHardCurrency = 5,
     QueueFull = 6,
     RequirementsNotMet = 7,
-    WrongPassword = 8
+    WrongPassword = 8,
+    NameTaken = 9,
+    EmptyName = 10,
+    AllianceLeaderCannotLeave = 11,
+    NothingToReveal = 12,
+    SessionExpired = 13
   }
 }
