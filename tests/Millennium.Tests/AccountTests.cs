@@ -378,23 +378,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LoginElsewhereIsToldAndStays_ALostConnectionsDialogReconnects_AKickForgetsABannedAccount()
+		public void LoginElsewhereIsToldToLogInAgain_ALostConnectionsDialogReconnects_AKickForgetsABannedAccount()
 		{
-			PlayerState player = LogIn();
+			PlayerState player = LogInWithEmail("ann@example.com", "pw");
 			AccountSystem before = Account;
 
 			// Once its start's queries are answered, the player logs in on another device: this one is
-			// told why (205) and stays, rather than log in again over it.
+			// told (205) and reloads, its session token is refused as expired, and the error dialog's
+			// button asks for a login, which takes the account back.
 			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 2);
 			using (var other = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port))
 			{
-				new ElroRia.Millenium.Network.Commands.LoginCommand(player.Id, null, null, player.AuthenticationToken).GetBinaryCommand().WriteTo(other.GetStream());
+				new ElroRia.Millenium.Network.Commands.LoginCommand(0, "ann@example.com", "pw").GetBinaryCommand().WriteTo(other.GetStream());
 				Assert.Equal(0, Core.Net.BinaryServerCommand.ReadFrom(other.GetStream()).ErrorCode);
-				clock.Restart();
-				GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 1);
+				OpenErrorDialog expired = RunUntilErrorDialog(() => { });
+				Assert.Equal(ErrorCodes.SessionExpired, expired.Code);
+				RunUntilEvent<ShowCreateAccountDialogEvent>(() => Press(Opened<GenericDialog>(), "OK"));
 			}
-			Assert.Same(before, Account);
+			Assert.NotSame(before, Account);
+			Opened<PlayerCreateAccountDialog>().Close();
+			RunUntilLoggedIn(() => Account.ManualLogin("ann@example.com", "pw"));
+			before = Account;
 
 			// The server goes down: the connection-lost dialog's button reloads the first scene, whose
 			// connect fails and shows it again; once the server is back, its button logs in again.
@@ -556,12 +561,13 @@ namespace Millennium.Tests
 			// A rename needs a rename consumable held, and a name no other player has.
 			Assert.NotNull(Rename("Cy").Error);
 			player.AddConsumables(RenameConsumable, 1);
-			Assert.NotNull(Rename(other.Name).Error);
-			Assert.NotNull(Rename("  ").Error);
-			// The dialog shows the refusal and stays open, its button off until the name changes.
+			Assert.Equal(ErrorCodes.NameTaken, Rename(other.Name).Error.Code);
+			Assert.Equal(ErrorCodes.EmptyName, Rename("  ").Error.Code);
+			// The dialog shows the refusal's text and stays open, its button off until the name changes.
 			PlayerRenameDialog rename = Opened<PlayerRenameDialog>();
 			Assert.False(rename.GetComponentInChildren<DialogActionBar>().AffirmativeButton.Interactable);
 			Assert.True(rename.GetComponentInChildren<ElroRia.Millenium.Commons.Widgets.StringRename.StringRenameContent>().ErrorMessageHolder.activeSelf);
+			Assert.Equal("Enter a name.", rename.GetComponentInChildren<ElroRia.Millenium.Commons.Widgets.StringRename.StringRenameContent>().ErrorMessage.text);
 			Assert.Equal(1, player.ConsumableCount(RenameConsumable));
 			Assert.Equal(player.Name, Account.PlayerName);
 

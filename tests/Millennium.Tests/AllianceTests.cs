@@ -758,7 +758,7 @@ namespace Millennium.Tests
 			world.RemoveMember(other, _player);
 			AllianceState mine = world.CreateAlliance(_player, "Mine", "MIN", "", 1, 1);
 			world.AddMember(mine, OtherPlayer(), World.LowestRank);
-			Refused(new LeaveAllianceCommand(mine.Id));
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.AllianceLeaderCannotLeave, GameStart.RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Refused(new LeaveAllianceCommand(mine.Id))).Code);
 			Assert.Equal(mine.Id, _player.AllianceId);
 		}
 

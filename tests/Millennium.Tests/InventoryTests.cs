@@ -203,6 +203,8 @@ namespace Millennium.Tests
 				EventsManager.RemoveListener(onRejected);
 			}
 			Assert.True(rejected);
+			// The peace shield's buy-and-use buys without that gate: the server refuses it as short of hard currency.
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.NotEnoughHardCurrency, RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => EventsManager.SendEvent(new PurchaseConsumablesEvent().Set(4601, 1, store))).Code);
 		}
 
 

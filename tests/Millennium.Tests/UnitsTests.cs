@@ -321,8 +321,8 @@ namespace Millennium.Tests
 			Assert.Equal(5801, player.HeroVisualWodId);
 
 			// Without the rename item, or with an empty name, the server refuses and the name stays.
-			var refusals = new List<string>();
-			Action<HeroNameCustomizationResponseEvent> onAnswer = e => refusals.Add(e.Error?.Message);
+			var refusals = new List<Com.Elroria.Millennium.Protobuf.ErrorMessage>();
+			Action<HeroNameCustomizationResponseEvent> onAnswer = e => refusals.Add(e.Error);
 			EventsManager.AddListener(onAnswer);
 			EventsManager.SendEvent(new HeroNameCustomizationRequestEvent().Set("Ada", 3101, false));
 			GameStart.RunUntil(() => refusals.Count == 1);
@@ -331,7 +331,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => refusals.Count == 2);
 			EventsManager.RemoveListener(onAnswer);
 			Assert.NotNull(refusals[0]);
-			Assert.NotNull(refusals[1]);
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.EmptyName, refusals[1].Code);
 			Assert.Equal("Abraham", hero.Name);
 
 			// With the item held, at the next start (the login's inventory notice has the client ask for

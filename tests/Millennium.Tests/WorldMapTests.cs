@@ -976,6 +976,8 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Resolved, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new DeepScanCommand()).State);
 			Assert.Equal(Statuses.Rejected, Send(new RevealScannedObjectCommand(_player.BaseId, veins[0].Position, 43)).State);
+			// A reveal on a tile no scan found anything on.
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.NothingToReveal, GameStart.RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Send(new RevealScannedObjectCommand(_player.BaseId, _server.World.BaseOf(_player).Position, 40))).Code);
 		}
 
 		/// <summary>The dialog of that type once the dialog manager has shown it.</summary>
