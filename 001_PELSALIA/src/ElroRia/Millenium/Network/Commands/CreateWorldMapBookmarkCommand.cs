@@ -54,8 +54,7 @@ namespace ElroRia.Millenium.Network.Commands {
 				);
 			}
 			else {
-				// No error dialog here, unlike most commands; only the exception reports the
-				// failure.
+				CommandsUtils.OpenErrorDialog(response.Error);
 				throw new CommandException(response.Error, MessageId);	
 			}
 		}

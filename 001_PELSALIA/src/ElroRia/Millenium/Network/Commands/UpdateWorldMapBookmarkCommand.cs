@@ -7,6 +7,7 @@ using PELSALIA.Millennium;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.WorldMap;
+using ElroRia.Millenium.Network.Utils;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -64,6 +65,7 @@ namespace ElroRia.Millenium.Network.Commands
             }
             else
             {
+                CommandsUtils.OpenErrorDialog(response.Error);
                 throw new CommandException(response.Error, MessageId);
             }
         }
