@@ -402,16 +402,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The set-up is over: the joined marches go with the rally (their units stay theirs, in
-        /// the rally's participants, as the client counts them), which leaves for its target.
+        /// The set-up is over: the rally, with its participants' units (theirs still, as the client
+        /// counts them), leaves for its target.
         /// </summary>
         private void SetOutRally(ServerMarch rally, List<RemovedMarch> ended)
         {
-            foreach (MarchData joined in Participants(rally))
-            {
-                Marches.Remove(joined.Id);
-                ended.Add(new RemovedMarch { MarchId = joined.Id, Reason = MarchRemovalReason.Completed });
-            }
             rally.March.StationedData = null;
             Move(rally, rally.From, rally.To, MarchStatus.Outbound, rally.Start.AddSeconds(rally.Seconds));
         }
@@ -572,8 +567,12 @@ namespace GameServer
                 ServerMarch rally;
                 if (Marches.TryGetValue(march.March.TargetMarchId, out rally) && rally.March.Status == MarchStatus.SettingUp)
                 {
+                    // Its units are the rally's now (its participants): the march itself is over, as the
+                    // client hears it (NoUnitsLeft: "rally joined" to its owner, "rally reinforced" to the leader).
                     rally.March.RallyData.Marches.Add(march.March.MarchData);
                     rally.March.Version++;
+                    Marches.Remove(march.March.MarchData.Id);
+                    ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.NoUnitsLeft });
                 }
             }
             else if (march.March.Status == MarchStatus.Outbound && (march.March.MarchData.Type == MarchType.OccupyTile || march.March.MarchData.Type == MarchType.RallyDefMove))

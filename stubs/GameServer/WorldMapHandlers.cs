@@ -864,11 +864,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The units of a rally in set-up: its leader's and those of the marches joining it.
+        /// The units of a rally in set-up: its leader's, its participants' and those of the marches joining it.
         /// </summary>
         private static long RallyUnits(World world, World.ServerMarch rally)
         {
-            long units = rally.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
+            long units = rally.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + world.Participants(rally).Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));
             foreach (World.ServerMarch march in world.Marches.Values)
                 if (march.March.TargetMarchId == rally.March.MarchData.Id && march.March.MarchData.Type == MarchType.Join)
                     units += march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);

@@ -57,7 +57,8 @@ namespace PELSALIA.Millennium
 
     protected override bool ShouldShowMarch(March march)
     {
-      return march.AllianceId == _allianceSystem.AllianceId && MarchSystem.IsRally(march) && !MarchSystem.IsMarchReturning(march);
+      // A march joining a rally (aimed at that march) is one of its participants, not a rally.
+      return march.AllianceId == _allianceSystem.AllianceId && MarchSystem.IsRally(march) && march.TargetMarchId == 0 && !MarchSystem.IsMarchReturning(march);
     }
 
     protected override void OnMarchClicked(March march)
