@@ -163,6 +163,24 @@ namespace Millennium.Tests
 			Assert.Empty(_player.Bookmarks);
 			GameStart.RunUntil(() => list.GetComponentsInChildren<WorldMapBookmarkEntry>().Length == 0);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<WorldMapBookmarkScreen>());
+
+			// The header's jump button: the coordinates dialog, whose OK takes the map to the tile typed.
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>().transform.Find("JumpToCoordinates").GetComponentInChildren<ExpandingButton>());
+			DialogWithRegionCoordinates jump = Opened<DialogWithRegionCoordinates>();
+			UnityEngine.UI.InputField[] fields = jump.GetComponentsInChildren<UnityEngine.UI.InputField>();
+			fields[1].text = "30";
+			fields[2].text = "40";
+			EventsManager.AddListener(onMove);
+			Press(jump);
+			EventsManager.RemoveListener(onMove);
+			Assert.Equal(new WorldMapCoordinates(_player.RegionId, 30, 40), shown);
+
+			// A blank name: the server refuses it, and the player is told.
+			EventsManager.SendEvent(new OpenDialog().Set("CreateBookmarkDialog", new BookmarkDialogParameters(place)));
+			CreateBookmarkDialog blank = Opened<CreateBookmarkDialog>();
+			blank.GetComponentInChildren<UnityEngine.UI.InputField>().text = "";
+			GameStart.RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Press(blank));
+			Assert.Empty(_player.Bookmarks);
 		}
 
 		[Fact]
@@ -710,16 +728,19 @@ namespace Millennium.Tests
 			QueueAndDeploy();
 			long joined = marches.GetPlayerMarches()[0].MarchData.Id;
 			Assert.Equal(rally, marches.GetMarch(joined).TargetMarchId);
+			// The tab lists the rally, not the march on its way to join it.
+			Assert.Single(Opened<RallyTab>().GetComponentsInChildren<AllianceMarchEntry>());
 			// A second march reinforces it (the rally's own reinforce command).
 			MarchSetupModel reinforce = Gathering(0);
 			reinforce.MarchType = MarchType.RallyJoinMove;
 			reinforce.TargetMarchId = rally;
 			SendMarch(reinforce);
 
-			// Once there, the march is one of the rally's participants.
+			// Once there, the march is one of the rally's participants: the rally is then its one march (one slot).
 			_now = _now.AddSeconds(60);
 			EventsManager.SendEvent(new GetAllianceRalliesEvent().Set(alliance.Id));
-			GameStart.RunUntil(() => marches.GetMarch(rally)?.RallyData.Marches.Exists(m => m.Id == joined) == true);
+			GameStart.RunUntil(() => marches.GetMarch(rally)?.RallyData.Marches.Exists(m => m.Id == joined) == true && marches.GetMarch(joined) == null);
+			Assert.Equal(rally, Assert.Single(marches.GetPlayerMarches()).MarchData.Id);
 			Assert.Equal(MarchStatus.SettingUp, marches.GetMarch(rally).Status);
 			// No more than the rally's capacity joins it.
 			reinforce.Units[1] = _server.World.RallyCapacity;
