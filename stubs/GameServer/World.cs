@@ -10,17 +10,23 @@ namespace GameServer
         private readonly Dictionary<long, PlayerState> _players = new Dictionary<long, PlayerState>();
         private readonly Dictionary<string, PlayerState> _byDevice = new Dictionary<string, PlayerState>();
         private readonly Dictionary<string, PlayerState> _byEmail = new Dictionary<string, PlayerState>(StringComparer.OrdinalIgnoreCase);
-        private long _lastId;
+        /// <summary>
+        /// Every world on the machine shares the one chat server, whose accounts are the players' ids
+        /// and nicknames their names: each world counts its ids on from a base of its own (above the
+        /// map objects' ids, which start at 1001).
+        /// </summary>
+        private long _lastId = RandomNumberGenerator.GetInt32(10, 1000) * 10000L;
 
         /// <summary>
         /// The protobuf version the client was built with, given on the command line.
         /// </summary>
         public readonly string ProtoVersion;
-        public readonly int RegionId = 1;
+        public readonly int RegionId;
 
-        public World(string protoVersion)
+        public World(string protoVersion, int regionId = 1)
         {
             ProtoVersion = protoVersion;
+            RegionId = regionId;
         }
 
         public PlayerState Register(string deviceId, string email, string password, string language, string country)

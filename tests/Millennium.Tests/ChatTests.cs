@@ -28,7 +28,9 @@ namespace Millennium.Tests
 	public class ChatTests : IDisposable
 	{
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "chat-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = GameStart.StartServer();
+		// The chat server and its region channels are shared by every server on the machine (other
+		// tests' and plays', in region 1): the players of this one are in a region of their own.
+		private readonly Server _server = GameStart.StartServer(System.Security.Cryptography.RandomNumberGenerator.GetInt32(2, 20));
 
 		public ChatTests()
 		{

@@ -69,9 +69,9 @@ namespace Millennium.Tests
 		/// <summary>The protobuf version of the client's settings (MillenniumSystem in Systems.prefab).</summary>
 		internal const string ProtoVersion = "develop.1";
 
-		internal static Server StartServer()
+		internal static Server StartServer(int regionId = 1)
 		{
-			GameServer.World world = new GameServer.World(ProtoVersion);
+			GameServer.World world = new GameServer.World(ProtoVersion, regionId);
 			// The server's consumables come from the client's data, as its Program loads them.
 			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			Server server = new Server(world);

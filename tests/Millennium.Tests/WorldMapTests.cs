@@ -420,7 +420,7 @@ namespace Millennium.Tests
 			// At the base the scouts' report arrives in the mail, naming its owner.
 			_now = _now.AddSeconds(marches.GetPlayerMarches()[0].DurationData.SecondsDuration);
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
-			Assert.Equal("Scouted Player2", Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
+			Assert.Equal("Scouted " + otherBase.PlayerBaseData.Name, Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
 
 			// The 50 metal left do not pay for another.
 			MarchSetupModel again = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = otherBase.Id };
