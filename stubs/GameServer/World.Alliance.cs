@@ -69,8 +69,8 @@ namespace GameServer
         public const int MaxAllianceMembers = 50;
 
         private readonly Dictionary<long, AllianceState> _alliances = new Dictionary<long, AllianceState>();
-        /// <summary>From a base of the world's own, as the players' ids: the chat's alliance channels are named by it.</summary>
-        private long _lastAllianceId = System.Security.Cryptography.RandomNumberGenerator.GetInt32(10, 1000) * 10000L;
+        /// <summary>From the world's id base, as the players' ids: the chat's alliance channels are named by it.</summary>
+        private long _lastAllianceId;
 
         public static int LeaderRank { get { return AllianceRanks[AllianceRanks.Length - 1]; } }
         public static int LowestRank { get { return AllianceRanks[0]; } }

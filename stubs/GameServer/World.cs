@@ -11,11 +11,11 @@ namespace GameServer
         private readonly Dictionary<string, PlayerState> _byDevice = new Dictionary<string, PlayerState>();
         private readonly Dictionary<string, PlayerState> _byEmail = new Dictionary<string, PlayerState>(StringComparer.OrdinalIgnoreCase);
         /// <summary>
-        /// Every world on the machine shares the one chat server, whose accounts are the players' ids
-        /// and nicknames their names: each world counts its ids on from a base of its own (above the
-        /// map objects' ids, which start at 1001).
+        /// The worlds on one machine share the one chat server, whose accounts are the players' ids and
+        /// nicknames their names: a world that runs beside others (a test's) counts its ids on from a
+        /// base of its own, given at its creation (above the map objects' ids, which start at 1001).
         /// </summary>
-        private long _lastId = RandomNumberGenerator.GetInt32(10, 1000) * 10000L;
+        private long _lastId;
 
         /// <summary>
         /// The protobuf version the client was built with, given on the command line.
@@ -23,10 +23,12 @@ namespace GameServer
         public readonly string ProtoVersion;
         public readonly int RegionId;
 
-        public World(string protoVersion, int regionId = 1)
+        public World(string protoVersion, int regionId = 1, long idBase = 0)
         {
             ProtoVersion = protoVersion;
             RegionId = regionId;
+            _lastId = idBase;
+            _lastAllianceId = idBase;
         }
 
         public PlayerState Register(string deviceId, string email, string password, string language, string country)

@@ -71,7 +71,8 @@ namespace Millennium.Tests
 
 		internal static Server StartServer(int regionId = 1)
 		{
-			GameServer.World world = new GameServer.World(ProtoVersion, regionId);
+			// Its ids from a base of its own: the chat server's accounts are shared by every server on the machine.
+			GameServer.World world = new GameServer.World(ProtoVersion, regionId, System.Security.Cryptography.RandomNumberGenerator.GetInt32(10, 1000) * 10000L);
 			// The server's consumables come from the client's data, as its Program loads them.
 			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			Server server = new Server(world);
