@@ -95,12 +95,13 @@ namespace GameServer
                 response.PlayerBaseId = new System.Collections.Generic.List<long> { player.BaseId };
                 // The client asks for the inventory when it hears the inventory notice (173); a player
                 // who has not accepted the data consent is asked for it (RequestDataConsentPopup, 539); a
-                // member hears its alliance's open helps and its daily help bar (the alliance notice, 100).
+                // member hears its alliance's open helps, its daily help bar, store and wish list (the
+                // alliance notice, 100).
                 session.AfterReply = () =>
                 {
                     session.Push(173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
                     if (alliance != null)
-                        session.Push(100, new Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceUpdateNotice { Helps = AllianceHandlers.HelpsFor(world, alliance, player), HasAllianceHelpData = true, DailyFundsloyaltyHelpBar = AllianceHandlers.HelpBar(player) }.ToBytes());
+                        session.Push(100, new Com.Elroria.Millennium.Protobuf.Alliance.General.AllianceUpdateNotice { Helps = AllianceHandlers.HelpsFor(world, alliance, player), HasAllianceHelpData = true, DailyFundsloyaltyHelpBar = AllianceHandlers.HelpBar(player), AllianceStoreItems = AllianceHandlers.StoreItems(alliance), AllianceCatalogItems = AllianceHandlers.WishedItems(alliance) }.ToBytes());
                     if (!player.DataConsentGiven)
                         session.Push(539, new RequestDataConsentPopup().ToBytes());
                 };

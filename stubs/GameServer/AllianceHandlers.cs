@@ -756,7 +756,7 @@ namespace GameServer
             };
         }
 
-        private static List<Quantity> StoreItems(AllianceState alliance)
+        public static List<Quantity> StoreItems(AllianceState alliance)
         {
             List<Quantity> items = new List<Quantity>();
             foreach (KeyValuePair<int, long> item in alliance.Store)
@@ -764,7 +764,7 @@ namespace GameServer
             return items;
         }
 
-        private static List<WishedItem> WishedItems(AllianceState alliance)
+        public static List<WishedItem> WishedItems(AllianceState alliance)
         {
             List<WishedItem> items = new List<WishedItem>();
             foreach (KeyValuePair<int, List<long>> wish in alliance.Wishes)

@@ -125,13 +125,17 @@ namespace Millennium.Tests
 			DefaultButtonWidget form = tab.transform.Find("Form").GetComponentInChildren<DefaultButtonWidget>();
 			tab.transform.Find("Name").GetComponentInChildren<InputFieldWidget>().InputText = "Guard";
 			Assert.False(form.GetComponent<UnityEngine.UI.Button>().interactable);   // the tag is still missing
+			tab.transform.Find("Tag").GetComponentInChildren<InputFieldWidget>().InputText = "G!";
+			Assert.False(form.GetComponent<UnityEngine.UI.Button>().interactable);   // a bad tag, whose rule the tag's row tells
+			Assert.Contains("Letters, digits and single spaces, at least 3", Array.ConvertAll(tab.transform.Find("Tag").GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text));
 			tab.transform.Find("Tag").GetComponentInChildren<InputFieldWidget>().InputText = "GRD";
 			form.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 
 			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>()?.IsInitialized == true);
 			UnityEngine.Object.FindObjectOfType<AllianceConsumableConfirmationDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-			// The created alliance closes the screen.
-			GameStart.RunUntil(() => alliances.AllianceId > 0 && !screens.IsScreenActive("CreateAllianceScreen"));
+			// The created alliance closes the screen; a dialog tells the founder.
+			GameStart.RunUntil(() => alliances.AllianceId > 0 && !screens.IsScreenActive("CreateAllianceScreen") && GameStart.Shown<DialogWithDynamicLabel>() != null);
+			Assert.Equal("You founded [GRD] Guard.", GameStart.Shown<DialogWithDynamicLabel>().transform.Find("Content").GetComponentInChildren<TMPro.TMP_Text>().text);
 			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
 			Assert.Equal(new object[] { "Guard", "GRD", _player.Id }, new object[] { alliance.Name, alliance.Tag, alliance.LeaderId });
 		}
@@ -163,10 +167,14 @@ namespace Millennium.Tests
 			AllianceHandlers.Notify(_server, alliance, new AllianceUpdateNotice { UpdatedAlliance = _server.World.ToMessage(alliance) }, officer);
 			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceHeadline == "Hold the pass");
 
-			// The next login tells the leader its alliance and rank.
+			// The next login tells the leader its alliance and rank, its store and wish list.
+			alliance.Store[TimeSkip] = 1;
+			alliance.Wishes[TimeSkip] = new List<long> { officer.Id };
 			GameStart.StartAndLogIn(_server, _save);
 			alliances = Systems.Get<AllianceSystem>();
-			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceName == "Guard");
+			var inventory = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>();
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceName == "Guard" && inventory.GetConsumableCountById(TimeSkip, Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>().AllianceStoreId) == 1);
+			Assert.Equal(new List<long> { officer.Id }, inventory.ConsumableAllianceCatalogWishInventory[TimeSkip]);
 			Assert.Equal(new object[] { World.LeaderRank, true, true }, new object[] { alliances.CurrentAllianceRankWodId, alliances.HasEverBeenInAlliance, alliances.AllianceRightsRankHandler.CanDisbandAlliance() });
 		}
 
@@ -318,6 +326,8 @@ namespace Millennium.Tests
 			GameStart.Press(screen.transform.Find("Header").GetComponentInChildren<DefaultButtonWidget>());
 			PressItem(TimeSkip);
 			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[TimeSkip].Count == 2);
+			// The item shows its wishes' count.
+			GameStart.RunUntil(() => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.Items.ConsumableAllianceVote>(), v => v.IsInitialized && v.GetComponentInParent<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().Model.ConsumableId == TimeSkip)?.GetComponentInChildren<TMPro.TMP_Text>().text == "2");
 			Refused(new AddItemToAllianceWishListCommand(alliance.Id, TimeSkip));        // wished already
 			PressItem(TimeSkip);
 			GameStart.RunUntil(() => inventory.ConsumableAllianceCatalogWishInventory[TimeSkip].Count == 1);
@@ -393,6 +403,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderOpensAMembersProfileFromTheMembersScreen_ByItsManageDialog()
+		{
+			PlayerState member = OpenTheManageDialogOfANewMember(out AllianceState alliance);
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileScreen>()?.Model.PlayerId == member.Id);
+		}
+
+		[Fact]
 		public void LeaderGivesAMemberANewRankOnTheRankChangeScreen_OpenedFromTheMembersScreen()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
@@ -417,6 +435,7 @@ namespace Millennium.Tests
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);   // the created dialog
 			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
 			PlayerState member = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, member);
@@ -508,6 +527,7 @@ namespace Millennium.Tests
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "Old words", 1, 7001, "GRD"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);   // the created dialog
 			long id = alliances.AllianceId;
 			// The HUD footer's alliance button opens the alliance's own screen: its header shows the
 			// alliance; the leader writes the headline in the header's field.
@@ -723,6 +743,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ViewRankScreen.ViewRankDetailsScreen>() != null && rights().Length == 11);
 			Func<int, string> icon = right => Array.Find(rights(), r => r.Model.RightId == right).transform.Find("Available").GetComponentInChildren<ImageWidget>().Model.SpriteId;
 			Assert.Equal(new[] { "check_mark", "exclamation_mark", "exclamation_mark" }, new[] { icon(8001), icon(8002), icon(8010) });   // kick; disband, rename: the leader's
+			Assert.Equal("Kick members", Array.Find(rights(), r => r.Model.RightId == 8001).transform.Find("Name").GetComponentInChildren<TMPro.TMP_Text>().text);
 		}
 
 		[Fact]
