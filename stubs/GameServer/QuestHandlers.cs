@@ -554,7 +554,8 @@ namespace GameServer
                     Status = player.StatusMessage,
                     Might = player.StatValue(rules.MightStatId),
                     Kills = player.StatValue(rules.KillsStatId),
-                    ProfileStats = stats
+                    ProfileStats = stats,
+                    Alliance = server.World.FindAlliance(player.AllianceId) == null ? null : server.World.ToMessage(server.World.FindAlliance(player.AllianceId))
                 }.ToBytes());
             });
 

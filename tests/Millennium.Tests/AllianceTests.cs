@@ -407,7 +407,9 @@ namespace Millennium.Tests
 		{
 			PlayerState member = OpenTheManageDialogOfANewMember(out AllianceState alliance);
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileScreen>()?.Model.PlayerId == member.Id);
+			// The member's profile, with its alliance.
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.AllianceNameText == "Guard");
+			Assert.Equal(member.Id, GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileScreen>().Model.PlayerId);
 		}
 
 		[Fact]
