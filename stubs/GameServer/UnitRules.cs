@@ -83,6 +83,12 @@ namespace GameServer
         /// has one keeps the units lost in a fight there, wounded.
         /// </summary>
         public int HospitalCharacteristicId = 3005;
+        /// <summary>
+        /// The player's stats a revival's healing costs are multiplied by, as the client's
+        /// UnitsSystem does (healing cost reduction by equipment and by research).
+        /// </summary>
+        public int HealingCostByEquipmentStatId = 8102;
+        public int HealingCostByResearchStatId = 8101;
         public int TrainingQueues = 1;
         /// <summary>
         /// The base's stats that cap one training order, and the traps held and being built.

@@ -149,7 +149,7 @@ namespace GameServer
                         break;
                     }
                     foreach (KeyValuePair<int, long> cost in rule.HealingCosts)
-                        PlayerState.Add(costs, cost.Key, cost.Value * unit.Amount);
+                        PlayerState.Add(costs, cost.Key, (long)Math.Round(cost.Value * unit.Amount * player.StatValue(rules.HealingCostByEquipmentStatId) * player.StatValue(rules.HealingCostByResearchStatId), MidpointRounding.ToEven));
                     seconds += rule.HealingSecondsPerUnit * unit.Amount;
                 }
                 List<Stat> stats = new List<Stat>();
