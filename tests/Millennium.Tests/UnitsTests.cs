@@ -268,6 +268,7 @@ namespace Millennium.Tests
 			GameStart.Press(destroy.GetComponentInLayoutSlot<DefaultButtonWidget>("Button"));
 			DialogWithDynamicLabel dialog = null;
 			GameStart.RunUntil(() => (dialog = GameStart.Shown<DialogWithDynamicLabel>()) != null);
+			Assert.Equal("Destroy 2 Mine? Power lost: 4", dialog.GetComponentInLayoutSlot<LabelWidget>("Content").GetComponent<StyledTextMeshProUgui>().Text);
 			GameStart.Press(dialog.GetComponentInLayoutSlot<DialogActionBar>("ActionBar").AffirmativeButton);
 			GameStart.RunUntil(() => traps.GetOwnedCount(Mine) == 0);
 			Assert.Equal(0, PlayerState.Held(player.Traps, Mine));
@@ -457,6 +458,8 @@ namespace Millennium.Tests
 			GameStart.Press(revive.GetComponentInLayoutSlot<DefaultButtonWidget>("Queue"));
 			GameStart.RunUntil(() => heal.isActiveAndEnabled && heal.Interactable);
 			Assert.Equal("3", wounded.GetComponentInLayoutSlot<LabelWidget>("ReviveCount").GetComponent<StyledTextMeshProUgui>().Text);
+			// The tab's cost lines read what the server takes.
+			Assert.Contains("15", tab.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostsDisplay>().GetComponentsInChildren<StyledTextMeshProUgui>().Select(t => t.Text));
 			GameStart.Press(heal);
 			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
@@ -511,6 +514,8 @@ namespace Millennium.Tests
 			GameStart.Press(crates.GetComponentInLayoutSlot<ConsumableUseInput>("UseInput").GetComponentInLayoutSlot<DefaultButtonWidget>("Use"));
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
 			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
+			// With no crate left, the family's section tells so.
+			GameStart.RunUntil(() => crates.GetComponentInChildren<PELSALIA.Millennium.UI.Widgets.Shared.ItemsGridWithSectionTitleListEntry>()?.GetComponentInLayoutSlot<LabelWidget>("Empty")?.GetComponent<StyledTextMeshProUgui>().Text == "You hold no metal crates.");
 			GameStart.Press(crates.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
 			GameStart.RunUntil(() => details.isActiveAndEnabled && timed.Interactable);
 			Assert.Equal(0, player.ConsumableCount(601));
