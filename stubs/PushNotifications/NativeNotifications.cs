@@ -1,6 +1,8 @@
 // Stand-in for the device's native notifications plug-in (push registration with the push backend
 // and local notifications on the device): no backend is reached; the registration and the
-// scheduled notifications are held here, where a host or test can read them.
+// scheduled notifications are held here, where a host or test can read them, and each scheduled
+// notification is written to the log.
+using System;
 using System.Collections.Generic;
 
 namespace PushNotifications
@@ -47,6 +49,8 @@ namespace PushNotifications
 		public static void Schedule(int id, string title, string message, long fireTime, bool repeat)
 		{
 			Scheduled[id] = new LocalNotification { Id = id, Title = title, Message = message, FireTime = fireTime, Repeat = repeat };
+			// Written to the log as the device would show it, and when.
+			Console.WriteLine("Local notification " + id + " at " + DateTimeOffset.FromUnixTimeSeconds(fireTime).UtcDateTime.ToString("yyyy-MM-dd HH:mm:ss") + " UTC: " + title + " / " + message);
 		}
 
 		public static void Cancel(int id)
