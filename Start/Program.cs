@@ -5,6 +5,7 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
+using System.Text.Json;
 using System.Threading;
 using ElroRia.Millenium.Balancing;
 using ElroRia.Moonshots.CoreNetwork;
@@ -83,6 +84,9 @@ namespace Start
 			dataFolder = Path.GetFullPath(dataFolder);
 			Directory.CreateDirectory(saveFolder);
 			Engine.SetFolders(dataFolder, Path.GetFullPath(saveFolder), Path.Combine(dataFolder, "StreamingAssets"));
+			// The app's identifier (its store package name), from the player settings.
+			using (var settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(dataFolder, "PlayerSettings.json"))))
+				Engine.Identifier = settings.RootElement.GetProperty("applicationIdentifier").GetString();
 			Engine.RegisterScene("Start", () =>
 			{
 				var servers = Resources.Load<NetworkServerConfigurations>("Servers");

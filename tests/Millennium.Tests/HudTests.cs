@@ -153,9 +153,20 @@ namespace Millennium.Tests
 			int building = (int)LocalNotificationType.BUILDING;
 			double started = TimestampUtil.CurrentTime;
 
-			// A laboratory (60 s to build) in slot 2.
-			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
-			GameStart.RunUntil(() => NativeNotifications.Scheduled.ContainsKey(building));
+			// A laboratory (60 s to build) in slot 2; the device's log shows what it schedules.
+			var log = new StringWriter();
+			TextWriter console = System.Console.Out;
+			System.Console.SetOut(log);
+			try
+			{
+				EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
+				GameStart.RunUntil(() => NativeNotifications.Scheduled.ContainsKey(building));
+			}
+			finally
+			{
+				System.Console.SetOut(console);
+			}
+			Assert.Contains("Local notification " + building + " at " + DateTimeOffset.FromUnixTimeSeconds(NativeNotifications.Scheduled[building].FireTime).UtcDateTime.ToString("yyyy-MM-dd HH:mm:ss") + " UTC: Construction complete / ", log.ToString());
 			Assert.InRange(NativeNotifications.Scheduled[building].FireTime - started, 58, 61);
 			Assert.Equal("Construction complete", NativeNotifications.Scheduled[building].Title);
 			Assert.Equal(Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetLocalizedName(300201) + " is built", NativeNotifications.Scheduled[building].Message);
@@ -475,6 +486,9 @@ namespace Millennium.Tests
 					Press(Shown<PELSALIA.Millennium.OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 					Func<RateUsFloatingButton> button = () => UnityEngine.Object.FindObjectOfType<RateUsFloatingButton>();
 					GameStart.RunUntil(() => button() != null);
+					// At the next start it is there before any screen opens.
+					GameStart.StartAndLogIn(_server, _save);
+					GameStart.RunUntil(() => button() != null);
 					shown = null;
 					Press(button());
 					GameStart.RunUntil(() => shown != null);
@@ -496,7 +510,7 @@ namespace Millennium.Tests
 						Assert.Empty(Engine.OpenedUrls);
 					}
 					else
-						Assert.Contains("details?id=", Assert.Single(Engine.OpenedUrls));
+						Assert.Equal("market://details?id=com.example.millennium", Assert.Single(Engine.OpenedUrls));
 					// Rated once, the button is gone for good.
 					GameStart.RunUntil(() => button() == null);
 					bool rated = false;

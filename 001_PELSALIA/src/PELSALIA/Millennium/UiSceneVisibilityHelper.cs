@@ -1,3 +1,4 @@
+using System.Collections;
 using ElroRia.Millenium.Scripts.GameState.Events;
 using ElroRia.Millenium.WorldMap.Widgets.Events;
 using ElroRia.Moonshots.Shared;
@@ -18,6 +19,16 @@ namespace PELSALIA.Millennium
         private void Awake()
         {
             AddListeners();
+        }
+
+        /// <summary>
+        /// Sends the current state once, a frame after the start, when the listeners' own starts
+        /// have run: nothing is open yet.
+        /// </summary>
+        private IEnumerator Start()
+        {
+            yield return null;
+            AreAllWidgetsClose();
         }
 
         private void OnDestroy()
