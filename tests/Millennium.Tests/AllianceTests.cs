@@ -294,7 +294,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => entry.Model.ActiveTask.SecondsLeft < 850);
 			// The player cancels the upgrade (the task screen's confirmed cancel): its request goes too.
 			entry.Model.ActiveTask.OnCancel();
-			GameStart.RunUntil(() => !alliance.Helps.Exists(h => h.Task == myTask));
+			// (read while the server's thread removes it: a slot at the list's end may be empty then)
+			GameStart.RunUntil(() => !alliance.Helps.Exists(h => h?.Task == myTask));
 		}
 
 		[Fact]
