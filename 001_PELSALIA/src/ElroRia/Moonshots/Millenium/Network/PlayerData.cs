@@ -42,8 +42,8 @@ namespace ElroRia.Moonshots.Millenium.Network
         }
 
         /// <summary>
-        /// Builds a unit summary text such as "5 X / 3 Y", but only the notification id, type and
-        /// seconds left are sent with the event.
+        /// Builds a unit summary text such as "5 X / 3 Y", sent with the notification's id, type and
+        /// seconds left as its text's argument.
         /// </summary>
         private void ScheduleLocalNotification(HospitalTask hospitalTask)
         {
@@ -59,7 +59,7 @@ namespace ElroRia.Moonshots.Millenium.Network
                     msg.Append(" / ");
                 }
             }
-            EventsManager.SendEvent(new ScheduleLocalNotificationEvent().Set(Systems.Get<INotificationsHolder>().Notifications.HospitalRevivalComplete.Id, ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.HOSPITAL, hospitalTask.SecondsLeft));
+            EventsManager.SendEvent(new ScheduleLocalNotificationEvent().Set(Systems.Get<INotificationsHolder>().Notifications.HospitalRevivalComplete.Id, ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.HOSPITAL, hospitalTask.SecondsLeft, msg.ToString()));
         }
 
         /// <summary>
