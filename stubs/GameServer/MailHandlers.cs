@@ -5,6 +5,7 @@
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
+using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Moonshots;
 
 namespace GameServer
@@ -25,9 +26,9 @@ namespace GameServer
         /// <summary>
         /// A player's new mail: held by each receiver, who is told of it if online.
         /// </summary>
-        public static MailThread Deliver(Server server, PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category)
+        public static MailThread Deliver(Server server, PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category, List<WorldMapPosition> coordinates = null, List<WorldMapBookmark> bookmarks = null)
         {
-            MailThread thread = server.World.SendMail(sender, receivers, subject, text, category);
+            MailThread thread = server.World.SendMail(sender, receivers, subject, text, category, coordinates, bookmarks);
             foreach (PlayerState receiver in receivers)
             {
                 PlayerMailHeader header = server.World.ToHeader(receiver.FindMail(thread.Id));
@@ -159,7 +160,7 @@ namespace GameServer
                 if (refused != null)
                     return Reply.Fail(new SendPlayerMailResponse { Error = refused, UnknownNames = unknown }.ToBytes());
 
-                Deliver(server, session.Player, receivers, request.Subject, request.Text, Category.Inbox);
+                Deliver(server, session.Player, receivers, request.Subject, request.Text, Category.Inbox, request.Coordinates, request.WorldMapBookmarks);
                 return Reply.Ok(new SendPlayerMailResponse { UnknownNames = unknown }.ToBytes());
             });
 
@@ -187,7 +188,7 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new SendAllianceMailResponse { Error = error }.ToBytes());
 
-                Deliver(server, sender, receivers, request.Subject, request.Text, Category.Alliance);
+                Deliver(server, sender, receivers, request.Subject, request.Text, Category.Alliance, request.Coordinates, request.WorldMapBookmarks);
                 return Reply.Ok(new SendAllianceMailResponse().ToBytes());
             });
 
@@ -203,7 +204,7 @@ namespace GameServer
 
                 if (!string.IsNullOrEmpty(request.ChangedSubject))
                     entry.Thread.Subject = request.ChangedSubject;
-                world.Reply(session.Player, entry.Thread, request.Text);
+                world.Reply(session.Player, entry.Thread, request.Text, request.Coordinates, request.WorldMapBookmarks);
                 foreach (long id in entry.Thread.Participants)
                 {
                     PlayerState participant = world.Find(id);
@@ -226,7 +227,7 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new ReplyAllianceMailResponse { Error = error }.ToBytes());
 
-                world.Reply(session.Player, entry.Thread, request.Text);
+                world.Reply(session.Player, entry.Thread, request.Text, request.Coordinates, request.WorldMapBookmarks);
                 return Reply.Ok(new ReplyAllianceMailResponse().ToBytes());
             });
 

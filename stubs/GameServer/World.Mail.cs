@@ -26,6 +26,8 @@ namespace GameServer
         public PlayerState Sender;
         public string Text;
         public DateTime SentAt;
+        public List<WorldMapPosition> Coordinates = new List<WorldMapPosition>();
+        public List<WorldMapBookmark> WorldMapBookmarks = new List<WorldMapBookmark>();
     }
 
     public class MailEntry
@@ -61,7 +63,7 @@ namespace GameServer
         /// <summary>
         /// Starts a conversation: every receiver gets it unread in the category, the sender read.
         /// </summary>
-        public MailThread SendMail(PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category)
+        public MailThread SendMail(PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category, List<WorldMapPosition> coordinates = null, List<WorldMapBookmark> bookmarks = null)
         {
             MailThread thread = new MailThread { Id = "mail-" + (++_lastMailId), Subject = subject };
             _mailThreads[thread.Id] = thread;
@@ -73,7 +75,7 @@ namespace GameServer
             }
             foreach (long id in thread.Participants)
                 Find(id).Mails.Add(new MailEntry { Thread = thread, Category = category });
-            Reply(sender, thread, text);
+            Reply(sender, thread, text, coordinates, bookmarks);
             return thread;
         }
 
@@ -81,9 +83,9 @@ namespace GameServer
         /// Adds a message: the conversation turns unread for everyone but its writer (and comes
         /// back to a participant who had deleted it).
         /// </summary>
-        public void Reply(PlayerState sender, MailThread thread, string text)
+        public void Reply(PlayerState sender, MailThread thread, string text, List<WorldMapPosition> coordinates = null, List<WorldMapBookmark> bookmarks = null)
         {
-            thread.Messages.Add(new MailThreadMessage { Sender = sender, Text = text, SentAt = DateTime.UtcNow });
+            thread.Messages.Add(new MailThreadMessage { Sender = sender, Text = text, SentAt = DateTime.UtcNow, Coordinates = coordinates ?? new List<WorldMapPosition>(), WorldMapBookmarks = bookmarks ?? new List<WorldMapBookmark>() });
             Category category = Category.Inbox;
             foreach (long id in thread.Participants)
             {
@@ -130,7 +132,9 @@ namespace GameServer
                     SenderName = message.Sender.Name,
                     OriginalText = message.Text,
                     SecondsSinceReceived = (long)(DateTime.UtcNow - message.SentAt).TotalSeconds,
-                    AllianceId = message.Sender.AllianceId
+                    AllianceId = message.Sender.AllianceId,
+                    Coordinates = message.Coordinates,
+                    WorldMapBookmarks = message.WorldMapBookmarks
                 });
             }
             return item;
