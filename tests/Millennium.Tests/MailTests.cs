@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Com.Elroria.Millennium.Protobuf.Mail;
 using ElroRia.Millenium.Network.Events;
 using ElroRia.Millenium.Mail;
 using ElroRia.Millenium.Mail.Events;
 using ElroRia.Millenium.Mail.Parameters;
 using ElroRia.Millenium.Mail.Widgets;
+using ElroRia.Millenium.UI.Widgets.Dialogs;
 using PELSALIA.Millennium;
 using UnityEngine.UI;
 using ElroRia.Millenium.Network.Commands;
@@ -62,6 +64,16 @@ namespace Millennium.Tests
 			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();   // receiver, subject, text
 			Assert.Equal(_friend.Name, fields[0].InputText);
 
+			// A position added through the coordinates dialog shows among the attachments and goes with the mail.
+			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddCoordinates"));
+			GameStart.RunUntil(() => Shown<DialogWithRegionCoordinates>() != null);
+			UnityEngine.UI.InputField[] tile = Shown<DialogWithRegionCoordinates>().GetComponentsInChildren<UnityEngine.UI.InputField>();
+			tile[1].text = "390";
+			tile[2].text = "395";
+			Press(Shown<DialogWithRegionCoordinates>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => screen.GetComponentInChildren<MailAttachmentEntry>() != null);
+			Assert.Contains(screen.GetComponentInChildren<MailAttachmentEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "K:" + _player.RegionId + " X:390 Y:395");
+
 			fields[1].InputText = "Supplies";
 			fields[2].InputText = "Wagons leave at noon";
 			// An unknown receiver: the server's refusal names him in the game's dialog.
@@ -75,6 +87,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !screens.IsScreenActive("MailComposeScreen"));
 			GameServer.MailEntry received = Assert.Single(_friend.Mails);
 			Assert.Equal(new object[] { _player, "Supplies", "Wagons leave at noon" }, new object[] { received.Thread.Messages[0].Sender, received.Thread.Subject, received.Thread.Messages[0].Text });
+			Assert.Equal(new[] { 390, 395 }, new[] { received.Thread.Messages[0].Coordinates.Single().TilePosition.X, received.Thread.Messages[0].Coordinates.Single().TilePosition.Y });
 		}
 
 		[Fact]
