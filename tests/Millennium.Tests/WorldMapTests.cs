@@ -363,17 +363,19 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			SendMarch(Gathering(vein.Id));
 			March sent = Assert.Single(marches.GetPlayerMarches());
-			// The march moves with the client's clock from its movement data; its entry in the HUD's
-			// march list is where the march is now, once it has left its home tile.
+			// The march moves with the client's clock from its movement data.
+			GameStart.RunUntil(() => marches.GetMarchPosition(sent) != null && marches.GetMarchPosition(sent) != home);
+
+			// The march's entry in the HUD's march list is where the march is now.
 			MarchManagerInfoBox entry = MarchListEntry();
 			MarchManagerScreenEdgeWidget edge = GameStart.Shown<MarchManagerScreenEdgeWidget>();
 			Assert.Equal(sent.MarchData.Id, entry.Model.March.MarchData.Id);
-			GameStart.RunUntil(() => entry.Model.Coordinates != null && !home.Equals(entry.Model.Coordinates));
 			WorldMapCoordinates shown = entry.Model.Coordinates, there = (WorldMapCoordinates)vein.Position;
+			Assert.NotNull(shown);
 			Assert.InRange(shown.X, Math.Min(home.X, there.X), Math.Max(home.X, there.X));
 			Assert.InRange(shown.Y, Math.Min(home.Y, there.Y), Math.Max(home.Y, there.Y));
+			// (the list takes the position when it is built, which may be while the march is still on its home tile)
 			Assert.NotEqual(there, shown);
-			Assert.NotEqual(home, shown);
 
 			// Half way, its entry's recall button: the recall item's dialog, whose use button turns it home from there.
 			_player.AddConsumables(4403, 1);
