@@ -437,13 +437,7 @@ namespace GameServer
                 AllianceState alliance = server.World.FindAlliance(player.AllianceId);
                 if (alliance != null)
                 {
-                    Func<AllianceState, long> points = other =>
-                    {
-                        long sum = 0;
-                        foreach (long id in other.Members)
-                            sum += server.World.Find(id).MtfPoints;
-                        return sum;
-                    };
+                    Func<AllianceState, long> points = other => AlliancePoints(server.World, other);
                     long total = points(alliance);
                     // Its place among the alliances by their points; without points it is unranked (0), as their ranking leaves it out.
                     response.AllianceRanking = new RankingAlliance { TotalPoints = total, Alliance = server.World.ToMessage(alliance),
@@ -473,13 +467,7 @@ namespace GameServer
                 if (session.Player == null)
                     return Reply.Fail(new CurrentSeasonRankingAllianceQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
 
-                Func<AllianceState, long> points = alliance =>
-                {
-                    long sum = 0;
-                    foreach (long id in alliance.Members)
-                        sum += server.World.Find(id).MtfPoints;
-                    return sum;
-                };
+                Func<AllianceState, long> points = alliance => AlliancePoints(server.World, alliance);
                 List<AllianceState> ranking = server.World.Alliances();
                 ranking.RemoveAll(alliance => points(alliance) <= 0);
                 ranking.Sort((a, b) => points(b).CompareTo(points(a)));
@@ -615,6 +603,17 @@ namespace GameServer
                 player.DailyQuestsResetAt = DateTime.UtcNow.Date.AddDays(1);
                 player.DailyLootboxCollected = false;
             }
+        }
+
+        /// <summary>
+        /// An alliance's MTF points: the sum of its members'.
+        /// </summary>
+        private static long AlliancePoints(World world, AllianceState alliance)
+        {
+            long sum = 0;
+            foreach (long id in alliance.Members)
+                sum += world.Find(id).MtfPoints;
+            return sum;
         }
 
         /// <summary>
