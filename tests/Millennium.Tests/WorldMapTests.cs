@@ -911,6 +911,27 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AScanWithAMarchStationedOnTheMapListsItsFinds()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			HoldTroops(8);
+			// A march occupies a free tile beside the base and is stationed there, in the HUD's march list.
+			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 2, _worldMap.PlayerBasePosition.Y + 2)), "Occupy");
+			QueueAndDeploy();
+			March sent = Assert.Single(marches.GetPlayerMarches());
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id).Status == MarchStatus.Stationed);
+			MarchListEntry();
+
+			// Prospecting, the panel's free scan finds three veins and a treasure, which the prospecting widget counts.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()?.GetComponentInChildren<BasicToggleButtonWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "4");
+		}
+
+		[Fact]
 		public void TheDeliverButtonOfASpaceportsInfoBoxSendsTheUnobtainiumTheSetUpLoadsAndItsArrivalIsReportedInADialog()
 		{
 			const int unobtainium = 17;

@@ -49,7 +49,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public static void SendEvent<T>() where T : IGameEvent, new()
 		{
-			Dispatcher.SendEvent(new T());
+			Dispatcher.SendEvent(default(T));
 		}
 
 		internal static void AddListener<T>(Action<T> listener, object owner) where T : IGameEvent
