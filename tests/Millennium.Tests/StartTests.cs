@@ -57,6 +57,14 @@ namespace Millennium.Tests
 			var metal = Systems.Get<MillenniumStatsSystem>().Resources.Find(r => r.PossessedStat.Id == 10);
 			GameStart.RunUntil(() => player.Language == "en" && metal.CurrentValue == 1234);
 		}
+
+		[Fact]
+		public void TheGamesBundleSystemOpensTheBundlesInTheDevicesVariant_AndTheConsoleClearsTheirCache()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			Assert.Equal(new[] { "sd" }, AssetBundleManager.ActiveVariants);
+			Assert.True(CommandHandlers.Execute("ClearCache", out string message), message);
+		}
 	}
 
 	/// <summary>

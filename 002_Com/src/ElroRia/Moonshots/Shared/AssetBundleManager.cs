@@ -389,7 +389,7 @@ namespace ElroRia.Moonshots.Shared
                 StreamingAssetsManifest = streamingAssetsManifest;
                 // This releases the manifest bundle from an earlier Initialize. On the first call
                 // there is no entry, so nothing happens.
-                UnloadAssetBundle(Utility.GetPlatformName());
+                UnloadAssetBundle(manifestAssetBundleName);
                 LoadManifestAndResolve(manifestAssetBundleName, onInitialized);
             }, (ex) =>
             {
