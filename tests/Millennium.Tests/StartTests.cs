@@ -65,6 +65,30 @@ namespace Millennium.Tests
 			Assert.Equal(new[] { "sd" }, AssetBundleManager.ActiveVariants);
 			Assert.True(CommandHandlers.Execute("ClearCache", out string message), message);
 		}
+
+		[Fact]
+		public void AgainstAServerOfAnotherProtobufVersion_TheVersionCheckThrowsUntilBypassVersionCheck()
+		{
+			Server old = new Server(new GameServer.World("0.0.1-old", 1, System.Security.Cryptography.RandomNumberGenerator.GetInt32(10, 1000) * 10000L));
+			old.Start(0);
+			int mismatches = 0;
+			Application.LogCallback onLog = (condition, stackTrace, type) => mismatches += condition.StartsWith(nameof(ClientServerMissmatchException)) ? 1 : 0;
+			Application.logMessageReceived += onLog;
+			try
+			{
+				GameStart.StartAndLogIn(old, _save);
+				Assert.Equal(2, mismatches);
+				Assert.True(CommandHandlers.Execute("BypassVersionCheck", out string _));
+				Engine.Quit();
+				GameStart.StartAndLogIn(old, _save);
+				Assert.Equal(2, mismatches);
+			}
+			finally
+			{
+				Application.logMessageReceived -= onLog;
+				old.Stop();
+			}
+		}
 	}
 
 	/// <summary>
