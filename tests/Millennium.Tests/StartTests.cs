@@ -63,6 +63,8 @@ namespace Millennium.Tests
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			Assert.Equal(new[] { "sd" }, AssetBundleManager.ActiveVariants);
+			bool hd = true;
+			Assert.True(Systems.Get<ISave>().Load("SETTING_HDSetting", ref hd) && !hd);
 			Assert.True(CommandHandlers.Execute("ClearCache", out string message), message);
 		}
 

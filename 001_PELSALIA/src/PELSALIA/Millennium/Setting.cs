@@ -63,12 +63,12 @@ namespace PELSALIA.Millennium
 
         public void SetValue(bool newValue)
         {
-            // Saving and the change event happen only on a real change, so setting the same value
-            // twice sends one event.
+            // Saved on each call, so a first value equal to the starting one is stored too; the change
+            // event is sent only on a real change, so setting the same value twice sends one event.
+            SaveSystem.Save(SaveKey, newValue);
             if (_currentValue != newValue)
             {
                 _currentValue = newValue;
-                SaveSystem.Save(SaveKey, _currentValue);
                 ElroRia.Moonshots.Shared.EventsManager.SendEvent(new SettingChangedEvent(this));
             }
         }
