@@ -44,7 +44,7 @@ namespace GameServer
         /// A battle at a defender's base (or with a march of the defender's, its units): the report of it goes to both sides, told if online
         /// (a rally's participants beside its leader; a mercenary base, no defender, is named by defenderName).
         /// </summary>
-        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, int attackerLeft, int defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position, Dictionary<int, long> defending = null,
+        public static void ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, double attackerLeft, double defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position, Dictionary<int, long> defending = null,
             List<Com.Elroria.Millennium.Protobuf.Marches.MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
         {
             foreach (KeyValuePair<PlayerState, BattleReportEntry> report in server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defending ?? defender.Units,

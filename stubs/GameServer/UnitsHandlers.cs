@@ -378,18 +378,18 @@ namespace GameServer
 
         /// <summary>
         /// A fight's losses: each kind of unit of the army (the units at home when null) keeps the
-        /// share left (leftPercentage of 100); the units lost are wounded and wait in the player's
+        /// share left (leftPercentage of 100, rounded once); the units lost are wounded and wait in the player's
         /// hospital to be revived, or die where the player has none. The player hears of its units
         /// and wounded (PlayerPrivateUpdate notice, 66). Hands back what is left of the army.
         /// </summary>
-        internal static List<Quantity> TakeLosses(Server server, PlayerState player, List<Quantity> army, int leftPercentage)
+        internal static List<Quantity> TakeLosses(Server server, PlayerState player, List<Quantity> army, double leftPercentage)
         {
             World world = server.World;
             bool hospital = player.Buildings != null && player.Buildings.Values.Any(b => world.BuildingRules.BuildingLevels.TryGetValue(b, out BuildingRules.Level level) && level.CharacteristicId == world.UnitRules.HospitalCharacteristicId);
             List<Quantity> left = new List<Quantity>();
             foreach (Quantity unit in army ?? Quantities(player.Units))
             {
-                long lost = unit.Amount - unit.Amount * leftPercentage / 100;
+                long lost = unit.Amount - (long)Math.Round(unit.Amount * leftPercentage / 100);
                 if (unit.Amount > lost)
                     left.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount - lost });
                 if (army == null)

@@ -147,7 +147,7 @@ namespace GameServer
         /// report; a mercenary base (no defender) is named by defenderName.
         /// </summary>
         public List<KeyValuePair<PlayerState, BattleReportEntry>> ReportBattle(PlayerState attacker, List<Quantity> attackingUnits, PlayerState defender, Dictionary<int, long> defendingUnits,
-            bool attackerWon, int attackerLeft, int defenderLeft, WorldMapPosition position, long marchId,
+            bool attackerWon, double attackerLeft, double defenderLeft, WorldMapPosition position, long marchId,
             List<MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
         {
             List<IndividualBattleReport> attack = new List<IndividualBattleReport> { SideReport(attacker, ParticipantType.ParticipantType_1_Attacker, attackingUnits, attackerLeft, position) };
@@ -224,11 +224,11 @@ namespace GameServer
             return report.Header;
         }
 
-        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, int leftPercent, WorldMapPosition position)
+        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, double leftPercent, WorldMapPosition position)
         {
             List<Quantity> ended = new List<Quantity>();
             foreach (Quantity unit in units)
-                ended.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount * leftPercent / 100 });
+                ended.Add(new Quantity { WodId = unit.WodId, Amount = (long)Math.Round(unit.Amount * leftPercent / 100) });
             return new IndividualBattleReport
             {
                 PlayerId = player?.Id ?? 0, ParticipantType = side, Name = player?.Name, BaseLocation = player != null ? BaseOf(player).Position : position,

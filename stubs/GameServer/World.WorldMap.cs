@@ -69,6 +69,8 @@ namespace GameServer
         public int MercenaryBaseConfigWodId = 1;
         public int MercenaryBaseOffset = 4;
         public long DefendersPerMercenaryLevel = 5;
+        /// <summary>The unit the defenders are (the client's Rifleman).</summary>
+        public int MercenaryUnitWodId = 101;
         /// <summary>The mercenary base as its battle report names it (the client's march_mercenary_base text).</summary>
         public string MercenaryBaseName = "Mercenary base";
         /// <summary>

@@ -718,13 +718,13 @@ namespace GameServer
                     foreach (Quantity unit in defending.March.MarchData.PrivateData.Army.Units)
                         defense += unit.Amount;
             }
-            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position);
+            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position, out double attackerLeft, out double defenderLeft);
             PushToBothSides(server, notice, march.Owner, defender, participants.Select(m => server.World.Find(m.PlayerId)));
-            MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position, null, participants);
-            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
+            MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, null, participants);
+            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             foreach (MarchData joined in participants)
-                joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
-            UnitsHandlers.TakeLosses(server, defender, null, notice.DefenderMightLeftPercentage);
+                joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, attackerLeft);
+            UnitsHandlers.TakeLosses(server, defender, null, defenderLeft);
         }
 
         /// <summary>
@@ -739,10 +739,10 @@ namespace GameServer
                 return;
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
-            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position);
-            MailHandlers.ReportBattle(server, march, null, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, target.Position, new Dictionary<int, long>(),
+            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position, out double attackerLeft, out double defenderLeft);
+            MailHandlers.ReportBattle(server, march, null, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, new Dictionary<int, long> { { server.World.MercenaryUnitWodId, defense } },
                 null, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, server.World.MercenaryBaseName);
-            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
+            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             if (notice.AttackerWon)
             {
                 server.World.MapObjects.Remove(target.Id);
@@ -762,11 +762,11 @@ namespace GameServer
                 return;
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
-            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To);
-            MailHandlers.ReportBattle(server, march, target.Owner, notice.AttackerWon, notice.AttackerMightLeftPercentage, notice.DefenderMightLeftPercentage, march.To,
+            MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To, out double attackerLeft, out double defenderLeft);
+            MailHandlers.ReportBattle(server, march, target.Owner, notice.AttackerWon, attackerLeft, defenderLeft, march.To,
                 target.March.MarchData.PrivateData.Army.Units.GroupBy(u => u.WodId).ToDictionary(g => g.Key, g => g.Sum(u => u.Amount)));
-            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, notice.AttackerMightLeftPercentage);
-            target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, notice.DefenderMightLeftPercentage);
+            march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
+            target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, defenderLeft);
             if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))
                 server.World.Recall(target);
             PushToBothSides(server, notice, march.Owner, target.Owner);
@@ -774,16 +774,18 @@ namespace GameServer
 
         /// <summary>
         /// The outcome of a fight: the side with more units wins and keeps the share of its units
-        /// the other side did not match.
+        /// the other side did not match (percent, unrounded: the notice shows it whole).
         /// </summary>
-        private static MarchBattleArrivalNotice BattleOutcome(long attack, long defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType scenario, WorldMapPosition at)
+        private static MarchBattleArrivalNotice BattleOutcome(long attack, long defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType scenario, WorldMapPosition at, out double attackerLeft, out double defenderLeft)
         {
             bool attackerWon = attack > defense;
+            attackerLeft = attackerWon ? (attack - defense) * 100.0 / attack : 0;
+            defenderLeft = attackerWon ? 0 : defense == 0 ? 100 : (defense - attack) * 100.0 / defense;
             return new MarchBattleArrivalNotice
             {
                 AttackerWon = attackerWon,
-                AttackerMightLeftPercentage = attackerWon ? (int)((attack - defense) * 100 / attack) : 0,
-                DefenderMightLeftPercentage = attackerWon ? 0 : defense == 0 ? 100 : (int)((defense - attack) * 100 / defense),
+                AttackerMightLeftPercentage = (int)attackerLeft,
+                DefenderMightLeftPercentage = (int)defenderLeft,
                 ScenarioType = scenario,
                 CombatPosition = at
             };

@@ -573,6 +573,46 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMercenaryBasesBattleReportCountsTheDefendersTheBattleBeat()
+		{
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			WorldMapObject mercenary = null;
+			GameStart.RunUntil(() => (mercenary = _worldMap.GetObjectAt(new WorldMapCoordinates(port.RegionId, port.X + _server.World.MercenaryBaseOffset, port.Y))) != null);
+			long defenders = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel;
+			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			attack.Units[1] = defenders + 3;
+			SendMarch(attack);
+			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
+
+			// The report, opened from the mails screen: its battle results count the mercenary base's defenders, all killed.
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget units = null;
+			GameStart.RunUntil(() => (units = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>()?.transform.Find("NonActivePlayerTotal")?.GetComponentInChildren<ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget>()) != null);
+			Assert.Equal(defenders.ToString(), units.transform.Find("Killed").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+		}
+
+		[Fact]
+		public void TheWinnersOfABattleKeepTheShareOfTheirUnitsTheLosersDidNotMatch()
+		{
+			// 6 attackers against 2 defenders keep two thirds of them: 4.
+			PlayerState defender = _server.World.Register("device-2", null, "secret", "en", "US");
+			defender.Units[1] = 2;
+			MarchSetupModel attack = Gathering(0, 6);
+			attack.MarchType = MarchType.Attack;
+			attack.Target = _server.World.BaseOf(defender);
+			SendMarch(attack);
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			long sent = marches.GetPlayerMarches()[0].MarchData.Id;
+			_now = _now.AddSeconds(marches.GetMarch(sent).DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(defender.Id) && marches.IsMarchReturning(marches.GetMarch(sent)));
+			Assert.Equal(4, marches.MarchHelper.GetMarchUnitCount(marches.GetMarch(sent)));
+		}
+
+		[Fact]
 		public void AMarchDefendsAnAllysBaseAndTheDefendersOfABaseCountInItsBattle()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
