@@ -435,10 +435,10 @@ namespace Millennium.Tests
 			player.Buildings[2] = Hospital;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6 && Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Hospital);
-			// An enemy's 4 units attack the base: its 6 beat them and keep 2 * 100 / 6 = 33 % (1);
+			// An enemy's 5 units attack the base: its 6 beat them and keep the 1 the enemy did not match;
 			// the 5 lost are wounded and wait in the hospital.
 			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
-			var raid = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, _server.World.BaseOf(player).Position, _server.World.BaseOf(player).Id, new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 4 } });
+			var raid = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, _server.World.BaseOf(player).Position, _server.World.BaseOf(player).Id, new List<Quantity> { new Quantity { WodId = Rifleman, Amount = 5 } });
 			_server.World.Clock = () => DateTime.UtcNow.AddSeconds(raid.Seconds);
 			GameStart.RunUntil(() => units.GetHospitalizedCount(Rifleman) == 5 && units.GetOwnedCount(Rifleman) == 1);
 			long metal = (long)player.Stats[Metal];
