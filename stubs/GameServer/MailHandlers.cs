@@ -1,7 +1,8 @@
 // Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
 // receivers (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
-// server resolves reports to both sides (NewReport notice), read, deleted and detailed on demand.
+// server resolves reports to both sides (NewReport notice), read, deleted and detailed on demand
+// (a scout report's details too).
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
@@ -18,6 +19,7 @@ namespace GameServer
         private const int GetPlayerMailDetails = 158;
         private const int NewReportNotice = 149;
         private const int GetBattleReport = 150;
+        private const int GetReturningMarchReport = 156;
         /// <summary>
         /// The error the compose screen shows as the receiver being outside the sender's alliance.
         /// </summary>
@@ -249,6 +251,16 @@ namespace GameServer
                     return Reply.Fail(new GetBattleReportResponse { Error = error }.ToBytes());
                 world.ToHeader(reports[0]);
                 return Reply.Ok(new GetBattleReportResponse { Report = reports[0].Details }.ToBytes());
+            });
+
+            server.On<GetReturningMarchReportRequest>(GetReturningMarchReport, (session, request) =>
+            {
+                List<BattleReportEntry> reports;
+                ErrorMessage error = FindReports(session, new List<string> { request.MailId }, out reports)
+                    ?? (reports[0].Scouting == null ? AccountHandlers.Refused("Not a scout report") : null);
+                if (error != null)
+                    return Reply.Fail(new GetReturningMarchReportResponse { Error = error }.ToBytes());
+                return Reply.Ok(new GetReturningMarchReportResponse { Report = new ReturningMarchReport { Id = request.MailId, ScenarioType = reports[0].Header.ScenarioType, ScoutingReport = reports[0].Scouting } }.ToBytes());
             });
 
             server.On<SaveMailRequest>((int)CommandId.SaveMail, (session, request) =>

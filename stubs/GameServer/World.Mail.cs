@@ -42,6 +42,8 @@ namespace GameServer
     {
         public ReportMail Header;
         public BattleUpdateNotice Details;
+        /// <summary>A scout report's details (the scouted base as the scouts saw it); null for a battle.</summary>
+        public ScoutingReport Scouting;
         public DateTime At;
     }
 
@@ -196,14 +198,24 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The scouts reached a player's base: the scouting player's report names it.
+        /// The scouts reached a player's base: the scouting player's report names it, and tells of
+        /// its owner, resources, buildings, units and traps as they are.
         /// </summary>
         public BattleReportEntry ReportScouting(ServerMarch march, PlayerState owner)
         {
             string id = "report-" + (++_lastMailId);
+            long power = (long)UnitsHandlers.Might(this, owner).CurrentValue;
             BattleReportEntry report = new BattleReportEntry
             {
                 Details = new BattleUpdateNotice(), At = Clock(),
+                Scouting = new ScoutingReport
+                {
+                    TargetPlayer = new PlayerModule { Stage = 1, Name = owner.Name, AllianceTag = FindAlliance(owner.AllianceId)?.Tag, Power = power, VisualId = owner.VisualWodId },
+                    Resources = new ResourceModule { Stage = 1, Resources = ScoutedResourceStatIds.Select(stat => new Quantity { WodId = stat, Amount = (long)owner.StatValue(stat) }).ToList() },
+                    Buildings = new BuildingModule { Stage = 1, BuildingList = (owner.Buildings ?? BuildingRules.InitialBuildings).Values.ToList() },
+                    DefendingTroops = new UnitModule { Stage = 1, UnitList = UnitsHandlers.Quantities(owner.Units), UnitAmount = owner.Units.Values.Sum() },
+                    WallTraps = new UnitModule { Stage = 1, UnitList = UnitsHandlers.Quantities(owner.Traps), UnitAmount = owner.Traps.Values.Sum() }
+                },
                 Header = new ReportMail
                 {
                     Id = id, Type = ReportType.Scouting, Position = march.To, OpponentName = owner.Name, OpponentAllianceTag = string.Empty,

@@ -89,6 +89,8 @@ namespace GameServer
         /// <summary>The PvE licences an attack on a mercenary base costs (the client's production stat: held, capacity, licences an hour).</summary>
         public int PveLicenceStatId = 18, PveLicenceCapacityStatId = 25, PveLicenceProductionStatId = 35;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
+        /// <summary>The resources a scout report tells of (the HUD's: food, metal, oxygen, fuel).</summary>
+        public readonly List<int> ScoutedResourceStatIds = new List<int> { 10, 11, 12, 13 };
         /// <summary>
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
         /// prospecting and loot-box balancing the client ships; a gathering march loots one draw

@@ -449,6 +449,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AScoutReportsDetailsTellOfTheScoutedPlayersResourcesAndUnits()
+		{
+			_player.Stats[10] = 100;
+			PlayerState other = _server.World.Register("device-2", null, "secret", "en", "US");
+			other.Units[101] = 7;
+			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = _server.World.BaseOf(other).Id };
+			Assert.Equal(Statuses.Resolved, Send(new SendScoutingMarchCommand(scout)).State);
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			_now = _now.AddSeconds(marches.GetPlayerMarches()[0].DurationData.SecondsDuration);
+			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+
+			// The report's details, as its view asks for them: the scouted player's resources and units.
+			var report = (ElroRia.Millenium.Mail.MailScoutReportData)mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0];
+			EventsManager.SendEvent(new ElroRia.Millenium.Mail.Events.GetReportDetailsRequestEvent().Set(report, report.Header.Type));
+			GameStart.RunUntil(() => report.Details != null);
+			Assert.Equal(7, report.Details.DefendingTroops.UnitAmount);
+			Assert.Equal((long)other.StatValue(10), report.Details.Resources.Resources.Single(r => r.WodId == 10).Amount);
+		}
+
+		[Fact]
 		public void AnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
