@@ -42,6 +42,8 @@ namespace GameServer
     {
         public ReportMail Header;
         public BattleUpdateNotice Details;
+        /// <summary>A scout report's details (the scouted base as the scouts saw it); null for a battle.</summary>
+        public ScoutingReport Scouting;
         public DateTime At;
     }
 
@@ -147,7 +149,7 @@ namespace GameServer
         /// report; a mercenary base (no defender) is named by defenderName.
         /// </summary>
         public List<KeyValuePair<PlayerState, BattleReportEntry>> ReportBattle(PlayerState attacker, List<Quantity> attackingUnits, PlayerState defender, Dictionary<int, long> defendingUnits,
-            bool attackerWon, int attackerLeft, int defenderLeft, WorldMapPosition position, long marchId,
+            bool attackerWon, double attackerLeft, double defenderLeft, WorldMapPosition position, long marchId,
             List<MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
         {
             List<IndividualBattleReport> attack = new List<IndividualBattleReport> { SideReport(attacker, ParticipantType.ParticipantType_1_Attacker, attackingUnits, attackerLeft, position) };
@@ -196,14 +198,24 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The scouts reached a player's base: the scouting player's report names it.
+        /// The scouts reached a player's base: the scouting player's report names it, and tells of
+        /// its owner, resources, buildings, units and traps as they are.
         /// </summary>
         public BattleReportEntry ReportScouting(ServerMarch march, PlayerState owner)
         {
             string id = "report-" + (++_lastMailId);
+            long power = (long)UnitsHandlers.Might(this, owner).CurrentValue;
             BattleReportEntry report = new BattleReportEntry
             {
                 Details = new BattleUpdateNotice(), At = Clock(),
+                Scouting = new ScoutingReport
+                {
+                    TargetPlayer = new PlayerModule { Stage = 1, Name = owner.Name, AllianceTag = FindAlliance(owner.AllianceId)?.Tag, Power = power, VisualId = owner.VisualWodId },
+                    Resources = new ResourceModule { Stage = 1, Resources = ScoutedResourceStatIds.Select(stat => new Quantity { WodId = stat, Amount = (long)owner.StatValue(stat) }).ToList() },
+                    Buildings = new BuildingModule { Stage = 1, BuildingList = (owner.Buildings ?? BuildingRules.InitialBuildings).Values.ToList() },
+                    DefendingTroops = new UnitModule { Stage = 1, UnitList = UnitsHandlers.Quantities(owner.Units), UnitAmount = owner.Units.Values.Sum() },
+                    WallTraps = new UnitModule { Stage = 1, UnitList = UnitsHandlers.Quantities(owner.Traps), UnitAmount = owner.Traps.Values.Sum() }
+                },
                 Header = new ReportMail
                 {
                     Id = id, Type = ReportType.Scouting, Position = march.To, OpponentName = owner.Name, OpponentAllianceTag = string.Empty,
@@ -224,11 +236,11 @@ namespace GameServer
             return report.Header;
         }
 
-        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, int leftPercent, WorldMapPosition position)
+        private IndividualBattleReport SideReport(PlayerState player, ParticipantType side, List<Quantity> units, double leftPercent, WorldMapPosition position)
         {
             List<Quantity> ended = new List<Quantity>();
             foreach (Quantity unit in units)
-                ended.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount * leftPercent / 100 });
+                ended.Add(new Quantity { WodId = unit.WodId, Amount = (long)Math.Round(unit.Amount * leftPercent / 100) });
             return new IndividualBattleReport
             {
                 PlayerId = player?.Id ?? 0, ParticipantType = side, Name = player?.Name, BaseLocation = player != null ? BaseOf(player).Position : position,

@@ -69,6 +69,8 @@ namespace GameServer
         public int MercenaryBaseConfigWodId = 1;
         public int MercenaryBaseOffset = 4;
         public long DefendersPerMercenaryLevel = 5;
+        /// <summary>The unit the defenders are (the client's Rifleman).</summary>
+        public int MercenaryUnitWodId = 101;
         /// <summary>The mercenary base as its battle report names it (the client's march_mercenary_base text).</summary>
         public string MercenaryBaseName = "Mercenary base";
         /// <summary>
@@ -87,6 +89,8 @@ namespace GameServer
         /// <summary>The PvE licences an attack on a mercenary base costs (the client's production stat: held, capacity, licences an hour).</summary>
         public int PveLicenceStatId = 18, PveLicenceCapacityStatId = 25, PveLicenceProductionStatId = 35;
         public readonly Dictionary<int, long> ScoutCosts = new Dictionary<int, long> { { 1, 100 }, { 2, 200 } };
+        /// <summary>The resources a scout report tells of (the HUD's: food, metal, oxygen, fuel).</summary>
+        public readonly List<int> ScoutedResourceStatIds = new List<int> { 10, 11, 12, 13 };
         /// <summary>
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
         /// prospecting and loot-box balancing the client ships; a gathering march loots one draw

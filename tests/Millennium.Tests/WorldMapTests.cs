@@ -449,6 +449,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AScoutReportsDetailsTellOfTheScoutedPlayersResourcesAndUnits()
+		{
+			_player.Stats[10] = 100;
+			PlayerState other = _server.World.Register("device-2", null, "secret", "en", "US");
+			other.Units[101] = 7;
+			MarchSetupModel scout = new MarchSetupModel { MarchType = MarchType.Scout, OwningBasePosition = _worldMap.GetOwningBasePosition(), TargetWorldMapObjectId = _server.World.BaseOf(other).Id };
+			Assert.Equal(Statuses.Resolved, Send(new SendScoutingMarchCommand(scout)).State);
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			_now = _now.AddSeconds(marches.GetPlayerMarches()[0].DurationData.SecondsDuration);
+			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+
+			// The report's details, as its view asks for them: the scouted player's resources and units.
+			var report = (ElroRia.Millenium.Mail.MailScoutReportData)mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0];
+			EventsManager.SendEvent(new ElroRia.Millenium.Mail.Events.GetReportDetailsRequestEvent().Set(report, report.Header.Type));
+			GameStart.RunUntil(() => report.Details != null);
+			Assert.Equal(7, report.Details.DefendingTroops.UnitAmount);
+			Assert.Equal((long)other.StatValue(10), report.Details.Resources.Resources.Single(r => r.WodId == 10).Amount);
+		}
+
+		[Fact]
 		public void AnOccupyingMarchSpedUpByAnItemStaysOnItsTile()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
@@ -570,6 +592,46 @@ namespace Millennium.Tests
 			_now = _now.AddMinutes(30);
 			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
 			Assert.Equal(1, Math.Truncate(Systems.Get<MillenniumStatsSystem>().GetStatValueById(18)));
+		}
+
+		[Fact]
+		public void AMercenaryBasesBattleReportCountsTheDefendersTheBattleBeat()
+		{
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			WorldMapObject mercenary = null;
+			GameStart.RunUntil(() => (mercenary = _worldMap.GetObjectAt(new WorldMapCoordinates(port.RegionId, port.X + _server.World.MercenaryBaseOffset, port.Y))) != null);
+			long defenders = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel;
+			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			attack.Units[1] = defenders + 3;
+			SendMarch(attack);
+			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
+
+			// The report, opened from the mails screen: its battle results count the mercenary base's defenders, all killed.
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget units = null;
+			GameStart.RunUntil(() => (units = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>()?.transform.Find("NonActivePlayerTotal")?.GetComponentInChildren<ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget>()) != null);
+			Assert.Equal(defenders.ToString(), units.transform.Find("Killed").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+		}
+
+		[Fact]
+		public void TheWinnersOfABattleKeepTheShareOfTheirUnitsTheLosersDidNotMatch()
+		{
+			// 6 attackers against 2 defenders keep two thirds of them: 4.
+			PlayerState defender = _server.World.Register("device-2", null, "secret", "en", "US");
+			defender.Units[1] = 2;
+			MarchSetupModel attack = Gathering(0, 6);
+			attack.MarchType = MarchType.Attack;
+			attack.Target = _server.World.BaseOf(defender);
+			SendMarch(attack);
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			long sent = marches.GetPlayerMarches()[0].MarchData.Id;
+			_now = _now.AddSeconds(marches.GetMarch(sent).DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(defender.Id) && marches.IsMarchReturning(marches.GetMarch(sent)));
+			Assert.Equal(4, marches.MarchHelper.GetMarchUnitCount(marches.GetMarch(sent)));
 		}
 
 		[Fact]
