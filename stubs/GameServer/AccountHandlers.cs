@@ -276,6 +276,7 @@ namespace GameServer
             { "Name taken", ErrorCodes.NameTaken },
             { "Empty name", ErrorCodes.EmptyName },
             { "The hero needs a name", ErrorCodes.EmptyName },
+            { "Bookmark name is empty", ErrorCodes.EmptyName },
             { "The leader hands over the lead before leaving", ErrorCodes.AllianceLeaderCannotLeave },
             { "Nothing scanned there", ErrorCodes.NothingToReveal },
             { "Session token expired", ErrorCodes.SessionExpired }

@@ -184,6 +184,23 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ABookmarkEditedToABlankNameIsRefusedWithTheEmptyNamesText()
+		{
+			WorldMapCoordinates place = new WorldMapCoordinates(_player.RegionId, 10, 20);
+			EventsManager.SendEvent(new OpenDialog().Set("CreateBookmarkDialog", new BookmarkDialogParameters(place)));
+			CreateBookmarkDialog create = Opened<CreateBookmarkDialog>();
+			create.GetComponentInChildren<UnityEngine.UI.InputField>().text = "Mine";
+			Press(create);
+			GameStart.RunUntil(() => _worldMap.BookmarksController.GetWorldMapBookmarksList().Exists(b => b.Name == "Mine"));
+
+			EventsManager.SendEvent(new OpenDialog().Set("EditBookmarkDialog", new BookmarkDialogParameters(place)));
+			EditBookmarkDialog edit = Opened<EditBookmarkDialog>();
+			edit.GetComponentInChildren<UnityEngine.UI.InputField>().text = "";
+			GameStart.RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Press(edit));
+			Assert.Contains(Opened<GenericDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Enter a name.");
+		}
+
+		[Fact]
 		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
 		{
 			HoldTroops(8);
