@@ -384,14 +384,57 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A march sent to where another march is now, to fight it there.
+        /// A march sent to another march, to fight it where it stands or where it meets it on its way.
         /// </summary>
         public ServerMarch Intercept(PlayerState player, ServerMarch target, List<Quantity> units)
         {
             ServerMarch march = SendMarch(player, MarchType.KickDefOutsideBase, PositionOf(target), 0, units);
             if (march != null)
+            {
                 march.March.TargetMarchId = target.March.MarchData.Id;
+                if (target.March.MovementData != null)
+                    MeetOnItsWay(march, target);
+            }
             return march;
+        }
+
+        /// <summary>
+        /// The interception takes the time the client's set-up shows (its march movement helper's
+        /// interception time): from the middle of its base tile, it meets the target going on at
+        /// its way left over its seconds left, or else takes the time to the target's destination;
+        /// it goes to where the target is then, at most that destination.
+        /// </summary>
+        private void MeetOnItsWay(ServerMarch march, ServerMarch target)
+        {
+            double part = (Clock() - target.Start).TotalSeconds / target.Seconds;
+            double mx = target.From.TilePosition.X + (target.To.TilePosition.X - target.From.TilePosition.X) * part;
+            double my = target.From.TilePosition.Y + (target.To.TilePosition.Y - target.From.TilePosition.Y) * part;
+            double dx = mx - march.From.TilePosition.X - 0.5, dy = my - march.From.TilePosition.Y - 0.5;
+            double rx = mx - target.To.TilePosition.X, ry = my - target.To.TilePosition.Y;
+            double distance = Math.Sqrt(dx * dx + dy * dy), left = Math.Sqrt(rx * rx + ry * ry);
+            double speed = MarchTilesPerSecond * Speed(march);
+            double targetSpeed = left / (target.March.DurationData.SecondsDuration - target.March.DurationData.SecondsSinceStart);
+            double cos = (dx * rx + dy * ry) / (distance * left);
+            double seconds = Math.Sqrt((dx - rx) * (dx - rx) + (dy - ry) * (dy - ry)) / speed;
+            if (Math.Abs(speed - targetSpeed) > float.Epsilon)
+            {
+                double a = speed * speed - targetSpeed * targetSpeed, b = 2 * targetSpeed * distance * cos;
+                double t1 = (-b - Math.Sqrt(b * b + 4 * a * distance * distance)) / (2 * a);
+                double t2 = (-b + Math.Sqrt(b * b + 4 * a * distance * distance)) / (2 * a);
+                if (t1 > 0 && t2 < 0)
+                    seconds = t1;
+                else if (t2 > 0 && t1 < 0)
+                    seconds = t2;
+                else if (t1 > 0 && t2 > 0)
+                    seconds = Math.Min(t1, t2);
+            }
+            else if (cos >= 0)
+                seconds = distance / (2 * cos * speed);
+
+            double along = Math.Min(left, targetSpeed * seconds) / left;
+            Move(march, march.From, Position(march.To.RegionId, (int)Math.Round(mx - rx * along), (int)Math.Round(my - ry * along)), MarchStatus.Outbound, Clock());
+            march.Seconds = seconds;
+            march.March.DurationData.SecondsDuration = (int)Math.Ceiling(seconds);
         }
 
         /// <summary>

@@ -698,6 +698,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnInterceptionTakesTheTimeItsSetUpShowsToMeetTheMarchOnItsWay()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			Func<int, WorldMapPosition> tile = dx => new WorldMapPosition { RegionId = _player.RegionId, TilePosition = new TilePosition { X = _worldMap.PlayerBasePosition.X + dx, Y = _worldMap.PlayerBasePosition.Y + 30 } };
+			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
+			PlayerState victim = _server.World.Register("device-3", null, "secret", "en", "US");
+			_server.World.BaseOf(enemy).Position = tile(200);
+			WorldMapObject far = _server.World.BaseOf(victim);
+			far.Position = tile(-200);
+			// A raid from afar, on its way past the player's base.
+			World.ServerMarch raid = _server.World.SendMarch(enemy, MarchType.Attack, far.Position, far.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
+			HoldTroops(10);
+
+			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)tile(200));
+			GameStart.RunUntil(() => marches.GetMarch(raid.March.MarchData.Id) != null);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(raid.March.MarchData.Id));
+			Press(ShownInfoBox<MarchInfoBox>(), "Intercept");
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			GameStart.RunUntil(() => marches.MarchSetupHelper.GetDeploymentData(1019) != null);
+			Button(setup, "QueueMax").onClick.Invoke();
+			UnityEngine.UI.Button deploy = Button(setup, "Deploy");
+			string travel = deploy.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).Single(t => t.Contains(":"));
+			deploy.onClick.Invoke();
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			// The interceptors take the time the deploy button showed (to the second).
+			Assert.InRange(marches.GetPlayerMarches()[0].DurationData.SecondsDuration - TimeSpan.Parse(travel).TotalSeconds, 0, 1);
+		}
+
+		[Fact]
 		public void AnEnemyMarchOccupyingATileIsAttackedByItsInfoBoxsAttackButtonAndSentHome()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
