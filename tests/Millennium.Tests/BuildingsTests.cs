@@ -23,6 +23,7 @@ using ElroRia.Millenium.Tasks.Widgets;
 using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Millenium.UI.GoTo;
 using ElroRia.Millenium.UI.GoTo.Events;
+using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits;
 using ElroRia.Millenium.UnlockTree.Data;
 using ElroRia.Moonshots.Millenium.Buildings.Events;
 using ElroRia.Moonshots.Shared;
@@ -533,6 +534,35 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ConstructBuildingEvent().Set(4, Refinery, true));
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(4) == Refinery);
 			Assert.Equal(2, player.BuildingTasks.Count);
+		}
+
+		[Fact]
+		public void WithASecondBuildingQueueFree_AConstructionTabShowsNoQueueFullLine_WithBothBusyItDoes()
+		{
+			LogIn();
+			var tasks = Systems.Get<ITaskSystem>();
+			EventsManager.SendEvent(new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, 2).SetParameters(SecondBuildingQueue));
+			GameStart.RunUntil(() => Shown<ConsumableEntry>() != null);
+			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == SecondBuildingQueueDay).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => tasks.CountAvailableQueuesForType("BUILDING") == 2);
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory));
+			GameStart.RunUntil(() => tasks.CountTasksForType("BUILDING") == 1);
+
+			// A queue is free: the refinery's construction tab lists its costs with no "queue is full" line, and builds it.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(3));
+			GameStart.RunUntil(() => Shown<BuildingListScreen>() != null);
+			Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().Single(e => e.GetWodId() == Refinery).GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<BuildingConstructionTab>() != null && Shown<RequirementListWidget>() != null);
+			Assert.Null(Shown<TaskRequirementEntry>());
+			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => tasks.CountTasksForType("BUILDING") == 2);
+
+			// Both queues busy: the next slot's construction tab shows the line.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(4));
+			GameStart.RunUntil(() => Shown<BuildingListScreen>() != null);
+			Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().First().GetButton().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<TaskRequirementEntry>() != null);
 		}
 	}
 }

@@ -52,7 +52,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
             
             return Promise.Sequence(
                 () => Model.SpawnTitle ? SpawnContentInLayout(RequirementSectionHeader, RequirementSectionHeader.Parameters) : Promise.Resolved(),
-                () => GetClosestTaskToExpire() != null ? SpawnContentInLayout(TaskEntry, GetTaskParameters()) : Promise.Resolved(),
+                () => GetClosestTaskToExpire() != null && !IsTaskSlotFree ? SpawnContentInLayout(TaskEntry, GetTaskParameters()) : Promise.Resolved(),
                 () => SpawnContentInLayout(RequirementList, RequirementList.Parameters)
             );
         }
@@ -238,7 +238,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
         private void ApplyTaskParameters()
         {
             TaskRequirementEntry taskEntry = TaskEntry.As<TaskRequirementEntry>();
-            if (GetClosestTaskToExpire() != null)
+            if (GetClosestTaskToExpire() != null && !IsTaskSlotFree)
             {
                 if (taskEntry != null)
                     taskEntry.ApplyParameters(GetTaskParameters());
