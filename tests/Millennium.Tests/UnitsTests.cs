@@ -171,6 +171,17 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TrainingAndTrapTasksScheduleDeviceRemindersWithTheirCountAndName()
+		{
+			PushNotifications.NativeNotifications.Reset();
+			LogIn();
+			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 3L), false));
+			GameStart.RunUntil(() => PushNotifications.NativeNotifications.Scheduled.Values.Any(n => n.Title == "Training complete" && n.Message == "3 Rifleman trained"));
+			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 2L), false));
+			GameStart.RunUntil(() => PushNotifications.NativeNotifications.Scheduled.Values.Any(n => n.Title == "Traps built" && n.Message == "2 Mine built"));
+		}
+
+		[Fact]
 		public void TheProductionScreensStatisticsButtonShowsTheUnitsStatsFromTheBalancing_ItsDismissButtonDismisses()
 		{
 			PlayerState player = LogIn();
@@ -469,6 +480,20 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 4);
 			Assert.Equal(hardCurrency - 10, player.Stats[HardCurrency]);
 			Assert.Equal(2, PlayerState.Held(player.Hospitalized, Rifleman));
+		}
+
+		[Fact]
+		public void AHealingsDeviceReminderNamesAllItsUnits_ItsEndNoticesNameEach()
+		{
+			PushNotifications.NativeNotifications.Reset();
+			PlayerState player = LogIn();
+			PlayerState.Add(player.Hospitalized, Rifleman, 4);
+			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 4L) }, false));
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().CurrentHospitalTask != null);
+			Assert.Equal("4 Rifleman healed", PushNotifications.NativeNotifications.Scheduled[(int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.HOSPITAL].Message);
+
+			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text == "4 Rifleman healed");
 		}
 
 		[Fact]

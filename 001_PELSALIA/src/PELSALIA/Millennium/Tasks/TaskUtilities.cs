@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ElroRia.Millenium.Tasks;
 using ElroRia.Millenium.Tasks.Data;
+using ElroRia.Millenium.Units.Data;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 
@@ -130,9 +131,11 @@ namespace PELSALIA.Millennium.Tasks
             if (taskToExpireFirst != null)
             {
                 var notificationId = completedNotificationIdProvider.Invoke(taskToExpireFirst);
+                // Unit and trap texts take the count before the name, as their in-game notices pass them.
+                var combatAssetTask = taskToExpireFirst as CombatAssetTrainingTask;
                 // The id comes from the caller, so each task type can choose how ids map to
                 // scheduled reminders.
-                EventsManager.SendEvent(new ScheduleLocalNotificationEvent().Set(notificationId, localNotificationType, taskToExpireFirst.SecondsLeft, taskToExpireFirst.Name));
+                EventsManager.SendEvent(new ScheduleLocalNotificationEvent().Set(notificationId, localNotificationType, taskToExpireFirst.SecondsLeft, combatAssetTask != null ? new object[] { combatAssetTask.ActiveAmount, taskToExpireFirst.Name } : new object[] { taskToExpireFirst.Name }));
             }
             else
             {

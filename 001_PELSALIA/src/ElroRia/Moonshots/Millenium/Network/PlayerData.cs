@@ -96,7 +96,7 @@ namespace ElroRia.Moonshots.Millenium.Network
             {
                 long amount = this.HospitalTask.UnitsList[i].Amount;
                 string unitName = Systems.Get<LocalizationSystem>().Text(us.GetName(this.HospitalTask.UnitsList[i].WodId));
-                EventsManager.SendEvent(new NotificationEvent(Systems.Get<INotificationsHolder>().Notifications.HospitalRevivalComplete.Id, amount, unitName));
+                EventsManager.SendEvent(new NotificationEvent(Systems.Get<INotificationsHolder>().Notifications.HospitalRevivalComplete.Id, amount + " " + unitName));
             }
             this.DestroyHospitalTask();
         }
