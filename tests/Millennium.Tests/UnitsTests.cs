@@ -179,6 +179,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => PushNotifications.NativeNotifications.Scheduled.Values.Any(n => n.Title == "Training complete" && n.Message == "3 Rifleman trained"));
 			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 2L), false));
 			GameStart.RunUntil(() => PushNotifications.NativeNotifications.Scheduled.Values.Any(n => n.Title == "Traps built" && n.Message == "2 Mine built"));
+			// Each kind keeps its own reminder: the traps' does not take the training's place.
+			Assert.Contains(PushNotifications.NativeNotifications.Scheduled.Values, n => n.Message == "3 Rifleman trained");
 		}
 
 		[Fact]

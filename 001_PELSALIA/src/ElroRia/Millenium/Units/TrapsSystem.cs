@@ -72,8 +72,7 @@ namespace ElroRia.Millenium.Units
         {
             var taskSystem = Systems.Get<ITaskSystem>();
 
-            // The UNITS notification type is passed here, while task removal passes TRAPS.
-            TaskUtilities.AddOrUpdateTasks(eventData.UpdatedTrapTasks, eventData.IsListComplete, taskSystem, "TRAP", Moonshots.Millenium.Notifications.LocalNotificationType.UNITS, TerminationNotificationBuilder, CompletedTaskNotificationIdProvider);
+            TaskUtilities.AddOrUpdateTasks(eventData.UpdatedTrapTasks, eventData.IsListComplete, taskSystem, "TRAP", Moonshots.Millenium.Notifications.LocalNotificationType.TRAPS, TerminationNotificationBuilder, CompletedTaskNotificationIdProvider);
         }
 
         private void OnServerTrapTaskRemovedEvent(ServerTrapTasksRemovedEvent eventData)
