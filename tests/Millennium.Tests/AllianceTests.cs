@@ -579,6 +579,32 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LeaderEmptiesTheDescriptionOnItsScreen_WhichShowsItEmptyAfterTheNextLogin()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "Old words", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			ShownScreen<AllianceScreen>();   // the created dialog's OK opens it
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.AllianceDescription);
+			var screen = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>();
+			var input = screen.GetComponentInChildren<InputFieldWidget>();
+			input.InputText = "";
+			input.GetComponent<UnityEngine.UI.InputField>().onEndEdit.Invoke("");
+			GameStart.Press(Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "Save").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceDescription == "");
+
+			// The next login brings the empty description; its screen shows it, to be written again.
+			GameStart.StartAndLogIn(_server, _save);
+			alliances = Systems.Get<AllianceSystem>();
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceName == "Guard");
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.AllianceDescription);
+			screen = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen.ChangeAllianceDescriptionScreen>();
+			Assert.Equal("", alliances.PlayerAlliance.AllianceDescription);
+			Assert.Equal("", screen.GetComponentInChildren<InputFieldWidget>().InputText);
+		}
+
+		[Fact]
 		public void AnEnemyRallyOnAMember_ShowsOnTheAllianceScreensMarchBanner()
 		{
 			var alliances = Systems.Get<AllianceSystem>();

@@ -176,9 +176,10 @@ namespace ElroRia.Millenium.Alliance
 
         /// <summary>
         /// Merges a partial server snapshot into PlayerAlliance rather than replacing it. Reference
-        /// fields are copied only when non-null, ids only when positive, description and headline
-        /// only when non-empty, and recruitment only when not OpenNone, so a sparse update never
-        /// blanks data already held. Name and tag are always overwritten.
+        /// fields are copied only when non-null, ids only when positive, the description when
+        /// non-null (an emptied one is ""), the headline only when non-empty, and recruitment only
+        /// when not OpenNone, so a sparse update never blanks data already held. Name and tag are
+        /// always overwritten.
         /// </summary>
         private void UpdateAlliance(Alliance alliance)
         {
@@ -216,7 +217,7 @@ namespace ElroRia.Millenium.Alliance
             // sent here.
             if (PlayerAlliance.AllianceStats != null && PlayerAlliance.AllianceStats.Count > 0)
                 EventsManager.SendEvent(new ServerStatsUpdatedEvent().Set(PlayerAlliance.AllianceStats.ToValueStatList()));
-            if (!string.IsNullOrEmpty(alliance.AllianceDescription)) {
+            if (alliance.AllianceDescription != null) {
                 PlayerAlliance.AllianceDescription = alliance.AllianceDescription;
             }
             if (!string.IsNullOrEmpty(alliance.AllianceHeadline)) {
