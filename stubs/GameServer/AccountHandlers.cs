@@ -278,7 +278,8 @@ namespace GameServer
             { "The hero needs a name", ErrorCodes.EmptyName },
             { "The leader hands over the lead before leaving", ErrorCodes.AllianceLeaderCannotLeave },
             { "Nothing scanned there", ErrorCodes.NothingToReveal },
-            { "Session token expired", ErrorCodes.SessionExpired }
+            { "Session token expired", ErrorCodes.SessionExpired },
+            { "Status too long", ErrorCodes.StatusTooLong }
         };
 
         public static ErrorMessage Refused(string why)

@@ -16,6 +16,7 @@ namespace Com.Elroria.Millennium.Protobuf {
     EmptyName = 10,
     AllianceLeaderCannotLeave = 11,
     NothingToReveal = 12,
-    SessionExpired = 13
+    SessionExpired = 13,
+    StatusTooLong = 14
   }
 }
