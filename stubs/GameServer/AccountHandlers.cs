@@ -279,7 +279,8 @@ namespace GameServer
             { "Bookmark name is empty", ErrorCodes.EmptyName },
             { "The leader hands over the lead before leaving", ErrorCodes.AllianceLeaderCannotLeave },
             { "Nothing scanned there", ErrorCodes.NothingToReveal },
-            { "Session token expired", ErrorCodes.SessionExpired }
+            { "Session token expired", ErrorCodes.SessionExpired },
+            { "Status too long", ErrorCodes.StatusTooLong }
         };
 
         public static ErrorMessage Refused(string why)
