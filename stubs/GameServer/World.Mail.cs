@@ -199,7 +199,8 @@ namespace GameServer
 
         /// <summary>
         /// The scouts reached a player's base: the scouting player's report names it, and tells of
-        /// its owner, resources, buildings, units and traps as they are.
+        /// its owner, resources, buildings, units and traps as they are: the aggressor's report
+        /// (PT_AGGRESSOR, LST_LOST), the one whose details the client asks for.
         /// </summary>
         public BattleReportEntry ReportScouting(ServerMarch march, PlayerState owner)
         {
@@ -219,7 +220,7 @@ namespace GameServer
                 Header = new ReportMail
                 {
                     Id = id, Type = ReportType.Scouting, Position = march.To, OpponentName = owner.Name, OpponentAllianceTag = string.Empty,
-                    Status = ReportStatus.COMPLETE_VICTORY, ParticipantType = ParticipantType.ATTACKER, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
+                    Status = ReportStatus.LST_LOST, ParticipantType = ParticipantType.PT_AGGRESSOR, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
                 }
             };
             march.Owner.Reports.Add(report);

@@ -462,12 +462,15 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
 			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
 
-			// The report's details, as its view asks for them: the scouted player's resources and units.
-			var report = (ElroRia.Millenium.Mail.MailScoutReportData)mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0];
-			EventsManager.SendEvent(new ElroRia.Millenium.Mail.Events.GetReportDetailsRequestEvent().Set(report, report.Header.Type));
-			GameStart.RunUntil(() => report.Details != null);
-			Assert.Equal(7, report.Details.DefendingTroops.UnitAmount);
-			Assert.Equal((long)other.StatValue(10), report.Details.Resources.Resources.Single(r => r.WodId == 10).Amount);
+			// The report, opened from the mails screen: its scouting modules list the scouted player's metal and units.
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			Func<string, string> scouted = name => UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Mail.Widgets.MailScoutingGridEntry>()
+				.FirstOrDefault(e => e.transform.Find("Name").GetComponent<UnityEngine.UI.Text>().text == name)?.transform.Find("Amount").GetComponent<UnityEngine.UI.Text>().text;
+			GameStart.RunUntil(() => scouted("Metal") != null && scouted("Rifleman") != null);
+			Assert.Equal(((long)other.StatValue(10)).ToString("N0", System.Globalization.CultureInfo.GetCultureInfo("en-US")), scouted("Metal"));
+			Assert.Equal("7", scouted("Rifleman"));
 		}
 
 		[Fact]
