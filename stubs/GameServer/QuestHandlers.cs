@@ -542,6 +542,7 @@ namespace GameServer
                 List<Stat> stats = new List<Stat>();
                 foreach (KeyValuePair<int, double> stat in player.Stats)
                     stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });
+                AllianceState alliance = server.World.FindAlliance(player.AllianceId);
                 return Reply.Ok(new PlayerProfileQueryResponse
                 {
                     Player = new Player { Id = player.Id, Name = player.Name, AllianceId = player.AllianceId, Icon = player.VisualWodId },
@@ -550,7 +551,7 @@ namespace GameServer
                     Might = player.StatValue(rules.MightStatId),
                     Kills = player.StatValue(rules.KillsStatId),
                     ProfileStats = stats,
-                    Alliance = server.World.FindAlliance(player.AllianceId) == null ? null : server.World.ToMessage(server.World.FindAlliance(player.AllianceId))
+                    Alliance = alliance == null ? null : server.World.ToMessage(alliance)
                 }.ToBytes());
             });
 

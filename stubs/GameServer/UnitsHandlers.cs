@@ -389,7 +389,7 @@ namespace GameServer
             List<Quantity> left = new List<Quantity>();
             foreach (Quantity unit in army ?? Quantities(player.Units))
             {
-                long lost = unit.Amount - (long)Math.Round(unit.Amount * leftPercentage / 100);
+                long lost = unit.Amount - Survivors(unit.Amount, leftPercentage);
                 if (unit.Amount > lost)
                     left.Add(new Quantity { WodId = unit.WodId, Amount = unit.Amount - lost });
                 if (army == null)
@@ -406,6 +406,15 @@ namespace GameServer
                 } }
             }.ToBytes());
             return left;
+        }
+
+        /// <summary>
+        /// The units of a kind left after a fight: the share left (percent) of them, rounded once,
+        /// as the losses take them and the battle's report counts them.
+        /// </summary>
+        internal static long Survivors(long amount, double leftPercentage)
+        {
+            return (long)Math.Round(amount * leftPercentage / 100);
         }
 
         internal static List<Quantity> Quantities(Dictionary<int, long> amounts)

@@ -241,7 +241,7 @@ namespace GameServer
         {
             List<Quantity> ended = new List<Quantity>();
             foreach (Quantity unit in units)
-                ended.Add(new Quantity { WodId = unit.WodId, Amount = (long)Math.Round(unit.Amount * leftPercent / 100) });
+                ended.Add(new Quantity { WodId = unit.WodId, Amount = UnitsHandlers.Survivors(unit.Amount, leftPercent) });
             return new IndividualBattleReport
             {
                 PlayerId = player?.Id ?? 0, ParticipantType = side, Name = player?.Name, BaseLocation = player != null ? BaseOf(player).Position : position,

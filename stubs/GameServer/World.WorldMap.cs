@@ -524,7 +524,8 @@ namespace GameServer
             march.Start = start;
             double dx = to.TilePosition.X - from.TilePosition.X;
             double dy = to.TilePosition.Y - from.TilePosition.Y;
-            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * Speed(march));
+            double speed = Speed(march);
+            march.Seconds = Math.Sqrt(dx * dx + dy * dy) / (MarchTilesPerSecond * speed);
             march.March.Status = status;
             // Whether the client offers to intercept a march on its way (a stationed one it offers to attack by its status).
             march.March.CanBeIntercepted = status == MarchStatus.Outbound;
@@ -539,7 +540,7 @@ namespace GameServer
                 DefaultSpeed = (float)(MarchTilesPerSecond * 3600),
                 MaxSpeed = (float)(MarchTilesPerSecond * 3600 * MaxSpeedMultiplier)
             };
-            march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * Speed(march) * 3600 } };
+            march.March.MarchData.MarchStats = new List<Stat> { new Stat { StatId = MarchSpeedStatId, CurrentValue = MarchTilesPerSecond * speed * 3600 } };
             march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
         }
 
