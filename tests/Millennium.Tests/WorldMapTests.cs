@@ -480,9 +480,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
 
 			// The report, opened from the mails screen: its scouting modules list the scouted player's metal and units.
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
-			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			OpenTheReport();
 			Func<string, string> scouted = name => UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Mail.Widgets.MailScoutingGridEntry>()
 				.FirstOrDefault(e => e.transform.Find("Name").GetComponent<UnityEngine.UI.Text>().text == name)?.transform.Find("Amount").GetComponent<UnityEngine.UI.Text>().text;
 			GameStart.RunUntil(() => scouted("Metal") != null && scouted("Rifleman") != null);
@@ -566,10 +564,7 @@ namespace Millennium.Tests
 		public void AMercenaryBaseBesideTheSpaceportIsAttackedByItsInfoBoxsAttackButtonAndBeatenByMoreUnitsThanItsDefenders()
 		{
 			// The map around the base: a mercenary base stands beside the nearest spaceport.
-			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
-			_worldMap.WorldmapObjectsRequest(port);
-			WorldMapObject mercenary = null;
-			GameStart.RunUntil(() => (mercenary = _worldMap.GetObjectAt(new WorldMapCoordinates(port.RegionId, port.X + _server.World.MercenaryBaseOffset, port.Y))) != null);
+			WorldMapObject mercenary = MercenaryBaseNearby();
 			Assert.Equal(WorldMapObjectType.MercenaryBase, _worldMap.GetObjectType(mercenary));
 			HoldTroops(mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel + 1);
 
@@ -617,10 +612,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void AMercenaryBasesBattleReportCountsTheDefendersTheBattleBeat()
 		{
-			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
-			_worldMap.WorldmapObjectsRequest(port);
-			WorldMapObject mercenary = null;
-			GameStart.RunUntil(() => (mercenary = _worldMap.GetObjectAt(new WorldMapCoordinates(port.RegionId, port.X + _server.World.MercenaryBaseOffset, port.Y))) != null);
+			WorldMapObject mercenary = MercenaryBaseNearby();
 			long defenders = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel;
 			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
 			attack.Units[1] = defenders + 3;
@@ -629,9 +621,7 @@ namespace Millennium.Tests
 
 			// The report, opened from the mails screen: its battle results count the mercenary base's defenders, all killed.
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
-			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			OpenTheReport();
 			ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget units = null;
 			GameStart.RunUntil(() => (units = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>()?.transform.Find("NonActivePlayerTotal")?.GetComponentInChildren<ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget>()) != null);
 			Assert.Equal(defenders.ToString(), units.transform.Find("Killed").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
@@ -1233,6 +1223,24 @@ namespace Millennium.Tests
 			MarchManagerInfoBox entry = null;
 			GameStart.RunUntil(() => (entry = edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox) != null);
 			return entry;
+		}
+
+		/// <summary>The mercenary base beside the spaceport nearest the player's base, once the map shows it.</summary>
+		private WorldMapObject MercenaryBaseNearby()
+		{
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			WorldMapObject mercenary = null;
+			GameStart.RunUntil(() => (mercenary = _worldMap.GetObjectAt(new WorldMapCoordinates(port.RegionId, port.X + _server.World.MercenaryBaseOffset, port.Y))) != null);
+			return mercenary;
+		}
+
+		/// <summary>The newest report, opened as the player does: the HUD's mail button, then its entry.</summary>
+		private void OpenTheReport()
+		{
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
 		}
 
 		/// <summary>The base holds these troops (unit 101), as its query tells the client.</summary>
