@@ -1,6 +1,6 @@
 // Stand-in for the game's server: alliances (create, join or apply, invite, decide applications,
-// open recruitment, members and ranks, leadership, kick, leave, disband, description, headline
-// and symbol, asking and giving help on running tasks, blocked alliances and players, the
+// open recruitment, members and ranks, leadership, kick, leave, disband, description, headline,
+// language and symbol, asking and giving help on running tasks, blocked alliances and players, the
 // catalog and store purchases and the wish list, the rally warning), answered
 // from the request and the alliances in the World; the members online hear of the changes
 // (AllianceUpdate notice).
@@ -553,6 +553,18 @@ namespace GameServer
                 alliance.Headline = request.NewHeadline;
                 Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
                 return Reply.Ok(new ChangeAllianceHeadlineResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
+            });
+
+            server.On<ChangeAllianceLanguageRequest>((int)Id.NETWORK_RPC_CHANGE_ALLIANCE_LANGUAGE, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = MemberError(session, alliance) ?? OfficerError(session.Player, alliance);
+                if (error != null)
+                    return Reply.Fail(new ChangeAllianceLanguageResponse { Error = error }.ToBytes());
+
+                alliance.LanguageWodId = request.NewLanguageWodId;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
+                return Reply.Ok(new ChangeAllianceLanguageResponse { Alliance = world.ToMessage(alliance) }.ToBytes());
             });
 
             server.On<ChangeAllianceSymbolRequest>((int)Id.NETWORK_RPC_CHANGE_ALLIANCE_SYMBOL, (session, request) =>

@@ -141,6 +141,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void FoundingWithATakenName_IsRefusedInItsDialog()
+		{
+			_server.World.CreateAlliance(OtherPlayer(), "Guard", "GRD", "", 7001, 1);
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("guard", "", 1, 7001, "NEW"));
+			Func<string[]> texts = () => Array.ConvertAll(GameStart.Shown<DialogWithDynamicLabel>()?.GetComponentsInChildren<TMPro.TMP_Text>() ?? new TMPro.TMP_Text[0], t => t.text);
+			GameStart.RunUntil(() => Array.IndexOf(texts(), "The name or tag is empty or already taken.") >= 0);
+			Assert.Contains("Invalid name", texts());
+			Assert.Equal(0, Systems.Get<AllianceSystem>().AllianceId);
+		}
+
+		[Fact]
+		public void LeaderChangesTheAlliancesLanguageOnItsScreen_FromManage()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceLanguageWodId == 7001);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			Assert.Contains((int)ManageAllianceScreenCategoryType.ChooseLanguage, alliances.AllianceManageHandler.GetManageAllianceScreenCategories());
+
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChooseLanguage);
+			var screen = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage.ChooseAllianceLanguageScreen>();
+			GameStart.RunUntil(() => screen.GetComponentsInChildren<ElroRia.Millenium.Quest.Widgets.AllianceLanguageEntry>().Length == 2);
+			GameStart.Press(Array.Find(screen.GetComponentsInChildren<ElroRia.Millenium.Quest.Widgets.AllianceLanguageEntry>(), e => e.GetComponentInChildren<TMPro.TMP_Text>().text == "French").GetComponentInChildren<ExpandingButton>());
+			GameStart.Press(Array.Find(screen.GetComponentsInChildren<DefaultButtonWidget>(), b => b.GetComponentInChildren<TMPro.TMP_Text>().text == "Confirm"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceLanguageWodId == 7002);
+			Assert.Equal(7002, alliance.LanguageWodId);
+		}
+
+		[Fact]
 		public void TheAllianceUpdateNotice_TellsTheMemberOfJoinsLeavesAndTheNewHeadline()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
@@ -661,6 +690,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerJoinsAnAlliance_ToldByItsDialogWhichLeadsToTheAllianceScreen_AndIsToldOnceItLeft()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			var screens = UnityEngine.Object.FindObjectOfType<ScreenManager>();
+			AllianceState dogs = _server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(dogs.Id));
+			GameStart.Press(Told("Alliance joined", "You are now a member of the alliance.").GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => screens.IsScreenActive("AllianceScreen"));
+
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
+			GameStart.Press(Told("Leave the alliance?").GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			Told("Alliance left", "You are no longer in the alliance.");
+			Assert.Null(alliances.PlayerAlliance);
+		}
+
+		[Fact]
 		public void LeaderHandsTheLeadToAMember_AndThenLeavesByTheConfirmationDialog()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
@@ -823,6 +868,15 @@ namespace Millennium.Tests
 			Func<AllianceMembersEntry> row = () => Array.Find(UnityEngine.Object.FindObjectsOfType<AllianceMembersEntry>(), e => e.IsInitialized && e.Model.MemberId == memberId);
 			GameStart.RunUntil(() => row() != null);
 			return row();
+		}
+
+		/// <summary>The dialog shown with these texts, once it is.</summary>
+		private static DialogWithLabel Told(params string[] texts)
+		{
+			Func<DialogWithLabel> dialog = () => Array.Find(UnityEngine.Object.FindObjectsOfType<DialogWithLabel>(), d => d.IsInitialized
+				&& Array.TrueForAll(texts, t => Array.Exists(d.GetComponentsInChildren<TMPro.TMP_Text>(), x => x.text == t)));
+			GameStart.RunUntil(() => dialog() != null);
+			return dialog();
 		}
 
 		private PlayerState OtherPlayer()
