@@ -564,5 +564,27 @@ namespace Millennium.Tests
 			Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().First().GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<TaskRequirementEntry>() != null);
 		}
+
+		[Fact]
+		public void AnUnmetCostsGetMoreButtonOpensThePackScreen_WhosePackBoughtAndUsedMeetsTheCost()
+		{
+			PlayerState player = LogIn();
+			// Oxygen spent down below the command centre's upgrade cost (500), as building and removing do.
+			player.Stats[Oxygen] = 100;
+			GameStart.StartAndLogIn(_server, _save);
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101 && Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(Oxygen) == 100);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible && Shown<CostsAndBenefitsRequirementEntry>() != null);
+			Press(Object.FindObjectsOfType<CostsAndBenefitsRequirementEntry>().SelectMany(e => e.GetComponentsInChildren<DefaultButtonWidget>()).Single(b => b.Visible));
+			// The pack screen shows the stock against the cost and lists the oxygen pack, bought and used at once.
+			GameStart.RunUntil(() => Shown<ConsumableUseProgressionBar>() != null && Shown<ConsumableEntry>() != null);
+			Assert.Contains(Shown<ConsumableUseProgressionBar>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100/500");
+			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == 3011).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ConsumableUsePackScreen>() == null);
+			Assert.Equal(1100, player.Stats[Oxygen]);
+			Assert.Equal(80, player.Stats[HardCurrency]);
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "<color=#33CC33>1,100</color> / 500"));
+		}
 	}
 }

@@ -384,7 +384,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(1, 300102, true));
 			GameStart.RunUntil(() => Shown<OneTimeRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
 			GameStart.RunUntil(() => Object.FindObjectsOfType<OneTimeRewardEntry>().Length == 2);
-			Assert.Equal(new[] { "Gems", "x30", "Food pack (1,000 food)", "x1" },
+			Assert.Equal(new[] { "Gems", "x30", "Metal pack (1,000 metal)", "x1" },
 				Object.FindObjectsOfType<OneTimeRewardEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(3002) == 1 && Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 110);
 

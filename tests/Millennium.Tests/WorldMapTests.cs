@@ -1339,5 +1339,34 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new RevealedVeinQueryCommand(vein.Id)).State);
 			Assert.Equal(Statuses.Rejected, Send(new RevealedVeinQueryCommand(424242)).State);
 		}
+
+		[Fact]
+		public void AFindTappedWithNoPremiumProbeShowsItsDialog_WhoseGetProbesAsThePanelsOpensTheProbesScreen_WhereProbesBoughtAndUsedChangeTheCounts()
+		{
+			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			// A new player holds no premium probe: a find's tap with it chosen sends the grid manager's dialog (as its unshipped marker does).
+			prospecting.SetSelectedProbe(43);
+			Assert.False(prospecting.CanSendProbe);
+			EventsManager.SendEvent(prospecting.ProspectingScanGridObjectManager._errorPremiumDialog);
+			ElroRia.Millenium.WorldMap.Widgets.InsufficientProbeDialog.InsufficientProbeDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.InsufficientProbeDialog.InsufficientProbeDialog>()) != null);
+			GameStart.Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseProbesBar>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
+			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().Single(e => e.Model.ConsumableId == 3015).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => prospecting.PremiumProbesAmmount == 1);
+			Assert.Equal(50, _player.StatValue(1));
+			Assert.Equal("1", GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseProbesBar>().transform.Find("PremiumProbeQuantity").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			// Back in prospecting (the screen left it), the panel's premium count shows it; its "Get probes" opens the same screen.
+			EventsManager.SendEvent<CloseActiveScreen>(null);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseProbesScreen>() == null);
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null && panel.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "1/5"));
+			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "GetProbes"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseProbesScreen>() != null);
+		}
 	}
 }

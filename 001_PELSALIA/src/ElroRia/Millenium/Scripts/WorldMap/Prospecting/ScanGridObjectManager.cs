@@ -85,14 +85,6 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Prospecting
             _prospectingSystem.SetScanGridObjectManager(this);
             
             EventsManager.AddListener<GameStateChangedEvent>(OnChangeGameStateEvent);
-            
-            // Both dialogs are built once here and handed to every prospectable marker, so they
-            // must exist before any scan update arrives.
-            _errorPremiumDialog =
-                new OpenDialog().Set(_insufficientPremiumProbesDialog.AssetName, new DialogParameters(OpenConsumableUseProbesScreen), false);
-            
-            _errorDialog =
-                new OpenDialog().Set(_insufficientProbesDialog.AssetName, new DialogParameters(OpenConsumableUseProbesScreen), false);
         }
 
         private void OpenConsumableUseProbesScreen()
@@ -140,6 +132,13 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Prospecting
             }
             else
             {
+                // Both dialogs are built here, once the asset database that names them has loaded, and handed to
+                // every prospectable marker, so they must exist before any scan update arrives.
+                _errorPremiumDialog =
+                    new OpenDialog().Set(_insufficientPremiumProbesDialog.AssetName, new DialogParameters(OpenConsumableUseProbesScreen), false);
+                
+                _errorDialog =
+                    new OpenDialog().Set(_insufficientProbesDialog.AssetName, new DialogParameters(OpenConsumableUseProbesScreen), false);
                 EventsManager.AddListener<ServerScanableWorldmapObjectsUpdatedEvent>(OnServerScanableWorldmapObjectsUpdatedEvent);
             }
         }
