@@ -428,6 +428,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Vip_TheCityAndWorldMapHeadersVipButtonsOpenTheEventList()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
+			ElroRia.Millenium.GameMenu.Widgets.ScheduledEventsMainScreen events = null;
+			EventsManager.AddListener<BeforeScreenActivateEvent>(e => events = e.Screen as ElroRia.Millenium.GameMenu.Widgets.ScheduledEventsMainScreen ?? events);
+			foreach (Widget header in new Widget[] { Shown<HudHeader>(), Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>() })
+			{
+				events = null;
+				Press(header.transform.Find("Vip").GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudButtonWidget>());
+				GameStart.RunUntil(() => events != null && events.IsInitialized && events.GetComponentInChildren<ScheduledEventEntry>() != null);
+				Press(events.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			}
+		}
+
+		[Fact]
 		public void Automation_TheConsoleRunsOneQuestsGuide_TheQuestBatchEachQuestsGuidesInTurn_AndTestQuestTheRecommendedQuestsGuide()
 		{
 			GameStart.StartAndLogIn(_server, _save);
