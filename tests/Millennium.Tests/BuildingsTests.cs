@@ -221,6 +221,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheInformationButtonsOfTheCommandCentersHeaderAndTheBuildingListsHeaderOpenTheirInformationDialogs()
+		{
+			LogIn();
+			foreach (var (slot, title, text) in new[] { (1, "Command center", "The heart of your base."), (2, "Buildings", "Choose the building to construct in this slot.") })
+			{
+				// The city slot's tap: a built slot's screen has a building header, an empty one's list a building list header.
+				EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(slot));
+				Func<Widget> header = () => slot == 1 ? (Widget)Shown<BuildingHeader>() : Shown<BuildingListHeader>();
+				GameStart.RunUntil(() => header() != null && header().GetComponentInChildren<InformationButton>()?.IsInitialized == true);
+				DefaultButtonWidget button = header().GetComponentInChildren<InformationButton>().GetComponentInChildren<DefaultButtonWidget>(true);
+				Assert.True(button.Visible);
+				Press(button);
+				GameStart.RunUntil(() => Shown<InformationDialog>() != null);
+				string[] shown = Shown<InformationDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+				Assert.Contains(title, shown);
+				Assert.Contains(shown, t => t.StartsWith(text));
+				Press(Shown<InformationDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+				GameStart.RunUntil(() => Shown<InformationDialog>() == null);
+			}
+		}
+
+		[Fact]
 		public void BuiltSlotOpensItsBuildingScreen_WhoseUpgradeTabButtonUpgradesTheCommandCenter_ItsTaskCancelButtonCancelsTheUpgrade()
 		{
 			PlayerState player = LogIn();
