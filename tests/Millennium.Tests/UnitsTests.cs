@@ -592,6 +592,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheEquipmentMenusInventoryEntryOpensTheInventory_ListingTheEquipmentHeldInItsSlots()
+		{
+			PlayerState player = LogIn();
+			// A rifle crate, as a scan's treasure gives, opened.
+			player.AddConsumables(602, 1);
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(602) == 1);
+			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
+			Assert.Equal(new[] { "Rifle" }, CloseTheItemList());
+
+			// The hero profile's inventory button opens the equipment menu, whose inventory entry opens
+			// the inventory: its get-more cell, then the rifle, then empty cells up to the 10 slots.
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			var menu = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(GameStart.Shown<HeroProfileWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("EquipmentInventory")));
+			var inventory = OpenScreen<CraftingEquipmentInventoryScreen>(() => GameStart.Press(menu.GetComponentInLayoutSlot<EntryList>("MainCategories").GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			Assert.Equal("1/10", inventory.GetComponentInLayoutSlot<SectionTitle>("UsedSection").GetComponentInChildren<StyledTextMeshProUgui>().Text);
+			var cells = inventory.GetComponentsInChildren<CraftingEquipmentInventoryEntry>();
+			Assert.Equal(11, cells.Length);
+			Assert.True(cells[0].transform.Find("MoreSlots").gameObject.activeSelf);
+			Assert.Equal("Rifle", cells[1].transform.Find("ActualContent/Name").GetComponent<StyledTextMeshProUgui>().Text);
+			Assert.False(cells[2].transform.Find("ActualContent").gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void CratesGiveMaterialsAndEquipment_FourMaterialsFuseIntoOneOfTheNextQuality()
 		{
 			PlayerState player = LogIn();
