@@ -65,6 +65,10 @@ namespace GameServer
         /// Scheduled event id to the points the player scored in it.
         /// </summary>
         public readonly Dictionary<long, long> EventPoints = new Dictionary<long, long>();
+        /// <summary>
+        /// The ended scheduled events the player has been rewarded for and told of.
+        /// </summary>
+        public readonly HashSet<long> EndedEvents = new HashSet<long>();
         public long MtfPoints;
     }
 }

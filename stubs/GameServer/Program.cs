@@ -7,8 +7,9 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
-        /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR]
-        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies);
+        /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR] [--event-seconds S]
+        /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies;
+        /// S: the scheduled events' cycle, for a run, in place of the balancing's, its cooldown in the same share);
         /// the gateway stand-in listens on the next port, where Start names it to the client
         /// </summary>
         public static int Main(string[] args)
@@ -16,6 +17,7 @@ namespace GameServer
             int port = -1;
             string protoVersion = null;
             string data = null;
+            int eventSeconds = 0;
             for (int i = 0; i + 1 < args.Length; i++)
             {
                 if (args[i] == "--port")
@@ -24,10 +26,12 @@ namespace GameServer
                     protoVersion = args[i + 1];
                 else if (args[i] == "--data")
                     data = args[i + 1];
+                else if (args[i] == "--event-seconds")
+                    int.TryParse(args[i + 1], out eventSeconds);
             }
             if (port < 0 || port > 65535)
             {
-                Console.Error.WriteLine("usage: GameServer --port N [--proto-version V] [--data DIR]");
+                Console.Error.WriteLine("usage: GameServer --port N [--proto-version V] [--data DIR] [--event-seconds S]");
                 return 1;
             }
 
@@ -36,6 +40,12 @@ namespace GameServer
 
             World world = new World(protoVersion);
             world.LoadConsumables(System.IO.Path.Combine(data ?? BuildingRules.FindData(), "Resources"));
+            foreach (QuestRules.EventCharacteristic characteristic in world.QuestRules.EventCharacteristics)
+                if (eventSeconds > 0)
+                {
+                    characteristic.CooldownSeconds = (int)((long)characteristic.CooldownSeconds * eventSeconds / characteristic.CycleSeconds);
+                    characteristic.CycleSeconds = eventSeconds;
+                }
             Server server = new Server(world);
             server.Start(port);
             Console.WriteLine("Game server listening on 127.0.0.1:" + server.Port);

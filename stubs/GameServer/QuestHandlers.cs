@@ -331,18 +331,7 @@ namespace GameServer
                 {
                     if (SecondsUntil(rule.Start.AddSeconds(rule.SecondsDuration)) <= 0)
                         continue;
-                    List<PlayerState> ranking = Ranking(server.World, rule.Id);
-                    int rank = ranking.IndexOf(player);
-                    events.Add(new ScheduledEvent
-                    {
-                        Id = new ScheduledEventId { Id = rule.Id, EventCharacteristicWodId = rule.CharacteristicWodId },
-                        Timing = new ScheduledEventTiming
-                        {
-                            SecondsDuration = rule.SecondsDuration,
-                            SecondsRelativeToStart = (int)(DateTime.UtcNow - rule.Start).TotalSeconds
-                        },
-                        Ranking = new ScheduledEventSimpleRanking { EventPoints = Points(player, rule.Id), EventRank = rank < 0 ? 0 : rank + 1 }
-                    });
+                    events.Add(Event(server.World, player, rule));
                 }
                 return Reply.Ok(new EventsResponse { Events = events }.ToBytes());
             });
@@ -777,16 +766,86 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The points the units the player trains give in the events running now.
+        /// The points the units the player trains give in the events running now. The milestones
+        /// the points pass, as the client counts them (above the points before, below the points
+        /// after), are granted, and the player told (notice 163).
         /// </summary>
-        public static void AwardEventPoints(World world, PlayerState player, int unitWodId, long amount)
+        public static void AwardEventPoints(Server server, PlayerState player, int unitWodId, long amount)
         {
+            World world = server.World;
             foreach (QuestRules.EventCharacteristic characteristic in world.QuestRules.EventCharacteristics)
             {
                 QuestRules.ScheduledEvent running = world.QuestRules.ScheduledEvents.Find(e => e.CharacteristicWodId == characteristic.WodId && SecondsUntil(e.Start.AddSeconds(e.SecondsDuration)) > 0 && e.Start <= DateTime.UtcNow);
                 double points;
-                if (running != null && characteristic.PointsPerUnit.TryGetValue(unitWodId, out points))
-                    player.EventPoints[running.Id] = Points(player, running.Id) + (long)(points * amount);
+                if (running == null || !characteristic.PointsPerUnit.TryGetValue(unitWodId, out points))
+                    continue;
+                long before = Points(player, running.Id);
+                player.EventPoints[running.Id] = before + (long)(points * amount);
+                List<Stat> stats = new List<Stat>();
+                List<QuestRules.EventReward> passed = characteristic.Milestones.FindAll(m => m.From > before && m.From < Points(player, running.Id));
+                passed.ForEach(milestone => Give(world, player, milestone.Contents, stats));
+                if (passed.Count > 0)
+                    server.PushTo(player, 163, new EventProgressNotice { Event = Event(world, player, running), StatChanges = stats, ConsumableInventory = player.ConsumableList() }.ToBytes());
+            }
+        }
+
+        /// <summary>
+        /// The events that have ended: each player online who scored in one is given the
+        /// balancing's reward of their rank, and told of the end (notice 164), once.
+        /// </summary>
+        public static void EndEvents(Server server)
+        {
+            foreach (QuestRules.ScheduledEvent ended in server.World.QuestRules.ScheduledEvents)
+            {
+                if (SecondsUntil(ended.Start.AddSeconds(ended.SecondsDuration)) > 0)
+                    continue;
+                QuestRules.EventCharacteristic characteristic = server.World.QuestRules.EventCharacteristics.Find(c => c.WodId == ended.CharacteristicWodId);
+                List<PlayerState> ranking = Ranking(server.World, ended.Id);
+                for (int rank = 1; rank <= ranking.Count; rank++)
+                {
+                    PlayerState player = ranking[rank - 1];
+                    if (!server.IsOnline(player) || !player.EndedEvents.Add(ended.Id))
+                        continue;
+                    List<Stat> stats = new List<Stat>();
+                    QuestRules.EventReward reward = characteristic.RankingRewards.Find(r => r.From <= rank && rank <= r.To);
+                    if (reward != null)
+                        Give(server.World, player, reward.Contents, stats);
+                    server.PushTo(player, 164, new EventRankingEndUpdateNotice
+                    {
+                        EndedEvent = new ScheduledEventId { Id = ended.Id, EventCharacteristicWodId = ended.CharacteristicWodId },
+                        Ranking = new ScheduledEventSimpleRanking { EventPoints = Points(player, ended.Id), EventRank = rank },
+                        StatChanges = stats,
+                        ConsumableInventory = player.ConsumableList()
+                    }.ToBytes());
+                }
+            }
+        }
+
+        /// <summary>The event as the player sees it: its timing, the player's points and rank (0: unranked).</summary>
+        private static ScheduledEvent Event(World world, PlayerState player, QuestRules.ScheduledEvent rule)
+        {
+            int rank = Ranking(world, rule.Id).IndexOf(player);
+            return new ScheduledEvent
+            {
+                Id = new ScheduledEventId { Id = rule.Id, EventCharacteristicWodId = rule.CharacteristicWodId },
+                Timing = new ScheduledEventTiming
+                {
+                    SecondsDuration = rule.SecondsDuration,
+                    SecondsRelativeToStart = (int)(DateTime.UtcNow - rule.Start).TotalSeconds
+                },
+                Ranking = new ScheduledEventSimpleRanking { EventPoints = Points(player, rule.Id), EventRank = rank < 0 ? 0 : rank + 1 }
+            };
+        }
+
+        /// <summary>Adds the contents (consumables, else stats), the stats changed to the list.</summary>
+        private static void Give(World world, PlayerState player, Dictionary<int, long> contents, List<Stat> stats)
+        {
+            foreach (KeyValuePair<int, long> content in contents)
+            {
+                if (world.FindConsumable(content.Key) != null)
+                    player.AddConsumables(content.Key, content.Value);
+                else
+                    stats.AddRange(AddStat(player, content.Key, content.Value));
             }
         }
 

@@ -81,6 +81,16 @@ namespace GameServer
             public int CycleSeconds;
             public int CooldownSeconds;
             public readonly Dictionary<int, double> PointsPerUnit = new Dictionary<int, double>();
+            /// <summary>The balancing's solo milestones (From: the cumulative points) and ranking rewards (From-To: the ranks).</summary>
+            public readonly List<EventReward> Milestones = new List<EventReward>();
+            public readonly List<EventReward> RankingRewards = new List<EventReward>();
+        }
+
+        public class EventReward
+        {
+            public long From;
+            public long To;
+            public readonly Dictionary<int, long> Contents = new Dictionary<int, long>();
         }
 
         /// <summary>
@@ -159,14 +169,16 @@ namespace GameServer
         public int StatusMessageMaxLength = 100;
 
         /// <summary>
-        /// The events of the running cycle of each of the balancing's events, and of the cycle
-        /// before (ended).
+        /// The events of the coming cycle of each of the balancing's events, of the running cycle,
+        /// and of the cycle before (ended).
         /// </summary>
         public List<ScheduledEvent> ScheduledEvents
         {
             get
             {
                 List<ScheduledEvent> events = new List<ScheduledEvent>();
+                foreach (EventCharacteristic characteristic in EventCharacteristics)
+                    events.Add(Cycle(characteristic.WodId, characteristic.WodId, characteristic.CycleSeconds, characteristic.CooldownSeconds, -1));
                 foreach (EventCharacteristic characteristic in EventCharacteristics)
                     for (int back = 1; back >= 0; back--)
                         events.Add(Cycle(characteristic.WodId, characteristic.WodId, characteristic.CycleSeconds, characteristic.CooldownSeconds, back));
@@ -211,8 +223,23 @@ namespace GameServer
                     if (item.TryGetProperty("EventPointsPerUnitAndTrap", out JsonElement units))
                         foreach (JsonElement unit in units.EnumerateArray())
                             characteristic.PointsPerUnit[unit.GetProperty("_targetWodId").GetInt32()] = unit.GetProperty("_pointsPerAmount").GetDouble() / unit.GetProperty("_unitAmount").GetInt32();
+                    foreach (JsonElement milestone in document.RootElement.GetProperty("EventMilestonesSolo").EnumerateArray())
+                        if (milestone.GetProperty("TargetCharacteristicWodId").GetInt32() == characteristic.WodId)
+                            characteristic.Milestones.Add(Reward(milestone, milestone.GetProperty("CumulativePointsRequired").GetInt64(), 0));
+                    foreach (JsonElement ranks in document.RootElement.GetProperty("EventRankingSolo").EnumerateArray())
+                        if (ranks.GetProperty("TargetCharacteristicWodId").GetInt32() == characteristic.WodId)
+                            characteristic.RankingRewards.Add(Reward(ranks, ranks.GetProperty("Ranks").GetProperty("UpperInclusive").GetInt64(), ranks.GetProperty("Ranks").GetProperty("LowerInclusive").GetInt64()));
                     EventCharacteristics.Add(characteristic);
                 }
+        }
+
+        private static EventReward Reward(JsonElement item, long from, long to)
+        {
+            EventReward reward = new EventReward { From = from, To = to };
+            foreach (string list in new[] { "RewardsStats", "RewardsConsumables" })
+                foreach (JsonElement content in item.GetProperty(list).EnumerateArray())
+                    reward.Contents[content.GetProperty("_id").GetInt32()] = content.GetProperty("_quantity").GetInt64();
+            return reward;
         }
 
         /// <summary>

@@ -115,6 +115,12 @@ namespace GameServer
             }
         }
 
+        public bool IsOnline(PlayerState player)
+        {
+            lock (_worldLock)
+                return _online.ContainsKey(player.Id);
+        }
+
         /// <summary>
         /// Pushes a notice to the player's client, if the player is online.
         /// </summary>
@@ -148,7 +154,7 @@ namespace GameServer
 
         /// <summary>
         /// The marches move on with the clock each second, whether or not the map is read (their
-        /// players are told of each change).
+        /// players are told of each change); the scheduled events that have ended are closed.
         /// </summary>
         private void MarchLoop()
         {
@@ -160,6 +166,7 @@ namespace GameServer
                     try
                     {
                         World.AdvanceMarches();
+                        QuestHandlers.EndEvents(this);
                     }
                     catch (Exception e)
                     {

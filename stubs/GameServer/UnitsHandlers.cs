@@ -40,7 +40,7 @@ namespace GameServer
                 if (refusal != null)
                     return Reply.Fail(new UnitsRecruitmentResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
-                QuestHandlers.AwardEventPoints(server.World, player, unit.WodId, request.Quantity.Amount);
+                QuestHandlers.AwardEventPoints(server, player, unit.WodId, request.Quantity.Amount);
                 UnitsRecruitmentResponse response = new UnitsRecruitmentResponse { StatList = stats, IsInstant = request.IsInstant };
                 if (request.IsInstant)
                 {

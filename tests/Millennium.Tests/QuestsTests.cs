@@ -349,17 +349,20 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new PlayerBaseQueryEvent());
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper.ShouldShowEventButton());
 			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null);
-			Raise<SpawnHudFloatingActionWidgetEvent>(new GetScheduledEventsEvent());
+			// The rovers passed the event's milestones: their rewards dialog is shown, and the
+			// button with it.
+			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
 
 			// The HUD's events button opens the event list; the running event's entry opens the event,
 			// whose ranking button opens the ranking, best first.
 			ScheduledEventButton events = null;
 			GameStart.RunUntil(() => (events = Shown<HudFloatingAction>().transform.Find("Events").GetComponentInChildren<ScheduledEventButton>()) != null && events.IsInitialized);
 			Press(events);
-			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventEntry>() != null);
+			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Object.FindObjectsOfType<ScheduledEventEntry>().Count(e => e.IsInitialized) == 2);
 			Assert.Equal("Events", Text(Shown<ScheduledEventsMainScreen>().transform.Find("TitleBar/ScreenTitleBar/Title").GetComponentInChildren<LabelWidget>()));
-			Assert.Matches("^Ends in 2d 2[23]:[0-9]{2}:[0-9]{2}$", Text(Shown<ScheduledEventEntry>().transform.Find("Time").GetComponentInChildren<LabelWidget>()));
-			Press(Shown<ScheduledEventEntry>().GetComponentInChildren<ExpandingButton>());
+			ScheduledEventEntry runningEntry = Object.FindObjectsOfType<ScheduledEventEntry>().Single(e => Text(e.transform.Find("Time").GetComponentInChildren<LabelWidget>()).StartsWith("Ends in"));
+			Assert.Matches("^Ends in 2d 2[23]:[0-9]{2}:[0-9]{2}$", Text(runningEntry.transform.Find("Time").GetComponentInChildren<LabelWidget>()));
+			Press(runningEntry.GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Assert.Equal("Ends in", Text(Shown<ScheduledEventScreen>().transform.Find("Header/ScheduledEventScreenHeader/EndsInTitle").GetComponentInChildren<LabelWidget>()));
 			// Its rewards tab: the ranking rewards of the balancing, by ranks.
@@ -373,6 +376,72 @@ namespace Millennium.Tests
 			// The event's go button: the event counts trained units, so it goes to the training
 			// grounds, which the player has yet to build: the city is focused on a slot for them.
 			Raise<FocusCitySlotEvent>(() => Press(Object.FindObjectsOfType<ScheduledEventScreen>().Single().GetComponentInChildren<GenericActionBar>().GetButton(1)));
+		}
+
+		[Fact]
+		public void EventList_TheComingEventsEntryOpensItsInfoScreen_WhosePointsListOpensThePointsDialog()
+		{
+			_server.World.QuestRules.CyclesStart = DateTime.UtcNow.AddHours(-1);
+			StartGame();
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
+			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
+			Systems.Get<ScheduledEventsSystem>().Helper.ShowEventListScreen();
+
+			// The coming event, in 4 days less the hour, opens its info screen.
+			ScheduledEventEntry coming = null;
+			GameStart.RunUntil(() => (coming = Object.FindObjectsOfType<ScheduledEventEntry>().FirstOrDefault(e => e.IsInitialized && Text(e.transform.Find("Time").GetComponentInChildren<LabelWidget>()).StartsWith("Starts in"))) != null);
+			Assert.Matches("^Starts in 3d 2[23]:[0-9]{2}:[0-9]{2}$", Text(coming.transform.Find("Time").GetComponentInChildren<LabelWidget>()));
+			Press(coming.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ScheduledEventInfoScreen>() != null && Shown<ScheduledEventButtonEntry>() != null);
+			Assert.Equal("Solo event", Text(Shown<ScheduledEventHeaderEntry>().GetComponentInChildren<LabelWidget>()));
+			// Its points list's button opens the points of each unit.
+			Press(Shown<ScheduledEventButtonEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ScheduledEventPointsDialog>() != null && Shown<ScheduledEventPointsDialog>().GetComponentsInChildren<CustomOneTimeRewardEntry>().Length == 2);
+			Assert.Equal(new[] { "Rifleman x1", "x10", "Rover x1", "x20" }, Shown<ScheduledEventPointsDialog>().GetComponentsInChildren<CustomOneTimeRewardEntry>()
+				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+		}
+
+		[Fact]
+		public void Event_UnitsTrainedPastAMilestone_ShowItsRewardInTheRewardsDialog_WhichIsGranted()
+		{
+			_server.World.QuestRules.CyclesStart = DateTime.UtcNow.AddHours(-1);
+			StartGame();
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
+			Raise<ServerStatsUpdatedEvent>(new PlayerStatsRequestEvent());
+			double hardCurrency = Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue;
+
+			// Three riflemen: 30 points, past the first milestone (25): 10 hard currency.
+			Assert.Equal(Statuses.Resolved, Send(new UnitsRecruitmentCommand(new ElroRia.Millenium.Balancing.Metadata.QuantityItemWod(101, 3L))).State);
+			GameStart.RunUntil(() => Shown<ScheduledEventRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
+			Assert.Equal(new[] { "Gems", "x10" }, Shown<ScheduledEventRewardDialog>().GetComponentsInChildren<OneTimeRewardEntry>()
+				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			Assert.NotNull(Shown<MilestoneProgressbar>());
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == hardCurrency + 10);
+		}
+
+		[Fact]
+		public void Event_ItsEndShowsTheRankAndItsRewardInTheRewardsDialog_AndTheHistoryTabItsRanking()
+		{
+			PlayerState player = StartGame();
+			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
+			// A short cycle, as a run sets it: a minute, the event's 58 seconds of it, ending in 2.
+			QuestRules.EventCharacteristic solo = _server.World.QuestRules.EventCharacteristics.Single();
+			solo.CooldownSeconds = 2;
+			solo.CycleSeconds = 60;
+			_server.World.QuestRules.CyclesStart = DateTime.UtcNow.AddSeconds(-56);
+			Assert.Equal(Statuses.Resolved, Send(new UnitsRecruitmentCommand(new ElroRia.Millenium.Balancing.Metadata.QuantityItemWod(101, 1L))).State);
+
+			GameStart.RunUntil(() => Shown<ScheduledEventRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
+			Assert.Equal("Event over: rank #1", Text(Shown<ScheduledEventRewardDialog>().GetComponentInChildren<DialogTitleBar>().GetComponentInChildren<LabelWidget>()));
+			Assert.Equal(new[] { "Gems", "x100", "Food pack (1,000 food)", "x2" }, Shown<ScheduledEventRewardDialog>().GetComponentsInChildren<OneTimeRewardEntry>()
+				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			Press(Shown<ScheduledEventRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+
+			Systems.Get<ScheduledEventsSystem>().Helper.ShowEventListScreen();
+			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventsMainScreen>().GetComponentsInChildren<ScreenTabButton>().Length == 2);
+			Press(Shown<ScheduledEventsMainScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ScheduledEventHistoryRankingEntry>() != null);
+			Assert.Equal(new[] { "1", player.Name }, Shown<ScheduledEventHistoryRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(Text).Take(2).ToArray());
 		}
 
 		[Fact]
