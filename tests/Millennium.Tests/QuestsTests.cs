@@ -433,7 +433,7 @@ namespace Millennium.Tests
 
 			GameStart.RunUntil(() => Shown<ScheduledEventRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
 			Assert.Equal("Event over: rank #1", Text(Shown<ScheduledEventRewardDialog>().GetComponentInChildren<DialogTitleBar>().GetComponentInChildren<LabelWidget>()));
-			Assert.Equal(new[] { "Gems", "x100", "Food pack (1,000 food)", "x2" }, Shown<ScheduledEventRewardDialog>().GetComponentsInChildren<OneTimeRewardEntry>()
+			Assert.Equal(new[] { "Gems", "x100", "Metal pack (1,000 metal)", "x2" }, Shown<ScheduledEventRewardDialog>().GetComponentsInChildren<OneTimeRewardEntry>()
 				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			Press(Shown<ScheduledEventRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 
