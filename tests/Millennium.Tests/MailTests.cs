@@ -257,6 +257,121 @@ namespace Millennium.Tests
 			Refused(new GetBattleReportDetailsCommand(new MailBattleReportData(new ReportMail { Id = "report-none", Type = ReportType.PVP }, Category.Report)));
 		}
 
+		[Fact]
+		public void PlayerPicksAnAllianceMemberOnTheMembersScreen_TheMailGoesToHim()
+		{
+			PlayerState member = InAnAllianceWithAMember();
+			MailComposeScreen screen = OpenCompose("");
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceMemberHandler.GetAllianceMembers().Count == 2);   // the compose screen asks them
+			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddSender"));
+			MailAllianceMembersEntry friend = null;
+			GameStart.RunUntil(() => (friend = Shown<MailAllianceMembersScreen>()?.GetComponentsInChildren<MailAllianceMembersEntry>().FirstOrDefault(e => e.transform.Find("PlayerName").GetComponentInChildren<TMPro.TextMeshProUGUI>().text == member.Name)) != null);
+			Press(friend.transform.Find("AffirmativeButton").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailAllianceMembersScreen"));
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
+			Assert.Equal(member.Name, fields[0].InputText);
+			fields[1].InputText = "Orders";
+			fields[2].InputText = "Hold the ford";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => member.Mails.Count == 1 && !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
+			Assert.Equal(Category.Alliance, member.Mails[0].Category);
+		}
+
+		[Fact]
+		public void PlayerAttachesABookmarkFromTheBookmarksScreen_TheMailCarriesItsPosition()
+		{
+			_player.Bookmarks.Add(new Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmark { Id = ++_player.LastBookmarkId, Name = "Ford", Type = Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmarkType.Friend,
+				WorldMapPosition = new Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition { RegionId = _player.RegionId, TilePosition = new Com.Elroria.Millennium.Protobuf.Worldmap.TilePosition { X = 10, Y = 20 } } });
+			EventsManager.SendEvent(new ElroRia.Millenium.Scripts.WorldMap.Events.GetWorldMapBookmarksEvent());
+			MailComposeScreen screen = OpenCompose(_friend.Name);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.WorldMap.WorldMapSystem>().BookmarksController.GetWorldMapBookmarksList().Count == 1);
+			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddBookmark"));
+			MailBookmarkEntry entry = null;
+			GameStart.RunUntil(() => (entry = Shown<MailBookmarkScreen>()?.GetComponentInChildren<MailBookmarkEntry>()) != null && entry.IsInitialized);
+			entry.transform.Find("Select").GetComponentInChildren<Button>().onClick.Invoke();
+			Press(Shown<MailBookmarkScreen>().transform.Find("Attach").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => screen.GetComponentInChildren<MailAttachmentEntry>() != null);
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
+			fields[1].InputText = "Meet";
+			fields[2].InputText = "At the ford";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => _friend.Mails.Count == 1 && !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
+			Assert.Equal("Ford", Assert.Single(_friend.Mails[0].Thread.Messages[0].WorldMapBookmarks).Name);
+		}
+
+		[Fact]
+		public void AMessagesMoreButtonOpensItInItsDetailsDialog()
+		{
+			MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			Press(Assert.Single(OpenTheInbox().GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
+			MailMessageEntry message = null;
+			GameStart.RunUntil(() => (message = Shown<MailDetailsScreen>()?.GetComponentInChildren<MailMessageEntry>()) != null && message.IsInitialized);
+			Press(message.GetComponentsInChildren<DefaultButtonWidget>()[0]);   // More, its first button (the entry has no slots)
+			GameStart.RunUntil(() => Shown<MailMessageDetailsDialog>()?.GetComponentInChildren<MailMessageEntry>()?.IsInitialized == true);
+			Assert.Contains(Shown<MailMessageDetailsDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Need wood");
+		}
+
+		[Fact]
+		public void BackOnTheComposeScreenAsksBeforeLeaving_ThenTheScreenCloses()
+		{
+			MailComposeScreen screen = OpenCompose(_friend.Name);
+			Press(screen.GetComponentInChildren<MailScreenTitleBar>().transform.Find("Back").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Leave without sending?");
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
+		}
+
+		[Fact]
+		public void AfterASendRefusedOnTheDevice_TheServersRefusalOpensOneDialog()
+		{
+			MailComposeScreen screen = OpenCompose("");
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
+			fields[1].InputText = "Supplies";
+			fields[2].InputText = "Wagons leave at noon";
+			Button send = screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>();
+			send.onClick.Invoke();   // no receiver: refused on the device, the server is not asked
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() == null);
+			fields[0].InputText = "Nobody";
+			send.onClick.Invoke();
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "No player is called Nobody.");
+			// One OK closes it: no second copy stays.
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() == null);
+		}
+
+		[Fact]
+		public void AllianceMailShowsOnTheHudsMailBadge()
+		{
+			PlayerState member = InAnAllianceWithAMember();
+			MailHandlers.Deliver(_server, member, new List<PlayerState> { _player }, "Muster", "At dawn", Category.Alliance);
+			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetUnreadMailsCountByCategory(Category.Alliance) == 1);
+			RunUntil(() => Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>()?.transform.Find("HudMailButton").GetComponentInChildren<BadgeWidget>() != null);
+		}
+
+		/// <summary>The player founds an alliance, which a new player joins (the member).</summary>
+		private PlayerState InAnAllianceWithAMember()
+		{
+			var alliances = Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 8301, 7001, "GRD"));   // the first symbol, as the form offers it
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			PlayerState member = _server.World.Register("device-member", null, "pw", "en", "US");
+			AllianceHandlers.Join(_server, _server.World.FindAlliance(alliances.AllianceId), member);
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceSize.CurrentAllianceSize == 2);
+			return member;
+		}
+
+		private static MailComposeScreen OpenCompose(string receiver)
+		{
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(receiver)));
+			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
+			return Object.FindObjectOfType<MailComposeScreen>();
+		}
+
 		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab.</summary>
 		private static MailsScreen OpenTheInbox()
 		{

@@ -107,7 +107,9 @@ namespace ElroRia.Millenium.Mail.Widgets
         private void OnSendMail()
         {
             // The listener is added before sending so it catches the reply; OnMailWasSent removes
-            // it after one event. Pressing send twice adds it twice.
+            // it after one event. A send refused on the device never answers, so the listener
+            // left by it is removed first.
+            EventsManager.RemoveListener<ServerSentMailEvent>(OnMailWasSent);
             EventsManager.AddListener<ServerSentMailEvent>(OnMailWasSent);
             ComposeItem.As<MailComposeWidget>().SendMail(false);
         }
@@ -179,11 +181,12 @@ namespace ElroRia.Millenium.Mail.Widgets
             _sendButton.SetAction(OnSendMail);
             
             TitleBar.As<MailScreenTitleBar>().SetBackAction(OnBackClicked);
+            _openDialogIfLeaveBeforeSend = new OpenDialog().Set(_confirmDialog.AssetName, new DialogParameters(_uidialogLeaveBeforeSendTitleLocKey.Key, _uidialogLeaveBeforeSendDescLocKey.Key, Close));
         }
 
         private void OnBackClicked()
         {
-            // Sends the leave-confirmation event without closing the screen here.
+            // Asks before leaving; the dialog's affirmative closes the screen.
             EventsManager.SendEvent(_openDialogIfLeaveBeforeSend);
         }
     }
