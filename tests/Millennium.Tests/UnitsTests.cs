@@ -135,23 +135,23 @@ namespace Millennium.Tests
 			var title = screen.GetComponentInLayoutSlot<ScreenTitleBar>("TitleBar").GetComponentInLayoutSlot<LabelWidget>("Title");
 			Assert.Equal("Rifleman", title.GetComponent<TMPro.TextMeshProUGUI>().text);
 
-			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 3;
+			screen.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
 			var train = screen.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton");
 			Assert.True(train.Interactable);
 			train.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Task("UNIT") != null);
-			Assert.Equal(5000 - 3 * 20, player.Stats[Metal]);
-			Assert.Equal(3, player.UnitTasks[0].Amount);
+			Assert.Equal(5000 - 2 * 20, player.Stats[Metal]);
+			Assert.Equal(2, player.UnitTasks[0].Amount);
 
 			// The only training queue is busy: the train button offers to speed up the running
 			// task, the time-skip screen's complete button ends it, and the units join the army.
 			screen = OpenScreen<UnitDetailProductionScreen>(new OpenUnitProductionScreenEvent().Set(Rifleman));
 			SpeedUpTheRunningTaskFromTheTrainButton(screen);
-			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 3 && Task("UNIT") == null);
-			Assert.Equal(3, player.Units[Rifleman]);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(Rifleman) == 2 && Task("UNIT") == null);
+			Assert.Equal(2, player.Units[Rifleman]);
 			Assert.True(player.Stats[HardCurrency] < 100);
 			// Each rifleman adds its might, 3.
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(100205) == 9);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(100205) == 6);
 		}
 
 		[Fact]
