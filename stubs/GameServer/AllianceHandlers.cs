@@ -710,6 +710,51 @@ namespace GameServer
                 }
                 return Reply.Ok(response.ToBytes());
             });
+
+            // A new name and tag (either may stay) take one rename consumable, bought first when
+            // asked; a name or tag another alliance holds is refused; the members hear of it.
+            server.On<ChangeAllianceNameTagRequest>((int)Id.NETWORK_RPC_CHANGE_ALLIANCE_NAME_TAG, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                List<int> changedStats = new List<int>();
+                ErrorMessage error = MemberError(session, alliance)
+                    ?? (alliance.LeaderId != session.Player.Id ? AccountHandlers.Refused("Only the leader renames the alliance")
+                        : world.AllianceNameTaken(request.Name == alliance.Name ? null : request.Name, request.Tag == alliance.Tag ? null : request.Tag)
+                            ? AccountHandlers.Error(ErrorCodes.JoinAllianceInvalidName, "Name or tag taken")
+                        : null);
+                string refusal = error == null ? InventoryHandlers.TakeOrBuy(world, session.Player, request.ConsumableWodId, ConsumableType.RenameAlliance, request.PurchaseAndUse, changedStats) : null;
+                if (error != null || refusal != null)
+                    return Reply.Fail(new ChangeAllianceNameTagResponse { Error = error ?? AccountHandlers.Refused(refusal) }.ToBytes());
+
+                alliance.Name = request.Name ?? alliance.Name;
+                alliance.Tag = request.Tag ?? alliance.Tag;
+                Notify(server, alliance, new AllianceUpdateNotice { UpdatedAlliance = world.ToMessage(alliance) }, session.Player);
+                return Reply.Ok(new ChangeAllianceNameTagResponse
+                {
+                    Alliance = world.ToMessage(alliance),
+                    RemainingConsumable = session.Player.ConsumableList(),
+                    StatList = session.Player.StatList(changedStats)
+                }.ToBytes());
+            });
+
+            // An alliance's profile (its statistics screen): the alliance, its funds and its
+            // members by might, the mightiest first.
+            server.On<AllianceProfileQueryRequest>((int)GooglePlayServicesWorldQueryHandlingMessageCode.WORLD_QUERY_MSGID_ALLIANCE_PROFILE_REQ, (session, request) =>
+            {
+                AllianceState alliance = world.FindAlliance(request.AllianceId);
+                ErrorMessage error = session.Player == null ? AccountHandlers.NotLoggedIn() : alliance == null ? AccountHandlers.Refused("No alliance " + request.AllianceId) : null;
+                if (error != null)
+                    return Reply.Fail(new AllianceProfileQueryResponse { Error = error }.ToBytes());
+
+                List<AllianceMightRanking> ranking = alliance.Members.ConvertAll(id => new AllianceMightRanking { PlayerId = id, PlayerName = world.Find(id).Name, MightPoints = (long)UnitsHandlers.Might(world, world.Find(id)).CurrentValue });
+                ranking.Sort((a, b) => b.MightPoints.CompareTo(a.MightPoints));
+                return Reply.Ok(new AllianceProfileQueryResponse
+                {
+                    Alliance = world.ToMessage(alliance),
+                    ProfileStats = new List<Stat> { new Stat { StatId = AllianceFundStatId, CurrentValue = alliance.Funds } },
+                    MightLeaderboardEntries = ranking
+                }.ToBytes());
+            });
         }
 
         /// <summary>

@@ -202,7 +202,8 @@ namespace GameServer
 
         public AllianceMember ToMember(PlayerState player)
         {
-            return new AllianceMember { Player = ToMessage(player), RankWodId = player.AllianceRankWodId };
+            // Any member but the leader may take the lead.
+            return new AllianceMember { Player = ToMessage(player), RankWodId = player.AllianceRankWodId, EligibleToBeAllianceLeader = player.AllianceRankWodId != LeaderRank };
         }
     }
 }

@@ -546,7 +546,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceHeadline == "Recruiting");
 			// Its entries are the categories the rank allows; the help entry opens the help screen.
 			var entries = ShownScreen<AllianceScreen>().GetComponentsInChildren<ElroRia.Millenium.UI.Widgets.Buttons.EntryButtonWidget>();
-			Assert.Equal(new[] { "Help", "Store", "Members", "Manage", "Leave the alliance" }, Array.ConvertAll(entries, e => e.transform.Find("Title").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+			Assert.Equal(new[] { "Help", "Store", "Members", "Manage", "Leave the alliance", "Statistics" }, Array.ConvertAll(entries, e => e.transform.Find("Title").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
 			GameStart.Press(entries[0].transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
 			ShownScreen<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>();
 			EventsManager.SendEvent<CloseActiveScreen>(null);
@@ -669,10 +669,13 @@ namespace Millennium.Tests
 			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
 			PlayerState heir = OtherPlayer();
 			AllianceHandlers.Join(_server, alliance, heir);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(heir.Id));
 
 			EventsManager.SendEvent(new TransferAllianceLeaderEvent().Set(alliance.Id, heir.Id));
 			GameStart.RunUntil(() => alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
 			Assert.Equal(new object[] { heir.Id, World.LeaderRank }, new object[] { alliance.LeaderId, heir.AllianceRankWodId });
+			// The old leader's notice is closed first.
+			GameStart.Press(ShownScreen<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
 			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
@@ -810,6 +813,82 @@ namespace Millennium.Tests
 			world.AddMember(mine, OtherPlayer(), World.LowestRank);
 			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.AllianceLeaderCannotLeave, GameStart.RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Refused(new LeaveAllianceCommand(mine.Id))).Code);
 			Assert.Equal(mine.Id, _player.AllianceId);
+		}
+
+		[Fact]
+		public void LeaderHandsTheLeadToAMemberOnTheManageScreensTransferScreen_ByItsConfirmation()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.AllianceId > 0);
+			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
+			PlayerState heir = OtherPlayer();
+			AllianceHandlers.Join(_server, alliance, heir);
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(heir.Id));
+			Assert.Contains((int)ManageAllianceScreenCategoryType.TransferLeadership, alliances.AllianceManageHandler.GetManageAllianceScreenCategories());
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.TransferLeadership);
+
+			// The heir's row hands over the lead; its confirmation names him.
+			Func<Widget> row = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersEntryBase<ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersEntryParameters>>(), e => e.IsInitialized && e.Model.MemberId == heir.Id);
+			GameStart.RunUntil(() => row() != null);
+			GameStart.Press(row().transform.Find("AffirmativeButton").GetComponentInChildren<DefaultButtonWidget>());
+			var confirmation = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>();
+			Assert.Equal("Hand the lead to " + heir.Name + "?", confirmation.transform.Find("UpperContent").GetComponentInChildren<TMPro.TMP_Text>().text);
+			GameStart.Press(confirmation.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+
+			// The old leader is told, and is an officer now.
+			GameStart.RunUntil(() => alliance.LeaderId == heir.Id && alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>()?.Model.LowerTextParams != null);
+			Assert.Equal(heir.Name + " now leads [GRD] Guard.", GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().transform.Find("LowerContent").GetComponentInChildren<TMPro.TMP_Text>().text);
+		}
+
+		[Fact]
+		public void LeaderRenamesTheAllianceOnTheManageScreensNameAndTagScreen_AndBuysTheChange()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			_player.Stats[1] = 80;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null && Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 80);
+			_server.World.CreateAlliance(OtherPlayer(), "Taken", "TKN", "", 7001, 1);
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChangeNameTag);
+
+			var screen = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChangeAllianceNameTag.ChangeAllianceNameTagScreen>();
+			Action<string, string> confirm = (name, tag) =>
+			{
+				screen.transform.Find("Name").GetComponentInChildren<InputFieldWidget>().InputText = name;
+				screen.transform.Find("Tag").GetComponentInChildren<InputFieldWidget>().InputText = tag;
+				GameStart.Press(screen.transform.Find("Confirm").GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.Press(ShownScreen<AllianceChangeNameTagConfirmationDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			};
+			// A taken tag is refused, unpaid; a free one is bought for 50 hard currency.
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.JoinAllianceInvalidName, GameStart.RunUntilEvent<ServerCreateAllianceError>(() => confirm("Sentinels", "TKN")).ErrorMessage.Code);
+			Assert.Equal(new object[] { "Guard", 80.0 }, new object[] { _server.World.FindAlliance(alliances.AllianceId).Name, _player.StatValue(1) });
+			GameStart.RunUntil(() => GameStart.Shown<AllianceChangeNameTagConfirmationDialog>() == null);
+			confirm("Sentinels", "SNT");
+			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceTag == "SNT");
+			Assert.Equal(new object[] { "Sentinels", 30.0 }, new object[] { alliances.PlayerAlliance.AllianceName, _player.StatValue(1) });
+			GameStart.RunUntil(() => GameStart.Shown<DialogWithDynamicLabel>() != null);
+			Assert.Equal("Your alliance is now [SNT] Sentinels.", GameStart.Shown<DialogWithDynamicLabel>().transform.Find("Content").GetComponentInChildren<TMPro.TMP_Text>().text);
+		}
+
+		[Fact]
+		public void PlayerOpensAnAlliancesStatisticsFromItsPublicProfile_ItsMembersByMightAndItsFunds()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			AllianceState alliance = _server.World.CreateAlliance(OtherPlayer(), "Wardens", "WRD", "", 7001, 1);
+			alliance.Funds = 300;
+			alliances.AllianceHelper.OpenPublicAllianceScreen(alliance.Id);
+			var actionBar = ShownScreen<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileActionbar>();
+			GameStart.Press(actionBar.transform.Find("Statistics").GetComponentInChildren<DefaultButtonWidget>());
+
+			// The members' might ranking and the alliance's statistics.
+			Func<AllianceStatsMemberEntry[]> members = () => Array.FindAll(UnityEngine.Object.FindObjectsOfType<AllianceStatsMemberEntry>(), e => e.IsInitialized);
+			GameStart.RunUntil(() => GameStart.Shown<AllianceStatsScreen>() != null && members().Length == 1);
+			Assert.Equal(_server.World.Find(alliance.LeaderId).Name, members()[0].Model.PlayerName);
+			Func<ElroRia.Millenium.PlayerProfile.PlayerProfileStatEntry> funds = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.PlayerProfile.PlayerProfileStatEntry>(), e => e.IsInitialized);
+			GameStart.RunUntil(() => funds() != null);
+			Assert.Contains("Alliance funds", Array.ConvertAll(funds().GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text));
 		}
 
 		/// <summary>
