@@ -909,6 +909,8 @@ namespace Millennium.Tests
 			// A taken tag is refused, unpaid; a free one is bought for 50 hard currency.
 			Assert.Equal(Com.Elroria.Millennium.Protobuf.ErrorCodes.JoinAllianceInvalidName, GameStart.RunUntilEvent<ServerCreateAllianceError>(() => confirm("Sentinels", "TKN")).ErrorMessage.Code);
 			Assert.Equal(new object[] { "Guard", 80.0 }, new object[] { _server.World.FindAlliance(alliances.AllianceId).Name, _player.StatValue(1) });
+			GameStart.RunUntil(() => Array.Exists(GameStart.Shown<DialogWithDynamicLabel>()?.GetComponentsInChildren<TMPro.TMP_Text>() ?? new TMPro.TMP_Text[0], t => t.text == "The name or tag is empty or already taken."));
+			GameStart.Press(GameStart.Shown<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => GameStart.Shown<AllianceChangeNameTagConfirmationDialog>() == null);
 			confirm("Sentinels", "SNT");
 			GameStart.RunUntil(() => alliances.PlayerAlliance.AllianceTag == "SNT");
