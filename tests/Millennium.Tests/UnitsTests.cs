@@ -373,6 +373,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void HeroCustomizeBuysTheMakeoverForTheNewLook_RefusedWithTooFewGems()
+		{
+			PlayerState player = LogIn();
+			var hero = Systems.Get<HeroSystem>();
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			HeroProfileWidget profile = null;
+			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null && hero.HeroHasBeenCustomized);
+			// Customize opens the makeover screen; the second model, bought at its price (100 of the
+			// new player's 100 gems), becomes the hero's look and the screen closes.
+			Func<ElroRia.Millenium.Hero.UI.Screens.HeroMakeover.HeroMakeoverScreen> customize = () => OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroMakeover.HeroMakeoverScreen>(() => GameStart.Press(profile.GetComponentInLayoutSlot<DefaultButtonWidget>("Customize")));
+			var makeover = customize();
+			makeover.GetComponentInChildren<HeroModelSelect>().HeroModelButtons[1].onClick.Invoke();
+			GameStart.Press(makeover.GetComponentInLayoutSlot<DefaultButtonWidget>("Confirm"));
+			GameStart.RunUntil(() => hero.VisualWodId == 5802 && !makeover.IsInitialized);
+			Assert.Equal(new[] { 5802.0, 0 }, new[] { player.HeroVisualWodId, player.Stats[HardCurrency] });
+			// With no gems left, the next change is refused on the device: the not-enough-gems dialog.
+			makeover = customize();
+			makeover.GetComponentInChildren<HeroModelSelect>().HeroModelButtons[0].onClick.Invoke();
+			GameStart.Press(makeover.GetComponentInLayoutSlot<DefaultButtonWidget>("Confirm"));
+			GameStart.RunUntil(() => GameStart.Shown<DialogWithLabel>()?.name == "InsufficientHardCurrencyDialog");
+			Assert.Equal(5802, player.HeroVisualWodId);
+		}
+
+		[Fact]
 		public void HeroSkillsAreLearnedALevelForASkillPoint_ResetGivesThePointsBack()
 		{
 			PlayerState player = LogIn();
