@@ -142,7 +142,7 @@ namespace GameServer
             return skills;
         }
 
-        private static Hero HeroOf(PlayerState player, UnitRules rules)
+        internal static Hero HeroOf(PlayerState player, UnitRules rules)
         {
             return new Hero
             {

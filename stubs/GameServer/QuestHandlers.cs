@@ -551,7 +551,8 @@ namespace GameServer
                     Might = player.StatValue(rules.MightStatId),
                     Kills = player.StatValue(rules.KillsStatId),
                     ProfileStats = stats,
-                    Alliance = alliance == null ? null : server.World.ToMessage(alliance)
+                    Alliance = alliance == null ? null : server.World.ToMessage(alliance),
+                    Hero = HeroHandlers.HeroOf(player, server.World.UnitRules)
                 }.ToBytes());
             });
 

@@ -414,6 +414,23 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ViewHeroOnAMembersProfile_ShowsThatPlayersHeroItsNameAndLevel()
+		{
+			PlayerState member = OpenTheManageDialogOfANewMember(out AllianceState alliance);
+			member.HeroName = "Ada";
+			member.HeroLevel = 1;
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			ElroRia.Millenium.PlayerProfile.PlayerProfileHeader header = null;
+			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>())?.Model.HeroName == "Ada");
+			GameStart.Press(header.GetComponentInLayoutSlot<DefaultButtonWidget>("ViewHero"));
+			ElroRia.Millenium.Hero.UI.Screens.OtherPlayerHeroProfileScreen screen = null;
+			GameStart.RunUntil(() => (screen = GameStart.Shown<ElroRia.Millenium.Hero.UI.Screens.OtherPlayerHeroProfileScreen>()) != null && screen.IsInitialized);
+			var hero = screen.GetComponentInChildren<ElroRia.Millenium.Hero.UI.Widgets.HeroProfileWidget>();
+			Func<Widget, string, string> text = (w, slot) => w.GetComponentInLayoutSlot<Widget>(slot).GetComponentInChildren<StyledTextMeshProUgui>().Text;
+			Assert.Equal(new[] { "Ada", "2", member.Name + "'s hero" }, new[] { text(hero, "HeroName"), text(hero, "Level"), text(screen, "Information") });
+		}
+
+		[Fact]
 		public void LeaderGivesAMemberANewRankOnTheRankChangeScreen_OpenedFromTheMembersScreen()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
