@@ -28,3 +28,5 @@ VirtualHost "millennium.local"
 Component "conference.millennium.local" "muc"
 	muc_room_locking = false
 	restrict_room_creation = false
+	-- Occupants see each other's login (the player id), which the game reads as the sender's id.
+	muc_room_default_public_jids = true

@@ -62,6 +62,8 @@ namespace Matrix.Xmpp.Client
 		public PresenceType Type = PresenceType.available;
 		/// <summary>The multi-user-chat status codes (110: this presence is the client's own).</summary>
 		public readonly List<int> MucStatusCodes = new List<int>();
+		/// <summary>The occupant's own jid, shown by a room whose jids are public.</summary>
+		public Jid MucItemJid;
 
 		internal static Presence FromXml(XElement e)
 		{
@@ -73,6 +75,9 @@ namespace Matrix.Xmpp.Client
 			if (user != null)
 				foreach (XElement status in user.Elements(XName.Get("status", "http://jabber.org/protocol/muc#user")))
 					presence.MucStatusCodes.Add((int)status.Attribute("code"));
+			XElement item = user?.Element(XName.Get("item", "http://jabber.org/protocol/muc#user"));
+			if (item != null)
+				presence.MucItemJid = Message.Attr(item, "jid");
 			return presence;
 		}
 	}

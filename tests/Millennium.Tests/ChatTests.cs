@@ -187,6 +187,31 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ATapOnAnotherPlayersAvatarInTheRegionChat_OpensThatPlayersProfile()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			var chat = Systems.Get<ChatSystem>();
+			int home = _server.World.BaseOf(_server.World.Find(Systems.Get<AccountSystem>().PlayerId)).Position.RegionId;
+			GameStart.RunUntil(() => Systems.Get<WorldMapSystem>().PlayerBasePosition.RegionId == home);
+			string region = chat.RegionChannelName;
+			GameStart.RunUntil(() => chat.LoggedIn && chat.GetActiveChannels().Contains(region), 20);
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			var bobChat = new MatriXChatConnection(chat.ChatConfig);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), bob.Name);
+			Enter(bobChat, region);
+
+			// The chat screen opens on the region tab; the avatar of Bob's line opens Bob's profile.
+			GameStart.Press(GameStart.Shown<ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
+			bobChat.SendMessage(region, "Anyone near the ford?");
+			ChatEntryAvatar avatar = null;
+			GameStart.RunUntil(() => (avatar = GameStart.Shown<RegionChatTab>()?.GetComponentsInChildren<ChatEntryAvatar>().LastOrDefault(a => a.IsInitialized)) != null);
+			GameStart.Press(avatar.GetComponentInLayoutSlot<Widget>("AvatarButton"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.PlayerNameText == bob.Name);
+			bobChat.Dispose();
+		}
+
+		[Fact]
 		public void ChatRegistrationIsRefusedWithoutLoginOrWithAnotherPassword()
 		{
 			ISendCommand network = StartAndConnect(_server, _save);

@@ -4,17 +4,18 @@ namespace ElroRia.Millenium.Chat
 {
     /// <summary>
     /// One message received in a chat channel: the channel, the sender's name and alliance tag,
-    /// the text and when it was sent (UTC).
+    /// the text, when it was sent (UTC) and the sender's player id (0 when unknown).
     /// </summary>
     public class ChatMessage
     {
-        public ChatMessage(string channel, string user, string allianceTag, string text, DateTime date)
+        public ChatMessage(string channel, string user, string allianceTag, string text, DateTime date, long playerId)
         {
             Channel = channel;
             User = user;
             AllianceTage = allianceTag;
             Text = text;
             Date = date;
+            PlayerId = playerId;
         }
 
         public string Channel { get; private set; }
@@ -22,5 +23,6 @@ namespace ElroRia.Millenium.Chat
         public string AllianceTage { get; private set; }
         public string Text { get; private set; }
         public DateTime Date { get; private set; }
+        public long PlayerId { get; private set; }
     }
 }

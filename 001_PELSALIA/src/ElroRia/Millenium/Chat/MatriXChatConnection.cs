@@ -21,6 +21,8 @@ namespace ElroRia.Millenium.Chat
         private string _nickname;
         private Promise _connectPromise;
         private readonly Dictionary<string, Promise> _enteringChannels = new Dictionary<string, Promise>();
+        // Each occupant's chat login (the player id) by nickname, from the rooms' presences.
+        private readonly Dictionary<string, string> _logins = new Dictionary<string, string>();
 
         private Action<ChatMessage> _onMessageReceived;
         private Action _onConnected;
@@ -166,11 +168,15 @@ namespace ElroRia.Millenium.Chat
         private void OnMessage(Message message)
         {
             // Only room messages with a text: the room is the channel, the sender's nickname in
-            // the room the user.
+            // the room the user, the login its presence showed the player id (0 when none did).
             if (message.Type != MessageType.groupchat || message.From == null || string.IsNullOrEmpty(message.Body))
                 return;
+            string login;
+            long playerId;
+            _logins.TryGetValue(message.From.Resource, out login);
+            long.TryParse(login, out playerId);
             var chatMessage = new ChatMessage(message.From.User, message.From.Resource, string.Empty, message.Body,
-                message.Delay ?? DateTime.UtcNow);
+                message.Delay ?? DateTime.UtcNow, playerId);
             if (_onMessageReceived != null)
                 _onMessageReceived(chatMessage);
         }
@@ -202,6 +208,8 @@ namespace ElroRia.Millenium.Chat
             users.Remove(user);
             if (presence.Type == PresenceType.available)
                 users.Add(user);
+            if (presence.MucItemJid != null)
+                _logins[user] = presence.MucItemJid.User;
 
             if (_onPresence != null)
                 _onPresence();

@@ -109,6 +109,7 @@ namespace ElroRia.Millenium.Chat.Widgets
             var entry = new ChatTextBodyParameters
             {
                 Name = _chatSystem.GetChatPlayerName(message.User, message.AllianceTage),
+                PlayerId = message.PlayerId,
                 IsOwnMessage = message.User == Systems.Get<AccountSystem>().PlayerName,
                 TextBody = message.Text,
                 OriginalTextBody = message.Text,
