@@ -42,6 +42,10 @@ namespace GameServer
         public List<MissionState> DailyMissions;
         public DateTime DailyMissionsRefreshAt;
         public long LastMissionId;
+        /// <summary>
+        /// The alliance whose missions the player was offered (0: none).
+        /// </summary>
+        public long MissionsAllianceId;
 
         public Investment VaultInvestment;
 

@@ -117,7 +117,8 @@ namespace GameServer
                 StartMissions(player, rules);
                 List<MissionData> missions = new List<MissionData>();
                 foreach (PlayerState.MissionState mission in player.DailyMissions)
-                    missions.Add(Mission(mission));
+                    if (request.Type == MissionType.None || mission.Rule.Type == request.Type)
+                        missions.Add(Mission(mission));
                 return Reply.Ok(new MissionsQueryResponse
                 {
                     Type = request.Type,
@@ -136,8 +137,10 @@ namespace GameServer
                 return Reply.Ok(new OpenMissionsQueryResponse
                 {
                     SecondsUntilRefresh = (int)SecondsUntil(player.DailyMissionsRefreshAt),
-                    OpenDailyMissions = player.DailyMissions.FindAll(mission => mission.FinishesAt == null).Count,
-                    FinishedDailyMissions = player.DailyMissions.FindAll(mission => mission.FinishesAt <= DateTime.UtcNow).Count
+                    OpenDailyMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Daily && mission.FinishesAt == null).Count,
+                    FinishedDailyMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Daily && mission.FinishesAt <= DateTime.UtcNow).Count,
+                    OpenAllianceMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Alliance && mission.FinishesAt == null).Count,
+                    FinishedAllianceMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Alliance && mission.FinishesAt <= DateTime.UtcNow).Count
                 }.ToBytes());
             });
 
@@ -152,7 +155,7 @@ namespace GameServer
                 if (mission == null || mission.FinishesAt != null)
                     return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Refused("Mission not open") }.ToBytes());
                 foreach (PlayerState.MissionState other in player.DailyMissions)
-                    if (other.FinishesAt > DateTime.UtcNow)
+                    if (other.Rule.Type == mission.Rule.Type && other.FinishesAt > DateTime.UtcNow)
                         return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Refused("Another mission is running") }.ToBytes());
 
                 mission.FinishesAt = DateTime.UtcNow.AddSeconds(mission.Rule.Seconds);
@@ -240,7 +243,7 @@ namespace GameServer
                 return Reply.Ok(new CollectMissionResponse
                 {
                     Id = mission.Id,
-                    Type = MissionType.Daily,
+                    Type = mission.Rule.Type,
                     StatList = AddStat(player, mission.Rule.RewardStatId, mission.Rule.RewardAmount),
                     ConsumableInventory = new List<Quantity>()
                 }.ToBytes());
@@ -697,16 +700,24 @@ namespace GameServer
 
         private static void StartMissions(PlayerState player, QuestRules rules)
         {
-            if (player.DailyMissions != null && player.DailyMissionsRefreshAt > DateTime.UtcNow)
+            bool refresh = player.DailyMissions == null || player.DailyMissionsRefreshAt <= DateTime.UtcNow;
+            bool sameAlliance = player.MissionsAllianceId == player.AllianceId;
+            if (!refresh && sameAlliance)
                 return;
-            // A refresh keeps the running and finished missions and offers the open ones anew.
+            // A refresh keeps the running and finished missions and offers the open ones anew; the
+            // alliance missions are offered to an alliance's members, anew in another alliance.
             List<PlayerState.MissionState> missions = new List<PlayerState.MissionState>();
             if (player.DailyMissions != null)
-                missions.AddRange(player.DailyMissions.FindAll(mission => mission.FinishesAt != null));
-            foreach (QuestRules.Mission rule in rules.DailyMissions)
+                missions.AddRange(player.DailyMissions.FindAll(mission => (mission.Rule.Type == MissionType.Daily || sameAlliance) && (mission.FinishesAt != null || !refresh)));
+            List<QuestRules.Mission> offered = refresh ? new List<QuestRules.Mission>(rules.DailyMissions) : new List<QuestRules.Mission>();
+            if (player.AllianceId != 0 && (refresh || !sameAlliance))
+                offered.AddRange(rules.AllianceMissions);
+            foreach (QuestRules.Mission rule in offered)
                 missions.Add(new PlayerState.MissionState { Id = ++player.LastMissionId, Rule = rule });
             player.DailyMissions = missions;
-            player.DailyMissionsRefreshAt = DateTime.UtcNow.AddSeconds(rules.MissionsRefreshSeconds);
+            player.MissionsAllianceId = player.AllianceId;
+            if (refresh)
+                player.DailyMissionsRefreshAt = DateTime.UtcNow.AddSeconds(rules.MissionsRefreshSeconds);
         }
 
         private static PlayerState.MissionState FindMission(PlayerState player, long id)
@@ -726,7 +737,7 @@ namespace GameServer
             return new MissionData
             {
                 Id = mission.Id,
-                Type = MissionType.Daily,
+                Type = mission.Rule.Type,
                 State = mission.FinishesAt == null ? MissionState.Open : remaining > 0 ? MissionState.Started : MissionState.Finished,
                 Quality = mission.Rule.Quality,
                 Duration = mission.Rule.Seconds,

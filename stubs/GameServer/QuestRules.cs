@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using Com.Elroria.Millennium.Protobuf.Missions;
 using Com.Elroria.Millennium.Protobuf.Vault;
 
 namespace GameServer
@@ -42,6 +43,7 @@ namespace GameServer
             public int Seconds;
             public int RewardStatId;
             public long RewardAmount;
+            public MissionType Type = MissionType.Daily;
         }
 
         public class ScheduledEvent
@@ -153,6 +155,15 @@ namespace GameServer
         {
             new Mission { Quality = 1, Seconds = 600, RewardStatId = 1, RewardAmount = 5 },
             new Mission { Quality = 2, Seconds = 1800, RewardStatId = 1, RewardAmount = 15 }
+        };
+
+        /// <summary>
+        /// Offered with the daily missions to a player in an alliance.
+        /// </summary>
+        public readonly List<Mission> AllianceMissions = new List<Mission>
+        {
+            new Mission { Quality = 1, Seconds = 900, RewardStatId = 1, RewardAmount = 10, Type = MissionType.Alliance },
+            new Mission { Quality = 2, Seconds = 3600, RewardStatId = 1, RewardAmount = 30, Type = MissionType.Alliance }
         };
 
         public int MissionsRefreshSeconds = 86400;

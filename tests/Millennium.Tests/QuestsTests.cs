@@ -84,7 +84,7 @@ namespace Millennium.Tests
 			// screen listing the done quest; its entry's complete button claims it.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
 			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
-			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 3);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
@@ -117,7 +117,7 @@ namespace Millennium.Tests
 
 			// The footer's quest button opens the quest book; the daily quests' entry their screen.
 			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
-			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 3);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.DailyQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<DailyQuestScreen>() != null && Shown<DailyQuestTask>() != null);
 			Assert.Equal(new[] { "Oxygen stock", "10" }, new[] { "Title", "HardCurrency" }.Select(slot => Text(Shown<DailyQuestTask>().transform.Find(slot).GetComponentInChildren<LabelWidget>())).ToArray());
@@ -212,6 +212,36 @@ namespace Millennium.Tests
 			Raise<ServerRefreshedMissionsQueryEvent>(() => Press(Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton));
 			Assert.DoesNotContain(missions.GetMissionsByType(MissionType.Daily), m => m.Id == id);
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 95);
+		}
+
+		[Fact]
+		public void AllianceMissionScreen_TheQuestBooksAllianceEntryOpensIt_AMemberStartsFinishesAndCollectsAMission()
+		{
+			PlayerState player = StartGame();
+			AllianceState alliance = _server.World.CreateAlliance(_player, "Wardens", "WRD", "", 7001, 1);
+			AllianceHandlers.Invite(_server, alliance, player);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(alliance.Id));
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceId > 0);
+
+			// The quest book's alliance missions entry asks for them and opens their screen.
+			EventsManager.SendEvent(new OpenScreen().Set("QuestbookScreen", null, -1));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
+			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.AllianceMissions).GetComponentInChildren<DefaultButtonWidget>());
+			MissionAccordionEntry entry = null;
+			GameStart.RunUntil(() => Shown<DailyMissionScreen>() != null && (entry = Object.FindObjectsOfType<MissionAccordionEntry>().FirstOrDefault()) != null);
+			Assert.All(Object.FindObjectsOfType<MissionAccordionEntry>(), e => Assert.Equal(MissionType.Alliance, e.Model.MissionData.Type));
+			long id = entry.Model.MissionData.Id;
+			Raise<ServerStartedMissionQueryEvent>(() => Press(ActionButton(entry)));
+
+			// Its time run out, the same entry's button collects its reward.
+			double before = player.StatValue(HardCurrency);
+			player.DailyMissions.Find(m => m.Id == id).FinishesAt = DateTime.UtcNow;
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Alliance));
+			entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
+			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
+			long reward = entry.Model.MissionData.RewardList[0].Amount;
+			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == before + reward);
 		}
 
 		[Fact]
