@@ -7,7 +7,7 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
-        /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR]
+        /// dotnet run --project stubs/GameServer -- --port N [--proto-version V] [--data DIR] [--mtf-season-seconds S]
         /// (DIR: the client's Data folder, found from the server's own folder when not given, whose Resources hold the balancing the server applies);
         /// the gateway stand-in listens on the next port, where Start names it to the client
         /// </summary>
@@ -16,6 +16,7 @@ namespace GameServer
             int port = -1;
             string protoVersion = null;
             string data = null;
+            int mtfSeasonSeconds = 0;
             for (int i = 0; i + 1 < args.Length; i++)
             {
                 if (args[i] == "--port")
@@ -24,10 +25,12 @@ namespace GameServer
                     protoVersion = args[i + 1];
                 else if (args[i] == "--data")
                     data = args[i + 1];
+                else if (args[i] == "--mtf-season-seconds")
+                    int.TryParse(args[i + 1], out mtfSeasonSeconds);
             }
             if (port < 0 || port > 65535)
             {
-                Console.Error.WriteLine("usage: GameServer --port N [--proto-version V] [--data DIR]");
+                Console.Error.WriteLine("usage: GameServer --port N [--proto-version V] [--data DIR] [--mtf-season-seconds S]");
                 return 1;
             }
 
@@ -36,6 +39,8 @@ namespace GameServer
 
             World world = new World(protoVersion);
             world.LoadConsumables(System.IO.Path.Combine(data ?? BuildingRules.FindData(), "Resources"));
+            if (mtfSeasonSeconds > 0)
+                world.QuestRules.MtfSeasonSeconds = mtfSeasonSeconds;
             Server server = new Server(world);
             server.Start(port);
             Console.WriteLine("Game server listening on 127.0.0.1:" + server.Port);

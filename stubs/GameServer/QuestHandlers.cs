@@ -480,6 +480,17 @@ namespace GameServer
                 return Reply.Ok(new CurrentSeasonRankingAllianceQueryResponse { AlliancesInRanking = page }.ToBytes());
             });
 
+            // MTF: at a season's end its players with points, and their alliances' members, get the
+            // rewards of their places (notices 117 and 166); the next season starts from no points.
+            QuestRules.ScheduledEvent running = rules.MtfSeason;
+            server.EachSecond += () =>
+            {
+                QuestRules.ScheduledEvent season = rules.MtfSeason;
+                if (season.Id != running.Id && DateTime.UtcNow >= running.Start.AddSeconds(running.SecondsDuration))
+                    EndSeason(server, running);
+                running = season;
+            };
+
             // The closed seasons and the play-test point queries carry nothing back but an error.
             server.On<ClosedSeasonsQueryRequest>((int)MtfProtocolMessageId.MtfSeasonListQueryId, (session, request) =>
                 session.Player == null ? Reply.Fail(new ClosedSeasonsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes())
@@ -607,6 +618,62 @@ namespace GameServer
                 player.DailyQuestsResetAt = DateTime.UtcNow.Date.AddDays(1);
                 player.DailyLootboxCollected = false;
             }
+        }
+
+        private static void EndSeason(Server server, QuestRules.ScheduledEvent ended)
+        {
+            QuestRules rules = server.World.QuestRules;
+            Season season = new Season { Id = ended.Id, SecondsSinceStart = ended.SecondsDuration, SecondsDuration = ended.SecondsDuration };
+            List<PlayerState> ranking = server.World.Players();
+            ranking.RemoveAll(other => other.MtfPoints <= 0);
+            ranking.Sort((a, b) => b.MtfPoints.CompareTo(a.MtfPoints));
+            List<RankingPlayer> places = Page(ranking, 0, 0, other => other.MtfPoints);
+            for (int index = 0; index < ranking.Count; index++)
+            {
+                List<Stat> stats = GrantMtfRewards(server.World, ranking[index], Place(rules.MtfSoloPlaces, index + 1));
+                server.PushTo(ranking[index], 117, new SeasonRankingEndUpdateNoticePlayer { EndedSeason = season, PlayerRanking = places[index], InventoryList = ranking[index].ConsumableList(), StatList = stats }.ToBytes());
+            }
+            Func<AllianceState, long> points = alliance => AlliancePoints(server.World, alliance);
+            List<AllianceState> alliances = server.World.Alliances();
+            alliances.RemoveAll(alliance => points(alliance) <= 0);
+            alliances.Sort((a, b) => points(b).CompareTo(points(a)));
+            for (int index = 0; index < alliances.Count; index++)
+            {
+                RankingAlliance place = new RankingAlliance { Position = index + 1, TotalPoints = points(alliances[index]), Alliance = server.World.ToMessage(alliances[index]) };
+                foreach (long id in alliances[index].Members)
+                {
+                    PlayerState member = server.World.Find(id);
+                    List<Stat> stats = GrantMtfRewards(server.World, member, Place(rules.MtfAlliancePlaces, index + 1));
+                    server.PushTo(member, 166, new SeasonRankingEndUpdateNoticeAlliance { EndedSeason = season, AllianceRanking = place, InventoryList = member.ConsumableList(), StatList = stats }.ToBytes());
+                }
+            }
+            foreach (PlayerState player in ranking)
+                player.MtfPoints = 0;
+        }
+
+        /// <summary>
+        /// The rewards of a place: those of the first entry that reaches it, else none.
+        /// </summary>
+        private static Dictionary<int, long> Place(SortedDictionary<long, Dictionary<int, long>> places, long position)
+        {
+            foreach (KeyValuePair<long, Dictionary<int, long>> place in places)
+                if (position <= place.Key)
+                    return place.Value;
+            return new Dictionary<int, long>();
+        }
+
+        /// <summary>
+        /// Adds MTF rewards to the player (consumables, else stats); returns the stats changed.
+        /// </summary>
+        public static List<Stat> GrantMtfRewards(World world, PlayerState player, Dictionary<int, long> rewards)
+        {
+            List<Stat> stats = new List<Stat>();
+            foreach (KeyValuePair<int, long> reward in rewards)
+                if (world.FindConsumable(reward.Key) != null)
+                    player.AddConsumables(reward.Key, reward.Value);
+                else
+                    stats.AddRange(AddStat(player, reward.Key, reward.Value));
+            return stats;
         }
 
         /// <summary>

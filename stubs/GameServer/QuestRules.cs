@@ -87,7 +87,8 @@ namespace GameServer
 
         /// <summary>
         /// The MTF seasons follow each other every MtfSeasonSeconds from the start of the cycles (the
-        /// balancing names no season length; chosen here), unless a test sets one.
+        /// balancing names no season length; chosen here), unless a test or the server's
+        /// --mtf-season-seconds sets one.
         /// </summary>
         public int MtfSeasonSeconds = 7 * 86400;
 
@@ -236,6 +237,15 @@ namespace GameServer
         /// (GameConfig's MtfHandInRewards): a hand-in takes the band of the highest amount it reaches.
         /// </summary>
         public readonly SortedDictionary<long, double> MtfHandInPoints = new SortedDictionary<long, double>();
+
+        /// <summary>
+        /// The MTF rewards of the balancing (GameConfig), by id (consumables, else stats): the
+        /// milestones by the points they need; the solo and alliance places by the last place each
+        /// rewards (UpperInclusive), as the client reads them: the first that reaches the place.
+        /// </summary>
+        public readonly SortedDictionary<long, Dictionary<int, long>> MtfMilestones = new SortedDictionary<long, Dictionary<int, long>>();
+        public readonly SortedDictionary<long, Dictionary<int, long>> MtfSoloPlaces = new SortedDictionary<long, Dictionary<int, long>>();
+        public readonly SortedDictionary<long, Dictionary<int, long>> MtfAlliancePlaces = new SortedDictionary<long, Dictionary<int, long>>();
 
         /// <summary>
         /// What a purchase of each of the balancing's offers gives, by offer characteristic (the

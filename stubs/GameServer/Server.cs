@@ -160,6 +160,8 @@ namespace GameServer
                     try
                     {
                         World.AdvanceMarches();
+                        if (EachSecond != null)
+                            EachSecond();
                     }
                     catch (Exception e)
                     {
@@ -168,6 +170,11 @@ namespace GameServer
                 }
             }
         }
+
+        /// <summary>
+        /// Runs each second with the marches (under the world's lock).
+        /// </summary>
+        public Action EachSecond;
 
         public void Stop()
         {

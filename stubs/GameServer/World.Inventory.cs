@@ -63,7 +63,7 @@ namespace GameServer
 
         /// <summary>
         /// Reads the balancing's offers (one on sale a price entry, with the contents QuestRules
-        /// gives its offer), one-time rewards and MTF hand-in bands from the client's GameConfig.
+        /// gives its offer), one-time rewards and MTF hand-in bands, milestones and places from the client's GameConfig.
         /// </summary>
         private void LoadGameConfig(string file)
         {
@@ -102,6 +102,20 @@ namespace GameServer
                 QuestRules.MtfHandInPoints.Clear();
                 foreach (JsonElement band in config.GetProperty("MtfHandInRewards").EnumerateArray())
                     QuestRules.MtfHandInPoints[band.GetProperty("HandInThreshold").GetInt64()] = band.GetProperty("PointsPerUnit").GetDouble();
+                Func<JsonElement, Dictionary<int, long>> mtfRewards = item =>
+                {
+                    Dictionary<int, long> rewards = new Dictionary<int, long>();
+                    foreach (string list in new[] { "RewardsConsumables", "RewardsHardCurrency" })
+                        foreach (JsonElement reward in item.GetProperty(list).EnumerateArray())
+                            rewards[reward.GetProperty("TargetWodId").GetInt32()] = rewards.GetValueOrDefault(reward.GetProperty("TargetWodId").GetInt32()) + (long)reward.GetProperty("Quantity").GetDouble();
+                    return rewards;
+                };
+                foreach (JsonElement milestone in config.GetProperty("MtfMilestones").EnumerateArray())
+                    QuestRules.MtfMilestones[milestone.GetProperty("CumulativePointsRequired").GetInt64()] = mtfRewards(milestone);
+                foreach (JsonElement place in config.GetProperty("MtfSoloLeaderboards").EnumerateArray())
+                    QuestRules.MtfSoloPlaces[place.GetProperty("Ranks").GetProperty("UpperInclusive").GetInt64()] = mtfRewards(place);
+                foreach (JsonElement place in config.GetProperty("MtfAllianceLeaderboards").EnumerateArray())
+                    QuestRules.MtfAlliancePlaces[place.GetProperty("Ranks").GetProperty("UpperInclusive").GetInt64()] = mtfRewards(place);
             }
         }
 

@@ -882,7 +882,7 @@ namespace GameServer
         /// <summary>
         /// A delivery march hands its load in at the spaceport, which counts it to the player with its
         /// MTF points (1 a unit below the first band, as the client reckons), and tells the player
-        /// (DeliveryMarchReport notice); it then turns home.
+        /// (DeliveryMarchReport notice, with the rewards of the season's milestones it reaches); it then turns home.
         /// </summary>
         private static void Deliver(Server server, World.ServerMarch march)
         {
@@ -891,8 +891,19 @@ namespace GameServer
             foreach (KeyValuePair<long, double> band in server.World.QuestRules.MtfHandInPoints)
                 if (march.Carried >= band.Key)
                     perUnit = band.Value;
+            long before = march.Owner.MtfPoints;
             march.Owner.MtfPoints += (long)(march.Carried * perUnit);
-            server.PushTo(march.Owner, DeliveryMarchReportNoticeId, new DeliveryMarchReportNotice { MillenniumDelivered = march.Carried, StatChanges = new List<Stat>() }.ToBytes());
+            List<Stat> rewards = new List<Stat>();
+            foreach (KeyValuePair<long, Dictionary<int, long>> milestone in server.World.QuestRules.MtfMilestones)
+                if (before < milestone.Key && milestone.Key <= march.Owner.MtfPoints)
+                {
+                    server.PushTo(march.Owner, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = QuestHandlers.GrantMtfRewards(server.World, march.Owner, milestone.Value) } }.ToBytes());
+                    foreach (KeyValuePair<int, long> reward in milestone.Value)
+                        rewards.Add(new Stat { StatId = reward.Key, CurrentValue = reward.Value });
+                }
+            if (rewards.Count > 0)
+                server.PushTo(march.Owner, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
+            server.PushTo(march.Owner, DeliveryMarchReportNoticeId, new DeliveryMarchReportNotice { MillenniumDelivered = march.Carried, StatChanges = rewards }.ToBytes());
             march.Carried = 0;
         }
 

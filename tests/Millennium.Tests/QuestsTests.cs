@@ -302,6 +302,35 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void MtfSeasonEnd_ThePlayersAndItsAlliancesPlacesAndRewardsShowInTheSeasonsRewardDialogs()
+		{
+			PlayerState player = StartGame();
+			_server.World.CreateAlliance(player, "Wardens", "WRD", "", 7001, 1);
+			player.MtfPoints = 40;
+			double before = player.StatValue(HardCurrency);
+			// Seasons of 2 seconds: the running one ends at once; the player and its alliance are first.
+			_server.World.QuestRules.MtfSeasonSeconds = 2;
+			// Each dialog shown (one after the other) is read, then closed by its button.
+			List<string> shown = new List<string>();
+			GameStart.RunUntil(() =>
+			{
+				MtfRewardDialog dialog = Object.FindObjectsOfType<MtfRewardDialog>().FirstOrDefault(d => d.IsInitialized && d.gameObject.activeInHierarchy);
+				string rewards = dialog == null ? null : string.Join(" ", dialog.GetComponentsInChildren<ElroRia.Millenium.Mail.Widgets.MailDetailsItemListWithHeaderEntry>().Select(e => e.Model.ConsumableWodId + "x" + e.Model.RewardAmount).OrderBy(t => t));
+				if (rewards != null && !shown.Contains(rewards))
+				{
+					Assert.Contains(dialog.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.EndsWith("Rank 1 with 40 points"));
+					shown.Add(rewards);
+					Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+				}
+				return shown.Count == 2;
+			});
+			// The first place's rewards of each: food packs and gems.
+			Assert.Equal(new[] { "1x100 3002x2", "1x50 3002x3" }, shown.OrderBy(t => t));
+			Assert.Equal(before + 150, player.StatValue(HardCurrency));
+			Assert.Equal(0, player.MtfPoints);
+		}
+
+		[Fact]
 		public void MtfEventScreen_EntryOpensTheGoalsFromTheBalancing_WhoseRankingButtonShowsTheSeasonsRankingBestFirst()
 		{
 			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };

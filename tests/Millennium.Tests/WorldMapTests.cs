@@ -1065,7 +1065,8 @@ namespace Millennium.Tests
 			Assert.Equal(carried, _player.Delivered);
 			// Its MTF points by GameConfig's hand-in bands: the 140 carried are in the band of 2 a unit (from 100).
 			Assert.Equal(2 * carried, _player.MtfPoints);
-			// The report's dialog shows the amount handed in; its OK closes it.
+			// The season's milestones reached show first; then the report's dialog shows the amount handed in; its OK closes it.
+			Press(Opened<MtfRewardDialog>());
 			MtfDeliveryReportDialog shown = Opened<MtfDeliveryReportDialog>();
 			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == carried.ToString());
 			Press(shown);
@@ -1087,6 +1088,27 @@ namespace Millennium.Tests
 			again.Resources[unobtainium] = 1;
 			again.Target = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 			Assert.Equal(Statuses.Rejected, Send(new SendDeliveryMarchCommand(again)).State);
+		}
+
+		[Fact]
+		public void ADeliveryPastTheSeasonsMilestonesShowsTheirRewardsInTheSeasonsRewardDialog()
+		{
+			HoldTroops(8);
+			_player.Stats[17] = 300;
+			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			GameStart.RunUntil(() => _worldMap.GetObjectAt(port) != null);
+			long packs = _player.ConsumableCount(3002);
+			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port)), "Deliver");
+			QueueAndDeploy();
+			_now = _now.AddSeconds(Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches()).DurationData.SecondsDuration);
+
+			// The 140 carried give 280 points, past the milestones of 100 and 250 (a food pack, then two).
+			MtfRewardDialog shown = Opened<MtfRewardDialog>();
+			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Milestone reached");
+			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Mail.Widgets.MailDetailsItemListWithHeaderEntry>().Single().Model.RewardAmount);
+			Assert.Equal(packs + 3, _player.ConsumableCount(3002));
 		}
 
 		[Fact]

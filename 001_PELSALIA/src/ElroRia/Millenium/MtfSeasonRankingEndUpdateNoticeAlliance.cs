@@ -31,8 +31,7 @@ namespace ElroRia.Millenium {
                 response.AllianceRanking.Position, response.AllianceRanking.TotalPoints);
             string title = localizationSystemInstance.Text("mtf_reward_dialog_title_season");
             string btnTxt = localizationSystemInstance.Text("quest_btn_collect");
-            // The season type is passed as Regional here, as in the player notice.
-            mtfSystemInstance.Helper.ShowSeasonRewardDialog(MtfSeasonType.Regional, title, sub, response.AllianceRanking.Position, btnTxt);
+            mtfSystemInstance.Helper.ShowSeasonRewardDialog(MtfSeasonType.Alliance, title, sub, response.AllianceRanking.Position, btnTxt);
             EventsManager.SendEvent<ServerInventoryUpdatedEvent>(new ServerInventoryUpdatedEvent().Set(response.InventoryList));
             EventsManager.SendEvent(new ServerStatsUpdatedEvent().Set(response.StatList.ToValueStatList()));
             EventsManager.SendEvent<MtfRankingsUpdateNecessaryEvent>(null);

@@ -240,6 +240,8 @@ namespace ElroRia.Millenium.Network
             _clientServerCommunication.RegisterNotice(new ScheduledEventProgressServerNotice());
             _clientServerCommunication.RegisterNotice(new ScheduledEventEndUpdateNotice());
             _clientServerCommunication.RegisterNotice(new DeliveryMarchReportServerNotice());
+            _clientServerCommunication.RegisterNotice(new MtfSeasonRankingEndUpdateNoticePlayer());
+            _clientServerCommunication.RegisterNotice(new MtfSeasonRankingEndUpdateNoticeAlliance());
             _clientServerCommunication.RegisterNotice(new PurchaseCompleteServerNotice());
             _clientServerCommunication.RegisterNotice(new OneTimeRewardServerNotice());
             _clientServerCommunication.RegisterNotice(new InventoryUpdateServerNotice());
