@@ -1106,7 +1106,7 @@ namespace Millennium.Tests
 
 			// The 140 carried give 280 points, past the milestones of 100 and 250 (a food pack, then two).
 			MtfRewardDialog shown = Opened<MtfRewardDialog>();
-			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Milestone reached");
+			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Season rewards");
 			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Mail.Widgets.MailDetailsItemListWithHeaderEntry>().Single().Model.RewardAmount);
 			Assert.Equal(packs + 3, _player.ConsumableCount(3002));
 		}
