@@ -117,7 +117,8 @@ namespace GameServer
                 StartMissions(player, rules);
                 List<MissionData> missions = new List<MissionData>();
                 foreach (PlayerState.MissionState mission in player.DailyMissions)
-                    missions.Add(Mission(mission));
+                    if (request.Type == MissionType.None || mission.Rule.Type == request.Type)
+                        missions.Add(Mission(mission));
                 return Reply.Ok(new MissionsQueryResponse
                 {
                     Type = request.Type,
@@ -136,8 +137,10 @@ namespace GameServer
                 return Reply.Ok(new OpenMissionsQueryResponse
                 {
                     SecondsUntilRefresh = (int)SecondsUntil(player.DailyMissionsRefreshAt),
-                    OpenDailyMissions = player.DailyMissions.FindAll(mission => mission.FinishesAt == null).Count,
-                    FinishedDailyMissions = player.DailyMissions.FindAll(mission => mission.FinishesAt <= DateTime.UtcNow).Count
+                    OpenDailyMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Daily && mission.FinishesAt == null).Count,
+                    FinishedDailyMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Daily && mission.FinishesAt <= DateTime.UtcNow).Count,
+                    OpenAllianceMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Alliance && mission.FinishesAt == null).Count,
+                    FinishedAllianceMissions = player.DailyMissions.FindAll(mission => mission.Rule.Type == MissionType.Alliance && mission.FinishesAt <= DateTime.UtcNow).Count
                 }.ToBytes());
             });
 
@@ -152,7 +155,7 @@ namespace GameServer
                 if (mission == null || mission.FinishesAt != null)
                     return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Refused("Mission not open") }.ToBytes());
                 foreach (PlayerState.MissionState other in player.DailyMissions)
-                    if (other.FinishesAt > DateTime.UtcNow)
+                    if (other.Rule.Type == mission.Rule.Type && other.FinishesAt > DateTime.UtcNow)
                         return Reply.Fail(new StartMissionQueryResponse { Error = AccountHandlers.Refused("Another mission is running") }.ToBytes());
 
                 mission.FinishesAt = DateTime.UtcNow.AddSeconds(mission.Rule.Seconds);
@@ -240,7 +243,7 @@ namespace GameServer
                 return Reply.Ok(new CollectMissionResponse
                 {
                     Id = mission.Id,
-                    Type = MissionType.Daily,
+                    Type = mission.Rule.Type,
                     StatList = AddStat(player, mission.Rule.RewardStatId, mission.Rule.RewardAmount),
                     ConsumableInventory = new List<Quantity>()
                 }.ToBytes());
@@ -466,6 +469,17 @@ namespace GameServer
                 return Reply.Ok(new CurrentSeasonRankingAllianceQueryResponse { AlliancesInRanking = page }.ToBytes());
             });
 
+            // MTF: at a season's end its players with points, and their alliances' members, get the
+            // rewards of their places (notices 117 and 166); the next season starts from no points.
+            QuestRules.ScheduledEvent running = rules.MtfSeason;
+            server.EachSecond += () =>
+            {
+                QuestRules.ScheduledEvent season = rules.MtfSeason;
+                if (season.Id != running.Id && DateTime.UtcNow >= running.Start.AddSeconds(running.SecondsDuration))
+                    EndSeason(server, running);
+                running = season;
+            };
+
             // The closed seasons and the play-test point queries carry nothing back but an error.
             server.On<ClosedSeasonsQueryRequest>((int)MtfProtocolMessageId.MtfSeasonListQueryId, (session, request) =>
                 session.Player == null ? Reply.Fail(new ClosedSeasonsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes())
@@ -596,6 +610,62 @@ namespace GameServer
             }
         }
 
+        private static void EndSeason(Server server, QuestRules.ScheduledEvent ended)
+        {
+            QuestRules rules = server.World.QuestRules;
+            Season season = new Season { Id = ended.Id, SecondsSinceStart = ended.SecondsDuration, SecondsDuration = ended.SecondsDuration };
+            List<PlayerState> ranking = server.World.Players();
+            ranking.RemoveAll(other => other.MtfPoints <= 0);
+            ranking.Sort((a, b) => b.MtfPoints.CompareTo(a.MtfPoints));
+            List<RankingPlayer> places = Page(ranking, 0, 0, other => other.MtfPoints);
+            for (int index = 0; index < ranking.Count; index++)
+            {
+                List<Stat> stats = GrantMtfRewards(server.World, ranking[index], Place(rules.MtfSoloPlaces, index + 1));
+                server.PushTo(ranking[index], 117, new SeasonRankingEndUpdateNoticePlayer { EndedSeason = season, PlayerRanking = places[index], InventoryList = ranking[index].ConsumableList(), StatList = stats }.ToBytes());
+            }
+            Func<AllianceState, long> points = alliance => AlliancePoints(server.World, alliance);
+            List<AllianceState> alliances = server.World.Alliances();
+            alliances.RemoveAll(alliance => points(alliance) <= 0);
+            alliances.Sort((a, b) => points(b).CompareTo(points(a)));
+            for (int index = 0; index < alliances.Count; index++)
+            {
+                RankingAlliance place = new RankingAlliance { Position = index + 1, TotalPoints = points(alliances[index]), Alliance = server.World.ToMessage(alliances[index]) };
+                foreach (long id in alliances[index].Members)
+                {
+                    PlayerState member = server.World.Find(id);
+                    List<Stat> stats = GrantMtfRewards(server.World, member, Place(rules.MtfAlliancePlaces, index + 1));
+                    server.PushTo(member, 166, new SeasonRankingEndUpdateNoticeAlliance { EndedSeason = season, AllianceRanking = place, InventoryList = member.ConsumableList(), StatList = stats }.ToBytes());
+                }
+            }
+            foreach (PlayerState player in ranking)
+                player.MtfPoints = 0;
+        }
+
+        /// <summary>
+        /// The rewards of a place: those of the first entry that reaches it, else none.
+        /// </summary>
+        private static Dictionary<int, long> Place(SortedDictionary<long, Dictionary<int, long>> places, long position)
+        {
+            foreach (KeyValuePair<long, Dictionary<int, long>> place in places)
+                if (position <= place.Key)
+                    return place.Value;
+            return new Dictionary<int, long>();
+        }
+
+        /// <summary>
+        /// Adds MTF rewards to the player (consumables, else stats); returns the stats changed.
+        /// </summary>
+        public static List<Stat> GrantMtfRewards(World world, PlayerState player, Dictionary<int, long> rewards)
+        {
+            List<Stat> stats = new List<Stat>();
+            foreach (KeyValuePair<int, long> reward in rewards)
+                if (world.FindConsumable(reward.Key) != null)
+                    player.AddConsumables(reward.Key, reward.Value);
+                else
+                    stats.AddRange(AddStat(player, reward.Key, reward.Value));
+            return stats;
+        }
+
         /// <summary>
         /// An alliance's MTF points: the sum of its members'.
         /// </summary>
@@ -687,16 +757,24 @@ namespace GameServer
 
         private static void StartMissions(PlayerState player, QuestRules rules)
         {
-            if (player.DailyMissions != null && player.DailyMissionsRefreshAt > DateTime.UtcNow)
+            bool refresh = player.DailyMissions == null || player.DailyMissionsRefreshAt <= DateTime.UtcNow;
+            bool sameAlliance = player.MissionsAllianceId == player.AllianceId;
+            if (!refresh && sameAlliance)
                 return;
-            // A refresh keeps the running and finished missions and offers the open ones anew.
+            // A refresh keeps the running and finished missions and offers the open ones anew; the
+            // alliance missions are offered to an alliance's members, anew in another alliance.
             List<PlayerState.MissionState> missions = new List<PlayerState.MissionState>();
             if (player.DailyMissions != null)
-                missions.AddRange(player.DailyMissions.FindAll(mission => mission.FinishesAt != null));
-            foreach (QuestRules.Mission rule in rules.DailyMissions)
+                missions.AddRange(player.DailyMissions.FindAll(mission => (mission.Rule.Type == MissionType.Daily || sameAlliance) && (mission.FinishesAt != null || !refresh)));
+            List<QuestRules.Mission> offered = refresh ? new List<QuestRules.Mission>(rules.DailyMissions) : new List<QuestRules.Mission>();
+            if (player.AllianceId != 0 && (refresh || !sameAlliance))
+                offered.AddRange(rules.AllianceMissions);
+            foreach (QuestRules.Mission rule in offered)
                 missions.Add(new PlayerState.MissionState { Id = ++player.LastMissionId, Rule = rule });
             player.DailyMissions = missions;
-            player.DailyMissionsRefreshAt = DateTime.UtcNow.AddSeconds(rules.MissionsRefreshSeconds);
+            player.MissionsAllianceId = player.AllianceId;
+            if (refresh)
+                player.DailyMissionsRefreshAt = DateTime.UtcNow.AddSeconds(rules.MissionsRefreshSeconds);
         }
 
         private static PlayerState.MissionState FindMission(PlayerState player, long id)
@@ -716,7 +794,7 @@ namespace GameServer
             return new MissionData
             {
                 Id = mission.Id,
-                Type = MissionType.Daily,
+                Type = mission.Rule.Type,
                 State = mission.FinishesAt == null ? MissionState.Open : remaining > 0 ? MissionState.Started : MissionState.Finished,
                 Quality = mission.Rule.Quality,
                 Duration = mission.Rule.Seconds,

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using Com.Elroria.Millennium.Protobuf.Missions;
 using Com.Elroria.Millennium.Protobuf.Vault;
 
 namespace GameServer
@@ -42,6 +43,7 @@ namespace GameServer
             public int Seconds;
             public int RewardStatId;
             public long RewardAmount;
+            public MissionType Type = MissionType.Daily;
         }
 
         public class ScheduledEvent
@@ -95,7 +97,8 @@ namespace GameServer
 
         /// <summary>
         /// The MTF seasons follow each other every MtfSeasonSeconds from the start of the cycles (the
-        /// balancing names no season length; chosen here), unless a test sets one.
+        /// balancing names no season length; chosen here), unless a test or the server's
+        /// --mtf-season-seconds sets one.
         /// </summary>
         public int MtfSeasonSeconds = 7 * 86400;
 
@@ -163,6 +166,15 @@ namespace GameServer
         {
             new Mission { Quality = 1, Seconds = 600, RewardStatId = 1, RewardAmount = 5 },
             new Mission { Quality = 2, Seconds = 1800, RewardStatId = 1, RewardAmount = 15 }
+        };
+
+        /// <summary>
+        /// Offered with the daily missions to a player in an alliance.
+        /// </summary>
+        public readonly List<Mission> AllianceMissions = new List<Mission>
+        {
+            new Mission { Quality = 1, Seconds = 900, RewardStatId = 1, RewardAmount = 10, Type = MissionType.Alliance },
+            new Mission { Quality = 2, Seconds = 3600, RewardStatId = 1, RewardAmount = 30, Type = MissionType.Alliance }
         };
 
         public int MissionsRefreshSeconds = 86400;
@@ -252,6 +264,15 @@ namespace GameServer
         /// (GameConfig's MtfHandInRewards): a hand-in takes the band of the highest amount it reaches.
         /// </summary>
         public readonly SortedDictionary<long, double> MtfHandInPoints = new SortedDictionary<long, double>();
+
+        /// <summary>
+        /// The MTF rewards of the balancing (GameConfig), by id (consumables, else stats): the
+        /// milestones by the points they need; the solo and alliance places by the last place each
+        /// rewards (UpperInclusive), as the client reads them: the first that reaches the place.
+        /// </summary>
+        public readonly SortedDictionary<long, Dictionary<int, long>> MtfMilestones = new SortedDictionary<long, Dictionary<int, long>>();
+        public readonly SortedDictionary<long, Dictionary<int, long>> MtfSoloPlaces = new SortedDictionary<long, Dictionary<int, long>>();
+        public readonly SortedDictionary<long, Dictionary<int, long>> MtfAlliancePlaces = new SortedDictionary<long, Dictionary<int, long>>();
 
         /// <summary>
         /// What a purchase of each of the balancing's offers gives, by offer characteristic (the

@@ -167,6 +167,8 @@ namespace GameServer
                     {
                         World.AdvanceMarches();
                         QuestHandlers.EndEvents(this);
+                        if (EachSecond != null)
+                            EachSecond();
                     }
                     catch (Exception e)
                     {
@@ -175,6 +177,11 @@ namespace GameServer
                 }
             }
         }
+
+        /// <summary>
+        /// Runs each second with the marches (under the world's lock).
+        /// </summary>
+        public Action EachSecond;
 
         public void Stop()
         {
