@@ -723,28 +723,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderHandsTheLeadToAMember_AndThenLeavesByTheConfirmationDialog()
-		{
-			var alliances = Systems.Get<AllianceSystem>();
-			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
-			GameStart.RunUntil(() => alliances.AllianceId > 0);
-			AllianceState alliance = _server.World.FindAlliance(alliances.AllianceId);
-			PlayerState heir = OtherPlayer();
-			AllianceHandlers.Join(_server, alliance, heir);
-			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().ContainsKey(heir.Id));
-
-			EventsManager.SendEvent(new TransferAllianceLeaderEvent().Set(alliance.Id, heir.Id));
-			GameStart.RunUntil(() => alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
-			Assert.Equal(new object[] { heir.Id, World.LeaderRank }, new object[] { alliance.LeaderId, heir.AllianceRankWodId });
-			// The old leader's notice is closed first.
-			GameStart.Press(ShownScreen<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
-			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
-			Assert.Equal(new List<long> { heir.Id }, alliance.Members);
-		}
-
-		[Fact]
 		public void OfficerDecidesApplicationsToItsAlliance()
 		{
 			World world = _server.World;
@@ -878,7 +856,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void LeaderHandsTheLeadToAMemberOnTheManageScreensTransferScreen_ByItsConfirmation()
+		public void LeaderHandsTheLeadToAMemberOnTheManageScreensTransferScreen_ByItsConfirmation_AndThenLeaves()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
@@ -902,6 +880,13 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => alliance.LeaderId == heir.Id && alliances.CurrentAllianceRankWodId == World.AllianceRanks[World.AllianceRanks.Length - 2]);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>()?.Model.LowerTextParams != null);
 			Assert.Equal(heir.Name + " now leads [GRD] Guard.", GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().transform.Find("LowerContent").GetComponentInChildren<TMPro.TMP_Text>().text);
+
+			// The notice closed, the old leader may leave the alliance by its confirmation.
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ConfirmationDialogs.AllianceKickPlayerDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
+			GameStart.Press(ShownScreen<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => alliances.PlayerAlliance == null);
+			Assert.Equal(new List<long> { heir.Id }, alliance.Members);
 		}
 
 		[Fact]

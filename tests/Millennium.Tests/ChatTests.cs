@@ -109,7 +109,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void AfterTheGamesLogin_ChatSignsUpEntersTheRegionChannel_AndTheMessagesGoBothWays()
+		public void AfterTheGamesLogin_ChatSignsUpEntersTheRegionChannel_AndTheMessagesGoBothWays_ASendersAvatarOpensItsProfile()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			var chat = Systems.Get<ChatSystem>();
@@ -143,6 +143,13 @@ namespace Millennium.Tests
 			Func<ChatFooterMessageEntry> last = () => GameStart.Shown<ChatFooter>()?.GetComponentsInChildren<ChatFooterMessageEntry>().LastOrDefault(e => e.IsInitialized);
 			GameStart.RunUntil(() => last()?.Model.Text == "Yes");
 			Assert.Equal(2, GameStart.Shown<ChatFooter>().GetComponentsInChildren<ChatFooterMessageEntry>().Length);
+
+			// The chat screen opens on the region tab; the avatar of Bob's line opens Bob's profile.
+			GameStart.Press(GameStart.Shown<ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
+			ChatEntryAvatar avatar = null;
+			GameStart.RunUntil(() => (avatar = GameStart.Shown<RegionChatTab>()?.GetComponentsInChildren<ChatEntryAvatar>().LastOrDefault(a => a.IsInitialized)) != null);
+			GameStart.Press(avatar.GetComponentInLayoutSlot<Widget>("AvatarButton"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.PlayerNameText == bob.Name);
 			bobChat.Dispose();
 		}
 
@@ -183,31 +190,6 @@ namespace Millennium.Tests
 			// A message goes through the label's localization, as every label text does.
 			var localization = Systems.Get<LocalizationSystem>();
 			Assert.Equal(new[] { localization.Text("Form up at the bridge"), localization.Text("On my way") }, shown());
-			bobChat.Dispose();
-		}
-
-		[Fact]
-		public void ATapOnAnotherPlayersAvatarInTheRegionChat_OpensThatPlayersProfile()
-		{
-			GameStart.StartAndLogIn(_server, _save);
-			var chat = Systems.Get<ChatSystem>();
-			int home = _server.World.BaseOf(_server.World.Find(Systems.Get<AccountSystem>().PlayerId)).Position.RegionId;
-			GameStart.RunUntil(() => Systems.Get<WorldMapSystem>().PlayerBasePosition.RegionId == home);
-			string region = chat.RegionChannelName;
-			GameStart.RunUntil(() => chat.LoggedIn && chat.GetActiveChannels().Contains(region), 20);
-			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
-			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
-			var bobChat = new MatriXChatConnection(chat.ChatConfig);
-			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), bob.Name);
-			Enter(bobChat, region);
-
-			// The chat screen opens on the region tab; the avatar of Bob's line opens Bob's profile.
-			GameStart.Press(GameStart.Shown<ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
-			bobChat.SendMessage(region, "Anyone near the ford?");
-			ChatEntryAvatar avatar = null;
-			GameStart.RunUntil(() => (avatar = GameStart.Shown<RegionChatTab>()?.GetComponentsInChildren<ChatEntryAvatar>().LastOrDefault(a => a.IsInitialized)) != null);
-			GameStart.Press(avatar.GetComponentInLayoutSlot<Widget>("AvatarButton"));
-			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.PlayerNameText == bob.Name);
 			bobChat.Dispose();
 		}
 
