@@ -242,6 +242,8 @@ namespace Millennium.Tests
 			long reward = entry.Model.MissionData.RewardList[0].Amount;
 			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == before + reward);
+			// The quest book's entry, its mission done, hides its progress bar.
+			GameStart.RunUntil(() => Object.FindObjectOfType<QuestbookMissionEntry>().GetComponentInChildren<ElroRia.Millenium.UI.Widgets.ProgressBars.TaskProgressBar>(true)?.Visible == false);
 		}
 
 		[Fact]
