@@ -469,6 +469,9 @@ namespace GameServer
                 return Reply.Ok(new CurrentSeasonRankingAllianceQueryResponse { AlliancesInRanking = page }.ToBytes());
             });
 
+            // The scheduled events that have ended are closed each second.
+            server.EachSecond += () => EndEvents(server);
+
             // MTF: at a season's end its players with points, and their alliances' members, get the
             // rewards of their places (notices 117 and 166); the next season starts from no points.
             QuestRules.ScheduledEvent running = rules.MtfSeason;
@@ -620,7 +623,7 @@ namespace GameServer
             List<RankingPlayer> places = Page(ranking, 0, 0, other => other.MtfPoints);
             for (int index = 0; index < ranking.Count; index++)
             {
-                List<Stat> stats = GrantMtfRewards(server.World, ranking[index], Place(rules.MtfSoloPlaces, index + 1));
+                List<Stat> stats = Give(server.World, ranking[index], Place(rules.MtfSoloPlaces, index + 1));
                 server.PushTo(ranking[index], 117, new SeasonRankingEndUpdateNoticePlayer { EndedSeason = season, PlayerRanking = places[index], InventoryList = ranking[index].ConsumableList(), StatList = stats }.ToBytes());
             }
             Func<AllianceState, long> points = alliance => AlliancePoints(server.World, alliance);
@@ -633,7 +636,7 @@ namespace GameServer
                 foreach (long id in alliances[index].Members)
                 {
                     PlayerState member = server.World.Find(id);
-                    List<Stat> stats = GrantMtfRewards(server.World, member, Place(rules.MtfAlliancePlaces, index + 1));
+                    List<Stat> stats = Give(server.World, member, Place(rules.MtfAlliancePlaces, index + 1));
                     server.PushTo(member, 166, new SeasonRankingEndUpdateNoticeAlliance { EndedSeason = season, AllianceRanking = place, InventoryList = member.ConsumableList(), StatList = stats }.ToBytes());
                 }
             }
@@ -650,20 +653,6 @@ namespace GameServer
                 if (position <= place.Key)
                     return place.Value;
             return new Dictionary<int, long>();
-        }
-
-        /// <summary>
-        /// Adds MTF rewards to the player (consumables, else stats); returns the stats changed.
-        /// </summary>
-        public static List<Stat> GrantMtfRewards(World world, PlayerState player, Dictionary<int, long> rewards)
-        {
-            List<Stat> stats = new List<Stat>();
-            foreach (KeyValuePair<int, long> reward in rewards)
-                if (world.FindConsumable(reward.Key) != null)
-                    player.AddConsumables(reward.Key, reward.Value);
-                else
-                    stats.AddRange(AddStat(player, reward.Key, reward.Value));
-            return stats;
         }
 
         /// <summary>
@@ -862,7 +851,7 @@ namespace GameServer
                 player.EventPoints[running.Id] = before + (long)(points * amount);
                 List<Stat> stats = new List<Stat>();
                 List<QuestRules.EventReward> passed = characteristic.Milestones.FindAll(m => m.From > before && m.From < Points(player, running.Id));
-                passed.ForEach(milestone => Give(world, player, milestone.Contents, stats));
+                passed.ForEach(milestone => stats.AddRange(Give(world, player, milestone.Contents)));
                 if (passed.Count > 0)
                     server.PushTo(player, 163, new EventProgressNotice { Event = Event(world, player, running), StatChanges = stats, ConsumableInventory = player.ConsumableList() }.ToBytes());
             }
@@ -872,7 +861,7 @@ namespace GameServer
         /// The events that have ended: each player online who scored in one is given the
         /// balancing's reward of their rank, and told of the end (notice 164), once.
         /// </summary>
-        public static void EndEvents(Server server)
+        private static void EndEvents(Server server)
         {
             foreach (QuestRules.ScheduledEvent ended in server.World.QuestRules.ScheduledEvents)
             {
@@ -885,10 +874,8 @@ namespace GameServer
                     PlayerState player = ranking[rank - 1];
                     if (!server.IsOnline(player) || !player.EndedEvents.Add(ended.Id))
                         continue;
-                    List<Stat> stats = new List<Stat>();
                     QuestRules.EventReward reward = characteristic.RankingRewards.Find(r => r.From <= rank && rank <= r.To);
-                    if (reward != null)
-                        Give(server.World, player, reward.Contents, stats);
+                    List<Stat> stats = reward != null ? Give(server.World, player, reward.Contents) : new List<Stat>();
                     server.PushTo(player, 164, new EventRankingEndUpdateNotice
                     {
                         EndedEvent = new ScheduledEventId { Id = ended.Id, EventCharacteristicWodId = ended.CharacteristicWodId },
@@ -916,9 +903,10 @@ namespace GameServer
             };
         }
 
-        /// <summary>Adds the contents (consumables, else stats), the stats changed to the list.</summary>
-        private static void Give(World world, PlayerState player, Dictionary<int, long> contents, List<Stat> stats)
+        /// <summary>Adds the contents (consumables, else stats) to the player; returns the stats changed.</summary>
+        public static List<Stat> Give(World world, PlayerState player, Dictionary<int, long> contents)
         {
+            List<Stat> stats = new List<Stat>();
             foreach (KeyValuePair<int, long> content in contents)
             {
                 if (world.FindConsumable(content.Key) != null)
@@ -926,6 +914,7 @@ namespace GameServer
                 else
                     stats.AddRange(AddStat(player, content.Key, content.Value));
             }
+            return stats;
         }
 
         /// <summary>

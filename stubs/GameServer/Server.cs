@@ -154,7 +154,7 @@ namespace GameServer
 
         /// <summary>
         /// The marches move on with the clock each second, whether or not the map is read (their
-        /// players are told of each change); the scheduled events that have ended are closed.
+        /// players are told of each change), then what runs EachSecond.
         /// </summary>
         private void MarchLoop()
         {
@@ -166,7 +166,6 @@ namespace GameServer
                     try
                     {
                         World.AdvanceMarches();
-                        QuestHandlers.EndEvents(this);
                         if (EachSecond != null)
                             EachSecond();
                     }
