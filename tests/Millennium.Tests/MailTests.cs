@@ -55,12 +55,10 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void PlayerWritesAMailOnTheComposeScreen_ItReachesTheReceiverAndTheScreenCloses()
+		public void PlayerWritesAMailOnTheComposeScreen_RefusalsShowOnce_ItReachesTheReceiverAndTheScreenCloses()
 		{
 			var screens = Object.FindObjectOfType<ScreenManager>();
-			EventsManager.SendEvent(new OpenScreen().Set("MailComposeScreen", new MailComposeScreenParameters().Set(_friend.Name)));
-			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
-			var screen = Object.FindObjectOfType<MailComposeScreen>();
+			MailComposeScreen screen = OpenCompose(_friend.Name);
 			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();   // receiver, subject, text
 			Assert.Equal(_friend.Name, fields[0].InputText);
 
@@ -76,14 +74,22 @@ namespace Millennium.Tests
 
 			fields[1].InputText = "Supplies";
 			fields[2].InputText = "Wagons leave at noon";
-			// An unknown receiver: the server's refusal names him in the game's dialog.
+			// No receiver: refused on the device, the server is not asked.
+			fields[0].InputText = "";
+			Button send = screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>();
+			send.onClick.Invoke();
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() == null);
+			// An unknown receiver: the server's refusal names him in the game's dialog, once (one OK closes it).
 			fields[0].InputText = "Nobody";
-			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			send.onClick.Invoke();
 			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null && Shown<DialogWithLabel>().IsInitialized);
 			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "No player is called Nobody.");
 			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() == null);
 			fields[0].InputText = _friend.Name;
-			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			send.onClick.Invoke();
 			GameStart.RunUntil(() => !screens.IsScreenActive("MailComposeScreen"));
 			GameServer.MailEntry received = Assert.Single(_friend.Mails);
 			Assert.Equal(new object[] { _player, "Supplies", "Wagons leave at noon" }, new object[] { received.Thread.Messages[0].Sender, received.Thread.Subject, received.Thread.Messages[0].Text });
@@ -320,27 +326,6 @@ namespace Millennium.Tests
 			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Leave without sending?");
 			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
-		}
-
-		[Fact]
-		public void AfterASendRefusedOnTheDevice_TheServersRefusalOpensOneDialog()
-		{
-			MailComposeScreen screen = OpenCompose("");
-			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
-			fields[1].InputText = "Supplies";
-			fields[2].InputText = "Wagons leave at noon";
-			Button send = screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>();
-			send.onClick.Invoke();   // no receiver: refused on the device, the server is not asked
-			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
-			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<DialogWithLabel>() == null);
-			fields[0].InputText = "Nobody";
-			send.onClick.Invoke();
-			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
-			Assert.Contains(Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "No player is called Nobody.");
-			// One OK closes it: no second copy stays.
-			Press(Shown<DialogWithLabel>().GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<DialogWithLabel>() == null);
 		}
 
 		[Fact]
