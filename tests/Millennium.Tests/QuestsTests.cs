@@ -154,6 +154,17 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void DailyMission_ItsStartSchedulesTheDeviceReminder_NamingItsQualityAsTheNoticeDoes()
+		{
+			PushNotifications.NativeNotifications.Reset();
+			StartGame();
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			long id = Systems.Get<QuestsSystem>().QuestMissionsHandler.GetMissionsByType(MissionType.Daily)[0].Id;
+			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
+			Assert.Equal("Your Rich daily mission is finished", PushNotifications.NativeNotifications.Scheduled[(int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.DAILYMISSION].Message);
+		}
+
+		[Fact]
 		public void DailyMission_TheRunningMissionIsATask_WhichATimeSkipBoughtOnItsScreenShortens()
 		{
 			PlayerState player = StartGame();

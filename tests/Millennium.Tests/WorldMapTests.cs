@@ -1033,6 +1033,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void APaidScanWithATilesInfoBoxOpenWhileProspectingShowsTheGemsItTook()
+		{
+			// Prospecting, the free scan done, a free tile's box is opened; the panel's scan then costs 50 of the 100 gems.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			DefaultButtonWidget scan = panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan");
+			GameStart.Press(scan);
+			GameStart.RunUntil(() => Systems.Get<ProspectingSystem>().CanScan && !Systems.Get<ProspectingSystem>().IsFreeScanAvailable);
+			TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 2, _worldMap.PlayerBasePosition.Y + 2));
+			GameStart.Press(scan);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().HardCurrency.CurrentValue == 50);
+		}
+
+		[Fact]
 		public void TheDeliverButtonOfASpaceportsInfoBoxSendsTheUnobtainiumTheSetUpLoadsAndItsArrivalIsReportedInADialog()
 		{
 			const int unobtainium = 17;

@@ -341,6 +341,10 @@ namespace PELSALIA.Millennium
 		/// </summary>
 		private void OnRegionSegmentUpdatedEvent(RegionSegmentUpdatedEvent eventData)
 		{
+			if (eventData == null)
+			{
+				return;
+			}
 			for (int i = 0; i < eventData.AddedOrUpdatedObjects.Count; i++)
 			{
 				WorldMapObject obj = eventData.AddedOrUpdatedObjects[i];

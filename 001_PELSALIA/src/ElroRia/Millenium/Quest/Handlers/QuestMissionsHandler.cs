@@ -476,8 +476,10 @@ namespace ElroRia.Millenium.Quest.Handlers
                 ? LocalNotificationType.DAILYMISSION
                 : LocalNotificationType.ALLIANCEMISSION;
 
-            // The reminder fires after the mission's SecondsRemaining.
-            ScheduleLocalNotificationEvent scheduleEvent = new ScheduleLocalNotificationEvent().Set(resourceId, missionType, mission.SecondsRemaining);
+            // The reminder fires after the mission's SecondsRemaining; its text names the quality as
+            // the in-game notice does.
+            string missionName = Systems.Get<LocalizationSystem>().Text(Systems.Get<IAffixesHolder>().Affixes.VeinQuality.Format(mission.Quality));
+            ScheduleLocalNotificationEvent scheduleEvent = new ScheduleLocalNotificationEvent().Set(resourceId, missionType, mission.SecondsRemaining, missionName);
             EventsManager.SendEvent(scheduleEvent);
         }
 
