@@ -280,7 +280,8 @@ namespace GameServer
             { "The leader hands over the lead before leaving", ErrorCodes.AllianceLeaderCannotLeave },
             { "Nothing scanned there", ErrorCodes.NothingToReveal },
             { "Session token expired", ErrorCodes.SessionExpired },
-            { "Status too long", ErrorCodes.StatusTooLong }
+            { "Status too long", ErrorCodes.StatusTooLong },
+            { "Email already registered", ErrorCodes.EmailTaken }
         };
 
         public static ErrorMessage Refused(string why)

@@ -281,6 +281,26 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnEmailAnotherAccountHas_IsRefusedAsTaken_OnLinkAndOnChange()
+		{
+			PlayerState player = LogIn();
+			_server.World.Register("other-device", "dee@example.com", "pw-dee", "en", "US");
+
+			// Linking another account's email is refused as taken; a free one links.
+			Assert.Equal(ErrorCodes.EmailTaken, RunUntilErrorDialog(() => EventsManager.SendEvent(new RegistrationQueryEvent("dee@example.com", "pw-hal"))).Code);
+			Press(Opened<GenericDialog>(), "OK");
+			RunUntilEvent<LinkEmailSucceededEvent>(() => EventsManager.SendEvent(new RegistrationQueryEvent("hal@example.com", "pw-hal")));
+			Press(Opened<GenericDialog>(), "OK");
+			// The change-email dialog's confirm button: the error dialog tells why.
+			EventsManager.SendEvent(new OpenDialog().Set("PlayerChangeEmailDialog"));
+			PlayerChangeEmailDialog change = Opened<PlayerChangeEmailDialog>();
+			TypeEmailAndPassword(change, "dee@example.com", "pw-hal");
+			Assert.Equal(ErrorCodes.EmailTaken, RunUntilErrorDialog(() => Press(change, bar => bar.AffirmativeButton)).Code);
+			Assert.Contains(Opened<GenericDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Another account already has this email.");
+			Assert.Equal("hal@example.com", player.Email);
+		}
+
+		[Fact]
 		public void AccountScreen_OfAConfirmedAccount_ChangePasswordMailsAResetLink_LogOutAsksForAnAccount()
 		{
 			PlayerState player = LogInWithEmail("joe@example.com", "pw-joe");

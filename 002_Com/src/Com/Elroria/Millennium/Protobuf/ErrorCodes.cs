@@ -17,6 +17,7 @@ namespace Com.Elroria.Millennium.Protobuf {
     AllianceLeaderCannotLeave = 11,
     NothingToReveal = 12,
     SessionExpired = 13,
-    StatusTooLong = 14
+    StatusTooLong = 14,
+    EmailTaken = 15
   }
 }
