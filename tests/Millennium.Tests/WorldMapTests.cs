@@ -628,6 +628,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheBattleNoticeCountsDownToTheShareOfMightTheNoticeCarries()
+		{
+			// 7 attackers a 5 defenders keep 2 of 7: the notice carries 28 (percent, whole).
+			WorldMapObject mercenary = MercenaryBaseNearby();
+			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			attack.Units[1] = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel * 7 / 5;
+			SendMarch(attack);
+			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
+
+			// Once counted down, the notice shows the result and the share left.
+			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
+			GameStart.RunUntil(() => text("Result").gameObject.activeSelf);
+			Assert.Equal("28%", text("PlayerPercentage").text);
+		}
+
+		[Fact]
 		public void TheWinnersOfABattleKeepTheShareOfTheirUnitsTheLosersDidNotMatch()
 		{
 			// 6 attackers against 2 defenders keep two thirds of them: 4.

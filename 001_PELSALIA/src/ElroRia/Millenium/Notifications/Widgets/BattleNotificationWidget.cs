@@ -371,10 +371,10 @@ namespace ElroRia.Millenium.Notifications.Widgets
 			while(elapsed < duration)
 			{
 				elapsed = Time.realtimeSinceStartup - startingTime;
-				float normalizedStep = duration > 0 ? elapsed / duration : 1;
+				float normalizedStep = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1;
 
-				// Clamp01 guards against overshoot from the last frame and against percentages
-				// outside 0 to 100.
+				// Clamping the step keeps the last frame from overshooting; clamping the product
+				// guards against percentages outside 0 to 100.
 				float playerMightPercentageLost = Mathf.Clamp01(targetPlayerMightPercentageLost * normalizedStep);
 				float enemyMightPercentageLost = Mathf.Clamp01(targetEnemyMightPercentageLost * normalizedStep);
 
@@ -386,8 +386,8 @@ namespace ElroRia.Millenium.Notifications.Widgets
 				_playerIconFill.fillAmount = 1 - playerMightPercentageLost;
 				_playerIconFillDark.fillAmount = playerMightPercentageLost;
 				
-				_enemyPercentageText.SetText(string.Format("{0}%", (int)((1f - enemyMightPercentageLost) * 100)));
-				_playerPercentageText.SetText(string.Format("{0}%", (int)((1f - playerMightPercentageLost) * 100)));
+				_enemyPercentageText.SetText(string.Format("{0}%", Mathf.RoundToInt((1f - enemyMightPercentageLost) * 100)));
+				_playerPercentageText.SetText(string.Format("{0}%", Mathf.RoundToInt((1f - playerMightPercentageLost) * 100)));
 				
 				yield return null;
 			}
