@@ -11,6 +11,7 @@ using ElroRia.Millenium.Consumables.Widgets;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens;
 using ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons;
 using ElroRia.Millenium.Buildings.Widgets.Manage;
+using ElroRia.Millenium.GameResources.Widgets.Production;
 using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Hero.UI.Widgets;
 using ElroRia.Millenium.Research;
@@ -74,7 +75,7 @@ namespace Millennium.Tests
 			Assert.Empty(economy.SkillLeaves[4001].RequirementLines);
 		}
 
-		private const int Laboratory = 300201, Refinery = 300301, Oxygen = 11, Metal = 10, HardCurrency = 1, SecondBuildingQueue = 8205, SecondBuildingQueueDay = 3007, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
+		private const int Laboratory = 300201, Refinery = 300301, Oxygen = 11, Metal = 10, HardCurrency = 1, SecondBuildingQueue = 8205, SecondBuildingQueueDay = 3007, ProductionBoost = 301, ProductionBoostHour = 3003, ResearchCompleted = 7402, TimeSkip5Minutes = 3001;
 
 		private readonly List<int> _notified = new List<int>();
 
@@ -585,6 +586,30 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BuildingListScreen>() != null);
 			Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().First().GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<TaskRequirementEntry>() != null);
+		}
+
+		[Fact]
+		public void TheRefinerysProductionTabShowsItsHourlyIncomeWithTheProductionBoostsShare_AndItsCapacity()
+		{
+			LogIn();
+			var buildings = Systems.Get<MillenniumBuildingSystem>();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Refinery, true));
+			GameStart.RunUntil(() => buildings.GetBuildingId(2) == Refinery && !buildings.IsBuildingUnderConstruction(2));
+			// The production boost's entry (its stat modifier on the boost screen): the hour's boost bought and used.
+			EventsManager.SendEvent(new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, 2).SetParameters(ProductionBoost));
+			GameStart.RunUntil(() => Shown<ConsumableEntry>() != null);
+			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == ProductionBoostHour).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millennium.Buffs.MillenniumBuffsSystem>().ActiveBuffs.Count == 1);
+
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(2));
+			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible);
+			Press(Object.FindObjectsOfType<ScreenTabButton>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "Production").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ProductionEntry>() != null && Shown<BuildingProductionTab>().GetComponent<Canvas>().enabled);
+			// Level 1's income (18,000 an hour) with the boost's 25%, and its capacity.
+			string[] texts = Shown<BuildingProductionTab>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			Assert.Contains("18,000 (+4500)", texts);
+			Assert.Contains("6,000", texts);
 		}
 
 		[Fact]

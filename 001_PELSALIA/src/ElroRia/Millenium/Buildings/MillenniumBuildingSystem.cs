@@ -223,6 +223,9 @@ namespace ElroRia.Millenium.Buildings
 		{
 			base.InitBalanceData();
 			InitBuildingsSlots();
+			// A building level's production type is the resource its abilities produce or store.
+			foreach (BuildingWod buildingWod in Config.BuildingLevels)
+				buildingWod.ProductionType = Systems.Get<MillenniumStatsSystem>().GetProductionType(GetProductionModel(buildingWod.Id)?.Resource);
 		}
 
 		private void InitBuildingsSlots()

@@ -429,6 +429,16 @@ namespace ElroRia.Millennium.Stats
             return resourceModel;
         }
 
+        /// <summary>
+        /// The production type of a resource model: "resource01" to "resource04" for the GameConfig
+        /// resources in order, "resource05" for the unobtainium, else "None".
+        /// </summary>
+        public string GetProductionType(ResourceModel resourceModel)
+        {
+            int index = resourceModel == Vip ? Resources.Count : Resources.IndexOf(resourceModel);
+            return index < 0 ? ElroRia.Moonshots.Millenium.Buildings.Metadata.ProductionType.None : "resource0" + (index + 1);
+        }
+
 
 
         public override IItemWod GetStatWodById(int id)

@@ -201,6 +201,11 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 
         public void SetGameConfig(GameConfigScriptable config)
         {
+            // A timed buff's production type is the resource whose production or capacity its
+            // stat modifier raises.
+            MillenniumStatsSystem statsSystem = Systems.Get<MillenniumStatsSystem>();
+            foreach (TimedBuffWod timedBuff in _consumablesMetadata.TimedBuffs)
+                timedBuff.ProductionType = statsSystem.GetProductionType(statsSystem.FindResourceModelByAbilityStatId(timedBuff.PrimaryEffect.TargetStatWodId));
             SetupHandlers();
         }
 

@@ -34,7 +34,8 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Metadata
         public List<global::ElroRia.Millennium.Stats.FormatException> SecondaryEffectFormatExceptions;
 
         /// <summary>
-        /// Not read from the JSON; left for code to fill after loading.
+        /// Not read from the JSON; ConsumablesSystem fills it after loading, from the resource its
+        /// stat modifier raises.
         /// </summary>
         [JsonIgnore]
         public string ProductionType;
