@@ -22,6 +22,18 @@ namespace GameServer
         {
             World world = server.World;
 
+            // The resources are produced each second; a player told of the production or capacity
+            // changed (a building done or removed, a boost used or run out), with the stocks.
+            server.EachSecond += () =>
+            {
+                foreach (PlayerState player in world.Players())
+                {
+                    List<int> changed = player.Buildings != null ? world.ProduceResources(player) : null;
+                    if (changed != null && changed.Count > 0)
+                        server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = player.StatList(changed) } }.ToBytes());
+                }
+            };
+
             server.On<PlayerBaseQueryRequest>(23, (session, request) =>
             {
                 string refusal;

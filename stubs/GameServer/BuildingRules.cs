@@ -26,6 +26,10 @@ namespace GameServer
             /// Building or research level ids the player must own (that level or a higher one).
             /// </summary>
             public readonly List<int> Requirements = new List<int>();
+            /// <summary>
+            /// Stat modifier id to what the built level gives it (a resource's hourly income or capacity).
+            /// </summary>
+            public readonly Dictionary<int, double> Abilities = new Dictionary<int, double>();
         }
 
         public class Characteristic
@@ -52,6 +56,15 @@ namespace GameServer
         /// The stats a new player has (StatsMetadata's PlayerStatsInit, as the client starts one).
         /// </summary>
         public readonly Dictionary<int, double> PlayerStatsInit = new Dictionary<int, double>();
+        /// <summary>
+        /// Stat modifier id to the first stat it targets (StatsMetadata), as the client links a
+        /// modifier to a resource.
+        /// </summary>
+        public readonly Dictionary<int, int> ModifierTargets = new Dictionary<int, int>();
+        /// <summary>
+        /// GameConfig's resources: their possessed, capacity and production stat ids.
+        /// </summary>
+        public readonly List<int[]> Resources = new List<int[]>();
         public int HardCurrencyStatId = 1;
         /// <summary>
         /// A construction with this many seconds left or fewer is finished for free (the client's
@@ -105,8 +118,15 @@ namespace GameServer
                     rules.InitialBuildings[Int(item, "_id")] = Int(item, "_buildingId");
             }
             using (JsonDocument stats = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "StatsMetadata.asset"))))
+            {
                 foreach (JsonElement item in stats.RootElement.GetProperty("PlayerStatsInit").EnumerateArray())
                     rules.PlayerStatsInit[Int(item, "_id")] = item.GetProperty("_value").GetDouble();
+                foreach (JsonElement item in stats.RootElement.GetProperty("StatModifiers").EnumerateArray())
+                    rules.ModifierTargets[Int(item, "_id")] = Int(item.GetProperty("TargetWods")[0], "TargetWodId");
+            }
+            using (JsonDocument config = JsonDocument.Parse(File.ReadAllText(Path.Combine(dataFolder, "StreamingAssets", "Standalone", "__essentialfiles__", "assetbundles", "GameConfig.asset"))))
+                foreach (JsonElement item in config.RootElement.GetProperty("GameConfig").GetProperty("Resources").EnumerateArray())
+                    rules.Resources.Add(new[] { Int(item, "PossessedId"), Int(item, "Capacity"), Int(item, "Production") });
             using (JsonDocument research = JsonDocument.Parse(File.ReadAllText(Path.Combine(resources, "ResearchMetadata.asset"))))
             {
                 foreach (JsonProperty table in research.RootElement.EnumerateObject())
@@ -169,6 +189,9 @@ namespace GameServer
             if (item.TryGetProperty("_requirements", out JsonElement requirements))
                 foreach (JsonElement requirement in requirements.EnumerateArray())
                     level.Requirements.Add(Int(requirement, "_targetId"));
+            if (item.TryGetProperty("_abilities", out JsonElement abilities))
+                foreach (JsonElement ability in abilities.EnumerateArray())
+                    level.Abilities[Int(ability, "_id")] = ability.GetProperty("_quantity").GetDouble();
             return level;
         }
 

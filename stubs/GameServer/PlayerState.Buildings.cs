@@ -45,5 +45,9 @@ namespace GameServer
         /// When the base's stabilizers are repaired (the stabilize cheat sets it).
         /// </summary>
         public DateTime BaseStabilizedAt;
+        /// <summary>
+        /// When the resources the buildings produce were last counted.
+        /// </summary>
+        public DateTime ResourcesCounted;
     }
 }

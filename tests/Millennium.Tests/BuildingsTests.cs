@@ -608,5 +608,21 @@ namespace Millennium.Tests
 			Assert.Equal(80, player.Stats[HardCurrency]);
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "<color=#33CC33>1,100</color> / 500"));
 		}
+
+		[Fact]
+		public void ABuiltRefineryProducesMetalOnTheServersClock_UpToItsCapacity()
+		{
+			PlayerState player = LogIn();
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery, true));
+			// The client is told the refinery's hourly 18,000 and capacity 6,000.
+			var metal = Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetResourceModelByStatId(Metal);
+			GameStart.RunUntil(() => metal.Production == 18000 && metal.Capacity == 6000);
+			DateTime now = DateTime.UtcNow;
+			_server.World.Clock = () => now.AddMinutes(2);
+			GameStart.RunUntil(() => player.Stats[Metal] > 4950 + 600);
+			Assert.True(player.Stats[Metal] < 6000);
+			_server.World.Clock = () => now.AddHours(1);
+			GameStart.RunUntil(() => player.Stats[Metal] == 6000);
+		}
 	}
 }
