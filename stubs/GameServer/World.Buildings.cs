@@ -28,10 +28,11 @@ namespace GameServer
             {
                 PlayerState.TimedTask task = player.BuildingTasks.Find(t => t.SlotId == slot.Key && t.End > DateTime.UtcNow);
                 BuildingRules.Level level;
+                int target;
                 if (BuildingRules.BuildingLevels.TryGetValue(task != null ? task.PreviousWodId : slot.Value, out level))
                     foreach (KeyValuePair<int, double> ability in level.Abilities)
-                        if (BuildingRules.ModifierTargets.ContainsKey(ability.Key))
-                            built[BuildingRules.ModifierTargets[ability.Key]] = built.GetValueOrDefault(BuildingRules.ModifierTargets[ability.Key]) + ability.Value;
+                        if (BuildingRules.ModifierTargets.TryGetValue(ability.Key, out target))
+                            built[target] = built.GetValueOrDefault(target) + ability.Value;
             }
             foreach (ActiveBuff running in player.ActiveBuffs(DateTime.UtcNow))
             {
