@@ -487,7 +487,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => buildings.GetBuildingId(3) == Refinery);
 			// The building screen's manage tab: its destroy button, confirmed, removes the building.
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(3));
-			GameStart.RunUntil(() => Shown<ElroRia.Millenium.UI.Widgets.Screens.BuildingScreen>() != null && Object.FindObjectsOfType<ScreenTabButton>().Length == 2);
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.UI.Widgets.Screens.BuildingScreen>() != null && Object.FindObjectsOfType<ScreenTabButton>().Length == 3);
 			Press(Object.FindObjectsOfType<ScreenTabButton>().Single(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "Manage").GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<BuildingManageTab>() != null && Shown<BuildingManageTab>().GetComponent<Canvas>().enabled);
 			Press(Shown<BuildingManageTab>().transform.Find("Destroy").GetComponentInChildren<DefaultButtonWidget>());
