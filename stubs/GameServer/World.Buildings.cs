@@ -46,10 +46,7 @@ namespace GameServer
             {
                 int possessed = resource[0], capacity = resource[1], production = resource[2];
                 if (player.ResourcesCounted != DateTime.MinValue)
-                {
-                    double produced = player.StatValue(production) * (now - player.ResourcesCounted).TotalHours;
-                    player.Stats[possessed] = Math.Max(player.StatValue(possessed), Math.Min(player.StatValue(capacity), player.StatValue(possessed) + produced));
-                }
+                    Produce(player, possessed, capacity, production, now - player.ResourcesCounted);
                 double hourly = built.GetValueOrDefault(production) * (1 + boosts.GetValueOrDefault(production));
                 double held = BuildingRules.PlayerStatsInit.GetValueOrDefault(capacity) + built.GetValueOrDefault(capacity);
                 if (hourly != player.StatValue(production) || held != player.StatValue(capacity))

@@ -116,11 +116,18 @@ namespace GameServer
         {
             DateTime now = Clock();
             if (player.PveLicencesCounted != DateTime.MinValue)
-            {
-                double produced = player.StatValue(PveLicenceProductionStatId) * (now - player.PveLicencesCounted).TotalHours;
-                player.Stats[PveLicenceStatId] = Math.Max(player.StatValue(PveLicenceStatId), Math.Min(player.StatValue(PveLicenceCapacityStatId), player.StatValue(PveLicenceStatId) + produced));
-            }
+                Produce(player, PveLicenceStatId, PveLicenceCapacityStatId, PveLicenceProductionStatId, now - player.PveLicencesCounted);
             player.PveLicencesCounted = now;
+        }
+
+        /// <summary>
+        /// What a production stat (an hour's) gives a held stat in the time given, up to its capacity
+        /// stat; a stock already above the capacity is kept.
+        /// </summary>
+        private static void Produce(PlayerState player, int heldStatId, int capacityStatId, int productionStatId, TimeSpan elapsed)
+        {
+            double produced = player.StatValue(productionStatId) * elapsed.TotalHours;
+            player.Stats[heldStatId] = Math.Max(player.StatValue(heldStatId), Math.Min(player.StatValue(capacityStatId), player.StatValue(heldStatId) + produced));
         }
 
         public readonly Dictionary<long, WorldMapObject> MapObjects = new Dictionary<long, WorldMapObject>();
