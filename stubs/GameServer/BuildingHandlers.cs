@@ -30,7 +30,7 @@ namespace GameServer
                 {
                     List<int> changed = player.Buildings != null ? world.ProduceResources(player) : null;
                     if (changed != null && changed.Count > 0)
-                        server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = player.StatList(changed) } }.ToBytes());
+                        QuestHandlers.PushStats(server, player, player.StatList(changed));
                 }
             };
 

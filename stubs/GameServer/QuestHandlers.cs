@@ -829,8 +829,16 @@ namespace GameServer
                 contents.Add(new Quantity { WodId = content.Key, Amount = content.Value });
             }
             server.PushTo(player, OneTimeRewardNoticeId, new OneTimeReward { OneTimeRewardId = wodId, Trigger = reward.Trigger, Rewards = contents, AdditionalNumbers = new List<int>() }.ToBytes());
-            server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = stats } }.ToBytes());
+            PushStats(server, player, stats);
             return null;
+        }
+
+        /// <summary>
+        /// Tells the player of its stats changed (the PlayerPrivateUpdate notice, 66).
+        /// </summary>
+        public static void PushStats(Server server, PlayerState player, List<Stat> stats)
+        {
+            server.PushTo(player, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = stats } }.ToBytes());
         }
 
         /// <summary>

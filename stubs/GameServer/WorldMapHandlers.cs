@@ -897,7 +897,7 @@ namespace GameServer
             foreach (KeyValuePair<long, Dictionary<int, long>> milestone in server.World.QuestRules.MtfMilestones)
                 if (before < milestone.Key && milestone.Key <= march.Owner.MtfPoints)
                 {
-                    server.PushTo(march.Owner, 66, new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateUpdateNotice { Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player>(), PlayerPrivateData = new Com.Elroria.Millennium.Protobuf.Player.PlayerPrivateNoticeData { StatList = QuestHandlers.Give(server.World, march.Owner, milestone.Value) } }.ToBytes());
+                    QuestHandlers.PushStats(server, march.Owner, QuestHandlers.Give(server.World, march.Owner, milestone.Value));
                     foreach (KeyValuePair<int, long> reward in milestone.Value)
                         rewards.Add(new Stat { StatId = reward.Key, CurrentValue = reward.Value });
                 }
