@@ -266,7 +266,8 @@ namespace GameServer
 
         /// <summary>
         /// Uses held consumables (bought first with purchaseAndUse): a pack adds its resource, a
-        /// timed buff runs (longer when it already runs). Other kinds are used through their own
+        /// timed buff runs (longer when it already runs), an inventory expansion raises its stat
+        /// (the equipment inventory's size). Other kinds are used through their own
         /// requests (a time skip on its task). All or nothing; returns why it was refused, or null.
         /// </summary>
         private static string Use(World world, PlayerState player, List<Quantity> toUse, bool purchaseAndUse, List<int> changedStats)
@@ -282,7 +283,7 @@ namespace GameServer
                 if (quantity.Amount <= 0)
                     return "Amount must be positive";
                 ConsumableType type = world.ConsumableTypeOf(consumable);
-                if (type != ConsumableType.Pack && type != ConsumableType.TimedBuff)
+                if (type != ConsumableType.Pack && type != ConsumableType.TimedBuff && type != ConsumableType.InventoryExpand)
                     return "Consumable " + quantity.WodId + " is not used on its own";
                 if (!purchaseAndUse && player.ConsumableCount(quantity.WodId) < quantity.Amount)
                     return "Not enough of consumable " + quantity.WodId;
@@ -306,6 +307,12 @@ namespace GameServer
                     int resourceId = pack.PrimaryEffect.TargetResourceWodId;
                     player.Stats[resourceId] = player.StatValue(resourceId) + (double)pack.PrimaryEffect.Value * quantity.Amount;
                     changedStats.Add(resourceId);
+                }
+                else if (world.ConsumableTypeOf(consumable) == ConsumableType.InventoryExpand)
+                {
+                    TargetStatEffect effect = Array.Find(metadata.ConsumableEquipmentInventoryExpands, wod => wod.Id == consumable.TargetContentWodId).PrimaryEffect;
+                    player.Stats[effect.TargetStatWodId] = player.StatValue(effect.TargetStatWodId) + effect.Value * quantity.Amount;
+                    changedStats.Add(effect.TargetStatWodId);
                 }
                 else
                 {
