@@ -430,6 +430,33 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void SkillTreesResetButtonOpensTheResetItemsUseDialog_WhoseBuyButtonGivesTheSpentPointsBack()
+		{
+			PlayerState player = LogIn();
+			var hero = Systems.Get<ElroRia.Millenium.Hero.HeroSystem>();
+			// A hero skill point, spent on the first level of command.
+			player.Stats[580002] = 1;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerStatsRequestEvent());
+			GameStart.RunUntil(() => hero.AvailableSkillPoints == 1);
+			EventsManager.SendEvent(new ElroRia.Millenium.Hero.Events.HeroSkillUpgradeEvent().Set(5901));
+			GameStart.RunUntil(() => hero.AvailableSkillPoints == 0 && hero.HasPlayerSpentHeroPoints());
+			EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen", new HeroScreenParameters().Set("HeroSkillsTab")));
+			DefaultButtonWidget reset = null;
+			GameStart.RunUntil(() => (reset = Object.FindObjectOfType<HeroSkillTreeWidget>()?.transform.Find("Reset").GetComponentInChildren<DefaultButtonWidget>()) != null && reset.Interactable);
+			Assert.Equal("Reset skills", reset.transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text);
+
+			// The reset button opens the reset item's use dialog; with none held, its button buys one
+			// (50 of the 100 gems) and resets: the point comes back.
+			Press(reset);
+			ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog use = null;
+			GameStart.RunUntil(() => (use = Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>()) != null && use.IsInitialized);
+			Press(use.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => hero.AvailableSkillPoints == 1 && !hero.HasPlayerSpentHeroPoints());
+			Assert.Empty(player.HeroSkills);
+			Assert.Equal(50, player.Stats[1]);
+		}
+
+		[Fact]
 		public void ResearchTextLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
 		{
 			PlayerState player = LogIn();

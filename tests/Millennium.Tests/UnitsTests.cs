@@ -640,6 +640,27 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheInventorysGetMoreCellOpensTheExpansionItemsUseDialog_WhoseBuyButtonAddsItsSlots()
+		{
+			PlayerState player = LogIn();
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			var menu = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(GameStart.Shown<HeroProfileWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("EquipmentInventory")));
+			var inventory = OpenScreen<CraftingEquipmentInventoryScreen>(() => GameStart.Press(menu.GetComponentInLayoutSlot<EntryList>("MainCategories").GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			var used = inventory.GetComponentInLayoutSlot<SectionTitle>("UsedSection").GetComponentInChildren<StyledTextMeshProUgui>();
+			Assert.Equal("0/10", used.Text);
+
+			// The get-more cell opens the expansion item's use dialog; with none held, its button buys
+			// one (50 of the 100 gems) and uses it: five more slots.
+			inventory.GetComponentsInChildren<CraftingEquipmentInventoryEntry>()[0].GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog use = null;
+			GameStart.RunUntil(() => (use = GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>()) != null && use.IsInitialized);
+			GameStart.Press(use.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => used.Text == "0/15");
+			Assert.Equal(16, inventory.GetComponentsInChildren<CraftingEquipmentInventoryEntry>().Length);
+			Assert.Equal(new[] { 15.0, 50 }, new[] { player.Stats[8302], player.Stats[HardCurrency] });
+		}
+
+		[Fact]
 		public void CratesGiveMaterialsAndEquipment_FourMaterialsFuseIntoOneOfTheNextQuality()
 		{
 			PlayerState player = LogIn();
