@@ -22,6 +22,8 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.GameResources;
 using ElroRia.Millenium.UI.Helpers.Events;
+using ElroRia.Millenium.UI.GoTo;
+using ElroRia.Millenium.UI.GoTo.Events;
 using ElroRia.Millennium.Buffs;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Consumables;
@@ -240,6 +242,54 @@ namespace Millennium.Tests
 			// The boost's bar shows its time left.
 			EventsManager.SendEvent(new PlayerActiveBuffQueryEvent());
 			GameStart.RunUntil(() => texts().Contains(Systems.Get<MillenniumBuffsSystem>().GetActiveBuffById(4201)?.SecondsRemaining.ToTimeString()));
+		}
+
+		[Fact]
+		public void BoostScreen_ListsANewPlayersBeginnersBoosts_TheDeliveryOnesButtonOpensItsDialog()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuffsSystem>().HasBeginnersBoost());
+
+			// The marches' and the deliveries' beginner's boosts come first.
+			EventsManager.SendEvent(new OpenScreen().Set("BoostScreen", new ScreenParameters()));
+			BoostScreenNewbieEntry[] entries = null;
+			GameStart.RunUntil(() => Shown<BoostScreen>() != null && (entries = Object.FindObjectsOfType<BoostScreenNewbieEntry>()).Length == 2 && entries.All(e => e.IsInitialized));
+			Func<Component, string[]> texts = c => c.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			BoostScreenNewbieEntry delivery = entries.Single(e => e.Model.NewbieBoostGameConstWodId == 9003);
+			Assert.Contains("Deliveries x2 faster", texts(delivery));
+
+			// Its button opens the dialog the march setup's boost button opens, for the deliveries' boost.
+			Press(delivery.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<BoostScreenNewbieDialog>() != null);
+			Assert.Contains("Beginner's boost: deliveries", texts(Shown<BoostScreenNewbieDialog>()));
+			Assert.Contains("Up to level 5 of the command center", texts(Shown<BoostScreenNewbieDialog>()));
+		}
+
+		[Fact]
+		public void BoostUseScreen_ASecondProductionBoostWhileOneRuns_AsksFirst_AndOnItsConfirmationAddsItsHour()
+		{
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			PlayerState player = _world.Players()[0];
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 100);
+			EventsManager.SendEvent(new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, 2).SetParameters(301));
+			Action buyAndUse = () =>
+			{
+				GameStart.RunUntil(() => Shown<ConsumableEntry>() != null);
+				Shown<ConsumableEntry>().transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+				Press(Shown<ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			};
+			buyAndUse();
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuffsSystem>().IsBuffActive(4201));
+			Assert.Equal(50, player.StatValue(HardCurrency));
+
+			// The second asks first, and buys only on its confirmation: the running hour lengthened by one.
+			buyAndUse();
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Assert.Contains("A boost of this kind is already running. This one adds its time to it. Use it?", Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text));
+			Assert.Equal(50, player.StatValue(HardCurrency));
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => player.StatValue(HardCurrency) == 0);
+			Assert.InRange((player.BuffsEnd[4201] - DateTime.UtcNow).TotalMinutes, 119, 120);
 		}
 
 		[Fact]
