@@ -270,7 +270,9 @@ namespace Millennium.Tests
 		{
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			PlayerState player = _world.Players()[0];
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 100);
+			double gems = player.StatValue(HardCurrency);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == gems);
+			// The production boost's use screen (its stat modifier 301): the hour's boost (3003, 50 hard currency) bought and used.
 			EventsManager.SendEvent(new GoToEvent().Set(GoToType.GoToConsumableUseBoostScreen, 2).SetParameters(301));
 			Action buyAndUse = () =>
 			{
@@ -280,15 +282,15 @@ namespace Millennium.Tests
 			};
 			buyAndUse();
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuffsSystem>().IsBuffActive(4201));
-			Assert.Equal(50, player.StatValue(HardCurrency));
+			Assert.Equal(gems - 50, player.StatValue(HardCurrency));
 
 			// The second asks first, and buys only on its confirmation: the running hour lengthened by one.
 			buyAndUse();
 			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
 			Assert.Contains("A boost of this kind is already running. This one adds its time to it. Use it?", Shown<DialogWithLabel>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text));
-			Assert.Equal(50, player.StatValue(HardCurrency));
+			Assert.Equal(gems - 50, player.StatValue(HardCurrency));
 			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			GameStart.RunUntil(() => player.StatValue(HardCurrency) == 0);
+			GameStart.RunUntil(() => player.StatValue(HardCurrency) == gems - 100);
 			Assert.InRange((player.BuffsEnd[4201] - DateTime.UtcNow).TotalMinutes, 119, 120);
 		}
 
