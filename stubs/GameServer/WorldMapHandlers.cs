@@ -719,8 +719,8 @@ namespace GameServer
                         defense += unit.Amount;
             }
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position, out double attackerLeft, out double defenderLeft);
+            notice.MailId = MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, null, participants);
             PushToBothSides(server, notice, march.Owner, defender, participants.Select(m => server.World.Find(m.PlayerId)));
-            MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, null, participants);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             foreach (MarchData joined in participants)
                 joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, attackerLeft);
@@ -740,7 +740,7 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position, out double attackerLeft, out double defenderLeft);
-            MailHandlers.ReportBattle(server, march, null, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, new Dictionary<int, long> { { server.World.MercenaryUnitWodId, defense } },
+            notice.MailId = MailHandlers.ReportBattle(server, march, null, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, new Dictionary<int, long> { { server.World.MercenaryUnitWodId, defense } },
                 null, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, server.World.MercenaryBaseName);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             if (notice.AttackerWon)
@@ -763,7 +763,7 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, march.To, out double attackerLeft, out double defenderLeft);
-            MailHandlers.ReportBattle(server, march, target.Owner, notice.AttackerWon, attackerLeft, defenderLeft, march.To,
+            notice.MailId = MailHandlers.ReportBattle(server, march, target.Owner, notice.AttackerWon, attackerLeft, defenderLeft, march.To,
                 target.March.MarchData.PrivateData.Army.Units.GroupBy(u => u.WodId).ToDictionary(g => g.Key, g => g.Sum(u => u.Amount)));
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, defenderLeft);
