@@ -1,3 +1,5 @@
+using ElroRia.Millenium.Hero.UI.Screens.HeroMakeover;
+using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
@@ -19,6 +21,7 @@ namespace ElroRia.Millenium.Hero.UI.Screens.HeroCustomize
         [SerializeField, SlotConstrain(typeof(LabelWidget))] protected LabelSlotContent MakeoverDescription;
         [SerializeField, SlotConstrain(typeof(DefaultButtonWidget))] protected DefaultButtonSlotContent MakeoverButton;
         [SerializeField] private AssetReference _makeoverScreen;
+        [SerializeField] private WodIdAsset _makeoverConsumableId;
         
         /// <summary>
         /// Button actions are set before spawning so the spawned buttons receive them in their
@@ -43,11 +46,13 @@ namespace ElroRia.Millenium.Hero.UI.Screens.HeroCustomize
         }
 
         /// <summary>
-        /// Pressing the makeover button currently does nothing here; the makeover screen reference
-        /// is not used in this class.
+        /// Opens the makeover screen as the profile's Customize does: to use a makeover item held
+        /// in the inventory, or else to buy one.
         /// </summary>
         private void OnMakeoverButtonPressed()
         {
+            bool buyAndUse = Systems.Get<InventorySystem>().GetConsumableCountById(_makeoverConsumableId.Id) < 1;
+            EventsManager.SendEvent(new OpenScreen().Set(_makeoverScreen.AssetName, new HeroMakeoverScreenParameters(_makeoverConsumableId.Id, buyAndUse)));
         }
 
         /// <summary>
