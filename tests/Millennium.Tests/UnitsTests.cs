@@ -397,6 +397,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheCustomizeScreensMakeoverOpensTheHerosMakeover_TheNewLookIsBought()
+		{
+			PlayerState player = LogIn();
+			var hero = Systems.Get<HeroSystem>();
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			HeroProfileWidget profile = null;
+			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null && hero.HeroHasBeenCustomized);
+			// The profile's plus button opens the customize screen, whose makeover button opens the makeover screen as the
+			// profile's customize button does: with no makeover item held, the second model is bought (the new player's 100 gems).
+			var customize = OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroCustomize.HeroCustomizeScreen>(() => GameStart.Press(profile.GetComponentInLayoutSlot<DefaultButtonWidget>("Plus")));
+			var makeover = OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroMakeover.HeroMakeoverScreen>(() => GameStart.Press(customize.GetComponentInLayoutSlot<Widget>("Content").GetComponentInLayoutSlot<DefaultButtonWidget>("MakeoverButton")));
+			makeover.GetComponentInChildren<HeroModelSelect>().HeroModelButtons[1].onClick.Invoke();
+			GameStart.Press(makeover.GetComponentInLayoutSlot<DefaultButtonWidget>("Confirm"));
+			GameStart.RunUntil(() => hero.VisualWodId == 5802 && !makeover.IsInitialized);
+			Assert.Equal(new[] { 5802.0, 0 }, new[] { player.HeroVisualWodId, player.Stats[HardCurrency] });
+		}
+
+		[Fact]
 		public void HeroSkillsAreLearnedALevelForASkillPoint_ResetGivesThePointsBack()
 		{
 			PlayerState player = LogIn();

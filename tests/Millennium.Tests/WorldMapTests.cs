@@ -327,6 +327,36 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnAttackUnderTheOwnPeaceShieldIsWarnedOf_CancelKeepsTheShieldAndOkSendsItAndEndsIt()
+		{
+			// The console's cheat shields the base for an hour.
+			Assert.True(Opencoding.CommandHandlerSystem.CommandHandlers.Execute("UpdatePlayerBaseShieldCheat 3600", out string message), message);
+			var shield = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>().GetHandler<ElroRia.Moonshots.Millenium.Consumables.Handlers.ConsumablePeaceShieldHandler>();
+			GameStart.RunUntil(() => shield.IsActive);
+			WorldMapObject mercenary = MercenaryBaseNearby();
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			Func<DialogWithLabel> warning = () =>
+			{
+				MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+				attack.Units[1] = 10;
+				marches.MarchSetupHelper.SendMarch(attack);
+				GameStart.RunUntil(() => GameStart.Shown<DialogWithLabel>()?.name == "ShieldWarningDialog");
+				return GameStart.Shown<DialogWithLabel>();
+			};
+
+			// The server refuses the attack for the shield: the warning's cancel sends nothing.
+			DialogWithLabel dialog = warning();
+			dialog.GetComponentInChildren<DialogActionBar>().NegativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => !dialog.IsInitialized);
+			Assert.Empty(marches.GetPlayerMarches());
+			Assert.True(_player.ShieldUntil > _now);
+			// Its OK sends the attack again, aggressive: the march leaves and the shield ends.
+			Press(warning());
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1);
+			Assert.Equal(DateTime.MinValue, _player.ShieldUntil);
+		}
+
+		[Fact]
 		public void AGatheringMarchGoesToARevealedVeinMovesWithTheClockAndIsRecalled()
 		{
 			WorldMapObject vein = _server.World.Scan(_player)[0];
@@ -643,6 +673,23 @@ namespace Millennium.Tests
 			Func<string, TMPro.TextMeshProUGUI> text = name => notice.transform.Find(name).GetComponent<TMPro.TextMeshProUGUI>();
 			GameStart.RunUntil(() => text("Result").gameObject.activeSelf);
 			Assert.Equal("28%", text("PlayerPercentage").text);
+		}
+
+		[Fact]
+		public void TheBattleNoticesMailButtonOpensTheBattlesReport()
+		{
+			WorldMapObject mercenary = MercenaryBaseNearby();
+			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			attack.Units[1] = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel + 1;
+			SendMarch(attack);
+			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
+
+			// The notice's mail button opens the report the notice names (its MailId), in the mail details screen.
+			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
+			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
+			notice.transform.Find("Mail").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			ElroRia.Millenium.Mail.Widgets.MailDetailsScreen details = Opened<ElroRia.Millenium.Mail.Widgets.MailDetailsScreen>();
+			GameStart.RunUntil(() => details.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "Battle against Mercenary base"));
 		}
 
 		[Fact]
