@@ -23,7 +23,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage
 
 		[SerializeField]
 		[SlotConstrain(typeof(ScreenTitleBar))]
-		protected SlotContent TitleBar;
+		protected StringSlotContent TitleBar;
 		
 		[SerializeField]
 		[SlotConstrain(typeof(EntryList))]
@@ -57,7 +57,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage
 			
 			// The spawn steps run in sequence, so the layout order follows this list.
 			return Promise.Sequence(
-				() => SpawnContentInLayout(TitleBar),
+				() => SpawnContentInLayout(TitleBar, TitleBar.Parameters),
 				() => SpawnContentInLayout(Information, Information.Parameters),
 				() => SpawnContentInLayout(LanguageList, LanguageList.Parameters),
 				() => SpawnContentInLayout(ScreenBackground, ScreenBackground.Parameters),
