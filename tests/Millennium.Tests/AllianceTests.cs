@@ -940,6 +940,52 @@ namespace Millennium.Tests
 			Assert.Contains("Alliance funds", Array.ConvertAll(funds().GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text));
 		}
 
+		[Fact]
+		public void StatisticsOpenedAfterTheLanguageScreen_ItsBackLeavesTheAllianceScreenOpen()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);   // the created dialog
+			ShownScreen<AllianceScreen>();   // its OK opens it
+			// The Language screen confirmed (its list goes back to the pool), then Statistics, whose list may be that one.
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChooseLanguage);
+			var language = ShownScreen<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage.ChooseAllianceLanguageScreen>();
+			GameStart.Press(Array.Find(language.GetComponentsInChildren<DefaultButtonWidget>(), b => b.GetComponentInChildren<TMPro.TMP_Text>().text == "Confirm"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage.ChooseAllianceLanguageScreen>() == null);
+			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.AllianceStats);
+			GameStart.Press(ShownScreen<AllianceStatsScreen>().GetComponentInChildren<ScreenTitleBarBase>().GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<AllianceStatsScreen>() == null);
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<ScreenManager>().IsScreenActive("AllianceScreen"));
+			Assert.NotNull(GameStart.Shown<AllianceScreen>());
+		}
+
+		[Fact]
+		public void TheAlliancesMembersHandOverStatisticsAndLanguageScreens_ShowTheirTitles()
+		{
+			var alliances = Systems.Get<AllianceSystem>();
+			EventsManager.SendEvent(new CreateAllianceEvent().Set("Guard", "", 1, 7001, "GRD"));
+			GameStart.RunUntil(() => alliances.PlayerAlliance != null);
+			GameStart.Press(ShownScreen<DialogWithDynamicLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);   // the created dialog
+			ShownScreen<AllianceScreen>();   // its OK opens it
+			Action<Action, Func<Widget>, string> opens = (open, shown, title) =>
+			{
+				open();
+				GameStart.RunUntil(() => shown() != null);
+				Assert.Contains(title, Array.ConvertAll(shown().GetComponentInChildren<ScreenTitleBarBase>().GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text));
+				EventsManager.SendEvent<CloseActiveScreen>(null);
+				GameStart.RunUntil(() => shown() == null);
+			};
+			opens(() => alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.Members),
+				() => GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreen>(), "Members");
+			opens(() => alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.TransferLeadership),
+				() => GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen.AllianceMembersScreen>(), "Hand over the lead");
+			opens(() => alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.AllianceStats),
+				() => GameStart.Shown<AllianceStatsScreen>(), "Statistics");
+			opens(() => alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ChooseLanguage),
+				() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.ChooseAllianceLanguage.ChooseAllianceLanguageScreen>(), "Language");
+		}
+
 		/// <summary>
 		/// The members screen opened as the alliance's manage screen opens it, once the game heard of
 		/// the member's joining (a later news rebuilds the rows); the member's row.
