@@ -306,6 +306,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheBookmarksScreenShowsItsTitle_WhoseBackLeadsBackToTheMail()
+		{
+			MailComposeScreen screen = OpenCompose(_friend.Name);
+			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddBookmark"));
+			GameStart.RunUntil(() => Shown<MailBookmarkScreen>() != null);
+			ScreenTitleBarBase titleBar = Shown<MailBookmarkScreen>().GetComponentInChildren<ScreenTitleBarBase>();
+			Assert.Contains("Attach a bookmark", titleBar.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
+			Press(titleBar.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<MailBookmarkScreen>() == null);
+			Assert.True(Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
+		}
+
+		[Fact]
 		public void AMessagesMoreButtonOpensItInItsDetailsDialog()
 		{
 			MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
