@@ -1396,6 +1396,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheProbesScreensUseButtonReadsUse()
+		{
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PROSPECTING));
+			ProspectingPanelWidget panel = null;
+			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
+			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "GetProbes"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
+			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First().transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>() != null);
+			Assert.Equal("Use", GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>().GetComponentInChildren<TMPro.TMP_Text>().text);
+		}
+
+		[Fact]
 		public void AFindTappedWithNoPremiumProbeShowsItsDialog_WhoseGetProbesAsThePanelsOpensTheProbesScreen_WhereProbesBoughtAndUsedChangeTheCounts()
 		{
 			ProspectingSystem prospecting = Systems.Get<ProspectingSystem>();
