@@ -288,6 +288,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void RecommendedQuest_APackUsedOnAScreenCompletesIt_TheScreensCloseRunsTheHudsCompletionThrough()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
+			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
+			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null
+				&& recommended.transform.Find("Progress").GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text == "5,000/6,000");
+			ExpandingButton goTo = recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>();
+
+			// An oxygen pack used on the store's screen completes the oxygen quest; the screen closed, the HUD
+			// plays the completion (its Go button off) through to its end (on again).
+			_server.World.Players()[0].AddConsumables(3011, 1);
+			EventsManager.SendEvent(new ElroRia.Millenium.UI.Helpers.Events.OpenConsumablesScreenEvent());
+			ElroRia.Millenium.Consumables.Widgets.PlayerStoreConsumableScreen screen = null;
+			GameStart.RunUntil(() => (screen = Shown<ElroRia.Millenium.Consumables.Widgets.PlayerStoreConsumableScreen>()) != null);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler.IsQuestCompleted(1101));
+			Press(screen.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => !goTo.Interactable);
+			GameStart.RunUntil(() => goTo.Interactable);
+		}
+
+		[Fact]
 		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);

@@ -104,7 +104,7 @@ namespace Millennium.Tests
 			Assert.False(next.transform.Find("Complete").gameObject.activeSelf);
 			Press(next.transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
-			Assert.Superset(new HashSet<string> { "Gather food", "1,150/6,000", "Go", "Rewards", "Gems", "100" },
+			Assert.Superset(new HashSet<string> { "Gather metal", "1,150/6,000", "Go", "Rewards", "Gems", "100" },
 				Shown<QuestDetailsScreen>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToHashSet());
 		}
 
@@ -243,6 +243,8 @@ namespace Millennium.Tests
 			Assert.All(Object.FindObjectsOfType<MissionAccordionEntry>(), e => Assert.Equal(MissionType.Alliance, e.Model.MissionData.Type));
 			long id = entry.Model.MissionData.Id;
 			Raise<ServerStartedMissionQueryEvent>(() => Press(ActionButton(entry)));
+			// The started mission's bar in the quest book names it.
+			GameStart.RunUntil(() => Object.FindObjectOfType<QuestbookMissionEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "Alliance mission"));
 
 			// Its time run out, the same entry's button collects its reward.
 			double before = player.StatValue(HardCurrency);
@@ -513,7 +515,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventsMainScreen>().GetComponentsInChildren<ScreenTabButton>().Length == 2);
 			Press(Shown<ScheduledEventsMainScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventHistoryRankingEntry>() != null);
-			Assert.Equal(new[] { "1", player.Name }, Shown<ScheduledEventHistoryRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(Text).Take(2).ToArray());
+			Assert.Equal(new[] { "1", player.Name, "10" }, Shown<ScheduledEventHistoryRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(Text).Take(3).ToArray());
 		}
 
 		[Fact]

@@ -687,6 +687,9 @@ namespace Millennium.Tests
 			Assert.Equal(Statuses.Rejected, Send(new SendDefendBaseMarchCommand(defend)).State);
 			_now = _now.AddSeconds(defending.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.GetMarch(defending.MarchData.Id).Status == MarchStatus.Stationed);
+			// The stationed march's box tells of the base it stands on.
+			EventsManager.SendEvent(new MarchClickedEvent().Set(defending.MarchData.Id));
+			Assert.Equal("A player base", ShownInfoBox<StationedMarchInfoBox>().transform.Find("InfoText").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 
 			// An enemy's base, defended by its ally's 8 units besides its own 3: the 10 attackers lose.
 			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");

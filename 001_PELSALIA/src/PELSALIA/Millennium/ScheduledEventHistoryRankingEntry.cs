@@ -67,7 +67,7 @@ namespace PELSALIA.Millennium
 				
 				() => SpawnContentInLayout(_ranking, _ranking.Parameters),
 				() => SpawnContentInLayout(_name, _name.Parameters),
-				
+				() => SpawnContentInLayout(_points, _points.Parameters),
 			};
 
 			// With no reward slots or no rewards, neither the rewards nor the button are spawned.

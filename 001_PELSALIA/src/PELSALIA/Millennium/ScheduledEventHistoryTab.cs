@@ -258,7 +258,7 @@ namespace PELSALIA.Millennium
 					for (int j = 0; j < ranking.PlayersInRanking.Count && (scheduledEvent.Id.Id == _expandedEventId || j < HISTORY_MAX_COUNT); j++)
 					{
 						RankingPlayer rankingPlayer = ranking.PlayersInRanking[j];
-						AddRankingEntry(scheduledEvent, rankingPlayer.Position, rankingPlayer.Player.Name);
+						AddRankingEntry(scheduledEvent, rankingPlayer.Position, rankingPlayer.Player.Name, rankingPlayer.TotalPoints.ToQuantityStringFull());
 					}
 				}
 				else if (eventCharacteristics.EventType == EventCharacteristicsType.Alliance)
@@ -266,13 +266,13 @@ namespace PELSALIA.Millennium
 					for (int i = 0; i < ranking.AlliancesInRanking.Count && (scheduledEvent.Id.Id == _expandedEventId || i < HISTORY_MAX_COUNT); i++)
 					{
 						RankingAlliance rankingAlliance = ranking.AlliancesInRanking[i];
-						AddRankingEntry(scheduledEvent, rankingAlliance.Position, rankingAlliance.Alliance.AllianceName);
+						AddRankingEntry(scheduledEvent, rankingAlliance.Position, rankingAlliance.Alliance.AllianceName, rankingAlliance.TotalPoints.ToQuantityStringFull());
 					}
 				}
 			}
 		}
 		
-		private void AddRankingEntry(ScheduledEvent scheduledEvent, int position, string rankingName)
+		private void AddRankingEntry(ScheduledEvent scheduledEvent, int position, string rankingName, string totalPoints)
 		{
 			ScheduledEventRankingRewardWod rankingsRewards = _scheduledEventsSystem.GetRankingRewards(scheduledEvent.Id.EventCharacteristicWodId, position);
 			// A place with no reward definition gets an empty list, so the row and dialog still
@@ -285,6 +285,7 @@ namespace PELSALIA.Millennium
 			{
 				Position = position,
 				Name = rankingName,
+				TotalPoints = totalPoints,
 				Action = () =>
 				{
 					_scheduledEventsSystem.Helper.ShowPlainRewardsDialog(scheduledEvent, _rewardDialogTitleKey.Text(),
