@@ -243,8 +243,10 @@ namespace Millennium.Tests
 			Assert.All(Object.FindObjectsOfType<MissionAccordionEntry>(), e => Assert.Equal(MissionType.Alliance, e.Model.MissionData.Type));
 			long id = entry.Model.MissionData.Id;
 			Raise<ServerStartedMissionQueryEvent>(() => Press(ActionButton(entry)));
-			// The started mission's bar in the quest book names it.
-			GameStart.RunUntil(() => Object.FindObjectOfType<QuestbookMissionEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "Alliance mission"));
+			// Its speed-up button opens the time-skip screen, which names it; the screen's back button closes it.
+			Press(Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id).GetComponentsInChildren<Transform>().First(t => t.name == "SpeedUp").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>()?.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.transform.parent.name == "Title" && t.text == "Alliance mission") == true);
+			Press(Shown<ConsumableUseTimeSkipScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
 
 			// Its time run out, the same entry's button collects its reward.
 			double before = player.StatValue(HardCurrency);
