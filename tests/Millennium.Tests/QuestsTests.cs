@@ -104,7 +104,7 @@ namespace Millennium.Tests
 			Assert.False(next.transform.Find("Complete").gameObject.activeSelf);
 			Press(next.transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
-			Assert.Superset(new HashSet<string> { "Gather food", "1,150/6,000", "Go", "Rewards", "Gems", "100" },
+			Assert.Superset(new HashSet<string> { "Gather metal", "1,150/6,000", "Go", "Rewards", "Gems", "100" },
 				Shown<QuestDetailsScreen>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToHashSet());
 		}
 
@@ -243,6 +243,10 @@ namespace Millennium.Tests
 			Assert.All(Object.FindObjectsOfType<MissionAccordionEntry>(), e => Assert.Equal(MissionType.Alliance, e.Model.MissionData.Type));
 			long id = entry.Model.MissionData.Id;
 			Raise<ServerStartedMissionQueryEvent>(() => Press(ActionButton(entry)));
+			// Its speed-up button opens the time-skip screen, which names it; the screen's back button closes it.
+			Press(Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id).GetComponentsInChildren<Transform>().First(t => t.name == "SpeedUp").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>()?.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.transform.parent.name == "Title" && t.text == "Alliance mission") == true);
+			Press(Shown<ConsumableUseTimeSkipScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
 
 			// Its time run out, the same entry's button collects its reward.
 			double before = player.StatValue(HardCurrency);
@@ -513,7 +517,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ScheduledEventsMainScreen>() != null && Shown<ScheduledEventsMainScreen>().GetComponentsInChildren<ScreenTabButton>().Length == 2);
 			Press(Shown<ScheduledEventsMainScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventHistoryRankingEntry>() != null);
-			Assert.Equal(new[] { "1", player.Name }, Shown<ScheduledEventHistoryRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(Text).Take(2).ToArray());
+			Assert.Equal(new[] { "1", player.Name, "10" }, Shown<ScheduledEventHistoryRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(Text).Take(3).ToArray());
 		}
 
 		[Fact]
