@@ -230,6 +230,11 @@ namespace GameServer
                     return Reply.Fail(new ReplyAllianceMailResponse { Error = error }.ToBytes());
 
                 world.Reply(session.Player, entry.Thread, request.Text, request.Coordinates, request.WorldMapBookmarks);
+                foreach (long id in entry.Thread.Participants)
+                {
+                    PlayerState participant = world.Find(id);
+                    server.PushTo(participant, NewAllianceMailNotice, new NewAllianceMail { AllianceMail = world.ToHeader(participant.FindMail(entry.Thread.Id)) }.ToBytes());
+                }
                 return Reply.Ok(new ReplyAllianceMailResponse().ToBytes());
             });
 

@@ -148,6 +148,25 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerRepliesToAnAllianceMail_TheAnswerJoinsTheThreadTheScreenShows()
+		{
+			PlayerState member = InAnAllianceWithAMember();
+			MailThread thread = MailHandlers.Deliver(_server, member, new List<PlayerState> { _player }, "Muster", "At dawn", Category.Alliance);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			Press(Assert.Single(OpenTheInbox(Category.Alliance).GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => screens.IsScreenActive("MailDetailsScreen") && Object.FindObjectOfType<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>() != null);
+			var details = Object.FindObjectOfType<MailDetailsScreen>();
+			Press(details.transform.Find("Reply").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
+			var screen = Object.FindObjectOfType<MailComposeScreen>();
+			screen.GetComponentsInChildren<InputFieldWidget>()[2].InputText = "Coming";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => thread.Messages.Count == 2 && !screens.IsScreenActive("MailComposeScreen"));
+			// The reply is pushed to each participant (new alliance mail): the open thread shows it.
+			GameStart.RunUntil(() => details.GetComponentsInChildren<MailMessageEntry>().Length == 2);
+		}
+
+		[Fact]
 		public void PlayerOpensTheInboxOnTheMailsScreen_SelectsAMailAndDeletesIt()
 		{
 			MailThread thread = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
@@ -357,16 +376,16 @@ namespace Millennium.Tests
 			return Object.FindObjectOfType<MailComposeScreen>();
 		}
 
-		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab.</summary>
-		private static MailsScreen OpenTheInbox()
+		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab (or the alliance tab).</summary>
+		private static MailsScreen OpenTheInbox(Category category = Category.Inbox)
 		{
-			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count == 1);
+			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(category).Count == 1);
 			var screens = Object.FindObjectOfType<ScreenManager>();
 			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());   // the HUD's mail button
 			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
 			var screen = Object.FindObjectOfType<MailsScreen>();
 			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());
-			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
+			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[category == Category.Inbox ? 1 : 2].GetComponentInChildren<ExpandingButton>());
 			return screen;
 		}
 
