@@ -30,3 +30,5 @@ Component "conference.millennium.local" "muc"
 	restrict_room_creation = false
 	-- Occupants see each other's login (the player id), which the game reads as the sender's id.
 	muc_room_default_public_jids = true
+	-- Rooms outlive their last occupant, so a player entering later gets the history the game asks for.
+	muc_room_default_persistent = true

@@ -194,6 +194,36 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void APlayerEnteringAChannelAfterItEmptied_GetsItsEarlierLines()
+		{
+			StartAndConnect(_server, _save);
+			ChatConfig config = Resources.Load<ChatConfig>("ChatConfig");
+			PlayerState alice = _server.World.Register("device-a", null, "pw", "en", "US");
+			PlayerState bob = _server.World.Register("device-b", null, "pw", "en", "US");
+			Assert.True(ChatHandlers.RegisterChatAccount(alice.Id.ToString(), ChatPassword(alice)));
+			Assert.True(ChatHandlers.RegisterChatAccount(bob.Id.ToString(), ChatPassword(bob)));
+			string channel = "region" + Guid.NewGuid().ToString("N");
+
+			var aliceChat = new MatriXChatConnection(config);
+			Connect(aliceChat, alice.Id.ToString(), ChatPassword(alice), "Alice");
+			Enter(aliceChat, channel);
+			aliceChat.SendMessage(channel, "Anyone near the ford?");
+			aliceChat.LeaveChannel(channel);
+			aliceChat.Dispose();
+
+			// Bob alone in the channel: its earlier line comes with the history the game asks for.
+			var bobChat = new MatriXChatConnection(config);
+			ChatMessage received = null;
+			bobChat.SetOnMessageReceivedListener(m => received = m);
+			Connect(bobChat, bob.Id.ToString(), ChatPassword(bob), "Bob");
+			Enter(bobChat, channel);
+			Assert.Equal(new[] { "Bob" }, bobChat.ActiveUsersPerChannel[channel].ToArray());
+			GameStart.RunUntil(() => received != null);
+			Assert.Equal(new[] { channel, "Alice", "Anyone near the ford?" }, new[] { received.Channel, received.User, received.Text });
+			bobChat.Dispose();
+		}
+
+		[Fact]
 		public void ChatRegistrationIsRefusedWithoutLoginOrWithAnotherPassword()
 		{
 			ISendCommand network = StartAndConnect(_server, _save);
