@@ -1,6 +1,6 @@
 // Stand-in for the game's server: hero equipment (equip, unequip by slot) and crafting
 // (manufacture, cancel and speed-up, material and equipment crates, fusion, disassembly), answered
-// from the request and the player's state.
+// from the request and the player's state; a timed crafting that ended is reported.
 using System;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
@@ -17,6 +17,23 @@ namespace GameServer
         public static void Register(Server server)
         {
             UnitRules rules = server.World.UnitRules;
+
+            // A timed crafting that ended is settled; its player is told of its report (NewReport
+            // notice) and of the inventory changed (InventoryUpdate notice, on which the client asks
+            // for its equipment and crafting).
+            server.EachSecond += () =>
+            {
+                foreach (PlayerState player in server.World.Players())
+                {
+                    if (player.Crafting != null)
+                        player.SettleTasks(DateTime.UtcNow, rules);
+                    if (player.CraftingReport == null)
+                        continue;
+                    MailHandlers.ReportCrafting(server, player, player.CraftingReport);
+                    server.PushTo(player, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
+                    player.CraftingReport = null;
+                }
+            };
 
             server.On<HeroEquipRequest>(191, (session, request) =>
             {

@@ -2,7 +2,7 @@
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
 // receivers (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
 // server resolves reports to both sides (NewReport notice), read, deleted and detailed on demand
-// (a scout report's details too).
+// (a scout report's details too, and a timed crafting's report, its equipment).
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
@@ -20,6 +20,7 @@ namespace GameServer
         private const int NewReportNotice = 149;
         private const int GetBattleReport = 150;
         private const int GetReturningMarchReport = 156;
+        private const int GetCraftingCompleteReport = 192;
         /// <summary>
         /// The error the compose screen shows as the receiver being outside the sender's alliance.
         /// </summary>
@@ -58,6 +59,12 @@ namespace GameServer
         public static void ReportScouting(Server server, World.ServerMarch march, PlayerState owner)
         {
             server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportScouting(march, owner)) }.ToBytes());
+        }
+
+        /// <summary>A timed crafting ended: its report is its player's (NewReport notice).</summary>
+        public static void ReportCrafting(Server server, PlayerState player, BattleReportEntry report)
+        {
+            server.PushTo(player, NewReportNotice, new NewReport { Mail = server.World.ToHeader(report) }.ToBytes());
         }
 
         public static void Register(Server server)
@@ -261,6 +268,16 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new GetReturningMarchReportResponse { Error = error }.ToBytes());
                 return Reply.Ok(new GetReturningMarchReportResponse { Report = new ReturningMarchReport { Id = request.MailId, ScenarioType = reports[0].Header.ScenarioType, ScoutingReport = reports[0].Scouting } }.ToBytes());
+            });
+
+            server.On<GetCraftingCompleteReportRequest>(GetCraftingCompleteReport, (session, request) =>
+            {
+                List<BattleReportEntry> reports;
+                ErrorMessage error = FindReports(session, new List<string> { request.MailId }, out reports)
+                    ?? (reports[0].Equipment == null ? AccountHandlers.Refused("Not a crafting report") : null);
+                if (error != null)
+                    return Reply.Fail(new GetCraftingCompleteReportResponse { Error = error }.ToBytes());
+                return Reply.Ok(new GetCraftingCompleteReportResponse { MailId = request.MailId, Equipment = reports[0].Equipment }.ToBytes());
             });
 
             server.On<SaveMailRequest>((int)CommandId.SaveMail, (session, request) =>

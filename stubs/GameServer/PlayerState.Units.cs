@@ -75,6 +75,10 @@ namespace GameServer
         public readonly List<long> HeroEquipment = new List<long>();
         public readonly Dictionary<int, long> Materials = new Dictionary<int, long>();
         public CraftingTask Crafting;
+        /// <summary>
+        /// The report of the crafting that ended, until its player is told of it (see CraftingHandlers).
+        /// </summary>
+        public BattleReportEntry CraftingReport;
         public long LastEquipmentId;
 
         public static long Held(Dictionary<int, long> amounts, int wodId)
@@ -117,7 +121,14 @@ namespace GameServer
             }
             if (Crafting != null && Crafting.EndsAt <= now)
             {
-                MakeEquipment(rules, rules.Recipes[Crafting.LevelWodId], Crafting.Materials);
+                // What was made is told of by a crafting report, whose details are the equipment.
+                OwnedEquipment made = MakeEquipment(rules, rules.Recipes[Crafting.LevelWodId], Crafting.Materials);
+                CraftingReport = new BattleReportEntry
+                {
+                    Details = new Com.Elroria.Millennium.Protobuf.Military.BattleUpdateNotice(), At = now, Equipment = CraftingHandlers.ToProto(made),
+                    Header = new Com.Elroria.Millennium.Protobuf.Mail.ReportMail { Id = "crafting-" + made.Id, Type = Com.Elroria.Millennium.Protobuf.Mail.ReportType.CraftingComplete }
+                };
+                Reports.Add(CraftingReport);
                 Crafting = null;
             }
         }

@@ -44,6 +44,8 @@ namespace GameServer
         public BattleUpdateNotice Details;
         /// <summary>A scout report's details (the scouted base as the scouts saw it); null for a battle.</summary>
         public ScoutingReport Scouting;
+        /// <summary>A crafting report's details (the equipment made); null otherwise.</summary>
+        public Com.Elroria.Millennium.Protobuf.Equipment.Equipment Equipment;
         public DateTime At;
     }
 

@@ -464,6 +464,34 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ATimedCraftsEndIsReportedByMail_ItsGoToOpensTheEquipmentListOnWhatWasMade()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.Materials[501] = 2;
+			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
+			GameStart.RunUntil(() => crafting.CurrentTask != null);
+
+			// At its end the crafting report arrives and the inventory notice brings what was made.
+			player.Crafting.EndsAt = DateTime.UtcNow;
+			var mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1 && crafting.GetPlayerOwnedEquipmentAmount() == 1 && crafting.CurrentTask == null);
+			Assert.Equal("Manufacturing complete", mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
+
+			// Opened from the mails screen, its details show the equipment; its go-to button opens the
+			// equipment list of its slot on it.
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			CraftingEquipmentEntry made = null;
+			GameStart.RunUntil(() => (made = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<CraftingEquipmentEntry>()) != null && made.IsInitialized);
+			Assert.Equal("Common Rifle", made.transform.Find("Name").GetComponentInChildren<StyledTextMeshProUgui>().Text);
+			var list = OpenScreen<CraftingEquipmentInventoryListScreen>(() => GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsScreen>().GetComponentInLayoutSlot<DefaultButtonWidget>("GoTo")));
+			Assert.Equal(player.Equipment.Keys.Single(), list.Model.SelectedItemId);
+			Assert.True(list.GetComponentInLayoutSlot<DefaultButtonWidget>("EquipButton").Visible);
+		}
+
+		[Fact]
 		public void WoundedUnitsAreRevivedFromTheHospitalScreenForTheirHealingCost()
 		{
 			PlayerState player = LogIn();
