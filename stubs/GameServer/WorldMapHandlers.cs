@@ -809,7 +809,8 @@ namespace GameServer
         /// <summary>
         /// Tells the march's owner, the player it targets and a rally's participants that it
         /// arrived, turned home or ended (PlayerPrivateUpdate notice, 66); the owner of a march
-        /// back home (and a rally's participants) hears of the units, wounded and unobtainium it brought.
+        /// back home (and a rally's participants) hears of the units, wounded and unobtainium it brought,
+        /// and its might with the units back.
         /// </summary>
         private static void PushMarch(Server server, World.ServerMarch march, RemovedMarch removed)
         {
@@ -828,7 +829,7 @@ namespace GameServer
                     continue;
                 notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player.Id != march.March.TargetPlayerId
                     ? new List<PlayerBasePrivateNoticeData> { new PlayerBasePrivateNoticeData { BaseId = player.BaseId, UnitsList = UnitsHandlers.Quantities(player.Units),
-                        TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Quantities(player.Hospitalized), StatList = player.StatList(new[] { world.UnobtainiumStatId }) } }
+                        TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Quantities(player.Hospitalized), StatList = player.StatList(new[] { world.UnobtainiumStatId }).Concat(new[] { UnitsHandlers.Might(world, player) }).ToList() } }
                     : new List<PlayerBasePrivateNoticeData>();
                 server.PushTo(player, 66, notice.ToBytes());
             }

@@ -646,6 +646,28 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMarchHomeFromItsBattleBringsTheMightOfItsUnitsBackToTheHud()
+		{
+			// Twice as many riflemen (might 3) as the mercenary base's defenders keep half of them.
+			WorldMapObject mercenary = MercenaryBaseNearby();
+			long defenders = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel;
+			HoldTroops(defenders * 2);
+			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			attack.Units[101] = defenders * 2;
+			SendMarch(attack);
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			March sent = marches.GetPlayerMarches()[0];
+			TMPro.TextMeshProUGUI might = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader>().transform.Find("Might/TopHudStatButton/Amount").GetComponent<TMPro.TextMeshProUGUI>();
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst((WorldMapCoordinates)mercenary.Position) && might.text == "0");
+
+			// Home, the survivors count in the HUD's might again.
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0 && Systems.Get<UnitsSystem>().GetOwnedCount(101) == defenders);
+			GameStart.RunUntil(() => might.text == (defenders * 3).ToString());
+		}
+
+		[Fact]
 		public void TheWinnersOfABattleKeepTheShareOfTheirUnitsTheLosersDidNotMatch()
 		{
 			// 6 attackers against 2 defenders keep two thirds of them: 4.
