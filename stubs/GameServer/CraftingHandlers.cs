@@ -59,7 +59,7 @@ namespace GameServer
                     PlayerState.Add(needed, material, 1);
                 string refusal = !rules.Recipes.TryGetValue(request.EquipmentLevelWodId, out recipe) ? "Unknown equipment"
                     : !request.InstantManufacturing && player.Crafting != null ? "Something is already being made"
-                    : request.MaterialIdList.Count != recipe.MaterialCount ? "Wrong number of materials"
+                    : request.MaterialIdList.Count != recipe.Materials.Count ? "Wrong number of materials"
                     : player.Equipment.Count + (player.Crafting != null ? 1 : 0) >= player.StatValue(rules.EquipmentInventorySizeStatId) ? "The equipment inventory is full"
                     : null;
                 foreach (KeyValuePair<int, long> material in needed)
@@ -182,7 +182,7 @@ namespace GameServer
                     ConsumableInventory = player.ConsumableList()
                 };
                 for (long i = 0; i < crate.Amount; i++)
-                    response.AwardedEquipment.Add(ToProto(player.MakeEquipment(rules, rules.Recipes[levelWodId], new List<int>())));
+                    response.AwardedEquipment.Add(ToProto(player.MakeEquipment(rules, rules.Recipes[levelWodId], rules.Recipes[levelWodId].Materials)));
                 return Reply.Ok(response.ToBytes());
             });
 

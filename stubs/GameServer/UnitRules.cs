@@ -33,9 +33,10 @@ namespace GameServer
             public int SlotWodId;
             public Dictionary<int, long> Costs = new Dictionary<int, long>();
             /// <summary>
-            /// How many materials the recipe takes (any material the player holds).
+            /// The materials the recipe takes, of the lowest quality (the balancing's MaterialCosts): a crafting
+            /// takes as many, of any material the player holds; a crate's equipment is made of these.
             /// </summary>
-            public int MaterialCount;
+            public List<int> Materials = new List<int>();
             public int Seconds;
             public long Might;
         }
@@ -129,7 +130,7 @@ namespace GameServer
 
         public readonly Dictionary<int, Recipe> Recipes = new Dictionary<int, Recipe>
         {
-            { 401, new Recipe { EquipmentLevelWodId = 401, SlotWodId = 301, Costs = { { 10, 100 } }, MaterialCount = 2, Seconds = 60, Might = 50 } }
+            { 401, new Recipe { EquipmentLevelWodId = 401, SlotWodId = 301, Costs = { { 10, 100 } }, Materials = { 501, 501 }, Seconds = 60, Might = 50 } }
         };
 
         public readonly Dictionary<int, Material> Materials = new Dictionary<int, Material>

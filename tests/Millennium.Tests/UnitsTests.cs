@@ -640,6 +640,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void EquipmentFromACrateIsDisassembledForItsRecipesMaterials()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			player.AddConsumables(602, 1);
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(602) == 1);
+			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
+			Assert.Equal(new[] { "Rifle" }, CloseTheItemList());
+			GameStart.RunUntil(() => crafting.GetPlayerOwnedEquipmentAmount() == 1);
+
+			// The crate's rifle is made of its recipe's two common steel, as a crafted one: taken apart, it gives them back.
+			EventsManager.SendEvent(new DisassembleEquipmentRequestEvent().Set(crafting.GetPlayerOwnedEquipmentSortedByMight()[0].Id, 0, false));
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2);
+			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
+		}
+
+		[Fact]
 		public void CratesGiveMaterialsAndEquipment_FourMaterialsFuseIntoOneOfTheNextQuality()
 		{
 			PlayerState player = LogIn();
