@@ -69,8 +69,11 @@ namespace GameServer
         public const int MaxAllianceMembers = 50;
 
         private readonly Dictionary<long, AllianceState> _alliances = new Dictionary<long, AllianceState>();
-        /// <summary>From the world's id base, as the players' ids: the chat's alliance channels are named by it.</summary>
+        /// <summary>From the world's id base, as the players' ids: the chat's alliance channels are named by it. Counted
+        /// from AllianceIdsFrom above it, clear of the players' ids: the mail's member picker takes a member whose id is the
+        /// alliance's for the whole alliance.</summary>
         private long _lastAllianceId;
+        public const long AllianceIdsFrom = 5000;
 
         public static int LeaderRank { get { return AllianceRanks[AllianceRanks.Length - 1]; } }
         public static int LowestRank { get { return AllianceRanks[0]; } }

@@ -28,7 +28,7 @@ namespace GameServer
             ProtoVersion = protoVersion;
             RegionId = regionId;
             _lastId = idBase;
-            _lastAllianceId = idBase;
+            _lastAllianceId = idBase + AllianceIdsFrom;
         }
 
         public PlayerState Register(string deviceId, string email, string password, string language, string country)

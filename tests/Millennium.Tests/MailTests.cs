@@ -284,6 +284,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ARecruitPicksTheAlliancesLeaderOnTheMembersScreen_TheMailGoesToHim()
+		{
+			// The friend, the world's first player, leads the alliance the player joins as a recruit.
+			var alliances = Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>();
+			AllianceState guard = _server.World.CreateAlliance(_friend, "Guard", "GRD", "", 7001, 1);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(guard.Id));
+			GameStart.RunUntil(() => alliances.AllianceId == guard.Id);
+			MailComposeScreen screen = OpenCompose("");
+			GameStart.RunUntil(() => alliances.AllianceMemberHandler.GetAllianceMembers().Count == 2);
+			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddSender"));
+			MailAllianceMembersEntry leader = null;
+			GameStart.RunUntil(() => (leader = Shown<MailAllianceMembersScreen>()?.GetComponentsInChildren<MailAllianceMembersEntry>().FirstOrDefault(e => e.transform.Find("PlayerName").GetComponentInChildren<TMPro.TextMeshProUGUI>().text == _friend.Name)) != null);
+			Press(leader.transform.Find("AffirmativeButton").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailAllianceMembersScreen"));
+			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
+			Assert.Equal(_friend.Name, fields[0].InputText);
+			fields[1].InputText = "Report";
+			fields[2].InputText = "The ford is held";
+			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
+			GameStart.RunUntil(() => _friend.Mails.Count == 1 && !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
+		}
+
+		[Fact]
 		public void PlayerAttachesABookmarkFromTheBookmarksScreen_TheMailCarriesItsPosition()
 		{
 			_player.Bookmarks.Add(new Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmark { Id = ++_player.LastBookmarkId, Name = "Ford", Type = Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmarkType.Friend,
