@@ -29,7 +29,7 @@ namespace Millennium.Tests
 	public class AccountTests : IDisposable
 	{
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N"));
-		private readonly Server _server = GameStart.StartServer();
+		private Server _server = GameStart.StartServer();
 		private Server _restarted;
 		private Gateway _gateway;
 
@@ -456,8 +456,13 @@ namespace Millennium.Tests
 		public void GatewayLookup_WhenSwitchedOn_TheLoginByEmailAsksTheGatewayForTheServer()
 		{
 			// Started as the server program starts it, on the next port: the scene's gateway setting names it.
-			_gateway = new Gateway(_server, "QA");
-			_gateway.Start(_server.Port + 1);
+			// The test takes a server whose next port is free.
+			while (true)
+			{
+				_gateway = new Gateway(_server, "QA");
+				try { _gateway.Start(_server.Port + 1); break; }
+				catch (System.Net.HttpListenerException) { _server.Stop(); _server = GameStart.StartServer(); }
+			}
 			PlayerState player = LogInWithEmail("ivy@example.com", "pw-ivy");
 			LogOut();
 			Console("SetUseGateway true");
