@@ -448,7 +448,7 @@ namespace GameServer
                     session.Player.Stats[world.PveLicenceStatId] = session.Player.StatValue(world.PveLicenceStatId) - 1;
                 World.ServerMarch march = world.SendMarch(session.Player, defender != null ? MarchType.Attack : MarchType.AtkBoss, target.Position, target.Id, request.UnitList);
                 return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0,
-                    StatList = defender == null ? session.Player.StatList(new[] { world.PveLicenceStatId }) : new List<Stat>() }.ToBytes());
+                    StatList = (defender == null ? session.Player.StatList(new[] { world.PveLicenceStatId }) : new List<Stat>()).Concat(new[] { UnitsHandlers.Might(world, session.Player) }).ToList() }.ToBytes());
             });
 
             server.On<SendScoutingMarchRequest>(174, (session, request) =>

@@ -715,6 +715,20 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMarchSentTakesTheMightOfItsUnitsFromTheHud()
+		{
+			// Of 4 riflemen (might 3) held, 3 go to the mercenary base: the HUD counts the one at home.
+			WorldMapObject mercenary = MercenaryBaseNearby();
+			HoldTroops(4);
+			TMPro.TextMeshProUGUI might = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader>().transform.Find("Might/TopHudStatButton/Amount").GetComponent<TMPro.TextMeshProUGUI>();
+			GameStart.RunUntil(() => might.text == "12");
+			MarchSetupModel attack = new MarchSetupModel { MarchType = MarchType.MarchMercenaryBase, OwningBasePosition = _worldMap.GetOwningBasePosition(), Target = mercenary };
+			attack.Units[101] = 3;
+			SendMarch(attack);
+			GameStart.RunUntil(() => might.text == "3");
+		}
+
+		[Fact]
 		public void TheWinnersOfABattleKeepTheShareOfTheirUnitsTheLosersDidNotMatch()
 		{
 			// 6 attackers against 2 defenders keep two thirds of them: 4.
