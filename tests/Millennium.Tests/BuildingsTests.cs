@@ -457,6 +457,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void HeroScreenOpenedAgain_ItsSkillTreeShowsOneResetButton()
+		{
+			LogIn();
+			// Each visit's skill tree shows one reset button; the back button gives the screen back, its tree and button too.
+			for (int visit = 0; visit < 3; visit++)
+			{
+				EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen", new HeroScreenParameters().Set("HeroSkillsTab")));
+				GameStart.RunUntil(() => Shown<HeroSkillTreeWidget>() != null);
+				Assert.Single(Shown<HeroSkillTreeWidget>().transform.Find("Reset").GetComponentsInChildren<DefaultButtonWidget>());
+				HeroScreen screen = Shown<HeroScreen>();
+				Press(screen.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+				GameStart.RunUntil(() => !screen.IsInitialized);
+			}
+		}
+
+		[Fact]
 		public void ResearchTextLinkOpensItsDetailsScreen_WhoseTimedButtonStartsIt_ItsTaskCancelButtonCancelsIt_ItsInstantButtonEndsIt()
 		{
 			PlayerState player = LogIn();

@@ -311,6 +311,26 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void RecommendedQuest_WithNoBaseQuestLeftOpen_KeepsShowingTheLastOne()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
+			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
+			Func<string, string> shown = slot => recommended.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text;
+			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null && shown("Progress") == "5,000/6,000");
+			ExpandingButton goTo = recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>();
+
+			// A new player's metal has done the metal quest; an oxygen pack used does the oxygen quest, and neither
+			// claimed, no base quest is left open. Through the completion and the hint's turn, the HUD keeps the oxygen quest.
+			_server.World.Players()[0].AddConsumables(3011, 1);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
+			GameStart.RunUntil(() => !goTo.Interactable);
+			GameStart.RunUntil(() => goTo.Interactable);
+			GameStart.RunUntil(() => shown("Description") == "Recommended", 30);
+			Assert.Equal("6,000/6,000", shown("Progress"));
+		}
+
+		[Fact]
 		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
 		{
 			GameStart.StartAndLogIn(_server, _save);

@@ -244,7 +244,11 @@ namespace ElroRia.Millenium.Quest.Widgets
 
         void UpdateRecommendedId()
         {
-            _currentRecommendedId = _baseQuestHandler.GetFirstRecommendedQuestLevelWodId();
+            var firstRecommendedQuestLevelWodId = _baseQuestHandler.GetFirstRecommendedQuestLevelWodId();
+            if (firstRecommendedQuestLevelWodId != -1)
+            {
+                _currentRecommendedId = firstRecommendedQuestLevelWodId;
+            }
         }
 
         protected override void AddListeners()
@@ -328,6 +332,11 @@ namespace ElroRia.Millenium.Quest.Widgets
 
         private void UpdateText(int recommendedId)
         {
+            // -1 (no recommended quest open) shows the last recommended quest again.
+            if (recommendedId == -1)
+            {
+                recommendedId = _currentRecommendedId;
+            }
             int conditionValue = _baseQuestHandler.GetBaseQuestConditionValue(recommendedId);
             int currentAmount = _baseQuestHandler.GetBaseQuestCurrentProgress(recommendedId);
 

@@ -92,7 +92,12 @@ namespace ElroRia.Millenium.Hero.UI.Widgets
         {
             base.Dispose();
             
-            // The reference is dropped so late update callbacks find null and skip the button.
+            // The button goes back to the pool and the reference is dropped, so late update
+            // callbacks find null and skip the button.
+            if (_resetBtn != null)
+            {
+                _resetBtn.Dispose();
+            }
             _resetBtn = null;
         }
         
