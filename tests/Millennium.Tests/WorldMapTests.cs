@@ -1123,6 +1123,21 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheBookmarksScreenShowsItsTitle_WhoseBackClosesIt()
+		{
+			// On the world map, the header's bookmarks button; no bookmark yet.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			ExpandingButton header = null;
+			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>()?.transform.Find("Bookmarks").GetComponentInChildren<ExpandingButton>()) != null);
+			GameStart.Press(header);
+			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
+			ScreenTitleBarBase titleBar = list.GetComponentInChildren<ScreenTitleBarBase>();
+			Assert.Contains("Bookmarks", titleBar.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
+			GameStart.Press(titleBar.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => !list.IsInitialized);
+		}
+
+		[Fact]
 		public void APaidScanWithATilesInfoBoxOpenWhileProspectingShowsTheGemsItTook()
 		{
 			// Prospecting, the free scan done, a free tile's box is opened; the panel's scan then costs 50 of the 100 gems.
