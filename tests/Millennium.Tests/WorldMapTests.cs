@@ -1138,6 +1138,25 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheInformationButtonOfAStationedMarchsInfoBoxOpensItsInformationDialog()
+		{
+			MarchSystem marches = Systems.Get<MarchSystem>();
+			HoldTroops(8);
+			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 2, _worldMap.PlayerBasePosition.Y + 2)), "Occupy");
+			QueueAndDeploy();
+			March sent = Assert.Single(marches.GetPlayerMarches());
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id).Status == MarchStatus.Stationed);
+
+			// The march tapped on its tile: its box's "i" button.
+			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
+			GameStart.Press(ShownInfoBox<StationedMarchInfoBox>().GetComponentInChildren<InformationButton>().GetComponentInChildren<DefaultButtonWidget>());
+			string[] shown = Opened<InformationDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+			Assert.Contains("March", shown);
+			Assert.Contains("Your troops on their way: recall them or speed them up.", shown);
+		}
+
+		[Fact]
 		public void APaidScanWithATilesInfoBoxOpenWhileProspectingShowsTheGemsItTook()
 		{
 			// Prospecting, the free scan done, a free tile's box is opened; the panel's scan then costs 50 of the 100 gems.
