@@ -640,6 +640,31 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AMercenaryBasesGetLicencesButtonOpensTheLicencesPackScreen_WhoseLicenceBoughtAndUsedBringsTheAttackBack()
+		{
+			WorldMapObject mercenary = MercenaryBaseNearby();
+			// The licences spent, as the stats query tells the client.
+			_player.Stats[18] = 0;
+			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
+			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary);
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "0/5"));
+			Press(box, "Get licences");
+			// The pack screen is titled with the licences' name and lists the licence item, bought and used at once.
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseProgressionBar>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
+			Assert.Contains(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUseProgressionBar>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Licences");
+			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().Single(e => e.Model.ConsumableId == 3018).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.Commons.ConsumableUseInput>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.UseScreens.ConsumableUsePackScreen>() == null);
+			Assert.Equal(1, _player.StatValue(18));
+			Assert.Equal(80, _player.StatValue(1));
+			// The base's box counts the licence and offers the attack again.
+			box = Tap<MercenaryBaseInfoBox>(mercenary);
+			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "1/5"));
+			Press(box, "Attack");
+			Opened<MarchSetupScreen>();
+		}
+
+		[Fact]
 		public void AMercenaryBasesBattleReportCountsTheDefendersTheBattleBeat()
 		{
 			WorldMapObject mercenary = MercenaryBaseNearby();
