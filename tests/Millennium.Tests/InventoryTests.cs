@@ -346,6 +346,24 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheStoresUsePanelOfAHeldPack_ItsUseAndSwitchButtonsReadUseAndBuy()
+		{
+			const int FoodPack = 3002;
+			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
+			_world.Players()[0].AddConsumables(FoodPack, 1);
+			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
+			GameStart.RunUntil(() => Systems.Get<InventorySystem>().GetConsumableCountById(FoodPack) == 1);
+			EventsManager.SendEvent(new OpenConsumablesScreenEvent());
+			GameStart.RunUntil(() => Shown<PlayerStoreConsumableScreen>() != null && Shown<ConsumableEntry>() != null);
+			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == FoodPack).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			ConsumableUseInStoreWidget panel = Shown<ConsumableUseInStoreWidget>();
+			Func<string, string> text = slot => panel.transform.Find(slot).GetComponentInChildren<DefaultButtonWidget>().GetComponentInChildren<TMPro.TMP_Text>()?.text;
+			Assert.Equal(new[] { "Use", "Buy" }, new[] { text("UseNow"), text("ToBuy") });
+			Press(panel.transform.Find("ToBuy").GetComponentInChildren<DefaultButtonWidget>());
+			Assert.Equal("Use", text("ToUseNow"));
+		}
+
+		[Fact]
 		public void Profile_TheHudsMightButtonShowsThePlayersStats_ItsStatusButtonChangesTheStatus_ItsPictureButtonOpensTheIconSelect_WhereAPictureIsBoughtWhileHardCurrencyLasts()
 		{
 			const int Rifleman = 101, Mine = 201, Picture2 = 8202;

@@ -326,6 +326,20 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheAlliancesMembersPickerShowsItsTitle()
+		{
+			var alliances = Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>();
+			AllianceState guard = _server.World.CreateAlliance(_friend, "Guard", "GRD", "", 7001, 1);
+			EventsManager.SendEvent(new JoinAllianceEvent().Set(guard.Id));
+			GameStart.RunUntil(() => alliances.AllianceId == guard.Id);
+			MailComposeScreen screen = OpenCompose("");
+			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddSender"));
+			GameStart.RunUntil(() => Shown<MailAllianceMembersScreen>() != null);
+			ScreenTitleBarBase titleBar = Shown<MailAllianceMembersScreen>().GetComponentInChildren<ScreenTitleBarBase>();
+			Assert.Contains("Members", titleBar.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
+		}
+
+		[Fact]
 		public void PlayerAttachesABookmarkFromTheBookmarksScreen_TheMailCarriesItsPosition()
 		{
 			_player.Bookmarks.Add(new Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmark { Id = ++_player.LastBookmarkId, Name = "Ford", Type = Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapBookmarkType.Friend,
