@@ -315,6 +315,7 @@ namespace Millennium.Tests
 			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddSender"));
 			MailAllianceMembersEntry leader = null;
 			GameStart.RunUntil(() => (leader = Shown<MailAllianceMembersScreen>()?.GetComponentsInChildren<MailAllianceMembersEntry>().FirstOrDefault(e => e.transform.Find("PlayerName").GetComponentInChildren<TMPro.TextMeshProUGUI>().text == _friend.Name)) != null);
+			Assert.Contains("Members", Shown<MailAllianceMembersScreen>().GetComponentInChildren<ScreenTitleBarBase>().GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
 			Press(leader.transform.Find("AffirmativeButton").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailAllianceMembersScreen"));
 			InputFieldWidget[] fields = screen.GetComponentsInChildren<InputFieldWidget>();
@@ -323,20 +324,6 @@ namespace Millennium.Tests
 			fields[2].InputText = "The ford is held";
 			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
 			GameStart.RunUntil(() => _friend.Mails.Count == 1 && !Object.FindObjectOfType<ScreenManager>().IsScreenActive("MailComposeScreen"));
-		}
-
-		[Fact]
-		public void TheAlliancesMembersPickerShowsItsTitle()
-		{
-			var alliances = Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>();
-			AllianceState guard = _server.World.CreateAlliance(_friend, "Guard", "GRD", "", 7001, 1);
-			EventsManager.SendEvent(new JoinAllianceEvent().Set(guard.Id));
-			GameStart.RunUntil(() => alliances.AllianceId == guard.Id);
-			MailComposeScreen screen = OpenCompose("");
-			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddSender"));
-			GameStart.RunUntil(() => Shown<MailAllianceMembersScreen>() != null);
-			ScreenTitleBarBase titleBar = Shown<MailAllianceMembersScreen>().GetComponentInChildren<ScreenTitleBarBase>();
-			Assert.Contains("Members", titleBar.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
 		}
 
 		[Fact]

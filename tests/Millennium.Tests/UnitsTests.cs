@@ -504,28 +504,11 @@ namespace Millennium.Tests
 			CraftingEquipmentEntry made = null;
 			GameStart.RunUntil(() => (made = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<CraftingEquipmentEntry>()) != null && made.IsInitialized);
 			Assert.Equal("Common Rifle", made.transform.Find("Name").GetComponentInChildren<StyledTextMeshProUgui>().Text);
-			var list = OpenScreen<CraftingEquipmentInventoryListScreen>(() => GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsScreen>().GetComponentInLayoutSlot<DefaultButtonWidget>("GoTo")));
+			DefaultButtonWidget goTo = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsScreen>().GetComponentInLayoutSlot<DefaultButtonWidget>("GoTo");
+			Assert.Equal("Go to", goTo.GetComponentInChildren<TMPro.TMP_Text>()?.text);
+			var list = OpenScreen<CraftingEquipmentInventoryListScreen>(() => GameStart.Press(goTo));
 			Assert.Equal(player.Equipment.Keys.Single(), list.Model.SelectedItemId);
 			Assert.True(list.GetComponentInLayoutSlot<DefaultButtonWidget>("EquipButton").Visible);
-		}
-
-		[Fact]
-		public void TheCraftingReportsGoToButtonReadsGoTo()
-		{
-			PlayerState player = LogIn();
-			var crafting = Systems.Get<CraftingSystem>();
-			player.Materials[501] = 2;
-			EventsManager.SendEvent(new ManufactureEquipmentEvent().Set(401, new List<int> { 501, 501 }, false));
-			GameStart.RunUntil(() => crafting.CurrentTask != null);
-			player.Crafting.EndsAt = DateTime.UtcNow;
-			var mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
-			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
-			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>() != null);
-			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
-			DefaultButtonWidget goTo = null;
-			GameStart.RunUntil(() => (goTo = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsScreen>()?.GetComponentInLayoutSlot<DefaultButtonWidget>("GoTo")) != null && goTo.Visible);
-			Assert.Equal("Go to", goTo.GetComponentInChildren<TMPro.TMP_Text>()?.text);
 		}
 
 		[Fact]
