@@ -163,6 +163,12 @@ namespace Millennium.Tests
 			Assert.Empty(_player.Bookmarks);
 			GameStart.RunUntil(() => list.GetComponentsInChildren<WorldMapBookmarkEntry>().Length == 0);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<WorldMapBookmarkScreen>());
+			// With none left, the list's title bar: its Back closes it.
+			list = GameStart.Shown<WorldMapBookmarkScreen>();
+			ScreenTitleBarBase titleBar = list.GetComponentInChildren<ScreenTitleBarBase>();
+			Assert.Contains("Bookmarks", titleBar.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
+			GameStart.Press(titleBar.GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => !list.IsInitialized);
 
 			// The header's jump button: the coordinates dialog, whose OK takes the map to the tile typed.
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>().transform.Find("JumpToCoordinates").GetComponentInChildren<ExpandingButton>());
@@ -1159,21 +1165,6 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (panel = GameStart.Shown<ProspectingPanelWidget>()) != null);
 			GameStart.Press(panel.GetComponentsInChildren<DefaultButtonWidget>().First(b => b.transform.parent.name == "DeepScan"));
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.WorldMap.Widgets.ProspectingWidget>()?.GetComponentInChildren<BasicToggleButtonWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "4");
-		}
-
-		[Fact]
-		public void TheBookmarksScreenShowsItsTitle_WhoseBackClosesIt()
-		{
-			// On the world map, the header's bookmarks button; no bookmark yet.
-			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
-			ExpandingButton header = null;
-			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>()?.transform.Find("Bookmarks").GetComponentInChildren<ExpandingButton>()) != null);
-			GameStart.Press(header);
-			WorldMapBookmarkScreen list = Opened<WorldMapBookmarkScreen>();
-			ScreenTitleBarBase titleBar = list.GetComponentInChildren<ScreenTitleBarBase>();
-			Assert.Contains("Bookmarks", titleBar.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text));
-			GameStart.Press(titleBar.GetComponentInChildren<ExpandingButton>());
-			GameStart.RunUntil(() => !list.IsInitialized);
 		}
 
 		[Fact]
