@@ -139,10 +139,11 @@ namespace Millennium.Tests
 			bobChat.SendMessage(region, "Yes");
 			GameStart.RunUntil(() => chat.GetChannelHistory(region)?.First.Value.Text == "Yes");
 			Assert.Equal("Bob", chat.GetChannelHistory(region).First.Value.User);
-			// The HUD's chat footer lists the region channel's messages, the newest last.
+			// The HUD's chat footer lists the region channel's messages, the newest last (the room keeps
+			// the lines of earlier visitors to the region before them).
 			Func<ChatFooterMessageEntry> last = () => GameStart.Shown<ChatFooter>()?.GetComponentsInChildren<ChatFooterMessageEntry>().LastOrDefault(e => e.IsInitialized);
 			GameStart.RunUntil(() => last()?.Model.Text == "Yes");
-			Assert.Equal(2, GameStart.Shown<ChatFooter>().GetComponentsInChildren<ChatFooterMessageEntry>().Length);
+			Assert.Equal(new[] { "Anyone near the river?", "Yes" }, GameStart.Shown<ChatFooter>().GetComponentsInChildren<ChatFooterMessageEntry>().Select(e => e.Model.Text).TakeLast(2));
 
 			// The chat screen opens on the region tab; the avatar of Bob's line opens Bob's profile.
 			GameStart.Press(GameStart.Shown<ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
