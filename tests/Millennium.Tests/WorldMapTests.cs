@@ -1146,17 +1146,24 @@ namespace Millennium.Tests
 			Assert.Contains(dialog.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Treasures found");
 		}
 
-		[Fact]
-		public void AScanWithAMarchStationedOnTheMapListsItsFinds()
+		/// <summary>Of 8 units held, a march occupies the free tile beside the base and is stationed there.</summary>
+		private March StationAMarchBesideTheBase()
 		{
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			HoldTroops(8);
-			// A march occupies a free tile beside the base and is stationed there, in the HUD's march list.
 			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 2, _worldMap.PlayerBasePosition.Y + 2)), "Occupy");
 			QueueAndDeploy();
 			March sent = Assert.Single(marches.GetPlayerMarches());
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id).Status == MarchStatus.Stationed);
+			return sent;
+		}
+
+		[Fact]
+		public void AScanWithAMarchStationedOnTheMapListsItsFinds()
+		{
+			// A march occupies a free tile beside the base and is stationed there, in the HUD's march list.
+			StationAMarchBesideTheBase();
 			MarchListEntry();
 
 			// Prospecting, the panel's free scan finds three veins and a treasure, which the prospecting widget counts.
@@ -1170,13 +1177,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void TheInformationButtonOfAStationedMarchsInfoBoxOpensItsInformationDialog()
 		{
-			MarchSystem marches = Systems.Get<MarchSystem>();
-			HoldTroops(8);
-			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 2, _worldMap.PlayerBasePosition.Y + 2)), "Occupy");
-			QueueAndDeploy();
-			March sent = Assert.Single(marches.GetPlayerMarches());
-			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id).Status == MarchStatus.Stationed);
+			March sent = StationAMarchBesideTheBase();
 
 			// The march tapped on its tile: its box's "i" button.
 			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
