@@ -39,6 +39,7 @@ namespace PELSALIA.Millennium
 		[SerializeField] private RankingColor _ownColor;
 
 		private Sprite _lootMoreSprite;
+		private LocalizationKey _label;
 
 		public ScheduledEventHistoryRankingEntry()
 		{
@@ -49,6 +50,8 @@ namespace PELSALIA.Millennium
 			// Captures the prefab's icon before any entry overwrites it, since line 94 may set the
 			// shared parameters' icon to null.
 			_lootMoreSprite = Button.Parameters.Icon;
+			// And its label, which the "+N" count below replaces.
+			_label = Button.Parameters.LocId;
 			base.Awake();
 		}
 
@@ -102,6 +105,9 @@ namespace PELSALIA.Millennium
 				}
 				
 				Button.Parameters.LocalizedText =  text;
+				// The prefab's label, unless the "+N" count above stands in its place (a key wins over
+				// the text).
+				Button.Parameters.LocId = text.Length == 0 ? _label : null;
 				Button.Parameters.Action = Model.Action;
 				
 				// The icon shows only when every reward fits in a slot; once there are more than
