@@ -207,6 +207,9 @@ namespace Millennium.Tests
 			Raise<ServerStartedMissionQueryEvent>(() => Press(action));
 			Assert.Single(missions.GetMissionsByTypeAndState(MissionType.Daily, MissionState.Started));
 			Assert.Equal("Daily mission", Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("DAILYMISSION").Name);
+			// The running mission's speed-up button and the screen's refresh button read what they do.
+			Assert.Equal("Speed up", ButtonText(SlotButton(Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id), "SpeedUp")));
+			Assert.Equal("Refresh", ButtonText(SlotButton(Shown<DailyMissionScreen>(), "Refresh")));
 
 			// Its time run out, the same entry's button collects its 15.
 			player.DailyMissions.Find(m => m.Id == id).FinishesAt = DateTime.UtcNow;
@@ -218,7 +221,7 @@ namespace Millennium.Tests
 
 			// The screen's refresh button opens the refresh item's dialog, whose buy button buys
 			// one for 20 and uses it: the open missions are offered anew.
-			Press(Shown<DailyMissionScreen>().transform.Find("Refresh").GetComponentInChildren<DefaultButtonWidget>());
+			Press(SlotButton(Shown<DailyMissionScreen>(), "Refresh"));
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>() != null);
 			Raise<ServerRefreshedMissionsQueryEvent>(() => Press(Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton));
 			Assert.DoesNotContain(missions.GetMissionsByType(MissionType.Daily), m => m.Id == id);
@@ -242,9 +245,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<DailyMissionScreen>() != null && (entry = Object.FindObjectsOfType<MissionAccordionEntry>().FirstOrDefault()) != null);
 			Assert.All(Object.FindObjectsOfType<MissionAccordionEntry>(), e => Assert.Equal(MissionType.Alliance, e.Model.MissionData.Type));
 			long id = entry.Model.MissionData.Id;
+			Assert.Equal("Refresh", ButtonText(SlotButton(Shown<DailyMissionScreen>(), "Refresh")));
 			Raise<ServerStartedMissionQueryEvent>(() => Press(ActionButton(entry)));
-			// Its speed-up button opens the time-skip screen, which names it; the screen's back button closes it.
-			Press(Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id).GetComponentsInChildren<Transform>().First(t => t.name == "SpeedUp").GetComponentInChildren<DefaultButtonWidget>());
+			// Its speed-up button, which reads so, opens the time-skip screen, which names it; the screen's back button closes it.
+			DefaultButtonWidget speedUp = SlotButton(Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id), "SpeedUp");
+			Assert.Equal("Speed up", ButtonText(speedUp));
+			Press(speedUp);
 			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>()?.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.transform.parent.name == "Title" && t.text == "Alliance mission") == true);
 			Press(Shown<ConsumableUseTimeSkipScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
 
@@ -274,6 +280,8 @@ namespace Millennium.Tests
 			VaultInvestmentTabEntry option = null;
 			GameStart.RunUntil(() => (option = Object.FindObjectsOfType<VaultInvestmentTabEntry>().FirstOrDefault(e => e.Model.Id == (int)InvestmentOption.OPTION_1)) != null);
 			Assert.Contains("3 d", Object.FindObjectsOfType<VaultInvestmentTabEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text));
+			// Each option's button, which opens its screen whatever its state, reads so.
+			Assert.All(Object.FindObjectsOfType<VaultInvestmentTabEntry>(), e => Assert.Equal("Open", ButtonText(e.GetComponentInChildren<DefaultButtonWidget>())));
 			Press(option.GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>()?.GetComponentInChildren<VaultInvestmentScreenSliderContent>() != null);
 			Func<string[]> texts = () => Shown<VaultInvestmentScreen>().GetComponentsInChildren<LabelWidget>().Select(Text).ToArray();
@@ -617,8 +625,14 @@ namespace Millennium.Tests
 		private static string Text(LabelWidget label) => label.GetComponent<TMPro.TextMeshProUGUI>().text;
 
 		/// <summary>The entry's action button, in the slot of its layout.</summary>
-		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) =>
-			entry.GetComponentsInChildren<Transform>().First(t => t.name == "Action").GetComponentInChildren<DefaultButtonWidget>();
+		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) => SlotButton(entry, "Action");
+
+		/// <summary>The button in the widget's slot of that name, in its layout.</summary>
+		private static DefaultButtonWidget SlotButton(Component widget, string slot) =>
+			widget.GetComponentsInChildren<Transform>().First(t => t.name == slot).GetComponentInChildren<DefaultButtonWidget>();
+
+		/// <summary>The button's own text, as the player reads it; null when it shows none (its text hidden).</summary>
+		private static string ButtonText(DefaultButtonWidget button) => button.GetComponentInChildren<TMPro.TMP_Text>()?.text;
 
 		/// <summary>Starts the game from Start's set-up; the server's player it logged in as.</summary>
 		private PlayerState StartGame()
