@@ -88,7 +88,7 @@ namespace Millennium.Tests
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<BaseQuestEntry>() != null);
 			BaseQuestEntry done = Object.FindObjectsOfType<BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1001);
-			Assert.Equal(new[] { "Details", "Collect" }, new[] { "Details", "Complete" }.Select(slot => ButtonText(done.transform.Find(slot))).ToArray());
+			Assert.Equal(new[] { "Details", "Collect" }, new[] { "Details", "Complete" }.Select(slot => ButtonText(SlotButton(done, slot))).ToArray());
 			done.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text == "Quest reward collected");
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
@@ -529,7 +529,7 @@ namespace Millennium.Tests
 			Assert.Equal(new[] { "1", player.Name, "10" }, Shown<ScheduledEventHistoryRankingEntry>().GetComponentsInChildren<LabelWidget>().Select(Text).Take(3).ToArray());
 			// Its button, beside the rank's two rewards, opens the rewards dialog.
 			GameStart.RunUntil(() => Shown<ScheduledEventHistoryRankingEntry>().transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>() != null);
-			Assert.Equal("Rewards", ButtonText(Shown<ScheduledEventHistoryRankingEntry>().transform.Find("Details")));
+			Assert.Equal("Rewards", ButtonText(SlotButton(Shown<ScheduledEventHistoryRankingEntry>(), "Details")));
 		}
 
 		[Fact]
@@ -627,7 +627,6 @@ namespace Millennium.Tests
 
 
 		private static string Text(LabelWidget label) => label.GetComponent<TMPro.TextMeshProUGUI>().text;
-		private static string ButtonText(Transform slot) => slot.GetComponentInChildren<DefaultButtonWidget>().GetComponentInChildren<TMPro.TMP_Text>()?.text;
 
 		/// <summary>The entry's action button, in the slot of its layout.</summary>
 		private static DefaultButtonWidget ActionButton(MissionAccordionEntry entry) => SlotButton(entry, "Action");
