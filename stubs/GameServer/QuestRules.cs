@@ -130,14 +130,20 @@ namespace GameServer
         public readonly List<Quest> BaseQuests = new List<Quest>
         {
             new Quest { WodId = 1001, StatId = 10, Amount = 100, RewardStatId = 1, RewardAmount = 50, NextWodId = 1002 },
-            new Quest { WodId = 1002, StatId = 10, Amount = 6000, RewardStatId = 1, RewardAmount = 100 },
-            new Quest { WodId = 1101, StatId = 11, Amount = 6000, RewardStatId = 1, RewardAmount = 100 }
+            new Quest { WodId = 1002, StatId = 10, Amount = 6000, RewardStatId = 1, RewardAmount = 100, NextWodId = 1003 },
+            new Quest { WodId = 1003, StatId = 10, Amount = 10000, RewardStatId = 1, RewardAmount = 100, NextWodId = 1004 },
+            new Quest { WodId = 1004, StatId = 10, Amount = 15000, RewardStatId = 1, RewardAmount = 150 },
+            new Quest { WodId = 1101, StatId = 11, Amount = 6000, RewardStatId = 1, RewardAmount = 100, NextWodId = 1102 },
+            new Quest { WodId = 1102, StatId = 11, Amount = 10000, RewardStatId = 1, RewardAmount = 100, NextWodId = 1103 },
+            new Quest { WodId = 1103, StatId = 11, Amount = 15000, RewardStatId = 1, RewardAmount = 150 },
+            new Quest { WodId = 1201, StatId = 12, Amount = 100000, RewardStatId = 1, RewardAmount = 200, NextWodId = 1202 },
+            new Quest { WodId = 1202, StatId = 12, Amount = 250000, RewardStatId = 1, RewardAmount = 300 }
         };
 
         /// <summary>
         /// The base quests every player starts with.
         /// </summary>
-        public readonly List<int> FirstBaseQuests = new List<int> { 1001, 1101 };
+        public readonly List<int> FirstBaseQuests = new List<int> { 1001, 1101, 1201 };
 
         public readonly List<Quest> DailyQuests = new List<Quest>
         {

@@ -311,7 +311,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void RecommendedQuest_WithNoBaseQuestLeftOpen_KeepsShowingTheLastOne()
+		public void RecommendedQuest_OnceTheStartingQuestsAreDone_NamesTheSilicatesQuest_AndAfterTheOxygenClaimAndALoginTheOxygensNextLevel()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			WaitForHud();
@@ -320,14 +320,34 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null && shown("Progress") == "5,000/6,000");
 			ExpandingButton goTo = recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>();
 
-			// A new player's metal has done the metal quest; an oxygen pack used does the oxygen quest, and neither
-			// claimed, no base quest is left open. Through the completion and the hint's turn, the HUD keeps the oxygen quest.
+			// A new player's metal has done the metal quest; an oxygen pack used does the oxygen quest, neither
+			// claimed. Through the completion, the HUD goes on to the quest still open, the silicates one.
 			_server.World.Players()[0].AddConsumables(3011, 1);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
 			GameStart.RunUntil(() => !goTo.Interactable);
 			GameStart.RunUntil(() => goTo.Interactable);
-			GameStart.RunUntil(() => shown("Description") == "Recommended", 30);
-			Assert.Equal("6,000/6,000", shown("Progress"));
+			GameStart.RunUntil(() => shown("Description") == "Build up your silicates stock.", 30);
+			Assert.Equal("2,000/100,000", shown("Progress"));
+
+			// The oxygen quest claimed from the quest book while the metal one waits for its claim: its next level
+			// is given, and the HUD keeps the open silicates quest with its own figures, not the claimed one's.
+			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Quest.Widgets.QuestbookEntry>().Length == 4);
+			Press(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Quest.Widgets.QuestbookEntry>().Single(e => e.Model.QuestType == ElroRia.Millenium.Quest.QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Quest.Widgets.BaseQuestEntry>() != null);
+			UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Quest.Widgets.BaseQuestEntry>().Single(e => e.Model.BaseQuestId == 1101)
+				.transform.Find("Complete").GetComponentInChildren<DefaultButtonWidget>().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			var book = Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler;
+			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1102) == 6000);
+			GameStart.RunUntil(() => shown("Description") != "Recommended", 30);
+			Assert.Equal(new[] { "2,000/100,000", "Build up your silicates stock." }, new[] { shown("Progress"), shown("Description") });
+
+			// Logged in again, the metal quest still unclaimed: the HUD names the oxygen quest's next level, first in order.
+			GameStart.Restart();
+			GameStart.StartAndLogIn(_server, _save);
+			WaitForHud();
+			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null
+				&& shown("Progress") == "6,000/10,000" && shown("Description") == "Build up your oxygen stock.");
 		}
 
 		[Fact]
@@ -507,8 +527,8 @@ namespace Millennium.Tests
 				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
 				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
 				GameStart.RunUntil(() => !runner.enabled);
-				Assert.Equal(new[] { "1001 Direct", "1001 StepByStep", "1002 Direct", "1002 StepByStep", "1101 Direct", "1101 StepByStep" }, guided);
-				Assert.Equal(4, notImplemented);
+				Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1101, 1102, 1103, 1201, 1202 }.SelectMany(q => new[] { q + " Direct", q + " StepByStep" }), guided);
+				Assert.Equal(10, notImplemented);
 
 				// The recommended quests' runner guides the player's first recommended quest (oxygen, still first once the first is claimed).
 				ClaimTheFirstQuest();
