@@ -66,7 +66,8 @@ namespace GameServer
                 else
                     quest.Collected = true;
                 List<Stat> changed = AddStat(player, rule.RewardStatId, rule.RewardAmount);
-                PushQuestUpdates(session, player, rules);
+                // The next level is heard once the client has taken the claimed quest out of its lists.
+                session.AfterReply = () => PushQuestUpdates(session, player, rules);
                 return Reply.Ok(new FinishQuestResponse { FinishedQuestWodId = rule.WodId, StatList = changed }.ToBytes());
             });
 

@@ -107,6 +107,14 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
 			Assert.Superset(new HashSet<string> { "Gather metal", "1,150/6,000", "Go", "Rewards", "Gems", "100" },
 				Shown<QuestDetailsScreen>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToHashSet());
+
+			// The oxygen quest, done by an oxygen pack and claimed after the metal one: its next level shows too.
+			player.AddConsumables(3011, 1);
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
+			BaseQuestEntry oxygen = null;
+			GameStart.RunUntil(() => (oxygen = Object.FindObjectsOfType<BaseQuestEntry>().FirstOrDefault(e => e.Model.BaseQuestId == 1101 && e.transform.Find("Complete").gameObject.activeSelf)) != null);
+			Press(SlotButton(oxygen, "Complete"));
+			GameStart.RunUntil(() => Object.FindObjectsOfType<BaseQuestEntry>().Any(e => e.Model.BaseQuestId == 1102 && e.gameObject.activeInHierarchy));
 		}
 
 		[Fact]
