@@ -328,7 +328,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MemberTakesAnItemOnTheAllianceStoreScreen_WishesForItInTheCatalog_AndBuysItThereOncePromoted()
+		public void MemberTakesAnItemOnTheAllianceStoreScreen_WishesForItInTheCatalog_AndBuysItThereOncePromoted_EachBuyReadingItsPrice()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
 			var consumables = Systems.Get<ElroRia.Moonshots.Millenium.Consumables.ConsumablesSystem>();
@@ -348,6 +348,9 @@ namespace Millennium.Tests
 
 			// The store's item for 30 loyalty points (ConsumablesMetadata), its effect shown as a time, by its buy button.
 			Assert.Equal("00:05:00", PressItem(TimeSkip).transform.Find("EffectValue").GetComponentInChildren<TMPro.TMP_Text>().text);
+			// The panel's Buy reads its price, as the player store's does.
+			Func<DefaultButtonWidget, string> price = button => button.transform.Find("Inline/Text")?.GetComponent<TMPro.TMP_Text>().text;
+			Assert.Equal("30", price(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>()));
 			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.PlayerStoreId) == 1);
 			Assert.Equal(new object[] { 70.0, false }, new object[] { stats.LoyaltyPoints.CurrentValue, alliance.Store.ContainsKey(TimeSkip) });
@@ -371,6 +374,7 @@ namespace Millennium.Tests
 			PressItem(TimeSkip);
 			DefaultButtonWidget buy = GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableUseInStoreWidget>().transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>();
 			Assert.True(buy.GetComponent<UnityEngine.UI.Button>().interactable);
+			Assert.Equal("100", price(buy));
 			GameStart.Press(buy);
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(TimeSkip, consumables.AllianceStoreId) == 1);
 			Assert.Equal(new object[] { 150.0, 150.0 }, new object[] { stats.AllianceFund.CurrentValue, alliance.Funds });
