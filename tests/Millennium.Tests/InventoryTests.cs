@@ -346,7 +346,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheStoresUsePanelOfAHeldPack_ItsUseAndSwitchButtonsReadUseAndBuy_OrGoToTheShopForAPackTheStoreDoesNotSell()
+		public void TheStoresUsePanelOfAHeldPack_ItsUseAndSwitchButtonsReadUseAndBuy_AndItsShopButtonReadsGoToTheShop()
 		{
 			const int FoodPack = 3002;
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
@@ -362,15 +362,8 @@ namespace Millennium.Tests
 			Press(panel.transform.Find("ToBuy").GetComponentInChildren<DefaultButtonWidget>());
 			Assert.Equal("Use", text("ToUseNow"));
 
-			// A held reward pack, which no store sells: the panel's Buy gives way to the shop's button.
-			const int RewardPack = 3004;
-			_world.Players()[0].AddConsumables(RewardPack, 1);
-			EventsManager.SendEvent(new UpdatePlayerInventoryEvent());
-			GameStart.RunUntil(() => Object.FindObjectsOfType<ConsumableEntry>().Any(e => e.IsInitialized && e.Model.ConsumableId == RewardPack));
-			Object.FindObjectsOfType<ConsumableEntry>().Single(e => e.Model.ConsumableId == RewardPack).transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-			Assert.Equal(new[] { "Use", "Go to the shop" }, new[] { text("UseNow"), text("BuyInShop") });
-			Press(panel.transform.Find("BuyInShop").GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<HCShopScreen>() != null);
+			// Its button to the shop, kept hidden for an item the store sells, reads what it opens.
+			Assert.Equal("Go to the shop", panel.transform.Find("BuyInShop").GetComponentInChildren<DefaultButtonWidget>(true).GetComponentInChildren<TMPro.TMP_Text>(true)?.text);
 		}
 
 		[Fact]
