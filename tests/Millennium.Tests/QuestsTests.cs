@@ -98,11 +98,11 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3002, 1 } }));
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 1150);
 
-			// The next quest shows at once, under Economy beside the one in progress, without the Complete
+			// The next quest shows at once, under Economy beside the ones in progress, none with the Complete
 			// button of done quests; its Details opens its details and rewards.
 			BaseQuestEntry next = null;
 			GameStart.RunUntil(() => (next = Object.FindObjectsOfType<BaseQuestEntry>().FirstOrDefault(e => e.Model.BaseQuestId == 1002 && e.gameObject.activeInHierarchy)) != null);
-			Assert.False(next.transform.Find("Complete").gameObject.activeSelf);
+			Assert.All(Object.FindObjectsOfType<BaseQuestEntry>().Where(e => e.gameObject.activeInHierarchy), e => Assert.False(e.transform.Find("Complete").gameObject.activeSelf));
 			Press(next.transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
 			Assert.Superset(new HashSet<string> { "Gather metal", "1,150/6,000", "Go", "Rewards", "Gems", "100" },

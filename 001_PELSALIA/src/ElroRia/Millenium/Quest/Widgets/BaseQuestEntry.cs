@@ -65,16 +65,14 @@ namespace ElroRia.Millenium.Quest.Widgets
         }
 
         /// <summary>
-        /// Same slot swap as in OnInitialized, since a reused row can become Done. A row is never
-        /// switched back from Done.
+        /// Same slot swap as in OnInitialized, since a reused row can become Done, and back, since a
+        /// Done row can be reused for a quest in progress.
         /// </summary>
         protected override IPromise OnDataChanged()
         {
-            if (Model.BaseQuestCategoryType == BaseQuestCategoryType.Done)
-            {
-                _layoutInstance.EnableSlot(CompleteButton);
-                _layoutInstance.DisableSlot(CheckmarkIcon);
-            }
+            bool done = Model.BaseQuestCategoryType == BaseQuestCategoryType.Done;
+            _layoutInstance.SetSlotEnable(CompleteButton, done);
+            _layoutInstance.SetSlotEnable(CheckmarkIcon, !done);
             var questHandler = Systems.Get<QuestsSystem>().BaseQuestHandler;
             Title.As<LabelWidget>().SetTextRaw(questHandler.GetLocalizedQuestName(Model.BaseQuestId));
             Task.As<LabelWidget>().SetTextRaw(questHandler.GetLocalizedQuestDescription(Model.BaseQuestId));
