@@ -93,16 +93,20 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text == "Quest reward collected");
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
+			// The list rebuilt without its Done category: no row, the done one's reused too, offers Collect.
+			Func<BaseQuestEntry[]> rows = () => Object.FindObjectsOfType<BaseQuestEntry>().Where(e => e.gameObject.activeInHierarchy).ToArray();
+			GameStart.RunUntil(() => rows().Select(e => e.Model.BaseQuestId).OrderBy(id => id).SequenceEqual(new[] { 1002, 1101, 1201 }));
+			Assert.All(rows(), e => Assert.False(e.transform.Find("Complete").gameObject.activeSelf));
 			// A food pack used moves it at once.
 			player.AddConsumables(3002, 1);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3002, 1 } }));
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 1150);
 
-			// The next quest shows at once, under Economy beside the ones in progress, none with the Complete
+			// The next quest shows at once, under Economy beside the one in progress, without the Complete
 			// button of done quests; its Details opens its details and rewards.
 			BaseQuestEntry next = null;
 			GameStart.RunUntil(() => (next = Object.FindObjectsOfType<BaseQuestEntry>().FirstOrDefault(e => e.Model.BaseQuestId == 1002 && e.gameObject.activeInHierarchy)) != null);
-			Assert.All(Object.FindObjectsOfType<BaseQuestEntry>().Where(e => e.gameObject.activeInHierarchy), e => Assert.False(e.transform.Find("Complete").gameObject.activeSelf));
+			Assert.False(next.transform.Find("Complete").gameObject.activeSelf);
 			Press(next.transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<QuestDetailsScreen>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>() != null);
 			Assert.Superset(new HashSet<string> { "Gather metal", "1,150/6,000", "Go", "Rewards", "Gems", "100" },

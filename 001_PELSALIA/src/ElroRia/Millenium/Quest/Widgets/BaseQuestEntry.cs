@@ -52,27 +52,20 @@ namespace ElroRia.Millenium.Quest.Widgets
 
         /// <summary>
         /// Done quests swap the checkmark for the complete button. Other categories keep the
-        /// layout's default slot states.
+        /// layout's default slot states, also on a Done row reused for a quest in progress.
         /// </summary>
         public override void OnInitialized()
         {
             base.OnInitialized();
-            if (Model.BaseQuestCategoryType == BaseQuestCategoryType.Done)
-            {
-                _layoutInstance.EnableSlot(CompleteButton);
-                _layoutInstance.DisableSlot(CheckmarkIcon);
-            }
+            SwapDoneSlots();
         }
 
         /// <summary>
-        /// Same slot swap as in OnInitialized, since a reused row can become Done, and back, since a
-        /// Done row can be reused for a quest in progress.
+        /// Same slot swap as in OnInitialized, since a reused row can become Done, or leave it.
         /// </summary>
         protected override IPromise OnDataChanged()
         {
-            bool done = Model.BaseQuestCategoryType == BaseQuestCategoryType.Done;
-            _layoutInstance.SetSlotEnable(CompleteButton, done);
-            _layoutInstance.SetSlotEnable(CheckmarkIcon, !done);
+            SwapDoneSlots();
             var questHandler = Systems.Get<QuestsSystem>().BaseQuestHandler;
             Title.As<LabelWidget>().SetTextRaw(questHandler.GetLocalizedQuestName(Model.BaseQuestId));
             Task.As<LabelWidget>().SetTextRaw(questHandler.GetLocalizedQuestDescription(Model.BaseQuestId));
@@ -86,6 +79,13 @@ namespace ElroRia.Millenium.Quest.Widgets
         private void OnCompleteQuestButton()
         {
             Systems.Get<QuestsSystem>().BaseQuestHandler.SendFinishQuestEvent(Model.BaseQuestId);
+        }
+
+        private void SwapDoneSlots()
+        {
+            bool done = Model.BaseQuestCategoryType == BaseQuestCategoryType.Done;
+            _layoutInstance.SetSlotEnable(CompleteButton, done);
+            _layoutInstance.SetSlotEnable(CheckmarkIcon, !done);
         }
 
         private void OnEntryButton()
