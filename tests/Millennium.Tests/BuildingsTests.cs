@@ -421,6 +421,7 @@ namespace Millennium.Tests
 			string none = rank.text;
 			DefaultButtonWidget purchase = details.transform.Find("Purchase").GetComponentInChildren<DefaultButtonWidget>();
 			Assert.True(purchase.Interactable);
+			Assert.Equal("Learn", purchase.GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text);
 			Press(purchase);
 			GameStart.RunUntil(() => rank.text != none);
 			Assert.Equal("Current rank: +5%", rank.text);
