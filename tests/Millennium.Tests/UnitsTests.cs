@@ -380,6 +380,8 @@ namespace Millennium.Tests
 			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
 			HeroProfileWidget profile = null;
 			GameStart.RunUntil(() => (profile = GameStart.Shown<HeroProfileWidget>()) != null && hero.HeroHasBeenCustomized);
+			// The profile's buttons read what they open: the customize screen, the makeover, the equipment inventory.
+			Assert.Equal(new[] { "Customize hero", "Makeover", "Inventory" }, new[] { "Plus", "Customize", "EquipmentInventory" }.Select(s => profile.GetComponentInLayoutSlot<DefaultButtonWidget>(s).GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text));
 			// Customize opens the makeover screen; the second model, bought at its price (100 of the
 			// new player's 100 gems), becomes the hero's look and the screen closes.
 			Func<ElroRia.Millenium.Hero.UI.Screens.HeroMakeover.HeroMakeoverScreen> customize = () => OpenScreen<ElroRia.Millenium.Hero.UI.Screens.HeroMakeover.HeroMakeoverScreen>(() => GameStart.Press(profile.GetComponentInLayoutSlot<DefaultButtonWidget>("Customize")));
