@@ -392,6 +392,7 @@ namespace Millennium.Tests
 			ResearchCategoryEntryWidget economy = Object.FindObjectsOfType<ResearchCategoryEntryWidget>()
 				.Single(e => e.Model.TreeType == UnlockTreeStructureType.economytreeresearch);
 			Assert.True(economy.transform.Find("InProgress").GetComponentInChildren<ImageWidget>().Visible);
+			Assert.Equal("Open", economy.transform.Find("Select").GetComponentInChildren<DefaultButtonWidget>().transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text);
 
 			Press(economy.transform.Find("Select").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<ResearchTreeScreen>() != null);

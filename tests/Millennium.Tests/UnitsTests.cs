@@ -589,11 +589,15 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
 			BuildingCraftingTab tab = null;
 			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			// The category entries' buttons read Open, a blueprint's reads Manufacture.
+			Assert.Equal("Open", tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select").transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text);
 			var sets = OpenScreen<CraftingCategorySetsListScreen>(() => GameStart.Press(tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
 			CraftingCategoryEntryWidget infantry = null;
 			GameStart.RunUntil(() => (infantry = sets.GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && infantry.IsInitialized);
+			Assert.Equal("Open", infantry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select").transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text);
 			var blueprints = OpenScreen<CraftingEquipmentManufactureListScreen>(() => GameStart.Press(infantry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
 			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
+			Assert.Equal("Manufacture", GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture").transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text);
 			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
 			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
 			Assert.False(timed.Interactable);
