@@ -278,6 +278,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == before + reward);
 			// The quest book's entry, its mission done, hides its progress bar.
 			GameStart.RunUntil(() => Object.FindObjectOfType<QuestbookMissionEntry>().GetComponentInChildren<ElroRia.Millenium.UI.Widgets.ProgressBars.TaskProgressBar>(true)?.Visible == false);
+			// The screen's refresh button opens the refresh item's dialog, whose texts fit alliance missions as well as daily ones.
+			Press(SlotButton(Shown<DailyMissionScreen>(), "Refresh"));
+			ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>())?.IsInitialized == true);
+			Assert.Equal(new[] { "New missions", "Offers new missions at once in place of the ones not started." },
+				new[] { "Title", "Description" }.Select(slot => Text(dialog.GetComponentsInChildren<Transform>().First(t => t.name == slot).GetComponentInChildren<LabelWidget>())));
 		}
 
 		[Fact]
