@@ -455,8 +455,8 @@ namespace Millennium.Tests
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			ElroRia.Millenium.PlayerProfile.PlayerProfileHeader header = null;
 			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>())?.Model.HeroName == "Ada");
-			// Its hero and mail buttons read what they open.
-			Assert.Equal(new[] { "Hero", "Mail" }, Array.ConvertAll(new[] { "ViewHero", "SendMail" }, slot => header.GetComponentInLayoutSlot<DefaultButtonWidget>(slot).GetComponentInChildren<TMPro.TMP_Text>()?.text));
+			// Its alliance, hero and mail buttons read what they open.
+			Assert.Equal(new[] { "Alliance", "Hero", "Mail" }, Array.ConvertAll(new[] { "ViewAlliance", "ViewHero", "SendMail" }, slot => header.GetComponentInLayoutSlot<DefaultButtonWidget>(slot).GetComponentInChildren<TMPro.TMP_Text>()?.text));
 			GameStart.Press(header.GetComponentInLayoutSlot<DefaultButtonWidget>("ViewHero"));
 			ElroRia.Millenium.Hero.UI.Screens.OtherPlayerHeroProfileScreen screen = null;
 			GameStart.RunUntil(() => (screen = GameStart.Shown<ElroRia.Millenium.Hero.UI.Screens.OtherPlayerHeroProfileScreen>()) != null && screen.IsInitialized);
