@@ -186,6 +186,7 @@ namespace Millennium.Tests
 			var mails = Systems.Get<MailSystem>();
 			var screens = Object.FindObjectOfType<ScreenManager>();
 			MailsScreen inbox = OpenTheInbox();
+			Assert.Equal("Open", Assert.Single(inbox.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>().GetComponentInChildren<TMPro.TMP_Text>().text);
 			Press(Assert.Single(inbox.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailDetailsScreen") && Object.FindObjectOfType<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>() != null);
 			var details = Object.FindObjectOfType<MailDetailsScreen>();
@@ -288,6 +289,8 @@ namespace Millennium.Tests
 			PlayerState member = InAnAllianceWithAMember();
 			MailComposeScreen screen = OpenCompose("");
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Alliance.AllianceSystem>().AllianceMemberHandler.GetAllianceMembers().Count == 2);   // the compose screen asks them
+			Assert.Equal(new[] { "AddSender Members", "AddCoordinates Add a position", "AddBookmark Attach a bookmark", "Paste Paste" },
+				screen.GetComponentInChildren<MailComposeWidget>().GetComponentsInChildren<DefaultButtonWidget>().Select(b => b.transform.parent.name + " " + b.GetComponentInChildren<TMPro.TMP_Text>().text));
 			Press(screen.GetComponentsInChildren<DefaultButtonWidget>().Single(b => b.transform.parent.name == "AddSender"));
 			MailAllianceMembersEntry friend = null;
 			GameStart.RunUntil(() => (friend = Shown<MailAllianceMembersScreen>()?.GetComponentsInChildren<MailAllianceMembersEntry>().FirstOrDefault(e => e.transform.Find("PlayerName").GetComponentInChildren<TMPro.TextMeshProUGUI>().text == member.Name)) != null);
@@ -368,6 +371,7 @@ namespace Millennium.Tests
 			Press(Assert.Single(OpenTheInbox().GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
 			MailMessageEntry message = null;
 			GameStart.RunUntil(() => (message = Shown<MailDetailsScreen>()?.GetComponentInChildren<MailMessageEntry>()) != null && message.IsInitialized);
+			Assert.Equal(new[] { "More", "Copy" }, message.GetComponentsInChildren<DefaultButtonWidget>().Select(b => b.GetComponentInChildren<TMPro.TMP_Text>().text));
 			Press(message.GetComponentsInChildren<DefaultButtonWidget>()[0]);   // More, its first button (the entry has no slots)
 			GameStart.RunUntil(() => Shown<MailMessageDetailsDialog>()?.GetComponentInChildren<MailMessageEntry>()?.IsInitialized == true);
 			Assert.Contains(Shown<MailMessageDetailsDialog>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Need wood");
