@@ -214,6 +214,8 @@ namespace Millennium.Tests
 			BuildingEntry laboratory = Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().Single(e => e.GetWodId() == Laboratory);
 			laboratory.GetButton().onClick.Invoke();
 			GameStart.RunUntil(() => Shown<BuildingConstructionTab>() != null);
+			// Its instant button, free for the laboratory, shows no price: its label says what it does.
+			Assert.Equal("Build now", Shown<BuildingConstructionTab>().transform.Find("Actions/Instant").GetComponentInChildren<TMPro.TMP_Text>()?.text);
 
 			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);
@@ -624,11 +626,13 @@ namespace Millennium.Tests
 			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => tasks.CountTasksForType("BUILDING") == 2);
 
-			// Both queues busy: the next slot's construction tab shows the line.
+			// Both queues busy: the next slot's construction tab shows the line, whose button offers the
+			// free skip of the first task to end.
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(4));
 			GameStart.RunUntil(() => Shown<BuildingListScreen>() != null);
 			Shown<BuildingListScreen>().GetComponentsInChildren<BuildingEntry>().First().GetButton().onClick.Invoke();
-			GameStart.RunUntil(() => Shown<TaskRequirementEntry>() != null);
+			GameStart.RunUntil(() => Shown<TaskRequirementEntry>() != null && Shown<TaskRequirementEntry>().IsInitialized);
+			Assert.Equal("Free", Shown<TaskRequirementEntry>().transform.Find("Action").GetComponentInChildren<TMPro.TMP_Text>()?.text);
 		}
 
 		[Fact]
@@ -665,7 +669,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300101 && Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(Oxygen) == 100);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() != null && Shown<BuildingUpgradeTab>().Visible && Shown<CostsAndBenefitsRequirementEntry>() != null);
-			Press(Object.FindObjectsOfType<CostsAndBenefitsRequirementEntry>().SelectMany(e => e.GetComponentsInChildren<DefaultButtonWidget>()).Single(b => b.Visible));
+			DefaultButtonWidget getMore = Object.FindObjectsOfType<CostsAndBenefitsRequirementEntry>().SelectMany(e => e.GetComponentsInChildren<DefaultButtonWidget>()).Single(b => b.Visible);
+			Assert.Equal("Get more", getMore.GetComponentInChildren<TMPro.TMP_Text>()?.text);
+			Press(getMore);
 			// The pack screen shows the stock against the cost and lists the oxygen pack, bought and used at once.
 			GameStart.RunUntil(() => Shown<ConsumableUseProgressionBar>() != null && Shown<ConsumableEntry>() != null);
 			Assert.Contains(Shown<ConsumableUseProgressionBar>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100/500");
