@@ -265,6 +265,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible && Shown<ScreenTaskWidget>() != null);
+			Assert.Equal("Cancel", Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
 			// Its task's speed-up screen, opened and left by its back button, shows this screen again.
 			Press(Shown<ScreenTaskWidget>().transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<ConsumableUseTimeSkipScreen>() != null);

@@ -223,6 +223,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300201));
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null);
+			Assert.Equal("Free", entry.transform.Find("Action").GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
 			ITask task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING");
 			var skip = RunUntilEvent<ElroRia.Millenium.Tasks.Events.TimeSkipTaskEvent>(() => Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>()));
 			Assert.Equal(task.UniqueId, skip.UniqueTaskId);
