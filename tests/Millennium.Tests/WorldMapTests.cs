@@ -483,6 +483,8 @@ namespace Millennium.Tests
 			// The tapped base's info box: its scout button.
 			Press(Tap<EnemyPlayerBaseInfoBox>(otherBase), "Scout");
 			SetupScoutDialog dialog = Opened<SetupScoutDialog>();
+			// The button over the target's portrait, which opens its owner's profile, says so.
+			Assert.Equal("Profile", dialog.transform.Find("IconButton").GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
 			// A level 1 base costs 100 metal to scout.
 			Assert.Contains(dialog.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "100");
 
