@@ -138,7 +138,8 @@ namespace Millennium.Tests
 			// The done task's claim button, then the progress bar's loot box.
 			Raise<ServerQuestFinishedEvent>(() => Press(Shown<DailyQuestTask>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>()));
 			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
-			DefaultButtonWidget lootBox = Shown<DailyQuestProgressContent>().transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>();
+			DefaultButtonWidget lootBox = null;
+			GameStart.RunUntil(() => (lootBox = Shown<DailyQuestProgressContent>()?.transform.Find("Collect").GetComponentInChildren<DefaultButtonWidget>()) != null);
 			Assert.True(lootBox.Visible);
 			DailyQuestLootboxCollectedEvent opened = Raise<DailyQuestLootboxCollectedEvent>(() => Press(lootBox));
 			Assert.Equal(25, opened.ConsumableList.Find(q => q.WodId == HardCurrency).Amount);
