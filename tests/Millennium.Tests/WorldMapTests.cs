@@ -610,6 +610,10 @@ namespace Millennium.Tests
 			// The tapped base's info box shows the licences; its attack button opens the set-up, whose buttons send the troops as a mercenary base march.
 			MercenaryBaseInfoBox box = Tap<MercenaryBaseInfoBox>(mercenary);
 			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "5/5"));
+			// Its loot row lists what its config's (mercenary base 1) loot box may give: box 501 at power 100, as a level 1 vein's.
+			MercenaryBaseLoot loot = null;
+			GameStart.RunUntil(() => (loot = box.GetComponentInChildren<MercenaryBaseLoot>()) != null && loot.IsInitialized);
+			Assert.Equal(new[] { 3001, 3002 }, loot.GetComponentsInChildren<ElroRia.Millenium.Consumables.Widgets.ConsumableIconEntry>().Select(icon => icon.Model.ItemId).OrderBy(id => id));
 			Press(box, "Attack");
 			QueueAndDeploy();
 			March sent = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
