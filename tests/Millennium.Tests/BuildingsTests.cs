@@ -374,6 +374,15 @@ namespace Millennium.Tests
 			// Its description names the bonus its first level gives.
 			GameStart.RunUntil(() => Shown<ResearchDetailsDescriptionWidget>() != null && Shown<ResearchDetailsDescriptionWidget>().IsInitialized);
 			Assert.Equal("Next bonus: +5%", Shown<ResearchDetailsDescriptionWidget>().transform.Find("Next").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+
+			// Back to the categories: another category's tree lists its own research.
+			Press(Shown<ResearchDetailsScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => Shown<ResearchDetailsScreen>() == null);
+			Press(Shown<ResearchTreeScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => Shown<ResearchTreeScreen>() == null);
+			Systems.Get<ResearchSystem>().OpenResearchTreeScreen(UnlockTreeStructureType.militarytreeresearch);
+			GameStart.RunUntil(() => Object.FindObjectsOfType<ResearchTreeEntryWidget>().Any(e => e.IsInitialized));
+			Assert.Equal("Weaponry", Object.FindObjectsOfType<ResearchTreeEntryWidget>().Single(e => e.IsInitialized).transform.Find("Top").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 		}
 
 		[Fact]
