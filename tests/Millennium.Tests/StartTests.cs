@@ -123,7 +123,8 @@ namespace Millennium.Tests
 		{
 			Restart();
 			Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
-			RunUntil(() => !string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName) && BalancingLoaded() && Shown<PlayerGDPRDialog>() != null);
+			// The start loads every data file, which takes longer than the other steps on a loaded machine.
+			RunUntil(() => !string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName) && BalancingLoaded() && Shown<PlayerGDPRDialog>() != null, 30);
 			Press(Shown<PlayerGDPRDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			RunUntil(() => server.World.Find(Systems.Get<AccountSystem>().PlayerId).DataConsentGiven);
 			CommandHandlers.Execute("FteSkip", out string _);
@@ -146,8 +147,8 @@ namespace Millennium.Tests
 			{
 				Start.Program.SetUp(Start.Program.FindData(), saveFolder, server.Port);
 				// Also waits for the asset bundles (the balancing loads after them): a load cut off by
-				// the next Engine.Reset would leave the bundle manager's cache waiting for it.
-				RunUntil(() => loggedIn && BalancingLoaded());
+				// the next Engine.Reset would leave the bundle manager's cache waiting for it. As the first start, it loads every data file.
+				RunUntil(() => loggedIn && BalancingLoaded(), 30);
 			}
 			finally
 			{
