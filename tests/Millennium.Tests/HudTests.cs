@@ -352,7 +352,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen()
+		public void GameMenu_OpenedFromTheHud_ContactUsOpensTheFaqsWithThePlayersIdsOnTheTicket_AndAccountOpensTheAccountScreen_TheBackKeyClosesEach()
 		{
 			GameStart.StartAndLogIn(_server, _save);
 			HelpshiftSdk sdk = HelpshiftSdk.getInstance();
@@ -372,7 +372,21 @@ namespace Millennium.Tests
 
 			// The settings' account button opens the account screen.
 			Press(MenuButton("Account"));
-			GameStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<AccountManagementScreen>().Any(w => w.IsInitialized && w.gameObject.activeInHierarchy));
+			AccountManagementScreen account = null;
+			GameStart.RunUntil(() => (account = UnityEngine.Object.FindObjectsOfType<AccountManagementScreen>().FirstOrDefault(w => w.IsInitialized && w.gameObject.activeInHierarchy)) != null);
+
+			// The back key closes the top dialog first, the create-account dialog that the account screen opens for a player
+			// with no email, then the top screen, the account screen, then the game menu, which has no close button.
+			PlayerCreateAccountDialog dialog = null;
+			GameStart.RunUntil(() => (dialog = Shown<PlayerCreateAccountDialog>()) != null && dialog.gameObject.activeInHierarchy);
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunUntil(() => !dialog.gameObject.activeInHierarchy);
+			Assert.True(account.gameObject.activeInHierarchy);
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunUntil(() => !account.gameObject.activeInHierarchy);
+			Assert.True(menu.gameObject.activeInHierarchy);
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunUntil(() => !menu.gameObject.activeInHierarchy);
 		}
 
 		[Fact]
