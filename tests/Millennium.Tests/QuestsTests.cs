@@ -315,6 +315,12 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<VaultSystem>().GetInvestmentState(InvestmentOption.OPTION_1) == InvestmentState.Completed);
 			Raise<VaultCollectedInvestmentEvent>(() => Press(button));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 101);
+			// An amount typed above the 101 held is capped at it.
+			GameStart.RunUntil(() => texts().Contains("Credits left: 91"));
+			UnityEngine.UI.InputField amount = Shown<VaultInvestmentScreen>().GetComponentInChildren<VaultInvestmentScreenSliderContent>().GetComponentInChildren<UnityEngine.UI.InputField>();
+			amount.text = "500";
+			amount.onEndEdit.Invoke("500");
+			Assert.Contains("Credits left: 0", texts());
 
 			// With less than the 3-day option's minimum (100), its screen tells why.
 			player.Stats[HardCurrency] = 50;
