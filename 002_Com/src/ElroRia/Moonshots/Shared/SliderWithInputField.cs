@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UI = UnityEngine.UI;
 
@@ -73,7 +74,7 @@ namespace ElroRia.Moonshots.Shared {
 		protected float ParseNumber (string value)
 		{
 			float newValue;
-			float.TryParse(value, out newValue);
+			float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, Systems.Get<LocalizationSystem>().CurrentNumberFormat, out newValue);
 			if (newValue < Model.MinValue || newValue > Model.MaxValue) {
 				newValue = Mathf.Clamp(newValue, Model.MinValue, Model.MaxValue);
 			}
