@@ -336,6 +336,15 @@ namespace Millennium.Tests
 			Press(panel.transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 2);
 			Assert.Equal(hardCurrency - 20, player.StatValue(HardCurrency));
+			// In French, 2 typed in the buy panel reads 2 and buys 2.
+			Systems.Get<LocalizationSystem>().SetLanguage("fr-FR");
+			Press(panel.transform.Find("ToBuy").GetComponentInChildren<DefaultButtonWidget>());
+			UnityEngine.UI.InputField amount = panel.GetComponentInChildren<UnityEngine.UI.InputField>();
+			amount.text = "2";
+			amount.onEndEdit.Invoke("2");
+			Assert.Equal("2", amount.text);
+			Press(panel.transform.Find("Buy").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => inventory.GetConsumableCountById(FoodPack) == 4);
 
 			// Each category tab lists its items, named.
 			foreach (TabBarButton tab in screen.transform.Find("Categories").GetComponentsInChildren<TabBarButton>())
