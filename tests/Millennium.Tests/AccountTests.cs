@@ -403,11 +403,13 @@ namespace Millennium.Tests
 			PlayerState player = LogInWithEmail("ann@example.com", "pw");
 			AccountSystem before = Account;
 
-			// Once its start's queries are answered, the player logs in on another device: this one is
-			// told (205) and reloads, its session token is refused as expired, and the error dialog's
-			// button asks for a login, which takes the account back.
+			// Once its start's queries are answered (none has waited for its answer for 2 s), the player logs
+			// in on another device: this one is told (205) and reloads, its session token is refused as
+			// expired, and the error dialog's button asks for a login, which takes the account back.
+			var pending = (System.Collections.IDictionary)typeof(ClientServerCommunication).GetField("_pending", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.GetValue(typeof(CoreNetworkSystem).GetField("_clientServerCommunication", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Systems.Get<MillenniumNetworkSystem>()));
 			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-			GameStart.RunUntil(() => clock.Elapsed.TotalSeconds > 2);
+			GameStart.RunUntil(() => { if (pending.Count > 0) clock.Restart(); return clock.Elapsed.TotalSeconds > 2; }, 30);
 			using (var other = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port))
 			{
 				new ElroRia.Millenium.Network.Commands.LoginCommand(0, "ann@example.com", "pw").GetBinaryCommand().WriteTo(other.GetStream());
