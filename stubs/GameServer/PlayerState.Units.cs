@@ -97,29 +97,32 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Moves what the tasks ended by now made into the held units, traps and equipment.
+        /// Moves what the tasks ended by now made into the held units, traps and equipment. The
+        /// client counts a task's time in whole seconds and asks for the base when they run out: a
+        /// task in its last second (the answer would give it 1 second left) is over.
         /// </summary>
         public void SettleTasks(DateTime now, UnitRules rules)
         {
+            DateTime ended = now.AddSeconds(1);
             for (int i = UnitTasks.Count - 1; i >= 0; i--)
             {
-                if (UnitTasks[i].EndsAt > now)
+                if (UnitTasks[i].EndsAt > ended)
                     continue;
                 Add(Units, UnitTasks[i].WodId, UnitTasks[i].Amount);
                 UnitTasks.RemoveAt(i);
             }
-            if (TrapTask != null && TrapTask.EndsAt <= now)
+            if (TrapTask != null && TrapTask.EndsAt <= ended)
             {
                 Add(Traps, TrapTask.WodId, TrapTask.Amount);
                 TrapTask = null;
             }
-            if (HospitalTask != null && HospitalTask.EndsAt <= now)
+            if (HospitalTask != null && HospitalTask.EndsAt <= ended)
             {
                 foreach (KeyValuePair<int, long> unit in HospitalTask.Units)
                     Add(Units, unit.Key, unit.Value);
                 HospitalTask = null;
             }
-            if (Crafting != null && Crafting.EndsAt <= now)
+            if (Crafting != null && Crafting.EndsAt <= ended)
             {
                 // What was made is told of by a crafting report, whose details are the equipment.
                 OwnedEquipment made = MakeEquipment(rules, rules.Recipes[Crafting.LevelWodId], Crafting.Materials);

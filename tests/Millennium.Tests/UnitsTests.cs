@@ -174,13 +174,25 @@ namespace Millennium.Tests
 		public void TrainingAndTrapTasksScheduleDeviceRemindersWithTheirCountAndName()
 		{
 			PushNotifications.NativeNotifications.Reset();
-			LogIn();
+			PlayerState player = LogIn();
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 3L), false));
 			GameStart.RunUntil(() => PushNotifications.NativeNotifications.Scheduled.Values.Any(n => n.Title == "Training complete" && n.Message == "3 Rifleman trained"));
 			EventsManager.SendEvent(new TrapsConstructionEvent().Set(new QuantityItemWod(Mine, 2L), false));
 			GameStart.RunUntil(() => PushNotifications.NativeNotifications.Scheduled.Values.Any(n => n.Title == "Traps built" && n.Message == "2 Mine built"));
 			// Each kind keeps its own reminder: the traps' does not take the training's place.
 			Assert.Contains(PushNotifications.NativeNotifications.Scheduled.Values, n => n.Message == "3 Rifleman trained");
+
+			// The client asks for the base once, when the training's whole seconds run out, which
+			// can be in the stand-in's last second of it: that one answer ends it, with its notice.
+			player.UnitTasks[0].EndsAt = DateTime.UtcNow.AddSeconds(0.5);
+			bool answered = false;
+			Action<PELSALIA.Millennium.Tasks.ServerUnitTasksUpdatedEvent> onAnswer = e => answered |= e.IsListComplete;
+			EventsManager.AddListener(onAnswer);
+			EventsManager.SendEvent<UpdateUnitsInventoryEvent>(null);
+			GameStart.RunUntil(() => answered);
+			EventsManager.RemoveListener(onAnswer);
+			Assert.Null(Task("UNIT"));
+			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text == "3 Rifleman trained");
 		}
 
 		[Fact]
