@@ -198,6 +198,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerUnsavesTheLastSavedMailOnItsDetailsScreen_TheMailsScreenStaysOnItsEmptySavedTab()
+		{
+			MailThread thread = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			_player.FindMail(thread.Id).Saved = true;
+			GameStart.StartAndLogIn(_server, _save);
+			var screens = Object.FindObjectOfType<ScreenManager>();
+			MailsScreen saved = OpenTheInbox(Category.Saved);
+			Press(Assert.Single(saved.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<MailDetailsScreen>()?.GetComponentInChildren<MailSubjectWidget>()?.IsInitialized == true);
+			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());   // the star
+			GameStart.RunUntil(() => !_player.FindMail(thread.Id).Saved && !screens.IsScreenActive("MailDetailsScreen"));
+			Assert.True(screens.IsScreenActive("MailsScreen"));
+			Assert.Empty(saved.GetComponentsInChildren<MailEntry>());
+		}
+
+		[Fact]
 		public void AllianceMailGoesToTheWholeAllianceAndIsRefusedOutsideIt()
 		{
 			AllianceState alliance = _server.World.CreateAlliance(_player, "Guard", "GRD", "", 1, 1);
@@ -417,7 +433,7 @@ namespace Millennium.Tests
 			return Object.FindObjectOfType<MailComposeScreen>();
 		}
 
-		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab (or the alliance tab).</summary>
+		/// <summary>The mails screen as the chat footer's mail button opens it (on the battle reports), then its inbox tab (or the alliance or saved tab).</summary>
 		private static MailsScreen OpenTheInbox(Category category = Category.Inbox)
 		{
 			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(category).Count == 1);
@@ -426,7 +442,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => screens.IsScreenActive("MailsScreen") && Object.FindObjectOfType<MailsScreen>().IsInitialized);
 			var screen = Object.FindObjectOfType<MailsScreen>();
 			Assert.Empty(screen.GetComponentsInChildren<MailEntry>());
-			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[category == Category.Inbox ? 1 : 2].GetComponentInChildren<ExpandingButton>());
+			Press(screen.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[category == Category.Inbox ? 1 : category == Category.Alliance ? 2 : 4].GetComponentInChildren<ExpandingButton>());
 			return screen;
 		}
 

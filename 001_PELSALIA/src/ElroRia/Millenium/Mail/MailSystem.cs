@@ -207,7 +207,7 @@ namespace ElroRia.Millenium.Mail
 
         /// <summary>
         /// A saved mail is listed under Saved as well; unsaving removes it from there (the
-        /// server's delete of the saved copy follows).
+        /// server's delete of the saved copy, sent before, has already sent the Saved list).
         /// </summary>
         private void OnServerSaveMail(ServerSaveMailEvent eventData)
         {
@@ -221,7 +221,8 @@ namespace ElroRia.Millenium.Mail
                     saved.Add(mail);
             }
             saved.Sort((a, b) => b.Timestamp.CompareTo(a.Timestamp));
-            EventsManager.SendEvent(new MailsUpdatedEvent().Set(saved, Category.Saved));
+            if (eventData.State)
+                EventsManager.SendEvent(new MailsUpdatedEvent().Set(saved, Category.Saved));
             EventsManager.SendEvent(new MailSaveUpdateEvent());
         }
 
