@@ -191,6 +191,10 @@ namespace Millennium.Tests
 			// A message goes through the label's localization, as every label text does.
 			var localization = Systems.Get<LocalizationSystem>();
 			Assert.Equal(new[] { localization.Text("Form up at the bridge"), localization.Text("On my way") }, shown());
+			// The lines' times follow the clock while the tab is open: the first line, as if sent two minutes ago.
+			ChatEntryMessage first = tab.GetComponentInChildren<ChatEntryMessage>();
+			first.Model.Date = first.Model.Date.AddMinutes(-2);
+			GameStart.RunUntil(() => first.GetSlot("Date").GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "2 min ago");
 			bobChat.Dispose();
 		}
 

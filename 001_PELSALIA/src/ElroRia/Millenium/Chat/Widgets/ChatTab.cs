@@ -76,6 +76,7 @@ namespace ElroRia.Millenium.Chat.Widgets
                 _receivingHistory = false;
                 UpdateList();
             }
+            UpdatesManager.AddUpdate(UpdateTimeStamps, this);
             base.AddListeners();
         }
 
@@ -84,6 +85,7 @@ namespace ElroRia.Millenium.Chat.Widgets
             ChatSystem chatSystem = Systems.Get<ChatSystem>();
             if (chatSystem && !string.IsNullOrEmpty(ChannelName))
                 chatSystem.RemoveChannelListener(ChannelName, OnMessage);
+            UpdatesManager.RemoveUpdate(UpdateTimeStamps);
             base.RemoveListeners();
         }
 
@@ -132,6 +134,17 @@ namespace ElroRia.Millenium.Chat.Widgets
         {
             if (MessagesList.contentInstance != null)
                 MessagesList.As<EntryList>().UpdateData(MessagesList.Parameters);
+        }
+
+        /// <summary>
+        /// Each frame while the tab listens, the entries' times follow the clock ("N s ago", then
+        /// minutes...); an entry's label is written only when its text changes.
+        /// </summary>
+        private void UpdateTimeStamps()
+        {
+            EntryList list = MessagesList.contentInstance != null ? MessagesList.As<EntryList>() : null;
+            for (int i = 0; list != null && i < list.GetEntryCount(); i++)
+                ((ChatEntry)list.GetEntryWidget(i)).OnTimeStampsUpdated();
         }
     }
 }
