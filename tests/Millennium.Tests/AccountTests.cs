@@ -361,6 +361,8 @@ namespace Millennium.Tests
 			Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
 			PlayerGDPRDialog consent = Opened<PlayerGDPRDialog>();
 			PlayerState player = _server.World.Find(Account.PlayerId);
+			// Only accepting ends it: its title bar has no close.
+			Assert.DoesNotContain(consent.GetComponentsInChildren<ExpandingButton>(true), b => b.gameObject.activeInHierarchy);
 			TMPro.TextMeshProUGUI text = consent.GetComponentInChildren<PELSALIA.Millennium.TextLink.TextLinkLabel>().GetComponent<TMPro.TextMeshProUGUI>();
 			Assert.Contains("<color=#FFFFFFFF><link=GoToUrlLink_1>Terms of Service</link></color>", text.text);
 			Assert.Contains("Privacy Policy", text.text);
