@@ -211,6 +211,22 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !_player.FindMail(thread.Id).Saved && !screens.IsScreenActive("MailDetailsScreen"));
 			Assert.True(screens.IsScreenActive("MailsScreen"));
 			Assert.Empty(saved.GetComponentsInChildren<MailEntry>());
+
+			// Saved again in this session by the Inbox list's star, beside the other: the Saved tab's mail is a Saved mail.
+			MailThread scouts = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Scouts", "At the ford", Category.Inbox);
+			Press(saved.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => saved.GetComponentsInChildren<MailEntry>().Length == 2);
+			Press(saved.GetComponentsInChildren<MailEntry>().Single(e => e.GetComponentsInChildren<TMPro.TMP_Text>().Any(t => t.text == "Scouts")).GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => _player.FindMail(scouts.Id).Saved);
+			Press(saved.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[4].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => saved.GetComponentsInChildren<MailEntry>().Length == 1);
+			Press(saved.GetComponentInChildren<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<MailDetailsScreen>()?.GetComponentInChildren<MailSubjectWidget>()?.IsInitialized == true);
+			Assert.Contains(Shown<MailDetailsScreen>().GetComponentInChildren<MailDetailsScreenTitleBar>().GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text == "Mail 1/1");
+			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => !_player.FindMail(scouts.Id).Saved && !screens.IsScreenActive("MailDetailsScreen"));
+			Assert.Empty(saved.GetComponentsInChildren<MailEntry>());
+			Assert.Equal(2, Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count);
 		}
 
 		[Fact]

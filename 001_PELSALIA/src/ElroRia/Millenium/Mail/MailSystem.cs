@@ -159,6 +159,20 @@ namespace ElroRia.Millenium.Mail
             return null;
         }
 
+        /// <summary>
+        /// A mail saved in this session gets its own Saved mail over the same header, as the login's.
+        /// </summary>
+        private static MailData CreateSavedData(MailData mail)
+        {
+            if (mail is MailData<ReportMail> report)
+                return CreateReportData(report.ShortData, Category.Saved);
+            if (mail is MailData<SystemMailHeader> system)
+                return new MailSystemInboxData(system.ShortData, Category.Saved);
+            if (mail is MailData<NoticeMail> notice)
+                return new MailNoticeData(notice.ShortData, Category.Saved);
+            return new MailPlayerData(((MailData<PlayerMailHeader>)mail).ShortData, Category.Saved);
+        }
+
         private static MailData CreateReportData(ReportMail report)
         {
             return CreateReportData(report, Category.Report);
@@ -218,7 +232,7 @@ namespace ElroRia.Millenium.Mail
                 mail.Save(eventData.State);
                 saved.RemoveAll(old => old.MailId == mail.MailId);
                 if (eventData.State)
-                    saved.Add(mail);
+                    saved.Add(CreateSavedData(mail));
             }
             saved.Sort((a, b) => b.Timestamp.CompareTo(a.Timestamp));
             if (eventData.State)
