@@ -361,7 +361,7 @@ namespace Millennium.Tests
 		[Fact]
 		public void ResearchTreeScreenShowsTheTreesResearches_APressedOneOpensItsDetails()
 		{
-			LogIn();
+			PlayerState player = LogIn();
 			// The laboratory's research category entry: its selection opens that tree's screen.
 			Systems.Get<ResearchSystem>().OpenResearchTreeScreen(UnlockTreeStructureType.economytreeresearch);
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ResearchTreeEntryWidget>().Count(e => e.IsInitialized) == 2);
@@ -383,6 +383,19 @@ namespace Millennium.Tests
 			Systems.Get<ResearchSystem>().OpenResearchTreeScreen(UnlockTreeStructureType.militarytreeresearch);
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ResearchTreeEntryWidget>().Any(e => e.IsInitialized));
 			Assert.Equal("Weaponry", Object.FindObjectsOfType<ResearchTreeEntryWidget>().Single(e => e.IsInitialized).transform.Find("Top").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+
+			// Its one level waited out with its details open: the current bonus shows, no next one.
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
+			Object.FindObjectsOfType<ResearchTreeEntryWidget>().Single(e => e.IsInitialized).GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Shown<ResearchDetailsDescriptionWidget>() != null && Shown<ResearchDetailsDescriptionWidget>().IsInitialized);
+			Press(Shown<ResearchDetailsScreen>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Task("RESEARCH") != null);
+			player.ResearchTasks[0].End = DateTime.UtcNow;
+			Task("RESEARCH").SecondsLeft = 0;
+			Transform description = Shown<ResearchDetailsDescriptionWidget>().transform;
+			GameStart.RunUntil(() => description.Find("Current").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "Current bonus: +5%");
+			Assert.False(description.Find("Next").gameObject.activeInHierarchy);
 		}
 
 		[Fact]

@@ -170,6 +170,12 @@ namespace ElroRia.Millenium.Research.UI.Widgets
                     RefreshWidgetVisibility(NextRank, !string.IsNullOrEmpty(NextRank.Parameters.Text));
                 }
             }
+            else
+            {
+                // No next level (the research has just been mastered): the line goes, as on a
+                // fresh open.
+                RefreshWidgetVisibility(NextRank, false);
+            }
         }
 
         private void RefreshWidgetVisibility(SlotContent slot, bool isVisible)
