@@ -100,6 +100,8 @@ namespace GameServer
         public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
         public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
         public int VeinLootSeconds = 600;
+        /// <summary>The mercenary bases' configs (their loot boxes), the client's balancing too.</summary>
+        public readonly PELSALIA.Millennium.WorldmapObjectsMetaData WorldmapObjects = LoadWorldMapData<PELSALIA.Millennium.WorldmapObjectsMetaData>("WorldmapObjects", ".");
         public int UnobtainiumLoadStatId = 1017;
         public int UnobtainiumRateStatId = 1018;
         /// <summary>Told of each outbound march that reaches its target, before it gathers, stays or turns home.</summary>
@@ -717,6 +719,13 @@ namespace GameServer
                 Draw(boxes, new Random((int)(march.March.MarchData.Id * 7919 + march.LootDraws)), march.Looted);
         }
 
+        /// <summary>A beaten mercenary base's loot: one draw of its config's loot boxes, as a vein's, seeded by the march.</summary>
+        public void Loot(ServerMarch march, MercenaryBaseData mercenary)
+        {
+            MercBase config = Array.Find(WorldmapObjects.MercBases, b => b.Id == mercenary.ConfigWodId);
+            Draw(config.FinalItemRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems)), new Random((int)march.March.MarchData.Id), march.Looted);
+        }
+
         /// <summary>
         /// One draw of loot boxes, each at its power: by its chance a box gives its number of
         /// items, each one of its contents within that power (-1: no bound), 1 to MaxQuantity of
@@ -742,9 +751,9 @@ namespace GameServer
             }
         }
 
-        private static T LoadWorldMapData<T>(string name) where T : UnityEngine.Object
+        private static T LoadWorldMapData<T>(string name, string bundle = "WorldMap") where T : UnityEngine.Object
         {
-            UnityEngine.AssetBundle data = UnityEngine.AssetBundle.LoadFromFile(Path.Combine(BuildingRules.FindData(), "Resources", "WorldMap"));
+            UnityEngine.AssetBundle data = UnityEngine.AssetBundle.LoadFromFile(Path.Combine(BuildingRules.FindData(), "Resources", bundle));
             T asset = data.LoadAsset<T>(name);
             data.Unload(false);
             return asset;

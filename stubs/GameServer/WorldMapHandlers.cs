@@ -729,7 +729,7 @@ namespace GameServer
 
         /// <summary>
         /// An attack on a mercenary base fights its defenders (DefendersPerMercenaryLevel a
-        /// level): the more units win, and a beaten base leaves the map. The attacker is told
+        /// level): the more units win, and a beaten base leaves the map, its loot the march's. The attacker is told
         /// (MarchBattleArrival notice) and gets the battle's report.
         /// </summary>
         private static void MercenaryBattle(Server server, World.ServerMarch march)
@@ -740,6 +740,8 @@ namespace GameServer
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.MercenaryBaseData.Level * server.World.DefendersPerMercenaryLevel;
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, target.Position, out double attackerLeft, out double defenderLeft);
+            if (notice.AttackerWon)
+                server.World.Loot(march, target.MercenaryBaseData);
             notice.MailId = MailHandlers.ReportBattle(server, march, null, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, new Dictionary<int, long> { { server.World.MercenaryUnitWodId, defense } },
                 null, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.MERC_BASE_ATTACK, server.World.MercenaryBaseName);
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);

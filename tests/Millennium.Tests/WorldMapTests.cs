@@ -677,7 +677,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void AMercenaryBasesBattleReportCountsTheDefendersTheBattleBeat()
+		public void AMercenaryBasesBattleReportCountsTheDefendersTheBattleBeatAndListsTheLootTheMarchBringsHome()
 		{
 			WorldMapObject mercenary = MercenaryBaseNearby();
 			long defenders = mercenary.MercenaryBaseData.Level * _server.World.DefendersPerMercenaryLevel;
@@ -692,6 +692,14 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget units = null;
 			GameStart.RunUntil(() => (units = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>()?.transform.Find("NonActivePlayerTotal")?.GetComponentInChildren<ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget>()) != null);
 			Assert.Equal(defenders.ToString(), units.transform.Find("Killed").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			// Its items list the base's loot: a draw of its loot box (501, as its info box lists it: 3001 or 3002), which the march home brings to the inventory.
+			OneTimeRewardEntry loot = null;
+			GameStart.RunUntil(() => (loot = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<OneTimeRewardEntry>()) != null);
+			Assert.Contains(loot.Model.WodId, new[] { 3001, 3002 });
+			Assert.Contains(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Loot");
+			long held = _player.ConsumableCount(loot.Model.WodId);
+			_now = _now.AddSeconds(Systems.Get<MarchSystem>().GetPlayerMarches()[0].DurationData.SecondsDuration);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(loot.Model.WodId) == held + (long)loot.Model.Amount);
 		}
 
 		[Fact]
