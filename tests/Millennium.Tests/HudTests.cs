@@ -239,6 +239,18 @@ namespace Millennium.Tests
 			Assert.Equal("Construction complete", text("Header"));
 			Assert.Equal(buildings.GetLocalizedName(300201) + " is built", text("Body"));
 			GameStart.RunUntil(() => !notice.gameObject.activeInHierarchy);
+
+			// Two riflemen trained from their production screen: the training shows in the list with its speed-up
+			// button, and leaves it once they are trained.
+			EventsManager.SendEvent(new ElroRia.Millenium.UI.Helpers.Events.OpenUnitProductionScreenEvent().Set(101));
+			ElroRia.Millenium.Units.Widgets.Production.UnitDetailProductionScreen production = null;
+			GameStart.RunUntil(() => (production = Shown<ElroRia.Millenium.Units.Widgets.Production.UnitDetailProductionScreen>()) != null);
+			production.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").CurrentValue = 2;
+			Press(production.GetComponentInLayoutSlot<DefaultButtonWidget>("TrainButton"));
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null && entry.Model.ActiveTask.Type == "UNIT");
+			Assert.Equal("Speed up", entry.transform.Find("Action").GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>() == null, 30);
+			Assert.Equal(2, player.Units[101]);
 		}
 
 		private void ClaimTheFirstQuest()
