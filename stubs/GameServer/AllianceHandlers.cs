@@ -285,7 +285,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            // The alliances whose name holds the pattern (all when none), but the player's own and
+            // The alliances whose name holds the pattern (all when none, but the player's own), but
             // those that blocked it; with the player's invitations and applications.
             server.On<GetAllianceCandidatesForPlayerRequest>((int)Id.AllianceGetAllianceCandidatesForPlayerRequest, (session, request) =>
             {
@@ -299,7 +299,7 @@ namespace GameServer
                 };
                 foreach (AllianceState alliance in world.Alliances())
                 {
-                    if (alliance.Id == session.Player.AllianceId || alliance.BlockedPlayers.Contains(session.Player.Id))
+                    if (alliance.Id == session.Player.AllianceId && string.IsNullOrEmpty(request.AllianceNamePattern) || alliance.BlockedPlayers.Contains(session.Player.Id))
                         continue;
                     if (string.IsNullOrEmpty(request.AllianceNamePattern) || alliance.Name.IndexOf(request.AllianceNamePattern, StringComparison.OrdinalIgnoreCase) >= 0)
                         response.ListAllianceCandidates.Add(world.ToMessage(alliance));

@@ -444,6 +444,11 @@ namespace Millennium.Tests
 			// The member's profile, with its alliance.
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.AllianceNameText == "Guard");
 			Assert.Equal(member.Id, GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileScreen>().Model.PlayerId);
+			// Its "Alliance" button, enabled once the search by name finds the alliance, opens its profile.
+			DefaultButtonWidget viewAlliance = GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>().GetComponentInLayoutSlot<DefaultButtonWidget>("ViewAlliance");
+			GameStart.RunUntil(() => viewAlliance.Interactable);
+			GameStart.Press(viewAlliance);
+			Assert.Equal(alliance.Id, ShownScreen<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileScreen>().Model.AllianceId);
 		}
 
 		[Fact]
