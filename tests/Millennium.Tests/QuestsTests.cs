@@ -323,21 +323,20 @@ namespace Millennium.Tests
 			Assert.Contains("Credits left: 0", texts());
 
 			// With less than the 3-day option's minimum (100), its screen tells why.
-			player.Stats[HardCurrency] = 50;
-			Raise<ServerStatsUpdatedEvent>(new PlayerStatsRequestEvent());
-			Press(Shown<VaultInvestmentScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
-			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() == null);
-			Press(Object.FindObjectsOfType<VaultInvestmentTabEntry>().Single(e => e.Model.Id == (int)InvestmentOption.OPTION_2).GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>()?.Model.InvestmentOption == InvestmentOption.OPTION_2);
+			Action<double> holdAndReopenTheThreeDayOption = credits =>
+			{
+				player.Stats[HardCurrency] = credits;
+				Raise<ServerStatsUpdatedEvent>(new PlayerStatsRequestEvent());
+				Press(Shown<VaultInvestmentScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+				GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() == null);
+				Press(Object.FindObjectsOfType<VaultInvestmentTabEntry>().Single(e => e.Model.Id == (int)InvestmentOption.OPTION_2).GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<VaultInvestmentScreen>()?.Model.InvestmentOption == InvestmentOption.OPTION_2);
+			};
+			holdAndReopenTheThreeDayOption(50);
 			Assert.Contains("You hold fewer credits than this investment's minimum. Get more in the shop.", texts());
 
 			// With its minimum held, it runs its 3 days; in French its time reads its days in "j".
-			player.Stats[HardCurrency] = 100;
-			Raise<ServerStatsUpdatedEvent>(new PlayerStatsRequestEvent());
-			Press(Shown<VaultInvestmentScreen>().GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
-			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>() == null);
-			Press(Object.FindObjectsOfType<VaultInvestmentTabEntry>().Single(e => e.Model.Id == (int)InvestmentOption.OPTION_2).GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<VaultInvestmentScreen>()?.Model.InvestmentOption == InvestmentOption.OPTION_2);
+			holdAndReopenTheThreeDayOption(100);
 			Raise<VaultStartedInvestmentEvent>(() => Press(Shown<VaultInvestmentScreen>().GetComponentsInChildren<DefaultButtonWidget>().Last()));
 			Systems.Get<LocalizationSystem>().SetLanguage("fr-FR");
 			GameStart.RunUntil(() => texts().Any(t => t.StartsWith("2j 23:59:")));
