@@ -161,9 +161,14 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CreateAccount_LinksEmailAndPasswordToThePlayersAccount()
+		public void CreateAccount_LinksEmailAndPasswordToThePlayersAccount_TheHudsAccountButtonShowsItUnconfirmed()
 		{
 			PlayerState player = LogIn();
+			// The command center at level 3: the buildings' update spawns the HUD's account button, no badge without an email.
+			player.Buildings[1] = 300103;
+			EventsManager.SendEvent(new ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent());
+			AccountFloatingButton hudButton = Opened<AccountFloatingButton>();
+			Assert.Null(hudButton.GetComponentInChildren<BadgeWidget>());
 
 			// The account screen of a player with no email opens the create-account dialog.
 			OpenAccountScreen();
@@ -174,6 +179,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Account.PlayerEmail == "ann@example.com" && !register.IsInitialized);
 			Assert.Equal("ann@example.com", player.Email);
 			Assert.Equal("secret1", player.Password);
+			GameStart.RunUntil(() => hudButton.GetComponentInChildren<BadgeWidget>() != null);
+			Assert.Equal("1", hudButton.GetComponentInChildren<BadgeWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 		}
 
 		[Fact]
