@@ -211,6 +211,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !_player.FindMail(thread.Id).Saved && !screens.IsScreenActive("MailDetailsScreen"));
 			Assert.True(screens.IsScreenActive("MailsScreen"));
 			Assert.Empty(saved.GetComponentsInChildren<MailEntry>());
+			// The Inbox's copy, over the same header as the login's Saved mail, is unsaved and read with it.
+			Assert.False(Assert.Single(Systems.Get<MailSystem>().GetMailsByType(Category.Inbox)).IsSaved);
+			Assert.Equal(0, Systems.Get<MailSystem>().GetUnreadMailsCountByCategory(Category.Inbox));
 
 			// Saved again in this session by the Inbox list's star, beside the other: the Saved tab's mail is a Saved mail.
 			MailThread scouts = MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Scouts", "At the ford", Category.Inbox);

@@ -47,7 +47,7 @@ namespace ElroRia.Millenium.Mail
                 .Add<ServerMailInboxUpdatedEvent>(e => AddMails(Category.Inbox, e.Mails, mail => CreateInboxData(mail, Category.Inbox)))
                 .Add<ServerMailNoticesUpdatedEvent>(e => AddMails(Category.Notices, e.Mails, mail => new MailNoticeData(mail, Category.Notices)))
                 .Add<ServerMailAllianceUpdatedEvent>(e => AddMails(Category.Alliance, e.Mails, mail => new MailPlayerData(mail, Category.Alliance)))
-                .Add<ServerMailSavedUpdatedEvent>(e => AddMails(Category.Saved, e.Mails, CreateSavedData))
+                .Add<ServerMailSavedUpdatedEvent>(e => AddMails(Category.Saved, e.Mails, CreateHeldSavedData))
                 .Add<ServerReadMailEvent>(OnServerReadMail)
                 .Add<ServerDeleteMailEvent>(OnServerDeleteMail)
                 .Add<ServerSaveMailEvent>(OnServerSaveMail)
@@ -157,6 +157,22 @@ namespace ElroRia.Millenium.Mail
             if (mail.AllianceMail != null)
                 return new MailPlayerData(mail.AllianceMail, Category.Saved);
             return null;
+        }
+
+        /// <summary>
+        /// A saved mail another list already holds (the Saved list comes last at login) is made over
+        /// that mail's header, so reading or unsaving either marks both; else over its own.
+        /// </summary>
+        private MailData CreateHeldSavedData(SavedMail mail)
+        {
+            MailData saved = CreateSavedData(mail);
+            foreach (KeyValuePair<Category, List<MailData>> mails in _mails)
+            {
+                MailData held = saved == null || mails.Key == Category.Saved ? null : mails.Value.Find(other => other.MailId == saved.MailId);
+                if (held != null)
+                    return CreateSavedData(held);
+            }
+            return saved;
         }
 
         /// <summary>
