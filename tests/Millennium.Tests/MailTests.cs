@@ -104,6 +104,10 @@ namespace Millennium.Tests
 			Press(Assert.Single(OpenTheInbox().GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailDetailsScreen") && Object.FindObjectOfType<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>() != null);
 			var details = Object.FindObjectOfType<MailDetailsScreen>();
+			// Two newer mails come while it is open: it is the third of three.
+			MailThread[] newer = { MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Tools", "Need saws", Category.Inbox),
+				MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Stone", "Need stone", Category.Inbox) };
+			GameStart.RunUntil(() => details.Model.AllMailCount == 3);
 			// Its reply button: the compose screen, addressed to the sender.
 			Press(details.transform.Find("Reply").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
@@ -115,8 +119,10 @@ namespace Millennium.Tests
 			screen.GetComponentInChildren<MailScreenTitleBar>().GetButton().GetComponent<Button>().onClick.Invoke();
 			GameStart.RunUntil(() => thread.Messages.Count == 2 && !screens.IsScreenActive("MailComposeScreen"));
 			Assert.Equal(new object[] { _player, "Sending two carts" }, new object[] { thread.Messages[1].Sender, thread.Messages[1].Text });
-			// The details screen's thread shows the answer too.
+			// The details screen stays on the answered mail (now the newest) and its thread shows the answer too; the newer mails stay unread.
 			GameStart.RunUntil(() => details.GetComponentsInChildren<MailMessageEntry>().Length == 2);
+			Assert.Equal(new object[] { thread.Id, 0 }, new object[] { details.Model.SelectedMail.MailId, details.Model.SelectedIndex });
+			Assert.All(newer, mail => Assert.False(_player.FindMail(mail.Id).Read));
 		}
 
 		[Fact]

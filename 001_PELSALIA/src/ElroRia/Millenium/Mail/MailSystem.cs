@@ -120,7 +120,9 @@ namespace ElroRia.Millenium.Mail
         }
 
         /// <summary>
-        /// A mail already held is replaced by the new one; the list is sorted newest first again.
+        /// A player mail already held takes the new one's header (UpdateHeader), so that the screens
+        /// showing it keep it; any other mail held is replaced by the new one. The list is sorted
+        /// newest first again.
         /// </summary>
         private void AddMails<T>(Category category, List<T> received, System.Func<T, MailData> create)
         {
@@ -130,6 +132,11 @@ namespace ElroRia.Millenium.Mail
                 MailData mail = create(received[i]);
                 if (mail == null)
                     continue;
+                if (mails.Find(old => old.MailId == mail.MailId) is MailPlayerData held)
+                {
+                    held.UpdateHeader(((MailPlayerData)mail).ShortData);
+                    continue;
+                }
                 mails.RemoveAll(old => old.MailId == mail.MailId);
                 mails.Add(mail);
             }
