@@ -261,8 +261,10 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 			Assert.Equal(300102, player.Buildings[1]);
 			Assert.Equal(4500, player.Stats[Oxygen]);
-			// The button closed the screen; opened again while the upgrade runs, it shows its in-progress tab.
+			// The button closed the screen; opened again after a new login, while the upgrade runs, it shows its in-progress tab.
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
+			GameStart.StartAndLogIn(_server, _save);
+			GameStart.RunUntil(() => Task("BUILDING") != null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
 			GameStart.RunUntil(() => Shown<BuildingOnUpgradeTab>() != null && Shown<BuildingOnUpgradeTab>().Visible && Shown<ScreenTaskWidget>() != null);
 			Assert.Equal("Cancel", Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);

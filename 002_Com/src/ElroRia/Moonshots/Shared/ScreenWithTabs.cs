@@ -204,6 +204,7 @@ namespace ElroRia.Moonshots.Shared {
             TitleBar.As<ScreenTitleBarBase>().SetTitle(Title);
 
             OpenTab(TabToOpenId);
+            StartCoroutine(LoadTabsInBackground());
         }
 
         /// <summary>
