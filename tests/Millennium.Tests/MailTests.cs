@@ -108,6 +108,8 @@ namespace Millennium.Tests
 			MailThread[] newer = { MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Tools", "Need saws", Category.Inbox),
 				MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Stone", "Need stone", Category.Inbox) };
 			GameStart.RunUntil(() => details.Model.AllMailCount == 3);
+			Press(details.GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());   // the star
+			GameStart.RunUntil(() => _player.FindMail(thread.Id).Saved);
 			// Its reply button: the compose screen, addressed to the sender.
 			Press(details.transform.Find("Reply").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailComposeScreen") && Object.FindObjectOfType<MailComposeScreen>().IsInitialized);
@@ -123,6 +125,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => details.GetComponentsInChildren<MailMessageEntry>().Length == 2);
 			Assert.Equal(new object[] { thread.Id, 0 }, new object[] { details.Model.SelectedMail.MailId, details.Model.SelectedIndex });
 			Assert.All(newer, mail => Assert.False(_player.FindMail(mail.Id).Read));
+			// Its Saved mail takes the new header too.
+			Assert.Same(((MailPlayerData)details.Model.SelectedMail).ShortData, ((MailPlayerData)Assert.Single(Systems.Get<MailSystem>().GetMailsByType(Category.Saved))).ShortData);
 		}
 
 		[Fact]

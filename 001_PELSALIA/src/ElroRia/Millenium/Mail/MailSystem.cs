@@ -121,8 +121,8 @@ namespace ElroRia.Millenium.Mail
 
         /// <summary>
         /// A player mail already held takes the new one's header (UpdateHeader), so that the screens
-        /// showing it keep it; any other mail held is replaced by the new one. The list is sorted
-        /// newest first again.
+        /// showing it keep it, and its Saved mail takes it too; any other mail held is replaced by the
+        /// new one. The list is sorted newest first again.
         /// </summary>
         private void AddMails<T>(Category category, List<T> received, System.Func<T, MailData> create)
         {
@@ -135,6 +135,7 @@ namespace ElroRia.Millenium.Mail
                 if (mails.Find(old => old.MailId == mail.MailId) is MailPlayerData held)
                 {
                     held.UpdateHeader(((MailPlayerData)mail).ShortData);
+                    (GetMailsByType(Category.Saved).Find(saved => saved.MailId == held.MailId) as MailPlayerData)?.UpdateHeader(held.ShortData);
                     continue;
                 }
                 mails.RemoveAll(old => old.MailId == mail.MailId);
