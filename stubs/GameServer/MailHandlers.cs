@@ -146,8 +146,12 @@ namespace GameServer
                 ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries);
                 if (error != null)
                     return Reply.Fail(new DeleteMailResponse { Error = error }.ToBytes());
+                // A saved mail leaves its category only: it stays on the Saved list.
                 foreach (MailEntry entry in entries)
-                    session.Player.Mails.Remove(entry);
+                    if (entry.Saved)
+                        entry.Category = Category.Saved;
+                    else
+                        session.Player.Mails.Remove(entry);
                 return Reply.Ok(new DeleteMailResponse().ToBytes());
             });
 
@@ -305,8 +309,12 @@ namespace GameServer
                 ErrorMessage error = FindMails(session, request.MailId, Category.Saved, out entries);
                 if (error != null)
                     return Reply.Fail(new DeleteSavedMailResponse { Error = error }.ToBytes());
+                // One held on the Saved list only (deleted from its category) is gone then.
                 foreach (MailEntry entry in entries)
-                    entry.Saved = false;
+                    if (entry.Category == Category.Saved)
+                        session.Player.Mails.Remove(entry);
+                    else
+                        entry.Saved = false;
                 return Reply.Ok(new DeleteSavedMailResponse().ToBytes());
             });
         }

@@ -1,7 +1,7 @@
 // Stand-in for the game's server: player mail. A mail is a conversation (subject and messages)
-// between players; each participant holds it in a category (inbox or alliance) with its own read
-// and saved state. A battle the server resolves leaves a report with each side (its own view of
-// the battle, the details shared).
+// between players; each participant holds it in a category (inbox or alliance; Saved once deleted
+// from there while saved) with its own read and saved state. A battle the server resolves leaves
+// a report with each side (its own view of the battle, the details shared).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,7 +94,7 @@ namespace GameServer
             foreach (long id in thread.Participants)
             {
                 MailEntry entry = Find(id).FindMail(thread.Id);
-                if (entry != null)
+                if (entry != null && entry.Category != Category.Saved)
                     category = entry.Category;
             }
             foreach (long id in thread.Participants)
@@ -106,6 +106,8 @@ namespace GameServer
                     entry = new MailEntry { Thread = thread, Category = category };
                     participant.Mails.Add(entry);
                 }
+                if (entry.Category == Category.Saved)
+                    entry.Category = category;
                 entry.Read = participant == sender;
             }
         }

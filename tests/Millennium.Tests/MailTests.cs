@@ -132,8 +132,9 @@ namespace Millennium.Tests
 		[Fact]
 		public void MailWaitingAtLoginAndNewMailShowInTheInbox_ThenOneIsReadAndOneDeleted()
 		{
-			// A mail written while the player was away; the next start loads the inbox.
+			// A mail written while the player was away (and saved); the next start loads the inbox.
 			MailThread waiting = _server.World.SendMail(_friend, new List<PlayerState> { _player }, "Hello", "Meet at the gate", Category.Inbox);
+			_player.FindMail(waiting.Id).Saved = true;
 			GameStart.StartAndLogIn(_server, _save);
 			var mails = Systems.Get<MailSystem>();
 			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
@@ -153,8 +154,15 @@ namespace Millennium.Tests
 
 			EventsManager.SendEvent(new DeleteMailRequestEvent().Set(new List<string> { waiting.Id }, Category.Inbox));
 			GameStart.RunUntil(() => mails.GetMailsByType(Category.Inbox).Count == 1);
-			Assert.Null(_player.FindMail(waiting.Id));
 			Assert.NotNull(_friend.FindMail(waiting.Id));
+			// Saved, it stays on the Saved tab (at the next login too), opens there and its unsave deletes it.
+			GameStart.StartAndLogIn(_server, _save);
+			Press(Assert.Single(OpenTheInbox(Category.Saved).GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<MailDetailsScreen>()?.GetComponentInChildren<MailMessageEntry>() != null);
+			Assert.Contains(Shown<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>().GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text == "Meet at the gate");
+			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());   // the star
+			GameStart.RunUntil(() => _player.FindMail(waiting.Id) == null && Systems.Get<MailSystem>().GetMailsByType(Category.Saved).Count == 0);
+			Assert.Single(Systems.Get<MailSystem>().GetMailsByType(Category.Inbox));
 		}
 
 		[Fact]
