@@ -1,8 +1,8 @@
 // Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
 // receivers (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
-// server resolves reports to both sides (NewReport notice), read, deleted and detailed on demand
-// (a scout report's details too, and a timed crafting's report, its equipment).
+// server resolves reports to both sides (NewReport notice), read, deleted, saved and detailed on
+// demand (a scout report's details too, and a timed crafting's report, its equipment).
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
@@ -92,9 +92,13 @@ namespace GameServer
                     SavedMails = new List<SavedMail>()
                 };
                 List<Category> categories = request.Category ?? new List<Category>();
-                if (categories.Contains(Category.Report))
-                    foreach (BattleReportEntry report in session.Player.Reports)
+                foreach (BattleReportEntry report in session.Player.Reports)
+                {
+                    if (categories.Contains(Category.Report))
                         response.Reports.Add(world.ToHeader(report));
+                    if (categories.Contains(Category.Saved) && report.Header.Saved)
+                        response.SavedMails.Add(new SavedMail { Report = world.ToHeader(report) });
+                }
                 foreach (MailEntry entry in session.Player.Mails)
                 {
                     if (categories.Contains(entry.Category) && entry.Category == Category.Inbox)
@@ -122,11 +126,14 @@ namespace GameServer
                     return Reply.Ok(new MarkMailAsReadResponse().ToBytes());
                 }
                 List<MailEntry> entries;
-                ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries);
+                List<BattleReportEntry> saved = new List<BattleReportEntry>();
+                ErrorMessage error = FindMails(session, request.MailId, request.Category, out entries, saved);
                 if (error != null)
                     return Reply.Fail(new MarkMailAsReadResponse { Error = error }.ToBytes());
                 foreach (MailEntry entry in entries)
                     entry.Read = true;
+                foreach (BattleReportEntry report in saved)
+                    report.Header.Read = true;
                 return Reply.Ok(new MarkMailAsReadResponse().ToBytes());
             });
 
@@ -292,21 +299,28 @@ namespace GameServer
             server.On<SaveMailRequest>((int)CommandId.SaveMail, (session, request) =>
             {
                 List<MailEntry> entries;
-                ErrorMessage error = FindMails(session, new List<string> { request.MailId }, request.Category, out entries);
+                List<BattleReportEntry> reports = new List<BattleReportEntry>();
+                ErrorMessage error = FindMails(session, new List<string> { request.MailId }, request.Category, out entries, reports);
                 if (error != null)
                     return Reply.Fail(new SaveMailResponse { Error = error }.ToBytes());
-                entries[0].Saved = true;
+                foreach (MailEntry entry in entries)
+                    entry.Saved = true;
+                foreach (BattleReportEntry report in reports)
+                    report.Header.Saved = true;
                 return Reply.Ok(new SaveMailResponse().ToBytes());
             });
 
             server.On<DeleteSavedMailRequest>((int)CommandId.DeleteSavedMail, (session, request) =>
             {
                 List<MailEntry> entries;
-                ErrorMessage error = FindMails(session, request.MailId, Category.Saved, out entries);
+                List<BattleReportEntry> reports = new List<BattleReportEntry>();
+                ErrorMessage error = FindMails(session, request.MailId, Category.Saved, out entries, reports);
                 if (error != null)
                     return Reply.Fail(new DeleteSavedMailResponse { Error = error }.ToBytes());
                 foreach (MailEntry entry in entries)
                     entry.Saved = false;
+                foreach (BattleReportEntry report in reports)
+                    report.Header.Saved = false;
                 return Reply.Ok(new DeleteSavedMailResponse().ToBytes());
             });
         }
@@ -333,9 +347,10 @@ namespace GameServer
 
         /// <summary>
         /// The player's mails of the ids, all of them in the category (Saved: saved ones of any);
-        /// an error when one is missing.
+        /// an error when one is missing. Where reports is given, its reports of the ids (Report: any,
+        /// Saved: saved ones) go to it.
         /// </summary>
-        private static ErrorMessage FindMails(Session session, List<string> ids, Category category, out List<MailEntry> entries)
+        private static ErrorMessage FindMails(Session session, List<string> ids, Category category, out List<MailEntry> entries, List<BattleReportEntry> reports = null)
         {
             entries = new List<MailEntry>();
             if (session.Player == null)
@@ -344,6 +359,12 @@ namespace GameServer
                 return AccountHandlers.Refused("No mail given");
             foreach (string id in ids)
             {
+                BattleReportEntry report = session.Player.FindReport(id);
+                if (reports != null && report != null && (category == Category.Report || report.Header.Saved))
+                {
+                    reports.Add(report);
+                    continue;
+                }
                 MailEntry entry = session.Player.FindMail(id);
                 if (entry == null || (category == Category.Saved ? !entry.Saved : entry.Category != category))
                     return AccountHandlers.Refused("No mail " + id + " in " + category);

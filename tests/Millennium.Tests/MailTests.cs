@@ -314,6 +314,8 @@ namespace Millennium.Tests
 			Func<Widget, string, string> text = (widget, slot) => widget.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
 			Assert.Equal("0", text(GameStart.Shown<MailBattleResultsUnitsWidget>(), "Survived"));
 			GameStart.RunUntil(() => _player.Reports[0].Header.Read);
+			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());   // the star
+			GameStart.RunUntil(() => _player.Reports[0].Header.Saved);
 			Assert.Equal("Battle details", text(GameStart.Shown<MailBattleResultsWidget>(), "Details"));
 			Assert.Contains(GameStart.Shown<MailBattleResultsWidget>().GetComponentsInChildren<TMPro.TMP_Text>(), label => label.text.Contains($">K:{home.Position.RegionId} X:{home.Position.TilePosition.X} Y:{home.Position.TilePosition.Y}<"));
 			Press(GameStart.Shown<MailBattleResultsWidget>().transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
@@ -326,6 +328,20 @@ namespace Millennium.Tests
 
 			// A report the player does not hold has no details.
 			Refused(new GetBattleReportDetailsCommand(new MailBattleReportData(new ReportMail { Id = "report-none", Type = ReportType.PVP }, Category.Report)));
+
+			// Saved, it is on the Saved tab after a new login (unread, as saved unopened by the list's star), opens there with its details, and its star there unsaves it.
+			_player.Reports[0].Header.Read = false;
+			GameStart.StartAndLogIn(_server, _save);
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<MailsScreen>() != null);
+			Press(Shown<MailsScreen>().transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[4].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<MailEntry>()?.Model.MailData.MailCategory == Category.Saved);
+			Press(Shown<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<MailBattleResultsUnitsWidget>() != null && _player.Reports[0].Header.Read);
+			Assert.Equal("0", text(Shown<MailBattleResultsUnitsWidget>(), "Survived"));
+			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => !_player.Reports[0].Header.Saved && Shown<MailDetailsScreen>() == null);
+			Assert.Null(Shown<MailEntry>());
 		}
 
 		[Fact]
