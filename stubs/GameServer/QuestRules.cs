@@ -106,10 +106,22 @@ namespace GameServer
         /// When the first cycle of the events and MTF seasons began.
         /// </summary>
         public DateTime CyclesStart = DateTime.UnixEpoch;
+        /// <summary>
+        /// When the server started: the MTF seasons are numbered as the client shows them, the season
+        /// running then 1, the next 2, ...
+        /// </summary>
+        public DateTime SeasonsNumberedFrom = DateTime.UtcNow;
         private ScheduledEvent _mtfSeason;
         public ScheduledEvent MtfSeason
         {
-            get { return _mtfSeason ?? Cycle(0, 0, MtfSeasonSeconds, 0, 0); }
+            get
+            {
+                if (_mtfSeason != null)
+                    return _mtfSeason;
+                ScheduledEvent season = Cycle(0, 0, MtfSeasonSeconds, 0, 0);
+                season.Id = 1 + (long)Math.Ceiling((season.Start - SeasonsNumberedFrom).TotalSeconds / MtfSeasonSeconds);
+                return season;
+            }
             set { _mtfSeason = value; }
         }
 

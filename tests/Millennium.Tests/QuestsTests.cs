@@ -369,7 +369,8 @@ namespace Millennium.Tests
 			_server.World.CreateAlliance(player, "Wardens", "WRD", "", 7001, 1);
 			player.MtfPoints = 40;
 			double before = player.StatValue(HardCurrency);
-			// Seasons of 2 seconds: the running one ends at once; the player and its alliance are first.
+			// Seasons of 2 seconds from now, numbered from now: the running one (1) ends at once; the player and its alliance are first.
+			_server.World.QuestRules.CyclesStart = _server.World.QuestRules.SeasonsNumberedFrom = DateTime.UtcNow;
 			_server.World.QuestRules.MtfSeasonSeconds = 2;
 			// Each dialog shown (one after the other) is read, then closed by its button.
 			List<string> shown = new List<string>();
@@ -379,7 +380,7 @@ namespace Millennium.Tests
 				string rewards = dialog == null ? null : string.Join(" ", dialog.GetComponentsInChildren<ElroRia.Millenium.Mail.Widgets.MailDetailsItemListWithHeaderEntry>().Select(e => e.Model.ConsumableWodId + "x" + e.Model.RewardAmount).OrderBy(t => t));
 				if (rewards != null && !shown.Contains(rewards))
 				{
-					Assert.Contains(dialog.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.EndsWith("Rank 1 with 40 points"));
+					Assert.Contains(dialog.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.StartsWith("Season 1 has ended.") && t.text.EndsWith("Rank 1 with 40 points"));
 					shown.Add(rewards);
 					Press(dialog.GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 				}
