@@ -241,6 +241,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => _player.FindMail(scouts.Id).Saved);
 			Press(saved.transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[4].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => saved.GetComponentsInChildren<MailEntry>().Length == 1);
+			// With the Inbox mail's time, not the time it was saved.
+			Assert.Equal(Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Single(m => m.MailId == scouts.Id).Timestamp, Systems.Get<MailSystem>().GetMailsByType(Category.Saved).Single().Timestamp);
 			Press(saved.GetComponentInChildren<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<MailDetailsScreen>()?.GetComponentInChildren<MailSubjectWidget>()?.IsInitialized == true);
 			Assert.Contains(Shown<MailDetailsScreen>().GetComponentInChildren<MailDetailsScreenTitleBar>().GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text == "Mail 1/1");

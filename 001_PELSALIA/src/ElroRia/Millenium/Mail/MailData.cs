@@ -67,9 +67,9 @@ namespace ElroRia.Millenium.Mail {
 
         /// <summary>
         /// Local DateTime ticks, not seconds. Subclasses set it from a relative age, so it is only
-        /// as accurate as the local clock when the mail was built.
+        /// as accurate as the local clock when the mail was built (a Saved mail takes its mail's).
         /// </summary>
-        public long Timestamp { get; protected set; }
+        public long Timestamp { get; internal set; }
 
         /// <summary>
         /// Determines whether this instance is read.

@@ -184,17 +184,22 @@ namespace ElroRia.Millenium.Mail
         }
 
         /// <summary>
-        /// A mail saved in this session gets its own Saved mail over the same header, as the login's.
+        /// A mail saved in this session gets its own Saved mail over the same header, as the login's,
+        /// and with its time (the header's age is the one it came with).
         /// </summary>
         private static MailData CreateSavedData(MailData mail)
         {
+            MailData saved;
             if (mail is MailData<ReportMail> report)
-                return CreateReportData(report.ShortData, Category.Saved);
-            if (mail is MailData<SystemMailHeader> system)
-                return new MailSystemInboxData(system.ShortData, Category.Saved);
-            if (mail is MailData<NoticeMail> notice)
-                return new MailNoticeData(notice.ShortData, Category.Saved);
-            return new MailPlayerData(((MailData<PlayerMailHeader>)mail).ShortData, Category.Saved);
+                saved = CreateReportData(report.ShortData, Category.Saved);
+            else if (mail is MailData<SystemMailHeader> system)
+                saved = new MailSystemInboxData(system.ShortData, Category.Saved);
+            else if (mail is MailData<NoticeMail> notice)
+                saved = new MailNoticeData(notice.ShortData, Category.Saved);
+            else
+                saved = new MailPlayerData(((MailData<PlayerMailHeader>)mail).ShortData, Category.Saved);
+            saved.Timestamp = mail.Timestamp;
+            return saved;
         }
 
         private static MailData CreateReportData(ReportMail report)
