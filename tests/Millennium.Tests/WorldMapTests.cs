@@ -219,6 +219,15 @@ namespace Millennium.Tests
 			// It names the base's owner and shows the owner's might, from the server's player info.
 			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name)
 				&& box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "500");
+			// Closed, then tapped again past the tracker's 90-second clean-up with no new segment: it still names the owner.
+			EventsManager.SendEvent(new ElroRia.Millenium.WorldMap.Widgets.Events.CloseInfoBoxEvent());
+			GameStart.RunUntil(() => !box.IsInitialized);
+			for (int second = 0; second < 91; second++)
+				Engine.RunFrame(1f);
+			WorldMapObject tapped = _worldMap.GetObjectById(enemy.Id);
+			EventsManager.SendEvent(new WorldMapObjectClickedEvent().Set(tapped, _worldMap.GetObjectType(tapped), (WorldMapCoordinates)enemy.Position));
+			box = ShownInfoBox<EnemyPlayerBaseInfoBox>();
+			Assert.Equal(owner.Name, box.transform.Find("OwnerText").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => Press(box, "Attack"));
 			GameStart.RunUntil(() => !box.IsInitialized);
 			MarchSetupScreen setup = Opened<MarchSetupScreen>();
