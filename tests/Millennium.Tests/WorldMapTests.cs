@@ -952,6 +952,9 @@ namespace Millennium.Tests
 			// The march stands on its tile, tapped: its box names its owner and the tile; its attack button opens the set-up, whose buttons send the troops there.
 			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)tile);
 			GameStart.RunUntil(() => marches.GetMarch(occupying.March.MarchData.Id)?.Status == MarchStatus.Stationed);
+			// Tapped past the tracker's 90-second clean-up: the march keeps its owner's record.
+			for (int second = 0; second < 91; second++)
+				Engine.RunFrame(1f);
 			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying.March.MarchData.Id));
 			StationedMarchInfoBox box = ShownInfoBox<StationedMarchInfoBox>();
 			Func<string, string> text = slot => box.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
