@@ -108,12 +108,12 @@ namespace GameServer
         /// <summary>
         /// The base's stats of units, traps and crafting a new player starts with (the server derives
         /// them from buildings and research): training capacity, trap capacity, training speed, trap
-        /// production speed, healing speed; the blueprint level, equipment inventory size, crafting
-        /// speed and cost, the fusion value coefficients (all materials, another material of the family).
+        /// production speed, healing speed, the hospital's capacity; the blueprint level, equipment
+        /// inventory size, crafting speed and cost, the fusion value coefficients (all materials, another material of the family).
         /// </summary>
         public readonly Dictionary<int, double> StartingStats = new Dictionary<int, double>
         {
-            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 }, { 8103, 1 },
+            { 1011002, 10 }, { 340006, 10 }, { 1011001, 1 }, { 1011035, 1 }, { 8103, 1 }, { 340043, 50 },
             { 8307, 1 }, { 8302, 10 }, { 8303, 1 }, { 8304, 1 }, { 8305, 1 }, { 8306, 0.5 }
         };
 

@@ -349,7 +349,12 @@ namespace GameServer
             }
             response.UnitsList = Quantities(player.Units);
             response.TrapsList = Quantities(player.Traps);
-            response.HospitalizedUnitsList = Quantities(player.Hospitalized);
+            // The units being healed stay listed as wounded until their heal ends, as the client counts them.
+            Dictionary<int, long> wounded = new Dictionary<int, long>(player.Hospitalized);
+            if (player.HospitalTask != null)
+                foreach (KeyValuePair<int, long> unit in player.HospitalTask.Units)
+                    PlayerState.Add(wounded, unit.Key, unit.Value);
+            response.HospitalizedUnitsList = Quantities(wounded);
             response.UnitsTaskList = player.UnitTasks.ConvertAll(UnitsTask);
             response.TrapsTaskList = player.TrapTask == null ? new List<TrapsTask>() : new List<TrapsTask> { TrapsTask(player.TrapTask) };
             response.HospitalsTaskList = player.HospitalTask == null ? new List<HospitalsTask>() : new List<HospitalsTask> { HospitalsTask(player.HospitalTask) };

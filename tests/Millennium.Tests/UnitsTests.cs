@@ -526,7 +526,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void WoundedUnitsAreRevivedFromTheHospitalScreenForTheirHealingCost()
+		public void WoundedUnitsAreRevivedFromTheHospitalScreenForTheirHealingCost_ItsHeaderCancelsAHealForItsCost()
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
@@ -562,6 +562,16 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
 			Assert.Equal(metal - 3 * 5, player.Stats[Metal]);
 
+			// The hospital screen's header lists the heal, whose cancel there gives its cost back: the
+			// units are wounded again, counted against the hospital's capacity.
+			CancelTheTaskFromTheBuildingScreensHeader<ElroRia.Millenium.Scripts.Units.Widgets.Hospital.HospitalBuildingHeader>(player, Hospital);
+			GameStart.RunUntil(() => units.CurrentHospitalTask == null);
+			Assert.Equal(metal, player.Stats[Metal]);
+			Assert.Equal(5, PlayerState.Held(player.Hospitalized, Rifleman));
+			Assert.Equal("Wounded: 5/50", GameStart.Shown<ElroRia.Millenium.Scripts.Units.Widgets.Hospital.HospitalCapacityBar>().GetComponentInLayoutSlot<LabelWidget>("Label").GetComponent<StyledTextMeshProUgui>().Text);
+			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 3L) }, false));
+			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
+
 			// Sped up with hard currency: the revived units are back in the army.
 			double hardCurrency = player.Stats[HardCurrency];
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
@@ -571,7 +581,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void AHealingsDeviceReminderNamesAllItsUnits_ItsEndNoticesNameEach()
+		public void AHealingsDeviceReminderNamesAllItsUnits_ALoginDuringItListsThemWounded_ItsEndNoticesNameEach()
 		{
 			PushNotifications.NativeNotifications.Reset();
 			PlayerState player = LogIn();
@@ -579,6 +589,12 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 4L) }, false));
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().CurrentHospitalTask != null);
 			Assert.Equal("4 Rifleman healed", PushNotifications.NativeNotifications.Scheduled[(int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.HOSPITAL].Message);
+
+			// Logged in again during the heal: the base's answer lists the units being healed.
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().CurrentHospitalTask != null);
+			Assert.Equal(4, Systems.Get<UnitsSystem>().GetHospitalizedCount(Rifleman));
 
 			EventsManager.SendEvent(new UnitsRevivalTimeSkipEvent().Set(new List<QuantityItemWod>(), true, false));
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text == "4 Rifleman healed");
