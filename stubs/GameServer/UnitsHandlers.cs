@@ -349,12 +349,7 @@ namespace GameServer
             }
             response.UnitsList = Quantities(player.Units);
             response.TrapsList = Quantities(player.Traps);
-            // The units being healed stay listed as wounded until their heal ends, as the client counts them.
-            Dictionary<int, long> wounded = new Dictionary<int, long>(player.Hospitalized);
-            if (player.HospitalTask != null)
-                foreach (KeyValuePair<int, long> unit in player.HospitalTask.Units)
-                    PlayerState.Add(wounded, unit.Key, unit.Value);
-            response.HospitalizedUnitsList = Quantities(wounded);
+            response.HospitalizedUnitsList = Wounded(player);
             response.UnitsTaskList = player.UnitTasks.ConvertAll(UnitsTask);
             response.TrapsTaskList = player.TrapTask == null ? new List<TrapsTask>() : new List<TrapsTask> { TrapsTask(player.TrapTask) };
             response.HospitalsTaskList = player.HospitalTask == null ? new List<HospitalsTask>() : new List<HospitalsTask> { HospitalsTask(player.HospitalTask) };
@@ -407,7 +402,7 @@ namespace GameServer
                 PlayerBaseData = new List<Com.Elroria.Millennium.Protobuf.Player.PlayerBasePrivateNoticeData> { new Com.Elroria.Millennium.Protobuf.Player.PlayerBasePrivateNoticeData
                 {
                     BaseId = world.BaseOf(player).Id, StatList = new List<Stat> { Might(world, player) }, UnitsList = Quantities(player.Units),
-                    TrapsList = Quantities(player.Traps), HospitalizedUnitsList = Quantities(player.Hospitalized)
+                    TrapsList = Quantities(player.Traps), HospitalizedUnitsList = Wounded(player)
                 } }
             }.ToBytes());
             return left;
@@ -420,6 +415,18 @@ namespace GameServer
         internal static long Survivors(long amount, double leftPercentage)
         {
             return (long)Math.Round(amount * leftPercentage / 100);
+        }
+
+        /// <summary>
+        /// The player's wounded units as the client counts them: the units being healed stay listed until their heal ends.
+        /// </summary>
+        internal static List<Quantity> Wounded(PlayerState player)
+        {
+            Dictionary<int, long> wounded = new Dictionary<int, long>(player.Hospitalized);
+            if (player.HospitalTask != null)
+                foreach (KeyValuePair<int, long> unit in player.HospitalTask.Units)
+                    PlayerState.Add(wounded, unit.Key, unit.Value);
+            return Quantities(wounded);
         }
 
         internal static List<Quantity> Quantities(Dictionary<int, long> amounts)

@@ -831,7 +831,7 @@ namespace GameServer
                     continue;
                 notice.PlayerBaseData = removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && player.Id != march.March.TargetPlayerId
                     ? new List<PlayerBasePrivateNoticeData> { new PlayerBasePrivateNoticeData { BaseId = player.BaseId, UnitsList = UnitsHandlers.Quantities(player.Units),
-                        TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Quantities(player.Hospitalized), StatList = player.StatList(new[] { world.UnobtainiumStatId }).Concat(new[] { UnitsHandlers.Might(world, player) }).ToList() } }
+                        TrapsList = UnitsHandlers.Quantities(player.Traps), HospitalizedUnitsList = UnitsHandlers.Wounded(player), StatList = player.StatList(new[] { world.UnobtainiumStatId }).Concat(new[] { UnitsHandlers.Might(world, player) }).ToList() } }
                     : new List<PlayerBasePrivateNoticeData>();
                 server.PushTo(player, 66, notice.ToBytes());
             }
