@@ -263,6 +263,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BoostScreenNewbieDialog>() != null);
 			Assert.Contains("Beginner's boost: deliveries", texts(Shown<BoostScreenNewbieDialog>()));
 			Assert.Contains("Up to level 5 of the command center", texts(Shown<BoostScreenNewbieDialog>()));
+
+			// It closes on a tap outside it: a finger lifted over the dialogs' overlay.
+			Transform overlay = Object.FindObjectOfType<ElroRia.Millenium.UI.Widgets.DialogManager>().transform.Find("Overlay");
+			UnityEngine.EventSystems.ExecuteEvents.Execute(overlay.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+			GameStart.RunUntil(() => Shown<BoostScreenNewbieDialog>() == null);
 		}
 
 		[Fact]
