@@ -109,6 +109,10 @@ namespace Millennium.Tests
 					// first-time tutorial once the HUD is ready.
 					Start.Program.SetUp(Start.Program.FindData(), _save, _server.Port);
 					WaitForHud();
+					// The footer's Main (world map) button comes locked under its cover: the base has no place on the map yet.
+					Transform main = Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Main");
+					var worldMap = Systems.Get<ElroRia.Millenium.WorldMap.WorldMapSystem>();
+					bool[] atFirst = { worldMap.IsPlayerAbleToAccessWorldmap, main.GetComponentInChildren<UnityEngine.UI.Button>().interactable, main.Find("Icon")?.gameObject.activeSelf == true };
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_START");
 					RunUntilPosted(tracking, f => f["Funnel_state_name"] == "TUTORIAL_END");
 					// The tutorial's end logs the registered player in, once, and the next start has no tutorial.
@@ -117,6 +121,9 @@ namespace Millennium.Tests
 					Assert.Equal(1, logins);
 					Assert.False(string.IsNullOrEmpty(Systems.Get<AccountSystem>().PlayerName));
 					Assert.False(Systems.Get<ElroRia.Millenium.Network.MillenniumNetworkSystem>().FirstTimeExperienceEnabled);
+					// The login puts the base on the map: the button is free, its cover gone.
+					GameStart.RunUntil(() => worldMap.IsPlayerAbleToAccessWorldmap && main.Find("Icon") == null);
+					Assert.Equal(new[] { false, false, true, true, true, false }, atFirst.Concat(new[] { worldMap.IsPlayerAbleToAccessWorldmap, main.GetComponentInChildren<UnityEngine.UI.Button>().interactable, main.Find("Icon") != null }));
 				}
 				finally
 				{
