@@ -478,7 +478,8 @@ namespace Millennium.Tests
 			Assert.Equal(4900, player.Stats[Metal]);
 			Assert.Equal(0, PlayerState.Held(player.Materials, 501));
 
-			EventsManager.SendEvent(new CraftingCancelTaskRequestEvent().Set(crafting.CurrentTask.UniqueIdPerType));
+			// The armory's screen header lists the craft: its cancel button, confirmed, cancels it.
+			CancelTheTaskFromTheBuildingScreensHeader<ArmoryBuildingHeader>(player, Armory);
 			GameStart.RunUntil(() => player.Crafting == null && crafting.CurrentTask == null);
 			Assert.Equal(5000, player.Stats[Metal]);
 			Assert.Equal(2, player.Materials[501]);
