@@ -290,6 +290,30 @@ namespace Millennium.Tests
 			DateTime later = DateTime.Now.AddSeconds(1);
 			GameStart.RunUntil(() => DateTime.Now > later);
 			Assert.Single(Object.FindObjectsOfType<ElroRia.Millenium.UI.Widgets.Screens.BuildingScreen>());
+
+			// The laboratory's upgrade to its last level, cancelled from its header after a new login:
+			// its upgrade tab, loaded hidden with no rows while it ran, lists each requirement row once,
+			// though the cancel refreshes it several times in one frame.
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(1, 300102, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(1) == 300102);
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, Laboratory, true));
+			GameStart.RunUntil(() => Systems.Get<MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(2, 300202));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			GameStart.StartAndLogIn(_server, _save);
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(2));
+			GameStart.RunUntil(() => Shown<LaboratoryBuildingHeader>()?.GetComponentInChildren<ScreenTaskWidget>() != null);
+			Press(Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			GameStart.RunUntil(() => Task("BUILDING") == null);
+			later = DateTime.Now.AddSeconds(1);
+			GameStart.RunUntil(() => DateTime.Now > later);
+			string[] rows = Shown<LaboratoryScreen>().GetComponentInChildren<BuildingUpgradeTab>().GetComponentsInChildren<CostsAndBenefitsRequirementEntry>()
+				.Select(e => e.transform.Find("Description").GetComponentInChildren<TMPro.TextMeshProUGUI>().text).ToArray();
+			Assert.Equal(2, rows.Length);
+			Assert.Equal("<color=#33CC33>Command center level 2</color>", rows[0]);
 		}
 
 		[Fact]

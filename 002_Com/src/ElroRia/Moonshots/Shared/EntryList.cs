@@ -23,6 +23,7 @@ namespace ElroRia.Moonshots.Shared
         protected List<Widget> Entries = new List<Widget>();
         protected List<RectTransform> EntriesTransforms = new List<RectTransform>();
         protected Dictionary<int, int> EntriesIdsToIndex = new Dictionary<int, int>();
+        private int _initializations;
 
         protected VerticalLayoutGroup EntryContainerLayoutGroup
         {           
@@ -82,6 +83,7 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         protected virtual IPromise InitializeEntries()
         {
+            _initializations++;
             EntriesTransforms.Clear();
             EntriesIdsToIndex.Clear();
             
@@ -195,8 +197,10 @@ namespace ElroRia.Moonshots.Shared
 
         protected Func<IPromise> AddEntry(Widget prefab, object parameters, int id)
         {
-            // Spawn failures are only logged, and the sequence continues.
-            return () => AssetProvider.GetWidget(prefab, parameters, Container).Then(widget => { OnEntryInitialized(widget, id); }, Debug.LogWarning);
+            // Spawn failures are only logged, and the sequence continues; a spawn that resolves after
+            // a later InitializeEntries is disposed, since that call spawns its own.
+            int initialization = _initializations;
+            return () => AssetProvider.GetWidget(prefab, parameters, Container).Then(widget => { if (initialization != _initializations) widget.Dispose(); else OnEntryInitialized(widget, id); }, Debug.LogWarning);
         }
 
         public Widget GetEntryWidget(int index)
