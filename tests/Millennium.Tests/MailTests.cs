@@ -307,8 +307,16 @@ namespace Millennium.Tests
 			var home = _server.World.BaseOf(_player);
 			World.ServerMarch raid = _server.World.SendMarch(_friend, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, home.Position, home.Id,
 				new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } });
+			// The map around the base tells of the raid: the HUD's incoming-attack button counts it, and its press goes to it.
+			Systems.Get<ElroRia.Millenium.WorldMap.WorldMapSystem>().WorldmapObjectsRequest((ElroRia.Millenium.WorldMap.WorldMapCoordinates)home.Position);
+			ActOfWarButtonWidget attacks = null;
+			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (attacks = Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>()) != null && attacks.IsInitialized);
+			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
+			Assert.Equal(raid.March.MarchData.Id, RunUntilEvent<MarchClickedEvent>(() => Press(attacks)).Id);
 			now = now.AddSeconds(raid.Seconds + 1);
 			_server.World.AdvanceMarches();
+			// Landed, the attack is no longer coming: the button goes.
+			GameStart.RunUntil(() => Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>() == null);
 			Assert.Equal(ReportStatus.COMPLETE_VICTORY, Assert.Single(_friend.Reports).Header.Status);
 			var mails = Systems.Get<MailSystem>();
 			GameStart.RunUntil(() => mails.GetMailsByType(Category.Report).Count == 1);
