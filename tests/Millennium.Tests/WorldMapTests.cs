@@ -543,7 +543,14 @@ namespace Millennium.Tests
 			Systems.Get<ISendCommand>().SendCommand(new UpdatePlayerInventoryCommand());
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(speedUpItem) == 1);
 			_now = _now.AddSeconds(15);
-			UnityEngine.UI.Button speedUp = Button(MarchListEntry(), "SpeedUp");
+			// The moving march's boxes (its box on the map, its march list entry) show its speed against the highest: the beginner's twice the units' speed of 3 times.
+			Func<Widget, string> speed = box => box?.GetComponentInChildren<ElroRia.Millenium.Consumables.Widgets.Dialogs.MarchBoost>()?.GetComponentInChildren<UnityEngine.UI.Text>().text;
+			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying));
+			MarchInfoBox box = ShownInfoBox<MarchInfoBox>();
+			GameStart.RunUntil(() => speed(box) == "x2 / x3");
+			MarchManagerInfoBox listed = MarchListEntry();
+			GameStart.RunUntil(() => speed(listed) == "x2 / x3");
+			UnityEngine.UI.Button speedUp = Button(listed, "SpeedUp");
 			Assert.True(speedUp.IsInteractable());
 			speedUp.onClick.Invoke();
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
@@ -558,6 +565,10 @@ namespace Millennium.Tests
 			GameStart.Press(use);
 			GameStart.RunUntil(() => marches.GetMarch(occupying).DurationData.SecondsDuration == 10);
 			Assert.Equal(0, _player.ConsumableCount(speedUpItem));
+			// Sped up, its box shows it at the highest speed once the speed-up screen is closed (the back key).
+			Input.PressKey(KeyCode.Escape);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(occupying));
+			GameStart.RunUntil(() => speed(GameStart.Shown<MarchInfoBox>()) == "Max speed");
 
 			_now = _now.AddSeconds(10);
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
