@@ -447,6 +447,7 @@ namespace GameServer
                 if (defender == null)
                     session.Player.Stats[world.PveLicenceStatId] = session.Player.StatValue(world.PveLicenceStatId) - 1;
                 World.ServerMarch march = world.SendMarch(session.Player, defender != null ? MarchType.Attack : MarchType.AtkBoss, target.Position, target.Id, request.UnitList);
+                PushIncoming(server, march);
                 return Reply.Ok(new SendMilitaryMarchToAttackBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = 0,
                     StatList = (defender == null ? session.Player.StatList(new[] { world.PveLicenceStatId }) : new List<Stat>()).Concat(new[] { UnitsHandlers.Might(world, session.Player) }).ToList() }.ToBytes());
             });
@@ -473,6 +474,7 @@ namespace GameServer
                 // Scouts go without units; the base's level sets their cost.
                 session.Player.Stats[world.ScoutCostStatId] = session.Player.StatValue(world.ScoutCostStatId) - cost;
                 World.ServerMarch march = world.SendMarch(session.Player, MarchType.Scout, target.Position, target.Id, new List<Quantity>());
+                PushIncoming(server, march);
                 return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = session.Player.StatList(new[] { world.ScoutCostStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
@@ -835,6 +837,18 @@ namespace GameServer
                     : new List<PlayerBasePrivateNoticeData>();
                 server.PushTo(player, 66, notice.ToBytes());
             }
+        }
+
+        /// <summary>
+        /// Tells the player whose base a march sets out against that it is coming (PlayerPrivateUpdate
+        /// notice, 66), as the player's marches (610) then list it.
+        /// </summary>
+        private static void PushIncoming(Server server, World.ServerMarch march)
+        {
+            PlayerState target = server.World.Find(march.March.TargetPlayerId);
+            if (target != null)
+                server.PushTo(target, 66, new PlayerPrivateUpdateNotice { UpdatedMarch = new List<UpdatedMarch> { new UpdatedMarch { March = march.March, Reason = MarchUpdateReason.Created } },
+                    Players = new List<Player> { PlayerOf(march.Owner) } }.ToBytes());
         }
 
         /// <summary>

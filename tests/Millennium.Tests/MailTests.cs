@@ -305,12 +305,18 @@ namespace Millennium.Tests
 			_server.World.Clock = () => now;
 			_player.Units[101] = 3;
 			var home = _server.World.BaseOf(_player);
-			World.ServerMarch raid = _server.World.SendMarch(_friend, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, home.Position, home.Id,
-				new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } });
-			// The map around the base tells of the raid: the HUD's incoming-attack button counts it, and its press goes to it.
-			Systems.Get<ElroRia.Millenium.WorldMap.WorldMapSystem>().WorldmapObjectsRequest((ElroRia.Millenium.WorldMap.WorldMapCoordinates)home.Position);
+			// The enemy sends the raid from its device; the server tells the player, who has not opened the map: the HUD's
+			// incoming-attack button counts it, and its press goes to it.
+			_friend.Units[101] = 5;
+			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
+			new LoginCommand(_friend.Id, null, null, _friend.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
+			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			var setUp = new MarchSetupModel { OwningBasePosition = new Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObjectPosition { ObjectId = _friend.BaseId, Position = _server.World.BaseOf(_friend).Position }, Target = home };
+			setUp.Units[101] = 5;
+			new SendMilitaryMarchToAttackBaseCommand(setUp).GetBinaryCommand().WriteTo(device.GetStream());
 			ActOfWarButtonWidget attacks = null;
 			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (attacks = Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>()) != null && attacks.IsInitialized);
+			World.ServerMarch raid = _server.World.Marches.Values.Single(m => m.Owner == _friend);
 			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
 			Assert.Equal(raid.March.MarchData.Id, RunUntilEvent<MarchClickedEvent>(() => Press(attacks)).Id);
 			now = now.AddSeconds(raid.Seconds + 1);
