@@ -137,7 +137,16 @@ namespace GameServer
                 if (alliance.Recruitment == OpenRecruitmentOption.Open || alliance.Invited.Contains(session.Player.Id))
                     Join(server, alliance, session.Player);
                 else if (!alliance.Applicants.Contains(session.Player.Id))
+                {
                     alliance.Applicants.Add(session.Player.Id);
+                    // The online members who may manage invitations hear of the applicant (its id, no alliance name).
+                    foreach (long id in alliance.Members)
+                        if (OfficerError(world.Find(id), alliance) == null)
+                            server.PushTo(world.Find(id), CcmType.AllianceInviteUpdateNotice, new AllianceInviteUpdateNotice
+                            {
+                                InvitationParameters = new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id }
+                            }.ToBytes());
+                }
                 return Reply.Ok(new JoinAllianceResponse
                 {
                     Alliance = world.ToMessage(alliance),

@@ -556,6 +556,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) == null && RecruitRow("Applications", declined.Id) == null);
 			Assert.Equal(new object[] { alliance.Id, 0L }, new object[] { accepted.AllianceId, declined.AllianceId });
 			Assert.Empty(alliance.Applicants);
+
+			// A player applies on its device while the tab is open: the officers are told, the row shows at once.
+			alliance.Recruitment = OpenRecruitmentOption.Closed;
+			PlayerState applicant = OtherPlayer();
+			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
+			new LoginCommand(applicant.Id, null, null, applicant.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
+			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			new JoinAllianceCommand(alliance.Id).GetBinaryCommand().WriteTo(device.GetStream());
+			GameStart.RunUntil(() => RecruitRow("Applications", applicant.Id) != null);
 		}
 
 		/// <summary>Types the name into the tab's search field and presses its search button.</summary>
