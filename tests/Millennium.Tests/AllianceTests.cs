@@ -525,6 +525,18 @@ namespace Millennium.Tests
 			GameStart.Press(Button("Blocked", pest.Id, "AffirmativeButton"));
 			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) == null && RecruitRow("Searched", pest.Id) != null);
 			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
+
+			// The Alliances tab: another alliance found by its name is blocked, listed as blocked, and unblocked.
+			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Wolves", "WLF", "", 7001, 1);
+			GameStart.Press(GameStart.Shown<ManageBlockedListScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<BlockingAlliancesTab>() != null);
+			Search(GameStart.Shown<BlockingAlliancesTab>(), "Wolves");
+			GameStart.Press(Button("Searched", wolves.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) != null && RecruitRow("Searched", wolves.Id) == null);
+			Assert.Equal(new List<long> { wolves.Id }, _server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);
+			GameStart.Press(Button("Blocked", wolves.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) == null && RecruitRow("Searched", wolves.Id) != null);
+			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);
 		}
 
 		[Fact]
