@@ -263,6 +263,12 @@ namespace Millennium.Tests
 			Assert.Equal(4500, player.Stats[Oxygen]);
 			// The button closed the screen; opened again after a new login, while the upgrade runs, it shows its in-progress tab.
 			GameStart.RunUntil(() => Shown<BuildingUpgradeTab>() == null);
+			// Ten seconds at the base with nothing open after this long task, the player in no alliance is invited to join one, once.
+			GameStart.RunUntil(() => Shown<PELSALIA.Millennium.IncentivizedAllianceScreen>() != null, 30);
+			Shown<PELSALIA.Millennium.IncentivizedAllianceScreen>().Close();
+			int frames = 0;
+			GameStart.RunUntil(() => ++frames > 750, 30);
+			Assert.Null(Shown<PELSALIA.Millennium.IncentivizedAllianceScreen>());
 			GameStart.StartAndLogIn(_server, _save);
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(1));
