@@ -525,6 +525,18 @@ namespace Millennium.Tests
 			GameStart.Press(Button("Blocked", pest.Id, "AffirmativeButton"));
 			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) == null && RecruitRow("Searched", pest.Id) != null);
 			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
+
+			// The Alliances tab: another alliance found by its name is blocked, listed as blocked, and unblocked.
+			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Wolves", "WLF", "", 7001, 1);
+			GameStart.Press(GameStart.Shown<ManageBlockedListScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => GameStart.Shown<BlockingAlliancesTab>() != null);
+			Search(GameStart.Shown<BlockingAlliancesTab>(), "Wolves");
+			GameStart.Press(Button("Searched", wolves.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) != null && RecruitRow("Searched", wolves.Id) == null);
+			Assert.Equal(new List<long> { wolves.Id }, _server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);
+			GameStart.Press(Button("Blocked", wolves.Id, "AffirmativeButton"));
+			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) == null && RecruitRow("Searched", wolves.Id) != null);
+			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);
 		}
 
 		[Fact]
@@ -556,6 +568,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) == null && RecruitRow("Applications", declined.Id) == null);
 			Assert.Equal(new object[] { alliance.Id, 0L }, new object[] { accepted.AllianceId, declined.AllianceId });
 			Assert.Empty(alliance.Applicants);
+
+			// A player applies on its device while the tab is open: the officers are told, the row shows at once.
+			alliance.Recruitment = OpenRecruitmentOption.Closed;
+			PlayerState applicant = OtherPlayer();
+			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
+			new LoginCommand(applicant.Id, null, null, applicant.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
+			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			new JoinAllianceCommand(alliance.Id).GetBinaryCommand().WriteTo(device.GetStream());
+			GameStart.RunUntil(() => RecruitRow("Applications", applicant.Id) != null);
 		}
 
 		/// <summary>Types the name into the tab's search field and presses its search button.</summary>
