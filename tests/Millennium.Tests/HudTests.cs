@@ -298,6 +298,24 @@ namespace Millennium.Tests
 			Assert.Equal("Finish it for free", hint.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
 			Assert.Equal(300301, guide.BuildingLevelWodId);
+
+			// The highlighted button finishes it; an hour on the server's clock fills the refinery's metal to its 6,000, the
+			// metal quest's next level (1002), of which the server tells the client nothing.
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			var book = Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler;
+			Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => player.Stats.GetValueOrDefault(30) == 18000);
+			DateTime now = DateTime.UtcNow;
+			_server.World.Clock = () => now.AddHours(1);
+			GameStart.RunUntil(() => player.Stats[10] == 6000);
+			// The refinery's upgrade (100 metal, filled again while it runs) finished for free: its completion brings the quest
+			// done to the quest book.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300302));
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null && player.Stats[10] == 5900);
+			_server.World.Clock = () => now.AddHours(2);
+			GameStart.RunUntil(() => player.Stats[10] == 6000);
+			Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => book.IsQuestCompleted(1002));
 		}
 
 		[Fact]
