@@ -322,6 +322,9 @@ namespace Millennium.Tests
 		public void RecommendedQuest_APackUsedOnAScreenCompletesIt_TheScreensCloseRunsTheHudsCompletionThrough()
 		{
 			GameStart.StartAndLogIn(_server, _save);
+			var guided = new List<GuideQuestEvent>();
+			Action<GuideQuestEvent> onGuide = e => guided.Add(e);
+			EventsManager.AddListener(onGuide);
 			WaitForHud();
 			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
 			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null
@@ -334,11 +337,22 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Millenium.UI.Helpers.Events.OpenConsumablesScreenEvent());
 			ElroRia.Millenium.Consumables.Widgets.PlayerStoreConsumableScreen screen = null;
 			GameStart.RunUntil(() => (screen = Shown<ElroRia.Millenium.Consumables.Widgets.PlayerStoreConsumableScreen>()) != null);
+			// The player stays on it for more than ten seconds.
+			float opened = Time.time;
+			GameStart.RunUntil(() => Time.time - opened > 12, 30);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler.IsQuestCompleted(1101));
 			Press(screen.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			float closed = Time.time;
 			GameStart.RunUntil(() => !goTo.Interactable);
 			GameStart.RunUntil(() => goTo.Interactable);
+
+			// Ten seconds at the base with nothing open, counted from the screen's close, start the step-by-step guide of the
+			// recommended quest, now the silicates one; none started while the screen was open.
+			GameStart.RunUntil(() => guided.Count > 0, 30);
+			EventsManager.RemoveListener(onGuide);
+			Assert.True(Time.time - closed >= 10);
+			Assert.Equal(new[] { "1201 StepByStep" }, guided.Select(e => e.QuestLevelWodId + " " + e.GuidanceToFollow));
 		}
 
 		[Fact]
