@@ -305,12 +305,33 @@ namespace Millennium.Tests
 			Assert.Equal("Finish it for free", hint.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			var guide = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.GuideTrees.QuestIncreaseProductionGuide>();
 			Assert.Equal(300301, guide.BuildingLevelWodId);
+
+			// The highlighted button finishes it; an hour on the server's clock fills the refinery's metal to its 6,000, the
+			// metal quest's next level (1002), of which the server tells the client nothing.
+			GameServer.PlayerState player = _server.World.Find(Systems.Get<AccountSystem>().PlayerId);
+			var book = Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler;
+			Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => player.Stats.GetValueOrDefault(30) == 18000);
+			DateTime now = DateTime.UtcNow;
+			_server.World.Clock = () => now.AddHours(1);
+			GameStart.RunUntil(() => player.Stats[10] == 6000);
+			// The refinery's upgrade (100 metal, filled again while it runs) finished for free: its completion brings the quest
+			// done to the quest book.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, 300302));
+			GameStart.RunUntil(() => (entry = Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null && player.Stats[10] == 5900);
+			_server.World.Clock = () => now.AddHours(2);
+			GameStart.RunUntil(() => player.Stats[10] == 6000);
+			Press(entry.transform.Find("Action").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => book.IsQuestCompleted(1002));
 		}
 
 		[Fact]
 		public void RecommendedQuest_APackUsedOnAScreenCompletesIt_TheScreensCloseRunsTheHudsCompletionThrough()
 		{
 			GameStart.StartAndLogIn(_server, _save);
+			var guided = new List<GuideQuestEvent>();
+			Action<GuideQuestEvent> onGuide = e => guided.Add(e);
+			EventsManager.AddListener(onGuide);
 			WaitForHud();
 			ElroRia.Millenium.Quest.Widgets.HudRecommendedText recommended = null;
 			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null
@@ -323,11 +344,22 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new ElroRia.Millenium.UI.Helpers.Events.OpenConsumablesScreenEvent());
 			ElroRia.Millenium.Consumables.Widgets.PlayerStoreConsumableScreen screen = null;
 			GameStart.RunUntil(() => (screen = Shown<ElroRia.Millenium.Consumables.Widgets.PlayerStoreConsumableScreen>()) != null);
+			// The player stays on it for more than ten seconds.
+			float opened = Time.time;
+			GameStart.RunUntil(() => Time.time - opened > 12, 30);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Quest.QuestsSystem>().BaseQuestHandler.IsQuestCompleted(1101));
 			Press(screen.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			float closed = Time.time;
 			GameStart.RunUntil(() => !goTo.Interactable);
 			GameStart.RunUntil(() => goTo.Interactable);
+
+			// Ten seconds at the base with nothing open, counted from the screen's close, start the step-by-step guide of the
+			// recommended quest, now the silicates one; none started while the screen was open.
+			GameStart.RunUntil(() => guided.Count > 0, 30);
+			EventsManager.RemoveListener(onGuide);
+			Assert.True(Time.time - closed >= 10);
+			Assert.Equal(new[] { "1201 StepByStep" }, guided.Select(e => e.QuestLevelWodId + " " + e.GuidanceToFollow));
 		}
 
 		[Fact]
