@@ -94,7 +94,7 @@ namespace GameServer
                 List<Category> categories = request.Category ?? new List<Category>();
                 foreach (BattleReportEntry report in session.Player.Reports)
                 {
-                    if (categories.Contains(Category.Report))
+                    if (categories.Contains(Category.Report) && !report.SavedOnly)
                         response.Reports.Add(world.ToHeader(report));
                     if (categories.Contains(Category.Saved) && report.Header.Saved)
                         response.SavedMails.Add(new SavedMail { Report = world.ToHeader(report) });
@@ -145,8 +145,12 @@ namespace GameServer
                     ErrorMessage refused = FindReports(session, request.MailId, out reports);
                     if (refused != null)
                         return Reply.Fail(new DeleteMailResponse { Error = refused }.ToBytes());
+                    // A saved report leaves its tab only: it stays on the Saved list.
                     foreach (BattleReportEntry report in reports)
-                        session.Player.Reports.Remove(report);
+                        if (report.Header.Saved)
+                            report.SavedOnly = true;
+                        else
+                            session.Player.Reports.Remove(report);
                     return Reply.Ok(new DeleteMailResponse().ToBytes());
                 }
                 List<MailEntry> entries;
@@ -328,7 +332,10 @@ namespace GameServer
                     else
                         entry.Saved = false;
                 foreach (BattleReportEntry report in reports)
-                    report.Header.Saved = false;
+                    if (report.SavedOnly)
+                        session.Player.Reports.Remove(report);
+                    else
+                        report.Header.Saved = false;
                 return Reply.Ok(new DeleteSavedMailResponse().ToBytes());
             });
         }

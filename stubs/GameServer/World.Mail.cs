@@ -47,6 +47,8 @@ namespace GameServer
         /// <summary>A crafting report's details (the equipment made); null otherwise.</summary>
         public Com.Elroria.Millennium.Protobuf.Equipment.Equipment Equipment;
         public DateTime At;
+        /// <summary>Deleted from its tab while saved: held on the Saved list only.</summary>
+        public bool SavedOnly;
     }
 
     public partial class World

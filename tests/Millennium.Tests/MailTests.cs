@@ -339,18 +339,22 @@ namespace Millennium.Tests
 			// A report the player does not hold has no details.
 			Refused(new GetBattleReportDetailsCommand(new MailBattleReportData(new ReportMail { Id = "report-none", Type = ReportType.PVP }, Category.Report)));
 
-			// Saved, it is on the Saved tab after a new login (unread, as saved unopened by the list's star), opens there with its details, and its star there unsaves it.
-			_player.Reports[0].Header.Read = false;
+			// Saved, it is deleted from its Battles tab: it stays on the Saved tab after a new login (unread, as saved unopened by the list's star),
+			// opens there with its details, and its star there unsaves it, which removes it.
+			EventsManager.SendEvent(new DeleteMailRequestEvent().Set(new List<string> { _player.Reports[0].Header.Id }, Category.Report));
+			GameStart.RunUntil(() => mails.GetMailsByType(Category.Report).Count == 0);
+			Assert.Single(_player.Reports).Header.Read = false;
 			GameStart.StartAndLogIn(_server, _save);
 			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<MailsScreen>() != null);
 			Press(Shown<MailsScreen>().transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[4].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<MailEntry>()?.Model.MailData.MailCategory == Category.Saved);
+			Assert.Empty(Systems.Get<MailSystem>().GetMailsByType(Category.Report));
 			Press(Shown<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Shown<MailBattleResultsUnitsWidget>() != null && _player.Reports[0].Header.Read);
 			Assert.Equal("0", text(Shown<MailBattleResultsUnitsWidget>(), "Survived"));
 			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());
-			GameStart.RunUntil(() => !_player.Reports[0].Header.Saved && Shown<MailDetailsScreen>() == null);
+			GameStart.RunUntil(() => _player.Reports.Count == 0 && Shown<MailDetailsScreen>() == null);
 			Assert.Null(Shown<MailEntry>());
 		}
 
