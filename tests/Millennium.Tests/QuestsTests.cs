@@ -483,6 +483,11 @@ namespace Millennium.Tests
 			Assert.Equal("Events", Text(Shown<ScheduledEventsMainScreen>().transform.Find("TitleBar/ScreenTitleBar/Title").GetComponentInChildren<LabelWidget>()));
 			ScheduledEventEntry runningEntry = Object.FindObjectsOfType<ScheduledEventEntry>().Single(e => Text(e.transform.Find("Time").GetComponentInChildren<LabelWidget>()).StartsWith("Ends in"));
 			Assert.Matches("^Ends in 2d 2[23]:[0-9]{2}:[0-9]{2}$", Text(runningEntry.transform.Find("Time").GetComponentInChildren<LabelWidget>()));
+			// Scored, its row shows the rank, the points and the milestone bar in place of the description.
+			GameStart.RunUntil(() => runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>()?.IsInitialized == true);
+			Assert.Equal(new[] { "#1", "200 points" }, runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>().GetComponentsInChildren<LabelWidget>()
+				.Where(l => l.GetComponentInParent<MilestoneProgressbar>() == null).Select(Text).ToArray());
+			Assert.NotNull(runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>().GetComponentInChildren<MilestoneProgressbar>());
 			Press(runningEntry.GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Assert.Equal("Ends in", Text(Shown<ScheduledEventScreen>().transform.Find("Header/ScheduledEventScreenHeader/EndsInTitle").GetComponentInChildren<LabelWidget>()));
