@@ -550,12 +550,22 @@ namespace Millennium.Tests
 		{
 			PlayerState player = StartGame();
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
-			// A short cycle, as a run sets it: a minute, the event's 58 seconds of it, ending in 2.
 			QuestRules.EventCharacteristic solo = _server.World.QuestRules.EventCharacteristics.Single();
+			// A cycle of two minutes, its event ending in 62 s: told of it, the events' helper notices its ending a minute before, named.
 			solo.CooldownSeconds = 2;
+			solo.CycleSeconds = 120;
+			_server.World.QuestRules.CyclesStart = DateTime.UtcNow.AddSeconds(-56);
+			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
+			Func<string> notice = () => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>() is var shown && shown != null && shown.gameObject.activeInHierarchy
+				? shown.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text + ": " + shown.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text : null;
+			GameStart.RunUntil(() => notice() == "Event ending: Solo event ends in 00:01:00");
+			// A short cycle, as a run sets it: a minute, the event's 58 seconds of it, ending in 2.
 			solo.CycleSeconds = 60;
 			_server.World.QuestRules.CyclesStart = DateTime.UtcNow.AddSeconds(-56);
 			Assert.Equal(Statuses.Resolved, Send(new UnitsRecruitmentCommand(new ElroRia.Millenium.Balancing.Metadata.QuantityItemWod(101, 1L))).State);
+			// Told of it, the events' helper notices the next event's start, 2 s after this one's end, named.
+			Raise<ServerScheduledEventsUpdatedEvent>(new GetScheduledEventsEvent());
+			GameStart.RunUntil(() => notice() == "Event started: Solo event has started");
 
 			GameStart.RunUntil(() => Shown<ScheduledEventRewardDialog>() != null && Shown<OneTimeRewardEntry>() != null);
 			Assert.Equal("Event over: rank #1", Text(Shown<ScheduledEventRewardDialog>().GetComponentInChildren<DialogTitleBar>().GetComponentInChildren<LabelWidget>()));
