@@ -268,9 +268,7 @@ namespace Millennium.Tests
 			PlayerState other = OtherPlayer();
 			AllianceState alliance = _server.World.CreateAlliance(other, "Wardens", "WRD", "", 7001, 1);
 			// The ally upgrades its command centre on its device (a help names a task by its id alone).
-			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
-			new LoginCommand(other.Id, null, null, other.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
-			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			using var device = GameStart.LogInOnAnotherDevice(_server, other);
 			var build = new ConstructBuildingCommand(1, 300102, false);
 			build.Request.BaseId = other.BaseId;
 			build.GetBinaryCommand().WriteTo(device.GetStream());
@@ -572,9 +570,7 @@ namespace Millennium.Tests
 			// A player applies on its device while the tab is open: the officers are told, the row shows at once.
 			alliance.Recruitment = OpenRecruitmentOption.Closed;
 			PlayerState applicant = OtherPlayer();
-			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
-			new LoginCommand(applicant.Id, null, null, applicant.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
-			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			using var device = GameStart.LogInOnAnotherDevice(_server, applicant);
 			new JoinAllianceCommand(alliance.Id).GetBinaryCommand().WriteTo(device.GetStream());
 			GameStart.RunUntil(() => RecruitRow("Applications", applicant.Id) != null);
 		}

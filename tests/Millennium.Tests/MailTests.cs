@@ -308,9 +308,7 @@ namespace Millennium.Tests
 			// The enemy sends the raid from its device; the server tells the player, who has not opened the map: the HUD's
 			// incoming-attack button counts it, and its press goes to it.
 			_friend.Units[101] = 5;
-			using var device = new System.Net.Sockets.TcpClient("127.0.0.1", _server.Port);
-			new LoginCommand(_friend.Id, null, null, _friend.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
-			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			using var device = GameStart.LogInOnAnotherDevice(_server, _friend);
 			var setUp = new MarchSetupModel { OwningBasePosition = new Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObjectPosition { ObjectId = _friend.BaseId, Position = _server.World.BaseOf(_friend).Position }, Target = home };
 			setUp.Units[101] = 5;
 			new SendMilitaryMarchToAttackBaseCommand(setUp).GetBinaryCommand().WriteTo(device.GetStream());

@@ -156,6 +156,15 @@ namespace Millennium.Tests
 			}
 		}
 
+		/// <summary>The player logged in on another device: its own connection to the server, the login answered.</summary>
+		internal static System.Net.Sockets.TcpClient LogInOnAnotherDevice(Server server, PlayerState player)
+		{
+			var device = new System.Net.Sockets.TcpClient("127.0.0.1", server.Port);
+			new ElroRia.Millenium.Network.Commands.LoginCommand(player.Id, null, null, player.AuthenticationToken).GetBinaryCommand().WriteTo(device.GetStream());
+			Core.Net.BinaryServerCommand.ReadFrom(device.GetStream());
+			return device;
+		}
+
 		/// <summary>A new process: the engine's world, the bundle manager's static cache and the scene loader's scenes loading start empty.</summary>
 		internal static void Restart()
 		{
