@@ -140,12 +140,13 @@ namespace GameServer
                 {
                     alliance.Applicants.Add(session.Player.Id);
                     // The online members who may manage invitations hear of the applicant (its id, no alliance name).
+                    byte[] applied = new AllianceInviteUpdateNotice { InvitationParameters = new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id } }.ToBytes();
                     foreach (long id in alliance.Members)
-                        if (OfficerError(world.Find(id), alliance) == null)
-                            server.PushTo(world.Find(id), CcmType.AllianceInviteUpdateNotice, new AllianceInviteUpdateNotice
-                            {
-                                InvitationParameters = new AllianceInvitation { AllianceId = alliance.Id, PlayerId = session.Player.Id }
-                            }.ToBytes());
+                    {
+                        PlayerState member = world.Find(id);
+                        if (OfficerError(member, alliance) == null)
+                            server.PushTo(member, CcmType.AllianceInviteUpdateNotice, applied);
+                    }
                 }
                 return Reply.Ok(new JoinAllianceResponse
                 {
