@@ -174,12 +174,13 @@ namespace ElroRia.Millenium.Mail
         private MailData CreateHeldSavedData(SavedMail mail)
         {
             MailData saved = CreateSavedData(mail);
-            foreach (KeyValuePair<Category, List<MailData>> mails in _mails)
-            {
-                MailData held = saved == null || mails.Key == Category.Saved ? null : mails.Value.Find(other => other.MailId == saved.MailId);
-                if (held != null)
-                    return CreateSavedData(held);
-            }
+            if (saved != null)
+                foreach (KeyValuePair<Category, List<MailData>> mails in _mails)
+                {
+                    MailData held = mails.Key == Category.Saved ? null : mails.Value.Find(other => other.MailId == saved.MailId);
+                    if (held != null)
+                        return CreateSavedData(held);
+                }
             return saved;
         }
 
