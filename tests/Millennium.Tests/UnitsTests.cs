@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, Oxygen = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -531,6 +531,13 @@ namespace Millennium.Tests
 		{
 			PlayerState player = LogIn();
 			var units = Systems.Get<UnitsSystem>();
+			// The hospital's construction, cancelled from its screen's header, gives its cost back.
+			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, Hospital));
+			GameStart.RunUntil(() => Task("BUILDING") != null);
+			Assert.Equal(4900, player.Stats[Oxygen]);
+			CancelTheTaskFromTheBuildingScreensHeader<ElroRia.Millenium.Scripts.Units.Widgets.Hospital.HospitalBuildingHeader>(player, Hospital);
+			GameStart.RunUntil(() => Task("BUILDING") == null);
+			Assert.Equal(5000, player.Stats[Oxygen]);
 			EventsManager.SendEvent(new UnitsRecruitmentEvent().Set(new QuantityItemWod(Rifleman, 6L), true));
 			player.Buildings[2] = Hospital;
 			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
