@@ -524,14 +524,27 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => RecruitRow("Blocked", pest.Id) == null && RecruitRow("Searched", pest.Id) != null);
 			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedPlayers);
 
-			// The Alliances tab: another alliance found by its name is blocked, listed as blocked, and unblocked.
+			// The Alliances tab: another alliance found by its name is blocked, listed as blocked, and unblocked;
+			// its symbol on either list opens its public profile, whose back leads to the list again.
 			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Wolves", "WLF", "", 7001, 1);
+			Action<string> viewWolves = list =>
+			{
+				GameStart.RunUntil(() => RecruitRow(list, wolves.Id)?.transform.Find("PlayerIcon").GetComponentInChildren<ExpandingButton>() != null);
+				GameStart.Press(RecruitRow(list, wolves.Id).transform.Find("PlayerIcon").GetComponentInChildren<ExpandingButton>());
+				var profile = ShownScreen<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileScreen>();
+				GameStart.RunUntil(() => profile.GetComponentInChildren<AllianceScreenHeader>()?.transform.Find("Name").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "[WLF] Wolves");
+				Assert.Equal(wolves.Id, profile.Model.AllianceId);
+				GameStart.Press(profile.GetComponentInChildren<ScreenTitleBarBase>().GetComponentInChildren<ExpandingButton>());
+				GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileScreen>() == null && GameStart.Shown<BlockingAlliancesTab>() != null);
+			};
 			GameStart.Press(GameStart.Shown<ManageBlockedListScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => GameStart.Shown<BlockingAlliancesTab>() != null);
 			Search(GameStart.Shown<BlockingAlliancesTab>(), "Wolves");
+			viewWolves("Searched");
 			GameStart.Press(Button("Searched", wolves.Id, "AffirmativeButton"));
 			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) != null && RecruitRow("Searched", wolves.Id) == null);
 			Assert.Equal(new List<long> { wolves.Id }, _server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);
+			viewWolves("Blocked");
 			GameStart.Press(Button("Blocked", wolves.Id, "AffirmativeButton"));
 			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) == null && RecruitRow("Searched", wolves.Id) != null);
 			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);

@@ -57,7 +57,7 @@ namespace PELSALIA.Millennium
             if (spriteId != null)
             {
                 PlayerIcon.Parameters.SpriteId = spriteId;
-                return SpawnContentInLayout(PlayerIcon, PlayerIcon.Parameters);
+                return SpawnContentInLayout(PlayerIcon, PlayerIcon.Parameters).Then(() => SpawnContentInLayout(PlayerIconButton, PlayerIconButton.Parameters));
             }
           
             return Promise.Resolved();
