@@ -17,8 +17,9 @@ namespace GameServer
         /// Each resource produced since it was last counted, up to its capacity (a stock above it is
         /// kept); then its production stat, the production abilities of the player's buildings (an
         /// upgrading one at its previous level) raised by the running boosts of that stat by their
-        /// share, and its capacity stat, its initial value and the capacity abilities. Returns the
-        /// stats of the resources whose production or capacity changed.
+        /// share, and its capacity stat, its initial value and the capacity abilities; the base level
+        /// (stat 50) is the command center's level ability. Returns the stats of the resources whose
+        /// production or capacity changed, and the base level if it changed.
         /// </summary>
         public List<int> ProduceResources(PlayerState player)
         {
@@ -31,7 +32,7 @@ namespace GameServer
                 int target;
                 if (BuildingRules.BuildingLevels.TryGetValue(task != null ? task.PreviousWodId : slot.Value, out level))
                     foreach (KeyValuePair<int, double> ability in level.Abilities)
-                        if (BuildingRules.ModifierTargets.TryGetValue(ability.Key, out target))
+                        if (BuildingRules.ModifierTargets.TryGetValue(ability.Key, out target) || (target = ability.Key) == BaseLevelStatId)
                             built[target] = built.GetValueOrDefault(target) + ability.Value;
             }
             foreach (ActiveBuff running in player.ActiveBuffs(DateTime.UtcNow))
@@ -56,6 +57,9 @@ namespace GameServer
                     changed.AddRange(resource);
                 }
             }
+            if (built.GetValueOrDefault(BaseLevelStatId) != player.StatValue(BaseLevelStatId))
+                changed.Add(BaseLevelStatId);
+            player.Stats[BaseLevelStatId] = built.GetValueOrDefault(BaseLevelStatId);
             player.ResourcesCounted = now;
             return changed;
         }

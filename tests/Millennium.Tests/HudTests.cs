@@ -626,14 +626,16 @@ namespace Millennium.Tests
 				{
 					// The command center's timed upgrades to level 6: the HUD's rate-us button opens the dialog.
 					UpgradeCommandCenter(6, false);
+					// Level 6 ends the beginner's boost, as the warning said: the base level (stat 50) is the command center's level.
+					GameStart.RunUntil(() => !Systems.Get<ElroRia.Millennium.Buffs.MillenniumBuffsSystem>().HasBeginnersBoost());
 					// The rig's level-up reward dialog, closed as the player does: the rate-us button waits for no screen or dialog open.
 					GameStart.RunUntil(() => Shown<PELSALIA.Millennium.OneTimeRewardDialog>() != null);
 					Press(Shown<PELSALIA.Millennium.OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 					Func<RateUsFloatingButton> button = () => UnityEngine.Object.FindObjectOfType<RateUsFloatingButton>();
 					GameStart.RunUntil(() => button() != null);
-					// At the next start it is there before any screen opens.
+					// At the next start it is there before any screen opens, the beginner's boost still ended.
 					GameStart.StartAndLogIn(_server, _save);
-					GameStart.RunUntil(() => button() != null);
+					GameStart.RunUntil(() => button() != null && !Systems.Get<ElroRia.Millennium.Buffs.MillenniumBuffsSystem>().HasBeginnersBoost());
 					shown = null;
 					Press(button());
 					GameStart.RunUntil(() => shown != null);
