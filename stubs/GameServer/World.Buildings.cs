@@ -57,9 +57,12 @@ namespace GameServer
                     changed.AddRange(resource);
                 }
             }
-            if (built.GetValueOrDefault(BaseLevelStatId) != player.StatValue(BaseLevelStatId))
+            double baseLevel = built.GetValueOrDefault(BaseLevelStatId);
+            if (baseLevel != player.StatValue(BaseLevelStatId))
+            {
+                player.Stats[BaseLevelStatId] = baseLevel;
                 changed.Add(BaseLevelStatId);
-            player.Stats[BaseLevelStatId] = built.GetValueOrDefault(BaseLevelStatId);
+            }
             player.ResourcesCounted = now;
             return changed;
         }
