@@ -181,7 +181,6 @@ namespace GameServer
                     else
                         PlayerState.Add(player.Units, unit.WodId, unit.Amount);
                     response.UpdatedBaseUnits.Add(Held(player.Units, unit.WodId));
-                    response.HospitalizedUnitsList.Add(Held(player.Hospitalized, unit.WodId));
                 }
                 stats.Add(Might(server.World, player));
                 if (task != null)
@@ -189,6 +188,7 @@ namespace GameServer
                     player.HospitalTask = task;
                     response.HospitalsTask = HospitalsTask(task);
                 }
+                response.HospitalizedUnitsList = Wounded(player);
                 return Reply.Ok(response.ToBytes());
             });
 
@@ -236,8 +236,8 @@ namespace GameServer
                 {
                     PlayerState.Add(player.Units, unit.Key, unit.Value);
                     response.UnitsQuantity.Add(Held(player.Units, unit.Key));
-                    response.HospitalizedUnitsList.Add(Held(player.Hospitalized, unit.Key));
                 }
+                response.HospitalizedUnitsList = Wounded(player);
                 stats.Add(Might(server.World, player));
                 return Reply.Ok(response.ToBytes());
             });

@@ -40,7 +40,7 @@ namespace Millennium.Tests
 	[Collection("Engine")]
 	public class UnitsTests : IDisposable
 	{
-		private const int Rifleman = 101, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, Oxygen = 11, TrainingCapacity = 1011002;
+		private const int Rifleman = 101, Rover = 102, TrainingGrounds = 300401, Hospital = 300501, Armory = 300701, TrapWorkshop = 300801, Mine = 201, HardCurrency = 1, Metal = 10, Oxygen = 11, TrainingCapacity = 1011002;
 
 		private readonly string _save = Path.Combine(Path.GetTempPath(), "units-tests-" + Guid.NewGuid().ToString("N"));
 		private readonly Server _server = GameStart.StartServer();
@@ -577,6 +577,10 @@ namespace Millennium.Tests
 			Assert.Equal(metal, player.Stats[Metal]);
 			Assert.Equal(5, PlayerState.Held(player.Hospitalized, Rifleman));
 			Assert.Equal("Wounded: 5/50", GameStart.Shown<ElroRia.Millenium.Scripts.Units.Widgets.Hospital.HospitalCapacityBar>().GetComponentInLayoutSlot<LabelWidget>("Label").GetComponent<StyledTextMeshProUgui>().Text);
+			// A wounded Rover beside them, which the Riflemen's heals leave listed.
+			PlayerState.Add(player.Hospitalized, Rover, 1);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => units.GetHospitalizedCount(Rover) == 1);
 			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 3L) }, false));
 			GameStart.RunUntil(() => units.CurrentHospitalTask != null);
 
@@ -586,6 +590,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 4);
 			Assert.Equal(hardCurrency - 10, player.Stats[HardCurrency]);
 			Assert.Equal(2, PlayerState.Held(player.Hospitalized, Rifleman));
+			Assert.Equal(new[] { Rifleman, Rover }, units.GetHospitalizedUnits().OrderBy(id => id));
+			// Healed at once, the last Riflemen leave the wounded list; the Rover stays.
+			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 2L) }, true));
+			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6);
+			Assert.Equal(new[] { Rover }, units.GetHospitalizedUnits());
 		}
 
 		[Fact]
