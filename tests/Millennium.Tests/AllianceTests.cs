@@ -526,7 +526,7 @@ namespace Millennium.Tests
 
 			// The Alliances tab: another alliance found by its name is blocked, listed as blocked, and unblocked;
 			// its symbol on either list opens its public profile, whose back leads to the list again.
-			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Wolves", "WLF", "", 7001, 1);
+			AllianceState wolves = _server.World.CreateAlliance(OtherPlayer(), "Wolves", "WLF", "We hunt at night", 7001, 1);
 			Action<string> viewWolves = list =>
 			{
 				GameStart.RunUntil(() => RecruitRow(list, wolves.Id)?.transform.Find("PlayerIcon").GetComponentInChildren<ExpandingButton>() != null);
@@ -534,6 +534,7 @@ namespace Millennium.Tests
 				var profile = ShownScreen<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileScreen>();
 				GameStart.RunUntil(() => profile.GetComponentInChildren<AllianceScreenHeader>()?.transform.Find("Name").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "[WLF] Wolves");
 				Assert.Equal(wolves.Id, profile.Model.AllianceId);
+				Assert.Equal("We hunt at night", profile.GetComponentInChildren<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileDescription>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 				GameStart.Press(profile.GetComponentInChildren<ScreenTitleBarBase>().GetComponentInChildren<ExpandingButton>());
 				GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen.AlliancePublicProfileScreen>() == null && GameStart.Shown<BlockingAlliancesTab>() != null);
 			};
@@ -545,6 +546,16 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) != null && RecruitRow("Searched", wolves.Id) == null);
 			Assert.Equal(new List<long> { wolves.Id }, _server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);
 			viewWolves("Blocked");
+
+			// After the next login only the blocked list knows the alliance; its symbol there opens the full profile still.
+			GameStart.StartAndLogIn(_server, _save);
+			alliances = Systems.Get<AllianceSystem>();
+			GameStart.RunUntil(() => alliances.PlayerAlliance?.AllianceName == "Guard");
+			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.ManageBlockedList);
+			GameStart.RunUntil(() => GameStart.Shown<BlockingPlayersTab>() != null);
+			GameStart.Press(GameStart.Shown<ManageBlockedListScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+			viewWolves("Blocked");
+			Search(GameStart.Shown<BlockingAlliancesTab>(), "Wolves");
 			GameStart.Press(Button("Blocked", wolves.Id, "AffirmativeButton"));
 			GameStart.RunUntil(() => RecruitRow("Blocked", wolves.Id) == null && RecruitRow("Searched", wolves.Id) != null);
 			Assert.Empty(_server.World.FindAlliance(alliances.AllianceId).BlockedAlliances);

@@ -415,7 +415,7 @@ namespace ElroRia.Millenium.Alliance
 
         /// <summary>
         /// Lookup order is the player's own alliance, then the known-alliance cache, then the
-        /// candidate list. The result is null when none match.
+        /// candidate list, then the blocked list. The result is null when none match.
         /// </summary>
         public Alliance GetAlliance(long allianceId)
         {
@@ -425,6 +425,8 @@ namespace ElroRia.Millenium.Alliance
             _allKnownAlliances.TryGetValue(allianceId, out var alliance);
             if (alliance == null)
                 alliance = GetAllianceCandidateById(allianceId);
+            if (alliance == null)
+                alliance = AllianceRecruitmentHandler.GetBlockedAllianceById(allianceId);
             return alliance;
         }
 
