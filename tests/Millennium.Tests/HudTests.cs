@@ -622,12 +622,17 @@ namespace Millennium.Tests
 				Widget shown = null;
 				Action<DialogOpened> onOpened = e => shown = e.Widget;
 				EventsManager.AddListener(onOpened);
+				// The HUD's floating boost button's icon: the beginner's march boost one while the beginner's boost runs, then the plain one.
+				Func<string> boostIcon = () => UnityEngine.Object.FindObjectsOfType<HudFloatingActionButtonDefault>()
+					.SingleOrDefault(b => b.SlotGuid == "hud-boost-button-slot" && b.IsInitialized)?.GetIconImage().sprite?.name;
 				try
 				{
+					GameStart.RunUntil(() => boostIcon() == "march_boost");
 					// The command center's timed upgrades to level 6: the HUD's rate-us button opens the dialog.
 					UpgradeCommandCenter(6, false);
 					// Level 6 ends the beginner's boost, as the warning said: the base level (stat 50) is the command center's level.
 					GameStart.RunUntil(() => !Systems.Get<ElroRia.Millennium.Buffs.MillenniumBuffsSystem>().HasBeginnersBoost());
+					Assert.Equal("boost", boostIcon());
 					// The rig's level-up reward dialog, closed as the player does: the rate-us button waits for no screen or dialog open.
 					GameStart.RunUntil(() => Shown<PELSALIA.Millennium.OneTimeRewardDialog>() != null);
 					Press(Shown<PELSALIA.Millennium.OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
@@ -636,6 +641,7 @@ namespace Millennium.Tests
 					// At the next start it is there before any screen opens, the beginner's boost still ended.
 					GameStart.StartAndLogIn(_server, _save);
 					GameStart.RunUntil(() => button() != null && !Systems.Get<ElroRia.Millennium.Buffs.MillenniumBuffsSystem>().HasBeginnersBoost());
+					Assert.Equal("boost", boostIcon());
 					shown = null;
 					Press(button());
 					GameStart.RunUntil(() => shown != null);
