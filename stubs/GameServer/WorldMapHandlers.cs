@@ -594,6 +594,7 @@ namespace GameServer
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList, setUpSeconds);
+                PushIncoming(server, rally);
                 return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 

@@ -368,6 +368,24 @@ namespace Millennium.Tests
 			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => _player.Reports.Count == 0 && Shown<MailDetailsScreen>() == null);
 			Assert.Null(Shown<MailEntry>());
+
+			// A rally the enemy's alliance begins against the base (602) is told to the player as the attack was: the button counts it
+			// from its set-up, while it sets out, until it lands.
+			_server.World.CreateAlliance(_friend, "Raiders", "RDR", "", 7001, 1);
+			var rallySetUp = new MarchSetupModel { OwningBasePosition = setUp.OwningBasePosition, Target = home, SetUpTimeId = 9201 };
+			rallySetUp.Units[101] = _friend.Units[101] = 5;
+			new BeginRallyAttackBaseCommand(rallySetUp).GetBinaryCommand().WriteTo(device.GetStream());
+			GameStart.RunUntil(() => (attacks = Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>()) != null && attacks.IsInitialized);
+			World.ServerMarch rally = _server.World.Marches.Values.Single(m => m.March.MarchData.Type == Com.Elroria.Millennium.Protobuf.Marches.MarchType.Rally);
+			Assert.Equal(Com.Elroria.Millennium.Protobuf.Marches.MarchStatus.SettingUp, rally.March.Status);
+			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
+			now = now.AddSeconds(rally.Seconds);
+			_server.World.AdvanceMarches();
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetMarch(rally.March.MarchData.Id)?.Status == Com.Elroria.Millennium.Protobuf.Marches.MarchStatus.Outbound);
+			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
+			now = now.AddSeconds(rally.Seconds + 1);
+			_server.World.AdvanceMarches();
+			GameStart.RunUntil(() => Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>() == null);
 		}
 
 		[Fact]
