@@ -664,7 +664,7 @@ namespace GameServer
                 {
                     if (march.Owner == session.Player)
                         own.Add(march.March);
-                    else if (march.March.TargetPlayerId == session.Player.Id && march.March.Status == MarchStatus.Outbound && !World.Returning(march))
+                    else if (march.March.TargetPlayerId == session.Player.Id && (march.March.Status == MarchStatus.Outbound || march.March.Status == MarchStatus.SettingUp) && !World.Returning(march))
                         incoming.Add(march.March);
                 }
                 return Reply.Ok(new GetPlayerMarchesResponse

@@ -379,6 +379,10 @@ namespace Millennium.Tests
 			World.ServerMarch rally = _server.World.Marches.Values.Single(m => m.March.MarchData.Type == Com.Elroria.Millennium.Protobuf.Marches.MarchType.Rally);
 			Assert.Equal(Com.Elroria.Millennium.Protobuf.Marches.MarchStatus.SettingUp, rally.March.Status);
 			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
+			// After a new login too: the player's marches (610) list it.
+			GameStart.StartAndLogIn(_server, _save);
+			GameStart.RunUntil(() => (attacks = Shown<HudFloatingAction>()?.transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>()) != null && attacks.IsInitialized);
+			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
 			now = now.AddSeconds(rally.Seconds);
 			_server.World.AdvanceMarches();
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetMarch(rally.March.MarchData.Id)?.Status == Com.Elroria.Millennium.Protobuf.Marches.MarchStatus.Outbound);
