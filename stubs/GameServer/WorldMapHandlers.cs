@@ -594,6 +594,7 @@ namespace GameServer
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.Refused(refusal) }.ToBytes());
 
                 World.ServerMarch rally = world.BeginRally(session.Player, target, request.UnitList, setUpSeconds);
+                PushIncoming(server, rally);
                 return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
@@ -663,7 +664,7 @@ namespace GameServer
                 {
                     if (march.Owner == session.Player)
                         own.Add(march.March);
-                    else if (march.March.TargetPlayerId == session.Player.Id && march.March.Status == MarchStatus.Outbound && !World.Returning(march))
+                    else if (march.March.TargetPlayerId == session.Player.Id && (march.March.Status == MarchStatus.Outbound || march.March.Status == MarchStatus.SettingUp) && !World.Returning(march))
                         incoming.Add(march.March);
                 }
                 return Reply.Ok(new GetPlayerMarchesResponse
