@@ -163,8 +163,7 @@ namespace GameServer
                 {
                     IsInstant = request.IsInstant,
                     UpdatedStats = stats,
-                    UpdatedBaseUnits = new List<Quantity>(),
-                    HospitalizedUnitsList = new List<Quantity>()
+                    UpdatedBaseUnits = new List<Quantity>()
                 };
                 PlayerState.RevivalTask task = request.IsInstant ? null : new PlayerState.RevivalTask
                 {

@@ -841,8 +841,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Tells the player whose base a march sets out against that it is coming (PlayerPrivateUpdate
-        /// notice, 66), as the player's marches (610) then list it.
+        /// Tells the player whose base a march sets out against, or a rally is begun against, that it
+        /// is coming (PlayerPrivateUpdate notice, 66), as the player's marches (610) then list it.
         /// </summary>
         private static void PushIncoming(Server server, World.ServerMarch march)
         {
