@@ -82,7 +82,7 @@ namespace GameServer
         public readonly List<int> UnitSpeedStats = new List<int> { 1019, 1029, 66 };
         public readonly Dictionary<int, long> UnitDeploymentStats = new Dictionary<int, long>
         {
-            { 1016, 20 }, { 1017, 5 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }, { 62, 100 }
+            { 1016, 20 }, { 1017, 300 }, { 1018, 1 }, { 1026, 40 }, { 1027, 10 }, { 1028, 2 }, { 62, 100 }
         };
         /// <summary>What scouting a base costs, by the base's level (the client's scouting costs): metal.</summary>
         public int ScoutCostStatId = 10;
@@ -95,11 +95,11 @@ namespace GameServer
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
         /// prospecting and loot-box balancing the client ships; a gathering march loots one draw
         /// per VeinLootSeconds. Its load grows by the unobtainium rate stat a second for each unit,
-        /// up to the unobtainium load stat for each unit (the units' deployment stats).
+        /// up to the unobtainium load stat for each unit (the units' deployment stats); full, it turns home.
         /// </summary>
         public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
         public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
-        public int VeinLootSeconds = 600;
+        public int VeinLootSeconds = 60;
         /// <summary>The mercenary bases' configs (their loot boxes), the client's balancing too.</summary>
         public readonly PELSALIA.Millennium.WorldmapObjectsMetaData WorldmapObjects = LoadWorldMapData<PELSALIA.Millennium.WorldmapObjectsMetaData>("WorldmapObjects", ".");
         public int UnobtainiumLoadStatId = 1017;
@@ -502,12 +502,13 @@ namespace GameServer
             Move(march, from, home, MarchStatus.Outbound, start);
         }
 
-        /// <summary>The march stands where it went (the client reads its place from StationedData).</summary>
+        /// <summary>The march stands where it went (the client reads its place from StationedData), with no time to end.</summary>
         private static void Station(ServerMarch march, MarchStatus status)
         {
             march.March.Status = status;
             march.March.StationedData = new MarchStationedData { CurrentPosition = march.To };
             march.March.MovementData = null;
+            march.March.DurationData = null;
             march.March.Version++;
         }
 
@@ -580,7 +581,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
+        /// vein until its load is full, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -600,7 +601,10 @@ namespace GameServer
         private void AdvanceMarch(ServerMarch march, List<RemovedMarch> ended)
         {
             double elapsed = (Clock() - march.Start).TotalSeconds;
-            march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
+            if (march.March.DurationData != null)
+                march.March.DurationData.SecondsSinceStart = (long)Math.Min(elapsed, march.Seconds);
+            if (march.March.Status == MarchStatus.Gathering)
+                Loot(march);
             if (elapsed < march.Seconds)
                 return;
             if (march.March.Status == MarchStatus.Outbound && !Returning(march) && Arrived != null)
@@ -633,10 +637,17 @@ namespace GameServer
             {
                 Station(march, MarchStatus.Gathering);
                 march.GatheringSince = march.Start.AddSeconds(march.Seconds);
+                // Its time there is the time until its load is full (the camp's time, as the vein query tells it).
+                march.From = march.To;
+                march.Start = march.GatheringSince;
+                march.Seconds = LoadCapacity(march) / MiningRate(march);
+                march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
+                AdvanceMarch(march, ended);
             }
             else if (march.March.Status == MarchStatus.Gathering)
             {
-                Loot(march);
+                TurnHome(march, march.To, BaseOf(march.Owner).Position, march.Start.AddSeconds(march.Seconds));
+                AdvanceMarch(march, ended);
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.Join)
             {
@@ -702,7 +713,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The draws due since the march began gathering, of the loot boxes of the vein's level
+        /// The draws due since the march began gathering (until its load is full), of the loot boxes of the vein's level
         /// (their power scaled by the vein's quality) and of its trigger-point materials, each
         /// seeded by the march and the draw's number.
         /// </summary>
@@ -715,7 +726,7 @@ namespace GameServer
             VeinQualityCharacteristics quality = Array.Find(ProspectingMetadata.VeinQualityCharacteristics, q => q.Id == wod.QualityWodID);
             List<KeyValuePair<FinalItemReward, float>> boxes = level.FinalItemRewards.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems * quality.LootBoxPowerModifier))
                 .Concat(wod.MaterialItemsFromTriggerPoints.Select(r => new KeyValuePair<FinalItemReward, float>(r, r.TotalPowerOfItems))).ToList();
-            for (int due = (int)((Clock() - march.GatheringSince).TotalSeconds / VeinLootSeconds); march.LootDraws < due; march.LootDraws++)
+            for (int due = (int)(Math.Min((Clock() - march.GatheringSince).TotalSeconds, march.Seconds) / VeinLootSeconds); march.LootDraws < due; march.LootDraws++)
                 Draw(boxes, new Random((int)(march.March.MarchData.Id * 7919 + march.LootDraws)), march.Looted);
         }
 

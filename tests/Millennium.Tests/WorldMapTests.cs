@@ -404,7 +404,7 @@ namespace Millennium.Tests
 			// Its camp, tapped on the map: the mining camp's box, with the load the server tells the owner.
 			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
 			MiningCampInfoBox camp = ShownInfoBox<MiningCampInfoBox>();
-			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^\d+/\d+$")));
+			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/[\d,]+$")));
 			Button(MarchListEntry(), "Recall").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
@@ -581,6 +581,8 @@ namespace Millennium.Tests
 
 			_now = _now.AddSeconds(10);
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
+			// It stands with no time to end, so the client never times it out of its march list.
+			Assert.Equal(0, marches.GetMarchModel(occupying).TimeoutTimestamp);
 			// Logged in again, the client is told of the march at once; tapped on its tile, the stationed march's box offers it home.
 			GameStart.Restart();
 			GameStart.StartAndLogIn(_server, _save);
@@ -1243,8 +1245,8 @@ namespace Millennium.Tests
 		public void TheDeliverButtonOfASpaceportsInfoBoxSendsTheUnobtainiumTheSetUpLoadsAndItsArrivalIsReportedInADialog()
 		{
 			const int unobtainium = 17;
-			HoldTroops(8);
-			_player.Stats[unobtainium] = 300;
+			HoldTroops(1);
+			_player.Stats[unobtainium] = 500;
 			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
 			// The map around the base, where the nearest spaceport stands.
 			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
@@ -1261,8 +1263,8 @@ namespace Millennium.Tests
 			March delivery = Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 			Assert.Equal(MarchType.PlayerToPlayerTransport, delivery.MarchData.Type);
 			long carried = _server.World.Marches[delivery.MarchData.Id].Carried;
-			Assert.InRange(carried, 1, 300);
-			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().Vip.CurrentValue == 300 - carried);
+			Assert.InRange(carried, 1, 499);
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().Vip.CurrentValue == 500 - carried);
 
 			// At the spaceport the load is handed in and reported; the units come home.
 			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
@@ -1270,7 +1272,7 @@ namespace Millennium.Tests
 			EventsManager.RemoveListener(onReport);
 			Assert.Equal(carried, report.MillenniumDelivered);
 			Assert.Equal(carried, _player.Delivered);
-			// Its MTF points by GameConfig's hand-in bands: the 140 carried are in the band of 2 a unit (from 100).
+			// Its MTF points by GameConfig's hand-in bands: the 400 carried are in the band of 2 a unit (from 100).
 			Assert.Equal(2 * carried, _player.MtfPoints);
 			// The season's milestones reached show first; then the report's dialog shows the amount handed in; its OK closes it.
 			Press(Opened<MtfRewardDialog>());
@@ -1279,7 +1281,7 @@ namespace Millennium.Tests
 			Press(shown);
 			_now = _now.AddSeconds(delivery.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetPlayerMarches().Count == 0);
-			Assert.Equal(8, _player.Units[101]);
+			Assert.Equal(1, _player.Units[101]);
 			// The convoy carries a delivery by itself: the set-up's deploy button sends one with no unit queued.
 			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port)), "Deliver");
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().MarchSetupHelper.GetDeploymentData(66) != null);
@@ -1290,7 +1292,7 @@ namespace Millennium.Tests
 			// No more than held is carried, and only to a spaceport.
 			MarchSetupModel again = Gathering(_worldMap.GetObjectAt(port).Id);
 			again.MarchType = MarchType.MarchTeleportTo;
-			again.Resources[unobtainium] = 301 - carried;
+			again.Resources[unobtainium] = 501 - carried;
 			Assert.Equal(Statuses.Rejected, Send(new SendDeliveryMarchCommand(again)).State);
 			again.Resources[unobtainium] = 1;
 			again.Target = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
@@ -1301,7 +1303,7 @@ namespace Millennium.Tests
 		public void ADeliveryPastTheSeasonsMilestonesShowsTheirRewardsInTheSeasonsRewardDialog()
 		{
 			HoldTroops(8);
-			_player.Stats[17] = 300;
+			_player.Stats[17] = 140;
 			Send(new ElroRia.Millenium.Network.Commands.UpdatePlayerStatsCommand());
 			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
 			_worldMap.WorldmapObjectsRequest(port);
@@ -1311,7 +1313,7 @@ namespace Millennium.Tests
 			QueueAndDeploy();
 			_now = _now.AddSeconds(Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches()).DurationData.SecondsDuration);
 
-			// The 140 carried give 280 points, past the milestones of 100 and 250 (a food pack, then two).
+			// The 140 held, all carried, give 280 points, past the milestones of 100 and 250 (a food pack, then two).
 			MtfRewardDialog shown = Opened<MtfRewardDialog>();
 			Assert.Contains(shown.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Season rewards");
 			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Mail.Widgets.MailDetailsItemListWithHeaderEntry>().Single().Model.RewardAmount);
@@ -1519,7 +1521,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void AGatheringMarchLootsItsVeinsItemsAsTimePassesWhichTheVeinsQueryListsAndTheRecallBringsHome()
+		public void AGatheringMarchLootsItsVeinsItemsAsTimePassesWhichTheVeinsQueryListsAndTheRecallOrItsFullLoadBringsHome()
 		{
 			WorldMapObject vein = _server.World.Scan(_player)[0];
 			// A vein of richness 3 revealed by a probe is of level and quality 3: it holds its level's most unobtainium, and its
@@ -1541,21 +1543,39 @@ namespace Millennium.Tests
 			RevealedVeinPrivateMessage mine = query();
 			Assert.InRange(mine.ConsumablesLooted.Sum(item => item.Amount), 6, 100);
 			Assert.All(mine.ConsumablesLooted, item => Assert.Contains(item.WodId, new[] { 3001, 3003, 4402, 601, 602 }));
-			Assert.Equal(10 * 5, mine.TotalLoadCapacity);
+			Assert.Equal(10 * 300, mine.TotalLoadCapacity);
 			Assert.Equal(8000, mine.Millennium);
 			Dictionary<int, long> held = mine.ConsumablesLooted.ToDictionary(item => item.WodId, item => _player.ConsumableCount(item.WodId));
 			double unobtainium = _player.StatValue(17);
 
-			// Recalled, the march brings the items home, and the unobtainium it mined (its full load), which leaves the vein.
+			// Recalled before its load is full, the march brings the items home, and the unobtainium it mined, which leaves the vein.
+			Assert.InRange(mine.CurrentLoadCapacity, 1, mine.TotalLoadCapacity - 1);
 			Assert.Equal(Statuses.Resolved, Send(new RecallMarchCommand(_player.BaseId, id, 0, false)).State);
 			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
 			// The inventory notice has the client ask for them.
 			GameStart.RunUntil(() => mine.ConsumablesLooted.All(item => Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(item.WodId) == held[item.WodId] + item.Amount));
 			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
-			Assert.Equal(mine.TotalLoadCapacity, mine.CurrentLoadCapacity);
 			Assert.Equal(unobtainium + mine.CurrentLoadCapacity, _player.StatValue(17));
 			Assert.Equal(8000 - mine.CurrentLoadCapacity, vein.RevealedVeinData.CurrentResourceAmount);
+
+			// Sent again, its camp gathers for the time until its load is full (which the vein query tells too), then comes home by itself with the load and its draws.
+			SendMarch(Gathering(vein.Id));
+			id = marches.GetPlayerMarches()[0].MarchData.Id;
+			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetMarch(id)?.Status == MarchStatus.Gathering);
+			Assert.Equal(query().SecondsDuration, marches.GetMarch(id).DurationData.SecondsDuration);
+			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration - 1);
+			mine = query();
+			unobtainium = _player.StatValue(17);
+			held = mine.ConsumablesLooted.ToDictionary(item => item.WodId, item => _player.ConsumableCount(item.WodId));
+			_now = _now.AddSeconds(1);
+			GameStart.RunUntil(() => marches.GetMarch(id) is March back && marches.IsMarchReturning(back));
+			_now = _now.AddSeconds(marches.GetMarch(id).DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0);
+			Assert.Equal(unobtainium + mine.TotalLoadCapacity, _player.StatValue(17));
+			Assert.NotEmpty(mine.ConsumablesLooted);
+			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
 		}
 
 		[Fact]
