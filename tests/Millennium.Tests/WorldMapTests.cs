@@ -405,6 +405,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
 			MiningCampInfoBox camp = ShownInfoBox<MiningCampInfoBox>();
 			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/[\d,]+$")));
+			// Under "Full in", the time until its load is full: 8 units' 2,400 at 8 a second.
+			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, "^00:0[45]:[0-5][0-9]$")));
 			Button(MarchListEntry(), "Recall").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
