@@ -637,10 +637,10 @@ namespace GameServer
             {
                 Station(march, MarchStatus.Gathering);
                 march.GatheringSince = march.Start.AddSeconds(march.Seconds);
-                // Its time there is the time until its load is full (the camp's time, as the vein query tells it).
+                // Its time there is the time until its load is full, or the vein empty first (the camp's "Full in" or "Empty in").
                 march.From = march.To;
                 march.Start = march.GatheringSince;
-                march.Seconds = LoadCapacity(march) / MiningRate(march);
+                march.Seconds = Math.Min(LoadCapacity(march), target.RevealedVeinData.CurrentResourceAmount) / MiningRate(march);
                 march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
                 AdvanceMarch(march, ended);
             }

@@ -375,7 +375,7 @@ namespace Millennium.Tests
 		public void AGatheringMarchGoesToARevealedVeinMovesWithTheClockAndIsRecalled()
 		{
 			WorldMapObject vein = _server.World.Scan(_player)[0];
-			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600 };
+			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600, CurrentResourceAmount = 2000 };
 			vein.UnrevealedVeinData = null;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			HoldTroops(8);
@@ -405,8 +405,8 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
 			MiningCampInfoBox camp = ShownInfoBox<MiningCampInfoBox>();
 			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/[\d,]+$")));
-			// Under "Full in", the time until its load is full: 8 units' 2,400 at 8 a second.
-			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, "^00:0[45]:[0-5][0-9]$")));
+			// Its time: until the level-1 vein's 2,000 are mined at 8 a second, before the 8 units' load of 2,400 is full.
+			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, "^00:04:[01][0-9]$")));
 			Button(MarchListEntry(), "Recall").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
