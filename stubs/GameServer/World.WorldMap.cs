@@ -95,7 +95,7 @@ namespace GameServer
         /// The loot of veins and treasures (their levels' loot boxes, the boxes' contents) is the
         /// prospecting and loot-box balancing the client ships; a gathering march loots one draw
         /// per VeinLootSeconds. Its load grows by the unobtainium rate stat a second for each unit,
-        /// up to the unobtainium load stat for each unit (the units' deployment stats); full, it turns home.
+        /// up to the unobtainium load stat for each unit (the units' deployment stats); full, or the vein empty, it turns home.
         /// </summary>
         public readonly PELSALIA.Millennium.ProspectingMetadata ProspectingMetadata = LoadWorldMapData<PELSALIA.Millennium.ProspectingMetadata>("ProspectingMetadata");
         public readonly PELSALIA.Millennium.LootboxMetadata LootboxMetadata = LoadWorldMapData<PELSALIA.Millennium.LootboxMetadata>("LootboxMetadata");
@@ -581,7 +581,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein until its load is full, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
+        /// vein until its load is full or the vein empty, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -713,7 +713,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The draws due since the march began gathering (until its load is full), of the loot boxes of the vein's level
+        /// The draws due since the march began gathering (until it turns home), of the loot boxes of the vein's level
         /// (their power scaled by the vein's quality) and of its trigger-point materials, each
         /// seeded by the march and the draw's number.
         /// </summary>
