@@ -286,8 +286,9 @@ namespace GameServer
                     {
                         OwnerName = march.Owner.Name, Millennium = vein.RevealedVeinData.CurrentResourceAmount, VeinStats = rate,
                         CurrentLoadCapacity = world.Load(march), TotalLoadCapacity = world.LoadCapacity(march),
-                        SecondsSinceStart = (long)(world.Clock() - march.GatheringSince).TotalSeconds,
-                        SecondsDuration = rate.CurrentValue > 0 ? (long)Math.Ceiling(world.LoadCapacity(march) / rate.CurrentValue) : 0,
+                        // The camp's own time there (until its load is full or the vein empty).
+                        SecondsSinceStart = march.March.DurationData.SecondsSinceStart,
+                        SecondsDuration = march.March.DurationData.SecondsDuration,
                         ConsumablesLooted = march.Looted
                     };
                 return Reply.Ok(answer.ToBytes());
