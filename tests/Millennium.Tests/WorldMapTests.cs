@@ -459,6 +459,11 @@ namespace Millennium.Tests
 			Assert.InRange(shown.Y, Math.Min(home.Y, turned.Y), Math.Max(home.Y, turned.Y));
 			Assert.NotEqual(home, shown);
 			Assert.NotEqual(there, shown);
+			// Its entry's Go to button opens the march's box on the map.
+			UnityEngine.UI.Button goTo = Button(entry, "Goto");
+			Assert.Equal("Go to", goTo.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			goTo.onClick.Invoke();
+			Assert.Equal(sent.MarchData.Id, ShownInfoBox<MarchInfoBox>().Model.March.MarchData.Id);
 		}
 
 		[Fact]
