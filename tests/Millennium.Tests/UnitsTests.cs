@@ -595,6 +595,19 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new UnitsRevivalEvent().Set(new List<QuantityItemWod> { new QuantityItemWod(Rifleman, 2L) }, true));
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 6);
 			Assert.Equal(new[] { Rover }, units.GetHospitalizedUnits());
+			// The Rover, its type's only wounded: its revive screen shows 1 and its cost, its queue
+			// queues 1, and Heal now heals it.
+			wounded = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab>().GetComponentInChildren<ElroRia.Millenium.Units.Widgets.Inventory.UnitInventoryUnitEntry>();
+			revive = OpenScreen<ElroRia.Millenium.Units.Widgets.Hospital.UnitReviveScreen>(() => GameStart.Press(wounded.GetComponentInLayoutSlot<Widget>("Button")));
+			Assert.Equal("1", revive.GetComponentInLayoutSlot<SliderWithInputField>("QuantitySlider").GetComponentInChildren<UnityEngine.UI.InputField>().text);
+			Assert.Contains("10", revive.GetComponentInChildren<ElroRia.Millenium.GameResources.Widgets.Cost.ResourceCostsDisplay>().GetComponentsInChildren<StyledTextMeshProUgui>().Select(t => t.Text));
+			GameStart.Press(revive.GetComponentInLayoutSlot<DefaultButtonWidget>("Queue"));
+			var healNow = GameStart.Shown<ElroRia.Millenium.Units.Widgets.Hospital.BuildingHospitalReviveTab>().GetComponentInLayoutSlot<DefaultButtonWidget>("Instant");
+			GameStart.RunUntil(() => healNow.isActiveAndEnabled && healNow.Interactable);
+			Assert.Equal("1", wounded.GetComponentInLayoutSlot<LabelWidget>("ReviveCount").GetComponent<StyledTextMeshProUgui>().Text);
+			GameStart.Press(healNow);
+			GameStart.RunUntil(() => units.GetOwnedCount(Rover) == 1);
+			Assert.Empty(units.GetHospitalizedUnits());
 		}
 
 		[Fact]

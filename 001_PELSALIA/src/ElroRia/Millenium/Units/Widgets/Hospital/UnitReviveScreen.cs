@@ -17,7 +17,6 @@ namespace ElroRia.Millenium.Units.Widgets.Hospital
         protected DefaultButtonSlotContent Queue;
         [SerializeField, SlotConstrain(typeof(ValueIconLabel))]
         protected ValueIconLabelSlotContent ReviveCount;
-        private int _queueAmount;
 
         /// <summary>
         /// The action is assigned before the button is spawned so the spawned widget receives it
@@ -34,24 +33,23 @@ namespace ElroRia.Millenium.Units.Widgets.Hospital
         }
 
         /// <summary>
-        /// Sends the floored slider amount, then closes this screen; the amount is whatever the
-        /// slider last reported, including zero.
+        /// Sends the amount the slider shows, as the production screens do, then closes this screen.
         /// </summary>
         private void QueueClicked()
         {
-            EventsManager.SendEvent<UnitQueuedForRevivalEvent>(new UnitQueuedForRevivalEvent().Set(Model.UnitId, _queueAmount));
+            EventsManager.SendEvent<UnitQueuedForRevivalEvent>(new UnitQueuedForRevivalEvent().Set(Model.UnitId, (int)SelectedUnitsCount));
             EventsManager.SendEvent<CloseActiveScreen>(null);
         }
 
         /// <summary>
-        /// The slider starts at the model's revive count and the button time is shown for that
-        /// amount before any slider change.
+        /// The slider starts at the model's revive count within the slider's range, and its costs and
+        /// the button time are shown for that amount before any slider change.
         /// </summary>
         public override void OnInitialized()
         {
             base.OnInitialized();
-            UpdateReviveCount(Model.UnitReviveCount);
-            QuantitySlider.As<SliderWithInputField>().CurrentValue = Model.UnitReviveCount;
+            QuantitySlider.As<SliderWithInputField>().CurrentValue = Mathf.Clamp(Model.UnitReviveCount, QuantitySlider.Parameters.MinValue, QuantitySlider.Parameters.MaxValue);
+            OnQuantitySliderValueChanged(SelectedUnitsCount);
         }
 
         protected override long GetSliderCapacity()
@@ -62,9 +60,8 @@ namespace ElroRia.Millenium.Units.Widgets.Hospital
         protected override void OnQuantitySliderValueChanged(float newValue)
         {
             base.OnQuantitySliderValueChanged(newValue);
-            // The slider yields a float; flooring keeps the queued amount whole, so 3.9 queues 3.
-            _queueAmount = Mathf.FloorToInt(newValue);
-            UpdateReviveCount(_queueAmount);
+            // The slider yields a float; flooring keeps the timed amount whole, so 3.9 shows 3's time.
+            UpdateReviveCount(Mathf.FloorToInt(newValue));
         }
 
         protected override System.Collections.Generic.Dictionary<int, long> GetCosts(long amount)
