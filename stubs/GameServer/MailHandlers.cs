@@ -45,14 +45,14 @@ namespace GameServer
 
         /// <summary>
         /// A battle at a defender's base (or with a march of the defender's, its units): the report of it goes to both sides, told if online
-        /// (a rally's participants beside its leader; a mercenary base, no defender, is named by defenderName); the attacker's lists what its march looted.
+        /// (a rally's participants beside its leader, the marches stationed there beside the defender; a mercenary base, no defender, is named by defenderName); the attacker's lists what its march looted.
         /// Its id is handed back, for the battle's notice (MailId).
         /// </summary>
         public static string ReportBattle(Server server, World.ServerMarch march, PlayerState defender, bool attackerWon, double attackerLeft, double defenderLeft, Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapPosition position, Dictionary<int, long> defending = null,
-            List<Com.Elroria.Millennium.Protobuf.Marches.MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
+            List<Com.Elroria.Millennium.Protobuf.Marches.MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null, List<Com.Elroria.Millennium.Protobuf.Marches.MarchData> supporting = null)
         {
             List<KeyValuePair<PlayerState, BattleReportEntry>> reports = server.World.ReportBattle(march.Owner, march.March.MarchData.PrivateData.Army.Units, defender, defending ?? defender.Units,
-                attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id, beside, scenario, defenderName);
+                attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id, beside, scenario, defenderName, supporting);
             reports[0].Value.Details.BattleReports[0].ConsumablesAwarded.AddRange(march.Looted);
             foreach (KeyValuePair<PlayerState, BattleReportEntry> report in reports)
                 server.PushTo(report.Key, NewReportNotice, new NewReport { Mail = server.World.ToHeader(report.Value) }.ToBytes());

@@ -152,11 +152,12 @@ namespace GameServer
         /// Reports a battle at a base to both sides: each side's units at the start and the share
         /// of them left after it (percent), the winner seeing a victory, the other a loss. A rally's
         /// participants (beside) fight as the leader's supporters and each gets the attackers'
-        /// report; a mercenary base (no defender) is named by defenderName.
+        /// report, the marches stationed at the base (supporting) as the defender's and each gets the
+        /// defenders' report; a mercenary base (no defender) is named by defenderName.
         /// </summary>
         public List<KeyValuePair<PlayerState, BattleReportEntry>> ReportBattle(PlayerState attacker, List<Quantity> attackingUnits, PlayerState defender, Dictionary<int, long> defendingUnits,
             bool attackerWon, double attackerLeft, double defenderLeft, WorldMapPosition position, long marchId,
-            List<MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null)
+            List<MarchData> beside = null, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK, string defenderName = null, List<MarchData> supporting = null)
         {
             List<IndividualBattleReport> attack = new List<IndividualBattleReport> { SideReport(attacker, ParticipantType.ParticipantType_1_Attacker, attackingUnits, attackerLeft, position) };
             List<PlayerState> attackers = new List<PlayerState> { attacker };
@@ -170,28 +171,36 @@ namespace GameServer
             List<Quantity> defending = new List<Quantity>();
             foreach (KeyValuePair<int, long> unit in defendingUnits)
                 defending.Add(new Quantity { WodId = unit.Key, Amount = unit.Value });
-            IndividualBattleReport defense = SideReport(defender, ParticipantType.ParticipantType_3_Defender, defending, defenderLeft, position);
+            List<IndividualBattleReport> defense = new List<IndividualBattleReport> { SideReport(defender, ParticipantType.ParticipantType_3_Defender, defending, defenderLeft, position) };
+            List<PlayerState> defenders = defender == null ? new List<PlayerState>() : new List<PlayerState> { defender };
+            foreach (MarchData stationed in supporting ?? new List<MarchData>())
+            {
+                PlayerState supporter = Find(stationed.PlayerId);
+                defense.Add(SideReport(supporter, ParticipantType.ParticipantType_4_SupportDefender, stationed.PrivateData.Army.Units, defenderLeft, position));
+                if (!defenders.Contains(supporter))
+                    defenders.Add(supporter);
+            }
             if (defender == null)
-                defense.Name = defenderName;
-            attack[0].EnemyUnitsKilled = Lost(defense);
-            defense.EnemyUnitsKilled = attack.Sum(Lost);
+                defense[0].Name = defenderName;
+            attack[0].EnemyUnitsKilled = defense.Sum(Lost);
+            defense[0].EnemyUnitsKilled = attack.Sum(Lost);
             string id = "report-" + (++_lastMailId);
             BattleUpdateNotice details = new BattleUpdateNotice
             {
                 Location = position, MarchId = marchId, ReportId = id, ScenarioType = scenario,
-                BattleReports = new List<IndividualBattleReport>(attack) { defense }
+                BattleReports = attack.Concat(defense).ToList()
             };
             DateTime at = Clock();
             List<KeyValuePair<PlayerState, BattleReportEntry>> reports = new List<KeyValuePair<PlayerState, BattleReportEntry>>();
-            foreach (PlayerState side in defender == null ? attackers : attackers.Concat(new[] { defender }))
+            foreach (PlayerState side in attackers.Concat(defenders))
             {
-                bool attacking = side != defender;
+                bool attacking = attackers.Contains(side);
                 BattleReportEntry report = new BattleReportEntry
                 {
                     Details = details, At = at,
                     Header = new ReportMail
                     {
-                        Id = id, Type = ReportType.PVP, Position = position, OpponentName = attacking ? defense.Name : attacker.Name, OpponentAllianceTag = string.Empty,
+                        Id = id, Type = ReportType.PVP, Position = position, OpponentName = attacking ? defense[0].Name : attacker.Name, OpponentAllianceTag = string.Empty,
                         Status = attackerWon == attacking ? ReportStatus.COMPLETE_VICTORY : ReportStatus.LST_LOST,
                         ParticipantType = attacking ? ParticipantType.ATTACKER : ParticipantType.DEFENDER,
                         ScenarioType = scenario

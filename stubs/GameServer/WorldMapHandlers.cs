@@ -700,9 +700,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// An attack that reaches a player's base fights the units at home: the side with more
-        /// units wins and keeps the share of its units the other side did not match. Both players
-        /// are told (MarchBattleArrival notice).
+        /// An attack that reaches a player's base fights the units at home and the allies' stationed
+        /// there: the side with more units wins and keeps the share of its units the other side did
+        /// not match. Both sides are told (MarchBattleArrival notice).
         /// </summary>
         private static void Battle(Server server, World.ServerMarch march)
         {
@@ -714,21 +714,25 @@ namespace GameServer
 
             List<MarchData> participants = server.World.Participants(march);
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + participants.Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));
-            long defense = defender.Units.Values.Sum();
-            // The alliance's marches stationed at the base defend it too.
-            foreach (World.ServerMarch defending in server.World.Marches.Values)
-            {
-                if (defending.March.MarchData.Type == MarchType.RallyDefMove && defending.March.Status == MarchStatus.Stationed && defending.March.TargetWorldMapObjectId == target.Id)
-                    foreach (Quantity unit in defending.March.MarchData.PrivateData.Army.Units)
-                        defense += unit.Amount;
-            }
+            // The alliance's marches stationed at the base defend it too, their owners as the defender's supporters.
+            List<World.ServerMarch> stationed = server.World.Marches.Values.Where(m => m.March.MarchData.Type == MarchType.RallyDefMove && m.March.Status == MarchStatus.Stationed && m.March.TargetWorldMapObjectId == target.Id).ToList();
+            long defense = defender.Units.Values.Sum() + stationed.Sum(m => m.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount));
             MarchBattleArrivalNotice notice = BattleOutcome(attack, defense, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.PLAYER_BASE_ATTACK, target.Position, out double attackerLeft, out double defenderLeft);
-            notice.MailId = MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, null, participants);
-            PushToBothSides(server, notice, march.Owner, defender, participants.Select(m => server.World.Find(m.PlayerId)));
+            notice.MailId = MailHandlers.ReportBattle(server, march, defender, notice.AttackerWon, attackerLeft, defenderLeft, target.Position, null, participants,
+                supporting: stationed.Select(m => m.March.MarchData).ToList());
+            PushToBothSides(server, notice, march.Owner, defender, participants.Select(m => server.World.Find(m.PlayerId)), stationed.Select(m => m.Owner).Distinct().ToList());
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             foreach (MarchData joined in participants)
                 joined.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, server.World.Find(joined.PlayerId), joined.PrivateData.Army.Units, attackerLeft);
             UnitsHandlers.TakeLosses(server, defender, null, defenderLeft);
+            // The stationed marches' owners are told of the units they hold now (a new version); one left with none goes home.
+            foreach (World.ServerMarch defending in stationed)
+            {
+                defending.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, defending.Owner, defending.March.MarchData.PrivateData.Army.Units, defenderLeft);
+                defending.March.Version++;
+                if (defending.March.MarchData.PrivateData.Army.Units.Count == 0)
+                    server.World.Recall(defending);
+            }
         }
 
         /// <summary>
@@ -798,14 +802,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Tells the attacker (and those beside it: a rally's participants) and the defender of a fight its outcome, each with the other as the enemy.
+        /// Tells the attacker (and those beside it: a rally's participants) and the defender (and its supporters) of a fight its outcome, each with the other as the enemy.
         /// </summary>
-        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender, IEnumerable<PlayerState> beside = null)
+        private static void PushToBothSides(Server server, MarchBattleArrivalNotice notice, PlayerState attacker, PlayerState defender, IEnumerable<PlayerState> beside = null, List<PlayerState> supporting = null)
         {
-            foreach (PlayerState side in new[] { attacker, defender }.Concat(beside ?? new PlayerState[0]))
+            foreach (PlayerState side in new[] { attacker, defender }.Concat(beside ?? new PlayerState[0]).Concat(supporting ?? new List<PlayerState>()))
             {
-                PlayerState enemy = side == defender ? attacker : defender;
-                notice.EnemyIsAttacker = side == defender;
+                notice.EnemyIsAttacker = side == defender || supporting != null && supporting.Contains(side);
+                PlayerState enemy = notice.EnemyIsAttacker ? attacker : defender;
                 notice.EnemyPlayerId = enemy.Id;
                 notice.EnemyName = enemy.Name;
                 server.PushTo(side, MarchBattleArrivalNoticeId, notice.ToBytes());

@@ -842,6 +842,17 @@ namespace Millennium.Tests
 			// The stationed march's box tells of the base it stands on.
 			EventsManager.SendEvent(new MarchClickedEvent().Set(defending.MarchData.Id));
 			Assert.Equal("A player base", ShownInfoBox<StationedMarchInfoBox>().transform.Find("InfoText").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			// A raider's 4 attack the ally's base, held by the march's 8 alone: the march's player is told, loses 4 of them,
+			// and gets the battle's report, whose results count its units on its side, the defender's.
+			PlayerState raider = _server.World.Register("device-5", null, "secret", "en", "US");
+			World.ServerMarch raid = _server.World.SendMarch(raider, MarchType.Attack, allyBase.Position, allyBase.Id, new List<Quantity> { new Quantity { WodId = 1, Amount = 4 } });
+			_now = _now.AddSeconds(raid.Seconds);
+			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(raider.Id) && marches.MarchHelper.GetMarchUnitCount(marches.GetMarch(defending.MarchData.Id)) == 4);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			OpenTheReport();
+			ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget ours = null;
+			GameStart.RunUntil(() => (ours = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>()?.transform.Find("ActivePlayerTotal")?.GetComponentInChildren<ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget>()) != null);
+			Assert.Equal(new[] { "4", "4" }, new[] { "Killed", "Survived" }.Select(n => ours.transform.Find(n).GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
 
 			// An enemy's base, defended by its ally's 8 units besides its own 3: the 10 attackers lose.
 			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
