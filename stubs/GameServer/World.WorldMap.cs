@@ -17,6 +17,8 @@ namespace GameServer
     {
         public const int RegionWidth = 768;
         public const int RegionHeight = 768;
+        /// <summary>The regions a row of the map (the client's WorldMapData), with RegionsY rows.</summary>
+        public const int RegionsX = 4, RegionsY = 5;
         public double MarchTilesPerSecond = 1;
         /// <summary>How many times its units' speed a march may go at most, sped up (the client's game constant 9004).</summary>
         public double MaxSpeedMultiplier = 3;
@@ -134,7 +136,8 @@ namespace GameServer
 
         public readonly Dictionary<long, WorldMapObject> MapObjects = new Dictionary<long, WorldMapObject>();
         public readonly Dictionary<long, ServerMarch> Marches = new Dictionary<long, ServerMarch>();
-        private long _lastObjectId = 1000;
+        /// <summary>The map objects (the players' bases too) are numbered above every tile's index (TileIndex), which a march to a tile targets.</summary>
+        private long _lastObjectId = (long)RegionsX * RegionWidth * RegionsY * RegionHeight + 1000;
         private long _lastMarchId;
         private readonly HashSet<int> _spaceportRegions = new HashSet<int>();
 
@@ -189,6 +192,12 @@ namespace GameServer
             return position != null && position.TilePosition != null
                 && position.TilePosition.X >= 0 && position.TilePosition.X < RegionWidth
                 && position.TilePosition.Y >= 0 && position.TilePosition.Y < RegionHeight;
+        }
+
+        /// <summary>The tile's index on the map (the client's WorldMapSystem.GetTileIndex): what a march to a tile without an object, an occupation, targets.</summary>
+        public static long TileIndex(WorldMapPosition position)
+        {
+            return ((long)position.RegionId / RegionsX * RegionHeight + position.TilePosition.Y) * RegionsX * RegionWidth + position.RegionId % RegionsX * RegionWidth + position.TilePosition.X;
         }
 
         public static bool SameTile(WorldMapPosition a, WorldMapPosition b)

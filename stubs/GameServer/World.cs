@@ -13,7 +13,7 @@ namespace GameServer
         /// <summary>
         /// The worlds on one machine share the one chat server, whose accounts are the players' ids and
         /// nicknames their names: a world that runs beside others (a test's) counts its ids on from a
-        /// base of its own, given at its creation (above the map objects' ids, which start at 1001).
+        /// base of its own, given at its creation.
         /// </summary>
         private long _lastId;
 
@@ -42,7 +42,7 @@ namespace GameServer
                 Email = string.IsNullOrEmpty(email) ? null : email,
                 Password = password,
                 AuthenticationToken = NewToken(),
-                BaseId = id,
+                BaseId = ++_lastObjectId,
                 RegionId = RegionId,
                 Language = language,
                 Country = country,

@@ -487,7 +487,7 @@ namespace GameServer
                     ?? (!World.IsOnMap(request.TileToOccupy) ? "Tile is off the map"
                     : world.ObjectAt(request.TileToOccupy) != null ? "Tile is taken"
                     : null);
-                World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.OccupyTile, request.TileToOccupy, 0, request.UnitList) : null;
+                World.ServerMarch march = refusal == null ? world.SendMarch(session.Player, MarchType.OccupyTile, request.TileToOccupy, World.TileIndex(request.TileToOccupy), request.UnitList) : null;
                 if (march == null)
                     return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
 

@@ -960,13 +960,28 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			PlayerState enemy = _server.World.Register("device-2", null, "secret", "en", "US");
 			WorldMapPosition tile = new WorldMapPosition { RegionId = _player.RegionId, TilePosition = new TilePosition { X = _worldMap.PlayerBasePosition.X - 40, Y = _worldMap.PlayerBasePosition.Y } };
-			World.ServerMarch occupying = _server.World.SendMarch(enemy, MarchType.OccupyTile, tile, 0, new List<Quantity> { new Quantity { WodId = 1, Amount = 5 } });
+			// The enemy occupies the tile from its device.
+			enemy.Units[101] = 5;
+			using var device = GameStart.LogInOnAnotherDevice(_server, enemy);
+			MarchSetupModel occupy = new MarchSetupModel { OwningBasePosition = new WorldMapObjectPosition { ObjectId = enemy.BaseId, Position = _server.World.BaseOf(enemy).Position }, TargetCoordinates = (WorldMapCoordinates)tile };
+			occupy.Units[101] = 5;
+			new SendOccupyTileMarchCommand(occupy).GetBinaryCommand().WriteTo(device.GetStream());
+			World.ServerMarch occupying = null;
+			GameStart.RunUntil(() => (occupying = _server.World.Marches.Values.FirstOrDefault(m => m.Owner == enemy)) != null);
 			_now = _now.AddSeconds(Math.Ceiling(occupying.Seconds));
 			HoldTroops(10);
 
 			// The march stands on its tile, tapped: its box names its owner and the tile; its attack button opens the set-up, whose buttons send the troops there.
 			_worldMap.WorldmapObjectsRequest((WorldMapCoordinates)tile);
 			GameStart.RunUntil(() => marches.GetMarch(occupying.March.MarchData.Id)?.Status == MarchStatus.Stationed);
+			// Beside it the player occupies another tile: its march list entry shows no alert, as no march heads to its tile.
+			Press(TapTile<FreeTileInfoBox>(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 20, _worldMap.PlayerBasePosition.Y)), "Occupy");
+			QueueAndDeploy();
+			March own = Assert.Single(marches.GetPlayerMarches());
+			_now = _now.AddSeconds(own.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetMarch(own.MarchData.Id).Status == MarchStatus.Stationed);
+			Assert.False(MarchListEntry().transform.Find("Alert").gameObject.activeSelf);
+			HoldTroops(10);
 			// Tapped past the tracker's 90-second clean-up: the march keeps its owner's record.
 			for (int second = 0; second < 91; second++)
 				Engine.RunFrame(1f);
@@ -978,7 +993,7 @@ namespace Millennium.Tests
 			Assert.Equal("Units", text("UnitsTitle"));
 			Press(box, "Attack");
 			QueueAndDeploy();
-			March sent = Assert.Single(marches.GetPlayerMarches());
+			March sent = marches.GetPlayerMarches().Single(m => m.MarchData.Id != own.MarchData.Id);
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
