@@ -429,6 +429,18 @@ namespace Millennium.Tests
 			Assert.Equal(new[] { "1", _player.Name, "300", "2", player.Name, "40" },
 				Object.FindObjectsOfType<MtfRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			Assert.Equal("Rank 2", Text(Shown<MtfScreenHeader>().transform.Find("Rank").GetComponentInChildren<LabelWidget>()));
+
+			// Past the last milestone (600) the goals, opened again, stop at it: the same three sets.
+			player.MtfPoints = 700;
+			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
+			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 700);
+			foreach (MtfScreen screen in Object.FindObjectsOfType<MtfScreen>())
+				Press(screen.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() == null);
+			Press(regional.transform.Find("Event").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
+			Assert.Equal(new[] { "100 points", "250 points", "600 points" },
+				Object.FindObjectsOfType<MtfShippingSet>().Select(s => Text(s.GetComponentInChildren<LabelWidget>())).ToArray());
 		}
 
 		[Fact]

@@ -128,7 +128,8 @@ namespace PELSALIA.Millennium
 			// Rounds the current milestone down to a multiple of SET_SIZE.
 			int nextIndex = _mtfSystem.GetCurrentMilestone(Model.Type) - (_mtfSystem.GetCurrentMilestone(Model.Type) % SET_SIZE);
 
-			int end = nextIndex + SET_SIZE;
+			// The window stops at the last milestone: once every one is reached, the current one is the count.
+			int end = Math.Min(nextIndex + SET_SIZE, _mtfSystem.GetMilestones(Model.Type).Count);
 
 			// On the first group there is no earlier group, so only SET_SIZE sets are shown.
 			if (nextIndex > 0)
@@ -136,8 +137,6 @@ namespace PELSALIA.Millennium
 				nextIndex -= SET_SIZE;
 			}
 
-			// The milestone list must hold at least 'end' entries, or indexing below goes out of
-			// range.
 			for (int i = nextIndex; i < end; i++)
 			{
 				result.Add(GetMilestoneShippingSet(i));
