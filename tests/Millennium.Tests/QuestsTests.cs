@@ -430,7 +430,7 @@ namespace Millennium.Tests
 				Object.FindObjectsOfType<MtfRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			Assert.Equal("Rank 2", Text(Shown<MtfScreenHeader>().transform.Find("Rank").GetComponentInChildren<LabelWidget>()));
 
-			// Past the last milestone (600) the goals, opened again, stop at it: the same three sets.
+			// Past the last milestone (600) the goals, opened again, stop at it: the same three sets, every one reached.
 			player.MtfPoints = 700;
 			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
 			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 700);
@@ -441,6 +441,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
 			Assert.Equal(new[] { "100 points", "250 points", "600 points" },
 				Object.FindObjectsOfType<MtfShippingSet>().Select(s => Text(s.GetComponentInChildren<LabelWidget>())).ToArray());
+			// Each set's reward row shows the reached mark.
+			Assert.Equal(new[] { "check_mark", "check_mark", "check_mark" }, Object.FindObjectsOfType<MailDetailsItemListWithHeaderEntry>()
+				.Select(e => e.transform.Find("Status").GetComponentInChildren<ImageWidget>()?.Model.SpriteId).ToArray());
 		}
 
 		[Fact]
