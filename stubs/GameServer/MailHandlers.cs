@@ -2,7 +2,7 @@
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
 // receivers (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
 // server resolves reports to both sides (NewReport notice), read, deleted, saved and detailed on
-// demand (a scout report's details too, and a timed crafting's report, its equipment).
+// demand (a scout report's details too, an occupation's, and a timed crafting's report, its equipment).
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Mail;
@@ -20,6 +20,7 @@ namespace GameServer
         private const int NewReportNotice = 149;
         private const int GetBattleReport = 150;
         private const int GetReturningMarchReport = 156;
+        private const int GetOccupationReport = 155;
         private const int GetCraftingCompleteReport = 192;
         /// <summary>
         /// The error the compose screen shows as the receiver being outside the sender's alliance.
@@ -63,6 +64,12 @@ namespace GameServer
         public static void ReportScouting(Server server, World.ServerMarch march, PlayerState owner)
         {
             server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportScouting(march, owner)) }.ToBytes());
+        }
+
+        /// <summary>The march stands on the tile it occupies: its report is its owner's (NewReport notice).</summary>
+        public static void ReportOccupation(Server server, World.ServerMarch march)
+        {
+            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportOccupation(march)) }.ToBytes());
         }
 
         /// <summary>A timed crafting ended: its report is its player's (NewReport notice).</summary>
@@ -292,6 +299,16 @@ namespace GameServer
                 if (error != null)
                     return Reply.Fail(new GetReturningMarchReportResponse { Error = error }.ToBytes());
                 return Reply.Ok(new GetReturningMarchReportResponse { Report = new ReturningMarchReport { Id = request.MailId, ScenarioType = reports[0].Header.ScenarioType, ScoutingReport = reports[0].Scouting } }.ToBytes());
+            });
+
+            server.On<GetOccupationReportRequest>(GetOccupationReport, (session, request) =>
+            {
+                List<BattleReportEntry> reports;
+                ErrorMessage error = FindReports(session, new List<string> { request.MailId }, out reports)
+                    ?? (reports[0].Occupation == null ? AccountHandlers.Refused("Not an occupation report") : null);
+                if (error != null)
+                    return Reply.Fail(new GetOccupationReportResponse { Error = error }.ToBytes());
+                return Reply.Ok(new GetOccupationReportResponse { Report = reports[0].Occupation }.ToBytes());
             });
 
             server.On<GetCraftingCompleteReportRequest>(GetCraftingCompleteReport, (session, request) =>

@@ -46,6 +46,8 @@ namespace GameServer
         public ScoutingReport Scouting;
         /// <summary>A crafting report's details (the equipment made); null otherwise.</summary>
         public Com.Elroria.Millennium.Protobuf.Equipment.Equipment Equipment;
+        /// <summary>An occupation report's details (the march on its tile); null otherwise.</summary>
+        public OccupationReport Occupation;
         public DateTime At;
         /// <summary>Deleted from its tab while saved: held on the Saved list only.</summary>
         public bool SavedOnly;
@@ -228,6 +230,28 @@ namespace GameServer
                     Id = id, Type = ReportType.Scouting, Position = march.To, OpponentName = owner.Name, OpponentAllianceTag = string.Empty,
                     Status = ReportStatus.LST_LOST, ParticipantType = ParticipantType.PT_AGGRESSOR, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
                 }
+            };
+            march.Owner.Reports.Add(report);
+            return report;
+        }
+
+        /// <summary>
+        /// The march stands on the tile it occupies: its owner's report tells where, its hero
+        /// (where it took the player's; its level counted from 1) and its troops.
+        /// </summary>
+        public BattleReportEntry ReportOccupation(ServerMarch march)
+        {
+            string id = "report-" + (++_lastMailId);
+            bool hero = march.March.MarchData.PrivateData.HeroId != 0;
+            BattleReportEntry report = new BattleReportEntry
+            {
+                Details = new BattleUpdateNotice(), At = Clock(),
+                Occupation = new OccupationReport
+                {
+                    Id = id, Position = march.To, Troops = march.March.MarchData.PrivateData.Army.Units,
+                    HeroName = hero ? march.Owner.HeroName : null, HeroLevel = hero ? march.Owner.HeroLevel + 1 : 0, HeroVisualWodId = hero ? march.Owner.HeroVisualWodId : -1
+                },
+                Header = new ReportMail { Id = id, Type = ReportType.Occupation, Position = march.To }
             };
             march.Owner.Reports.Add(report);
             return report;

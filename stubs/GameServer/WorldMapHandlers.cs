@@ -376,6 +376,8 @@ namespace GameServer
                     Deliver(server, march);
                 else if (march.March.MarchData.Type == MarchType.Scout && world.Find(march.March.TargetPlayerId) is PlayerState scouted)
                     MailHandlers.ReportScouting(server, march, scouted);
+                else if (march.March.MarchData.Type == MarchType.OccupyTile)
+                    MailHandlers.ReportOccupation(server, march);
             };
             world.Moved = (marches, ended) =>
             {
@@ -491,6 +493,8 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.Refused(refusal ?? "Tile cannot be reached") }.ToBytes());
 
+                // The hero the set-up sends with it (0: none), whom its occupation's report names.
+                march.March.MarchData.PrivateData.HeroId = request.HeroId;
                 return Reply.Ok(new SendOccupyTileMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 

@@ -585,6 +585,15 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
 			// It stands with no time to end, so the client never times it out of its march list.
 			Assert.Equal(0, marches.GetMarchModel(occupying).TimeoutTimestamp);
+			// Its occupation's report, opened from the mails screen: the tile it holds, and its 8 riflemen under its troops.
+			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			Assert.Equal($"Your march occupies Region {tile.RegionId} ({tile.X}, {tile.Y})", mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
+			OpenTheReport();
+			ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry troops = null;
+			GameStart.RunUntil(() => (troops = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>()) != null);
+			Assert.Equal(("Rifleman", "8"), (troops.Model.Description, troops.Model.RewardAmountLocalizedText));
+			Assert.Contains(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Troops");
 			// Logged in again, the client is told of the march at once; tapped on its tile, the stationed march's box offers it home.
 			GameStart.Restart();
 			GameStart.StartAndLogIn(_server, _save);
