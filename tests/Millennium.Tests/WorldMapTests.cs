@@ -544,9 +544,11 @@ namespace Millennium.Tests
 			const int speedUpItem = 4402;
 			_player.AddConsumables(speedUpItem, 1);
 			HoldTroops(8);
-			// A tapped free tile's info box: its occupy button, then the set-up's buttons.
+			_player.HeroName = "Abraham";
+			// A tapped free tile's info box: its occupy button, then the set-up's buttons, its commander (the hero) taken along.
 			WorldMapCoordinates tile = new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X - 60, _worldMap.PlayerBasePosition.Y);
 			Press(TapTile<FreeTileInfoBox>(tile), "Occupy");
+			GameStart.Press(Opened<MarchSetupScreen>().GetComponentInChildren<MarchCommanderEntry>().GetComponentInChildren<ToggleButtonWidget>());
 			QueueAndDeploy();
 			long occupying = marches.GetPlayerMarches().Find(m => m.MarchData.Type == MarchType.OccupyTile).MarchData.Id;
 
@@ -585,7 +587,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => marches.GetMarch(occupying).Status == MarchStatus.Stationed);
 			// It stands with no time to end, so the client never times it out of its march list.
 			Assert.Equal(0, marches.GetMarchModel(occupying).TimeoutTimestamp);
-			// Its occupation's report, opened from the mails screen: the tile it holds, and its 8 riflemen under its troops.
+			// Its occupation's report, opened from the mails screen: the tile it holds, its hero, and its 8 riflemen under its troops.
 			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
 			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
 			Assert.Equal($"Your march occupies Region {tile.RegionId} ({tile.X}, {tile.Y})", mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report)[0].HeaderLine0Text);
@@ -593,6 +595,8 @@ namespace Millennium.Tests
 			ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry troops = null;
 			GameStart.RunUntil(() => (troops = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>()) != null);
 			Assert.Equal(("Rifleman", "8"), (troops.Model.Description, troops.Model.RewardAmountLocalizedText));
+			Assert.Equal(("Abraham", "Level 1"), (GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailReportHeroWidget>().transform.Find("Name").GetComponentInChildren<TMPro.TextMeshProUGUI>().text,
+				GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailReportHeroWidget>().transform.Find("Level").GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
 			Assert.Contains(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Troops");
 			// Logged in again, the client is told of the march at once; tapped on its tile, the stationed march's box offers it home.
 			GameStart.Restart();
