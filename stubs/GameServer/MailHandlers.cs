@@ -65,6 +65,12 @@ namespace GameServer
             server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportScouting(march, owner)) }.ToBytes());
         }
 
+        /// <summary>A gathering march came home, or a delivery reached its spaceport (Supply): its report is its owner's (NewReport notice).</summary>
+        public static void ReportReturn(Server server, World.ServerMarch march, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK)
+        {
+            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportReturn(march, scenario)) }.ToBytes());
+        }
+
         /// <summary>A timed crafting ended: its report is its player's (NewReport notice).</summary>
         public static void ReportCrafting(Server server, PlayerState player, BattleReportEntry report)
         {
@@ -288,10 +294,10 @@ namespace GameServer
             {
                 List<BattleReportEntry> reports;
                 ErrorMessage error = FindReports(session, new List<string> { request.MailId }, out reports)
-                    ?? (reports[0].Scouting == null ? AccountHandlers.Refused("Not a scout report") : null);
+                    ?? (reports[0].Scouting == null && reports[0].Returned == null ? AccountHandlers.Refused("Not a scout, returning march or delivery report") : null);
                 if (error != null)
                     return Reply.Fail(new GetReturningMarchReportResponse { Error = error }.ToBytes());
-                return Reply.Ok(new GetReturningMarchReportResponse { Report = new ReturningMarchReport { Id = request.MailId, ScenarioType = reports[0].Header.ScenarioType, ScoutingReport = reports[0].Scouting } }.ToBytes());
+                return Reply.Ok(new GetReturningMarchReportResponse { Report = reports[0].Returned ?? new ReturningMarchReport { Id = request.MailId, ScenarioType = reports[0].Header.ScenarioType, ScoutingReport = reports[0].Scouting } }.ToBytes());
             });
 
             server.On<GetCraftingCompleteReportRequest>(GetCraftingCompleteReport, (session, request) =>

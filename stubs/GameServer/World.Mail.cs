@@ -46,6 +46,8 @@ namespace GameServer
         public ScoutingReport Scouting;
         /// <summary>A crafting report's details (the equipment made); null otherwise.</summary>
         public Com.Elroria.Millennium.Protobuf.Equipment.Equipment Equipment;
+        /// <summary>A returning march's or a delivery's details (the unobtainium brought home or handed in); null otherwise.</summary>
+        public ReturningMarchReport Returned;
         public DateTime At;
         /// <summary>Deleted from its tab while saved: held on the Saved list only.</summary>
         public bool SavedOnly;
@@ -227,6 +229,29 @@ namespace GameServer
                 {
                     Id = id, Type = ReportType.Scouting, Position = march.To, OpponentName = owner.Name, OpponentAllianceTag = string.Empty,
                     Status = ReportStatus.LST_LOST, ParticipantType = ParticipantType.PT_AGGRESSOR, ScenarioType = ScenarioType.PLAYER_BASE_ATTACK
+                }
+            };
+            march.Owner.Reports.Add(report);
+            return report;
+        }
+
+        /// <summary>
+        /// A gathering march came home from where it gathered (ReportType.Report: the unobtainium it brought,
+        /// as its LootedResources), or a delivery reached its spaceport (Supply, Status_03_Completed: its
+        /// Amount the unobtainium handed in): its owner's report.
+        /// </summary>
+        public BattleReportEntry ReportReturn(ServerMarch march, ScenarioType scenario)
+        {
+            string id = "report-" + (++_lastMailId);
+            bool delivery = scenario == ScenarioType.Supply;
+            BattleReportEntry report = new BattleReportEntry
+            {
+                Details = new BattleUpdateNotice(), At = Clock(),
+                Returned = new ReturningMarchReport { Id = id, ScenarioType = scenario, LootedResources = delivery ? new List<Stat>() : new List<Stat> { new Stat { StatId = UnobtainiumStatId, CurrentValue = march.Carried } } },
+                Header = new ReportMail
+                {
+                    Id = id, Type = ReportType.Report, Position = delivery ? march.To : march.From, Amount = march.Carried,
+                    Status = delivery ? ReportStatus.Status_03_Completed : ReportStatus.COMPLETE_VICTORY, ScenarioType = scenario
                 }
             };
             march.Owner.Reports.Add(report);

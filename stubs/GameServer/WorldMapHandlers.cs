@@ -380,7 +380,13 @@ namespace GameServer
             world.Moved = (marches, ended) =>
             {
                 foreach (World.ServerMarch march in marches)
-                    PushMarch(server, march, ended.Find(r => r.MarchId == march.March.MarchData.Id));
+                {
+                    RemovedMarch removed = ended.Find(r => r.MarchId == march.March.MarchData.Id);
+                    PushMarch(server, march, removed);
+                    // A gathering march home (full, the vein empty or recalled) reports the unobtainium it brought.
+                    if (removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && march.March.MarchData.Type == MarchType.GatherResources)
+                        MailHandlers.ReportReturn(server, march);
+                }
             };
             // The client asks for the inventory when it hears the inventory notice (173).
             world.BroughtLoot = march => server.PushTo(march.Owner, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
@@ -901,7 +907,7 @@ namespace GameServer
         /// <summary>
         /// A delivery march hands its load in at the spaceport, which counts it to the player with its
         /// MTF points (1 a unit below the first band, as the client reckons), and tells the player
-        /// (DeliveryMarchReport notice, with the rewards of the season's milestones it reaches); it then turns home.
+        /// (DeliveryMarchReport notice, with the rewards of the season's milestones it reaches, and the delivery's report); it then turns home.
         /// </summary>
         private static void Deliver(Server server, World.ServerMarch march)
         {
@@ -923,6 +929,7 @@ namespace GameServer
             if (rewards.Count > 0)
                 server.PushTo(march.Owner, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
             server.PushTo(march.Owner, DeliveryMarchReportNoticeId, new DeliveryMarchReportNotice { MillenniumDelivered = march.Carried, StatChanges = rewards }.ToBytes());
+            MailHandlers.ReportReturn(server, march, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.Supply);
             march.Carried = 0;
         }
 

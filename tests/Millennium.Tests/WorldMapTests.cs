@@ -1299,6 +1299,15 @@ namespace Millennium.Tests
 			again.Resources[unobtainium] = 1;
 			again.Target = _server.World.BaseOf(_server.World.Register("device-2", null, "secret", "en", "US"));
 			Assert.Equal(Statuses.Rejected, Send(new SendDeliveryMarchCommand(again)).State);
+
+			// Beside its dialog, the delivery's report (listed in Reports), opened from the mails screen, shows the unobtainium handed in.
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Mail.MailSystem>().GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
+			OpenTheReport();
+			ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry handedIn = null;
+			GameStart.RunUntil(() => (handedIn = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>()) != null);
+			Assert.Equal(unobtainium, handedIn.Model.WodId);
+			Assert.Equal(carried, handedIn.Model.RewardAmount);
+			Assert.Contains(handedIn.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == carried.ToString());
 		}
 
 		[Fact]
@@ -1560,6 +1569,9 @@ namespace Millennium.Tests
 			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
 			Assert.Equal(unobtainium + mine.CurrentLoadCapacity, _player.StatValue(17));
 			Assert.Equal(8000 - mine.CurrentLoadCapacity, vein.RevealedVeinData.CurrentResourceAmount);
+			// Its owner gets the returning march's report, listed in Reports.
+			ElroRia.Millenium.Mail.MailSystem mails = Systems.Get<ElroRia.Millenium.Mail.MailSystem>();
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 1);
 
 			// Sent again, its camp gathers for the time until its load is full (which the vein query tells too), then comes home by itself with the load and its draws.
 			SendMarch(Gathering(vein.Id));
@@ -1578,6 +1590,15 @@ namespace Millennium.Tests
 			Assert.Equal(unobtainium + mine.TotalLoadCapacity, _player.StatValue(17));
 			Assert.NotEmpty(mine.ConsumablesLooted);
 			Assert.All(mine.ConsumablesLooted, item => Assert.Equal(held[item.WodId] + item.Amount, _player.ConsumableCount(item.WodId)));
+			// Its report, the newest, opened from the mails screen: its list, headed "Loot", shows the full load's unobtainium first.
+			GameStart.RunUntil(() => mails.GetMailsByType(Com.Elroria.Millennium.Protobuf.Mail.Category.Report).Count == 2);
+			OpenTheReport();
+			ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry brought = null;
+			GameStart.RunUntil(() => (brought = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>()?.GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.CostsAndBenefitsRewardEntry>()) != null);
+			Assert.Equal(17, brought.Model.WodId);
+			Assert.Contains(brought.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Unobtainium");
+			Assert.Equal(mine.TotalLoadCapacity, brought.Model.RewardAmount);
+			Assert.Contains(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailDetailsReportWidget>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Loot");
 		}
 
 		[Fact]
