@@ -48,6 +48,8 @@ namespace GameServer
         public Com.Elroria.Millennium.Protobuf.Equipment.Equipment Equipment;
         /// <summary>An occupation report's details (the march on its tile); null otherwise.</summary>
         public OccupationReport Occupation;
+        /// <summary>A returning march's or a delivery's details (the unobtainium brought home or handed in); null otherwise.</summary>
+        public ReturningMarchReport Returned;
         public DateTime At;
         /// <summary>Deleted from its tab while saved: held on the Saved list only.</summary>
         public bool SavedOnly;
@@ -261,6 +263,29 @@ namespace GameServer
                     HeroName = hero ? march.Owner.HeroName : null, HeroLevel = hero ? march.Owner.HeroLevel + 1 : 0, HeroVisualWodId = hero ? march.Owner.HeroVisualWodId : -1
                 },
                 Header = new ReportMail { Id = id, Type = ReportType.Occupation, Position = march.To }
+            };
+            march.Owner.Reports.Add(report);
+            return report;
+        }
+
+        /// <summary>
+        /// A gathering march came home from where it gathered (ReportType.Report: the unobtainium it brought,
+        /// as its LootedResources), or a delivery reached its spaceport (Supply, Status_03_Completed: its
+        /// Amount the unobtainium handed in): its owner's report.
+        /// </summary>
+        public BattleReportEntry ReportReturn(ServerMarch march, ScenarioType scenario)
+        {
+            string id = "report-" + (++_lastMailId);
+            bool delivery = scenario == ScenarioType.Supply;
+            BattleReportEntry report = new BattleReportEntry
+            {
+                Details = new BattleUpdateNotice(), At = Clock(),
+                Returned = new ReturningMarchReport { Id = id, ScenarioType = scenario, LootedResources = delivery ? new List<Stat>() : new List<Stat> { new Stat { StatId = UnobtainiumStatId, CurrentValue = march.Carried } } },
+                Header = new ReportMail
+                {
+                    Id = id, Type = ReportType.Report, Position = delivery ? march.To : march.From, Amount = march.Carried,
+                    Status = delivery ? ReportStatus.Status_03_Completed : ReportStatus.COMPLETE_VICTORY, ScenarioType = scenario
+                }
             };
             march.Owner.Reports.Add(report);
             return report;
