@@ -29,7 +29,7 @@ namespace GameServer
                         player.SettleTasks(DateTime.UtcNow, rules);
                     if (player.CraftingReport == null)
                         continue;
-                    MailHandlers.ReportCrafting(server, player, player.CraftingReport);
+                    MailHandlers.PushReport(server, player, player.CraftingReport);
                     server.PushTo(player, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
                     player.CraftingReport = null;
                 }

@@ -56,30 +56,12 @@ namespace GameServer
                 attackerWon, attackerLeft, defenderLeft, position, march.March.MarchData.Id, beside, scenario, defenderName, supporting);
             reports[0].Value.Details.BattleReports[0].ConsumablesAwarded.AddRange(march.Looted);
             foreach (KeyValuePair<PlayerState, BattleReportEntry> report in reports)
-                server.PushTo(report.Key, NewReportNotice, new NewReport { Mail = server.World.ToHeader(report.Value) }.ToBytes());
+                PushReport(server, report.Key, report.Value);
             return reports[0].Value.Header.Id;
         }
 
-        /// <summary>The scouts reached a player's base: their report is the scouting player's (NewReport notice).</summary>
-        public static void ReportScouting(Server server, World.ServerMarch march, PlayerState owner)
-        {
-            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportScouting(march, owner)) }.ToBytes());
-        }
-
-        /// <summary>The march stands on the tile it occupies: its report is its owner's (NewReport notice).</summary>
-        public static void ReportOccupation(Server server, World.ServerMarch march)
-        {
-            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportOccupation(march)) }.ToBytes());
-        }
-
-        /// <summary>A gathering march came home, or a delivery reached its spaceport (Supply): its report is its owner's (NewReport notice).</summary>
-        public static void ReportReturn(Server server, World.ServerMarch march, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK)
-        {
-            server.PushTo(march.Owner, NewReportNotice, new NewReport { Mail = server.World.ToHeader(server.World.ReportReturn(march, scenario)) }.ToBytes());
-        }
-
-        /// <summary>A timed crafting ended: its report is its player's (NewReport notice).</summary>
-        public static void ReportCrafting(Server server, PlayerState player, BattleReportEntry report)
+        /// <summary>A report the world made for the player (a scout's, an occupation's, a returning march's or delivery's, a timed crafting's): the player is told (NewReport notice).</summary>
+        public static void PushReport(Server server, PlayerState player, BattleReportEntry report)
         {
             server.PushTo(player, NewReportNotice, new NewReport { Mail = server.World.ToHeader(report) }.ToBytes());
         }

@@ -273,7 +273,7 @@ namespace GameServer
         /// as its LootedResources), or a delivery reached its spaceport (Supply, Status_03_Completed: its
         /// Amount the unobtainium handed in): its owner's report.
         /// </summary>
-        public BattleReportEntry ReportReturn(ServerMarch march, ScenarioType scenario)
+        public BattleReportEntry ReportReturn(ServerMarch march, ScenarioType scenario = ScenarioType.PLAYER_BASE_ATTACK)
         {
             string id = "report-" + (++_lastMailId);
             bool delivery = scenario == ScenarioType.Supply;

@@ -375,9 +375,9 @@ namespace GameServer
                 else if (march.March.MarchData.Type == MarchType.PlayerToPlayerTransport)
                     Deliver(server, march);
                 else if (march.March.MarchData.Type == MarchType.Scout && world.Find(march.March.TargetPlayerId) is PlayerState scouted)
-                    MailHandlers.ReportScouting(server, march, scouted);
+                    MailHandlers.PushReport(server, march.Owner, world.ReportScouting(march, scouted));
                 else if (march.March.MarchData.Type == MarchType.OccupyTile)
-                    MailHandlers.ReportOccupation(server, march);
+                    MailHandlers.PushReport(server, march.Owner, world.ReportOccupation(march));
             };
             world.Moved = (marches, ended) =>
             {
@@ -387,7 +387,7 @@ namespace GameServer
                     PushMarch(server, march, removed);
                     // A gathering march home (full, the vein empty or recalled) reports the unobtainium it brought.
                     if (removed != null && removed.Reason == MarchRemovalReason.ReturnedHome && march.March.MarchData.Type == MarchType.GatherResources)
-                        MailHandlers.ReportReturn(server, march);
+                        MailHandlers.PushReport(server, march.Owner, world.ReportReturn(march));
                 }
             };
             // The client asks for the inventory when it hears the inventory notice (173).
@@ -937,7 +937,7 @@ namespace GameServer
             if (rewards.Count > 0)
                 server.PushTo(march.Owner, 173, new Com.Elroria.Millennium.Protobuf.Player.InventoryUpdateNotice().ToBytes());
             server.PushTo(march.Owner, DeliveryMarchReportNoticeId, new DeliveryMarchReportNotice { MillenniumDelivered = march.Carried, StatChanges = rewards }.ToBytes());
-            MailHandlers.ReportReturn(server, march, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.Supply);
+            MailHandlers.PushReport(server, march.Owner, server.World.ReportReturn(march, Com.Elroria.Millennium.Protobuf.Mail.ScenarioType.Supply));
             march.Carried = 0;
         }
 
