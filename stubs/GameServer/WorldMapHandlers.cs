@@ -710,9 +710,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// An attack that reaches a player's base fights the units at home and the allies' stationed
-        /// there: the side with more units wins and keeps the share of its units the other side did
-        /// not match. Both sides are told (MarchBattleArrival notice).
+        /// An attack that reaches a player's base fights the units at home (its owner's tasks settled
+        /// as of now, as its own next request would) and the allies' stationed there: the side with
+        /// more units wins and keeps the share of its units the other side did not match. Both sides
+        /// are told (MarchBattleArrival notice).
         /// </summary>
         private static void Battle(Server server, World.ServerMarch march)
         {
@@ -721,6 +722,7 @@ namespace GameServer
             PlayerState defender = target != null && target.PlayerBaseData != null ? server.World.Find(target.PlayerBaseData.OwnerId) : null;
             if (defender == null)
                 return;
+            defender.SettleTasks(DateTime.UtcNow, server.World.UnitRules);
 
             List<MarchData> participants = server.World.Participants(march);
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) + participants.Sum(m => m.PrivateData.Army.Units.Sum(u => u.Amount));

@@ -300,10 +300,10 @@ namespace Millennium.Tests
 		[Fact]
 		public void AnEnemyAttacksTheBase_BothSidesGetTheBattleReport_ThePlayerOpensItsDetailsFromTheMailsScreen()
 		{
-			// The enemy's 5 riflemen reach the player's base, held by 3: the attack wins with 2 left.
+			// The enemy's 5 riflemen reach the player's base, held by the 3 its training made while it sent no request: the attack wins with 2 left.
 			DateTime now = DateTime.UtcNow;
 			_server.World.Clock = () => now;
-			_player.Units[101] = 3;
+			_player.UnitTasks.Add(new PlayerState.CombatTask { WodId = 101, Amount = 3, EndsAt = now });
 			var home = _server.World.BaseOf(_player);
 			// The enemy sends the raid from its device; the server tells the player, who has not opened the map: the HUD's
 			// incoming-attack button counts it, and its press goes to it.
