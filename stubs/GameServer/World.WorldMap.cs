@@ -406,7 +406,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A march sent to another march, to fight it where it stands or where it meets it on its way.
+        /// A march sent to another march, to fight it where it stands or where it meets it on its way;
+        /// it targets that march's owner.
         /// </summary>
         public ServerMarch Intercept(PlayerState player, ServerMarch target, List<Quantity> units)
         {
@@ -414,6 +415,7 @@ namespace GameServer
             if (march != null)
             {
                 march.March.TargetMarchId = target.March.MarchData.Id;
+                march.March.TargetPlayerId = target.Owner.Id;
                 if (target.March.MovementData != null)
                     MeetOnItsWay(march, target);
             }
@@ -495,7 +497,7 @@ namespace GameServer
 
         /// <summary>
         /// A march on its way home moves (Outbound, the client's InTransport) with its own base as
-        /// target: the client tells a returning march by that target.
+        /// target: the client tells a returning march by that target. It no longer targets a march.
         /// </summary>
         private void TurnHome(ServerMarch march, WorldMapPosition from, WorldMapPosition home, DateTime start)
         {
@@ -507,6 +509,7 @@ namespace GameServer
                 vein.RevealedVeinData.CurrentResourceAmount -= march.Carried;
             }
             march.March.TargetWorldMapObjectId = march.March.MarchData.OwningBaseId;
+            march.March.TargetMarchId = 0;
             march.March.StationedData = null;
             Move(march, from, home, MarchStatus.Outbound, start);
         }

@@ -563,6 +563,7 @@ namespace GameServer
                 if (march == null)
                     return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.Refused(refusal ?? "The march cannot be reached") }.ToBytes());
 
+                PushIncoming(server, march);
                 return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
@@ -856,7 +857,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Tells the player whose base a march sets out against, or a rally is begun against, that it
+        /// Tells the player whose base or march a march sets out against, or a rally is begun against, that it
         /// is coming (PlayerPrivateUpdate notice, 66), as the player's marches (610) then list it.
         /// </summary>
         private static void PushIncoming(Server server, World.ServerMarch march)

@@ -1010,6 +1010,20 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(own.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.GetMarch(own.MarchData.Id).Status == MarchStatus.Stationed);
 			Assert.False(MarchListEntry().transform.Find("Alert").gameObject.activeSelf);
+			// The enemy attacks it from its device: the open list's entry shows the alert from then until the fight, which beats the player's march.
+			MarchManagerScreenEdgeWidget edge = GameStart.Shown<MarchManagerScreenEdgeWidget>();
+			Func<bool?> alert = () => (edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox)?.transform.Find("Alert").gameObject.activeSelf;
+			enemy.Units[101] = 20;
+			MarchSetupModel attack = new MarchSetupModel { OwningBasePosition = occupy.OwningBasePosition, TargetMarchId = own.MarchData.Id };
+			attack.Units[101] = 20;
+			new SendInterceptionMarchCommand(attack).GetBinaryCommand().WriteTo(device.GetStream());
+			World.ServerMarch attacking = null;
+			GameStart.RunUntil(() => (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.March.MarchData.Type == MarchType.KickDefOutsideBase)) != null);
+			GameStart.RunUntil(() => alert() == true);
+			_now = _now.AddSeconds(Math.Ceiling(attacking.Seconds));
+			GameStart.RunUntil(() => World.Returning(attacking));
+			GameStart.RunUntil(() => alert() == false);
+			Assert.True(World.Returning(_server.World.Marches[own.MarchData.Id]));
 			HoldTroops(10);
 			// Tapped past the tracker's 90-second clean-up: the march keeps its owner's record.
 			for (int second = 0; second < 91; second++)
