@@ -476,9 +476,9 @@ namespace Millennium.Tests
 			PlayerState player = StartGame();
 			PlayerState second = _server.World.Register("device-quests-2", null, "secret", "en", "US");
 			long running = _server.World.QuestRules.ScheduledEvents.Last().Id;
-			second.EventPoints[running] = 120;
-			// The player trains ten rovers while the event runs: 20 points each.
-			Assert.Equal(Statuses.Resolved, Send(new UnitsRecruitmentCommand(new ElroRia.Millenium.Balancing.Metadata.QuantityItemWod(102, 10L))).State);
+			second.EventPoints[running] = 60;
+			// The player trains five rovers while the event runs: 20 points each.
+			Assert.Equal(Statuses.Resolved, Send(new UnitsRecruitmentCommand(new ElroRia.Millenium.Balancing.Metadata.QuantityItemWod(102, 5L))).State);
 			GameStart.RunUntil(() => Systems.Get<ScheduledEventsSystem>().Helper != null);
 			// The rig at level 2 turns the events button on; it shows once the events are known.
 			player.Buildings[1] = 300102;
@@ -500,19 +500,33 @@ namespace Millennium.Tests
 			Assert.Matches("^Ends in 2d 2[23]:[0-9]{2}:[0-9]{2}$", Text(runningEntry.transform.Find("Time").GetComponentInChildren<LabelWidget>()));
 			// Scored, its row shows the rank, the points and the milestone bar in place of the description.
 			GameStart.RunUntil(() => runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>()?.IsInitialized == true);
-			Assert.Equal(new[] { "#1", "200 points" }, runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>().GetComponentsInChildren<LabelWidget>()
+			Assert.Equal(new[] { "#1", "100 points" }, runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>().GetComponentsInChildren<LabelWidget>()
 				.Where(l => l.GetComponentInParent<MilestoneProgressbar>() == null).Select(Text).ToArray());
 			Assert.NotNull(runningEntry.GetComponentInChildren<ScheduledEventDescriptionProgress>().GetComponentInChildren<MilestoneProgressbar>());
 			Press(runningEntry.GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<ScheduledEventScreen>() != null && Shown<GenericActionBar>() != null);
 			Assert.Equal("Ends in", Text(Shown<ScheduledEventScreen>().transform.Find("Header/ScheduledEventScreenHeader/EndsInTitle").GetComponentInChildren<LabelWidget>()));
+			// It opens on its goals: the bar at the player's points over the milestones, the points each
+			// unit trained gives, the milestones' rewards by their points and the first rank's reward.
+			ScheduledEventGoalsTab goals = null;
+			GameStart.RunUntil(() => (goals = Shown<ScheduledEventGoalsTab>()) != null && goals.GetComponentsInChildren<OneTimeRewardEntry>().Length == 6);
+			Assert.Equal(new[] { "Goals", "Rewards" }, Shown<ScheduledEventScreen>().GetComponentsInChildren<ScreenTabButton>().Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text).ToArray());
+			MilestoneProgressbar bar = goals.GetComponentInChildren<MilestoneProgressbar>();
+			Assert.Equal(100, bar.Model.CurrentAmount);
+			Assert.Equal(new long[] { 25, 75, 155 }, bar.Model.Thresholds.Select(t => t.ThresholdAmount).ToArray());
+			Assert.Equal(new[] { "Rifleman x1", "x10 points", "Rover x1", "x20 points" }, goals.GetComponentInChildren<ScheduledEventPointsList>().GetComponentsInChildren<CustomOneTimeRewardEntry>()
+				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
+			Assert.Equal(new[] { "25 points", "Gems", "x10", "75 points", "Metal pack (1,000 metal)", "x1", "155 points", "Gems", "x25", "Metal pack (1,000 metal)", "x1",
+				"#1", "Gems", "x100", "Metal pack (1,000 metal)", "x2" }, goals.GetComponentsInChildren<ScheduledEventSet>()
+				.SelectMany(s => s.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			// Its rewards tab: the ranking rewards of the balancing, by ranks.
+			Press(Shown<ScheduledEventScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingRewardEntry>().Length == 3);
 			Assert.Equal(new[] { "1", "x100", "x2", "2 - 3", "x50", "x1", "4 - 10", "x20" }, Object.FindObjectsOfType<ScheduledEventRankingRewardEntry>()
 				.SelectMany(e => e.GetComponentsInChildren<LabelWidget>().Where(l => l.GetComponentInParent<DefaultButtonWidget>() == null)).Select(Text).ToArray());
 			Press(Shown<GenericActionBar>().GetButton(0));
 			GameStart.RunUntil(() => Object.FindObjectsOfType<ScheduledEventRankingEntry>().Length == 2);
-			Assert.Equal(new[] { "1", player.Name, "200", "2", second.Name, "120" },
+			Assert.Equal(new[] { "1", player.Name, "100", "2", second.Name, "60" },
 				Object.FindObjectsOfType<ScheduledEventRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray());
 			// The event's go button: the event counts trained units, so it goes to the training
 			// grounds, which the player has yet to build: the city is focused on a slot for them.
