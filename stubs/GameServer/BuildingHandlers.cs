@@ -316,8 +316,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The research level is the player's, with its rewards (the hero's experience...); returns
-        /// the stats the rewards changed.
+        /// The research level is the player's, with its rewards (the hero's experience...) and its
+        /// abilities (the level's bonus, stat 4111...); returns the stats they changed.
         /// </summary>
         private static List<Stat> Researched(PlayerState player, BuildingRules.Level level)
         {
@@ -327,6 +327,11 @@ namespace GameServer
             {
                 Add(player.Stats, reward.Key, reward.Value);
                 changed.Add(new Stat { StatId = reward.Key, CurrentValue = player.Stats[reward.Key] });
+            }
+            foreach (KeyValuePair<int, double> ability in level.Abilities)
+            {
+                player.Stats[ability.Key] = ability.Value;
+                changed.Add(new Stat { StatId = ability.Key, CurrentValue = ability.Value });
             }
             return changed;
         }

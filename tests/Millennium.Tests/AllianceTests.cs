@@ -442,6 +442,8 @@ namespace Millennium.Tests
 			// The member's profile, with its alliance.
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.AllianceNameText == "Guard");
 			Assert.Equal(member.Id, GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileScreen>().Model.PlayerId);
+			// Another player's profile has the Stats tab only (Boosts is the own profile's).
+			Assert.Equal(new[] { "Stats" }, System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<ScreenTabButton>(), b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
 			// Its "Alliance" button, enabled once the search by name finds the alliance, opens its profile.
 			DefaultButtonWidget viewAlliance = GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>().GetComponentInLayoutSlot<DefaultButtonWidget>("ViewAlliance");
 			GameStart.RunUntil(() => viewAlliance.Interactable);
