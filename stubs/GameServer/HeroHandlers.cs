@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the hero query and its customization (first choice of name and
 // look; later changes use up a consumable the player holds, or buy it at the store's price); its
-// skills, learned a level at a time for a skill point and all reset with a consumable; its level,
+// skills, learned a level at a time for a skill point (the player's stat of the level's modifier
+// at its value) and all reset with a consumable; its level,
 // reached by its experience, giving skill points.
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
@@ -104,10 +105,11 @@ namespace GameServer
 
                 player.Stats[rules.HeroSkillPointsStatId] = player.StatValue(rules.HeroSkillPointsStatId) - 1;
                 player.HeroSkills[next.CharacteristicWodId] = next.LevelWodId;
+                player.Stats[next.ModifierId] = next.Value;
                 return Reply.Ok(new HeroSkillUpgradeResponse
                 {
                     Skill = new HeroSkill { CharacteristicWodId = next.CharacteristicWodId, LevelWodId = next.LevelWodId },
-                    StatList = player.StatList(new[] { rules.HeroSkillPointsStatId })
+                    StatList = player.StatList(new[] { rules.HeroSkillPointsStatId, next.ModifierId })
                 }.ToBytes());
             });
 
@@ -126,7 +128,11 @@ namespace GameServer
                 UnitRules rules = world.UnitRules;
                 int points = 0;
                 foreach (int level in player.HeroSkills.Values)
+                {
                     points += rules.HeroSkillLevels[level].Level;
+                    player.Stats[rules.HeroSkillLevels[level].ModifierId] = 0;
+                    stats.AddRange(player.StatList(new[] { rules.HeroSkillLevels[level].ModifierId }));
+                }
                 player.HeroSkills.Clear();
                 player.Stats[rules.HeroSkillPointsStatId] = player.StatValue(rules.HeroSkillPointsStatId) + points;
                 stats.AddRange(player.StatList(new[] { rules.HeroSkillPointsStatId }));

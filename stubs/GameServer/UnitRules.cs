@@ -66,6 +66,11 @@ namespace GameServer
             /// The level wod id an upgrade leads to; 0 at the last level.
             /// </summary>
             public int Next;
+            /// <summary>
+            /// The stat modifier the level gives and its value (HeroMetadata's Abilities).
+            /// </summary>
+            public int ModifierId;
+            public double Value;
         }
 
         public int HardCurrencyStatId = 1;
@@ -141,8 +146,8 @@ namespace GameServer
 
         public readonly Dictionary<int, HeroSkillLevel> HeroSkillLevels = new Dictionary<int, HeroSkillLevel>
         {
-            { 5911, new HeroSkillLevel { LevelWodId = 5911, CharacteristicWodId = 5901, Level = 1, Next = 5912 } },
-            { 5912, new HeroSkillLevel { LevelWodId = 5912, CharacteristicWodId = 5901, Level = 2 } }
+            { 5911, new HeroSkillLevel { LevelWodId = 5911, CharacteristicWodId = 5901, Level = 1, Next = 5912, ModifierId = 5951, Value = 0.05 } },
+            { 5912, new HeroSkillLevel { LevelWodId = 5912, CharacteristicWodId = 5901, Level = 2, ModifierId = 5951, Value = 0.1 } }
         };
 
         /// <summary>

@@ -449,12 +449,22 @@ namespace Millennium.Tests
 			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
 			var tab = OpenScreen<HeroScreen>(() => GameStart.Press(up.GetComponentInChildren<DialogActionBar>().AffirmativeButton)).GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<StyledTextMeshProUgui>();
 
-			// The skill details' upgrade button sends this event; the last level has no further one.
+			// The Stats tab lists the bonuses the hero's skills apply: none learned, the attack at nothing.
 			Assert.Equal("Skills (2 points)", tab.Text);
+			GameStart.Press(GameStart.Shown<HeroScreen>().GetComponentsInChildren<ScreenTabButton>()[2].GetComponentInChildren<ExpandingButton>());
+			Func<string[]> stats = () => Array.ConvertAll(GameStart.Shown<ElroRia.Millenium.Hero.UI.Tabs.HeroStatsTab>()?.GetComponentsInChildren<ElroRia.Millenium.PlayerProfile.PlayerProfileStatEntry>() ?? new ElroRia.Millenium.PlayerProfile.PlayerProfileStatEntry[0],
+				e => string.Join(" ", Array.ConvertAll(e.GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text)));
+			GameStart.RunUntil(() => stats().Length == 1);
+			Assert.Equal(new[] { "Attack " + Systems.Get<ElroRia.Millenium.Localization.MillenniumLocalizationSystem>().FormattedNumber(0, "percent") }, stats());
+
+			// The skill details' upgrade button sends this event; the last level has no further one.
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
+			GameStart.RunUntil(() => commandLevel() == 5911);
+			GameStart.RunUntil(() => stats()[0] == "Attack +5%");
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			EventsManager.SendEvent(new HeroSkillUpgradeEvent().Set(5901));
 			GameStart.RunUntil(() => commandLevel() == 5912 && hero.AvailableSkillPoints == 0 && tab.Text == "Skills (0 points)");
+			GameStart.RunUntil(() => stats()[0] == "Attack +10%");
 			EventsManager.SendEvent<HeroQueryEvent>(null);
 			GameStart.RunUntil(() => hero.IsSkillLevelObtained(5912));
 
@@ -462,6 +472,8 @@ namespace Millennium.Tests
 			player.AddConsumables(3102, 1);
 			EventsManager.SendEvent(new HeroSkillResetAllEvent().Set(3102, false));
 			GameStart.RunUntil(() => commandLevel() == 0 && hero.AvailableSkillPoints == 2);
+			GameStart.RunUntil(() => stats()[0] != "Attack +10%");
+			Assert.Equal(new[] { "Attack " + Systems.Get<ElroRia.Millenium.Localization.MillenniumLocalizationSystem>().FormattedNumber(0, "percent") }, stats());
 			Assert.Empty(player.HeroSkills);
 			Assert.Equal(0, player.ConsumableCount(3102));
 		}
