@@ -446,6 +446,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (up = GameStart.Shown<Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialog>()) != null && up.IsInitialized);
 			Assert.Equal(2, hero.AvailableSkillPoints);
 			Assert.Equal("Level 3!", up.GetComponentInChildren<DialogTitleBar>().GetComponentInChildren<StyledTextMeshProUgui>().Text);
+			// The dialog's body shows the hero's portrait and its level and points.
+			var body = up.GetComponentInLayoutSlot<Assets.ElroRia.Millenium.Scripts.Hero.UI.Widgets.HeroLevelUpDialogContent>("Content");
+			GameStart.RunUntil(() => body.GetComponentInChildren<ImageMoonshots>().sprite != null);
+			Assert.Equal("icon_hero_" + hero.VisualWodId, body.GetComponentInChildren<ImageMoonshots>().sprite.name);
+			Assert.Equal("Your hero has reached level 3. Skill points to spend: 2", body.GetComponentInChildren<TextMoonshots>().text);
 			Func<int> commandLevel = () => hero.HeroSkills.Find(s => s.CharacteristicWodId == 5901)?.LevelWodId ?? 0;
 			var tab = OpenScreen<HeroScreen>(() => GameStart.Press(up.GetComponentInChildren<DialogActionBar>().AffirmativeButton)).GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<StyledTextMeshProUgui>();
 
