@@ -444,6 +444,11 @@ namespace Millennium.Tests
 			// Each set's reward row shows the reached mark.
 			Assert.Equal(new[] { "check_mark", "check_mark", "check_mark" }, Object.FindObjectsOfType<MailDetailsItemListWithHeaderEntry>()
 				.Select(e => e.transform.Find("Status").GetComponentInChildren<ImageWidget>()?.Model.SpriteId).ToArray());
+			// Its season bar shows that last set full, each marker reached (none drawn as the next one).
+			MtfMilestoneProgress bar = Shown<MtfShippingGoalsTab>().GetComponentInChildren<MtfMilestoneProgress>();
+			Assert.Equal(("Solo - Set 1", 0.9f), (bar.Title.text, bar.Progress.normalizedValue));
+			Assert.Equal(new[] { "100", "250", "600" }, bar.GetComponentsInChildren<MtfScoreIndicator>().Select(i => i.Text.text).ToArray());
+			Assert.All(bar.GetComponentsInChildren<MtfScoreIndicator>(), i => Assert.Equal(2f, i.Diamond.transform.localScale.x));
 		}
 
 		[Fact]

@@ -574,6 +574,10 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreen>() != null && GameStart.Shown<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>() != null);
 			// Its task is the march's, shown while the march moves.
 			Assert.Equal(occupying, GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().Model.ActiveTask.UniqueIdPerType);
+			// Its time left counts down with the march.
+			TMPro.TextMeshProUGUI timeLeft = GameStart.Shown<ElroRia.Millenium.Scripts.MarchSpeedUp.MarchSpeedUpScreenTaskWidget>().GetComponentInChildren<ElroRia.Millenium.UI.Widgets.ProgressBars.TaskProgressBar>().GetComponentInLayoutSlot<LabelWidget>("Remaining").GetComponent<TMPro.TextMeshProUGUI>();
+			string openedOn = timeLeft.text;
+			GameStart.RunUntil(() => timeLeft.text != openedOn);
 			var item = UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Consumables.Widgets.ConsumableEntry>().First(e => e.Model.ConsumableId == speedUpItem && e.Model.InitialActionType == ElroRia.Millenium.Consumables.Widgets.ConsumableEntry.ActionType.Use);
 			Assert.Equal("March speed-up +100%", item.transform.Find("Name").GetComponentInChildren<TMPro.TMP_Text>().text + " " + item.transform.Find("EffectValue").GetComponentInChildren<TMPro.TMP_Text>().text);
 			item.transform.Find("Action").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();

@@ -148,7 +148,7 @@ namespace PELSALIA.Millennium
             // progress 0.5 with max 0.9 sets the slider to 0.45.
             var currentProgress = _progressSnapshot.GetCurrentProgress(Model.Points) * _maxValue;
             // The second slider shows how far the bar must reach for the current milestone.
-            var markerProgress = _progressSnapshot.GetCurrentProgress(_progressSnapshot.MilestonesPoints[markerIndex]) * _maxValue;
+            var markerProgress = _progressSnapshot.GetCurrentProgress(_progressSnapshot.MilestonesPoints[Mathf.Min(markerIndex, _progressSnapshot.MilestonesCount - 1)]) * _maxValue;
 
             Progress.interactable = false;
             Progress.wholeNumbers = false;
@@ -183,9 +183,12 @@ namespace PELSALIA.Millennium
             }
 
             // Applied after the loop so the current milestone's colour and larger scale override
-            // the achieved or unachieved styling.
-            _indicators[markerIndex].SetAchievedColor(ActiveColor);
-            _indicators[markerIndex].SetDiamondScale(_activeDiamondSize);
+            // the achieved or unachieved styling. Once every milestone is reached none is current.
+            if (markerIndex < _progressSnapshot.MilestonesCount)
+            {
+                _indicators[markerIndex].SetAchievedColor(ActiveColor);
+                _indicators[markerIndex].SetDiamondScale(_activeDiamondSize);
+            }
 
             // Converts the scaled progress back into a pixel offset for the score label.
             var currentX = width * currentProgress;

@@ -29,7 +29,8 @@ namespace PELSALIA.Millennium {
         }
 
         public int CurrentMilestone {
-            // Position of the current milestone within its group, from 0 to SET_SIZE - 1.
+            // Position of the current milestone within its group, from 0 to SET_SIZE - 1; SET_SIZE
+            // once every milestone is reached.
             get { return _currentMilestone - _setStart; }
         }
 
@@ -42,10 +43,11 @@ namespace PELSALIA.Millennium {
             List<MtfMilestoneWod> milestoneList = mtfSystem.GetMilestones(type);
             _currentMilestone = mtfSystem.GetMilestone(type, points);
             // Rounds down to the start of the group. Example: milestone 7 with SET_SIZE 3 gives
-            // start 6 and set index 2.
-            _setStart = _currentMilestone - _currentMilestone % SET_SIZE;
+            // start 6 and set index 2. Once every milestone is reached (the current one the count)
+            // the group stays the last one.
+            _setStart = Mathf.Min(_currentMilestone, milestoneList.Count - 1) / SET_SIZE * SET_SIZE;
             _milestonesPoints = new long[SET_SIZE];
-            _setIndex = _currentMilestone / SET_SIZE;
+            _setIndex = _setStart / SET_SIZE;
             // In the last group, slots past the end of the list stay 0.
             for (int i = 0; i < SET_SIZE && (_setStart + i) < milestoneList.Count; i++) {
                 _milestonesPoints[i] = milestoneList[_setStart + i].CumulativePointsRequired;
@@ -61,7 +63,7 @@ namespace PELSALIA.Millennium {
             float partitionProgress = 1f / 3f;
             int currentPartition = _currentMilestone - _setStart;
             float progress = currentPartition * partitionProgress;
-            // Cannot be true after GetParams, because currentPartition is always below SET_SIZE.
+            // True once every milestone is reached: the last group is full.
             if (currentPartition == SET_SIZE) {
                 progress = 1f;
             }

@@ -41,6 +41,7 @@ namespace ElroRia.Millenium.Scripts.MarchSpeedUp
             if (Model != null && Model.ActiveTask != null)
             {
                 SetAction(GetCurrentActionType());
+                TaskProgressBar.UpdateProgressBar();
             }
 
             // The screen closes itself when the task is missing or finished. SetAction runs first,
