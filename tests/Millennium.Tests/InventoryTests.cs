@@ -418,6 +418,9 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<PlayerProfileBoostsTab>() != null && (boosts = texts(Shown<PlayerProfileBoostsTab>())).Contains("Production"));
 			Assert.Equal("+25%", boosts[Array.IndexOf(boosts, "Production") + 1]);
 			Assert.Equal("+5%", boosts[Array.IndexOf(boosts, "Attack") + 1]);
+			// Its source filter, on the first opening: the boost's source unticked drops its production.
+			Press(Shown<PlayerProfileBoostsTab>().GetComponentInChildren<PELSALIA.Millennium.StatModifierSourcesWidget>().transform.Find("Sources").GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => (boosts = texts(Shown<PlayerProfileBoostsTab>()))[Array.IndexOf(boosts, "Production") + 1] == "+0%");
 
 			// The header's status button opens its dialog: the typed status is saved and shown.
 			Press(header.transform.Find("ChangeStatus").GetComponentInChildren<ExpandingButton>());

@@ -63,7 +63,7 @@ namespace PELSALIA.Millennium
 		}
 
 		/// <summary>
-		/// Runs lazily on the first GetProfileStats call and only once, so metadata changes after
+		/// Runs lazily on the first GetProfileStats or GetSources call and only once, so metadata changes after
 		/// that are not picked up.
 		/// </summary>
 		private void SetupData()
@@ -134,6 +134,7 @@ namespace PELSALIA.Millennium
 		/// </summary>
 		public HashSet<string> GetSources()
 		{
+			SetupData();
 			return _sources;
 		}
 		
