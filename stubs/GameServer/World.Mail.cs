@@ -186,8 +186,8 @@ namespace GameServer
             }
             if (defender == null)
                 defense[0].Name = defenderName;
-            attack[0].EnemyUnitsKilled = defense.Sum(Lost);
-            defense[0].EnemyUnitsKilled = attack.Sum(Lost);
+            CreditKills(attack, defense.Sum(Lost));
+            CreditKills(defense, attack.Sum(Lost));
             string id = "report-" + (++_lastMailId);
             BattleUpdateNotice details = new BattleUpdateNotice
             {
@@ -314,6 +314,21 @@ namespace GameServer
                 ConsumablesAwarded = new List<Quantity>(), HeroBoostedStatIds = new List<int>(), ResearchBoostedStatIds = new List<int>(),
                 EquipmentBoostedStatIds = new List<int>(), MaterialList = new List<Quantity>()
             };
+        }
+
+        /// <summary>
+        /// Each entry of a side is credited its share of the side's kills by the units it brought,
+        /// counted up to it and rounded down, so the entries add up to the kills.
+        /// </summary>
+        private static void CreditKills(List<IndividualBattleReport> side, long killed)
+        {
+            long brought = side.Sum(entry => entry.UnitsStartedWith.Sum(unit => unit.Amount)), counted = 0, credited = 0;
+            foreach (IndividualBattleReport entry in side)
+            {
+                counted += entry.UnitsStartedWith.Sum(unit => unit.Amount);
+                entry.EnemyUnitsKilled = (brought == 0 ? killed : killed * counted / brought) - credited;
+                credited += entry.EnemyUnitsKilled;
+            }
         }
 
         private static long Lost(IndividualBattleReport side)

@@ -871,6 +871,11 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget ours = null;
 			GameStart.RunUntil(() => (ours = GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>()?.transform.Find("ActivePlayerTotal")?.GetComponentInChildren<ElroRia.Millenium.Mail.Widgets.MailBattleResultsUnitsWidget>()) != null);
 			Assert.Equal(new[] { "4", "4" }, new[] { "Killed", "Survived" }.Select(n => ours.transform.Find(n).GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+			// Its details credit the defenders' kills to the entries whose units fought: the ally's none, the march's player's 4.
+			GameStart.Press(GameStart.Shown<ElroRia.Millenium.Mail.Widgets.MailBattleResultsWidget>().transform.Find("Details").GetComponentInChildren<DefaultButtonWidget>());
+			ElroRia.Millenium.Mail.Widgets.MailBattleDetailsListEntry[] sides = null;
+			GameStart.RunUntil(() => (sides = UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Mail.Widgets.MailBattleDetailsListEntry>().Where(side => side.IsInitialized).ToArray()).Length >= 2);
+			Assert.Equal(new[] { ally.Name + " 0", _player.Name + " 4" }, sides.Take(2).Select(side => string.Join(" ", new[] { "Name", "Kills" }.Select(n => side.transform.Find(n).GetComponentInChildren<TMPro.TextMeshProUGUI>().text))));
 
 			// An enemy's base, defended by its ally's 8 units besides its own 3: the 10 attackers lose.
 			PlayerState enemy = _server.World.Register("device-3", null, "secret", "en", "US");
