@@ -318,7 +318,7 @@ namespace GameServer
 
         /// <summary>
         /// Each entry of a side is credited its share of the side's kills by the units it brought,
-        /// counted up to it and rounded down, so the entries add up to the kills.
+        /// counted up to it and rounded to the nearest, so the entries add up to the kills.
         /// </summary>
         private static void CreditKills(List<IndividualBattleReport> side, long killed)
         {
@@ -326,7 +326,7 @@ namespace GameServer
             foreach (IndividualBattleReport entry in side)
             {
                 counted += entry.UnitsStartedWith.Sum(unit => unit.Amount);
-                entry.EnemyUnitsKilled = (brought == 0 ? killed : killed * counted / brought) - credited;
+                entry.EnemyUnitsKilled = (brought == 0 ? killed : (long)Math.Round(killed * (double)counted / brought)) - credited;
                 credited += entry.EnemyUnitsKilled;
             }
         }
