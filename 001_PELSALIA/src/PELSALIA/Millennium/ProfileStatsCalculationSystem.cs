@@ -63,8 +63,8 @@ namespace PELSALIA.Millennium
 		}
 
 		/// <summary>
-		/// Runs lazily on the first GetProfileStats or GetSources call and only once, so metadata changes after
-		/// that are not picked up.
+		/// Runs lazily on the first GetProfileStats or GetSources call and only once, so metadata
+		/// changes after that are not picked up.
 		/// </summary>
 		private void SetupData()
 		{
