@@ -536,6 +536,15 @@ namespace Millennium.Tests
 			// The event's go button: the event counts trained units, so it goes to the training
 			// grounds, which the player has yet to build: the city is focused on a slot for them.
 			Raise<FocusCitySlotEvent>(() => Press(Object.FindObjectsOfType<ScheduledEventScreen>().Single().GetComponentInChildren<GenericActionBar>().GetButton(1)));
+
+			// The goals' information view, closed, is the one the hero screen's Stats tab takes next: its
+			// information button and source filter show.
+			GameStart.RunUntil(() => { Input.PressKey(KeyCode.Escape); return Shown<ScheduledEventScreen>() == null && Shown<ScheduledEventsMainScreen>() == null; });
+			EventsManager.SendEvent(new OpenScreenWithTabs().Set("HeroScreen"));
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hero.UI.Screens.HeroScreen>()?.GetComponentsInChildren<ScreenTabButton>().Length == 3);
+			Press(Shown<ElroRia.Millenium.Hero.UI.Screens.HeroScreen>().GetComponentsInChildren<ScreenTabButton>()[2].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hero.UI.Tabs.HeroStatsTab>()?.GetComponentInChildren<StatModifierSourcesWidget>() != null);
+			Assert.NotNull(Shown<ElroRia.Millenium.Hero.UI.Tabs.HeroStatsTab>().GetComponentInChildren<InformationButton>());
 		}
 
 		[Fact]
