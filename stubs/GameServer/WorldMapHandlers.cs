@@ -776,7 +776,8 @@ namespace GameServer
 
         /// <summary>
         /// The interceptors meet the march they were sent to, on its way or where it stands; the
-        /// more units win, and a beaten march turns home from there. Both sides get the report.
+        /// more units win, and a beaten march turns home from there; the target holds its survivors (a new
+        /// version). Both sides get the report.
         /// </summary>
         private static void InterceptionBattle(Server server, World.ServerMarch march)
         {
@@ -790,6 +791,7 @@ namespace GameServer
                 target.March.MarchData.PrivateData.Army.Units.GroupBy(u => u.WodId).ToDictionary(g => g.Key, g => g.Sum(u => u.Amount)));
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, defenderLeft);
+            target.March.Version++;
             if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))
                 server.World.Recall(target);
             PushToBothSides(server, notice, march.Owner, target.Owner);

@@ -1019,12 +1019,12 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(own.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.GetMarch(own.MarchData.Id).Status == MarchStatus.Stationed);
 			Assert.False(MarchListEntry().transform.Find("Alert").gameObject.activeSelf);
-			// The enemy attacks it from its device: the open list's entry shows the alert from then until the fight, which beats the player's march.
+			// The enemy attacks it from its device with 4: the open list's entry shows the alert from then until the fight, which the player's 10 win.
 			MarchManagerScreenEdgeWidget edge = GameStart.Shown<MarchManagerScreenEdgeWidget>();
 			Func<bool?> alert = () => (edge.GetComponentInChildren<EntryList>()?.GetEntryWidget(0) as MarchManagerInfoBox)?.transform.Find("Alert").gameObject.activeSelf;
-			enemy.Units[101] = 20;
+			enemy.Units[101] = 4;
 			MarchSetupModel attack = new MarchSetupModel { OwningBasePosition = occupy.OwningBasePosition, TargetMarchId = own.MarchData.Id };
-			attack.Units[101] = 20;
+			attack.Units[101] = 4;
 			new SendInterceptionMarchCommand(attack).GetBinaryCommand().WriteTo(device.GetStream());
 			World.ServerMarch attacking = null;
 			GameStart.RunUntil(() => (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.March.MarchData.Type == MarchType.KickDefOutsideBase)) != null);
@@ -1032,7 +1032,10 @@ namespace Millennium.Tests
 			_now = _now.AddSeconds(Math.Ceiling(attacking.Seconds));
 			GameStart.RunUntil(() => World.Returning(attacking));
 			GameStart.RunUntil(() => alert() == false);
-			Assert.True(World.Returning(_server.World.Marches[own.MarchData.Id]));
+			// The player's march stays on its tile with its survivors, as the region's next answer shows.
+			Assert.False(World.Returning(_server.World.Marches[own.MarchData.Id]));
+			_worldMap.WorldmapObjectsRequest(new WorldMapCoordinates(_player.RegionId, _worldMap.PlayerBasePosition.X + 20, _worldMap.PlayerBasePosition.Y));
+			GameStart.RunUntil(() => marches.GetMarch(own.MarchData.Id).MarchData.PrivateData.Army.Units.Sum(u => u.Amount) == 6);
 			HoldTroops(10);
 			// Tapped past the tracker's 90-second clean-up: the march keeps its owner's record.
 			for (int second = 0; second < 91; second++)
@@ -1048,9 +1051,9 @@ namespace Millennium.Tests
 			March sent = marches.GetPlayerMarches().Single(m => m.MarchData.Id != own.MarchData.Id);
 			Assert.Equal(MarchType.KickDefOutsideBase, sent.MarchData.Type);
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 			// Beaten, it leaves the tile for home.
-			Assert.True(World.Returning(occupying));
+			GameStart.RunUntil(() => World.Returning(occupying));
+			Assert.True(marches.BattleTracker.DidWinAttackAgainst(enemy.Id));
 
 			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
 			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
