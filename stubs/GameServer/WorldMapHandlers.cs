@@ -776,7 +776,7 @@ namespace GameServer
 
         /// <summary>
         /// The interceptors meet the march they were sent to, on its way or where it stands; the
-        /// more units win, and a beaten march turns home from there; the target holds its survivors (a new
+        /// more units win, and a march left with none (beaten, or in a tie) turns home from there; the target holds its survivors (a new
         /// version). Both sides get the report.
         /// </summary>
         private static void InterceptionBattle(Server server, World.ServerMarch march)
@@ -792,7 +792,7 @@ namespace GameServer
             march.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, march.Owner, march.March.MarchData.PrivateData.Army.Units, attackerLeft);
             target.March.MarchData.PrivateData.Army.Units = UnitsHandlers.TakeLosses(server, target.Owner, target.March.MarchData.PrivateData.Army.Units, defenderLeft);
             target.March.Version++;
-            if (notice.AttackerWon && World.Reachable(target) && !World.Returning(target))
+            if (target.March.MarchData.PrivateData.Army.Units.Count == 0 && World.Reachable(target) && !World.Returning(target))
                 server.World.Recall(target);
             PushToBothSides(server, notice, march.Owner, target.Owner);
         }

@@ -1058,6 +1058,13 @@ namespace Millennium.Tests
 			ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget notice = null;
 			GameStart.RunUntil(() => (notice = GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.BattleNotificationWidget>()) != null && notice.gameObject.activeInHierarchy);
 			Assert.Equal(enemy.Name, notice.transform.Find("Body").GetComponent<TMPro.TextMeshProUGUI>().text);
+			// The enemy attacks the player's 6 with 6: the tie leaves the march none, and it leaves its tile for home.
+			enemy.Units[101] = 6;
+			attack.Units[101] = 6;
+			new SendInterceptionMarchCommand(attack).GetBinaryCommand().WriteTo(device.GetStream());
+			GameStart.RunUntil(() => (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.Owner == enemy && m.March.MarchData.Type == MarchType.KickDefOutsideBase && !World.Returning(m))) != null);
+			_now = _now.AddSeconds(Math.Ceiling(attacking.Seconds));
+			GameStart.RunUntil(() => marches.GetMarch(own.MarchData.Id) is March back && marches.IsMarchReturning(back));
 		}
 
 		[Fact]
