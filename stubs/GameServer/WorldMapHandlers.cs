@@ -97,7 +97,7 @@ namespace GameServer
                 AllianceState alliance = world.FindAlliance(player.AllianceId);
                 return Reply.Ok(new WorldMapPlayerInfoResponse
                 {
-                    PlayerInfoData = new WorldMapPlayerInfoData { PlayerName = player.Name, Might = (long)player.StatValue(world.QuestRules.MightStatId), PvpKills = (long)player.StatValue(world.QuestRules.KillsStatId) },
+                    PlayerInfoData = new WorldMapPlayerInfoData { PlayerName = player.Name, Might = (long)UnitsHandlers.Might(world, player).CurrentValue, PvpKills = (long)player.StatValue(world.QuestRules.KillsStatId) },
                     AllianceInfoData = alliance == null ? null : new WorldMapAllianceInfoData { AllianceName = alliance.Name, AllianceTag = alliance.Tag },
                     CanBeRecruited = alliance == null && session.Player.AllianceId != 0
                 }.ToBytes());

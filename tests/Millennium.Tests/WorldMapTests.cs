@@ -211,14 +211,15 @@ namespace Millennium.Tests
 		{
 			HoldTroops(8);
 			PlayerState owner = _server.World.Register("device-2", null, "secret", "en", "US");
-			owner.Stats[100205] = 500;
+			// The owner's training of 10 riflemen (might 3 each) ended while it sent no request.
+			owner.UnitTasks.Add(new PlayerState.CombatTask { WodId = 101, Amount = 10, EndsAt = DateTime.UtcNow });
 			WorldMapObject enemy = _server.World.BaseOf(owner);
 
 			// The player taps the enemy base: its info box's attack button opens the set-up, which asks for the units' deployment stats.
 			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(enemy);
-			// It names the base's owner and shows the owner's might, from the server's player info.
+			// It names the base's owner and shows the owner's might as of now, its finished training counted, from the server's player info.
 			GameStart.RunUntil(() => box.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == enemy.PlayerBaseData.Name)
-				&& box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "500");
+				&& box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "30");
 			// Closed, then tapped again past the tracker's 90-second clean-up with no new segment: it still names the owner.
 			EventsManager.SendEvent(new ElroRia.Millenium.WorldMap.Widgets.Events.CloseInfoBoxEvent());
 			GameStart.RunUntil(() => !box.IsInitialized);
