@@ -39,7 +39,7 @@ namespace GameServer
             {
                 TargetStatEffect effect = Array.Find(ConsumablesMetadata.TimedBuffs, wod => wod.Id == running.WodId).PrimaryEffect;
                 StatModifierWod modifier = Array.Find(StatsMetadata.StatModifiers, wod => wod.Id == effect.TargetStatWodId);
-                if (modifier != null && modifier.Type != StatModifierType.Additive)
+                if (modifier != null && modifier.Format() != "amount")
                     boosts[modifier.TargetWods[0].TargetWodId] = boosts.GetValueOrDefault(modifier.TargetWods[0].TargetWodId) + effect.Value;
             }
             List<int> changed = new List<int>();

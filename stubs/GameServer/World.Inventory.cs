@@ -162,7 +162,7 @@ namespace GameServer
 
         /// <summary>
         /// The player's stats with what its running timed buffs add: a buff's value to the stat
-        /// modifier it targets, and an additive modifier's to each stat it targets (the second
+        /// modifier it targets, and an amount modifier's to each stat it targets (the second
         /// building queue's buff adds a building queue).
         /// </summary>
         public Dictionary<int, double> BuffedStats(PlayerState player, DateTime now)
@@ -173,7 +173,7 @@ namespace GameServer
                 TargetStatEffect effect = Array.Find(ConsumablesMetadata.TimedBuffs, wod => wod.Id == running.WodId).PrimaryEffect;
                 List<int> raised = new List<int> { effect.TargetStatWodId };
                 StatModifierWod modifier = Array.Find(StatsMetadata.StatModifiers, wod => wod.Id == effect.TargetStatWodId);
-                if (modifier != null && modifier.Type == StatModifierType.Additive)
+                if (modifier != null && modifier.Format() == "amount")
                     raised.AddRange(modifier.TargetWods.ConvertAll(target => target.TargetWodId));
                 foreach (int statId in raised)
                 {

@@ -383,11 +383,12 @@ namespace Millennium.Tests
 		[Fact]
 		public void Profile_TheHudsMightButtonShowsThePlayersStats_ItsStatusButtonChangesTheStatus_ItsPictureButtonOpensTheIconSelect_WhereAPictureIsBoughtWhileHardCurrencyLasts()
 		{
-			const int Rifleman = 101, Mine = 201, Picture2 = 8202, Laboratory = 300201, Weaponry = 4003, ProductionBoost = 4201;
+			const int Rifleman = 101, Mine = 201, Picture2 = 8202, Laboratory = 300201, Weaponry = 4003, ProductionBoost = 4201, SecondBuildingQueue = 4202;
 			GameStart.StartAndLogIn(_server, Path.Combine(_folder, "save"));
 			PlayerState player = _world.Players()[0];
-			// A production boost running, and Weaponry researched at once in a laboratory built at once.
+			// A production boost and a second building queue running, and Weaponry researched at once in a laboratory built at once.
 			player.ExtendBuff(ProductionBoost, 3600, DateTime.UtcNow);
+			player.ExtendBuff(SecondBuildingQueue, 86400, DateTime.UtcNow);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Buildings.Events.ConstructBuildingEvent().Set(2, Laboratory, true));
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Laboratory);
 			Systems.Get<ElroRia.Millenium.Research.ResearchSystem>().StartResearch(Weaponry, true);
@@ -410,7 +411,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => texts(header).Contains(player.Name) && texts(header).Contains("Your profile"));
 			Assert.Equal(new[] { "Might", Systems.Get<LocalizationSystem>().Number(1234) }, texts(stat));
 
-			// The own profile's Boosts tab: the running boost's production and the research's attack.
+			// The own profile's Boosts tab: the running boosts' production and construction queue, and the research's attack.
 			Func<string, ScreenTabButton> tab = title => Object.FindObjectsOfType<ScreenTabButton>().SingleOrDefault(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text == title);
 			GameStart.RunUntil(() => tab("Boosts") != null);
 			Press(tab("Boosts").GetComponentInChildren<ExpandingButton>());
@@ -418,9 +419,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<PlayerProfileBoostsTab>() != null && (boosts = texts(Shown<PlayerProfileBoostsTab>())).Contains("Production"));
 			Assert.Equal("+25%", boosts[Array.IndexOf(boosts, "Production") + 1]);
 			Assert.Equal("+5%", boosts[Array.IndexOf(boosts, "Attack") + 1]);
-			// Its source filter, on the first opening: the boost's source unticked drops its production.
+			Assert.Equal("+1", boosts[Array.IndexOf(boosts, "Construction queues") + 1]);
+			// Its source filter, on the first opening: the boosts' source unticked drops their production and queue.
 			Press(Shown<PlayerProfileBoostsTab>().GetComponentInChildren<PELSALIA.Millennium.StatModifierSourcesWidget>().transform.Find("Sources").GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => (boosts = texts(Shown<PlayerProfileBoostsTab>()))[Array.IndexOf(boosts, "Production") + 1] == "+0%");
+			Assert.Equal("+0", boosts[Array.IndexOf(boosts, "Construction queues") + 1]);
 
 			// The header's status button opens its dialog: the typed status is saved and shown.
 			Press(header.transform.Find("ChangeStatus").GetComponentInChildren<ExpandingButton>());
