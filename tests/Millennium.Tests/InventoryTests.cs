@@ -400,7 +400,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 150);
 			Func<Widget, string[]> texts = w => w.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
 
-			// The HUD's might button opens the player's own profile: the header, and the stats tab's might.
+			// The HUD's might button opens the player's own profile: the header, and the stats tab's might;
+			// the session's first opening logs no data warning (its check boxes' button style of the kind the button reads).
+			int dataWarnings = 0;
+			Application.LogCallback onLog = (condition, stackTrace, type) => dataWarnings += condition.Contains("has no field") ? 1 : 0;
+			Application.logMessageReceived += onLog;
 			var hud = default(ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader);
 			GameStart.RunUntil(() => (hud = Shown<ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader>()) != null);
 			Press(hud.transform.Find("Might").GetComponentInChildren<ElroRia.Millenium.UI.Widgets.Buttons.TopHudStatButtonWidget>());
@@ -421,6 +425,8 @@ namespace Millennium.Tests
 			// Its source filter, on the first opening: the boost's source unticked drops its production.
 			Press(Shown<PlayerProfileBoostsTab>().GetComponentInChildren<PELSALIA.Millennium.StatModifierSourcesWidget>().transform.Find("Sources").GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => (boosts = texts(Shown<PlayerProfileBoostsTab>()))[Array.IndexOf(boosts, "Production") + 1] == "+0%");
+			Application.logMessageReceived -= onLog;
+			Assert.Equal(0, dataWarnings);
 
 			// The header's status button opens its dialog: the typed status is saved and shown.
 			Press(header.transform.Find("ChangeStatus").GetComponentInChildren<ExpandingButton>());
