@@ -124,6 +124,11 @@ namespace Millennium.Tests
 					// The login puts the base on the map: the button is free, its cover gone.
 					GameStart.RunUntil(() => worldMap.IsPlayerAbleToAccessWorldmap && main.Find("Icon") == null);
 					Assert.Equal(new[] { false, false, true, true, true, false }, atFirst.Concat(new[] { worldMap.IsPlayerAbleToAccessWorldmap, main.GetComponentInChildren<UnityEngine.UI.Button>().interactable, main.Find("Icon") != null }));
+					// The tutorial over, its badges are on again: another player's mail counts on the HUD's mail button.
+					MailHandlers.Deliver(_server, _server.World.Register("device-friend", null, "pw", "en", "US"), new List<GameServer.PlayerState> { _server.World.Find(Systems.Get<AccountSystem>().PlayerId) }, "Hello", "Welcome", Com.Elroria.Millennium.Protobuf.Mail.Category.Inbox);
+					Func<BadgeWidget> badge = () => Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>()?.transform.Find("HudMailButton").GetComponentInChildren<BadgeWidget>();
+					GameStart.RunUntil(() => badge() != null);
+					Assert.Equal("1", badge().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 				}
 				finally
 				{

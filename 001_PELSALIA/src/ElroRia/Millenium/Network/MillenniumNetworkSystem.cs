@@ -378,6 +378,7 @@ namespace ElroRia.Millenium.Network
             _saveSystem.SaveToPersistentLocation();
             
             AddNetworkHandlerListeners();
+            EventsManager.SendEvent<PELSALIA.Millennium.Events.EnableUiBadgesEvent>(null);
             
             if (authenticate)
             {
