@@ -407,7 +407,7 @@ namespace GameServer
 
         /// <summary>
         /// A march sent to another march, to fight it where it stands or where it meets it on its way;
-        /// it targets that march's owner.
+        /// it targets that march's owner (none when it reinforces its own camp or occupation).
         /// </summary>
         public ServerMarch Intercept(PlayerState player, ServerMarch target, List<Quantity> units)
         {
@@ -415,7 +415,7 @@ namespace GameServer
             if (march != null)
             {
                 march.March.TargetMarchId = target.March.MarchData.Id;
-                march.March.TargetPlayerId = target.Owner.Id;
+                march.March.TargetPlayerId = target.Owner == player ? 0 : target.Owner.Id;
                 if (target.March.MovementData != null)
                     MeetOnItsWay(march, target);
             }
@@ -593,7 +593,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein until its load is full or the vein empty, stays on the tile it occupies or the ally's base it defends, or turns home; a march back home is over. Returns the marches that ended.
+        /// vein until its load is full or the vein empty, stays on the tile it occupies or the ally's base it defends, joins its owner's camp or occupation, or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -678,6 +678,22 @@ namespace GameServer
             else if (march.March.Status == MarchStatus.Outbound && (march.March.MarchData.Type == MarchType.OccupyTile || march.March.MarchData.Type == MarchType.RallyDefMove))
             {
                 Station(march, MarchStatus.Stationed);
+            }
+            else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.KickDefOutsideBase
+                && Marches.TryGetValue(march.March.TargetMarchId, out ServerMarch camp) && camp.Owner == march.Owner && camp.March.StationedData != null)
+            {
+                // Its owner's camp or occupation, still there, takes its units (a new version; a camp
+                // gathers with them as its arrival sets it); the march itself is over, as the client hears it.
+                camp.March.MarchData.PrivateData.Army.Units = camp.March.MarchData.PrivateData.Army.Units.Concat(march.March.MarchData.PrivateData.Army.Units)
+                    .GroupBy(u => u.WodId).Select(g => new Quantity { WodId = g.Key, Amount = g.Sum(u => u.Amount) }).ToList();
+                camp.March.Version++;
+                if (camp.March.Status == MarchStatus.Gathering && MapObjects.TryGetValue(camp.March.TargetWorldMapObjectId, out target))
+                {
+                    camp.Seconds = Math.Min(LoadCapacity(camp), target.RevealedVeinData.CurrentResourceAmount) / MiningRate(camp);
+                    camp.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(camp.Seconds), SecondsSinceStart = (long)Math.Min((Clock() - camp.Start).TotalSeconds, camp.Seconds) };
+                }
+                Marches.Remove(march.March.MarchData.Id);
+                ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.NoUnitsLeft });
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {

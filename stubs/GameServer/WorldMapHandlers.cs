@@ -557,7 +557,8 @@ namespace GameServer
                 world.Marches.TryGetValue(request.TargetMarchId, out target);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (target == null || !World.Reachable(target) ? "No march to reach there"
-                    : target.Owner == session.Player || (session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId) ? "That march is your alliance's"
+                    : target.Owner == session.Player ? (target.March.MarchData.Type != MarchType.OccupyTile && target.March.MarchData.Type != MarchType.GatherResources) || target.March.StationedData == null ? "Only a camp or occupation of yours is reinforced" : null
+                    : session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId ? "That march is your alliance's"
                     : null);
                 World.ServerMarch march = refusal == null ? world.Intercept(session.Player, target, request.UnitList) : null;
                 if (march == null)
@@ -782,7 +783,7 @@ namespace GameServer
         private static void InterceptionBattle(Server server, World.ServerMarch march)
         {
             World.ServerMarch target;
-            if (!server.World.Marches.TryGetValue(march.March.TargetMarchId, out target))
+            if (!server.World.Marches.TryGetValue(march.March.TargetMarchId, out target) || target.Owner == march.Owner)
                 return;
             long attack = march.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);
             long defense = target.March.MarchData.PrivateData.Army.Units.Sum(u => u.Amount);

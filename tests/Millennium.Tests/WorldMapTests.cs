@@ -407,14 +407,36 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/[\d,]+$")));
 			// Its time: until the level-1 vein's 2,000 are mined at 8 a second, before the 8 units' load of 2,400 is full.
 			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, "^00:04:[01][0-9]$")));
+			// Its box's reinforce button sends 2 more with the set-up's buttons: there they join the camp (a new version), which
+			// gathers 10 a second now, as its box shows: the 10 units' load of 3,000, the time until the vein's 2,000 are mined.
+			HoldTroops(2);
+			Press(camp, "Reinforce");
+			QueueAndDeploy();
+			March reinforcing = marches.GetPlayerMarches().Single(m => m.MarchData.Id != sent.MarchData.Id);
+			_now = _now.AddSeconds(reinforcing.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && marches.GetMarch(sent.MarchData.Id).MarchData.PrivateData.Army.Units.Sum(u => u.Amount) == 10);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
+			camp = ShownInfoBox<MiningCampInfoBox>();
+			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/3,000$")));
+			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => TimeSpan.TryParse(t.text, out TimeSpan left) && Math.Abs(left.TotalSeconds - (200 - reinforcing.DurationData.SecondsDuration)) <= 2));
+			// Another reinforcement finds the camp gone home first (recalled below): it turns home too.
+			HoldTroops(3);
+			MarchSetupModel reinforce = Gathering(0);
+			reinforce.MarchType = MarchType.KickDefOutsideBase;
+			reinforce.TargetMarchId = sent.MarchData.Id;
+			reinforce.Units[101] = 3;
+			Assert.Equal(Statuses.Resolved, Send(new SendInterceptionMarchCommand(reinforce)).State);
 			Button(MarchListEntry(), "Recall").onClick.Invoke();
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "March recalled") == true);
 
-			// Back home, the server's notice ends it and gives its units back to the base.
+			// Back home, the server's notice ends it and gives its units back to the base; the reinforcement, there then, comes back after.
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
-			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0 && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 10);
+			GameStart.RunUntil(() => marches.IsMarchReturning(Assert.Single(marches.GetPlayerMarches())));
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0 && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 13);
 		}
 
 		[Fact]
