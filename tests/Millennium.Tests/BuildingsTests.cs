@@ -216,6 +216,14 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<BuildingConstructionTab>() != null);
 			// Its instant button, free for the laboratory, shows no price: its label says what it does.
 			Assert.Equal("Build now", Shown<BuildingConstructionTab>().transform.Find("Actions/Instant").GetComponentInChildren<TMPro.TMP_Text>()?.text);
+			// The base asked for again while it is open, as a training's end does, with metal spent meanwhile: it
+			// keeps the laboratory, its metal line held against the new stock, its time and its timed button.
+			player.Stats[Metal] = 4000;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Shown<BuildingConstructionTab>().GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "<color=#33CC33>4,000</color> / 100"));
+			DefaultButtonWidget timed = Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.Contains(timed.GetComponentsInChildren<TMPro.TMP_Text>(), t => t.text == "00:01:00");
+			Assert.True(timed.Interactable);
 
 			Press(Shown<BuildingConstructionTab>().transform.Find("Actions/Timed").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => Task("BUILDING") != null);

@@ -200,9 +200,6 @@ namespace ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade
 
         private void OnUpdateNeeded(GameEvent gameEvent)
         {
-            // The id is fetched again because a finished construction or upgrade moves the slot to
-            // another next level.
-            _buildingId = BuildingSystem.GetNextLevelBuildingId(Model.BuildingSlotId);
             UpdateBuildingCosts();
             // These widgets are only set in PostInit, so an event before init finishes would hit
             // null references.

@@ -18,8 +18,7 @@ namespace ElroRia.Millenium.Buildings.Widgets.ConstructionAndUpgrade
         {
             get
             {
-                // Taken from the model only once; after that the base event handler may overwrite
-                // _buildingId with the next level id.
+                // Taken from the model only once.
                 if (_buildingId == -1)
                 {
                     _buildingId = Model.BuildingId;
