@@ -683,12 +683,14 @@ namespace GameServer
                 && Marches.TryGetValue(march.March.TargetMarchId, out ServerMarch camp) && camp.Owner == march.Owner && camp.March.StationedData != null)
             {
                 // Its owner's camp or occupation, still there, takes its units (a new version; a camp
-                // gathers with them as its arrival sets it); the march itself is over, as the client hears it.
+                // gathers on with them from what it has mined, as its arrival sets it); the march itself is over, as the client hears it.
+                long mined = camp.March.Status == MarchStatus.Gathering ? Load(camp) : 0;
                 camp.March.MarchData.PrivateData.Army.Units = camp.March.MarchData.PrivateData.Army.Units.Concat(march.March.MarchData.PrivateData.Army.Units)
                     .GroupBy(u => u.WodId).Select(g => new Quantity { WodId = g.Key, Amount = g.Sum(u => u.Amount) }).ToList();
                 camp.March.Version++;
                 if (camp.March.Status == MarchStatus.Gathering && MapObjects.TryGetValue(camp.March.TargetWorldMapObjectId, out target))
                 {
+                    camp.GatheringSince = camp.Start = Clock().AddSeconds(-mined / MiningRate(camp));
                     camp.Seconds = Math.Min(LoadCapacity(camp), target.RevealedVeinData.CurrentResourceAmount) / MiningRate(camp);
                     camp.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(camp.Seconds), SecondsSinceStart = (long)Math.Min((Clock() - camp.Start).TotalSeconds, camp.Seconds) };
                 }

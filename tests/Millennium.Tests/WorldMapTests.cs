@@ -409,7 +409,7 @@ namespace Millennium.Tests
 			// Its time: until the level-1 vein's 2,000 are mined at 8 a second, before the 8 units' load of 2,400 is full.
 			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, "^00:04:[01][0-9]$")));
 			// Its box's reinforce button sends 2 more with the set-up's buttons: there they join the camp (a new version), which
-			// gathers 10 a second now, as its box shows: the 10 units' load of 3,000, the time until the vein's 2,000 are mined.
+			// gathers on 10 a second from what the 8 mined, as its box shows: the 10 units' load of 3,000, the time until the vein's 2,000 are mined.
 			HoldTroops(2);
 			Press(camp, "Reinforce");
 			QueueAndDeploy();
@@ -419,7 +419,7 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
 			camp = ShownInfoBox<MiningCampInfoBox>();
 			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/3,000$")));
-			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => TimeSpan.TryParse(t.text, out TimeSpan left) && Math.Abs(left.TotalSeconds - (200 - reinforcing.DurationData.SecondsDuration)) <= 2));
+			GameStart.RunUntil(() => camp.transform.Find("Progress").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => TimeSpan.TryParse(t.text, out TimeSpan left) && Math.Abs(left.TotalSeconds - (200 - 0.8 * reinforcing.DurationData.SecondsDuration)) <= 2));
 			// Another reinforcement finds the camp gone home first (recalled below): it turns home too.
 			HoldTroops(3);
 			MarchSetupModel reinforce = Gathering(0);
