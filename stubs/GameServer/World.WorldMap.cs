@@ -648,12 +648,8 @@ namespace GameServer
                 && MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out target) && target.RevealedVeinData != null)
             {
                 Station(march, MarchStatus.Gathering);
-                march.GatheringSince = march.Start.AddSeconds(march.Seconds);
-                // Its time there is the time until its load is full, or the vein empty first (the camp's "Full in" or "Empty in").
                 march.From = march.To;
-                march.Start = march.GatheringSince;
-                march.Seconds = Math.Min(LoadCapacity(march), target.RevealedVeinData.CurrentResourceAmount) / MiningRate(march);
-                march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds) };
+                Gather(march, target, march.Start.AddSeconds(march.Seconds));
                 AdvanceMarch(march, ended);
             }
             else if (march.March.Status == MarchStatus.Gathering)
@@ -689,11 +685,7 @@ namespace GameServer
                     .GroupBy(u => u.WodId).Select(g => new Quantity { WodId = g.Key, Amount = g.Sum(u => u.Amount) }).ToList();
                 camp.March.Version++;
                 if (camp.March.Status == MarchStatus.Gathering && MapObjects.TryGetValue(camp.March.TargetWorldMapObjectId, out target))
-                {
-                    camp.GatheringSince = camp.Start = Clock().AddSeconds(-mined / MiningRate(camp));
-                    camp.Seconds = Math.Min(LoadCapacity(camp), target.RevealedVeinData.CurrentResourceAmount) / MiningRate(camp);
-                    camp.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(camp.Seconds), SecondsSinceStart = (long)Math.Min((Clock() - camp.Start).TotalSeconds, camp.Seconds) };
-                }
+                    Gather(camp, target, Clock().AddSeconds(-mined / MiningRate(camp)));
                 Marches.Remove(march.March.MarchData.Id);
                 ended.Add(new RemovedMarch { MarchId = march.March.MarchData.Id, Reason = MarchRemovalReason.NoUnitsLeft });
             }
@@ -723,6 +715,17 @@ namespace GameServer
             WorldMapObject vein;
             return MapObjects.TryGetValue(march.March.TargetWorldMapObjectId, out vein) && vein.RevealedVeinData != null
                 ? Array.Find(ProspectingMetadata.VeinLevelsAndQualities, w => w.Id == vein.RevealedVeinData.LevelAndQualityWodId) : null;
+        }
+
+        /// <summary>
+        /// A camp gathering at its vein since the time given: its time there is the time until its load is
+        /// full, or the vein empty first (the camp's "Full in" or "Empty in").
+        /// </summary>
+        private void Gather(ServerMarch march, WorldMapObject vein, DateTime since)
+        {
+            march.GatheringSince = march.Start = since;
+            march.Seconds = Math.Min(LoadCapacity(march), vein.RevealedVeinData.CurrentResourceAmount) / MiningRate(march);
+            march.March.DurationData = new DurationData { SecondsDuration = (int)Math.Ceiling(march.Seconds), SecondsSinceStart = (long)Math.Min((Clock() - since).TotalSeconds, march.Seconds) };
         }
 
         /// <summary>A second, times the extraction coefficient of the vein's level and quality (as the client's march set-up reckons it).</summary>
