@@ -691,7 +691,7 @@ namespace GameServer
             }
             else if (march.March.Status == MarchStatus.Outbound)
             {
-                TurnHome(march, march.To, march.From, march.Start.AddSeconds(march.Seconds));
+                TurnHome(march, march.To, BaseOf(march.Owner).Position, march.Start.AddSeconds(march.Seconds));
                 AdvanceMarch(march, ended);
             }
         }

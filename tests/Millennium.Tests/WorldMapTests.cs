@@ -819,8 +819,16 @@ namespace Millennium.Tests
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			March sent = marches.GetPlayerMarches()[0];
 			TMPro.TextMeshProUGUI might = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeader.HudHeader>().transform.Find("Might/TopHudStatButton/Amount").GetComponent<TMPro.TextMeshProUGUI>();
-			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			// Half way, a speed-up item hastens it for the rest of its way.
+			_player.AddConsumables(4402, 1);
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration / 2);
+			Assert.Equal(Statuses.Resolved, Send(new SpeedUpMarchCommand(_player.BaseId, sent.MarchData.Id, 4402, false)).State);
+			_now = _now.AddSeconds(marches.GetMarch(sent.MarchData.Id).DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.BattleTracker.DidWinAttackAgainst((WorldMapCoordinates)mercenary.Position) && might.text == "0");
+			// It turns home to its base, not to where it was sped up.
+			GameStart.RunUntil(() => marches.IsMarchReturning(marches.GetMarch(sent.MarchData.Id)));
+			TileFloatPosition end = marches.GetMarch(sent.MarchData.Id).MovementData.Segment.Last().Target;
+			Assert.Equal((_worldMap.PlayerBasePosition.X, _worldMap.PlayerBasePosition.Y), ((int)end.X, (int)end.Y));
 
 			// Home, the survivors count in the HUD's might again.
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
