@@ -407,7 +407,7 @@ namespace GameServer
 
         /// <summary>
         /// A march sent to another march, to fight it where it stands or where it meets it on its way;
-        /// it targets that march's owner (none when it reinforces its own camp or occupation).
+        /// it targets that march's owner (none when it reinforces its own camp, occupation or march).
         /// </summary>
         public ServerMarch Intercept(PlayerState player, ServerMarch target, List<Quantity> units)
         {
@@ -593,7 +593,7 @@ namespace GameServer
 
         /// <summary>
         /// Brings every march up to the clock: an outbound march that has arrived gathers at a
-        /// vein until its load is full or the vein empty, stays on the tile it occupies or the ally's base it defends, joins its owner's camp or occupation, or turns home; a march back home is over. Returns the marches that ended.
+        /// vein until its load is full or the vein empty, stays on the tile it occupies or the ally's base it defends, joins its owner's camp, occupation or march on its way, or turns home; a march back home is over. Returns the marches that ended.
         /// </summary>
         public List<RemovedMarch> AdvanceMarches()
         {
@@ -676,9 +676,9 @@ namespace GameServer
                 Station(march, MarchStatus.Stationed);
             }
             else if (march.March.Status == MarchStatus.Outbound && march.March.MarchData.Type == MarchType.KickDefOutsideBase
-                && Marches.TryGetValue(march.March.TargetMarchId, out ServerMarch camp) && camp.Owner == march.Owner && camp.March.StationedData != null)
+                && Marches.TryGetValue(march.March.TargetMarchId, out ServerMarch camp) && camp.Owner == march.Owner && !Returning(camp))
             {
-                // Its owner's camp or occupation, still there, takes its units (a new version; a camp
+                // Its owner's camp or occupation still there, or march still on its way out, takes its units (a new version; a camp
                 // gathers on with them from what it has mined, as its arrival sets it); the march itself is over, as the client hears it.
                 long mined = camp.March.Status == MarchStatus.Gathering ? Load(camp) : 0;
                 camp.March.MarchData.PrivateData.Army.Units = camp.March.MarchData.PrivateData.Army.Units.Concat(march.March.MarchData.PrivateData.Army.Units)

@@ -438,6 +438,30 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => marches.IsMarchReturning(Assert.Single(marches.GetPlayerMarches())));
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
 			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 0 && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 13);
+
+			// Sent again, to a farther vein, off its base's tile its box's reinforce button sends 2 more with the set-up's buttons, sped up: they
+			// meet it on its way and join it (a new version), which goes on with the 15; its camp gathers with them, as its box shows, their load of 4,500.
+			WorldMapCoordinates home = _worldMap.PlayerBasePosition;
+			vein = _server.World.Scan(_player).OrderBy(v => Math.Abs(v.Position.TilePosition.X - home.X) + Math.Abs(v.Position.TilePosition.Y - home.Y)).Last();
+			vein.RevealedVeinData = new RevealedVeinData { LevelAndQualityWodId = 1, SecondsDuration = 3600, CurrentResourceAmount = 2000 };
+			vein.UnrevealedVeinData = null;
+			Press(Tap<RevealedVeinInfoBox>(vein), "Occupy");
+			QueueAndDeploy();
+			sent = Assert.Single(marches.GetPlayerMarches());
+			_now = _now.AddSeconds(1);
+			HoldTroops(2);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
+			Press(ShownInfoBox<MarchInfoBox>(), "Reinforce");
+			QueueAndDeploy();
+			World.ServerMarch meeting = _server.World.Marches[marches.GetPlayerMarches().Single(m => m.MarchData.Id != sent.MarchData.Id).MarchData.Id];
+			_server.World.SpeedUp(meeting);
+			_now = _now.AddSeconds(Math.Ceiling(meeting.Seconds));
+			GameStart.RunUntil(() => marches.GetPlayerMarches().Count == 1 && marches.GetMarch(sent.MarchData.Id) is March joined
+				&& joined.MarchData.PrivateData.Army.Units.Sum(u => u.Amount) == 15 && joined.Status == MarchStatus.Outbound);
+			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
+			EventsManager.SendEvent(new MarchClickedEvent().Set(sent.MarchData.Id));
+			camp = ShownInfoBox<MiningCampInfoBox>();
+			GameStart.RunUntil(() => camp.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => System.Text.RegularExpressions.Regex.IsMatch(t.text, @"^[\d,]+/4,500$")));
 		}
 
 		[Fact]
