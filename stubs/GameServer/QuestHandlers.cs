@@ -546,6 +546,7 @@ namespace GameServer
                 if (player == null)
                     return Reply.Fail(new PlayerProfileQueryResponse { Error = AccountHandlers.Error(ErrorCodes.PlayerProfileAccountNotFound, "No such player") }.ToBytes());
 
+                UnitsHandlers.Might(server.World, player);
                 List<Stat> stats = new List<Stat>();
                 foreach (KeyValuePair<int, double> stat in player.Stats)
                     stats.Add(new Stat { StatId = stat.Key, CurrentValue = stat.Value });

@@ -210,6 +210,7 @@ namespace GameServer
                         ScenarioType = scenario
                     }
                 };
+                side.Stats[QuestRules.KillsStatId] = side.StatValue(QuestRules.KillsStatId) + details.BattleReports.Where(entry => entry.PlayerId == side.Id).Sum(entry => entry.EnemyUnitsKilled);
                 side.Reports.Add(report);
                 reports.Add(new KeyValuePair<PlayerState, BattleReportEntry>(side, report));
             }

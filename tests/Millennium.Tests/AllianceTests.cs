@@ -438,10 +438,13 @@ namespace Millennium.Tests
 		public void LeaderOpensAMembersProfileFromTheMembersScreen_ByItsManageDialog()
 		{
 			PlayerState member = OpenTheManageDialogOfANewMember(out AllianceState alliance);
+			// Its training of 10 riflemen has ended while it sent no request.
+			member.UnitTasks.Add(new PlayerState.CombatTask { WodId = 101, Amount = 10, EndsAt = DateTime.UtcNow });
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
-			// The member's profile, with its alliance.
+			// The member's profile, with its alliance and its might as of now, the trained riflemen's.
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>()?.Model.AllianceNameText == "Guard");
 			Assert.Equal(member.Id, GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileScreen>().Model.PlayerId);
+			Assert.Equal(30, GameStart.Shown<ElroRia.Millenium.PlayerProfile.PlayerProfileHeader>().Model.MightValue);
 			// Another player's profile has the Stats tab only (Boosts is the own profile's).
 			Assert.Equal(new[] { "Stats" }, System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<ScreenTabButton>(), b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
 			// Its "Alliance" button, enabled once the search by name finds the alliance, opens its profile.

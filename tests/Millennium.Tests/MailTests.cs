@@ -346,6 +346,9 @@ namespace Millennium.Tests
 			MailBattleDetailsListEntry[] sides = GameStart.Shown<MailBattleDetailsScreen>().GetComponentsInChildren<MailBattleDetailsListEntry>();
 			Assert.Equal(new[] { _player.Name, _friend.Name }, Array.ConvertAll(sides, side => text(side, "Name")));
 			Assert.Equal(new[] { "3", "3" }, Array.ConvertAll(sides, side => text(side, "Kills")));
+			// Each side's profile counts the kills credited to it.
+			Assert.Equal(new[] { 3.0, 3.0 }, new[] { _player, _friend }.Select(p => RunUntilEvent<ElroRia.Millenium.PlayerProfile.PlayerProfileQueryReceivedEvent>(
+				() => EventsManager.SendEvent(new ElroRia.Millenium.PlayerProfile.PlayerProfileQueryRequestEvent(p.Id))).Data.Kills));
 			Assert.Equal(new[] { "0", "2" }, Array.ConvertAll(sides, side => text(side.GetComponentInChildren<MailBattleDetailsUnitListEntry>(), "Survived")));
 
 			// A report the player does not hold has no details.
