@@ -285,6 +285,15 @@ namespace Millennium.Tests
 			alliances = Systems.Get<AllianceSystem>();
 			HudFloatingActionButtonDefault hudHelp = null;
 			GameStart.RunUntil(() => (hudHelp = GameStart.Shown<HudFloatingAction>().transform.Find("AllianceHelp").GetComponentInChildren<HudFloatingActionButtonDefault>()) != null && hudHelp.IsInitialized);
+			// It counts on the HUD's Alliance button and on the alliance screen's Help entry.
+			Func<Widget, string> badge = w => w.GetComponentInChildren<BadgeWidget>()?.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			AllianceButton allianceButton = GameStart.Shown<AllianceButton>();
+			GameStart.RunUntil(() => badge(allianceButton) == "1");
+			GameStart.Press(allianceButton);
+			AllianceScreen allianceScreen = null;
+			GameStart.RunUntil(() => (allianceScreen = GameStart.Shown<AllianceScreen>()) != null);
+			Widget helpEntry = allianceScreen.GetComponentInLayoutSlot<EntryList>("Options").GetEntryWidgetById((int)AllianceScreenCategoryType.AllianceHelp);
+			GameStart.RunUntil(() => badge(helpEntry) == "1");
 			GameStart.Press(hudHelp);
 			Func<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry> row = () => Array.Find(
 				UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry>(), e => e.IsInitialized && e.Model.GetTaskIdFromHelp() == othersTask.Id);
@@ -299,6 +308,8 @@ namespace Millennium.Tests
 			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreen>();
 			LabelWidget empty = Array.Find(screen.GetComponentsInChildren<Slot>(), slot => slot.name == "EmptyList").GetComponentInChildren<LabelWidget>(true);
 			GameStart.RunUntil(() => row() == null && empty.Visible);
+			GameStart.RunUntil(() => badge(allianceButton) == null && badge(helpEntry) == null);
+			allianceScreen.Close();
 
 			// The player upgrades the command centre and asks help by the HUD task's button; the screen,
 			// opened again, lists the request without a help button for the asker.
