@@ -220,7 +220,10 @@ namespace Millennium.Tests
 			// invitation, whose button accepts it.
 			EventsManager.SendEvent(new OpenScreen().Set("CreateAllianceScreen", new ScreenWithTabsParameters().Set(alliances.AllianceHelper.JoinAllianceTab.AssetName)));
 			GameStart.RunUntil(() => alliances.GetAllianceCandidateById(alliance.Id) != null && GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.JoinAllianceTab>() != null);
-			GameStart.Press(UnityEngine.Object.FindObjectOfType<CreateAllianceScreen>().GetComponentsInChildren<ScreenTabButton>()[2].GetComponentInChildren<ExpandingButton>());
+			ScreenTabButton invitationsTab = UnityEngine.Object.FindObjectOfType<CreateAllianceScreen>().GetComponentsInChildren<ScreenTabButton>()[2];
+			GameStart.RunUntil(() => invitationsTab.GetComponentInChildren<BadgeWidget>() != null);   // its badge counts the invitation
+			Assert.Equal("1", invitationsTab.GetComponentInChildren<BadgeWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+			GameStart.Press(invitationsTab.GetComponentInChildren<ExpandingButton>());
 			Func<DefaultButtonWidget> accept = () => Array.Find(UnityEngine.Object.FindObjectsOfType<ElroRia.Millenium.Alliance.Widgets.JoinAlliance.JoinAllianceEntry>(),
 				e => e.IsInitialized && e.Model.InviteTypes == ElroRia.Millenium.Alliance.Widgets.AllianceInvitesTab.BaseAllianceInvitesCategoryType.ReceivedInvitations)?.transform.Find("Decide").GetComponentInChildren<DefaultButtonWidget>();
 			GameStart.RunUntil(() => accept() != null);
@@ -573,9 +576,19 @@ namespace Millennium.Tests
 			PlayerState invited = OtherPlayer();
 			PlayerState accepted = OtherPlayer();
 			PlayerState declined = OtherPlayer();
-			alliance.Applicants.AddRange(new[] { accepted.Id, declined.Id });
+			alliance.Applicants.Add(declined.Id);
+			// One applies on its device while the leader plays (the other before): the invite screen's applications tab counts him in its badge.
+			alliance.Recruitment = OpenRecruitmentOption.Closed;
+			using (var acceptedDevice = GameStart.LogInOnAnotherDevice(_server, accepted))
+			{
+				new JoinAllianceCommand(alliance.Id).GetBinaryCommand().WriteTo(acceptedDevice.GetStream());
+				GameStart.RunUntil(() => alliances.AllianceRecruitmentHandler.GetAppliedRecruitsCount() == 1);
+			}
 			alliances.AllianceManageHandler.PerformActionByManageAllianceScreenCategoryType(ManageAllianceScreenCategoryType.SendViewInvites);
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>() != null);
+			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.SendViewAllianceInviteScreen>();
+			GameStart.RunUntil(() => screen.GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<BadgeWidget>() != null);
+			Assert.Equal("1", screen.GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<BadgeWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			Search(GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs.SendInvitesTab>(), invited.Name);
 
 			// The invite button turns into the disabled "invited" one.
@@ -584,7 +597,6 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => !invite.GetComponent<UnityEngine.UI.Button>().interactable);
 			Assert.Equal(new List<long> { invited.Id }, alliance.Invited);
 
-			var screen = GameStart.Shown<ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.SendViewAllianceInviteScreen>();
 			GameStart.Press(screen.GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => RecruitRow("Applications", accepted.Id) != null && RecruitRow("Applications", declined.Id) != null);
 			GameStart.Press(Button("Applications", accepted.Id, "AffirmativeButton"));
@@ -594,7 +606,6 @@ namespace Millennium.Tests
 			Assert.Empty(alliance.Applicants);
 
 			// A player applies on its device while the tab is open: the officers are told, the row shows at once.
-			alliance.Recruitment = OpenRecruitmentOption.Closed;
 			PlayerState applicant = OtherPlayer();
 			using var device = GameStart.LogInOnAnotherDevice(_server, applicant);
 			new JoinAllianceCommand(alliance.Id).GetBinaryCommand().WriteTo(device.GetStream());
