@@ -331,11 +331,15 @@ namespace Millennium.Tests
 			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());   // the HUD's mail button
 			GameStart.RunUntil(() => GameStart.Shown<MailsScreen>() != null && GameStart.Shown<MailEntry>() != null);
 			Assert.Contains(GameStart.Shown<MailEntry>().GetComponentsInChildren<TMPro.TextMeshProUGUI>(), label => label.text == "Battle against " + _friend.Name);
+			// Its battles tab's badge counts the unread report, and goes once it is read.
+			var battlesTab = GameStart.Shown<MailsScreen>().transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[0];
+			GameStart.RunUntil(() => battlesTab.GetComponentInChildren<BadgeWidget>() != null);
+			Assert.Equal("1", battlesTab.GetComponentInChildren<BadgeWidget>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			Press(GameStart.Shown<MailEntry>().GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => GameStart.Shown<MailBattleResultsWidget>() != null && GameStart.Shown<MailBattleResultsUnitsWidget>() != null);
 			Func<Widget, string, string> text = (widget, slot) => widget.transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
 			Assert.Equal("0", text(GameStart.Shown<MailBattleResultsUnitsWidget>(), "Survived"));
-			GameStart.RunUntil(() => _player.Reports[0].Header.Read);
+			GameStart.RunUntil(() => _player.Reports[0].Header.Read && battlesTab.GetComponentInChildren<BadgeWidget>() == null);
 			Press(Shown<MailDetailsScreen>().GetComponentInChildren<MailSubjectWidget>().GetComponentInChildren<ExpandingButton>());   // the star
 			GameStart.RunUntil(() => _player.Reports[0].Header.Saved);
 			Assert.Equal("Battle details", text(GameStart.Shown<MailBattleResultsWidget>(), "Details"));
