@@ -83,6 +83,9 @@ namespace Millennium.Tests
 			// The HUD footer's quest button opens the quest book; its base quest entry opens the quest
 			// screen listing the done quest; its entry's complete button claims it.
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
+			// Its badge counts the done quests, this one until it is claimed and the daily quest the same stat completed.
+			Func<string> badge = () => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<BadgeWidget>()?.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			GameStart.RunUntil(() => badge() == "2");
 			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
 			GameStart.RunUntil(() => Object.FindObjectsOfType<QuestbookEntry>().Length == 4);
 			Press(Object.FindObjectsOfType<QuestbookEntry>().Single(e => e.Model.QuestType == QuestType.BaseQuest).GetComponentInChildren<DefaultButtonWidget>());
@@ -93,6 +96,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.transform.Find("Header").GetComponent<TMPro.TextMeshProUGUI>().text == "Quest reward collected");
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().GetResourceModelByStatId(HardCurrency).CurrentValue == 150);
 			GameStart.RunUntil(() => book.GetBaseQuestCurrentProgress(1002) == 150);
+			GameStart.RunUntil(() => badge() == "1");
 			// The list rebuilt without its Done category: no row, the done one's reused too, offers Collect.
 			Func<BaseQuestEntry[]> rows = () => Object.FindObjectsOfType<BaseQuestEntry>().Where(e => e.gameObject.activeInHierarchy).ToArray();
 			GameStart.RunUntil(() => rows().Select(e => e.Model.BaseQuestId).OrderBy(id => id).SequenceEqual(new[] { 1002, 1101, 1201 }));
@@ -274,9 +278,13 @@ namespace Millennium.Tests
 			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Alliance));
 			entry = Object.FindObjectsOfType<MissionAccordionEntry>().Single(e => e.Model.MissionData.Id == id);
 			Assert.Equal(MissionState.Finished, entry.Model.MissionData.State);
+			// The quest book's entry counts it done until it is collected.
+			Func<string> badge = () => Object.FindObjectOfType<QuestbookMissionEntry>().GetComponentInChildren<BadgeWidget>()?.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+			GameStart.RunUntil(() => badge() == "1");
 			long reward = entry.Model.MissionData.RewardList[0].Amount;
 			Raise<ServerCollectedMissionEvent>(() => Press(ActionButton(entry)));
 			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == before + reward);
+			GameStart.RunUntil(() => badge() == null);
 			// The quest book's entry, its mission done, hides its progress bar.
 			GameStart.RunUntil(() => Object.FindObjectOfType<QuestbookMissionEntry>().GetComponentInChildren<ElroRia.Millenium.UI.Widgets.ProgressBars.TaskProgressBar>(true)?.Visible == false);
 			// The screen's refresh button opens the refresh item's dialog, whose texts fit alliance missions as well as daily ones.
