@@ -557,7 +557,7 @@ namespace GameServer
                 world.Marches.TryGetValue(request.TargetMarchId, out target);
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (target == null || !World.Reachable(target) ? "No march to reach there"
-                    : target.Owner == session.Player ? target.March.Status != MarchStatus.Outbound && ((target.March.MarchData.Type != MarchType.OccupyTile && target.March.MarchData.Type != MarchType.GatherResources) || target.March.StationedData == null) ? "Only a camp, an occupation or a march on its way of yours is reinforced" : null
+                    : target.Owner == session.Player ? (target.March.Status != MarchStatus.Outbound || World.Returning(target)) && ((target.March.MarchData.Type != MarchType.OccupyTile && target.March.MarchData.Type != MarchType.GatherResources) || target.March.StationedData == null) ? "Only a camp, an occupation or a march on its way of yours is reinforced" : null
                     : session.Player.AllianceId != 0 && target.Owner.AllianceId == session.Player.AllianceId ? "That march is your alliance's"
                     : null);
                 World.ServerMarch march = refusal == null ? world.Intercept(session.Player, target, request.UnitList) : null;

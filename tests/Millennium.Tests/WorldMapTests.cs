@@ -431,6 +431,10 @@ namespace Millennium.Tests
 			Press(Opened<DialogWithLabel>());
 			GameStart.RunUntil(() => marches.GetMarch(sent.MarchData.Id) is March back && marches.IsMarchReturning(back));
 			GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Notifications.Widgets.GenericNotificationWidget>()?.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "March recalled") == true);
+			// Turned home, it takes no reinforcement.
+			HoldTroops(3);
+			Assert.Equal(Statuses.Rejected, Send(new SendInterceptionMarchCommand(reinforce)).State);
+			HoldTroops(0);
 
 			// Back home, the server's notice ends it and gives its units back to the base; the reinforcement, there then, comes back after.
 			_now = _now.AddSeconds(sent.DurationData.SecondsDuration);
