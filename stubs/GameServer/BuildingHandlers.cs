@@ -51,7 +51,7 @@ namespace GameServer
                     BuildingTaskList = new List<ProtoBuildingTask>(),
                     ResearchList = new List<ProtoResearch>(),
                     ResearchTaskList = new List<ProtoResearchTask>(),
-                    StartedMissions = new List<Com.Elroria.Millennium.Protobuf.Missions.MissionData>(),
+                    StartedMissions = player.DailyMissions == null ? new List<Com.Elroria.Millennium.Protobuf.Missions.MissionData>() : player.DailyMissions.FindAll(mission => mission.FinishesAt != null).ConvertAll(QuestHandlers.Mission),
                     SlotRestrictionWodIds = new List<int>(),
                     UnlockedPremiumSlotWodIds = new List<int>(),
                     TeleportInformation = new TeleportInformation { TeleportStatus = TeleportStatus.Finished, SecondsUntilBaseIsStabilized = Math.Max(0, (long)Math.Ceiling((player.BaseStabilizedAt - now).TotalSeconds)) }

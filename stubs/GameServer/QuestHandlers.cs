@@ -779,7 +779,7 @@ namespace GameServer
             return null;
         }
 
-        private static MissionData Mission(PlayerState.MissionState mission)
+        public static MissionData Mission(PlayerState.MissionState mission)
         {
             long remaining = mission.FinishesAt == null ? mission.Rule.Seconds : SecondsUntil(mission.FinishesAt.Value);
             return new MissionData

@@ -293,6 +293,16 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (dialog = Shown<ElroRia.Millenium.Consumables.Widgets.Dialogs.ConsumableUseDialog>())?.IsInitialized == true);
 			Assert.Equal(new[] { "New missions", "Offers new missions at once in place of the ones not started." },
 				new[] { "Title", "Description" }.Select(slot => Text(dialog.GetComponentsInChildren<Transform>().First(t => t.name == slot).GetComponentInChildren<LabelWidget>())));
+
+			// Another, started and finished while the player is away, counts on the entry after the next login (the base's started missions).
+			entry = Object.FindObjectsOfType<MissionAccordionEntry>().First(e => e.Model.MissionData.State == MissionState.Open);
+			Raise<ServerStartedMissionQueryEvent>(() => Press(ActionButton(entry)));
+			player.DailyMissions.Find(m => m.Id == entry.Model.MissionData.Id).FinishesAt = DateTime.UtcNow;
+			GameStart.Restart();
+			StartGame();
+			GameStart.RunUntil(() => Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>() != null);
+			Shown<ElroRia.Millenium.Hud.Widgets.HudFooter.HudFooter>().transform.Find("Quest").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+			GameStart.RunUntil(() => Object.FindObjectOfType<QuestbookMissionEntry>() != null && badge() == "1");
 		}
 
 		[Fact]
