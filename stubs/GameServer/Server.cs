@@ -26,6 +26,14 @@ namespace GameServer
 
         public readonly World World;
 
+        /// <summary>
+        /// Held while the world changes (each request, each second's marches); a reader on another thread takes it too.
+        /// </summary>
+        public object WorldLock
+        {
+            get { return _worldLock; }
+        }
+
         public int Port
         {
             get { return ((IPEndPoint)_listener.LocalEndpoint).Port; }

@@ -165,7 +165,7 @@ namespace Millennium.Tests
 			return device;
 		}
 
-		/// <summary>A new process: the engine's world, the bundle manager's static cache and the scene loader's scenes loading start empty.</summary>
+		/// <summary>A new process: the engine's world, the bundle manager's static cache, the scene loader's scenes loading and the updates start empty.</summary>
 		internal static void Restart()
 		{
 			Engine.Reset();
@@ -174,11 +174,14 @@ namespace Millennium.Tests
 				if (field.GetValue(null) is System.Collections.IDictionary loaded)
 					loaded.Clear();
 			}
-			// The loader's after-login scenes still loading when the last run stopped.
-			foreach (var field in typeof(ElroRia.Moonshots.Millenium.GameFlow.ScenesLoader).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+			// The loader's after-login scenes still loading when the last run stopped, and the updates its objects added.
+			foreach (Type type in new[] { typeof(ElroRia.Moonshots.Millenium.GameFlow.ScenesLoader), typeof(UpdatesManager) })
 			{
-				if (field.GetValue(null) is System.Collections.IList loading)
-					loading.Clear();
+				foreach (var field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+				{
+					if (field.GetValue(null) is System.Collections.IList loading)
+						loading.Clear();
+				}
 			}
 		}
 

@@ -380,6 +380,8 @@ namespace Millennium.Tests
 			vein.UnrevealedVeinData = null;
 			MarchSystem marches = Systems.Get<MarchSystem>();
 			HoldTroops(8);
+			// In an alliance: its own marches, which carry it, still take its reinforcements.
+			JoinOwnAlliance();
 
 			// The tapped vein's info box. Its loot view's more button lists the loot the vein's level and quality may give:
 			// level 1's box at power 100 holds the time skip and the food pack, not the boost (from power 150).
@@ -1064,7 +1066,7 @@ namespace Millennium.Tests
 			occupy.Units[101] = 5;
 			new SendOccupyTileMarchCommand(occupy).GetBinaryCommand().WriteTo(device.GetStream());
 			World.ServerMarch occupying = null;
-			GameStart.RunUntil(() => (occupying = _server.World.Marches.Values.FirstOrDefault(m => m.Owner == enemy)) != null);
+			GameStart.RunUntil(() => { lock (_server.WorldLock) return (occupying = _server.World.Marches.Values.FirstOrDefault(m => m.Owner == enemy)) != null; });
 			_now = _now.AddSeconds(Math.Ceiling(occupying.Seconds));
 			HoldTroops(10);
 
@@ -1086,7 +1088,7 @@ namespace Millennium.Tests
 			attack.Units[101] = 4;
 			new SendInterceptionMarchCommand(attack).GetBinaryCommand().WriteTo(device.GetStream());
 			World.ServerMarch attacking = null;
-			GameStart.RunUntil(() => (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.March.MarchData.Type == MarchType.KickDefOutsideBase)) != null);
+			GameStart.RunUntil(() => { lock (_server.WorldLock) return (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.March.MarchData.Type == MarchType.KickDefOutsideBase)) != null; });
 			GameStart.RunUntil(() => alert() == true);
 			_now = _now.AddSeconds(Math.Ceiling(attacking.Seconds));
 			GameStart.RunUntil(() => World.Returning(attacking));
@@ -1121,7 +1123,7 @@ namespace Millennium.Tests
 			enemy.Units[101] = 6;
 			attack.Units[101] = 6;
 			new SendInterceptionMarchCommand(attack).GetBinaryCommand().WriteTo(device.GetStream());
-			GameStart.RunUntil(() => (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.Owner == enemy && m.March.MarchData.Type == MarchType.KickDefOutsideBase && !World.Returning(m))) != null);
+			GameStart.RunUntil(() => { lock (_server.WorldLock) return (attacking = _server.World.Marches.Values.FirstOrDefault(m => m.Owner == enemy && m.March.MarchData.Type == MarchType.KickDefOutsideBase && !World.Returning(m))) != null; });
 			_now = _now.AddSeconds(Math.Ceiling(attacking.Seconds));
 			GameStart.RunUntil(() => marches.GetMarch(own.MarchData.Id) is March back && marches.IsMarchReturning(back));
 		}
