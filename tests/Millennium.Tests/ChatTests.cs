@@ -131,7 +131,8 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => chat.GetOnlineContacts(region) == 2);
 
 			ChatMessage toBob = null;
-			bobChat.SetOnMessageReceivedListener(m => toBob = m);
+			// Past the room's history of earlier visits, which reaches Bob after he entered.
+			bobChat.SetOnMessageReceivedListener(m => toBob = m.PlayerId == player.Id ? m : toBob);
 			chat.SendMessage("Anyone near the river?", region);
 			GameStart.RunUntil(() => toBob != null);
 			Assert.Equal(new[] { player.Name, "Anyone near the river?" }, new[] { toBob.User, toBob.Text });

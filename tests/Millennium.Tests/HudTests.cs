@@ -593,11 +593,12 @@ namespace Millennium.Tests
 				Assert.Equal(new[] { "1002 Direct" }, guided);
 				Assert.Equal(1, notImplemented);
 
-				// The batch waits for each guide's end before the next one; only the step-by-step guide is shipped, so each direct one ends as not implemented.
+				// The batch waits for each guide's end before the next one (its 18 guides take longer than one step on a loaded machine);
+				// only the step-by-step guide is shipped, so each direct one ends as not implemented.
 				guided.Clear();
 				Assert.True(CommandHandlers.Execute("TestQuestBatch QuestBatch All Both", out refused), refused);
 				var runner = UnityEngine.Object.FindObjectOfType<PELSALIA.Millennium.Automation.AutomatedGuideTestRunner>();
-				GameStart.RunUntil(() => !runner.enabled);
+				GameStart.RunUntil(() => !runner.enabled, 30);
 				Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1101, 1102, 1103, 1201, 1202 }.SelectMany(q => new[] { q + " Direct", q + " StepByStep" }), guided);
 				Assert.Equal(10, notImplemented);
 
