@@ -318,7 +318,7 @@ namespace Millennium.Tests
 			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
 			Assert.Equal(raid.March.MarchData.Id, RunUntilEvent<MarchClickedEvent>(() => Press(attacks)).Id);
 			now = now.AddSeconds(raid.Seconds + 1);
-			_server.World.AdvanceMarches();
+			lock (_server.WorldLock) _server.World.AdvanceMarches();   // not beside the server's own second
 			// Landed, the attack is no longer coming: the button goes.
 			GameStart.RunUntil(() => Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>() == null);
 			Assert.Equal(ReportStatus.COMPLETE_VICTORY, Assert.Single(_friend.Reports).Header.Status);
@@ -391,11 +391,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (attacks = Shown<HudFloatingAction>()?.transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>()) != null && attacks.IsInitialized);
 			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
 			now = now.AddSeconds(rally.Seconds);
-			_server.World.AdvanceMarches();
+			lock (_server.WorldLock) _server.World.AdvanceMarches();
 			GameStart.RunUntil(() => Systems.Get<MarchSystem>().GetMarch(rally.March.MarchData.Id)?.Status == Com.Elroria.Millennium.Protobuf.Marches.MarchStatus.Outbound);
 			Assert.Equal("1", attacks.transform.Find("Text").GetComponent<Text>().text);
 			now = now.AddSeconds(rally.Seconds + 1);
-			_server.World.AdvanceMarches();
+			lock (_server.WorldLock) _server.World.AdvanceMarches();
 			GameStart.RunUntil(() => Shown<HudFloatingAction>().transform.Find("ActOfWar").GetComponentInChildren<ActOfWarButtonWidget>() == null);
 		}
 

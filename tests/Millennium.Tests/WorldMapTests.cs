@@ -1176,7 +1176,7 @@ namespace Millennium.Tests
 			Assert.Equal(23, marches.MarchHelper.GetMarchUnitCount(marches.GetMarch(rally)));
 			// Each participant is told of its battle; back from it, each participant's units come home to their owner.
 			_now = _now.AddHours(1);
-			_server.World.AdvanceMarches();
+			lock (_server.WorldLock) _server.World.AdvanceMarches();
 			GameStart.RunUntil(() => marches.BattleTracker.DidAttack(enemy.Id) && Systems.Get<UnitsSystem>().GetOwnedCount(101) == 8);
 			Assert.Equal(5, leader.Units[101]);
 			// Each participant gets the battle's report, whose attackers count the rally's whole army.
