@@ -231,8 +231,12 @@ namespace GameServer
                 {
                     if (frame.Kind != BinaryServerCommand.REQUEST)
                         continue;
-                    Reply reply = Dispatch(session, frame);
-                    session.Send(new BinaryServerCommand(BinaryServerCommand.RESPONSE, frame.MessageId, frame.Sequence, reply.ErrorCode, reply.Body));
+                    // Answered under the world's lock, as the notices are pushed: no later notice goes out before it.
+                    lock (_worldLock)
+                    {
+                        Reply reply = Dispatch(session, frame);
+                        session.Send(new BinaryServerCommand(BinaryServerCommand.RESPONSE, frame.MessageId, frame.Sequence, reply.ErrorCode, reply.Body));
+                    }
                     System.Action after = session.AfterReply;
                     session.AfterReply = null;
                     if (after != null)
