@@ -260,31 +260,31 @@ namespace GameServer
             session.Close();
         }
 
+        /// <summary>
+        /// Called under the world's lock (Serve), which the answer is sent under too.
+        /// </summary>
         private Reply Dispatch(Session session, BinaryServerCommand frame)
         {
             Handler handler;
-            lock (_worldLock)
+            if (!_handlers.TryGetValue(frame.MessageId, out handler))
             {
-                if (!_handlers.TryGetValue(frame.MessageId, out handler))
-                {
-                    Log(session, string.Format("request {0} seq {1}: no handler", frame.MessageId, frame.Sequence));
-                    return ErrorReply("No handler for message " + frame.MessageId);
-                }
-
-                Reply reply;
-                try
-                {
-                    reply = handler(session, frame.Data);
-                }
-                catch (Exception e)
-                {
-                    Log(session, string.Format("request {0} seq {1}: failed: {2}", frame.MessageId, frame.Sequence, e));
-                    return ErrorReply("Request " + frame.MessageId + " failed: " + e.Message);
-                }
-                Log(session, string.Format("request {0} seq {1}: {2}", frame.MessageId, frame.Sequence,
-                    reply.ErrorCode == BinaryServerCommand.ERROR_NONE ? "ok" : "error " + reply.ErrorCode));
-                return reply;
+                Log(session, string.Format("request {0} seq {1}: no handler", frame.MessageId, frame.Sequence));
+                return ErrorReply("No handler for message " + frame.MessageId);
             }
+
+            Reply reply;
+            try
+            {
+                reply = handler(session, frame.Data);
+            }
+            catch (Exception e)
+            {
+                Log(session, string.Format("request {0} seq {1}: failed: {2}", frame.MessageId, frame.Sequence, e));
+                return ErrorReply("Request " + frame.MessageId + " failed: " + e.Message);
+            }
+            Log(session, string.Format("request {0} seq {1}: {2}", frame.MessageId, frame.Sequence,
+                reply.ErrorCode == BinaryServerCommand.ERROR_NONE ? "ok" : "error " + reply.ErrorCode));
+            return reply;
         }
 
         /// <summary>
