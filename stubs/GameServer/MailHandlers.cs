@@ -1,6 +1,6 @@
 // Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
 // save), answered from the mails the players hold in the World; a new mail is pushed to its
-// receivers (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
+// participants, its sender too (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
 // server resolves reports to both sides (NewReport notice), read, deleted, saved and detailed on
 // demand (a scout report's details too, an occupation's, and a timed crafting's report, its equipment).
 using System.Collections.Generic;
@@ -28,13 +28,14 @@ namespace GameServer
         private const ErrorCodes DifferentAlliance = (ErrorCodes)884;
 
         /// <summary>
-        /// A player's new mail: held by each receiver, who is told of it if online.
+        /// A player's new mail: held by each participant (its receivers and its sender), who is told of it if online.
         /// </summary>
         public static MailThread Deliver(Server server, PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category, List<WorldMapPosition> coordinates = null, List<WorldMapBookmark> bookmarks = null)
         {
             MailThread thread = server.World.SendMail(sender, receivers, subject, text, category, coordinates, bookmarks);
-            foreach (PlayerState receiver in receivers)
+            foreach (long id in thread.Participants)
             {
+                PlayerState receiver = server.World.Find(id);
                 PlayerMailHeader header = server.World.ToHeader(receiver.FindMail(thread.Id));
                 if (category == Category.Alliance)
                     server.PushTo(receiver, NewAllianceMailNotice, new NewAllianceMail { AllianceMail = header }.ToBytes());

@@ -598,6 +598,7 @@ namespace GameServer
                 int setUpSeconds = 0;
                 string refusal = MarchRefusal(world, session.Player, request.OwningBase, request.UnitList)
                     ?? (session.Player.AllianceId == 0 ? "A rally needs an alliance"
+                    : world.Marches.Values.Any(m => m.Owner == session.Player && m.March.MarchData.Type == MarchType.Rally && m.March.Status == MarchStatus.SettingUp) ? "A rally of yours is still setting up"
                     : defender == null ? "No base there"
                     : defender == session.Player || defender.AllianceId == session.Player.AllianceId ? "That base is your alliance's"
                     : ShieldSeconds(world, defender) > 0 ? "Target is under a peace shield"

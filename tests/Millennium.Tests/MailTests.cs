@@ -55,7 +55,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void PlayerWritesAMailOnTheComposeScreen_RefusalsShowOnce_ItReachesTheReceiverAndTheScreenCloses()
+		public void PlayerWritesAMailOnTheComposeScreen_RefusalsShowOnce_ItReachesTheReceiverAndTheSendersInboxAndTheScreenCloses()
 		{
 			var screens = Object.FindObjectOfType<ScreenManager>();
 			MailComposeScreen screen = OpenCompose(_friend.Name);
@@ -94,6 +94,9 @@ namespace Millennium.Tests
 			GameServer.MailEntry received = Assert.Single(_friend.Mails);
 			Assert.Equal(new object[] { _player, "Supplies", "Wagons leave at noon" }, new object[] { received.Thread.Messages[0].Sender, received.Thread.Subject, received.Thread.Messages[0].Text });
 			Assert.Equal(new[] { 390, 395 }, new[] { received.Thread.Messages[0].Coordinates.Single().TilePosition.X, received.Thread.Messages[0].Coordinates.Single().TilePosition.Y });
+			// The sender's inbox holds the new thread too, without a login.
+			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count == 1);
+			Assert.Equal(received.Thread.Id, Systems.Get<MailSystem>().GetMailsByType(Category.Inbox)[0].MailId);
 		}
 
 		[Fact]

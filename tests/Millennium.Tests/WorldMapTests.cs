@@ -520,7 +520,7 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued()
+		public void TheRallyButtonOfABasesInfoBoxAsksTheSetUpTimeThenTheRallyLeavesWithTheTroopsQueued_ASecondWhileItSetsUpIsNotSent()
 		{
 			// A rally needs an alliance and a finished war room (the base's query tells it, with the troops).
 			_player.Buildings[4] = 300601;
@@ -541,6 +541,19 @@ namespace Millennium.Tests
 			Assert.Equal(MarchStatus.SettingUp, rally.Status);
 			Assert.Equal(3600, rally.DurationData.SecondsDuration);
 			Assert.Equal(8, rally.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
+
+			// A second rally while this one sets up: its deploy button opens the refusal's dialog, whose OK closes the set-up unsent.
+			HoldTroops(8);
+			Press(Tap<EnemyPlayerBaseInfoBox>(enemy), "Rally");
+			Press(Opened<SetupRallyDialog>());
+			MarchSetupScreen second = Opened<MarchSetupScreen>();
+			Button(second, "QueueMax").onClick.Invoke();
+			Button(second, "Deploy").onClick.Invoke();
+			GenericDialog refused = Opened<GenericDialog>();
+			Assert.Contains(refused.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Your rally is still setting up: you can set up one rally at a time.");
+			Press(refused);
+			GameStart.RunUntil(() => !second.IsInitialized);
+			Assert.Single(Systems.Get<MarchSystem>().GetPlayerMarches());
 		}
 
 		[Fact]
@@ -1446,6 +1459,24 @@ namespace Millennium.Tests
 			Assert.Equal(unobtainium, handedIn.Model.WodId);
 			Assert.Equal(carried, handedIn.Model.RewardAmount);
 			Assert.Contains(handedIn.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == carried.ToString());
+		}
+
+		[Fact]
+		public void ADeliveryWithNothingToCarryIsNotSent_TheSetUpStaysOpenUnderItsDialog()
+		{
+			// A new player holds no unobtainium: the spaceport's deliver set-up loads none.
+			WorldMapCoordinates port = _worldMap.GetClosestSpaceportCoordinates(_worldMap.PlayerBasePosition);
+			_worldMap.WorldmapObjectsRequest(port);
+			GameStart.RunUntil(() => _worldMap.GetObjectAt(port) != null);
+			Press(Tap<SpaceportInfoBox>(_worldMap.GetObjectAt(port)), "Deliver");
+			MarchSetupScreen setup = Opened<MarchSetupScreen>();
+			GameStart.RunUntil(() => Systems.Get<MarchSystem>().MarchSetupHelper.GetDeploymentData(66) != null);
+			Button(setup, "Deploy").onClick.Invoke();
+			GenericDialog refused = Opened<GenericDialog>();
+			Assert.Contains(refused.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Choose an amount to deliver.");
+			Press(refused);
+			Assert.True(setup.IsInitialized);
+			Assert.Empty(Systems.Get<MarchSystem>().GetPlayerMarches());
 		}
 
 		[Fact]
