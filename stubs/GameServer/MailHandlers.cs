@@ -1,7 +1,7 @@
 // Stand-in for the game's server: player mail (mail lists, read, delete, send, reply, details,
-// save), answered from the mails the players hold in the World; a new mail is pushed to its
-// participants, its sender too (NewInboxMail notice, NewAllianceMail for alliance mail). Battle reports: a battle the
-// server resolves reports to both sides (NewReport notice), read, deleted, saved and detailed on
+// save), answered from the mails the players hold in the World; a new mail or reply is pushed to
+// its participants, its writer too (NewInboxMail notice, NewAllianceMail for alliance mail). Battle
+// reports: a battle the server resolves reports to both sides (NewReport notice), read, deleted, saved and detailed on
 // demand (a scout report's details too, an occupation's, and a timed crafting's report, its equipment).
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf;
@@ -33,16 +33,22 @@ namespace GameServer
         public static MailThread Deliver(Server server, PlayerState sender, List<PlayerState> receivers, string subject, string text, Category category, List<WorldMapPosition> coordinates = null, List<WorldMapBookmark> bookmarks = null)
         {
             MailThread thread = server.World.SendMail(sender, receivers, subject, text, category, coordinates, bookmarks);
+            TellParticipants(server, thread, category);
+            return thread;
+        }
+
+        /// <summary>Each participant of the thread (its writer too) is told of its newest message, if online.</summary>
+        private static void TellParticipants(Server server, MailThread thread, Category category)
+        {
             foreach (long id in thread.Participants)
             {
-                PlayerState receiver = server.World.Find(id);
-                PlayerMailHeader header = server.World.ToHeader(receiver.FindMail(thread.Id));
+                PlayerState participant = server.World.Find(id);
+                PlayerMailHeader header = server.World.ToHeader(participant.FindMail(thread.Id));
                 if (category == Category.Alliance)
-                    server.PushTo(receiver, NewAllianceMailNotice, new NewAllianceMail { AllianceMail = header }.ToBytes());
+                    server.PushTo(participant, NewAllianceMailNotice, new NewAllianceMail { AllianceMail = header }.ToBytes());
                 else
-                    server.PushTo(receiver, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = header } }.ToBytes());
+                    server.PushTo(participant, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = header } }.ToBytes());
             }
-            return thread;
         }
 
         /// <summary>
@@ -229,11 +235,7 @@ namespace GameServer
                 if (!string.IsNullOrEmpty(request.ChangedSubject))
                     entry.Thread.Subject = request.ChangedSubject;
                 world.Reply(session.Player, entry.Thread, request.Text, request.Coordinates, request.WorldMapBookmarks);
-                foreach (long id in entry.Thread.Participants)
-                {
-                    PlayerState participant = world.Find(id);
-                    server.PushTo(participant, NewInboxMailNotice, new NewInboxMail { Mail = new InboxMail { PlayerMailHeader = world.ToHeader(participant.FindMail(entry.Thread.Id)) } }.ToBytes());
-                }
+                TellParticipants(server, entry.Thread, Category.Inbox);
                 return Reply.Ok(new ReplyPlayerMailResponse().ToBytes());
             });
 
@@ -252,11 +254,7 @@ namespace GameServer
                     return Reply.Fail(new ReplyAllianceMailResponse { Error = error }.ToBytes());
 
                 world.Reply(session.Player, entry.Thread, request.Text, request.Coordinates, request.WorldMapBookmarks);
-                foreach (long id in entry.Thread.Participants)
-                {
-                    PlayerState participant = world.Find(id);
-                    server.PushTo(participant, NewAllianceMailNotice, new NewAllianceMail { AllianceMail = world.ToHeader(participant.FindMail(entry.Thread.Id)) }.ToBytes());
-                }
+                TellParticipants(server, entry.Thread, Category.Alliance);
                 return Reply.Ok(new ReplyAllianceMailResponse().ToBytes());
             });
 
