@@ -161,16 +161,22 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void CancelledConstructionEmptiesTheSlotAndGivesTheCostBack()
+		public void CancelledConstructionFromItsScreenEmptiesTheSlotAndGivesTheCostBack()
 		{
 			PlayerState player = LogIn();
 			var buildings = Systems.Get<MillenniumBuildingSystem>();
-			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Laboratory));
+			EventsManager.SendEvent(new ConstructBuildingEvent().Set(3, Refinery));
 			GameStart.RunUntil(() => Task("BUILDING") != null);
 
-			Task("BUILDING").OnCancel();
+			// Its screen, whose production tab listens while it is built: the task's cancel button, confirmed.
+			EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(3));
+			GameStart.RunUntil(() => Shown<BuildingProductionTab>() != null && Shown<ScreenTaskWidget>() != null);
+			Press(Shown<ScreenTaskWidget>().transform.Find("Cancel").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<DialogWithLabel>() != null);
+			Press(Shown<DialogWithLabel>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => Task("BUILDING") == null && !buildings.SlotHasBuilding(3));
-			Assert.Equal(5000, player.Stats[Oxygen]);
+			Assert.Equal(5000, player.Stats[Metal]);
+			Assert.Equal(5000, Systems.Get<ElroRia.Millennium.Stats.MillenniumStatsSystem>().GetStatValueById(Metal));   // what the HUD shows
 			Assert.False(player.Buildings.ContainsKey(3));
 			Assert.Contains(7503, _notified); // the building system helper's cancelled-construction notification
 		}

@@ -128,6 +128,11 @@ namespace ElroRia.Millenium.GameResources.Widgets.Production
             if (eventData.ActiveTask == null && eventData.TaskType == "BUILDING")
             {
                 var productionModel = BuildingSystem.GetProductionModel(GetCurrentBuildingId());
+                // A cancelled first construction leaves no model: the entries keep what they show.
+                if (productionModel == null)
+                {
+                    return;
+                }
                 BuildingHourlyIncome.As<ProductionEntry>().UpdateValue(productionModel.BuildingHourlyIncome.ToQuantityStringFull() + GetActiveBuffString(productionModel));
                 OverallHourlyIncome.As<ProductionEntry>().UpdateValue(productionModel.OverallHourlyIncome.ToQuantityStringFull());
                 BuildingCapacity.As<ProductionEntry>().UpdateValue(productionModel.BuildingCapacity.ToQuantityStringFull());
