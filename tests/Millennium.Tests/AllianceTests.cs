@@ -788,12 +788,21 @@ namespace Millennium.Tests
 		[Fact]
 		public void PlayerJoinsAnAlliance_ToldByItsDialogWhichLeadsToTheAllianceScreen_AndIsToldOnceItLeft()
 		{
+			// Joined before the chat's first login (its helper held back from the game's login on): the chat enters the
+			// alliance's channel once logged in.
+			ElroRia.Millenium.Chat.ChatSystemHelper chatLogin = null;
+			Action<LoginSuccessEvent> hold = e => (chatLogin = UnityEngine.Object.FindObjectOfType<ElroRia.Millenium.Chat.ChatSystemHelper>()).enabled = false;
+			EventsManager.AddListener(hold);
+			GameStart.StartAndLogIn(_server, _save);
+			EventsManager.RemoveListener(hold);
 			var alliances = Systems.Get<AllianceSystem>();
 			var screens = UnityEngine.Object.FindObjectOfType<ScreenManager>();
 			AllianceState dogs = _server.World.CreateAlliance(OtherPlayer(), "Sea Dogs", "SEA", "", 7001, 1);
 			EventsManager.SendEvent(new JoinAllianceEvent().Set(dogs.Id));
 			GameStart.Press(Told("Alliance joined", "You are now a member of the alliance.").GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			GameStart.RunUntil(() => screens.IsScreenActive("AllianceScreen"));
+			chatLogin.enabled = true;
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Chat.ChatSystem>().GetActiveChannels().Contains("alliance_" + dogs.Id), 20);
 
 			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
 			GameStart.Press(Told("Leave the alliance?").GetComponentInChildren<DialogActionBar>().AffirmativeButton);

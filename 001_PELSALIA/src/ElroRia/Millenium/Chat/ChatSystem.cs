@@ -446,13 +446,14 @@ namespace ElroRia.Millenium.Chat
         }
 
         /// <summary>
-        /// Skips the join only if the channel is already active; a join still in flight is not
+        /// Skips the join if the channel is already active, or before the chat's first login (its
+        /// OnConnected enters the player's alliance channel then); a join still in flight is not
         /// detected, so it can be requested twice.
         /// </summary>
         public void EnterAllianceChannel(long allianceId)
         {
             var channelName = _allianceChannelPrefix + allianceId;
-            if (!_activeChannels.Contains(channelName))
+            if (_chatConnection != null && !_activeChannels.Contains(channelName))
             {
                 EnterChannel(channelName);
             }
