@@ -163,6 +163,11 @@ namespace Millennium.Tests
 			var chat = Systems.Get<ChatSystem>();
 			EventsManager.SendEvent(new CreateAllianceEvent().Set("Riders", "", 1, 7001, "RDR"));
 			GameStart.RunUntil(() => alliances.PlayerAlliance != null && alliances.PlayerAlliance.AllianceName == "Riders");
+			// The founding's dialog, closed with the back key.
+			DialogWithDynamicLabel founded = null;
+			GameStart.RunUntil(() => (founded = GameStart.Shown<DialogWithDynamicLabel>()) != null);
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunUntil(() => !founded.gameObject.activeInHierarchy);
 			string channel = "alliance_" + alliances.AllianceId;
 			// The chat, logged in after the game's login, enters the new alliance's channel.
 			GameStart.RunUntil(() => chat.GetActiveChannels().Contains(channel), 20);
@@ -196,6 +201,13 @@ namespace Millennium.Tests
 			ChatEntryMessage first = tab.GetComponentInChildren<ChatEntryMessage>();
 			first.Model.Date = first.Model.Date.AddMinutes(-2);
 			GameStart.RunUntil(() => first.GetSlot("Date").GetComponentInChildren<TMPro.TextMeshProUGUI>().text == "2 min ago");
+
+			// Closed with the back key and opened again, the tab shows each line once, in order.
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunUntil(() => !tab.IsInitialized);
+			GameStart.Press(GameStart.Shown<ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
+			GameStart.RunUntil(() => (tab = GameStart.Shown<AllianceChatTab>())?.GetComponent<Canvas>().enabled == true && shown().All(t => t != null));
+			Assert.Equal(new[] { localization.Text("Form up at the bridge"), localization.Text("On my way") }, shown());
 			bobChat.Dispose();
 		}
 

@@ -71,6 +71,8 @@ namespace ElroRia.Millenium.Chat.Widgets
         {
             if (!string.IsNullOrEmpty(ChannelName))
             {
+                // The screen is reused: its last opening's rows go before the history is replayed.
+                MessagesList.Parameters.EntriesParameters = new List<object>();
                 _receivingHistory = true;
                 _chatSystem.AddChannelListener(ChannelName, OnMessage, true);
                 _receivingHistory = false;
