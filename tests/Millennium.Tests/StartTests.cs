@@ -105,8 +105,9 @@ namespace Millennium.Tests
 
 		internal static Server StartServer(int regionId = 1)
 		{
-			// Its ids from a base of its own: the chat server's accounts are shared by every server on the machine.
-			GameServer.World world = new GameServer.World(ProtoVersion, regionId, System.Security.Cryptography.RandomNumberGenerator.GetInt32(10, 1000) * 10000L);
+			// Its ids from a base of its own: the chat server's accounts and its rooms, with their lines, are shared by every
+			// server on the machine and kept from run to run, so an alliance's room must be new (ids stay within an int).
+			GameServer.World world = new GameServer.World(ProtoVersion, regionId, System.Security.Cryptography.RandomNumberGenerator.GetInt32(10, 200000) * 10000L);
 			// The server's consumables come from the client's data, as its Program loads them.
 			world.LoadConsumables(Path.Combine(Start.Program.FindData(), "Resources"));
 			Server server = new Server(world);
