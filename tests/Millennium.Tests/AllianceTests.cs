@@ -803,11 +803,35 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => screens.IsScreenActive("AllianceScreen"));
 			chatLogin.enabled = true;
 			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Chat.ChatSystem>().GetActiveChannels().Contains("alliance_" + dogs.Id), 20);
+			// The chat's Alliance tab (the HUD's chat button, then its tab) shows the line the member writes there.
+			ElroRia.Millenium.Chat.Widgets.AllianceChatTab tab = null;
+			Func<int> rows = () => tab.GetComponentsInChildren<ElroRia.Millenium.Chat.Widgets.ChatEntryMessage>().Length;
+			Action openAllianceTab = () =>
+			{
+				GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().GetComponentInChildren<ChatSwipeButton>());
+				GameStart.RunUntil(() => GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatScreen>()?.GetComponentsInChildren<ScreenTabButton>().Length == 2);
+				GameStart.Press(GameStart.Shown<ElroRia.Millenium.Chat.Widgets.ChatScreen>().GetComponentsInChildren<ScreenTabButton>()[1].GetComponentInChildren<ExpandingButton>());
+				GameStart.RunUntil(() => (tab = GameStart.Shown<ElroRia.Millenium.Chat.Widgets.AllianceChatTab>())?.GetComponent<Canvas>().enabled == true);
+			};
+			// The first alliance's reward dialog, taken.
+			GameStart.RunUntil(() => GameStart.Shown<OneTimeRewardDialog>() != null);
+			GameStart.Press(GameStart.Shown<OneTimeRewardDialog>().GetComponentInChildren<DialogActionBar>().AffirmativeButton);
+			openAllianceTab();
+			tab.GetComponentInChildren<InputFieldWidget>().InputText = "Ahoy";
+			GameStart.Press(tab.GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => rows() == 1);
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunUntil(() => !tab.IsInitialized);
 
 			alliances.AllianceManageHandler.PerformActionByAllianceScreenCategoryType(AllianceScreenCategoryType.LeaveAlliance);
 			GameStart.Press(Told("Leave the alliance?").GetComponentInChildren<DialogActionBar>().AffirmativeButton);
 			Told("Alliance left", "You are no longer in the alliance.");
 			Assert.Null(alliances.PlayerAlliance);
+			// With no alliance, the chat's Alliance tab holds none of the old alliance's rows.
+			openAllianceTab();
+			DateTime later = DateTime.Now.AddSeconds(1);
+			GameStart.RunUntil(() => DateTime.Now > later);
+			Assert.Equal(0, rows());
 		}
 
 		[Fact]

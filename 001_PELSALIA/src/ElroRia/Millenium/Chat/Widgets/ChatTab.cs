@@ -69,15 +69,16 @@ namespace ElroRia.Millenium.Chat.Widgets
         /// </summary>
         protected override void AddListeners()
         {
+            // The screen is reused: its last opening's rows go before the history is replayed, and
+            // a tab without a channel (no alliance) shows none.
+            MessagesList.Parameters.EntriesParameters = new List<object>();
             if (!string.IsNullOrEmpty(ChannelName))
             {
-                // The screen is reused: its last opening's rows go before the history is replayed.
-                MessagesList.Parameters.EntriesParameters = new List<object>();
                 _receivingHistory = true;
                 _chatSystem.AddChannelListener(ChannelName, OnMessage, true);
                 _receivingHistory = false;
-                UpdateList();
             }
+            UpdateList();
             UpdatesManager.AddUpdate(UpdateTimeStamps, this);
             base.AddListeners();
         }
