@@ -91,6 +91,10 @@ namespace ElroRia.Millenium.Account.Widgets
                 ActionBar.As<DialogActionBar>().AffirmativeButton.Interactable = true;
                 Content.As<StringRenameContent>().HideErrorMessage();
             }
+            else if (ChangedName.Equals(BadWord) && ActionBar.contentInstance)
+            {
+                ActionBar.As<DialogActionBar>().AffirmativeButton.Interactable = false;
+            }
         }
 
         protected override void OnAffirmative()
