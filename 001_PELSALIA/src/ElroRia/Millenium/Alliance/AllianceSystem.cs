@@ -228,10 +228,9 @@ namespace ElroRia.Millenium.Alliance
 
         private void OnServerAllianceLeftEvent(ServerAllianceLeftEvent eventData)
         {
-            // PlayerAlliance is read before the null check in ClearPlayerAlliance, so this handler
-            // expects an alliance to be loaded. The id is captured first because clearing sets
-            // PlayerAlliance to null.
-            long allianceId = PlayerAlliance.AllianceId;
+            // The id comes from PlayerAlliance when loaded, else from AllianceId. The id is captured
+            // first because clearing sets PlayerAlliance to null.
+            long allianceId = PlayerAlliance != null ? PlayerAlliance.AllianceId : AllianceId;
             
             if (AllianceHelper)
                 AllianceHelper.OpenLeftAllianceDialog();
