@@ -90,6 +90,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen
             // reward state and widgets are recomputed.
             Model.DailyFundsloyaltyHelpBar = _allianceHelpHandler.DailyFundsloyaltyHelpBar;
             SetResetTime();
+            _initialTime = Time.realtimeSinceStartup;
             UpdateAchievedReward();
             UpdateProgressbar();
             UpdateText(_achievedReward);
