@@ -47,10 +47,13 @@ namespace ElroRia.Millenium.Alliance.Widgets.AllianceInvitesTab
             Visible = InvitesCategoryList.Parameters.EntriesParameters.Count > 0;
             InvitesCategoryList.As<EntryList>().UpdateData(InvitesCategoryList.Parameters);
             string localizationKeyId = Systems.Get<IAffixesHolder>().Affixes.AllianceBasicName.Format(Model.CategoryType);
-            // This compares against and assigns the raw key, not localized text as in
-            // InitializeData.
-            if (InvitesCategoryTitle.Parameters.Text != localizationKeyId)
-                InvitesCategoryTitle.As<SectionTitle>().Text = localizationKeyId;
+            string localizedTitle = Systems.Get<LocalizationSystem>().Text(localizationKeyId);
+            // This compares against and assigns the localized text, as in InitializeData.
+            if (InvitesCategoryTitle.Parameters.Text != localizedTitle)
+            {
+                InvitesCategoryTitle.Parameters.Text = localizedTitle;
+                InvitesCategoryTitle.As<SectionTitle>().Text = localizedTitle;
+            }
             return base.OnDataChanged();
         }
 
