@@ -218,8 +218,8 @@ namespace ElroRia.Millenium.Alliance.Widgets
         private void OnEndInput(string value)
         {
             // The placeholder tip itself may reach this method, because it sits in the field as
-            // text.
-            if (String.IsNullOrEmpty(value) || value.Length > AllianceHeadlineInput.Parameters.CharacterLimit || value == _currentValue)
+            // text; it is not sent as a headline.
+            if (String.IsNullOrEmpty(value) || value.Length > AllianceHeadlineInput.Parameters.CharacterLimit || value == _currentValue || value == _allianceHeadlinePlaceholder.Text())
                 return;
 
             _currentValue = value;
@@ -277,6 +277,9 @@ namespace ElroRia.Millenium.Alliance.Widgets
         private void UpdateWidget()
         {
             // Each label is set only when its text changed, to avoid needless redraws.
+            if (_alliance == null)
+                return;
+
             UpdateAllianceMembersText();
 
             var currentSymbolSpriteId = _allianceSystem.GetSymbolSpriteById(_alliance.AllianceSymbolWodId);
@@ -301,19 +304,26 @@ namespace ElroRia.Millenium.Alliance.Widgets
         }
 
         /// <summary>
-        /// Replaces the cached record with the full query result. This does not check IsOwnAlliance
-        /// or whether the reply is for this alliance id.
+        /// Replaces the cached record with the full query result. This does not check IsOwnAlliance,
+        /// but ignores replies for other alliance ids.
         /// </summary>
         private void OnGotAllianceQueryEvent(GotAllianceQueryEvent eventData)
         {
+            if (eventData.Alliance.AllianceId != Model.AllianceId)
+                return;
+
             _alliance = eventData.Alliance;
             UpdateWidget();
         }
 
         private void UpdateAllianceMembersText()
         {
-            // Assumes leader and size are present. The partial record checked in InitializeData
-            // would throw here.
+            // A partial record, as checked in InitializeData, lacks leader and size; the labels
+            // then stay as they are until the full record arrives. With no record nothing was
+            // spawned.
+            if (_alliance == null || _alliance.AllianceLeader == null || _alliance.AllianceSize == null)
+                return;
+
             if (!AllianceLeaderName.Parameters.Text.Equals(_alliance.AllianceLeader.Name))
             {
                 AllianceLeaderName.As<LabelWidget>().SetTextRaw(_alliance.AllianceLeader.Name);

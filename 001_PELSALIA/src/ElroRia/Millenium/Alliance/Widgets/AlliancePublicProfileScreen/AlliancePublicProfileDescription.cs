@@ -39,7 +39,10 @@ namespace ElroRia.Millenium.Alliance.Widgets.AlliancePublicProfileScreen
 
         private void OnGotAllianceQueryEvent(GotAllianceQueryEvent eventData)
         {
-            // Takes any query event without checking it matches Model.AllianceId.
+            // Replies for other alliance ids are ignored.
+            if (eventData.Alliance.AllianceId != Model.AllianceId)
+                return;
+
             Description.As<LabelWidget>().SetText(eventData.Alliance.AllianceDescription);
         }
     }
