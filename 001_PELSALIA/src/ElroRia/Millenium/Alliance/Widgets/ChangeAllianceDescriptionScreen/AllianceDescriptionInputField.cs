@@ -64,9 +64,8 @@ namespace ElroRia.Millenium.Alliance.Widgets.ChangeAllianceDescriptionScreen
             {
                 newValue = GetLocalizedOriginalTextAtIndex();
                 Model.OnDescriptionChanged.Invoke(false, CurrentTemplateIndex != 0);
-                // The counter is reset to the length of the saved description, not of the template
-                // text being shown.
-                _textCounter.As<LabelWidget>().SetTextRaw(_textCounter.Parameters.LocId.Text(Systems.Get<AllianceSystem>().PlayerAlliance.AllianceDescription.Length, 
+                // The counter is reset to the length of the template text being shown.
+                _textCounter.As<LabelWidget>().SetTextRaw(_textCounter.Parameters.LocId.Text(newValue.Length, 
                     _text.Parameters.CharacterLimit));
             }
             else
