@@ -124,6 +124,7 @@ namespace Millennium.Tests
 			var tab = GameStart.Shown<CreateAllianceTab>();
 			DefaultButtonWidget form = tab.transform.Find("Form").GetComponentInChildren<DefaultButtonWidget>();
 			tab.transform.Find("Name").GetComponentInChildren<InputFieldWidget>().InputText = "Guard";
+			tab.transform.Find("Name").GetComponentInChildren<InputFieldWidget>().InputText = "Guard ";   // a space typed after it, which the founded name leaves out
 			Assert.False(form.GetComponent<UnityEngine.UI.Button>().interactable);   // the tag is still missing
 			tab.transform.Find("Tag").GetComponentInChildren<InputFieldWidget>().InputText = "G!";
 			Assert.False(form.GetComponent<UnityEngine.UI.Button>().interactable);   // a bad tag, whose rule the tag's row tells

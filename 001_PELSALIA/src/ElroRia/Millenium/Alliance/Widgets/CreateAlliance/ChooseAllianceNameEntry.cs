@@ -145,8 +145,8 @@ namespace ElroRia.Millenium.Alliance.Widgets.CreateAlliance
 			else
 			{
 				Icon.As<ImageWidget>().SetSprite(CheckMarkIcon.name);
-				// Stores the untrimmed input, while the checks above ran on the trimmed text.
-				Model.CreateAllianceValidator.ValidateAllianceName(true, input, string.Empty);
+				// Stores the trimmed input, the same text the checks above ran on.
+				Model.CreateAllianceValidator.ValidateAllianceName(true, trimmedInput, string.Empty);
 			}
 		}
 
