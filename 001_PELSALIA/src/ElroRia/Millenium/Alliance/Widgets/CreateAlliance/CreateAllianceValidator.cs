@@ -27,6 +27,8 @@ namespace ElroRia.Millenium.Alliance.Widgets.CreateAlliance
 
 		private bool _chooseName;
 		private bool _chooseTag;
+		private string _nameError;
+		private string _tagError;
 
 		public void ValidateAllianceName(bool isValid, string name, string errorText)
 		{
@@ -41,6 +43,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.CreateAlliance
 				Name          = string.Empty;
 				// On failure the stored value is emptied, so Name never keeps a stale valid value.
 				CurrentError = errorText;
+				_nameError   = errorText;
 			}
 
 			AllianceNameValid?.Invoke(isValid);
@@ -59,6 +62,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.CreateAlliance
 				_chooseTag   = false;
 				Tag          = string.Empty;
 				CurrentError = errorText;
+				_tagError    = errorText;
 			}
 
 			AllianceTagValid?.Invoke(isValid);
@@ -73,9 +77,10 @@ namespace ElroRia.Millenium.Alliance.Widgets.CreateAlliance
 				EventsManager.SendEvent(new CreateAllianceValidationEvent().Set(true, string.Empty));
 			else
 			{
-				EventsManager.SendEvent(new CreateAllianceValidationEvent().Set(false, CurrentError));
-				// Cleared after sending, so a later failure from the other field without its own
-				// error would send an empty message.
+				EventsManager.SendEvent(new CreateAllianceValidationEvent().Set(false,
+					string.IsNullOrEmpty(CurrentError) ? (_chooseName ? _tagError : _nameError) : CurrentError));
+				// Cleared after sending; a later failure without its own error falls back to the
+				// last error of the field that is still invalid.
 				CurrentError = string.Empty;
 			}
 		}
