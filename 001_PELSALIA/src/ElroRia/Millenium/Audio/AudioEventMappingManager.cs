@@ -30,9 +30,11 @@ namespace ElroRia.Millenium.Audio
                     this.ActivateTrigger(gameEvent, id);
                 };
 
-                // Keyed by event type, so two mappings with the same trigger keep only the later
-                // action in the dictionary, though both are still added as listeners.
-                _registeredEvents[eventType] = action;
+                // Keyed by event type, so two mappings with the same trigger are combined into one
+                // multicast entry in the dictionary, and each is added as its own listener.
+                Action<IGameEvent> existing;
+                _registeredEvents.TryGetValue(eventType, out existing);
+                _registeredEvents[eventType] = existing + action;
                 EventsManager.AddTypedListener(eventType, action);
             }
         }
@@ -43,7 +45,10 @@ namespace ElroRia.Millenium.Audio
             // them.
             foreach (KeyValuePair<Type, Action<IGameEvent>> registeredEvent in _registeredEvents)
             {
-                EventsManager.RemoveTypedListener(registeredEvent.Key, registeredEvent.Value);
+                foreach (Delegate single in registeredEvent.Value.GetInvocationList())
+                {
+                    EventsManager.RemoveTypedListener(registeredEvent.Key, (Action<IGameEvent>)single);
+                }
             }
 
             _registeredEvents.Clear();
