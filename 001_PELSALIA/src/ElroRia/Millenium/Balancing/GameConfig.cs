@@ -239,8 +239,8 @@ namespace ElroRia.Millenium.Balancing
             {
                 if (_notificationsById == null)
                 {
-                    _notificationsById = new Dictionary<int, NotificationWod>(Notifications.Length);
-                    for (int i = 0; i < Notifications.Length; i++)
+                    _notificationsById = new Dictionary<int, NotificationWod>(Notifications == null ? 0 : Notifications.Length);
+                    for (int i = 0; Notifications != null && i < Notifications.Length; i++)
                     {
                         NotificationWod notification = Notifications[i];
                         // Indexer assignment means a duplicate id keeps the last notification, not
