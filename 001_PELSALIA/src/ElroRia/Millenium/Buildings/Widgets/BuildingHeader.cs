@@ -130,7 +130,11 @@ namespace ElroRia.Millenium.Buildings.Widgets
 
         private void ManageDescriptionVisibility()
         {
-            Description.As<Widget>().Visible = Tasks.Parameters.EntriesParameters.Count <= MaxVisibleTasksBeforeHidingDescription;
+            var description = Description.As<Widget>();
+            if (description != null)
+            {
+                description.Visible = Tasks.Parameters.EntriesParameters.Count <= MaxVisibleTasksBeforeHidingDescription;
+            }
             InformationButton.As<InformationButton>().Visible = Tasks.Parameters.EntriesParameters.Count <= MaxVisibleTasksBeforeHidingDescription;
         }
 
