@@ -339,7 +339,7 @@ namespace ElroRia.Millenium.Buildings.Widgets.Manage
         {
             var buildingId = _buildingSystem.GetBuildingId(Model.BuildingSlotId);
             var isDestroyable = _buildingSystem.IsBuildingDestroyable(buildingId);
-            DestroyBuilding.As<DefaultButtonWidget>().Interactable = isDestroyable;
+            DestroyBuilding.As<DefaultButtonWidget>().Interactable = isDestroyable && !_buildingSystem.IsBuildingUnderConstruction(Model.BuildingSlotId);
         }
     }
 }
