@@ -349,16 +349,19 @@ namespace ElroRia.Millenium.Cameras
         protected virtual void OnScrollToPosition(WorldScrollToPositionEvent eventData)
         {
             _targetPosition = eventData.Position;
-            // Flattened to the ground plane so that Following never changes the rig's height.
-            _targetPosition.y = 0.0f;
+            // Kept at the rig's current height so that Following never changes the rig's height.
+            _targetPosition.y = transform.position.y;
             MoveState = CameraMoveState.Following;
         }
 
         private Vector3 AddCameraMovement(Vector3 pointerVector)
         {
             // Normalises pointer motion to a 96 dpi screen, so a drag covers the same map distance
-            // on every display. A Screen.dpi of 0 would divide by zero.
-            pointerVector /= Screen.dpi / DPI_REFERENCE;
+            // on every display. A Screen.dpi of 0 leaves the motion unscaled.
+            if (Screen.dpi > 0.0f)
+            {
+                pointerVector /= Screen.dpi / DPI_REFERENCE;
+            }
 
             // Maps screen x and y onto world diagonals that match the -45° yaw of the camera.
             var translationVector = pointerVector.x * new Vector3(-_moveFactorMultiplier, 0.0f, _moveFactorMultiplier) +
