@@ -32,13 +32,6 @@ namespace ElroRia.Millenium.Cameras
         private Vector3 _magnitude;
         private float _duration;
         
-        private void Awake()
-        {
-            // Also registered in Awake, so an enable that follows adds the same listener a second
-            // time.
-            EventsManager.AddListener<ShakeCameraEvent>(OnShakeCameraEvent);
-        }
-        
         private void OnEnable()
         {
             AddListeners();
