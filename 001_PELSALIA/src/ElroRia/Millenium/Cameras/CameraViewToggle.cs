@@ -27,7 +27,8 @@ namespace ElroRia.Millenium.Cameras
             var gameStateTrackingSystem = Systems.Get<GameStateTrackingSystem>();
             if (gameStateTrackingSystem)
             {
-                UpdateEnabled(gameStateTrackingSystem.GetCurrentGameState());
+                _lastKnownState = gameStateTrackingSystem.GetCurrentGameState();
+                UpdateEnabled(_lastKnownState);
             }
         }
         
