@@ -238,12 +238,12 @@ namespace ElroRia.Millenium.Chat
         }
 
         /// <summary>
-        /// LeaveChannel removes from _activeChannels while this loop moves forward, so entries
-        /// shift under the index.
+        /// LeaveChannel removes from _activeChannels, so this loop walks backward to visit every
+        /// entry.
         /// </summary>
         private void OnDisconnected()
         {
-            for (int i = 0; i < _activeChannels.Count; i++)
+            for (int i = _activeChannels.Count - 1; i >= 0; i--)
             {
                 LeaveChannel(_activeChannels[i]);
             }
