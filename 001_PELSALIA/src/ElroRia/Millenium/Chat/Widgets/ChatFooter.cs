@@ -231,9 +231,13 @@ namespace ElroRia.Millenium.Chat.Widgets
 		private void OnChatLeaveChannelEvent(ChatLeaveChannelEvent eventData)
 		{
 			ShowChatChannel();
-			// Sets the index directly, without moving the listener, so the old listener remains on
-			// the previous channel name.
+			// Moves the listener to the first channel. The left channel is already out of the
+			// active list, so the listener sits on it when it was the one shown, else on the
+			// current index's channel.
+			_chatSystem.RemoveChannelListener(eventData.ChannelName, ChannelListener);
+			_chatSystem.RemoveChannelListener(GetChannelName(_screenOpenId), ChannelListener);
 			_screenOpenId = 0;
+			_chatSystem.AddChannelListener(GetChannelName(_screenOpenId), ChannelListener, true);
 			UpdateEntires();
 
 			if (ChatChannelState.contentInstance)
