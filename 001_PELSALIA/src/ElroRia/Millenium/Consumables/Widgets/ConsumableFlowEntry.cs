@@ -41,7 +41,8 @@ namespace ElroRia.Millenium.Consumables.Widgets
             base.OnInitialized();
             // Outside the store the slider shows only when the item can be used several times and
             // use is available now.
-            QuantitySliderWithInput.As<SliderWithInputField>().Visible = Model.IsMultiUse && Model.IsUseAvailable;
+            // In the store it shows only when at least one can be bought.
+            QuantitySliderWithInput.As<SliderWithInputField>().Visible = Model.IsStoreTab ? EnoughResources() : Model.IsMultiUse && Model.IsUseAvailable;
         }
 
         private void OnQuantityValueChanged(float value)
