@@ -47,8 +47,8 @@ namespace ElroRia.Millenium.Consumables.Widgets
             _border.Parameters.ImageType = Image.Type.Sliced;
 
             var tierColor = consumablesSystem.GetConsumableTierColor(Model.ItemId);
-            // A null tier colour leaves the default slot colours here, while SetConsumable
-            // dereferences it without a check.
+            // A null tier colour leaves the default slot colours here, and SetConsumable
+            // leaves the current colours in place.
             if (tierColor != null)
             {
                 _background.Parameters.Color = tierColor.Fill;
@@ -114,9 +114,12 @@ namespace ElroRia.Millenium.Consumables.Widgets
             
             var tierColor = consumablesSystem.GetConsumableTierColor(Model.ItemId);
 
-            _background.As<ImageWidget>().SetColor(tierColor.Fill);
-            _decoration.As<ImageWidget>().SetColor(tierColor.Decoration);
-            _border.As<ImageWidget>().SetColor(tierColor.Border);
+            if (tierColor != null)
+            {
+                _background.As<ImageWidget>().SetColor(tierColor.Fill);
+                _decoration.As<ImageWidget>().SetColor(tierColor.Decoration);
+                _border.As<ImageWidget>().SetColor(tierColor.Border);
+            }
 
             SetImageWidgetImage(_consumableNameCoreIconName, _baseItem.As<ImageWidget>());
         }
