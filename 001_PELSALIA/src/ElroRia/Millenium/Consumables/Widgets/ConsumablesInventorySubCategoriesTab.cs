@@ -106,8 +106,11 @@ namespace ElroRia.Millenium.Consumables.Widgets
                     {
                         var wod = data[i];
                         // Store items are appended to the owned list; an item both owned and
-                        // stocked can appear twice here.
-                        matchingSubcategory.ItemsIds.Add(wod.Id);
+                        // stocked is kept once.
+                        if (!matchingSubcategory.ItemsIds.Contains(wod.Id))
+                        {
+                            matchingSubcategory.ItemsIds.Add(wod.Id);
+                        }
                     }
 
                     matchingSubcategory.ItemsIds.Sort();
