@@ -179,9 +179,10 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
         {
             base.UpdateConsumableSelection(consumableEntry);
 
-            // With no selection, the preview fill is cleared; _secondaryValue keeps its old value.
+            // With no selection, the preview fill and _secondaryValue are cleared.
             if (consumableEntry == null)
             {
+                _secondaryValue = 0;
                 UseProgression.As<ConsumableUseProgressionBar>().SetSecondaryProgressbarValue(0);
             }
         }
