@@ -78,7 +78,11 @@ namespace ElroRia.Millenium.Hero.UI.Screens.HeroMakeover
 			Close();
 		}
 		
-		private void OnCancelPressed() => Close();
+		private void OnCancelPressed()
+		{
+			EventsManager.RemoveListener<HeroVisualCustomizationResponseEvent>(OnHeroVisualCustomizationResponseEvent);
+			Close();
+		}
 
 		private void OnEmptyClick()
 		{
