@@ -29,10 +29,9 @@ namespace ElroRia.Millenium.Hero.UI.Widgets
 
         protected override IPromise InitializeData()
         {
-            // Hidden at start and only shown again by OnHeroSystemUpdated, so unspent points are
-            // not flagged until the first update event.
-            HeroSkillAvailableAnimation.SetActive(false);
             _heroSystem = Systems.Get<HeroSystem>();
+            // Set at start from the current unspent points and kept in step by OnHeroSystemUpdated.
+            HeroSkillAvailableAnimation.SetActive(_heroSystem.AvailableSkillPoints > 0);
             LevelDisplay.text = Systems.Get<LocalizationSystem>().Number(_heroSystem.DisplayLevel);
             // The slider takes a float, so the percent is cast; the slider's own min and max
             // decide how it is read.
