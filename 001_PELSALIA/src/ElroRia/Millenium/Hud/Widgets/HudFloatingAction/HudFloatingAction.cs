@@ -63,6 +63,8 @@ namespace ElroRia.Millenium.Hud.Widgets.HudFloatingAction
 
         private GameStateEnum _currentGameState;
 
+        private bool _rightSlotsVisible = true;
+
         /// <summary>
         /// Filled once in InitializeData; every slot lookup by indexer assumes the slot is
         /// registered here, so an unregistered slot throws KeyNotFoundException.
@@ -137,6 +139,7 @@ namespace ElroRia.Millenium.Hud.Widgets.HudFloatingAction
         /// </summary>
         private void OnSetVisibleRightFloatingActionsEvent(SetVisibleRightFloatingActionsEvent eventData)
         {
+            _rightSlotsVisible = eventData.Visible;
             SetSlotVisible(HudFloatingActionSlot.RIGHT1, eventData.Visible);
             SetSlotVisible(HudFloatingActionSlot.RIGHT2, eventData.Visible);
             SetSlotVisible(HudFloatingActionSlot.RIGHT3, eventData.Visible);
@@ -204,16 +207,24 @@ namespace ElroRia.Millenium.Hud.Widgets.HudFloatingAction
         }
 
         /// <summary>
-        /// Only slots listed in the state table are touched, and each is asked to be visible;
-        /// CanBeVisible then hides it if the current state is disallowed. This also undoes a hide
-        /// sent through the right-side visibility event.
+        /// Only slots listed in the state table are touched, and each is asked to be visible unless
+        /// hidden through the right-side visibility event; CanBeVisible then hides it if the current
+        /// state is disallowed.
         /// </summary>
         private void SetVisibilityForGameState()
         {
             for (var index = 0; index < _notAllowedGameStatesBySlot.Count; index++)
             {
-                SetSlotVisible(_notAllowedGameStatesBySlot[index].HudFloatingActionSlot, true);
+                var slot = _notAllowedGameStatesBySlot[index].HudFloatingActionSlot;
+                SetSlotVisible(slot, _rightSlotsVisible || !IsRightSlot(slot));
             }
+        }
+
+        private static bool IsRightSlot(HudFloatingActionSlot slot)
+        {
+            return slot == HudFloatingActionSlot.RIGHT1 || slot == HudFloatingActionSlot.RIGHT2 ||
+                   slot == HudFloatingActionSlot.RIGHT3 || slot == HudFloatingActionSlot.RIGHT4 ||
+                   slot == HudFloatingActionSlot.RIGHT5 || slot == HudFloatingActionSlot.RIGHT6;
         }
 
         /// <summary>
