@@ -188,13 +188,14 @@ namespace ElroRia.Millenium.Hud.Widgets.HudFooter
         {
             if (eventData.Animate)
             {
-                // Rewind is used in both branches without animation, so in this class the instant
-                // show and the instant hide end in the same animation position.
                 _showAnimation.Play(eventData.OnComplete);
             }
             else
             {
-                _showAnimation.Rewind();
+                // Started backwards, the animation stands at its shown end; it is stopped there at
+                // once and turned forward, so an instant hide rewinds it to the hidden start.
+                _showAnimation.PlayBackward().Stop().Forward();
+                eventData.OnComplete();
             }
         }
 
