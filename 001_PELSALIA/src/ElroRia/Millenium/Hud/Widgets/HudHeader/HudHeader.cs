@@ -76,9 +76,10 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
             }
             else
             {
-                // Unlike the footer, the animation is forced forward before rewinding, so the
-                // instant show and the instant hide end in different positions.
-                _showAnimation.Forward().Rewind();
+                // Started backwards, the animation stands at its shown end; it is stopped there at
+                // once and turned forward, so an instant hide rewinds it to the hidden start.
+                _showAnimation.PlayBackward().Stop().Forward();
+                eventData.OnComplete();
             }
         }
 
