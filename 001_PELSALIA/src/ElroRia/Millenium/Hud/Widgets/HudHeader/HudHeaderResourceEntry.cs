@@ -26,10 +26,11 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
         protected ExpandingButtonSlotContent BuyMoreButton;
 
         /// <summary>
-        /// Last amount written to the label. It starts at 0, so a first amount whose whole part is
-        /// 0 leaves the label text unset.
+        /// Last amount written to the label. The first update always writes the label.
         /// </summary>
         private double _currentAmount;
+
+        private bool _hasWrittenAmount;
 
         protected override IPromise InitializeData()
         {
@@ -75,11 +76,12 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
             // Only the whole-number part is compared, so 10.2 changing to 10.9 leaves the label
             // alone, while 10.9 changing to 11.0 redraws it. The label is also skipped when the
             // slot's widget is missing.
-            if (ownedLabel && (int)currentAmount != (int)_currentAmount)
+            if (ownedLabel && (!_hasWrittenAmount || (int)currentAmount != (int)_currentAmount))
             {
                 string quantityString = currentAmount.ToQuantityString();
                 ownedLabel.SetText(quantityString);
                 _currentAmount = currentAmount;
+                _hasWrittenAmount = true;
             }
         }
 
@@ -112,6 +114,7 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
             // The cache is reset so the next update always redraws, letting the quantity format
             // follow the new language.
             _currentAmount = 0;
+            _hasWrittenAmount = false;
             UpdateQuantities();
         }
 
