@@ -30,6 +30,15 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
 				EventsManager.RemoveListener<StatsUpdatedEvent>(OnStatsUpdatedEvent);
 			}
 		}
+
+		/// <summary>
+		/// A bar disposed or destroyed before the stats arrived stops waiting for them.
+		/// </summary>
+		protected override void RemoveListeners()
+		{
+			EventsManager.RemoveListener<StatsUpdatedEvent>(OnStatsUpdatedEvent);
+			base.RemoveListeners();
+		}
 		
 		private bool UpdateData()
 		{
