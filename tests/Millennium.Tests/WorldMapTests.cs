@@ -181,6 +181,15 @@ namespace Millennium.Tests
 			EventsManager.RemoveListener(onMove);
 			Assert.Equal(new WorldMapCoordinates(_player.RegionId, 30, 40), shown);
 
+			// The header's spaceport button takes the map to the region's first spaceport; pressed again, to the next one.
+			ExpandingButton spaceport = GameStart.Shown<ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap.HudHeaderWorldMap>().transform.Find("Spaceport").GetComponentInChildren<ExpandingButton>();
+			EventsManager.AddListener(onMove);
+			GameStart.Press(spaceport);
+			Assert.Equal(_worldMap.GetSpaceportCoordinatesAt(0), shown);
+			GameStart.Press(spaceport);
+			EventsManager.RemoveListener(onMove);
+			Assert.Equal(_worldMap.GetSpaceportCoordinatesAt(1), shown);
+
 			// A blank name: the server refuses it, and the player is told.
 			EventsManager.SendEvent(new OpenDialog().Set("CreateBookmarkDialog", new BookmarkDialogParameters(place)));
 			CreateBookmarkDialog blank = Opened<CreateBookmarkDialog>();

@@ -150,9 +150,9 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeaderWorldMap
 		{
 			EventsManager.SendEvent<HudHeaderWorldMapEvent>();
 			var _worldMapSystem = Systems.Get<WorldMapSystem>();
-			// _spacePortPressedCount is never changed here, so this always asks for the spaceport
-			// at index zero.
-			var position = _worldMapSystem.GetSpaceportCoordinatesAt(_spacePortPressedCount);
+			// _spacePortPressedCount advances on each press, so repeated presses cycle through the
+			// spaceports.
+			var position = _worldMapSystem.GetSpaceportCoordinatesAt(_spacePortPressedCount++);
 			// Moves the map first, then sends the locate event with the tile index of that same
 			// position.
 			EventsManager.SendEvent(new ChangeWorldMapPositionEvent().Set(position));
