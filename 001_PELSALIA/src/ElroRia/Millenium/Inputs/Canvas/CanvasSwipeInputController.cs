@@ -48,7 +48,7 @@ namespace ElroRia.Millenium.Inputs.Canvas
                 _tracking = true;
                 EventsManager.SendEvent(new ScrollCanvasHorizontalStartedEvent());
             }
-            else if (InputUtility.PointerUp())
+            else if (_tracking && InputUtility.PointerUp())
             {
                 // send scroll ended
                 EventsManager.SendEvent(new ScrollCanvasHorizontalEndedEvent());
