@@ -38,16 +38,12 @@ namespace ElroRia.Millenium.Inputs.World
 
         private void UpdatePointerDown()
         {
-            // The press position is recorded only when the ray hits something. Otherwise the
-            // previous press position stays and is used by the next click check.
+            // The press position is recorded on every press and is used by the next click check.
             if (InputUtility.PointerDown())
             {
                 RaycastHit worldInputHit;
-
-                if (GetRaycastHit(out worldInputHit))
-                {
-                    _pointerDownPosition = InputUtility.PointerPosition();
-                }
+                _pointerDownPosition = InputUtility.PointerPosition();
+                GetRaycastHit(out worldInputHit);
 
                 // Sent even when nothing is hit; the scroll controller reads its PointerPosition
                 // to measure drag distance.
@@ -157,7 +153,7 @@ namespace ElroRia.Millenium.Inputs.World
 
         /// <summary>
         /// Sort order: clickables before non-clickables, then higher Priority, then higher Id. Two
-        /// non-clickables return 1 in both directions, so their relative order is not defined.
+        /// non-clickables compare as equal.
         /// </summary>
         private static int WorldObjectClickableComparer(RaycastHit hit1, RaycastHit hit2)
         {
@@ -177,6 +173,11 @@ namespace ElroRia.Millenium.Inputs.World
                 }
 
                 return clickable1.Priority > clickable2.Priority ? -1 : 1;
+            }
+
+            if (clickable1 == null && clickable2 == null)
+            {
+                return 0;
             }
 
             return clickable1 != null ? -1 : 1;
