@@ -217,6 +217,7 @@ namespace ElroRia.Millenium.Localization
             // Returns the value that FormattedNumber would display, after preprocessing, range
             // swap and division, without applying custom formatters.
             AddLocalizationKeySign (ref localizationKey, number);
+            ParseLocalizationKeyTruncate(ref localizationKey);
 
             number = GetPreProcessedNumber(number, localizationKey);
 
