@@ -101,6 +101,7 @@ namespace ElroRia.Millenium.Mail.Widgets
             TextLine0.As<LabelWidget>().SetText(TextLine0.Parameters.Text);
             TextLine1.As<LabelWidget>().SetText(TextLine1.Parameters.Text);
             Icon.As<ImageWidget>().SetSprite(Icon.Parameters.Sprite);
+            _backImage.Visible = Model.ShowBackground;
 
             DisableNameIfEmpty();
         }
@@ -118,12 +119,9 @@ namespace ElroRia.Millenium.Mail.Widgets
 
         private void DisableNameIfEmpty()
         {
-            // Only hides the label and never shows it again, so reusing a hidden row for a
-            // bookmark keeps its name hidden.
-            if (string.IsNullOrEmpty(TextLine0.Parameters.Text))
-            {
-                TextLine0.As<LabelWidget>().Visible = false;
-            }
+            // Hides the label when the name is empty and shows it otherwise, so a reused row
+            // shows a bookmark's name.
+            TextLine0.As<LabelWidget>().Visible = !string.IsNullOrEmpty(TextLine0.Parameters.Text);
         }
     }
 }
