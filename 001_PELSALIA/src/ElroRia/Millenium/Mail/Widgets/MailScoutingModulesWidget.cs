@@ -49,9 +49,8 @@ namespace ElroRia.Millenium.Mail.Widgets
       AddListModuleToShow(ref actions, ScoutingListModuleType.CommanderBoosts, CommanderBoosts);
       AddListModuleToShow(ref actions, ScoutingListModuleType.CommanderEquipmentBoosts, CommanderEquipmentBoosts);
       AddListModuleToShow(ref actions, ScoutingListModuleType.Resources, ResourceList);
-      // Resources and Unobtanium share ResourceList. When both are shown, the later call
-      // overwrites the slot parameters, and the two deferred spawns both read those last values
-      // when they run.
+      // Resources and Unobtanium share ResourceList. When both are shown, each deferred spawn
+      // writes its own module data into the slot parameters right before it runs.
       AddListModuleToShow(ref actions, ScoutingListModuleType.Unobtanium, ResourceList);
       AddListModuleToShow(ref actions, ScoutingListModuleType.DefendingTroops, DefendingTroopsList);
       AddListModuleToShow(ref actions, ScoutingListModuleType.Traps, DefendingTrapsList);
@@ -77,9 +76,14 @@ namespace ElroRia.Millenium.Mail.Widgets
         var scoutingData = _currentModel.GetListDataForModuleByType(moduleType, slotContent.Parameters.EntryHelperPrefab);
         slotContent.Parameters.ListParameters = scoutingData.ListParameters;
         slotContent.Parameters.HeaderRightText = scoutingData.HeaderRightText;
-        // The lambda captures the slot, so it reads the slot parameters when it runs, not when it
-        // is added.
-        actions.Add(() => SpawnContentInLayout(slotContent, slotContent.Parameters));
+        // The lambda reapplies this module's data to the slot when it runs, since a shared slot
+        // may have been given another module's data after this one was added.
+        actions.Add(() =>
+        {
+          slotContent.Parameters.ListParameters = scoutingData.ListParameters;
+          slotContent.Parameters.HeaderRightText = scoutingData.HeaderRightText;
+          return SpawnContentInLayout(slotContent, slotContent.Parameters);
+        });
         UsedSlots.Add(slotContent);
       }
     }
