@@ -208,6 +208,10 @@ namespace Millennium.Tests
 			var screens = Object.FindObjectOfType<ScreenManager>();
 			MailsScreen inbox = OpenTheInbox();
 			Assert.Equal("Open", Assert.Single(inbox.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>().GetComponentInChildren<TMPro.TMP_Text>().text);
+			// The mail is checked on the list before it is opened.
+			Press(Assert.Single(inbox.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<SimpleCheckBoxWidget>().GetComponentInChildren<ExpandingButton>());
+			DefaultButtonWidget deleteChecked = inbox.transform.Find("Delete").GetComponentInChildren<DefaultButtonWidget>();
+			Assert.True(deleteChecked.Interactable);
 			Press(Assert.Single(inbox.GetComponentsInChildren<MailEntry>()).GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => screens.IsScreenActive("MailDetailsScreen") && Object.FindObjectOfType<MailDetailsScreen>().GetComponentInChildren<MailMessageEntry>() != null);
 			var details = Object.FindObjectOfType<MailDetailsScreen>();
@@ -216,6 +220,9 @@ namespace Millennium.Tests
 
 			Press(details.transform.Find("Delete").GetComponentInChildren<DefaultButtonWidget>());
 			GameStart.RunUntil(() => _player.FindMail(thread.Id) == null && !screens.IsScreenActive("MailDetailsScreen"));
+			// Back on the list the deleted mail is checked no more: nothing is left to delete.
+			GameStart.RunUntil(() => inbox.GetComponentsInChildren<MailEntry>().Length == 0);
+			Assert.False(deleteChecked.Interactable);
 		}
 
 		[Fact]

@@ -307,11 +307,13 @@ namespace ElroRia.Millenium.Mail.Widgets
             // spawned.
             if (eventData.MailCategory == SelectedCategory && MailList.As<DynamicEntryList>() != null)
             {
-                // Rebuilt entries keep their checks from _selected, yet ids of mails that were
-                // removed stay in the selection.
+                // Rebuilt entries keep their checks from _selected, and ids of mails that were
+                // removed leave the selection.
+                _selected.RemoveAll(id => !eventData.Mails.Exists(m => m.MailId == id));
                 MailList.Parameters.EntriesParameters = GetListParameters(eventData.Mails);
                 MailList.As<DynamicEntryList>().UpdateData(MailList.Parameters);
                 RefreshUnreadMails(Systems.Get<MailSystem>().GetUnreadMailsCountByCategory(SelectedCategory));
+                UpdateButtons();
                 UpdateSelectAll();
             }
         }
