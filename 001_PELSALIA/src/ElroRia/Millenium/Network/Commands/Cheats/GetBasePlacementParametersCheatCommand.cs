@@ -25,6 +25,10 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 		
 		public override void ProcessResponse(GetBasePlacementParametersCheatResponse response)
 		{
+			if (response.Error != null)
+			{
+				throw new CommandException(response.Error, MessageId);
+			}
 			List<BasePlacementParameterCheat> paramList = response.Parameters;
 			// Clears existing sliders first so the list length always matches the server's
 			// parameter count.
