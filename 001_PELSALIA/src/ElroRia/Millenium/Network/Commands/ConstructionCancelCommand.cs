@@ -68,6 +68,7 @@ namespace ElroRia.Millenium.Network.Commands
 			{
 				StatList = new List<Com.Elroria.Millennium.Protobuf.Commons.Stat>(0),
 				BaseId = Request.BaseId,
+				IsCancelled = true,
 				Building = new Com.Elroria.Millennium.Protobuf.Building.Building
 				{
 					SlotId = Request.SlotId,
