@@ -29,9 +29,9 @@ namespace ElroRia.Millenium.Network.Commands {
 			WorldMapSystem worldMapSystem = Systems.Get<WorldMapSystem>();
 			List<WorldMapBookmark> bookmarksList = worldMapSystem.BookmarksController.GetWorldMapBookmarksList();
 			
-			// The new id is one more than the last entry's id, e.g. last id 7 gives 8, which
-			// assumes the list is kept in ascending id order.
-			long newId = bookmarksList[bookmarksList.Count - 1].Id + 1;
+			// The new id is one more than the last entry's id, e.g. last id 7 gives 8 (an empty
+			// list gives 1), which assumes the list is kept in ascending id order.
+			long newId = (bookmarksList.Count > 0 ? bookmarksList[bookmarksList.Count - 1].Id : 0) + 1;
 			WorldMapBookmark response = new WorldMapBookmark() {
 				Id = newId,
 				Name = Request.Name,
