@@ -18,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands
         public SaveMailCommand(List<MailData> mailData)
             : base((int)CommandId.SaveMail)
         {
-            _savedMail = mailData;
+            _savedMail = new List<MailData> { mailData[0] };
             // The list must not be empty, or this throws. The request carries only the first
             // entry's id and category.
             Request.MailId = mailData[0].MailId;
