@@ -31,6 +31,7 @@ namespace ElroRia.Millenium.Payments.Widgets
         #endregion //Exposed Fields   
 
         private Widget _offerIconWidget;
+        private int _offerIconRequest;
         private Transform _offerIconWidgetParent;
         private UpdateHandler _updateHandler;
 
@@ -139,14 +140,30 @@ namespace ElroRia.Millenium.Payments.Widgets
 
             if (_paymentsSystem.Offers != null && _paymentsSystem.Offers.Count > 0)
             {
-                // Left as it was when no offers exist, so the previous id can load an icon again.
                 OfferCharacteristicNameId = _paymentsSystem.GetOfferCharaNameId(GetFirstOffer());
+            }
+            else
+            {
+                // Cleared when no offers exist, so no icon is loaded.
+                OfferCharacteristicNameId = null;
             }
 
             if (!string.IsNullOrEmpty(OfferCharacteristicNameId))
             {
                 // Loads asynchronously; the field is set only when the promise resolves.
-                AssetProvider.GetWidget(OfferCharacteristicNameId, null, _offerIconWidgetParent).Then(instance => { _offerIconWidget = instance; });
+                int request = _offerIconRequest;
+                AssetProvider.GetWidget(OfferCharacteristicNameId, null, _offerIconWidgetParent).Then(instance =>
+                {
+                    if (request != _offerIconRequest)
+                    {
+                        if (instance != null)
+                        {
+                            instance.Dispose();
+                        }
+                        return;
+                    }
+                    _offerIconWidget = instance;
+                });
             }
         }
 
@@ -173,9 +190,11 @@ namespace ElroRia.Millenium.Payments.Widgets
 
         private void DisposeIconOffer()
         {
+            _offerIconRequest++;
             if (_offerIconWidget != null)
             {
                 _offerIconWidget.Dispose();
+                _offerIconWidget = null;
             }
         }
     }
