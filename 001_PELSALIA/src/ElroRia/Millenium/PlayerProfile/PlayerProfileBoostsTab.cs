@@ -20,6 +20,8 @@ namespace ElroRia.Millenium.PlayerProfile
 
         private ProfileStatsCalculationSystem _profileStatsCalculationSystem;
 
+        private HashSet<string> _selectedSources;
+
         protected override void Awake()
         {
             _profileStatsCalculationSystem = Systems.Get<ProfileStatsCalculationSystem>();
@@ -30,6 +32,7 @@ namespace ElroRia.Millenium.PlayerProfile
         {
             // The source list is read once at spawn. Later changes arrive through OnSourcesChanged
             // with the selected source set.
+            _selectedSources = null;
             var sourcesParameters = new StatModifierSourcesParameters()
             {
                 OnSourcesChanged = OnSourcesChanged,
@@ -87,14 +90,15 @@ namespace ElroRia.Millenium.PlayerProfile
 
         void UpdateStats()
         {
-            UpdateEntries(_profileStatsCalculationSystem.GetProfileStats(ProfileStatsAndBoostType.PlayerBoost));
+            UpdateEntries(_profileStatsCalculationSystem.GetProfileStats(ProfileStatsAndBoostType.PlayerBoost, _selectedSources));
         }
 
         /// <summary>
-        /// Recomputes boosts counting only the given sources. The plain refresh paths pass no set.
+        /// Recomputes boosts counting only the given sources. Later refreshes reuse the last given set.
         /// </summary>
         void OnSourcesChanged(HashSet<string> sources)
         {
+            _selectedSources = sources;
             UpdateEntries(_profileStatsCalculationSystem.GetProfileStats(ProfileStatsAndBoostType.PlayerBoost, sources));
         }
 
