@@ -249,9 +249,8 @@ namespace ElroRia.Millenium.PlayerProfile
             EditPlayerVisualImage.As<Widget>().Visible = Model.IsMyProfile;
             ChangeStatusButton.As<ExpandingButton>().Visible = Model.IsMyProfile;
 
-            // Only an exact empty string hides the icon here, and a null id keeps it visible,
-            // unlike the null-or-empty check in SetDataToModel.
-            AllianceIconImage.As<ImageWidget>().Visible = Model.AllianceSpriteId != string.Empty;
+            // A null or empty id hides the icon here, matching the check in SetDataToModel.
+            AllianceIconImage.As<ImageWidget>().Visible = !string.IsNullOrEmpty(Model.AllianceSpriteId);
 
             SendMail.As<DefaultButtonWidget>().Visible = !Model.IsMyProfile;
 
