@@ -41,7 +41,7 @@ namespace ElroRia.Millenium.PlayerProfile
             AllianceNameLabel.Parameters.Text = Model.AllianceNameText;
             ChangePlayerNameButton.Parameters.Action = OnChangePlayerNamePressed;
             ChangePlayerVisualButton.Parameters.Action = OnChangePlayerVisualPressed;
-            // The visibility pass is chained onto the last spawn because it reads the button
+            // The data and visibility pass is chained onto all spawns because it reads the
             // widgets, which only exist once their content has spawned.
             return Promise.All
             (
@@ -51,9 +51,8 @@ namespace ElroRia.Millenium.PlayerProfile
                 SpawnContentInLayout(AllianceNameLabel, AllianceNameLabel.Parameters),
                 SpawnContentInLayout(ChangePlayerNameButton, ChangePlayerNameButton.Parameters),
 
-                SpawnContentInLayout(ChangePlayerVisualButton, ChangePlayerVisualButton.Parameters).
-                Then(SetElementVisibility, null)
-             );
+                SpawnContentInLayout(ChangePlayerVisualButton, ChangePlayerVisualButton.Parameters)
+             ).Then(SetDataToModel, null);
         }
 
         protected override void AddListeners()
