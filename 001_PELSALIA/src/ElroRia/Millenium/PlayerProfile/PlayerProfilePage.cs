@@ -136,9 +136,10 @@ namespace ElroRia.Millenium.PlayerProfile
                     Formatter = formatter
                 };
                 UpdateTimeStat(displayInfo, ref labelParameters);
-                // No prefab is added on this path, so EntryPrefabs stays empty while
-                // EntriesParameters holds one item.
+                // One prefab is added beside the single label, so EntryPrefabs and
+                // EntriesParameters each hold one item.
                 StatValues.Parameters.EntriesParameters.Add(labelParameters);
+                StatValues.Parameters.EntryPrefabs.Add(_entryPrefab);
                 return;
             }
 
