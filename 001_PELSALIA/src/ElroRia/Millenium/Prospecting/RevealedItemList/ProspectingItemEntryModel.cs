@@ -204,7 +204,7 @@ namespace ElroRia.Millenium.Prospecting.RevealedItemList
                 }
 
                 // The entry with an object sorts before the one without.
-                return item.WorldMapObject != null ? -1 : 1;
+                return WorldMapObject != null ? -1 : 1;
             }
             
             if ((item.WorldMapObject.RevealedVeinData != null && WorldMapObject.RevealedVeinData == null) ||
