@@ -99,6 +99,7 @@ namespace ElroRia.Millenium.Prospecting.RevealedItemList
             else if (responseObject.RevealedTreasureData != null)
             {
                 model.ObjectType = ProspectingHintType.TREASURE;
+                model.isRevealed = true;
             }
             else if (responseObject.RevealedVeinData != null)
             {
