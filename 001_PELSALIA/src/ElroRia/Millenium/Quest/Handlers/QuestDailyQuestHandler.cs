@@ -128,7 +128,7 @@ namespace ElroRia.Millenium.Quest.Handlers
             }
 
             // Loot becomes available once all three quests are completed, unless the last full
-            // update already recorded it as collected.
+            // update or the collected event already recorded it as collected.
             IsLootAvailable = AreAllDailyQuestsCompleted && !IsLootCollected;
             _quests.LootAvailable = IsLootAvailable;
         }
@@ -148,13 +148,14 @@ namespace ElroRia.Millenium.Quest.Handlers
         private void OnServerDailyQuestLootboxCollectedEvent(ServerDailyQuestLootboxCollectedEvent eventData)
         {
             IsLootAvailable = false;
+            IsLootCollected = true;
 
             EventsManager.SendEvent(new DailyQuestLootboxCollectedEvent().Set(eventData.ConsumableList));
         }
 
         private void UpdateActiveQuest(DailyQuest dailyQuest)
         {
-            if (_activeDailyQuestIds.Count <= DAILY_QUEST_COUNT)
+            if (_activeDailyQuestIds.Contains(dailyQuest.WodId) || _activeDailyQuestIds.Count < DAILY_QUEST_COUNT)
             {
                 if (!_activeDailyQuestIds.Contains(dailyQuest.WodId))
                 {
