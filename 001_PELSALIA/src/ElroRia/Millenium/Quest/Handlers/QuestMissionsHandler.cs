@@ -77,6 +77,7 @@ namespace ElroRia.Millenium.Quest.Handlers
             EventsManager.AddListener<DisbandedAllianceEvent>(OnDisbandedAllianceEvent);
             EventsManager.AddListener<ServerInitializeStartedMissionsEvent>(OnServerInitializeStartedMissionsEvent);
             EventsManager.AddListener<ConnectionLostEvent>(OnConnectionLostEvent);
+            EventsManager.AddListener<LoginSuccessEvent>(OnLoginSuccessEvent);
             base.AddListeners();
         }
 
@@ -442,7 +443,11 @@ namespace ElroRia.Millenium.Quest.Handlers
 
         public void ShowRewardCollectedNotification(MissionType type, long missionId)
         {
-            MissionData mission = FindMissionInList(type, MissionState.Finished, missionId);
+            MissionData mission = GetMissionsBySingleTypeAndState(type, MissionState.Finished).Find(data => data.Id == missionId);
+            if (mission == null)
+            {
+                return;
+            }
             int notificationId = type == MissionType.Daily
                 ? Systems.Get<QuestsSystem>().NotificationDailyMissionCollected.Id
                 : Systems.Get<AllianceSystem>().NotificationAllianceMissionCollected.Id;
@@ -623,9 +628,11 @@ namespace ElroRia.Millenium.Quest.Handlers
                     continue;
                 }
                 // These sorts reorder the stored lists in place.
-                list.Sort((a, b) => (int)(a.Id - b.Id));
-                list.Sort((a, b) => a.SecondsRemaining - b.SecondsRemaining);
-                list.Sort((a, b) => b.Quality - a.Quality);
+                list.Sort((a, b) => b.Quality != a.Quality
+                    ? b.Quality.CompareTo(a.Quality)
+                    : a.SecondsRemaining != b.SecondsRemaining
+                        ? a.SecondsRemaining.CompareTo(b.SecondsRemaining)
+                        : a.Id.CompareTo(b.Id));
                 missions.AddRange(list);
             }
             return missions;
