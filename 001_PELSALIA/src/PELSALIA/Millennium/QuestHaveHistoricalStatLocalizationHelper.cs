@@ -52,7 +52,7 @@ namespace PELSALIA.Millennium
             recordParameterWod.Type == RecordParameterType.MainBaseStat)
         {
           // Daily quests name the target's class so one text covers every unit of that class.
-          if (questCharacteristic.CustomLocalisationString != string.Empty &&
+          if (!string.IsNullOrEmpty(questCharacteristic.CustomLocalisationString) &&
               questCharacteristic.CustomLocalisationString.Contains(DAILYQUEST_IDENTIFIER))
           {
             var targetName = DailyQuestExceptions(recordParameterWod);
@@ -75,7 +75,7 @@ namespace PELSALIA.Millennium
       if (QuestLocalizationHelper.TryGetRecordParameterWod(questCharacteristic, out var recordParameterWod))
       {
         // Only custom texts get a target name; others get just the value.
-        if (questCharacteristic.CustomLocalisationString != string.Empty)
+        if (!string.IsNullOrEmpty(questCharacteristic.CustomLocalisationString))
         {
           if (HasDailyQuestCustomLocalization(questCharacteristic))
           {
@@ -119,7 +119,7 @@ namespace PELSALIA.Millennium
     /// </summary>
     private bool HasDailyQuestCustomLocalization(QuestCharacteristicWod questCharacteristic)
     {
-      return questCharacteristic.CustomLocalisationString != string.Empty &&
+      return !string.IsNullOrEmpty(questCharacteristic.CustomLocalisationString) &&
              questCharacteristic.CustomLocalisationString.Contains(DAILYQUEST_IDENTIFIER);
     }
   }

@@ -30,7 +30,7 @@ namespace PELSALIA.Millennium
       if (statWodById != null)
       {
         // Only custom texts get the stat name; the default text takes just the value.
-        if (questCharacteristic.CustomLocalisationString != string.Empty)
+        if (!string.IsNullOrEmpty(questCharacteristic.CustomLocalisationString))
           return QuestLocalizationHelper.LocalizeDescription(questCharacteristic.GetDescription(), QuestLocalizationHelper.LocalizeName(statWodById.Name), completingConditionValue);
         return QuestLocalizationHelper.LocalizeDescription(questCharacteristic.GetDescription(), completingConditionValue);
       }

@@ -29,12 +29,12 @@ namespace ElroRia.Millenium.Quest.MetaData
     }
 
     /// <summary>
-    /// An empty CustomLocalisationString falls back to the Name-based key; any other value replaces
+    /// A null or empty CustomLocalisationString falls back to the Name-based key; any other value replaces
     /// Name in the key.
     /// </summary>
     public string GetDescription()
     {
-      return this.CustomLocalisationString != string.Empty ? Systems.Get<IAffixesHolder>().Affixes.Description.Format((object) this.CustomLocalisationString) : this.Description;
+      return !string.IsNullOrEmpty(this.CustomLocalisationString) ? Systems.Get<IAffixesHolder>().Affixes.Description.Format((object) this.CustomLocalisationString) : this.Description;
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ namespace ElroRia.Millenium.Quest.MetaData
     /// </summary>
     public string GetName()
     {
-      return this.CustomLocalisationString != string.Empty ? Systems.Get<IAffixesHolder>().Affixes.Name.Format((object) this.CustomLocalisationString) : this.Names;
+      return !string.IsNullOrEmpty(this.CustomLocalisationString) ? Systems.Get<IAffixesHolder>().Affixes.Name.Format((object) this.CustomLocalisationString) : this.Names;
     }
   }
 }
