@@ -377,8 +377,11 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => (recommended = Shown<ElroRia.Millenium.Quest.Widgets.HudRecommendedText>()) != null && shown("Progress") == "5,000/6,000");
 			ExpandingButton goTo = recommended.transform.Find("GoTo").GetComponentInChildren<ExpandingButton>();
 
-			// A new player's metal has done the metal quest; an oxygen pack used does the oxygen quest, neither
-			// claimed. Through the completion, the HUD goes on to the quest still open, the silicates one.
+			// A new player's metal has done the metal quest; back at the base from the world map, an oxygen pack
+			// used does the oxygen quest, neither claimed. Through the completion, the HUD goes on to the quest
+			// still open, the silicates one.
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			RunUntilEvent<ShowRecommendedQuestAnimationFinishedEvent>(() => EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.PLAYER_BASE)));
 			_server.World.Players()[0].AddConsumables(3011, 1);
 			EventsManager.SendEvent(new ElroRia.Moonshots.Millenium.Consumables.Events.ActivateConsumablesEvent().Set(new Dictionary<int, int> { { 3011, 1 } }));
 			GameStart.RunUntil(() => !goTo.Interactable);

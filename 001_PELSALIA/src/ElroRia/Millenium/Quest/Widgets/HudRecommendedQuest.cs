@@ -266,9 +266,9 @@ namespace ElroRia.Millenium.Quest.Widgets
       }
 
       /// <summary>
-      /// Only WORLD_MAP and UNDEFINED start an animation here. In any other state a completion
-      /// found directly in OnQuestsUpdatedEvent plays nothing, and a deferred one has its flag
-      /// cleared by the caller anyway.
+      /// Only WORLD_MAP and PLAYER_BASE (or UNDEFINED, the base before any state change) start an
+      /// animation here. In any other state a completion found directly in OnQuestsUpdatedEvent
+      /// plays nothing, and a deferred one has its flag cleared by the caller anyway.
       /// </summary>
       private void PlayCompletionAnimation()
       {
@@ -276,7 +276,7 @@ namespace ElroRia.Millenium.Quest.Widgets
          {
             PlayAnyAnimation(AnimationType.CompletionOnWorldmap);
          }
-         else if (_currentGameState == GameStateEnum.UNDEFINED)
+         else if (_currentGameState == GameStateEnum.PLAYER_BASE || _currentGameState == GameStateEnum.UNDEFINED)
          {
             // While the widget is already visible only the text animates. Otherwise the panel
             // first slides in and then runs the text animation as its completion callback.
