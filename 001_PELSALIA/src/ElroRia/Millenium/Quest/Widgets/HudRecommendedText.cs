@@ -306,14 +306,14 @@ namespace ElroRia.Millenium.Quest.Widgets
             // A swap happens once the counter reaches the duration of the text now showing. For
             // example, with a hint duration of 3, the hint is replaced on the third tick.
             _descriptionToggle = _showSecondaryTextNext
-                ? _desriptionToggleTime >= descriptionDuration
-                : _desriptionToggleTime >= hintDuration;
+                ? _desriptionToggleTime >= hintDuration
+                : _desriptionToggleTime >= descriptionDuration;
 
             LabelWidget label = Description.As<LabelWidget>();
 
             if (label != null && _descriptionToggle && _baseQuestHandler.ShouldRecommendedQuestTextToggle())
             {
-                if (_showSecondaryTextNext)
+                if (!_showSecondaryTextNext)
                 {
                     label.SetText(_recommendedGuidanceHint.Key);
                 }
@@ -324,7 +324,7 @@ namespace ElroRia.Millenium.Quest.Widgets
 
                 // Progress is shown only alongside the quest description and hidden while the hint
                 // is up.
-                Progress.As<LabelWidget>().Visible = !_showSecondaryTextNext;
+                Progress.As<LabelWidget>().Visible = _showSecondaryTextNext;
                 _showSecondaryTextNext = !_showSecondaryTextNext;
                 _desriptionToggleTime = 0;
             }
