@@ -85,9 +85,10 @@ namespace ElroRia.Millenium.RequirementSystem.RequirementHelpers
                                                                         monitor.Quantity == quantity &&
                                                                         monitor.ChangedCallback == changedCallback);
 
-            // The event listener stays subscribed even after the last monitor is removed.
+            // The event listener is removed once the last monitor is removed.
             if (_monitorsList.Count == 0)
             {
+                EventsManager.RemoveListener<ResearchUpdatedEvent>(OnResearchUpdatedEvent);
             }
         }
 
