@@ -167,6 +167,10 @@ namespace ElroRia.Millenium.Research
                 return;
             }
 
+            if (null == _researches) {
+                _researches = new List<ResearchProto>();
+            }
+
             ResearchProto foundResearch = null;
             // Matches by characteristic, so a partial update replaces the level of an existing
             // entry rather than adding a second one.
