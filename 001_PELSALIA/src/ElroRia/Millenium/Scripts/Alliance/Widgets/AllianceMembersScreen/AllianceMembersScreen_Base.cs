@@ -132,9 +132,8 @@ namespace ElroRia.Millenium.Scripts.Alliance.Widgets.AllianceMembersScreen
                 // Copy and sort are redone for every rank; both are per-rank work rather than
                 // shared.
                 var memberValues = members.Values.ToList();
-                // Descending by might. The long difference is cast to int, so gaps beyond the int
-                // range wrap and can misorder, e.g. 3,000,000,000 - 0 becomes negative.
-                memberValues.Sort((a, b) => (int) (b.Might - a.Might));
+                // Descending by might, compared without narrowing.
+                memberValues.Sort((a, b) => b.Might.CompareTo(a.Might));
 
                 for (var j = 0; j < memberValues.Count; j++)
                 {
