@@ -42,6 +42,7 @@ namespace ElroRia.Millenium.Scripts.Tutorials.Widgets
 
         private GameObject _loopingAnimationInstance;
         private Coroutine _coroutine;
+        private Sprite _snapshotSprite;
 
         private void Awake()
         {
@@ -54,6 +55,11 @@ namespace ElroRia.Millenium.Scripts.Tutorials.Widgets
 
         private void OnInterstitialWidgetDisplayedEventReceived(OnInterstitialWidgetDisplayedEvent eventData)
         {
+            if (gameObject.activeSelf == false)
+            {
+                return;
+            }
+
             HideFadeToBlackScreen();
         }
         
@@ -100,6 +106,17 @@ namespace ElroRia.Millenium.Scripts.Tutorials.Widgets
         {
             EventsManager.RemoveListener<StartTutorialFadeToBlackEvent>(StartTutorialFadeToBlackEventReceived);
             EventsManager.RemoveListener<OnInterstitialWidgetDisplayedEvent>(OnInterstitialWidgetDisplayedEventReceived);
+            DestroySnapshot();
+        }
+
+        private void DestroySnapshot()
+        {
+            if (_snapshotSprite != null)
+            {
+                Destroy(_snapshotSprite.texture);
+                Destroy(_snapshotSprite);
+                _snapshotSprite = null;
+            }
         }
 
         private void StartTutorialFadeToBlackEventReceived(StartTutorialFadeToBlackEvent eventData)
@@ -120,7 +137,9 @@ namespace ElroRia.Millenium.Scripts.Tutorials.Widgets
                 {
                     Texture2D screenShotTexture = RenderScreenShot(mainCamera);
                     _imageToDraw.color = Color.white;
-                    _imageToDraw.sprite = Sprite.Create(screenShotTexture, new Rect(0f, 0f, screenShotTexture.width, screenShotTexture.height), new Vector2(0.5f, 0.5f));
+                    DestroySnapshot();
+                    _snapshotSprite = Sprite.Create(screenShotTexture, new Rect(0f, 0f, screenShotTexture.width, screenShotTexture.height), new Vector2(0.5f, 0.5f));
+                    _imageToDraw.sprite = _snapshotSprite;
                 }
                 catch (Exception)
                 {
@@ -176,7 +195,12 @@ namespace ElroRia.Millenium.Scripts.Tutorials.Widgets
             LinearBlur linearBlur = new LinearBlur();
             // Blur returns its own buffer texture, not the downscaled input, so the result must be
             // reassigned.
+            Texture2D downscaledTexture = screenShotTexture;
             screenShotTexture = linearBlur.Blur(screenShotTexture, _blurRadius, _blurPasses);
+            if (screenShotTexture != downscaledTexture)
+            {
+                Destroy(downscaledTexture);
+            }
             // Uploads the CPU-side pixels written by SetPixel so the sprite shows the blurred
             // image.
             screenShotTexture.Apply();
@@ -214,18 +238,20 @@ namespace ElroRia.Millenium.Scripts.Tutorials.Widgets
                 _sourceHeight = image.height;
         
                 Texture2D blurredImage = image;
-                // All passes write into this one buffer, so after the first pass input and output
-                // share a texture.
+                // Horizontal passes write into passBuffer and vertical passes into blurBuffer, so no
+                // pass reads the texture it writes.
                 Texture2D blurBuffer = new Texture2D(image.width, image.height, image.format, false);
+                Texture2D passBuffer = new Texture2D(image.width, image.height, image.format, false);
 
                 for (int i = 0; i < iterations; i++)
                 {
                     // One horizontal then one vertical pass per iteration; two iterations run four
                     // passes.
-                    blurredImage = OneDimensialBlur(blurredImage, blurBuffer, radius, true);
-                    blurredImage = OneDimensialBlur(blurredImage, blurBuffer, radius, false);
+                    OneDimensialBlur(blurredImage, passBuffer, radius, true);
+                    blurredImage = OneDimensialBlur(passBuffer, blurBuffer, radius, false);
                 }
 
+                Destroy(passBuffer);
                 return blurredImage;
             }
 
