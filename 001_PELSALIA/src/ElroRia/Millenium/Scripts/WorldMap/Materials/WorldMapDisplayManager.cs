@@ -86,6 +86,9 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Materials
             if (poolObject == null)
             {
                 poolObject = pool[0].gameObject.GetPoolObject();
+                var pooledDisplay = poolObject.GetComponent<WorldMapDisplay>();
+                if (!pool.Contains(pooledDisplay))
+                    pool.Add(pooledDisplay);
             }
 
             poolObject.transform.position = position;
@@ -111,7 +114,7 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Materials
         /// </summary>
         public T GetDisplayComponent<T>(string id) where T : MonoBehaviour
         {
-            return _instances.ContainsKey(id) ? _instances[id][0].GetComponentInChildren<T>() : null;
+            return _instances.ContainsKey(id) && _instances[id].Count > 0 ? _instances[id][0].GetComponentInChildren<T>() : null;
         }
 
         public T GetDisplayComponent<T>(string id, Vector3 displayPosition) where T : MonoBehaviour
