@@ -168,6 +168,7 @@ namespace ElroRia.Millenium.Scripts.WorldMap.Widgets
             {
                 DisposeProspectingPanelWidget(prospectingPanelWidget);
                 _prospectingPanelWidget = null;
+                _isBuildingProspectingPanel = false;
             }
         }
     }
