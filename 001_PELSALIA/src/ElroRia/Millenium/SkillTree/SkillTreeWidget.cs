@@ -36,6 +36,8 @@ namespace ElroRia.Millenium.SkillTree
 
         private List<Vector3> _columnPositions = new List<Vector3>();
 
+        private Coroutine _setupCoroutine;
+
         /// <summary>
         /// Even rows use the row asset and odd rows use the spacer asset, so every tree Y index has
         /// exactly one entry in _rows.
@@ -97,8 +99,11 @@ namespace ElroRia.Millenium.SkillTree
             lines.Sort(CompareLines);
 
             var updatesSystem = Systems.Get<UpdatesSystem>();
-            updatesSystem.StopCoroutine(SetupAndPositionUiElements(lines, nodes));
-            updatesSystem.StartCoroutine(SetupAndPositionUiElements(lines, nodes));
+            if (_setupCoroutine != null)
+            {
+                updatesSystem.StopCoroutine(_setupCoroutine);
+            }
+            _setupCoroutine = updatesSystem.StartCoroutine(SetupAndPositionUiElements(lines, nodes));
 
             EventsManager.SendEvent<SkillTreeLoadedEvent>();
         }
@@ -304,6 +309,11 @@ namespace ElroRia.Millenium.SkillTree
         public override void Dispose()
         {
             this.Listeners().RemoveAll();
+            if (_setupCoroutine != null)
+            {
+                Systems.Get<UpdatesSystem>().StopCoroutine(_setupCoroutine);
+                _setupCoroutine = null;
+            }
             StopAllCoroutines();
             DisposeRows();
             base.Dispose();
