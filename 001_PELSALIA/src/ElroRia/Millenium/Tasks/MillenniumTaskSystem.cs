@@ -296,7 +296,7 @@ namespace ElroRia.Millenium.Tasks
         /// <summary>
         /// Rule: the received task is marked helped only when the map holds the current alliance id
         /// for it. The map is set when the stored task is already helped or not eligible under the
-        /// same alliance, or when the received task cannot request help. A missing entry counts as
+        /// same alliance or with no entry yet, or when the received task cannot request help. A missing entry counts as
         /// -1.
         /// </summary>
         private void UpdateHelpRequested(string uniqueTaskId, ITask receivedTask)
@@ -312,7 +312,7 @@ namespace ElroRia.Millenium.Tasks
             var allianceId = _allianceSystem.AllianceId;
             // && binds tighter than ||, so the received task's CanRequestHelp check applies on its
             // own, whatever the stored task or alliance.
-            if (helpEligibleTask != null && allianceId == lastTaskHelpRequestAllianceId &&
+            if (helpEligibleTask != null && (lastTaskHelpRequestAllianceId == -1 || allianceId == lastTaskHelpRequestAllianceId) &&
                 (helpEligibleTask.HasRequestedHelp || !helpEligibleTask.CanRequestHelp) ||
                 helpEligibleReceivedTask != null && !helpEligibleReceivedTask.CanRequestHelp)
             {
