@@ -206,9 +206,8 @@ namespace ElroRia.Millenium.Tasks.Widgets
 
         protected void SetAction(TaskActionType actionType)
         {
-	        // With a cached button this applies the parameters on every update, even when the type
-	        // is unchanged.
-	        if (_action != null || CurrentActionType != actionType)
+	        // Parameters are applied to a cached button only when the type changes.
+	        if (_action != null && CurrentActionType != actionType)
 	        {
 		        CurrentActionType = actionType;
 
