@@ -51,7 +51,7 @@ namespace ElroRia.Millenium.UI.Widgets.Headers
         protected override IPromise InitializeData()
         {
             // Refreshes the amount on initialization; this dereferences the stats system fetched
-            // in Awake.
+            // in Awake or on first use.
             OnDataChanged();
             return Promise.Resolved();
         }
@@ -69,6 +69,8 @@ namespace ElroRia.Millenium.UI.Widgets.Headers
         /// <returns>Promise that is resolved when all views were updated</returns>
         protected override IPromise OnDataChanged()
         {
+            if (!_statsSystem)
+                _statsSystem = Systems.Get<MillenniumStatsSystem>();
             _amount.text = Systems.Get<LocalizationSystem>().Number(_statsSystem.HardCurrency.CurrentValue);
             return base.OnDataChanged();
         }
@@ -92,6 +94,7 @@ namespace ElroRia.Millenium.UI.Widgets.Headers
             if (_statsSystem)
             {
                 _statsSystem.HardCurrency.RemoveObserver(this);
+                HardCurrencyCached = false;
             }
             if (_button)
             {
@@ -118,8 +121,10 @@ namespace ElroRia.Millenium.UI.Widgets.Headers
         /// <param name="eventData">Unused</param>
         public void OnStatsUpdatedEvent(StatsUpdatedEvent eventData)
         {
-            // The observer is registered only once, on the first stats update, so later updates do
-            // not add duplicates.
+            // The observer is registered once, on the first stats update after listeners are added,
+            // so later updates do not add duplicates.
+            if (!_statsSystem)
+                _statsSystem = Systems.Get<MillenniumStatsSystem>();
             if (!HardCurrencyCached)
             {
                 HardCurrencyCached = true;
