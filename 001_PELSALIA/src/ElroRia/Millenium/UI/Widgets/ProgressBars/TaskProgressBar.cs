@@ -212,6 +212,7 @@ namespace ElroRia.Millenium.UI.Widgets.ProgressBars
 		{
 			// Converts seconds to a fraction of the duration, for example 30 of 300 seconds adds
 			// 0.1.
+			_multiplier = NO_MULTIPLIER;
 			_additionalSecondaryFillValue = value / Model.TaskModel.SecondsDuration;
 			SecondaryProgressBarImage.As<ImageWidget>().FillAmount = PrimaryProgressBarImage.As<ImageWidget>().FillAmount + _additionalSecondaryFillValue;
 		}
