@@ -18,6 +18,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
         protected ImageSlotContent DefaultBackground;
         [SerializeField]
         protected SlotContent IconWidget;
+        private int iconRequestId;
 
         /// <summary>
         /// Widget positioning + spawning logic. Must be called before UpdateData()
@@ -40,6 +41,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
             // icons.
             if (IconWidget.As<Widget>() != null)
                 IconWidget.Dispose();
+            int requestId = ++iconRequestId;
             var wodIdInfoProvider = Systems.Get<WodIdInfoProvider>();
             IItemWodHandler handler = wodIdInfoProvider.GetHandler(Model.WodId);
             // Ids without a handler get no icon and the promise resolves at once.
@@ -50,6 +52,9 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
                 return handler.GetIconWidget()
                 .Then(widgetPrefab =>
                 {
+                    // Only the most recent request spawns its icon.
+                    if (requestId != iconRequestId)
+                        return;
                     IconWidget.Content = widgetPrefab;
                     SpawnContentInLayout(IconWidget, widgetParams);
                 });
