@@ -71,6 +71,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
         public override void OnInitialized()
         {
             base.OnInitialized();
+            UpdateActiveTask();
             SetButtonParameters();
             HandleUpdateLoop();
         }
