@@ -453,7 +453,11 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
 
         private void ApplyRewardParameters()
         {
-            this.RewardList.contentInstance.UpdateData(this.RewardList.Parameters);
+            Widget widget = this.RewardList.contentInstance;
+            if (widget)
+            {
+                widget.UpdateData(this.RewardList.Parameters);
+            }
         }
 
         /// <summary>
