@@ -485,6 +485,7 @@ namespace ElroRia.Millenium.Units
     private int GetAmountAfforded(int unitWodId, int limit, Dictionary<int, double> resources)
     {
       int amount = 0;
+      bool amountSet = false;
       Dictionary<int, long> costs = GetReviveCosts(unitWodId);
       foreach (int resId in costs.Keys)
       {
@@ -495,10 +496,10 @@ namespace ElroRia.Millenium.Units
           ? Mathf.FloorToInt((float)resources[resId]/costs[resId])
           : limit;
 
-        // The check for amount == 0 also lets a later resource replace a result of zero, so one
-        // unaffordable resource can be hidden if it is not the last.
-        if (amount == 0 || currentAmount < amount)
+        // The first resource sets the amount; later ones can only lower it.
+        if (!amountSet || currentAmount < amount)
           amount = currentAmount;
+        amountSet = true;
       }
 
       return amount > limit ? limit : amount;
