@@ -31,12 +31,13 @@ namespace ElroRia.Millenium.Units.Widgets.Inventory
         }
 
         /// <summary>
-        /// Only the grid entries are updated here, so the tier label and the ids set during
-        /// initialization stay as they were.
+        /// Only the grid entries and their ids are updated here, so the tier label set during
+        /// initialization stays as it was.
         /// </summary>
         public override void ApplyParameters(UnitInventoryTierEntryParameters parameters)
         {
             UnitGrid.Parameters.EntriesParameters = parameters.UnitEntryParamList;
+            UnitGrid.Parameters.EntriesIds = parameters.UnitEntryIdList;
             UnitGrid.As<EntryGrid>().UpdateData(UnitGrid.Parameters);
             base.ApplyParameters(parameters);
         }
