@@ -178,6 +178,7 @@ namespace ElroRia.Millenium.Units.Widgets.Inventory
             else
             {
                 if (LockedIcon.As<Widget>() == null) SpawnContentInLayout(LockedIcon, LockedIcon.Parameters);
+                if (BlockedIcon.As<Widget>() != null) BlockedIcon.Dispose();
             }
 
             SpawnOrDestroyConsideringState(ShowOverlay, LockOverlay);
