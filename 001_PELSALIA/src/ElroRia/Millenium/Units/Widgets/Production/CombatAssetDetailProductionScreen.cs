@@ -102,9 +102,9 @@ namespace ElroRia.Millenium.Units.Widgets.Production
             var sliderNewValue = Mathf.Min(eventQuantity, QuantitySliderAsInput.MaximumValue);
             QuantitySliderAsInput.CurrentValue = sliderNewValue;
             UpdateButtons((long)sliderNewValue);
-            // The confirmation carries the requested amount, not the clamped slider value, so
-            // listeners may see a larger number than the slider shows.
-            EventsManager.SendEvent(new CombatantsToTrainSetEvent().Set(Convert.ToInt64(eventData.SelectedCombatantsAmount)));
+            // The confirmation carries the clamped slider value, so listeners see the same number
+            // the slider shows.
+            EventsManager.SendEvent(new CombatantsToTrainSetEvent().Set((long)sliderNewValue));
         }
 
         protected virtual void OnUpdateEvent<T>(T eventData) where T : GameEvent
