@@ -22,7 +22,11 @@ namespace ElroRia.Millenium.WorldMap.HUD
         private void Awake()
         {
             if (_textMesh != null)
-                SetText(_textMesh.text);
+            {
+                var text = _textMesh.text;
+                _textMesh.text = string.Empty;
+                SetText(text);
+            }
         }
         
         /// <summary>
