@@ -143,6 +143,7 @@ namespace ElroRia.Millenium.WorldMap
             if (_spawnedObstacleModelVariation != null)
             {
                 _spawnedObstacleModelVariation.Recycle();
+                _spawnedObstacleModelVariation = null;
             }
         }
 
