@@ -78,8 +78,8 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 		    {
 			    return;
 		    }
-			// With no renderer the check falls back to a position test whose branches run the
-			// other way round: the widget opens when that test is true.
+			// With no renderer the check falls back to a position test on the system's base
+			// position: the widget opens when that position is off screen.
 			if (_playerBaseRenderer != null)
 			{
 				if (IsVisible(_playerBaseRenderer))
@@ -95,23 +95,28 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 			{	
 				if (IsVisible(Systems.Get<WorldMapSystem>().PlayerBaseGlobalPosition))
 				{
-					OpenWidget();
+					CloseWidget();
 				}
 				else
 				{
-					CloseWidget();
+					OpenWidget();
 				}
 			}
 
 	    }
 
 	    /// <summary>
-	    /// True whenever this object's position differs from the given point; the camera is not
-	    /// consulted.
+	    /// True when the given point lies inside the main camera's view; with no main camera the
+	    /// point counts as not visible.
 	    /// </summary>
 	    public bool IsVisible( Vector3 position )
 	    {
-		    return transform.position != position;
+		    if ( Camera.main != null )
+		    {
+			    var screenPoint = Camera.main.WorldToScreenPoint( position );
+			    return screenPoint.z > 0 && screenPoint.x >= 0 && screenPoint.x <= Camera.main.pixelWidth && screenPoint.y >= 0 && screenPoint.y <= Camera.main.pixelHeight;
+		    }
+		    return false;
 	    }
 	    
 	    /// <summary>
