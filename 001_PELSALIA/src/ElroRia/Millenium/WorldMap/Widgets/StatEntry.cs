@@ -162,10 +162,12 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 			}
 			else if (!string.IsNullOrEmpty(Model.StatIconSpriteId))
 			{
+                Icon.Parameters.Sprite = null;
                 Icon.Parameters.SpriteId = Model.StatIconSpriteId;
 			}
 			else
 			{
+                Icon.Parameters.Sprite = null;
                 Icon.Parameters.SpriteId = _defaultIconId;
 			}
 
