@@ -54,6 +54,8 @@ namespace ElroRia.Millenium.WorldMap
 
         protected override void OnEnable()
         {
+            // A request coroutine stopped by deactivation never clears the flag itself.
+            _running = false;
             base.OnEnable();
             // The current global position has to be set before UpdateVisibleRegion, because the
             // region is centred on it.
