@@ -47,7 +47,7 @@ namespace ElroRia.Millenium.WorldMap
                 // The model is placed in world space at this object's position plus the slot
                 // offset, so it does not follow the object if the object later moves.
                 SpanwedModel.transform.position = this.gameObject.transform.position + this.InSlotLocalPosition;
-                ElroRia.Millenium.Utils.ShaderHelper.ApplyShaders(this.gameObject);
+                ElroRia.Millenium.Utils.ShaderHelper.ApplyShaders(this.SpanwedModel);
             }
         }
         protected virtual void OnEnable()

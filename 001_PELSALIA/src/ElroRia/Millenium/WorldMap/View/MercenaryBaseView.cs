@@ -104,7 +104,7 @@ namespace ElroRia.Millenium.WorldMap.View
             {
                 SpanwedModel = model.GetPoolObject();
                 SpanwedModel.transform.position = gameObject.transform.position + InSlotLocalPosition;
-                gameObject.ApplyShaders();
+                SpanwedModel.ApplyShaders();
             
                 _resourceAnimation = SpanwedModel.GetComponentInChildren<MercenaryBaseResourceAnimationView>(true);
             }
