@@ -203,14 +203,14 @@ namespace ElroRia.Millenium.WorldMap
         }
 
         /// <summary>
-        /// A load starts only when none exists for this tile or the previous one is fulfilled.
+        /// A load starts only when none exists for this tile or the previous one has settled.
         /// While a load is pending, later requests for the tile are dropped. The pending load
         /// spawns with the data captured when it started, and the view is registered only once the
         /// prefab arrives.
         /// </summary>
         private void SpawnWorldmapObjectView(int worldmapObjectIndex, string assetId, int globalX, int globalY, WorldMapObject worldMapObject)
         {
-            if (!_pendingDownload.ContainsKey(worldmapObjectIndex) || _pendingDownload[worldmapObjectIndex].State == Statuses.Resolved)
+            if (!_pendingDownload.ContainsKey(worldmapObjectIndex) || _pendingDownload[worldmapObjectIndex].State != Statuses.Pending)
             {
                 _pendingDownload[worldmapObjectIndex] = AssetProvider.GetPrefab(assetId)
                     .Then(gameobject =>
