@@ -185,11 +185,16 @@ namespace ElroRia.Millennium.Stats
             for (int i = 0; i < _statsMetadata.StatModifiers.Length; i++)
             {
                 var statModifiersWod = _statsMetadata.StatModifiers[i];
-                // Only the first target of each modifier is checked. A modifier whose production
-                // or capacity target is not first is not linked to the resource. This throws if
-                // TargetWods is empty.
-                var firstTarget = statModifiersWod.TargetWods[0];
-                if (targetedIds.Contains(firstTarget.TargetWodId)) statModifiersIds.Add(statModifiersWod.Id);
+                // Every target of each modifier is checked, so a modifier is linked to the
+                // resource when any of its targets is one of the given stat ids.
+                foreach (var target in statModifiersWod.TargetWods)
+                {
+                    if (targetedIds.Contains(target.TargetWodId))
+                    {
+                        statModifiersIds.Add(statModifiersWod.Id);
+                        break;
+                    }
+                }
             }
 
             return statModifiersIds;
