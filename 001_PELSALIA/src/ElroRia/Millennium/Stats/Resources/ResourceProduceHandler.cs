@@ -31,7 +31,10 @@ namespace ElroRia.Millennium.Stats.Resources
                 _production = null;
             }
             _produced.Clear();
-            _resources.Clear();
+            if (!ReferenceEquals(_resources, resources))
+            {
+                _resources.Clear();
+            }
             _resources = resources;
             _production = StartCoroutine(HandleProduction());
         }
