@@ -274,9 +274,9 @@ namespace ElroRia.Moonshots.Helpshift
         //Functions related to Unity Lifecycle
         private void OnApplicationQuit()
         {
-            if (Support != null)
+            if (_support != null)
             {
-                Support.onApplicationQuit();
+                _support.onApplicationQuit();
             }
         }
     }

@@ -252,11 +252,9 @@ namespace ElroRia.Moonshots.Helpshift
 
 		void OnApplicationQuit()
 		{
-			// The getter never returns null, so this check always passes, and reading Support here
-			// installs the SDK if nothing used it earlier.
-			if (Support != null)
+			if (_support != null)
 			{
-				Support.onApplicationQuit();
+				_support.onApplicationQuit();
 			}
 		}
 	}
