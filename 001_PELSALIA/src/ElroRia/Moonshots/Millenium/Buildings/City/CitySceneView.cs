@@ -182,9 +182,13 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City
 
         private void OnWorldScrollToBuildingSlot(WorldScrollToBuildingSlotEvent eventData)
         {
-            // GetSlotViewById returns null for an unknown id, and this line dereferences the
-            // result without a check.
+            // GetSlotViewById returns null for an unknown id, and the event is then ignored.
             var buildingSlot = GetSlotViewById(eventData.BuildingSlot.Id);
+            if (buildingSlot == null)
+            {
+                return;
+            }
+
             EventsManager.SendEvent(new WorldScrollToPositionEvent().Set(buildingSlot.transform.position));
         }
 
