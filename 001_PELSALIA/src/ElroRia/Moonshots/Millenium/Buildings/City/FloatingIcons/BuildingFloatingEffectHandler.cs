@@ -62,10 +62,6 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City.FloatingIcons
         private FloatingActionType GetBuildingTaskAction()
         {
             var taskSystem = Systems.Get<MillenniumTaskSystem>();
-            // Any earlier widget callback is cleared on every evaluation, so at most one
-            // registration of UpdateActiveBuildingTask can remain.
-            taskSystem.RemoveTaskWidgetUpdate(UpdateActiveBuildingTask);
-            _currentActiveTask = null;
             var buildingTask = GetMostRelevantBuildingTask();
             var isFreeToSkipTask = (buildingTask as IFreeSkippableTask);
             var isFreeToSkip = isFreeToSkipTask != null && isFreeToSkipTask.IsFreeToSkip;
@@ -76,10 +72,22 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City.FloatingIcons
             // and has not requested it yet.
             if (buildingTask != null && !isFreeToSkip && canRequestHelp && !hasRequestedHelp)
             {
+                // UpdateActiveBuildingTask is registered while a task is held and removed only
+                // when none is: the task system applies queued adds before queued removes, so a
+                // remove and an add in the same tick would leave it unregistered.
+                if (_currentActiveTask == null)
+                {
+                    taskSystem.AddTaskWidgetUpdate(UpdateActiveBuildingTask);
+                }
                 _currentActiveTask = buildingTask;
                 return FloatingActionType.HelpRequest;
             }
 
+            if (_currentActiveTask != null)
+            {
+                taskSystem.RemoveTaskWidgetUpdate(UpdateActiveBuildingTask);
+                _currentActiveTask = null;
+            }
             return FloatingActionType.None;
         }
 
