@@ -116,10 +116,10 @@ namespace ElroRia.Moonshots.Millenium.Buildings.Metadata
         private List<QuantityItemWod> _rewards;
 
         [JsonProperty(PropertyName = "Abilities")] [SerializeField] [FormerlySerializedAs("Abilities")]
-        private List<QuantityItemWod> _abilities;
+        private List<QuantityItemWod> _abilities = new List<QuantityItemWod>();
 
         [JsonProperty(PropertyName = "Requirements")] [SerializeField] [FormerlySerializedAs("Requirements")]
-        private List<ActualRequirementWod> _requirements;
+        private List<ActualRequirementWod> _requirements = new List<ActualRequirementWod>();
 
         // Temporary solution to convert to interfaces
         private List<IQuantityItemWod> _genericRewards;
