@@ -371,7 +371,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 
 		/// <summary>
 		/// Returns null when the resource has no cached list. An empty cached list or a need
-		/// already met can leave no option, and bestOptions[0] then throws.
+		/// already met can leave no option, and null is then returned.
 		/// </summary>
 		public ConsumablePackOption GetBestResourcePackOption(long resourceId, long totalResourcesNeeded)
 		{
@@ -383,7 +383,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 				// Cost differences are truncated to int, so options within less than 1 of each
 				// other compare as equal.
 				bestOptions.Sort((ConsumablePackOption x, ConsumablePackOption y) => Convert.ToInt32(x.TotalCost - y.TotalCost));
-				return bestOptions[0];
+				return bestOptions.Count > 0 ? bestOptions[0] : null;
 			}
 			return null;
 		}
