@@ -71,9 +71,8 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
             public override bool IsUsableInInventory(int consumableId)
             {
                 AllianceSystem allianceSystem = Systems.Get<AllianceSystem>();
-                // This check uses the name and tag right, not the symbol right that the warning
-                // uses.
-                bool allianceRightForConsumable = Systems.Get<AllianceSystem>().AllianceRightsRankHandler.CanChangeAllianceNameAndTag();
+                // This check uses the symbol right, the same right that the warning uses.
+                bool allianceRightForConsumable = Systems.Get<AllianceSystem>().AllianceRightsRankHandler.CanChangeAllianceSymbol();
 
                 // All three conditions must hold, so a player outside an alliance can never use it
                 // from the inventory.
