@@ -72,8 +72,8 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
             }
             else
             {
-                // The fallback returns the base raw value, not a display value.
-                return base.GetPrimaryEffectValue(consumableSpecificId);
+                // The fallback returns the base display value.
+                return base.GetDisplayPrimaryEffectValue(consumableSpecificId);
             }
         }
 
