@@ -139,7 +139,10 @@ namespace ElroRia.Moonshots.Millenium.Consumables.Handlers
 
             EventsManager.SendEvent((CloseAllScreens)null);
 
-            Systems.Get<WorldMapSystem>().EffectsManager.HideEffect(WorldMapEffectType.TeleportIndicator);
+            if (Systems.Get<WorldMapSystem>().EffectsManager)
+            {
+                Systems.Get<WorldMapSystem>().EffectsManager.HideEffect(WorldMapEffectType.TeleportIndicator);
+            }
             EventsManager.SendEvent(new TeleportPlayerBaseEvent().Set(consumableId, worldMapCoordinates));
         }
 
