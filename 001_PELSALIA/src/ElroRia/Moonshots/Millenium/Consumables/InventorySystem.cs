@@ -40,6 +40,8 @@ namespace ElroRia.Moonshots.Millenium.Consumables {
                 .Add<ServerAllianceLeftEvent>(OnServerAllianceLeftEvent)
                 .Add<ServerDisbandedAllianceEvent>(OnServerDisbandedAllianceEvent)
                 ;
+
+            AddCheats();
         }
 
         public void PostAwakeSystem() {
