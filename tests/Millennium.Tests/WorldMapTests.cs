@@ -175,6 +175,13 @@ namespace Millennium.Tests
 			DialogWithRegionCoordinates jump = Opened<DialogWithRegionCoordinates>();
 			UnityEngine.UI.InputField[] fields = jump.GetComponentsInChildren<UnityEngine.UI.InputField>();
 			fields[1].text = "30";
+			// Y still empty: the OK is refused, the dialog stays open and says so, the map does not move.
+			shown = null;
+			EventsManager.AddListener(onMove);
+			jump.GetComponentInChildren<DialogActionBar>().AffirmativeButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			EventsManager.RemoveListener(onMove);
+			Assert.Equal(new object[] { true, null, true }, new object[] { jump.IsInitialized, shown,
+				jump.GetComponentsInChildren<LabelWidget>().Single(l => l.transform.parent.name == "Description").Visible });
 			fields[2].text = "40";
 			EventsManager.AddListener(onMove);
 			Press(jump);

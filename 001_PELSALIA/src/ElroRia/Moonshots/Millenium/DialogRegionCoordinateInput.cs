@@ -128,13 +128,13 @@ namespace ElroRia.Moonshots.Millenium
         }
 
         /// <summary>
-        /// Returns false only when all three fields are empty. Otherwise the decision is left to
+        /// Returns false when any of the three fields is empty. Otherwise the decision is left to
         /// Coordinates.AreValid().
         /// </summary>
         public bool CoordinatesAreValid()
         {
-            if (_xCoordinateInput.Parameters.InputFieldText.Text == string.Empty && 
-                _yCoordinateInput.Parameters.InputFieldText.Text == string.Empty && 
+            if (_xCoordinateInput.Parameters.InputFieldText.Text == string.Empty || 
+                _yCoordinateInput.Parameters.InputFieldText.Text == string.Empty || 
                 _regionInput.Parameters.InputFieldText.Text == string.Empty)
             {
                 return false;
