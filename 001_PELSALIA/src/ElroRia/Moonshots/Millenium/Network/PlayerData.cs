@@ -125,11 +125,11 @@ namespace ElroRia.Moonshots.Millenium.Network
         }
 
         /// <summary>
-        /// Same as completion but with the cancelled notice, and no local notification cancel event
-        /// is sent.
+        /// Same as completion but with the cancelled notice.
         /// </summary>
         public void CancelHospitalTask()
         {
+            EventsManager.SendEvent(new CancelLocalNotificationEvent(Notifications.LocalNotificationType.HOSPITAL));
             UnitsSystem us = Systems.Get<UnitsSystem>();
             for (int i = 0; i < HospitalTask.UnitsList.Count; i++)
             {
