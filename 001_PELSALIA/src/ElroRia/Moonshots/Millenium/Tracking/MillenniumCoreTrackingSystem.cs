@@ -366,6 +366,7 @@ namespace ElroRia.Moonshots.Millenium.Tracking
                 }
                 else
                 {
+                    playerSessions = 1;
                     _sessionType = SessionType.First;
                 }
                 
