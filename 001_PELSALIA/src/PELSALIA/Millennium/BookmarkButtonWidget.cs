@@ -31,7 +31,8 @@ namespace PELSALIA.Millennium
                 LocId = LocId,
                 LocalizedText = LocalizedText,
                 Enabled = Enabled,
-                Visible = Visible
+                Visible = Visible,
+                Action = Action
             };
 
             return clone;

@@ -30,7 +30,7 @@ namespace ElroRia.Moonshots.Shared
 			var o = new BookmarkButtonParameters
 			{
 				Style = Style, Coordinates = Coordinates, LocId = LocId, TitleText_DoNotUse = TitleText_DoNotUse,
-				Enabled = Enabled, Visible = Visible,
+				Enabled = Enabled, Visible = Visible, Action = Action,
 			};
 			return o;
 		}
