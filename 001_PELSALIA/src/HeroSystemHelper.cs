@@ -81,8 +81,8 @@ public class HeroSystemHelper : MonoBehaviour
     if (eventData.PlayerMarchesUpdated && _heroSystem.HeroId != 0 && GetPlayerId() != 0)
     {
       var marchSystem = Systems.Get<MarchSystem>();
-      // Starts from InBase, so a hero found in no updated march is treated as home.
-      HeroStatus updateHeroStatus = HeroStatus.InBase;
+      // Starts from the current status, so a hero found in no removed or updated march keeps it.
+      HeroStatus updateHeroStatus = _heroSystem.HeroStatus;
       for(int i = 0; i < eventData.RemovedMarches.Count; ++i)
       {
         var removedMarch = marchSystem.GetMarch(eventData.RemovedMarches[i].MarchId);
