@@ -64,6 +64,14 @@ public class MarchLineComponent : MonoBehaviour
 		UpdatesSystem.RemoveUpdate(UpdateLineAnimation);
 	}
 
+	private void OnDestroy()
+	{
+		if (_material != null)
+		{
+			Destroy(_material);
+		}
+	}
+
 	public void Rescale()
 	{
 		if (_material != null)
