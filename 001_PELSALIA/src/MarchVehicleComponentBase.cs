@@ -22,7 +22,7 @@ public abstract class MarchVehicleComponentBase : WorldmapCameraFollowObject, PE
 
 	private GameObject _notTargetableObject;
 	private Vector3    _notTargetableOffset;
-	private bool       _targetable;
+	private bool       _targetable = true;
 
 	private Attribution _attribution;
 	
@@ -52,10 +52,14 @@ public abstract class MarchVehicleComponentBase : WorldmapCameraFollowObject, PE
 
 	protected virtual void OnDisable()
 	{
-		// Null and true recycle the name tag and not-targetable marker, but the stored values are
-		// overwritten, so a later OnEnable starts without them.
+		// Null and true recycle the name tag and not-targetable marker; the stored values are
+		// kept, so a later OnEnable restores them.
+		string playerName = _playerName;
+		bool targetable = _targetable;
 		PlayerName = null;
 		Targetable = true;
+		_playerName = playerName;
+		_targetable = targetable;
 
 		if (_marchClickComponent != null)
 		{
