@@ -44,17 +44,16 @@ public class MusicManager : MonoBehaviour
 	{
 		print ("PlayMusic");
 
-		currentClip = FindRandomClip ();
+		currentClip = audioSource.isPlaying ? audioSource.clip : FindRandomClip ();
 
 		// With no clips nothing is scheduled, so music stops for good.
 		if (currentClip != null) {
 			
 			PlayClip (currentClip, delay);
 
-			// The next pick is scheduled ten seconds after the clip length, not counting the
-			// PlayDelayed delay, so it can arrive while the clip is still playing and be skipped
-			// by PlayClip.
-			Invoke ("PlayMusic", currentClip.length + 10f);
+			// The next pick is scheduled ten seconds after the PlayDelayed delay plus the clip
+			// length, so it arrives once the clip has finished playing.
+			Invoke ("PlayMusic", delay + currentClip.length + 10f);
 		}
 	}
 
