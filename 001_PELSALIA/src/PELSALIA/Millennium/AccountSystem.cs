@@ -308,7 +308,7 @@ namespace PELSALIA.Millennium
             // email, and otherwise the email is updated.
             if (string.IsNullOrEmpty(PlayerName))
             {
-                Systems.Get<AccountSystem>().RegisterUser().Then(() => 
+                Systems.Get<AccountSystem>().RegisterUser(eventData.PlayerEmail, eventData.PlayerPassword).Then(() => 
                 {
                     EventsManager.SendEvent<LoadTutorialSceneEvent>(null);
                 });
