@@ -133,7 +133,7 @@ namespace PELSALIA.Millennium
                             FillCenter = true
                         }, coverParent);
                 }
-                else if (target != null)
+                else if (shouldRevertAction && target != null)
                 {
                     // On revert the cover is searched for under the target's parent, inactive ones
                     // included, which finds it in both spawn positions; only the first one found
