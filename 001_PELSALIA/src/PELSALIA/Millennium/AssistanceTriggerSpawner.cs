@@ -58,6 +58,7 @@ namespace PELSALIA.Millennium
             _isAssistanceEnabled = _assistanceEnabledSetting.GetValue();
 
             _accountSaveSystem = Systems.Get<AccountSaveSystem>();
+            RegisterCheats();
             this.Listeners().Add<SettingChangedEvent>(OnSettingChangedEvent)
                 .Add<AssistanceClosedEvent>(OnAssistanceSkippedEvent)
                 .Add<ClearAssistanceTriggersEvent>(OnClearAssistanceTriggersEvent)
@@ -235,13 +236,14 @@ namespace PELSALIA.Millennium
         }
 
         /// <summary>
-        /// Spawning again is harmless: InstantiatePrefabIfNecessary skips triggers already marked
-        /// as seen.
+        /// Clearing first prevents duplicates: InstantiatePrefabIfNecessary only skips triggers
+        /// already marked as seen.
         /// </summary>
         private void OnSpawnAssistanceTriggersEvent(SpawnAssistanceTriggersEvent eventData)
         {
             if (_isAssistanceEnabled)
             {
+                ClearAllTriggers();
                 SpawnTriggers();
             }
         }
