@@ -174,6 +174,10 @@ namespace PELSALIA.Millennium
 
 		private void TryRestartCountdown()
 		{
+			if (!_hasStarted)
+			{
+				return;
+			}
 			TryRestartCountdownFromGameState(_gameStateTrackingSystem.GetCurrentGameState());
 		}
 
