@@ -34,9 +34,8 @@ namespace PELSALIA.Millennium.Automation
                 domainInitializationPromises.Add(automatedTestRunner.Initialize());
             }
 
-            // A rejected initialization is swallowed, so no commands get registered and no error
-            // is shown.
-            Promise.All(domainInitializationPromises).Then(RegisterCheatCommand, (ex) => { });
+            // A rejected initialization is logged, and no commands get registered.
+            Promise.All(domainInitializationPromises).Then(RegisterCheatCommand, (ex) => { Debug.LogException(ex); });
         }
 
         private void FindAllTestingDomains()
