@@ -39,7 +39,7 @@ namespace PELSALIA.Millennium.Behaviors.Actions
                 _widgetParentTypes[i] = type.Value;
             }
 
-            _widgetTargetType = InputTargetType.Value;
+            _widgetTargetType = InputTargetType?.Value;
         }
 
         /// <summary>
