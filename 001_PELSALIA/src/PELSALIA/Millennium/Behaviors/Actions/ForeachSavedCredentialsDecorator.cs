@@ -30,15 +30,21 @@ namespace PELSALIA.Millennium.Behaviors.Actions
         {
             base.OnStart();
 
-            // Assumes at least one saved credential: with an empty list this index throws before
-            // CanExecute is ever consulted.
-            var targetPlayerCredentials = this.Credentials.Value.SavedPlayerIds[this._executionCount];
-            Systems.Get<ISave>().Save("PlayerId", targetPlayerCredentials.PlayerId);
+            // With an empty list nothing is saved here and CanExecute then skips the loop.
+            var hasCredential = this._executionCount < this.Credentials.Value.SavedPlayerIds.Count;
+            if (hasCredential)
+            {
+                var targetPlayerCredentials = this.Credentials.Value.SavedPlayerIds[this._executionCount];
+                Systems.Get<ISave>().Save("PlayerId", targetPlayerCredentials.PlayerId);
+            }
 
             // Worldmap debugger input stays disabled for the whole loop and is re-enabled only in
             // OnEnd.
             EventsManager.SendEvent<DisableWorldmapDebuggerUserInputEvent>(null);
-            EventsManager.SendEvent(new StartedChildInForeachSavedCredentialDecoratorEvent().Set(targetPlayerCredentials.PlayerId));
+            if (hasCredential)
+            {
+                EventsManager.SendEvent(new StartedChildInForeachSavedCredentialDecoratorEvent().Set(this.Credentials.Value.SavedPlayerIds[this._executionCount].PlayerId));
+            }
         }
 
         public override bool CanExecute()
