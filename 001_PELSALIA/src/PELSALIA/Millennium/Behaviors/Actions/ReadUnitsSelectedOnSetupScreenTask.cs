@@ -86,25 +86,25 @@ namespace PELSALIA.Millennium.Behaviors.Actions
         }
 
         /// <summary>
-        /// Returns the amount of the first unit whose TargetClassWodId matches and that is present
-        /// in the selection. Other matching units are not added in, so it is a single unit's count,
-        /// not a total over the class; 0 when none is selected.
+        /// Returns the total amount of all units whose TargetClassWodId matches and that are present
+        /// in the selection, summed over the class; 0 when none is selected.
         /// </summary>
         private static long GetAmountOfUnitsOfCharacteristic(int unitCharacteristicTypeWodId,
             IDictionary<int, long> units)
         {
             UnitsSystem unitsSystem = Systems.Get<UnitsSystem>();
             List<UnitWod> unitWods = unitsSystem.GetRawUnitList();
+            long totalAmountOfUnits = 0;
             for (int i = 0; i < unitWods.Count; i++)
             {
                 UnitWod unitWod = unitWods[i];
                 if (unitWod.TargetClassWodId == unitCharacteristicTypeWodId && units.TryGetValue(unitWod.Id, out long amountOfUnits))
                 {
-                    return amountOfUnits;
+                    totalAmountOfUnits += amountOfUnits;
                 }
             }
 
-            return 0;
+            return totalAmountOfUnits;
         }
     }
 }
