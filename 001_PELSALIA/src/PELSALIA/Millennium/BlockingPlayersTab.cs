@@ -74,7 +74,6 @@ namespace PELSALIA.Millennium
         /// </summary>
         public override IPromise Activate()
         {
-            base.Activate();
             SearchedPlayer.Parameters.EntriesParameters.Clear();
             return SearchedPlayer.As<EntryList>().UpdateData(SearchedPlayer.Parameters).Then(base.Activate);
         }
