@@ -61,9 +61,9 @@ namespace PELSALIA.Millennium
 			{
 				label.UpdateData(Text.Parameters);
 			}
-			else
+			else if (Model.ShowText)
 			{
-				// The label is spawned lazily when it was skipped at initialization.
+				// The label is spawned lazily when it was skipped at initialization and text is shown.
 				SpawnContentInLayout(Text, Text.Parameters);
 			}
 		}
