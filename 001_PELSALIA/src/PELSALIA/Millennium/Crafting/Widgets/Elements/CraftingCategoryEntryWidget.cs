@@ -203,6 +203,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
             NameLabel.As<LabelWidget>().SetText(Model.CategoryNameId);
             GoToButton.As<DefaultButtonWidget>().SetAction(Model.GoToAction);
             CategoryIcon.As<ImageWidget>().SetSprite(Model.Icon);
+            RefreshAdditionalText();
         }
     }
 }
