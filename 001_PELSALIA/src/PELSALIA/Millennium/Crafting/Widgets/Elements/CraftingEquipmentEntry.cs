@@ -167,7 +167,10 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
                 {
                     if (!equipmentCoreStats.ContainsKey(item.Key))
                     {
-                        equipmentBonusStats[item.Key] = new EquipmentStatData(item.Key, double.NaN);
+                        if (!equipmentBonusStats.ContainsKey(item.Key))
+                        {
+                            equipmentBonusStats[item.Key] = new EquipmentStatData(item.Key, double.NaN);
+                        }
                         // A stat the compared item lacks among its bonus stats starts from the
                         // helper's initial value before the core value is combined in.
                         var compareValue = compareBonusStats.ContainsKey(item.Key) ? compareBonusStats[item.Key] : _formattingHelper.GetInitValue(item.Key); 
