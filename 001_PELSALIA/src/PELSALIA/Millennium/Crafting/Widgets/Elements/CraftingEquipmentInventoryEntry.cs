@@ -78,8 +78,8 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
 			// The empty slot shows only when there is neither equipment nor a more-slots offer.
 			_emptyContent.SetActive(!actualContent && !moreSlots);
 
-			// The more-slots content is only ever switched on here, so a reused entry keeps it
-			// active after its parameters change.
+			// The more-slots content shows only when there is no equipment and a more-slots offer.
+			_moreSlotsContent.SetActive(!actualContent && moreSlots);
 			if (!actualContent && moreSlots)
 			{
 				_moreSlotsContent.SetActive(true);
