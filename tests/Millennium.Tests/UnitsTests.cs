@@ -95,6 +95,18 @@ namespace Millennium.Tests
 			return screen;
 		}
 
+		/// <summary>The armory built in slot 2, as the base's answer tells, and its screen opened on its crafting tab.</summary>
+		private static BuildingCraftingTab OpenTheArmorysCraftingTab(PlayerState player)
+		{
+			player.Buildings[2] = Armory;
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
+			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
+			BuildingCraftingTab tab = null;
+			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			return tab;
+		}
+
 		/// <summary>
 		/// With the queue busy, a production screen's train button opens the queue-full dialog,
 		/// whose button opens the time-skip screen for the running task; its complete button is
@@ -660,12 +672,7 @@ namespace Millennium.Tests
 			// The armory's screen opens on its crafting tab: its manufacture entry opens the sets
 			// menu, whose set entry opens the set's blueprint list; a blueprint's button opens its
 			// details, whose timed button crafts it from the materials held.
-			player.Buildings[2] = Armory;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
-			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
-			BuildingCraftingTab tab = null;
-			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			BuildingCraftingTab tab = OpenTheArmorysCraftingTab(player);
 			// The category entries' buttons read Open, a blueprint's reads Manufacture.
 			Assert.Equal("Open", tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select").transform.Find("Text").GetComponent<StyledTextMeshProUgui>().Text);
 			var sets = OpenScreen<CraftingCategorySetsListScreen>(() => GameStart.Press(tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
@@ -742,6 +749,50 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(501) == 2 && !breakDown.IsInitialized);
 			Assert.Empty(player.Equipment);
 			Assert.Equal(new[] { "Common Steel" }, CloseTheItemList());
+		}
+
+		[Fact]
+		public void MaterialsPickedOnABlueprintStayPickedWhileEnoughAreHeld_WhenTheMaterialsHeldChange()
+		{
+			PlayerState player = LogIn();
+			var crafting = Systems.Get<CraftingSystem>();
+			// Two common and two fine steel held, and a rifle crate.
+			PlayerState.Add(player.Materials, 501, 2);
+			PlayerState.Add(player.Materials, 502, 2);
+			player.AddConsumables(602, 1);
+			// What the inventory notice sends.
+			Systems.Get<ElroRia.Moonshots.CoreNetwork.ISendCommand>().SendCommand(new ElroRia.Millenium.Network.Commands.UpdatePlayerInventoryCommand());
+			GameStart.RunUntil(() => crafting.GetOwnedMaterialAmountById(502) == 2 && Systems.Get<ElroRia.Moonshots.Millenium.Consumables.InventorySystem>().GetConsumableCountById(602) == 1);
+
+			BuildingCraftingTab tab = OpenTheArmorysCraftingTab(player);
+			var sets = OpenScreen<CraftingCategorySetsListScreen>(() => GameStart.Press(tab.GetComponentInChildren<CraftingCategoryEntryWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			CraftingCategoryEntryWidget infantry = null;
+			GameStart.RunUntil(() => (infantry = sets.GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && infantry.IsInitialized);
+			OpenScreen<CraftingEquipmentManufactureListScreen>(() => GameStart.Press(infantry.GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
+			GameStart.RunUntil(() => GameStart.Shown<CraftingEquipmentBlueprintEntry>() != null);
+			var details = OpenScreen<CraftingEquipmentBlueprintDetailScreen>(() => GameStart.Press(GameStart.Shown<CraftingEquipmentBlueprintEntry>().GetComponentInLayoutSlot<DefaultButtonWidget>("Manufacture")));
+
+			// The blueprint's two steel slots are filled with the fine steel; the player picks the common
+			// steel in each slot's picker.
+			foreach (CraftingEquipmentBlueprintMaterialEntry slot in details.GetComponentsInChildren<CraftingEquipmentBlueprintMaterialEntry>())
+			{
+				GameStart.Press(slot);
+				CraftingItemEntry common = null;
+				GameStart.RunUntil(() => (common = details.GetComponentInLayoutSlot<Widget>("MaterialSelection").GetComponentsInChildren<CraftingItemEntry>()
+					.FirstOrDefault(e => e.IsInitialized && e.transform.Find("Filled/Name").GetComponent<StyledTextMeshProUgui>().Text == "Common Steel")) != null);
+				GameStart.Press(common);
+			}
+
+			// A rifle crate opened meanwhile changes the crafting inventory: the two common steel picked
+			// are still held, so both picks stay and are what the timed crafting spends.
+			EventsManager.SendEvent(new CraftingUseEquipmentCrateRequestEvent().Set(602, 1));
+			Assert.Equal(new[] { "Rifle" }, CloseTheItemList());
+			var timed = details.GetComponentInLayoutSlot<DefaultButtonWidget>("Timed");
+			GameStart.RunUntil(() => timed.Interactable);
+			GameStart.Press(timed);
+			GameStart.RunUntil(() => player.Crafting != null);
+			Assert.Equal(new[] { 501, 501 }, player.Crafting.Materials);
+			Assert.Equal(new long[] { 0, 2 }, new[] { PlayerState.Held(player.Materials, 501), PlayerState.Held(player.Materials, 502) });
 		}
 
 		[Fact]
@@ -843,12 +894,7 @@ namespace Millennium.Tests
 			// materials, whose fusion button opens the selected one's fusion screen: three more of it
 			// as fuel reach the cost, and the fuse button fuses the four into one of the next quality,
 			// which the fusion's result dialog shows.
-			player.Buildings[2] = Armory;
-			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
-			GameStart.RunUntil(() => Systems.Get<ElroRia.Millenium.Buildings.MillenniumBuildingSystem>().GetBuildingId(2) == Armory);
-			EventsManager.SendEvent(new ElroRia.Millenium.Buildings.Events.OpenBuildingScreenEvent().Set(2));
-			BuildingCraftingTab tab = null;
-			GameStart.RunUntil(() => (tab = GameStart.Shown<BuildingCraftingTab>()) != null && tab.GetComponentsInChildren<CraftingCategoryEntryWidget>().Length == 3);
+			BuildingCraftingTab tab = OpenTheArmorysCraftingTab(player);
 			var components = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(tab.GetComponentsInChildren<CraftingCategoryEntryWidget>()[1].GetComponentInLayoutSlot<DefaultButtonWidget>("Select")));
 			CraftingCategoryEntryWidget metal = null;
 			GameStart.RunUntil(() => (metal = components.GetComponentInLayoutSlot<EntryList>("Categories").GetComponentInChildren<CraftingCategoryEntryWidget>()) != null && metal.IsInitialized);

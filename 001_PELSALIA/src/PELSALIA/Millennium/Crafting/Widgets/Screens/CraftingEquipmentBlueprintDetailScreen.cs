@@ -224,7 +224,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
 
                     if (!clonedMaterialsCount.ContainsKey(materialId))
                     {
-                        clonedMaterialsCount.Add(materialId, 1);
+                        clonedMaterialsCount.Add(materialId, 0);
                     }
 
                     clonedMaterialsCount[materialId] += 1;
@@ -469,7 +469,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
         {
             var qualitiesChances = _craftingSystem.GetEquipmentBlueprintCapabilties(_selectedMaterials);
             QualitiesChances.Parameters.EntriesParameters = GetQualityChancesParameters(qualitiesChances);
-            QualitiesChances.Parameters.SelectedIndex = _selectedQuality;
+            QualitiesChances.Parameters.SelectedIndex = _selectedQuality - 1;
             QualitiesChances.As<EntryList>().UpdateData(QualitiesChances.Parameters);
             ChanceOfResultHeader.As<LabelWidget>().SetText(GetManufactureResultText(qualitiesChances[_selectedQuality - 1]));
 
