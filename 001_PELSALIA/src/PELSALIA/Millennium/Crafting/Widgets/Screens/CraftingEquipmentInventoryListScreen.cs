@@ -189,6 +189,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
         {
             itemParameters = new List<object>();
             itemIds = new List<int>();
+            SetsList.Parameters.SelectedIndex = -1;
 
             var collectedList = _craftingSystem.GetPlayerOwnedEquipmentBySlotSortedByMight(Model.SelectedSlotWodId);
             for (int i = 0; i < collectedList.Count; i++)
