@@ -55,6 +55,14 @@ namespace PELSALIA.Millennium
             {
                 _handler = Systems.Get<WodIdInfoProvider>().GetHandler(Model.WodId);
             }
+            else
+            {
+                // Without a handler only custom values below can fill the labels, so the previous
+                // row's texts are cleared first.
+                _handler = null;
+                DescriptionLabel.Parameters.Text = string.Empty;
+                DescriptionLabel.Parameters.LocalizedText = AmountLabel.Parameters.LocalizedText = string.Empty;
+            }
 
             if (!string.IsNullOrEmpty(Model.CustomDescription))
             {
@@ -117,6 +125,8 @@ namespace PELSALIA.Millennium
         {
             UpdateComponentsParameters();
             UpdateComponentsData();
+            _layoutInstance.GetSlot(AmountLabel).gameObject.SetActive(Model.Amount > 0);
+            UpdateIcon();
             return base.OnDataChanged();
         }
     }
