@@ -16,7 +16,7 @@ namespace PELSALIA.Millennium {
 		/// </summary>
 		public override void Begin() {
 			var effectsManager = Systems.Get<ElroRia.Millenium.WorldMap.WorldMapSystem>().EffectsManager;
-			effectsManager.ShowEffectUnique(WorldMapEffectType.TeleportFXEnd, _position.ToWorldMapCoordinates());
+			effectsManager.ShowEffectUnique(_worldMapEffectType, _position.ToWorldMapCoordinates());
 			// The delay counts from this call; with _duration 1.0 the step ends about one second
 			// after the effect starts.
 			Promise.Resolved().WaitForSeconds(_duration).Then(() => {
