@@ -66,8 +66,11 @@ namespace PELSALIA.Millennium
                 Title.As<LabelWidget>().SetText(Model.Title);
             }
             
-            // Unlike the slots above, the arrow is not checked for an instance here.
-            SetVisibleSecondaryIcon(Model.SpawnSecondaryIcon);
+            // Like the slots above, the arrow is checked for an instance here.
+            if (Arrow.contentInstance)
+            {
+                SetVisibleSecondaryIcon(Model.SpawnSecondaryIcon);
+            }
 
             return base.OnDataChanged();
         }
