@@ -78,21 +78,21 @@ namespace PELSALIA.Millennium
         {
             if (_badges.TryGetValue(id, out Widget badge))
             {
-                // A destroyed badge is kept in the dictionary, so SaveBadgeInstance will not
-                // replace it for that id.
+                // A destroyed badge is also removed from the dictionary, so SaveBadgeInstance can
+                // record a new one for that id.
                 if (badge != null)
                 {
                     badge.Dispose();
-                    _badges.Remove(id);
                 }
+                _badges.Remove(id);
             }
         }
         
         protected override void SaveBadgeInstance(Widget customBadge, int id)
         {
-            // The first badge saved for an id is kept; later spawns for the same id are not
-            // recorded.
-            if (!_badges.ContainsKey(id))
+            // The first live badge saved for an id is kept; later spawns for the same id are not
+            // recorded while it still exists.
+            if (!_badges.TryGetValue(id, out var existing) || existing == null)
             {
                 _badges[id] = customBadge;
             }
