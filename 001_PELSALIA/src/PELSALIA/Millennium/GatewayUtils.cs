@@ -39,9 +39,15 @@ namespace PELSALIA.Millennium
 					{
 						if (request.downloadHandler != null && !string.IsNullOrEmpty(jsonResult))
 						{
-							// Parsing happens outside any try block, so malformed JSON throws
-							// inside the coroutine and the promise is never settled.
-							result = JsonConvert.DeserializeObject<GatewayData>(jsonResult);
+							// Malformed JSON is caught here so the promise is still settled.
+							try
+							{
+								result = JsonConvert.DeserializeObject<GatewayData>(jsonResult);
+							}
+							catch (JsonException e)
+							{
+								error = e.Message;
+							}
 						}
 						else
 						{
