@@ -31,7 +31,7 @@ namespace PELSALIA.Millennium {
 				// The march is implanted at the target tile in region 0, with no elapsed time at
 				// start.
 				UpdatedMarch updatedMarch = new UpdatedMarch {
-					Reason = MarchUpdateReason.MARCH_UPDATE_REASON_RECALL_CLIENT,
+					Reason = UpdateReason,
 					March =  new March {
 						MarchData = CreateMarchData(),
 						Status = MarchStatus.MARCH_STATUS_IMPLANTED,
