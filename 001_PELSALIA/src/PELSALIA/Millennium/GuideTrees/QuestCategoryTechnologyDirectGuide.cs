@@ -43,6 +43,7 @@ namespace PELSALIA.Millennium.GuideTrees
             BuildingCharacteristicWodId = 0;
             SlotWodId = 0;
             BuildingLevelWodId = 0;
+            IsStartResearchQuest = false;
             CurrentSelectedItemWodId = 0;
             PreviousSelectedItemWodId = 0;
             MaxItemValueAllowed = 0;
@@ -63,8 +64,8 @@ namespace PELSALIA.Millennium.GuideTrees
             QuestBaseQuestHandler baseQuestHandler = Systems.Get<QuestsSystem>().BaseQuestHandler;
             BaseQuestCharacteristicsWod questBaseQuestCharacteristics = baseQuestHandler.GetBaseQuestCharacteristicWod_System(questWodId);
 
-            // IsStartResearchQuest is not cleared in ResetFields, so with no characteristics it
-            // keeps the previous run's value.
+            // IsStartResearchQuest is cleared in ResetFields, so with no characteristics it
+            // stays false.
             if (questBaseQuestCharacteristics != null)
             {
                 IsStartResearchQuest = questBaseQuestCharacteristics.CompletingCondition.TypeWodId == _researchStartedRequirementTypeWodId.Id;
