@@ -48,7 +48,7 @@ namespace PELSALIA.Millennium.GuideTrees
         public int SlotWodId { get; set; }
 
         /// <summary>
-        /// Not cleared in ResetFields; only set when the quest characteristics are found.
+        /// Cleared in ResetFields; only set to true when the quest characteristics are found.
         /// </summary>
         public bool IsStartTrainingQuest { get; set; }
 
@@ -84,6 +84,7 @@ namespace PELSALIA.Millennium.GuideTrees
             CurrentSelectedItemWodId = 0;
             PreviousSelectedItemWodId = 0;
             MaxItemValueAllowed = 0;
+            IsStartTrainingQuest = false;
         }
 
         protected override void BeginGuide(int questWodId)
