@@ -212,8 +212,8 @@ namespace PELSALIA.Millennium
                 var piece = Model.Contents[i];
                 if (_consumablesSystem.GetConsumableByWod(piece.WodId) != null)
                 {
-                    // HighlightItems must not be null here, unlike in the details dialog.
-                    rewardParameters.Add(new ElroRia.Millenium.Consumables.Widgets.ConsumableRewardEntryParameters(piece.WodId, (int)piece.Amount, Model.HighlightItems.Contains(piece.WodId)));
+                    // HighlightItems may be null here, as in the details dialog, meaning nothing is highlighted.
+                    rewardParameters.Add(new ElroRia.Millenium.Consumables.Widgets.ConsumableRewardEntryParameters(piece.WodId, (int)piece.Amount, Model.HighlightItems != null && Model.HighlightItems.Contains(piece.WodId)));
                 }
             }
 
