@@ -23,6 +23,7 @@ namespace PELSALIA.Millennium
         {
             // Hides the footer during initialization, before the screen is activated.
             EventsManager.SendEvent(this.ChangeHudFooterVisibilityEvent.Set(false));
+            EventsManager.SendEvent(new GameFlowStepEvent(_interstitialTrackingStart));
 
             return base.InitializeData();
         }
