@@ -30,6 +30,7 @@ namespace PELSALIA.Millennium
 		private WallHighlight _wallHighlight;
 
 		private Widget _tutorialHintInstance;
+		private int _hintRequestId;
 		private WaitForSeconds _waitForSecondsToHideDisplay;
 		private Type[] _listeningToEventTypeToCancel;
 
@@ -109,7 +110,7 @@ namespace PELSALIA.Millennium
 				yield return _waitForSecondsToHideDisplay;
 			}
 
-			// Without a hint the timer does nothing, and the highlight stays up.
+			// Without a hint the timer removes the highlight straight away.
 			if (_tutorialHintInstance != null)
 			{
 				PlayableMoonshots tutorialMoonshots = GetMainPlayableOnHint();
@@ -124,6 +125,10 @@ namespace PELSALIA.Millennium
 				{
 					OnCancelTimedHighlightReceived();
 				}
+			}
+			else
+			{
+				OnCancelTimedHighlightReceived();
 			}
 		}
 
@@ -271,6 +276,7 @@ namespace PELSALIA.Millennium
 			StopAllCoroutines();
 			RemoveCancelTypedHighlight();
 			_waitForSecondsToHideDisplay = null;
+			_hintRequestId++;
 
 			if (_tutorialHintInstance != null)
 			{
@@ -283,8 +289,14 @@ namespace PELSALIA.Millennium
 
 		private void DisplayHintOnUiElement(RectTransform rectTransform, TutorialHintParameters hintParameters, float yOffset)
 		{
+			int requestId = _hintRequestId;
 			AssetProvider.GetWidget(_tutorialHint, hintParameters, rectTransform).Then((Widget widget) => 
 			{
+				if (requestId != _hintRequestId)
+				{
+					widget.Dispose();
+					return;
+				}
 				_tutorialHintInstance = widget;
 				RectTransform hintRectTransform = widget.GetComponent<RectTransform>();
 
@@ -306,8 +318,14 @@ namespace PELSALIA.Millennium
 			// 800 becomes 400.
 			position /= GetComponentInParent<CanvasScaler>().transform.lossyScale.x;
 
+			int requestId = _hintRequestId;
 			AssetProvider.GetWidget(_tutorialHint, hintParameters.SetPosition(position), transform).Then((Widget widget) =>
 			{
+				if (requestId != _hintRequestId)
+				{
+					widget.Dispose();
+					return;
+				}
 				_tutorialHintInstance = widget;
 			}, null);
 		}
