@@ -108,8 +108,8 @@ namespace PELSALIA.Millennium.Hud
         {
             _boostedGlowTweener.Play();
             _boostedGlow.gameObject.SetActive(true);
-            // The text holder is shown only together with the glow, so the countdown text is
-            // visible only while the event is boosted and running.
+            // The text holder is shown with or without the glow, so the countdown text is
+            // visible both before the event starts and while it runs.
             _textHolder.SetActive(true);
         }
 
@@ -117,7 +117,7 @@ namespace PELSALIA.Millennium.Hud
         {
             _boostedGlowTweener.Stop();
             _boostedGlow.gameObject.SetActive(false);
-            _textHolder.SetActive(false);
+            _textHolder.SetActive(true);
         }
     }
 }
