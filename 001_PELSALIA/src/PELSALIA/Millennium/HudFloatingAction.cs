@@ -60,6 +60,8 @@ namespace PELSALIA.Millennium
 
         private GameStateEnum _currentGameState;
 
+        private bool _slotsVisible = true;
+
         private Dictionary<string, HudFloatingActionSlotContentBehaviour> _slotContentBehaviours;
 
         protected override IPromise InitializeData()
@@ -76,13 +78,17 @@ namespace PELSALIA.Millennium
 
             var behaviorBoostWidgetIcon = _boostButtonSlotContentBehaviour;
             // The boost button's action and icon are set on its parameters before spawning, so the
-            // first spawn already shows the right icon. Only the shield state is checked here, not
-            // the beginner boost.
+            // first spawn already shows the right icon. The beginner boost takes precedence over
+            // the shield state.
             var behaviorBoostWidgetModel = behaviorBoostWidgetIcon.SlotParameters as FloatingActionButtonDefaultParameters;
             if (behaviorBoostWidgetModel != null)
             {
                 behaviorBoostWidgetModel.Action = BoostScreenButtonPressed;
-                behaviorBoostWidgetModel.Icon = IsPeaceShieldAcitve ? PeaceShieldIcon : BoostIcon;
+                behaviorBoostWidgetModel.Icon = Systems.Get<MillenniumBuffsSystem>().HasBeginnersBoost() ?
+                    NewbieBoostIcon
+                    : IsPeaceShieldAcitve ?
+                        PeaceShieldIcon
+                        : BoostIcon;
             }
 
             // Takes the rect transforms of the slot prefabs as they are now, before any tween or
@@ -151,6 +157,7 @@ namespace PELSALIA.Millennium
 
         private void OnSetVisibleRightFloatingActionsEvent(SetVisibleRightFloatingActionsEvent eventData)
         {
+            _slotsVisible = eventData.Visible;
             foreach (var hudFloatingActionSlotContentBehaviour in _slotContentBehaviours.Values)
             {
                 // Visibility still passes through CanBeVisible, so showing everything cannot bring
@@ -190,7 +197,7 @@ namespace PELSALIA.Millennium
                 // after the guid is set.
                 SpawnContentInLayout(slotContent, eventData.Parameters != null ? eventData.Parameters : behaviour.Parameters)
                     .Then(widget => { ((IHudFloatingActionWidget)widget).SlotGuid = eventData.SlotGuid; })
-                    .Then(() => { SetSlotVisible(eventData.SlotGuid, true); });
+                    .Then(() => { SetSlotVisible(eventData.SlotGuid, _slotsVisible); });
             }
         }
 
@@ -277,10 +284,10 @@ namespace PELSALIA.Millennium
         private void SetVisibilityForGameState()
         {
             // Only slots listed in the config are re-evaluated. Others keep their current
-            // visibility.
+            // visibility; a hide sent through the visibility event stays.
             for (var i = 0; i < _notAllowedGameStatesBySlot.Count; i++)
             {
-                SetSlotVisible(_notAllowedGameStatesBySlot[i].SlotGuid.Guid);
+                SetSlotVisible(_notAllowedGameStatesBySlot[i].SlotGuid.Guid, _slotsVisible);
             }
         }
 
