@@ -115,7 +115,7 @@ namespace ElroRia.Moonshots.Shared
                 _layoutElement.preferredWidth = size.ButtonWidth;
             }
 
-            rectTransform.sizeDelta = new Vector2(size.ButtonWidth, size.ButtonHeight);
+            rectTransform.sizeDelta = size.Expanding ? Vector2.zero : new Vector2(size.ButtonWidth, size.ButtonHeight);
             _fill.sprite = size.Fill;
             _shadow.sprite = size.Shadow;
             _decoration.sprite = size.Decoration;
