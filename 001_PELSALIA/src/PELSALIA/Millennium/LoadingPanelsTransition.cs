@@ -29,7 +29,7 @@ namespace PELSALIA.Millennium
 
         private void OnPlayLoadingPanelsTransitionOut(PlayLoadingPanelsTransitionOut eventData)
         {
-            PlayLoadingPanelsTransition(eventData.OnComplete, true);
+            PlayLoadingPanelsTransition(eventData.OnComplete, false);
         }
 
         private void PlayLoadingPanelsTransition(Action onComplete, bool forward = true)
