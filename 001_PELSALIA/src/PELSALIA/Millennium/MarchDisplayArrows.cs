@@ -130,7 +130,10 @@ namespace PELSALIA.Millennium
             CurrentSegment = GetCurrentSegment();
             // This is the straight-line origin-to-target speed, not the path speed. It is used
             // only to animate the arrows.
-            Speed = Vector3.Distance(Origin, Target) / March.DurationData.SecondsDuration;
+            if (March.DurationData != null)
+            {
+                Speed = Vector3.Distance(Origin, Target) / March.DurationData.SecondsDuration;
+            }
         }
 
         protected int GetCurrentSegment(int index = 0)
@@ -252,6 +255,11 @@ namespace PELSALIA.Millennium
         /// </summary>
         protected void UpdateCurrentMarchLine(Vector3 position)
         {
+            if (ShowAllSegments && Lines.Count > GetRemainingSegments())
+            {
+                UpdateMarchLines();
+                return;
+            }
             RemoveExtraLines();
             if (LineComponents.Count > 0 && Segments.Count > CurrentSegment)
             {
