@@ -357,7 +357,7 @@ namespace PELSALIA.Millennium
                         target.VehicleMilitaryComponent.AimAt(LerpedPosition);
                     }
                 }
-                if (!target.Damaged)
+                if (animatorOverride && !target.Damaged)
                 {
                     target.UpdateMarchVehicleDamaged(true);
                 }
