@@ -124,7 +124,7 @@ namespace PELSALIA.Millennium
             Path = GetPath(marchModel.Segments);
             CurrentSegment = GetCurrentSegment();
 
-            if (march.CargoData != null)
+            if (march.CargoData != null && MarchDisplayTracker != null)
             {
                 MarchCargoComponent marchCargoComponent = MarchDisplayTracker.GetTrackable<MarchCargoComponent>(march.CargoData.CargoId);
                 if (marchCargoComponent != null)
@@ -146,7 +146,7 @@ namespace PELSALIA.Millennium
                 }
                 UpdateMarchVehicle(LerpedPosition, LerpedAngle);
                 VehicleComponent.Targetable = MarchSystem.IsMarchTargetable(March);
-                if(CargoComponent != null)
+                if(CargoComponent != null && March.CargoData != null)
                 {
                     UpdateMarchCargo(VehicleComponent.AttachPoint, VehicleComponent.ClickComponent, March.CargoData.CargoId, LerpedAngle); 
                 }
@@ -206,6 +206,10 @@ namespace PELSALIA.Millennium
 
         protected void GetCurrentDisplay()
         {
+            if (Path == null)
+            {
+                return;
+            }
             CurrentSegment = GetCurrentSegment(CurrentSegment);
             Path[CurrentSegment].GetDisplayAt(TimestampUtil.CurrentTime, out VehiclePosition, out VehicleAngle, out VehicleState);
 
@@ -284,7 +288,7 @@ namespace PELSALIA.Millennium
 
         protected void AddMarchCargo()
         {
-            MarchCargoComponent trackable = MarchDisplayTracker.GetTrackable<MarchCargoComponent>(March.CargoData.CargoId);
+            MarchCargoComponent trackable = MarchDisplayTracker != null ? MarchDisplayTracker.GetTrackable<MarchCargoComponent>(March.CargoData.CargoId) : null;
             if (trackable != null)
             {
                 trackable.TrackableShouldDispose = false;
@@ -298,7 +302,10 @@ namespace PELSALIA.Millennium
                 // tracker for later reuse.
                 CargoComponent = MarchDisplayPrefabs.MarchCargoPrefab.GetPoolObject().GetComponent<MarchCargoComponent>();
                 CargoComponent.Init(VehicleComponent.AttachPoint, VehicleComponent.ClickComponent, March.CargoData.CargoId);
-                MarchDisplayTracker.Track(CargoComponent);
+                if (MarchDisplayTracker != null)
+                {
+                    MarchDisplayTracker.Track(CargoComponent);
+                }
 
                 OrientMarchCargo(VehicleComponent.AttachPoint, VehicleComponent.Angle);
             }
@@ -396,7 +403,7 @@ namespace PELSALIA.Millennium
         public override void Remove(MarchRemovalReason reason = 0)
         {
             // If MarchCargoComponent is attached to this marchVehicle remove it
-            if(reason == MarchRemovalReason.Defeated && CargoComponent != null)
+            if(reason == MarchRemovalReason.Defeated && CargoComponent != null && MarchDisplayTracker != null)
             {
                 // Cargo is disposed only if it is still attached to this vehicle; cargo moved to
                 // another vehicle is just dropped from this one.
@@ -451,7 +458,10 @@ namespace PELSALIA.Millennium
             if (CargoComponent != null)
             {
                 // Cargo leaves the tracker here, so a later Show creates or finds it again.
-                MarchDisplayTracker.Remove(CargoComponent);
+                if (MarchDisplayTracker != null)
+                {
+                    MarchDisplayTracker.Remove(CargoComponent);
+                }
                 CargoComponent.gameObject.Recycle();
                 CargoComponent = null;
             }
