@@ -60,6 +60,12 @@ namespace PELSALIA.Millennium {
             AddListeners();
         }
 
+        void OnDestroy() {
+            if (_material != null) {
+                Destroy(_material);
+            }
+        }
+
         void OnDisable() {
             RemoveListeners();
             // Resetting the scroll means a re-enabled line starts its animation from zero.
@@ -103,12 +109,16 @@ namespace PELSALIA.Millennium {
                 // _offset is elapsed time; the scroll is _speed times that, plus a shift for the
                 // clipped part.
                 _offset += Time.deltaTime;
-				
+                ApplyTextureOffset();
+            }
+        }
+
+        void ApplyTextureOffset() {
+            if (_material != null) {
                 // The clip offset moves the pattern by the distance cut off the line, so the
                 // arrows do not jump when the visible segment changes.
                 var x = _speedNormalized.x * _tiling.x * _clipOffset;
                 var y = _speedNormalized.y * _tiling.y * _clipOffset;
-
                 _material.mainTextureOffset = new Vector2(x, y) + _speed * _offset;
             }
         }
@@ -189,7 +199,7 @@ namespace PELSALIA.Millennium {
             SetLength(Vector2.Distance(from, to));
             SetAngle(MarchDisplayHelper.GetAngle(from, to));
             Rescale();
-            UpdateLineAnimation();
+            ApplyTextureOffset();
         }
     }
 }
