@@ -43,8 +43,8 @@ namespace PELSALIA.Millennium
             // Reverse flips the heading by 180 degrees so the vehicle can travel the curve while
             // facing backwards.
             angle = MarchDisplayHelper.GetAngle(position, position + firstDerivative) + (Reverse ? 180 : 0);
-            // Always reports Moving; the stored State is not used here.
-            state = MarchPathVehicleState.Moving;
+            // Reports the stored State.
+            state = State;
         }
 
         public static void GetPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2, out Vector3 point, out Vector3 firstDerivative)
