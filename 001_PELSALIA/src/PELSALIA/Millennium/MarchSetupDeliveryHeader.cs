@@ -74,7 +74,7 @@ namespace PELSALIA.Millennium
         protected override void RemoveListeners()
         {
             // This can run after the model is gone, so null is checked first.
-            if (Model != null && _ubModel != null)
+            if (_ubModel != null)
             {
                 _ubModel.RemoveObserver(this);
             }
