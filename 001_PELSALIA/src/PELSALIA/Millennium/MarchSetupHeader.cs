@@ -223,11 +223,11 @@ namespace PELSALIA.Millennium
 
 			// Mining rate is summed per unit first, then scaled by the synergy for the miner count
 			// and the target's extraction coefficient. Dividing by MinerCount turns the synergy
-			// into a per-miner factor. With zero miners the division gives a non-finite factor,
-			// but the rate total is still zero.
+			// into a per-miner factor. With zero miners the factor is zero,
+			// so the rate total stays zero.
 			double synergy = MarchSystem.MarchHelper.GetSynergyGathering(UnitMinerClass.Id, MinerCount);
 			double coef = Systems.Get<WorldMapSystem>().WorldMapHelper.GetUnobtainiumExtractionRateCoef(Model.MarchSetupModel.Target);
-			double extractionRateWithSynergy = synergy * coef / MinerCount;
+			double extractionRateWithSynergy = MinerCount != 0 ? synergy * coef / MinerCount : 0;
 			MiningRate.ValueWithHero = (long)(MiningRate.ValueWithHero * extractionRateWithSynergy);
 			MiningRate.ValueWithoutHero = (long)(MiningRate.ValueWithoutHero * extractionRateWithSynergy);
 		}
