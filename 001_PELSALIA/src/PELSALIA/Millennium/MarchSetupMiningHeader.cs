@@ -90,7 +90,7 @@ namespace PELSALIA.Millennium
 			// Time to fill the smaller of the deposit and the load at the current rate. Example:
 			// deposit 300, load 150 and rate 2 give 75 s.
 			double miningTimePreview = Math.Min(veinCurrentResourceAmount, GetStatValue(UnobtainiumLoadCapacity)) / GetStatValue(MiningRate);
-			_miningTimeLongerThanVeinRemainingTime = miningTimePreview > veinRemainingTime;
+			_miningTimeLongerThanVeinRemainingTime = extractionRateCoef > 0 && miningTimePreview > veinRemainingTime;
 
 			VeinTimeText.Parameters.LocalizedText = veinRemainingTime.ToTimeString();
 
