@@ -269,6 +269,15 @@ namespace Millennium.Tests
 			Assert.Equal(8, _server.World.Marches[sent.MarchData.Id].March.MarchData.PrivateData.Army.Units.Single(u => u.WodId == 101).Amount);
 			// The base's units left with it.
 			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetOwnedCount(101) == 0);
+
+			// With wounded units waiting for a hospital the base has yet to build, the set-up opened again offers
+			// its heal shortcut, which cannot be pressed.
+			PlayerState.Add(_player.Hospitalized, 101, 3);
+			EventsManager.SendEvent<ElroRia.Millenium.PlayerBase.Events.PlayerBaseQueryEvent>(null);
+			GameStart.RunUntil(() => Systems.Get<UnitsSystem>().GetAvailableToHospitalizeUnits() == 3);
+			GameStart.RunUntilEvent<DeploymentInfoUpdatedEvent>(() => Press(Tap<EnemyPlayerBaseInfoBox>(enemy), "Attack"));
+			setup = Opened<MarchSetupScreen>();
+			Assert.False(Button(setup, "Heal").interactable);
 		}
 
 		[Fact]

@@ -323,13 +323,13 @@ namespace PELSALIA.Millennium {
                 // Returns -1 when no training building has finished its first construction. In
                 // that case the train shortcut is shown but cannot be pressed.
                 ActionTrain.As<DefaultButtonWidget>().Interactable = GetAnyConstructedTrainingBuildingSlotWodId() != -1;
+                ActionHeal.As<DefaultButtonWidget>().Interactable = GetAnyConstructedHospitalBuildingSlotWodId() != -1;
             }
         }
 
         string GetNoUnitsTextStr(bool hasUnitsInHospital) {
             if (!hasUnitsInHospital) {
-                // This returns the raw key rather than localized text, unlike the heal branch
-                // below.
+                // The key is returned as it is; the label's SetText localizes it.
                 return _noUnitsTrainText.Key;
             }
 
@@ -480,10 +480,14 @@ namespace PELSALIA.Millennium {
         void OnServerBaseDefenseCapacityUpdateEvent(ServerBaseDefenseCapacityUpdateEvent eventData) {
             for (int i = 0; i < eventData.BaseDefenseCapacities.Count; ++i) {
                 // Capacity is recalculated only for updates that concern this target.
-                // UnitSlotsLeft is reset to full, and existing selections in Units are not
-                // subtracted.
+                // UnitSlotsLeft is the new capacity minus the existing selections in Units.
                 if (eventData.BaseDefenseCapacities[i].Id == _marchModel.TargetWorldMapObjectId) {
-                    _marchModel.UnitSlotsLeft = _marchModel.MarchCapacity = GetMarchCapacity();
+                    _marchModel.MarchCapacity = GetMarchCapacity();
+                    long selectedUnits = 0;
+                    foreach (var kvp in _marchModel.Units) {
+                        selectedUnits += kvp.Value;
+                    }
+                    _marchModel.UnitSlotsLeft = _marchModel.MarchCapacity - selectedUnits;
                     EventsManager.SendEvent(new MarchSetupUpdatedEvent().Set(_marchModel));
                     break;
                 }
@@ -816,6 +820,7 @@ namespace PELSALIA.Millennium {
 
         void QueueMax() {
             _updating = true;
+            _minerCount = _militaryCount = 0;
 
             // Capacity is fetched again before filling, because rally, base defense or allied
             // march limits may have changed since the screen opened.
@@ -861,9 +866,9 @@ namespace PELSALIA.Millennium {
 
                     } else {
                         // Unqueued units that are owned are written as 0, so any earlier selection
-                        // of theirs is cleared. Their entry is still listed, but CurrentUnitCount
-                        // keeps the model's previous value, as CreateUnitParams read it before
-                        // this write.
+                        // of theirs is cleared. Their entry is still listed, with CurrentUnitCount
+                        // set to 0 to match the model.
+                        param.CurrentUnitCount = 0;
                         _marchModel.Units[wod.Id] = 0;
                     }
 
