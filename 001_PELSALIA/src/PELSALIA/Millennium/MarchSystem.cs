@@ -880,7 +880,7 @@ namespace PELSALIA.Millennium
 
 	  if (march.DurationData != null)
 	  {
-		marchSecondsUntilEnd = TimestampUtil.CurrentTime - march.DurationData.SecondsSinceStart + march.DurationData.SecondsDuration;
+		marchSecondsUntilEnd = march.DurationData.SecondsDuration - march.DurationData.SecondsSinceStart;
 	  }
 
 	  return marchSecondsUntilEnd;
