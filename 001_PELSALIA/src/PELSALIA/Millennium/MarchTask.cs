@@ -102,12 +102,12 @@ namespace PELSALIA.Millennium {
         }
 
         /// <summary>
-        /// Returning marches get their own icon name, built the same way as the label.
+        /// Returning marches get their own icon name, built from the same affix pattern as the label.
         /// </summary>
         public override string IconSprite {
             get {
                 if (IsReturning) {
-                    return Systems.Get<LocalizationSystem>().Text(Systems.Get<IAffixesHolder>().Affixes.TaskIconName.Format("returningmarch"));
+                    return Systems.Get<IAffixesHolder>().Affixes.TaskIconName.Format("returningmarch");
                 } else {
                     return base.IconSprite;
                 }
