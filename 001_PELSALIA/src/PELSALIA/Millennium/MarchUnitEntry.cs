@@ -101,8 +101,9 @@ namespace PELSALIA.Millennium
                 QuantitySlider.As<SliderWithInputField>().CurrentValue = newValue;
             }
             
-            // The count is floored, but the remaining amount below and the sent quantity use the
-            // unfloored value.
+            // The value is floored, so the count, the remaining amount below and the sent quantity
+            // all use the same whole number.
+            newValue = Mathf.Floor(newValue);
             Model.CurrentUnitCount = Mathf.FloorToInt(newValue);
 
             AmountText.As<LabelWidget>().SetTextRaw(
