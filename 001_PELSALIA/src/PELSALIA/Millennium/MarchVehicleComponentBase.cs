@@ -22,7 +22,7 @@ namespace PELSALIA.Millennium
         private string _playerName;
         private GameObject _notTargetableObject;
         private Vector3 _notTargetableOffset;
-        private bool _targetable;
+        private bool _targetable = true;
         private Attribution _attribution;
         private long _marchId;
 
@@ -221,13 +221,17 @@ namespace PELSALIA.Millennium
         }
 
         /// <summary>
-        /// This releases the overlays but keeps _playerName; _targetable, however, is left true, so
-        /// a marker is not restored on re-enable unless Targetable is set again.
+        /// This releases the overlays but keeps _playerName and _targetable, so OnEnable can
+        /// restore them.
         /// </summary>
         protected virtual void OnDisable()
         {
+            var playerName = _playerName;
+            var targetable = _targetable;
             PlayerName = null;
             Targetable = true;
+            _playerName = playerName;
+            _targetable = targetable;
 
             if (_marchClickComponent != null)
             {
