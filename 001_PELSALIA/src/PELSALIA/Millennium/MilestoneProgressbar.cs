@@ -157,13 +157,17 @@ namespace PELSALIA.Millennium
                 _progressbar.SetPrimaryFillValue(normalizedValue);
                 
                 // The secondary fill previews how far the bar reaches at the next milestone, so it
-                // is skipped once every threshold is complete.
+                // only matches the primary fill once every threshold is complete.
                 if (Model.Thresholds.Count > _nextMilestoneIndex)
                 {
                     // With 3 thresholds and an offset of 0.2, the next milestone at index 1 lies
                     // at 2 / 3.6, about 0.56.
                     float normalisedThresholdValue = Model.MilestoneStyleConfig.KeepSameDistanceBetweenThresholds ? (_nextMilestoneIndex + 1) / thresholdsAmount : (Model.Thresholds[_nextMilestoneIndex].ThresholdAmount / thresholdsAmount);
                     _progressbar.SetSecondaryFillValue(normalisedThresholdValue);
+                }
+                else
+                {
+                    _progressbar.SetSecondaryFillValue(normalizedValue);
                 }
             }
         }
@@ -214,6 +218,11 @@ namespace PELSALIA.Millennium
                 // With 3 thresholds and an offset of 0.2, the total is 3.6; at index 1 halfway
                 // through its slice this gives 0.5/3.6 + 1/3.6, about 0.42.
                 return progress * 1 / thresholdsAmount + normalisedAmount;
+            }
+            else if (Model.Thresholds.Count > 0 && _nextMilestoneIndex >= Model.Thresholds.Count)
+            {
+                // every threshold is reached, so the progress rests at the last threshold
+                return Model.Thresholds.Count / thresholdsAmount;
             }
             else if (Model.Thresholds.Count > 0)
             {
@@ -304,6 +313,11 @@ namespace PELSALIA.Millennium
                 }
             }
             
+            if (currentFinishedThreshold == Model.Thresholds.Count - 1)
+            {
+                _nextMilestoneIndex = Model.Thresholds.Count;
+            }
+
             // Nothing is reached yet, so only the first threshold is next up and the rest are
             // coming soon.
             if (currentFinishedThreshold < 0 && currentThresholdIndex > 0)
