@@ -380,7 +380,11 @@ namespace PELSALIA.Millennium
 
         public string GetPriceAsStringFromPriceId(int priceId)
         {
-            // Needs the game config already loaded; before that _gameConfig is null.
+            // Before the game config is loaded _gameConfig is null, and the price is unknown.
+            if (_gameConfig == null)
+            {
+                return _unknownPrice.Text();
+            }
             var offerPriceWod =
                 Array.Find(_gameConfig.OfferPrices, (OfferPriceWod offer) => offer.OfferPriceId == priceId);
             if (offerPriceWod != null)
@@ -388,7 +392,10 @@ namespace PELSALIA.Millennium
                 var charOffer = GetOfferCharacteristic(offerPriceWod.TargetOfferWodId);
                 // The package id is built by appending the price id to the characteristic's
                 // OfferId.
-                return GetPriceAsStringFromPackageId(charOffer.OfferId + priceId);
+                if (charOffer != null)
+                {
+                    return GetPriceAsStringFromPackageId(charOffer.OfferId + priceId);
+                }
             }
 
             return _unknownPrice.Text();
@@ -529,8 +536,8 @@ namespace PELSALIA.Millennium
 
             var offerPriceWod =
                 Array.Find(_gameConfig.OfferPrices, (OfferPriceWod offer) => offer.Id == offerWodId);
-            // Assumes a matching price entry exists; a missing one leaves offerPriceWod null.
-            if (offerPriceWod.HighlightItems != null && offerPriceWod.HighlightItems.Length > 0)
+            // A missing price entry leaves offerPriceWod null, and no items are highlighted.
+            if (offerPriceWod?.HighlightItems != null && offerPriceWod.HighlightItems.Length > 0)
             {
                 for (int i = 0; i < offerPriceWod.HighlightItems.Length; i++)
                 {
