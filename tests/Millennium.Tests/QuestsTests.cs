@@ -467,6 +467,18 @@ namespace Millennium.Tests
 			Assert.Equal(("Solo - Set 1", 0.9f), (bar.Title.text, bar.Progress.normalizedValue));
 			Assert.Equal(new[] { "100", "250", "600" }, bar.GetComponentsInChildren<MtfScoreIndicator>().Select(i => i.Text.text).ToArray());
 			Assert.All(bar.GetComponentsInChildren<MtfScoreIndicator>(), i => Assert.Equal(2f, i.Diamond.transform.localScale.x));
+
+			// The alliance's leaderboard (its goals' ranking button) lists the alliance by its members' points; a delivery's
+			// report asks for the rankings again, and the leaderboard shows the alliance's new points.
+			foreach (MtfScreen screen in Object.FindObjectsOfType<MtfScreen>())
+				Press(screen.GetComponentInLayoutSlot<ScreenTitleBarBase>("TitleBar").GetComponentInLayoutSlot<Widget>("Back"));
+			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() == null);
+			Systems.Get<MtfSystem>().ViewMtfLeaderboard(MtfSeasonType.Alliance);
+			Func<string[]> ranking = () => Object.FindObjectsOfType<MtfRankingEntry>().SelectMany(e => e.GetComponentsInChildren<LabelWidget>()).Select(Text).ToArray();
+			GameStart.RunUntil(() => ranking().SequenceEqual(new[] { "1", "Wardens", "700" }));
+			player.MtfPoints = 750;
+			EventsManager.SendEvent<MtfRankingsUpdateNecessaryEvent>(null);
+			GameStart.RunUntil(() => ranking().SequenceEqual(new[] { "1", "Wardens", "750" }));
 		}
 
 		[Fact]

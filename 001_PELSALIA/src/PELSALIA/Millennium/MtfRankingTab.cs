@@ -107,8 +107,15 @@ namespace PELSALIA.Millennium
 
         private void OnMtfRankingsUpdateNecessary(MtfRankingsUpdateNecessaryEvent data)
         {
-            // Always requests the player rankings, whatever the tab type.
-            _mtfSystem.QueryCurrentSeasonRankings();
+            // Requests the rankings matching the tab type.
+            if (Model.Type == MtfSeasonType.Regional)
+            {
+                _mtfSystem.QueryCurrentSeasonRankings();
+            }
+            else
+            {
+                _mtfSystem.QueryCurrentSeasonAlliancesRankings();
+            }
         }
 
         protected override void AddListeners()
