@@ -198,7 +198,7 @@ namespace PELSALIA.Millennium
 		{
 			if (Model.Type == MtfSeasonType.Alliance)
 			{
-				UpdateScorePoints(scoreUpdated.CurrentRegionalPoints, Model.Type);
+				UpdateScorePoints(scoreUpdated.CurrentAlliancesPoints, Model.Type);
 			}
 			else
 			{
