@@ -357,9 +357,9 @@ namespace PELSALIA.Millennium {
             // final index invalid.
             long pointsToTest = points + 1;
             for(i = 0; i < unobtaniniumPoints.Count - 1; i++) {
-                // HighRange is inclusive when the bands are built, but this test treats it as
-                // exclusive.
-                if (pointsToTest >= unobtaniniumPoints[i].LowRange && pointsToTest < unobtaniniumPoints[i].HighRange) {
+                // HighRange is inclusive when the bands are built, and this test treats it as
+                // inclusive too.
+                if (pointsToTest >= unobtaniniumPoints[i].LowRange && pointsToTest <= unobtaniniumPoints[i].HighRange) {
                     break;
                 }
             }
