@@ -39,15 +39,15 @@ namespace PELSALIA.Millennium
         private void PlayMusic()
         {
             print("PlayMusic");
-            currentClip = FindRandomClip();
+            currentClip = audioSource.isPlaying ? audioSource.clip : FindRandomClip();
 
             if (currentClip != null)
             {
                 PlayClip(currentClip, delay);
                 // Reschedules by method name, so renaming PlayMusic stops the loop. The next call
-                // comes clip length + 10 s from now. If the source is still playing then, PlayClip
+                // comes delay + clip length + 10 s from now. If the source is still playing then, PlayClip
                 // only logs a warning.
-                Invoke("PlayMusic", currentClip.length + 10.0f);
+                Invoke("PlayMusic", delay + currentClip.length + 10.0f);
             }
         }
 
