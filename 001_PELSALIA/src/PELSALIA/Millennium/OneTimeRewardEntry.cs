@@ -65,6 +65,8 @@ namespace PELSALIA.Millennium {
       AmountLabel.Parameters.LocalizedText = _handler.GetFormattedRewardAmount(Model.AmountLocalizedText);
       AmountLabel.As<LabelWidget>().ApplyParameters(AmountLabel.Parameters);
       DescriptionLabel.As<LabelWidget>().ApplyParameters(DescriptionLabel.Parameters);
+      _handler.GetIconWidget().Then(OnIconWidgetLoaded, FailCallback);
+      _layoutInstance.GetSlot(AmountLabel).gameObject.SetActive(Model.Amount > 0);
     }
   }
 }
