@@ -29,8 +29,8 @@ namespace PELSALIA.Millennium
             {
                 var widget = widgets[i];
                 var hasText = widget as IHasText;
-                // && binds tighter than ||, so a null key matches the first widget of any kind.
-                if (hasText != null && hasText.LocalizationKey == _localizationKey || _localizationKey == null)
+                // Only a DefaultButtonWidget is matched; a null key matches the first such button.
+                if (widget is DefaultButtonWidget && (_localizationKey == null || hasText != null && hasText.LocalizationKey == _localizationKey))
                 {
                     PerformAction(widget);
                     return true;
@@ -41,8 +41,7 @@ namespace PELSALIA.Millennium
 
         void PerformAction(Widget targetWidget)
         {
-            // The cast gives null for a widget that is not a DefaultButtonWidget, and
-            // SetInlineText is then called on null.
+            // Only DefaultButtonWidget targets are passed here, so the cast is not null.
             OverrideTimer(targetWidget as DefaultButtonWidget);
             End();
         }
