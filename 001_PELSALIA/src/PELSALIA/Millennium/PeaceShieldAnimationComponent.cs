@@ -173,7 +173,7 @@ namespace PELSALIA.Millennium
             _animationSequence.Playables.Clear();
             // Slow pulses are added only while elapsed time is under the slow phase, or when the
             // sequence is empty.
-            if ((SecondsLeftForSlowPulse - remainingTime > 0 && remainingTime > SecondsLeftForFastPulse) || isEmpty)
+            if (SecondsLeftForSlowPulse - remainingTime > 0 || isEmpty)
             {
                 for (int i = 0; i < SecondsLeftForSlowPulse - remainingTime; i++)
                 {
@@ -183,10 +183,10 @@ namespace PELSALIA.Millennium
                 }
             }
 
-            if (SecondsLeftForFastPulse - remainingTime <= 0 && remainingTime <= SecondsLeftForFastPulse) return;
-            // Example with defaults: remainingTime 2 gives (5 - 2) * 2 = 6 fast fades; at 5 or
-            // more it gives 10.
-            var numberOfFastPulses = remainingTime >= SecondsLeftForFastPulse ? SecondsLeftForFastPulse * 2 : (SecondsLeftForFastPulse - remainingTime) * 2;
+            if (_totalDuration - remainingTime < 0) return;
+            // Example with defaults: remainingTime 27 gives (30 - 27) * 2 = 6 fast fades; at 25 or
+            // less it gives 10.
+            var numberOfFastPulses = remainingTime <= SecondsLeftForSlowPulse ? SecondsLeftForFastPulse * 2 : (_totalDuration - remainingTime) * 2;
             for (int i = 0; i < numberOfFastPulses; i++)
             {
                 _animationSequence.Playables.Add(i % 2 == 0
