@@ -480,14 +480,10 @@ namespace PELSALIA.Millennium {
         void OnServerBaseDefenseCapacityUpdateEvent(ServerBaseDefenseCapacityUpdateEvent eventData) {
             for (int i = 0; i < eventData.BaseDefenseCapacities.Count; ++i) {
                 // Capacity is recalculated only for updates that concern this target.
-                // UnitSlotsLeft is the new capacity minus the existing selections in Units.
+                // UnitSlotsLeft is the new capacity minus the units selected, the miner and military counts.
                 if (eventData.BaseDefenseCapacities[i].Id == _marchModel.TargetWorldMapObjectId) {
                     _marchModel.MarchCapacity = GetMarchCapacity();
-                    long selectedUnits = 0;
-                    foreach (var kvp in _marchModel.Units) {
-                        selectedUnits += kvp.Value;
-                    }
-                    _marchModel.UnitSlotsLeft = _marchModel.MarchCapacity - selectedUnits;
+                    _marchModel.UnitSlotsLeft = _marchModel.MarchCapacity - (_minerCount + _militaryCount);
                     EventsManager.SendEvent(new MarchSetupUpdatedEvent().Set(_marchModel));
                     break;
                 }

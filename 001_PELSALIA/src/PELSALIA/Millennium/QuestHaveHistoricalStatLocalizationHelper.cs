@@ -52,8 +52,7 @@ namespace PELSALIA.Millennium
             recordParameterWod.Type == RecordParameterType.MainBaseStat)
         {
           // Daily quests name the target's class so one text covers every unit of that class.
-          if (!string.IsNullOrEmpty(questCharacteristic.CustomLocalisationString) &&
-              questCharacteristic.CustomLocalisationString.Contains(DAILYQUEST_IDENTIFIER))
+          if (HasDailyQuestCustomLocalization(questCharacteristic))
           {
             var targetName = DailyQuestExceptions(recordParameterWod);
             return Systems.Get<LocalizationSystem>().Text(questCharacteristic.GetName(), targetName);

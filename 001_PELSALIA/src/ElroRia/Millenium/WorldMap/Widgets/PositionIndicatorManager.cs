@@ -111,10 +111,11 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 	    /// </summary>
 	    public bool IsVisible( Vector3 position )
 	    {
-		    if ( Camera.main != null )
+		    var camera = Camera.main;
+		    if ( camera != null )
 		    {
-			    var screenPoint = Camera.main.WorldToScreenPoint( position );
-			    return screenPoint.z > 0 && screenPoint.x >= 0 && screenPoint.x <= Camera.main.pixelWidth && screenPoint.y >= 0 && screenPoint.y <= Camera.main.pixelHeight;
+			    var screenPoint = camera.WorldToScreenPoint( position );
+			    return screenPoint.z > 0 && screenPoint.x >= 0 && screenPoint.x <= camera.pixelWidth && screenPoint.y >= 0 && screenPoint.y <= camera.pixelHeight;
 		    }
 		    return false;
 	    }

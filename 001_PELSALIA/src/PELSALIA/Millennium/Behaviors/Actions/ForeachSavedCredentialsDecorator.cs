@@ -31,19 +31,20 @@ namespace PELSALIA.Millennium.Behaviors.Actions
             base.OnStart();
 
             // With an empty list nothing is saved here and CanExecute then skips the loop.
-            var hasCredential = this._executionCount < this.Credentials.Value.SavedPlayerIds.Count;
-            if (hasCredential)
+            var targetPlayerCredentials = this._executionCount < this.Credentials.Value.SavedPlayerIds.Count
+                ? this.Credentials.Value.SavedPlayerIds[this._executionCount]
+                : null;
+            if (targetPlayerCredentials != null)
             {
-                var targetPlayerCredentials = this.Credentials.Value.SavedPlayerIds[this._executionCount];
                 Systems.Get<ISave>().Save("PlayerId", targetPlayerCredentials.PlayerId);
             }
 
             // Worldmap debugger input stays disabled for the whole loop and is re-enabled only in
             // OnEnd.
             EventsManager.SendEvent<DisableWorldmapDebuggerUserInputEvent>(null);
-            if (hasCredential)
+            if (targetPlayerCredentials != null)
             {
-                EventsManager.SendEvent(new StartedChildInForeachSavedCredentialDecoratorEvent().Set(this.Credentials.Value.SavedPlayerIds[this._executionCount].PlayerId));
+                EventsManager.SendEvent(new StartedChildInForeachSavedCredentialDecoratorEvent().Set(targetPlayerCredentials.PlayerId));
             }
         }
 

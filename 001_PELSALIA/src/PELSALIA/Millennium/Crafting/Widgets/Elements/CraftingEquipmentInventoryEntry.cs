@@ -82,7 +82,6 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
 			_moreSlotsContent.SetActive(!actualContent && moreSlots);
 			if (!actualContent && moreSlots)
 			{
-				_moreSlotsContent.SetActive(true);
 				_moreSlotsText.text = _localizationSystem.Text(_craftingButtonUnlockMoreSlotsLocKey);
 			}
 
