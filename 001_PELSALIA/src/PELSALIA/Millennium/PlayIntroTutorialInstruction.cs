@@ -14,6 +14,12 @@ namespace PELSALIA.Millennium
             EventsManager.AddListener<TutorialIntroCompletedEvent>(OnTutorialIntroCompletedEvent);
             // FindObjectOfType returns null when no TutorialIntroManager is in the scene.
             _introManager = Object.FindObjectOfType<TutorialIntroManager>();
+            if (_introManager == null)
+            {
+                EventsManager.RemoveListener<TutorialIntroCompletedEvent>(OnTutorialIntroCompletedEvent);
+                End();
+                return;
+            }
             _introManager.StartIntro();
         }
 
