@@ -178,10 +178,14 @@ namespace PELSALIA.Millennium
 				StatId = statId,
 				DisplayInfos = new List<StatDisplayInfo>()
 			};
-			// Plain and OnTop are shown as one entry, using the Plain formatter.
+			// Plain and OnTop are shown as one entry, using the Plain formatter, or the OnTop one when no Plain modifier is shown.
 			if (modifiers.ContainsKey(StatModifierType.Plain) || modifiers.ContainsKey(StatModifierType.OnTop))
 			{
 				AddStatDisplayInfo(ref statDisplayEntry, modifiers, StatModifierType.Plain, sumModifiersFirstPlain + sumModifiersLast);
+				if (statDisplayEntry.DisplayInfos.Count == 0)
+				{
+					AddStatDisplayInfo(ref statDisplayEntry, modifiers, StatModifierType.OnTop, sumModifiersFirstPlain + sumModifiersLast);
+				}
 			}
 			AddStatDisplayInfo(ref statDisplayEntry, modifiers, StatModifierType.Additive, sumModifiersAll, 1);
 			AddStatDisplayInfo(ref statDisplayEntry, modifiers, StatModifierType.Multiplicative, multModifierAll, 1);
