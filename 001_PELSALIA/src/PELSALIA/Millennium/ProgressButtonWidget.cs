@@ -43,8 +43,8 @@ namespace PELSALIA.Millennium
         
         private void UpdateValueAndText(ProgressButtonParameters parameters)
         {
-            // Reads the value from Model rather than from the parameters passed in.
-            SetValue(Model.Value);
+            // Reads the value from the parameters passed in, since Model is not updated here.
+            SetValue(parameters.Value);
             // A localization key takes precedence over the plain localized text.
             SetText(parameters.LocId != null ? parameters.LocId.Key : parameters.LocalizedText);
         }
