@@ -160,8 +160,9 @@ namespace PELSALIA.Millennium
 			OwnerText.As<LabelWidget>().UpdateData(OwnerText.Parameters);
 			TargetText.As<LabelWidget>().UpdateData(TargetText.Parameters);
 			BaseText.As<LabelWidget>().UpdateData(BaseText.Parameters);
-			// The capacity bar gets new parameters but is not pushed an update here.
+			// The capacity bar is pushed its new parameters along with the other widgets.
 			RallyProgressBar.As<TimeMultiTextProgressBar>().UpdateData(RallyProgressBar.Parameters);
+			CapacityProgressBar.As<MultiTextProgressBar>().UpdateData(CapacityProgressBar.Parameters);
 		}
 
 		private void OnEntryClick()
