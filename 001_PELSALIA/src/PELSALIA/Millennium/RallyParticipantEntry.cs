@@ -210,7 +210,7 @@ namespace PELSALIA.Millennium
         {
             // A row with no March counts as complete, so it shows the finished image instead of a
             // timer.
-            bool isMarchComplete = Model.March == null || !(Model.March.DurationData.SecondsSinceStart < Model.March.DurationData.SecondsDuration);
+            bool isMarchComplete = Model.March == null || Model.March.DurationData == null || !(Model.March.DurationData.SecondsSinceStart < Model.March.DurationData.SecondsDuration);
             ImageWidget image = RallyProgressImage.As<ImageWidget>();
             // The widgets may not be spawned yet when this runs, so each is null-checked.
             if (image != null)
