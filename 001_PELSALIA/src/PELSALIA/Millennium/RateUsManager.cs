@@ -139,7 +139,7 @@ namespace PELSALIA.Millennium
                 EventsManager.SendEvent(
                     new SpawnHudFloatingActionWidgetEvent().Set(_buttonSlot.Guid, _buttonParameters));
             }
-            else if (_hasRateAppFloatingButton && HasRatedApp)
+            else if (_hasRateAppFloatingButton && (HasRatedApp || !ShouldShowButtonByMiningRig))
             {
                 DisposeButton();
             }
