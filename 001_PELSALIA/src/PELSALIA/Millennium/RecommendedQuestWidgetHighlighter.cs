@@ -291,6 +291,10 @@ namespace PELSALIA.Millennium
             .Then(widget =>
             {
                 // Kept so HideHighlight can dispose it.
+                if (_tutorialHintInstance != null)
+                {
+                    _tutorialHintInstance.Dispose();
+                }
                 _tutorialHintInstance = widget;
                 RectTransform widgetRect = widget.GetComponent<RectTransform>();
                 int anchorValue = (hintParameters.HintVerticalAlign == TutorialHint.VerticalAlign.Top) ? 1 : 0;
