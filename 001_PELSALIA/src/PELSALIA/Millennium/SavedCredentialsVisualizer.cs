@@ -59,9 +59,16 @@ namespace PELSALIA.Millennium {
                 field.onEndEdit.AddListener(value =>
                 {
                     var c = this._savedCredentials.SavedPlayerIds[index];
-                    // Writes the edited id into the list in memory; long.Parse throws on
-                    // non-numeric text.
-                    c.PlayerId = long.Parse(value);
+                    // Writes the edited id into the list in memory; non-numeric text restores the
+                    // current id in the field.
+                    if (long.TryParse(value, out var parsedId))
+                    {
+                        c.PlayerId = parsedId;
+                    }
+                    else
+                    {
+                        field.text = c.PlayerId.ToString();
+                    }
                 });
             }
 
