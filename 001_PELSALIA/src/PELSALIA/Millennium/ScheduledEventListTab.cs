@@ -119,7 +119,7 @@ namespace PELSALIA.Millennium
             for (int i = 0; i < _events.Count; i++)
             {
                 EventCharacteristicsWod eventCharacteristics = _scheduledEventsSystem.GetEventCharacteristics(_events[i].Id.EventCharacteristicWodId);
-                if (eventCharacteristics.EventType == eventCharacteristicsType)
+                if (eventCharacteristics != null && eventCharacteristics.EventType == eventCharacteristicsType)
                 {
                     _eventsList.Parameters.EntriesParameters.Add(new ScheduledEventEntryParameters().Set(_events[i]));
                     _eventsList.Parameters.EntryPrefabs.Add(entryType);

@@ -92,8 +92,9 @@ namespace PELSALIA.Millennium
                 ScheduledEvent scheduledEvent = eventData.Events[i];
                 var characteristics = _scheduledEventsSystem.GetEventCharacteristics(scheduledEvent.Id.EventCharacteristicWodId);
 
-                // Personal events get no start or ending notifications.
-                if (characteristics.EventType != EventCharacteristicsType.Personal)
+                // Personal events and events with unknown characteristics get no start or ending
+                // notifications.
+                if (characteristics != null && characteristics.EventType != EventCharacteristicsType.Personal)
                 {
                     string title = _scheduledEventsSystem.Helper.GetTitle(scheduledEvent);
                     string icon = _scheduledEventsSystem.Helper.GetIcon(scheduledEvent);

@@ -336,8 +336,8 @@ namespace PELSALIA.Millennium
         }
 
         /// <summary>
-        /// Returns null for an unknown id. Callers such as the notification helper read fields from
-        /// the result without a null check.
+        /// Returns null for an unknown id. Some callers read fields from the result without a null
+        /// check.
         /// </summary>
         public EventCharacteristicsWod GetEventCharacteristics(int eventWodId)
         {
