@@ -62,11 +62,15 @@ namespace PELSALIA.Millennium
             _name.Parameters.Text = Model.RankingPlayer.Player != null ? Model.RankingPlayer.Player.Name : string.Empty;
             _points.Parameters.Text = Model.RankingPlayer.TotalPoints.ToQuantityStringFull();
             _ranking.Parameters.Text = Model.RankingPlayer.Position.ToString();           
-            // Without a player the icon keeps whatever sprite it already had, which can be the
-            // previous row's when the row is reused.
+            // Without a player the sprite id is cleared and the icon hidden (UpdateButtonVisible),
+            // so a reused row does not show the previous row's sprite.
             if (Model.RankingPlayer.Player != null)
             {
                 _icon.Parameters.SpriteId = Systems.Get<PlayerProfileSystem>().GetSpriteIdByIconId(Model.RankingPlayer.Player.Icon);            
+            }
+            else
+            {
+                _icon.Parameters.SpriteId = default;
             }
             // The action is reassigned on every refresh; since it is the same method, repeated
             // refreshes do not stack handlers.
@@ -78,9 +82,9 @@ namespace PELSALIA.Millennium
             _ranking.As<LabelWidget>().ApplyParameters(_ranking.Parameters);
             _name.As<LabelWidget>().ApplyParameters(_name.Parameters);
             _points.As<LabelWidget>().ApplyParameters(_points.Parameters);
-            _icon.As<ImageWidget>().ApplyParameters(_icon.Parameters);
+            _icon.As<ImageWidget>().UpdateData(_icon.Parameters);
             // The button parameters are not reapplied here, only the visibility that depends on
-            // ShowArrow.
+            // ShowArrow and the player.
             UpdateButtonVisible();
         }
 
@@ -88,6 +92,7 @@ namespace PELSALIA.Millennium
         {
             _arrow.As<ImageWidget>().Visible = Model.ShowArrow;
             _button.As<ExpandingButton>().Visible = Model.ShowArrow;
+            _icon.As<ImageWidget>().Visible = Model.RankingPlayer.Player != null;
         }
 
         protected override IPromise OnDataChanged()
