@@ -89,6 +89,7 @@ namespace PELSALIA.Millennium
 				else
 				{
 					item.UpdateData(itemParameters);
+					item.Visible = true;
 				}
 			}
 			else if (item != null)
@@ -113,6 +114,7 @@ namespace PELSALIA.Millennium
 				else
 				{
 					image.UpdateData(Image.Parameters);
+					image.Visible = true;
 				}
 			}
 			else if (image != null)
