@@ -122,9 +122,8 @@ namespace PELSALIA.Millennium
 
             if (eventCharacteristics != null)
             {
-                // The lookup key is the name exactly as given, while the map keys were lower-cased
-                // in Awake, so a name with capitals will not match.
-                this._actions.TryGetValue(eventCharacteristics.Name, out var action);
+                // The lookup key is lower-cased to match the map keys built in Awake.
+                this._actions.TryGetValue(eventCharacteristics.Name.ToLower(), out var action);
                 if (action != null)
                 {
                     action.GoToAction(this.Model.ScheduledEvent);
@@ -206,24 +205,26 @@ namespace PELSALIA.Millennium
 
         protected override IPromise InitializeData()
         {
-            // Unlike the screen, this method assumes the characteristics exist and dereferences
-            // them without a null check.
+            // Like the screen, missing characteristics leave the serialized defaults in place.
             var eventCharacteristics = this._scheduledEventsSystem.GetEventCharacteristics(this.Model.ScheduledEvent.Id.EventCharacteristicWodId);
-            this._eventType = eventCharacteristics.EventType;
-            
-            if (this._eventType == EventCharacteristicsType.Personal)
+            if (eventCharacteristics != null)
             {
-                this._leftTitle.Parameters.LocId = this._pointsTitleKey; 
-            }
-            else
-            {
-                this._leftTitle.Parameters.LocId = this._eventType == EventCharacteristicsType.Alliance
-                    ? this._rankAllianceKey
-                    : this._rankSoloKey;
-            }
+                this._eventType = eventCharacteristics.EventType;
 
-            // The banner sprite id is derived from the event name through the Banner affix format.
-            this._headerImage.Parameters.SpriteId = this._affixes.Banner.Format(eventCharacteristics.Name);
+                if (this._eventType == EventCharacteristicsType.Personal)
+                {
+                    this._leftTitle.Parameters.LocId = this._pointsTitleKey; 
+                }
+                else
+                {
+                    this._leftTitle.Parameters.LocId = this._eventType == EventCharacteristicsType.Alliance
+                        ? this._rankAllianceKey
+                        : this._rankSoloKey;
+                }
+
+                // The banner sprite id is derived from the event name through the Banner affix format.
+                this._headerImage.Parameters.SpriteId = this._affixes.Banner.Format(eventCharacteristics.Name);
+            }
 
             this._boostedWidget.AutoSpawn = this._scheduledEventsSystem.MtxHelper.IsBoosted(this.Model.ScheduledEvent);
 
