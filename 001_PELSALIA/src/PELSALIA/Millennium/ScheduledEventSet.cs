@@ -47,12 +47,12 @@ namespace PELSALIA.Millennium
         }
 
         /// <summary>
-        /// The entries are taken from the current Model, not from the incoming parameters, before
+        /// The entries are taken from the incoming parameters before
         /// the base class applies them.
         /// </summary>
         public override void ApplyParameters(ScheduledEventSetParameters parameters)
         {
-            this.Entries.Parameters.EntriesParameters = this.Model.Entries;
+            this.Entries.Parameters.EntriesParameters = parameters.Entries;
             this.Entries.As<EntryList>().UpdateData(this.Entries.Parameters);
 
             base.ApplyParameters(parameters);
