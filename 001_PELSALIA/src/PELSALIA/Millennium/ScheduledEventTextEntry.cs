@@ -35,17 +35,17 @@ namespace PELSALIA.Millennium
         {
             // A localization key takes precedence over preset localized text.
             var localizedText = parameters.LocalizationKey != null ? parameters.LocalizationKey.Text() : parameters.LocalizedText;
-            this.SetText(localizedText);
             this.SetTextStyle(parameters.TextStyle);
+            this.SetText(localizedText);
             this.SetBackgroundColor(parameters.BackgroundColor);
-            this.SetPadding(this.Model.Padding);
+            this.SetPadding(parameters.Padding);
         }
 
         public void SetText(string localizedText)
         {
             this.Model.LocalizedText = localizedText;
             // TextStyle must already be set, because it is read here and ApplyParameters sets the
-            // text before the style.
+            // style before the text.
             this.StyledTextComponent.Text = (this.Model.TextStyle.UpperCase)
                                                 ? localizedText.ToUpper()
                                                 : localizedText;
