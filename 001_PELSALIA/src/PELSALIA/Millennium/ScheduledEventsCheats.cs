@@ -162,7 +162,16 @@ namespace PELSALIA.Millennium
             {
                 var randomChoice = UnityEngine.Random.Range(0, events.Count);
                 var eventCharacteristics = scheduledEventsSystem.GetEventCharacteristics(events[randomChoice].Id.EventCharacteristicWodId);
+                if (eventCharacteristics == null)
+                {
+                    return;
+                }
+
                 var milestones = scheduledEventsSystem.GetMilestones(eventCharacteristics.Id);
+                if (milestones.Count == 0)
+                {
+                    return;
+                }
 
                 // Sets the cap one point above the last milestone, so a random draw can reach full
                 // completion.
@@ -272,7 +281,7 @@ namespace PELSALIA.Millennium
                 result.Add(new RankingAlliance
                 {
                     Position = (i + RANKING_OFFSET),
-                    TotalPoints = (i),
+                    TotalPoints = count - i,
                     Alliance = new Alliance
                     {
                         AllianceId = MockUtilities.Random(int.MaxValue),
