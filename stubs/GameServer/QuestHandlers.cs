@@ -845,7 +845,7 @@ namespace GameServer
 
         /// <summary>
         /// The points the units the player trains give in the events running now. The milestones
-        /// the points pass, as the client counts them (above the points before, below the points
+        /// the points pass, as the client counts them (above the points before, up to the points
         /// after), are granted, and the player told (notice 163).
         /// </summary>
         public static void AwardEventPoints(Server server, PlayerState player, int unitWodId, long amount)
@@ -860,7 +860,7 @@ namespace GameServer
                 long before = Points(player, running.Id);
                 player.EventPoints[running.Id] = before + (long)(points * amount);
                 List<Stat> stats = new List<Stat>();
-                List<QuestRules.EventReward> passed = characteristic.Milestones.FindAll(m => m.From > before && m.From < Points(player, running.Id));
+                List<QuestRules.EventReward> passed = characteristic.Milestones.FindAll(m => m.From > before && m.From <= Points(player, running.Id));
                 passed.ForEach(milestone => stats.AddRange(Give(world, player, milestone.Contents)));
                 if (passed.Count > 0)
                     server.PushTo(player, 163, new EventProgressNotice { Event = Event(world, player, running), StatChanges = stats, ConsumableInventory = player.ConsumableList() }.ToBytes());

@@ -494,10 +494,10 @@ namespace PELSALIA.Millennium
 			for (int i = milestones.Count - 1; i >= 0; --i)
 			{
 				var point = milestones[i].CumulativePointsRequired;
-				// Both bounds are exclusive, so a milestone reached with exactly the new point
-				// total is not paid here, and one exactly at pointsBefore is not paid again.
-				// Example: before 100, now 250, milestones 100, 200, 250 pay only 200.
-				if (point > pointsBefore && point < eventPoints)
+				// The lower bound is exclusive and the upper inclusive, so a milestone reached with
+				// exactly the new point total is paid here, and one exactly at pointsBefore is not
+				// paid again. Example: before 100, now 250, milestones 100, 200, 250 pay 200 and 250.
+				if (point > pointsBefore && point <= eventPoints)
 				{
 					AddRewards(ref rewards, milestones[i]);
 				}
