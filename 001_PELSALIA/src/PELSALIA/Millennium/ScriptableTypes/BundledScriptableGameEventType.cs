@@ -29,9 +29,19 @@ namespace PELSALIA.Millennium.ScriptableTypes
 
 		public bool IsAssetValid()
 		{
-			// The length check only repeats the array size, so validity here only requires that
-			// the array is serialized.
-			return _bundledGameEventTypes != null && GetEventTypes().Length == _bundledGameEventTypes.Length;
+			// Validity requires that the array is serialized and every slot resolves to an event type.
+			if (_bundledGameEventTypes == null)
+			{
+				return false;
+			}
+			for (int i = 0; i < _bundledGameEventTypes.Length; i++)
+			{
+				if (_bundledGameEventTypes[i] == null || _bundledGameEventTypes[i].GetEventType() == null)
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 	}
 }
