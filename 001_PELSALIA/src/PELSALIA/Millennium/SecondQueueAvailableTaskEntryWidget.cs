@@ -133,7 +133,16 @@ namespace PELSALIA.Millennium
 					// Background spawns before the label so the label sits on top of it.
 					return Promise.Sequence(
 							() => SpawnContentInLayout(ExpirationBackground, ExpirationBackground.Parameters),
-							() => SpawnContentInLayout(ExpirationTimer, ExpirationTimer.Parameters));
+							() => SpawnContentInLayout(ExpirationTimer, ExpirationTimer.Parameters))
+						.Then(() =>
+						{
+							_expirationTimerWidget = ExpirationTimer.As<LabelWidget>();
+							if (_updateHandler != null)
+							{
+								_updateHandler.StopUpdate();
+								_updateHandler.StartUpdate(0f);
+							}
+						});
 				}
 
 				// The label already exists, so the tick is restarted to show the new finish time
