@@ -433,7 +433,11 @@ namespace PELSALIA.Millennium
 
                         // Re-enables scouting that InitializeData disabled for lack of a cost.
                         // Nothing here turns it off again if the new level still has no cost.
-                        ActionBar.As<GenericActionBar>().GetButton(1).Interactable = true;
+                        ActionBar.Parameters.Buttons[1].Enabled = true;
+                        if (ActionBar.As<GenericActionBar>() != null)
+                        {
+                            ActionBar.As<GenericActionBar>().GetButton(1).Interactable = true;
+                        }
                     }
                 }
             }
