@@ -83,6 +83,11 @@ namespace PELSALIA.Millennium
 			this.RemoveListeners();
 		}
 
+		private void OnDestroy()
+		{
+			Destroy();
+		}
+
 		private void AddListeners()
 		{
 			UpdatesManager.AddUpdate(UpdateSpecialChests);
