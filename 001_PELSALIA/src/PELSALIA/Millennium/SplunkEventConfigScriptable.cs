@@ -54,9 +54,9 @@ namespace PELSALIA.Millennium
             try
             {
                 // Enum.Parse accepts numeric strings even when they are not defined members, so
-                // this check only fails on text that cannot be parsed.
+                // the id is also checked against the defined members.
                 Enum.Parse(typeof(SplunkEventEnum), EventId.ToString());
-                return true;
+                return Enum.IsDefined(typeof(SplunkEventEnum), (SplunkEventEnum)EventId);
             }
             catch (Exception e)
             {
