@@ -93,13 +93,13 @@ namespace PELSALIA.Millennium
 		
 		private string TextFormat(double value, IModifierStatFormatter formatter, string format)
 		{
+			if (formatter != null && (formatter.Type == StatModifierType.Additive || formatter.Type == StatModifierType.Multiplicative))
+			{
+				value -= 1;
+			}
 			if (formatter == null || string.IsNullOrEmpty(format))
 			{
 				return value.ToQuantityString();
-			}
-			if (formatter.Type == StatModifierType.Additive || formatter.Type == StatModifierType.Multiplicative)
-			{
-				value -= 1;
 			}
 			return _localizationSystem.FormattedNumber(value, format);
 		}
