@@ -17,12 +17,13 @@ namespace PELSALIA.Millennium
                 int totalOrder = 0;
                 for (int i = 0; i < recommendSlots.Count; i++)
                 {
-                    // Adds the expected orders 1, 2, 3 and subtracts the stored ones, so three
-                    // slots with orders 1, 2, 3 sum to zero. Only the total is compared, so orders
-                    // 3, 2, 1 or 2, 2, 2 also pass; an empty slot list passes too.
-                    totalOrder += i + 1;
+                    // Counts slots whose stored order differs from the expected order 1, 2, 3,
+                    // so three slots with orders 1, 2, 3 give zero; an empty slot list passes too.
                     var slot = recommendSlots[i];
-                    totalOrder -= slot.GuidanceOrder;
+                    if (slot.GuidanceOrder != i + 1)
+                    {
+                        totalOrder++;
+                    }
                 }
 
                 if (totalOrder != 0)
