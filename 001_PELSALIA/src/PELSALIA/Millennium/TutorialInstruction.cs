@@ -16,6 +16,8 @@ namespace PELSALIA.Millennium
 		public TutorialRevertMode _revertMode;
 		
 		public bool TrackInstructionEnd = false;
+
+		private bool _endSent;
 		
 		/// <summary>
 		/// Instructions may have no children, so an empty list does not end them during
@@ -47,6 +49,12 @@ namespace PELSALIA.Millennium
 		/// </summary>
 		public override void End()
 		{
+			if (_endSent)
+			{
+				return;
+			}
+			_endSent = true;
+
 			if (TrackInstructionEnd)
 			{
 				EventsManager.SendEvent(new TutorialTrackingEvent(name + " - End"));
