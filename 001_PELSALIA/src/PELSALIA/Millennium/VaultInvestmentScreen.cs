@@ -370,6 +370,12 @@ namespace PELSALIA.Millennium
         {
             _investmentState = _vaultSystem.GetInvestmentState(Model.InvestmentOption);
 
+            // Without a live slider, the next slider starts fresh, so the deposit returns to the minimum.
+            if (SliderContent.contentInstance == null)
+            {
+                _currentSelectedValue = _vaultSystem.GetCurrentLevelOption(Model.InvestmentOption).MinInvestment;
+            }
+
             UpdateButton();
             UpdateSlider();
             UpdateDescription();
