@@ -43,6 +43,7 @@ namespace PELSALIA.Millennium
                 }
                 
                 ExtensionMethodsPoolComponent.Recycle(_vaultSlotView.gameObject);
+                _vaultSlotView = null;
             }
         }
 
