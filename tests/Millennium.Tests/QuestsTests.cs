@@ -361,6 +361,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Vault_AWithdrawnInvestmentTakesItsReadyReminderOffTheDevice()
+		{
+			PushNotifications.NativeNotifications.Reset();
+			StartGame();
+			GameStart.RunUntil(() => Systems.Get<VaultSystem>().CurrentVaultLevel == 1);
+			int vault = (int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.VAULT;
+			Raise<VaultStartedInvestmentEvent>(new VaultStartInvestmentEvent().Set(10, InvestmentOption.OPTION_1));
+			Assert.True(PushNotifications.NativeNotifications.Scheduled.ContainsKey(vault));
+			Raise<VaultWithdrawnInvestmentEvent>(new VaultWithdrawInvestmentEvent());
+			Assert.False(PushNotifications.NativeNotifications.Scheduled.ContainsKey(vault));
+		}
+
+		[Fact]
 		public void SpecialChest_TheReadyChestsButtonOpensItsDialog_WhoseButtonCollectsIt()
 		{
 			_server.World.QuestRules.SpecialChests[0].Seconds = 0;

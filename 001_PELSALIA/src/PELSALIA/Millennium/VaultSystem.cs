@@ -253,7 +253,8 @@ namespace PELSALIA.Millennium
 
         private void OnServerVaultWithdrawnInvestmentEvent(ServerVaultWithdrawnInvestmentEvent eventData)
         {
-            ActiveInvestment = null;
+            ResetActiveInvestment();
+            ScheduleInvestmentReadyNotification(0);
             EventsManager.SendEvent<VaultWithdrawnInvestmentEvent>();
         }
 
