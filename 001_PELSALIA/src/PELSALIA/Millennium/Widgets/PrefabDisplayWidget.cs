@@ -37,7 +37,7 @@ namespace PELSALIA.Millennium.Widgets
 			_currentPrefabIndex = currentPrefabIndex;
 
 			AssetReference assetToLoad = Model.AssetsToSpawn[currentPrefabIndex];
-			// An index still loading keeps the previous prefab visible until the load completes.
+			// An index still loading hides the previous prefab and is shown when the load completes.
 			switch (_prefabStatuses[currentPrefabIndex])
 			{
 				case PrefabStatus.NotLoaded:
@@ -46,7 +46,8 @@ namespace PELSALIA.Millennium.Widgets
 					break;
 				
 				case PrefabStatus.Loading:
-					//Do nothing, will display when loaded
+					//Will display when loaded
+					HideGameObjectOfIndex(previousIndex);
 					break;
 				
 				case PrefabStatus.Loaded:
