@@ -132,6 +132,7 @@ namespace PELSALIA.Millennium
             _activeGameState = eventData.ActiveGameState;            
             if (eventData.ActiveGameState == GameStateEnum.WORLD_MAP)
             {      
+                AddCheats();
                 if (!Systems.Get<MillenniumNetworkSystem>().FirstTimeExperienceEnabled)
                 {
                     EventsManager.SendEvent(new OpenWidget().Set(_playerBasePositionButton.AssetName, null));
