@@ -315,7 +315,7 @@ namespace PELSALIA.Millennium
 					return;
 				}
 				// A march that leaves its station closes the box.
-				if (march2 != null && _marchSystem.IsMarchStationed(march2) && !_marchSystem.IsMarchStationed(march))
+				if (march2 != null && _marchSystem.IsMarchStationed(march2) && !_marchSystem.IsMarchStationed(march) && (_marchSystem.GetMarchPosition(march2) == base.Model.Coordinates || (base.Model.March != null && march2.MarchData.Id == base.Model.March.MarchData.Id)))
 				{
 					CloseWidget();
 					return;
