@@ -136,18 +136,21 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General {
 
     public static void Serialize(Stream stream, ChangeAllianceDescriptionRequest instance) {
       MemoryStream pooled = ProtocolParser.Stack.Pop();
-      // A negative id cast to ulong takes ten varint bytes, and the reader casts it back, so it
-      // round-trips. For id 300 and "hi" the output is 08 AC 02 12 02 68 69.
-      stream.WriteByte(8);
-      ProtocolParser.WriteUInt64(stream, (ulong)instance.AllianceId);
-      // This check runs after field 1 is written, so when it throws the target stream already
-      // holds those bytes.
-      if (instance.NewDescription == null) {
-        throw new ProtocolBufferException("NewDescription is required by the proto specification.");
+      try {
+        // A negative id cast to ulong takes ten varint bytes, and the reader casts it back, so it
+        // round-trips. For id 300 and "hi" the output is 08 AC 02 12 02 68 69.
+        stream.WriteByte(8);
+        ProtocolParser.WriteUInt64(stream, (ulong)instance.AllianceId);
+        // This check runs after field 1 is written, so when it throws the target stream already
+        // holds those bytes.
+        if (instance.NewDescription == null) {
+          throw new ProtocolBufferException("NewDescription is required by the proto specification.");
+        }
+        stream.WriteByte(18);
+        ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.NewDescription));
+      } finally {
+        ProtocolParser.Stack.Push(pooled);
       }
-      stream.WriteByte(18);
-      ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.NewDescription));
-      ProtocolParser.Stack.Push(pooled);
     }
 
     public static byte[] SerializeToBytes(ChangeAllianceDescriptionRequest instance) {
