@@ -250,6 +250,8 @@ namespace Com.Elroria.Millennium.Protobuf.Mail
 			// messages are serialized into it first because their length prefix must come before
 			// their bytes and is only known afterwards.
 			var msField = ProtocolParser.Stack.Pop();
+			try
+			{
 			if(instance.Id == null)
 				throw new ProtocolBufferException("Id is required by the proto specification.");
 			stream.WriteByte(10);
@@ -291,7 +293,11 @@ namespace Com.Elroria.Millennium.Protobuf.Mail
 					msField.WriteTo(stream);
 				}
 			}
-			ProtocolParser.Stack.Push(msField);
+			}
+			finally
+			{
+				ProtocolParser.Stack.Push(msField);
+			}
 		}
 
 		public static byte[] SerializeToBytes(OccupationReport instance)
