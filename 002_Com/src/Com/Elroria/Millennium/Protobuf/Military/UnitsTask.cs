@@ -218,7 +218,10 @@ namespace Com.Elroria.Millennium.Protobuf.Military
             stream.WriteByte(24);
             global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.Amount);
             if (instance.TaskDuration == null)
+            {
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(msTaskDuration);
                 throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("TaskDuration is required by the proto specification.");
+            }
             stream.WriteByte(34);
             // Clears whatever a previous user of the pooled stream left in it.
             msTaskDuration.SetLength(0);
