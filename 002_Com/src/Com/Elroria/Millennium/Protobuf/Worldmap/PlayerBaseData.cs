@@ -242,7 +242,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap
 			// Throws before any byte is written, so a missing Name leaves the target stream
 			// untouched.
 			if(instance.Name == null)
+			{
+				ProtocolParser.Stack.Push(msTemp);
 				throw new ProtocolBufferException("Name is required by the proto specification.");	
+			}
 			stream.WriteByte(10);
 			// Length prefix is the UTF-8 byte count, not the character count, e.g. a
 			// four-character name with one two-byte character gives prefix 5.
