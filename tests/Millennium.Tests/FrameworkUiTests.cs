@@ -72,7 +72,8 @@ namespace Millennium.Tests
 			string bundles = "streaming/Standalone/";
 			Write(bundles + "version.json", "1");
 			Write(bundles + "Standalone/AssetBundleManifest.json", @"{ ""bundles"": [
-				{ ""name"": ""ui-tests-essentials/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" } ] }");
+				{ ""name"": ""ui-tests-essentials/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" },
+				{ ""name"": ""needs-missing"", ""hash"": ""1"", ""dependencies"": [ ""missing"" ] } ] }");
 			Write(bundles + "ui-tests-essentials/assetbundles/AssetDatabaseReference.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetDatabaseReference"",
 				""_version"": ""1"", ""_assets"": [
 				{ ""Guid"": ""routes"", ""Information"": { ""Name"": ""Routes"", ""AssetBundle"": ""ui-tests-essentials/assetbundles"" } },
@@ -89,6 +90,7 @@ namespace Millennium.Tests
 				{ ""type"": ""ElroRia.Moonshots.Shared.StyledTextMeshProUgui"" },
 				{ ""type"": ""ElroRia.Moonshots.Shared.LabelWidget"" } ] }");
 			Write(bundles + "widgets/Style.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.TextStyleConfig"" }");
+			Write(bundles + "needs-missing/Style.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.TextStyleConfig"" }");
 			Write(bundles + "widgets/TestDialog.prefab", @"{ ""components"": [ { ""type"": ""ElroRia.Moonshots.Shared.ShowHideAnimation"" },
 				{ ""type"": ""Millennium.Tests.TestDialog"" } ] }");
 
@@ -174,6 +176,14 @@ namespace Millennium.Tests
 			Assert.Equal(0, dialogs.WorldInputDisabled);
 			Assert.Equal(new[] { "first opened", "opened TestDialog", "closed TestDialog", "last closed" }, log);
 			owner.Listeners().RemoveAll();
+		}
+
+		[Fact]
+		public void AnAssetOfABundleWhoseDependencyFailsToDownload_IsRejected()
+		{
+			IPromise style = Systems.Get<AssetBundlesSystem>().LoadAssetAsync<TextStyleConfig>("needs-missing", "Style");
+			RunFramesUntil(() => style.State != Statuses.Pending);
+			Assert.Equal(Statuses.Rejected, style.State);
 		}
 	}
 }

@@ -311,8 +311,25 @@ namespace ElroRia.Moonshots.Shared
         /// <param name="assetBundleName"></param>
         public static void UnloadAssetBundle(string assetBundleName)
         {
+            if (!AssetBundlesPromises.ContainsKey(assetBundleName) && AssetBundleManifest != null)
+            {
+                assetBundleName = AssetBundleManifest.GetFullAssetBundleName(RemapVariantName(assetBundleName));
+            }
+            Promise<LoadedAssetBundle> bundlePromise;
+            if (!AssetBundlesPromises.TryGetValue(assetBundleName, out bundlePromise))
+            {
+                UnloadDependencies(assetBundleName);
+                return;
+            }
             UnloadAssetBundleInternal(assetBundleName);
-            UnloadDependencies(assetBundleName);
+            // Dependencies are released only once the bundle itself has no references left.
+            bundlePromise.Then(bundle =>
+            {
+                if (bundle.m_ReferencedCount == 0)
+                {
+                    UnloadDependencies(assetBundleName);
+                }
+            });
         }
 
         protected static void UnloadDependencies(string assetBundleName)
@@ -394,6 +411,7 @@ namespace ElroRia.Moonshots.Shared
             }, (ex) =>
             {
                 //streaming asset manifest not exist yet.
+                UnloadAssetBundle(manifestAssetBundleName);
                 LoadManifestAndResolve(manifestAssetBundleName, onInitialized);
             });
             return onInitialized;
@@ -449,6 +467,8 @@ namespace ElroRia.Moonshots.Shared
             {
                 toResolve.Reject(new AssetBundleException(download.error));
             }
+
+            download.Dispose();
         }
         
 
@@ -864,9 +884,9 @@ namespace ElroRia.Moonshots.Shared
                 for (int i = 0; i < allAssets.Length; ++i)
                 {
                     Object asset = allAssets[i];
-                    // The name match ignores case and type, so the first object with this name is
-                    // used.
-                    if (string.Equals(asset.name, assetName, StringComparison.InvariantCultureIgnoreCase))
+                    // The name match ignores case, and the first object of type T with this name
+                    // is used.
+                    if (asset is T && string.Equals(asset.name, assetName, StringComparison.InvariantCultureIgnoreCase))
                     {
                         result = asset as T;
                         resultPromise.Resolve(result);
@@ -919,6 +939,11 @@ namespace ElroRia.Moonshots.Shared
             var request = isAdditive
                 ? SceneManager.LoadSceneAsync(levelName, LoadSceneMode.Additive)
                 : SceneManager.LoadSceneAsync(levelName);
+            if (request == null)
+            {
+                resultPromise.Reject(new AssetBundleException(string.Format("Scene {0} NOT found", levelName)));
+                yield break;
+            }
             yield return request;
             resultPromise.Resolve();
         }
@@ -956,13 +981,17 @@ namespace ElroRia.Moonshots.Shared
                             // other forever.
                             dependenciesLoadedCount += 1; // this dependency was downloaded but it's waiting for loading
                         }
-                        else if (AssetBundlesPromises.ContainsKey(dependency))
+                        else
                         {
-                            if (AssetBundlesPromises[dependency].State == Statuses.Resolved)
+                            Promise<LoadedAssetBundle> dependencyPromise;
+                            // A dependency with no entry failed to download or was unloaded, so it
+                            // counts as rejected.
+                            AssetBundlesPromises.TryGetValue(dependency, out dependencyPromise);
+                            if (dependencyPromise != null && dependencyPromise.State == Statuses.Resolved)
                             {
                                 dependenciesLoadedCount += 1; // this dependency is already loaded 
                             }
-                            else if (AssetBundlesPromises[dependency].State == Statuses.Rejected)
+                            else if (dependencyPromise == null || dependencyPromise.State == Statuses.Rejected)
                             {
                                 var assetBundlePromise = AssetBundlesPromises[assetBundle];
                                 if (assetBundlePromise.State == Statuses.Pending)
@@ -975,6 +1004,7 @@ namespace ElroRia.Moonshots.Shared
                                     WaitingForDependencies.Remove(assetBundle);
                                     assetBundlePromise.Reject(new AssetBundleException(error));
                                 }
+                                break;
                             }
                         }
                     }
