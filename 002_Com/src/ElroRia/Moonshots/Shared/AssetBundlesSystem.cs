@@ -122,6 +122,12 @@ namespace ElroRia.Moonshots.Shared
 			WWW download = new WWW(AssetBundleManager.BaseDownloadingURL + "version.json");
 			yield return download;
 
+			if (!string.IsNullOrEmpty(download.error)) {
+				download.Dispose();
+				resultPromise.Reject(new AssetBundleException(download.error));
+				yield break;
+			}
+
 			string currentVersion = download.text;
 			// Any ordinal difference, including the first run against an empty saved value, clears
 			// the cache. This stops packs from an older version being reused.
@@ -198,6 +204,7 @@ namespace ElroRia.Moonshots.Shared
 			// A delay of 1 second lets cached entries expire at once while the clear runs.
 			Caching.expirationDelay = 1;
 			var cacheCleaned = Caching.CleanCache();
+			Caching.expirationDelay = CacheExpirationDelay;
 		}
 
 		/// <summary>
@@ -213,6 +220,9 @@ namespace ElroRia.Moonshots.Shared
 		/// bundle name.
 		/// </summary>
 		public IPromise<Sprite> GetSprite(string assetId) {
+			if (OnInitialized.State == PromiseState.Pending) {
+				return OnInitialized.Then(() => GetSprite(assetId));
+			}
 			var assetBundle = SpriteRoutes.GetAssetBundleName(assetId);
 			if (String.IsNullOrEmpty(assetBundle))
 			{
@@ -234,6 +244,9 @@ namespace ElroRia.Moonshots.Shared
 		}
 
 		public IPromise<GameObject> GetPrefab(string assetId) {
+			if (OnInitialized.State == PromiseState.Pending) {
+				return OnInitialized.Then(() => GetPrefab(assetId));
+			}
 			// Bundle names for prefabs come from the asset database reference, not from the sprite
 			// routes.
 			return LoadAssetAsync<GameObject>(AssetDatabaseReference.GetAssetBundleName(assetId), assetId);
