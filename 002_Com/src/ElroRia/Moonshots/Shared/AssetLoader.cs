@@ -60,15 +60,15 @@ namespace ElroRia.Moonshots.Shared
 
 		protected T GetFromPool(string assetName) {
 			List<T> pool = null;
-			if (assetName != null) {
-				_pool.TryGetValue(assetName, out pool);
+			if (assetName != null && _pool.TryGetValue(assetName, out pool)) {
+				pool.RemoveAll(item => item == null);
 			}
 			if(pool == null || pool.Count == 0) {
 				return null;
 			}
 			var result = pool[0];
-			// A null (for example destroyed) first entry is returned without being removed, so
-			// GetAsset then falls through to a fresh load.
+			// Null (for example destroyed) entries are dropped above, so the first entry is a
+			// live instance and is removed when handed out.
 			if (result != null) {
 				pool.RemoveAt(0);
 			}
