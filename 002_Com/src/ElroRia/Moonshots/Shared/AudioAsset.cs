@@ -229,10 +229,12 @@ namespace ElroRia.Moonshots.Shared
                 //if there are more than one variations, randomly choose them
                 if (m_clipList.Count >= 2) {
                     //checking for duplicate played clips
+                    if (variationID == -1)
                     do {
                         variationID = UnityEngine.Random.Range(0, m_clipList.Count);
                     }
                     while (variationID == m_lastPlayedID);
+                    else variationID = Mathf.Clamp(variationID, 0, m_clipList.Count - 1);
 
                     m_lastPlayedID = variationID;
                     return m_clipList[variationID];
