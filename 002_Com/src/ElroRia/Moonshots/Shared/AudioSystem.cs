@@ -119,6 +119,7 @@ namespace ElroRia.Moonshots.Shared
 				AudioSource source = this.GetAudioSourceFor(audioToPlay);
 				if (source != null)
 				{
+					AudioSourcesAndTargets.RemoveAll(entry => entry.audio == source);
 					return Play(audioToPlay, source, target, loop);
 				}
 			}
@@ -131,6 +132,10 @@ namespace ElroRia.Moonshots.Shared
 			if (audioToPlay != null)
 			{
 				AudioSource source = this.GetAudioSourceFor(audioToPlay);
+				if (source != null)
+				{
+					AudioSourcesAndTargets.RemoveAll(entry => entry.audio == source);
+				}
 				if (follow && source != null && target != null)
 				{
 					AudioSourcesAndTargets.Add(new AudioAndTarget(source, target));
