@@ -66,7 +66,7 @@ namespace ElroRia.Moonshots.Shared
 			RefreshChilds();
 			// A node whose parent chain holds another Node is a child; only a node with none
 			// becomes the root.
-			Node root = transform.parent != null ? GetComponentInParent<Node>() : null;
+			Node root = transform.parent != null ? transform.parent.GetComponentInParent<Node>() : null;
 			m_isRoot = root != null ? false : true; //if parent is null, then it's root
 
 			// Only the root creates a shared store; SetSharedData then pushes it down to every
@@ -104,9 +104,13 @@ namespace ElroRia.Moonshots.Shared
 		//sets new Sharedata 
 		protected void SetSharedData(BTSharedData newSharedData)
 		{
+			if (newSharedData == null)
+				return;
+
 			m_SharedData = newSharedData;
 
 			//now we tell your shared data when it's values update, call OnDataUpdate
+			m_SharedData.OnDataUpdate -= OnDataUpdate;
 			m_SharedData.OnDataUpdate += OnDataUpdate;
 
 			//set it to my child nodes
