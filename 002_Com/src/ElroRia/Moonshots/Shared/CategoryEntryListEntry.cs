@@ -48,6 +48,9 @@ namespace ElroRia.Moonshots.Shared
             CategoryItemList.Parameters.EntryPrefab = Model.CategoryItemPrefab;
             CategoryItemList.Parameters.EntriesParameters = Model.Entries;
 
+            Header.Parameters.Text = Systems.Get<LocalizationSystem>().Text(Model.HeaderText + "_name");
+            Header.As<SectionTitle>().Text = Header.Parameters.Text;
+
             CategoryItemList.As<EntryList>().UpdateData(CategoryItemList.Parameters);
             return base.OnDataChanged();
         }
