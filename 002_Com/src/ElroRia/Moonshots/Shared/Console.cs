@@ -36,7 +36,17 @@ namespace ElroRia.Moonshots.Shared
 			_instance = this;
 			Clear();
 			
+			Application.logMessageReceived -= HandleLog;
 			Application.logMessageReceived += HandleLog;
+		}
+
+		private void OnDestroy()
+		{
+			if (_instance != this)
+				return;
+
+			Application.logMessageReceived -= HandleLog;
+			_instance = null;
 		}
 
 		private static void HandleLog( string logString, string stackTrace, LogType type )
@@ -56,8 +66,11 @@ namespace ElroRia.Moonshots.Shared
 		{
 			message = message.Trim();
 
+			// Messages logged before a console instance is initialized are dropped.
+			if (_instance == null)
+				return;
+
 			Logs logs = new Logs();
-			// The entry is added before the null check, so calling Log before Initialize throws.
 			_instance._logs.Add(logs);
 
 			if (_instance != null)
