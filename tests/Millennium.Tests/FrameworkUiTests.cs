@@ -72,13 +72,14 @@ namespace Millennium.Tests
 			string bundles = "streaming/Standalone/";
 			Write(bundles + "version.json", "1");
 			Write(bundles + "Standalone/AssetBundleManifest.json", @"{ ""bundles"": [
-				{ ""name"": ""ui-tests-essentials/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" },
+				{ ""name"": ""ui-tests-essentials/assetbundles"", ""hash"": ""1"" }, { ""name"": ""widgets"", ""hash"": ""1"" }, { ""name"": ""dialogs"", ""hash"": ""1"" },
 				{ ""name"": ""needs-missing"", ""hash"": ""1"", ""dependencies"": [ ""missing"" ] } ] }");
 			Write(bundles + "ui-tests-essentials/assetbundles/AssetDatabaseReference.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetDatabaseReference"",
 				""_version"": ""1"", ""_assets"": [
 				{ ""Guid"": ""routes"", ""Information"": { ""Name"": ""Routes"", ""AssetBundle"": ""ui-tests-essentials/assetbundles"" } },
 				{ ""Guid"": ""screen"", ""Information"": { ""Name"": ""TestScreen"", ""AssetBundle"": ""widgets"" } },
 				{ ""Guid"": ""dialog"", ""Information"": { ""Name"": ""TestDialog"", ""AssetBundle"": ""widgets"" } },
+				{ ""Guid"": ""dialog2"", ""Information"": { ""Name"": ""OtherDialog"", ""AssetBundle"": ""dialogs"" } },
 				{ ""Guid"": ""label"", ""Information"": { ""Name"": ""Label"", ""AssetBundle"": ""widgets"" } } ] }");
 			Write(bundles + "ui-tests-essentials/assetbundles/Routes.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.AssetBundleNameRoutes"" }");
 			Write(bundles + "widgets/TestScreen.prefab", @"{ ""components"": [
@@ -93,6 +94,8 @@ namespace Millennium.Tests
 			Write(bundles + "needs-missing/Style.asset", @"{ ""$type"": ""ElroRia.Moonshots.Shared.TextStyleConfig"" }");
 			Write(bundles + "widgets/TestDialog.prefab", @"{ ""components"": [ { ""type"": ""ElroRia.Moonshots.Shared.ShowHideAnimation"" },
 				{ ""type"": ""Millennium.Tests.TestDialog"" } ] }");
+			// A dialog in a bundle of its own, which loads over frames when first asked for.
+			Write(bundles + "dialogs/OtherDialog.prefab", File.ReadAllText(Path.Combine(_root, bundles + "widgets/TestDialog.prefab")));
 
 			Object.Instantiate(AssetBundle.LoadFromFile(Path.Combine(_root, "scene")).LoadAsset<GameObject>("Systems"));
 			// The localization system initializes the asset bundles system, then loads its language's texts.
@@ -184,6 +187,24 @@ namespace Millennium.Tests
 			IPromise style = Systems.Get<AssetBundlesSystem>().LoadAssetAsync<TextStyleConfig>("needs-missing", "Style");
 			RunFramesUntil(() => style.State != Statuses.Pending);
 			Assert.Equal(Statuses.Rejected, style.State);
+		}
+
+		[Fact]
+		public void DialogRequestedOverAnother_WhichClosesWhileItLoads_ShowsWithWorldInputStillOff()
+		{
+			var dialogs = new GameObject("Dialogs").AddComponent<TestDialogManager>();
+			EventsManager.SendEvent(new OpenDialog().Set("TestDialog", new DialogParameters("first", null)));
+			RunFramesUntil(() => dialogs.IsDialogActive("TestDialog"));
+			EventsManager.SendEvent(new OpenDialog().Set("OtherDialog", new DialogParameters("second", null)));
+			EventsManager.SendEvent(new CloseActiveDialog());
+			Assert.Equal(1, dialogs.WorldInputDisabled);
+			RunFramesUntil(() => dialogs.IsDialogActive("OtherDialog"));
+			Assert.Equal(1, dialogs.WorldInputDisabled);
+
+			EventsManager.SendEvent(new CloseActiveDialog());
+			Assert.Equal(0, dialogs.WorldInputDisabled);
+			Object.Destroy(dialogs.gameObject);
+			Engine.RunFrame(0.1f);
 		}
 	}
 }

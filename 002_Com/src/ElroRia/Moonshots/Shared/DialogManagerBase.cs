@@ -118,7 +118,7 @@ namespace ElroRia.Moonshots.Shared
                     _inactiveDialogs.RemoveAt(_inactiveDialogs.Count - 1);
                     ShowDialog(dialog);
                 }
-                else if (_requests.Count > 0)
+                else if (isLoading || _requests.Count > 0)
                 {
                     RefreshRequests();
                 }
