@@ -77,6 +77,12 @@ namespace Millennium.Tests
 			Directory.Delete(folder, true);
 		}
 
+		[Fact]
+		public void AQuantityThatRoundsUpToAThousandTakesTheNextSuffix()
+		{
+			Assert.Equal("1M", 999999d.ToQuantityString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+
 		/// <summary>
 		/// What the first scene holds: the Systems object with a SaveSystem child.
 		/// </summary>

@@ -47,6 +47,14 @@ namespace ElroRia.Moonshots.Shared
 				// about four significant digits.
 				digits = CountDigitsForNumber((int)newQuantity);
 				decimalNumbersAllowed = Math.Max(0, MAX_DIGITS_ALLOWED - digits);
+
+				// A value that rounds up to the next step moves to the next suffix.
+				if (Math.Round(newQuantity, decimalNumbersAllowed, MidpointRounding.AwayFromZero) >= MAX_NUMBER_DISPLAY)
+				{
+					newQuantity /= SCALE_PER_VALUE;
+					currentScale++;
+					decimalNumbersAllowed = MAX_DIGITS_ALLOWED - 1;
+				}
 			}
 
 			string resultText = newQuantity.ToString(FORMAT_NUMBER + decimalNumbersAllowed, formatProvider);
