@@ -14,11 +14,12 @@ namespace ElroRia.Moonshots.Shared
 
 		private static IEnumerator DownloadTextWWW(string url, Action<string> onDownloadComplete)
 		{
-			WWW www = new WWW(url);
+			using (WWW www = new WWW(url))
+			{
+				yield return www;
 
-			yield return www;
-
-			onDownloadComplete(www.text);
+				onDownloadComplete(www.text);
+			}
 		}
 
 		public static void DownloadImage(string url, Action<Texture2D> OnDownloadImageComplete)
@@ -28,11 +29,12 @@ namespace ElroRia.Moonshots.Shared
 
 		private static IEnumerator DownloadImageWWW(string url, Action<Texture2D> onDownloadPictureComplete)
 		{
-			WWW www = new WWW(url);
+			using (WWW www = new WWW(url))
+			{
+				yield return www;
 
-			yield return www;
-
-			onDownloadPictureComplete(www.texture);
+				onDownloadPictureComplete(www.texture);
+			}
 		}
 	}
 }
