@@ -157,9 +157,9 @@ namespace ElroRia.Moonshots.Shared
                 IListEntry listEntry = widget as IListEntry;
                 if (listEntry != null)
                 {
-                    // Passes the last list index, which matches the widget's slot when entries are
-                    // added in order.
-                    listEntry.OnIndexChanged(Entries.Count - 1);
+                    // Passes the widget's own slot index in the list.
+                    listEntry.OnIndexChanged(i);
+                    listEntry.Selected -= EntryOnSelected;
                     listEntry.Selected += EntryOnSelected;
                 }
             }
