@@ -228,13 +228,13 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         private void ApplyState(ButtonStyleConfig style)
         {
-            if (_buttonBackground != null)
+            if (_buttonBackground != null && style != null)
             {
                 _buttonBackground.sprite = _button.interactable ? style.ButtonImage : style.ButtonImageDisabled;
             }
 
-            var iconColor = (style.IconColor != null) ? style.IconColor.Value : Color.white;
-            var textColor = (style.TextColor != null) ? style.TextColor.Value : Color.white;
+            var iconColor = (style != null && style.IconColor != null) ? style.IconColor.Value : Color.white;
+            var textColor = (style != null && style.TextColor != null) ? style.TextColor.Value : Color.white;
 
             _icon.color = _button.interactable ? iconColor : _disabledState.IconColor.Value;
             ((IStyledTextComponent)_text).Color = _button.interactable ? textColor : _disabledState.TextColor.Value;
@@ -265,6 +265,9 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         private void ApplyIconSize()
         {
+            if (_parameters.Type == null)
+                return;
+
             // if type has icon sizes and it is enabled
             if (_parameters.Type.IconDimension.x <= 0 || _parameters.Type.IconDimension.y <= 0)
             {
