@@ -101,8 +101,7 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// Old buttons are disposed before respawning, but they stay in the list, and the new ones
-        /// are appended after them.
+        /// Old buttons are disposed and removed from the list before respawning.
         /// </summary>
         protected override IPromise OnDataChanged()
         {
@@ -110,6 +109,8 @@ namespace ElroRia.Moonshots.Shared
             {
                 Buttons[i].Dispose();
             }
+
+            Buttons.Clear();
 
             return SpawnButtons();
         }
