@@ -145,7 +145,7 @@ namespace ElroRia.Moonshots.Shared
 		private void DeserializeData( string text )
 		{
             // deserialize json result
-            Dictionary<string, object> result = JsonConvert.DeserializeObject<Dictionary<string, object>>(text);
+            Dictionary<string, object> result = (Dictionary<string, object>)ToPlain(JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JToken>(text));
             
             //FOLD: feed
             Dictionary<string, object> feed = result["feed"] as Dictionary<string, object>;
@@ -183,10 +183,32 @@ namespace ElroRia.Moonshots.Shared
             }
 		}
 
+		// Converts parsed JSON into nested Dictionary<string, object> / List<object> / plain values.
+		internal static object ToPlain( Newtonsoft.Json.Linq.JToken token )
+		{
+			var obj = token as Newtonsoft.Json.Linq.JObject;
+			if (obj != null)
+			{
+				var dict = new Dictionary<string, object>();
+				foreach (var prop in obj.Properties())
+				{
+					dict[prop.Name] = ToPlain(prop.Value);
+				}
+				return dict;
+			}
+			var arr = token as Newtonsoft.Json.Linq.JArray;
+			if (arr != null)
+			{
+				return arr.Select(t => ToPlain(t)).ToList();
+			}
+			var val = token as Newtonsoft.Json.Linq.JValue;
+			return val != null ? val.Value : null;
+		}
+
 		private bool GetSheetHTTPSAddress( string googleSpreadSheetjson, ref string Address, string SheetName )
         {
             // Get Object from json
-            Dictionary<string, object> result = JsonConvert.DeserializeObject<Dictionary<string, object>>(googleSpreadSheetjson);
+            Dictionary<string, object> result = (Dictionary<string, object>)ToPlain(JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JToken>(googleSpreadSheetjson));
 
             //FOLD: feed
             Dictionary<string, object> feed = result["feed"] as Dictionary<string, object>;
@@ -350,7 +372,7 @@ namespace ElroRia.Moonshots.Shared
         private void DeserializeData( string text, Dictionary<string, Dictionary<string, string>> outData )
 		{
 			// deserialize json result
-			Dictionary<string, object> result = JsonConvert.DeserializeObject<Dictionary<string, object>>(text);
+			Dictionary<string, object> result = (Dictionary<string, object>)GoogleSpreadSheet.ToPlain(JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JToken>(text));
 			
 			//FOLD: feed
 			Dictionary<string, object> feed = result["feed"] as Dictionary<string, object>;
@@ -387,7 +409,7 @@ namespace ElroRia.Moonshots.Shared
         {
             var urlMap = new Dictionary<string, string>();
 			// Get Object from json
-			Dictionary<string, object> result = JsonConvert.DeserializeObject<Dictionary<string, object>>(googleSpreadSheetjson);
+			Dictionary<string, object> result = (Dictionary<string, object>)GoogleSpreadSheet.ToPlain(JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JToken>(googleSpreadSheetjson));
 
 			//FOLD: feed
 			Dictionary<string, object> feed = result["feed"] as Dictionary<string, object>;
@@ -463,13 +485,13 @@ namespace ElroRia.Moonshots.Shared
 		public override string GetString( string row, string column )
 		{
 			Newtonsoft.Json.Linq.JToken value = this.jData[row][column];
-			return JsonConvert.DeserializeObject<string>(value.ToString());
+			return value.ToObject<string>();
 		}
 
 		public override bool GetBool( string row, string column )
 		{
 			Newtonsoft.Json.Linq.JToken value = this.jData[row][column];
-			return JsonConvert.DeserializeObject<bool>(value.ToString());
+			return value.ToObject<bool>();
 		}
 		
 		public override string[] GetRows()
