@@ -19,18 +19,13 @@ namespace ElroRia.Moonshots.Shared
         private string _spriteId;
 
         /// <summary>
-        /// When no id is set, it falls back to the sprite's name and caches that.
+        /// When no id is set, it falls back to the current sprite's name, so a new sprite is followed.
         /// </summary>
         public string SpriteId
         {
             get
             {
-                if (string.IsNullOrEmpty(_spriteId) && Sprite != null)
-                {                    
-                    _spriteId = Sprite.name;
-                }
-
-                return _spriteId;
+                return string.IsNullOrEmpty(_spriteId) && Sprite != null ? Sprite.name : _spriteId;
             }
             set => _spriteId = value;
         }
