@@ -16,18 +16,19 @@ namespace ElroRia.Moonshots.Shared
         protected Sprite DefaultSprite;
 
         /// <summary>
-        /// Stays hidden and non-raycastable until OnInitialized, so a half-configured image is
-        /// never shown or clicked.
+        /// Stays hidden until OnInitialized, so a half-configured image is never shown. Raycasting
+        /// stays off; an owner that needs clicks turns it on (ToggleWidget).
         /// </summary>
         protected override IPromise InitializeData()
         {
             Visible = false;
-            SetRaycast(false);
 
             if (CacheImage == null)
             {
                 CacheImage = GetComponent<Image>();
             }
+
+            SetRaycast(false);
 
             // SetParameters needs CacheImage, so the component fallback must run first.
             return SetParameters();
@@ -64,7 +65,7 @@ namespace ElroRia.Moonshots.Shared
             // Ignores a late result whose name no longer matches the current SpriteId, so an older
             // request finishing after a newer one cannot overwrite it. The sprite's name must
             // equal the id, ignoring case.
-            if (string.Compare(Model.SpriteId, downloaded.name, System.StringComparison.OrdinalIgnoreCase) == 0)
+            if (Model != null && string.Compare(Model.SpriteId, downloaded.name, System.StringComparison.OrdinalIgnoreCase) == 0)
             {
                 CacheImage.sprite = downloaded;
             }
