@@ -155,6 +155,18 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void LabelGivenDisplayText_KeepsItWhenTheLanguageChanges()
+		{
+			var label = new GameObject("Label").AddComponent<TMPro.TextMeshProUGUI>().gameObject.AddComponent<StyledTextMeshProUgui>().gameObject.AddComponent<LabelWidget>();
+			label.Initialize(new LabelParameters { Text = "settings", TextStyle = ScriptableObject.CreateInstance<TextStyleConfig>() }, null);
+			label.SetTextRaw("Player 1");
+			Systems.Get<LocalizationSystem>().SetLanguage("de-DE");
+			string shown = label.GetComponent<TMPro.TextMeshProUGUI>().text;
+			Systems.Get<LocalizationSystem>().SetLanguage("en-US");
+			Assert.Equal("Player 1", shown);
+		}
+
+		[Fact]
 		public void DialogOpenedByItsEvent_IsClosedByCloseActiveDialog()
 		{
 			var log = new List<string>();

@@ -16,6 +16,8 @@ namespace ElroRia.Moonshots.Shared
         [SerializeField]
         protected bool UpperCase;
 
+        private bool isRawText;
+
         protected IStyledTextComponent StyledTextComp
         {
             get
@@ -60,9 +62,8 @@ namespace ElroRia.Moonshots.Shared
                 SetTextRaw(text);
             }
             
-            // Reads RichText from Model rather than from parameters, so both must be the same
-            // object for the value to take effect.
-            SetRichText(Model.RichText);
+            // Reads RichText from the passed parameters.
+            SetRichText(parameters.RichText);
             SetTextStyle(parameters.TextStyle);
             SetRaycastTarget(parameters.IsRaycastTarget);
         }
@@ -100,7 +101,11 @@ namespace ElroRia.Moonshots.Shared
         private void OnLanguageChanged(LanguageChangedEvent eventData)
         {
             // Model.Text holds the last key passed to SetText. After SetTextRaw it holds display
-            // text, which is then run through localization.
+            // text, which is left as it is.
+            if (isRawText)
+            {
+                return;
+            }
             SetText(Model.Text);
         }
 
@@ -119,6 +124,7 @@ namespace ElroRia.Moonshots.Shared
 
         public virtual void SetText(string text)
         {
+            isRawText = false;
             Model.Text = text;
 
             var localizationSystem = Systems.Get<LocalizationSystem>();
@@ -131,6 +137,7 @@ namespace ElroRia.Moonshots.Shared
 
         public virtual void SetText(string text, params object[] args)
         {
+            isRawText = false;
             Model.Text = text;
 
             var localizationSystem = Systems.Get<LocalizationSystem>();
@@ -142,6 +149,7 @@ namespace ElroRia.Moonshots.Shared
 
         public virtual void SetText(LocalizationKey locId, params object[] args)
         {
+            isRawText   = false;
             Model.LocId = locId;
             Model.Text  = locId.Key;
 
@@ -156,6 +164,7 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         public virtual void SetTextRaw(string text)
         {
+            isRawText = true;
             Model.Text = text;
             StyledTextComp.Text = UpperCase ? text.ToUpper() : text;
         }
