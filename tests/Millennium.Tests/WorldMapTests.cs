@@ -223,6 +223,18 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void ABasesInfoBoxRefreshedByItsOwnersInfo_ListsOnlyItsNewButtons()
+		{
+			PlayerState owner = _server.World.Register("device-2", null, "secret", "en", "US");
+			owner.UnitTasks.Add(new PlayerState.CombatTask { WodId = 101, Amount = 10, EndsAt = DateTime.UtcNow });
+			EnemyPlayerBaseInfoBox box = Tap<EnemyPlayerBaseInfoBox>(_server.World.BaseOf(owner));
+			// The owner's info (its might) rebuilds the action bar's rows.
+			GameStart.RunUntil(() => box.transform.Find("PowerText").GetComponentInChildren<TMPro.TextMeshProUGUI>()?.text == "30"
+				&& box.GetComponentsInChildren<DefaultButtonWidget>().Length > 0);
+			Assert.Equal(box.GetComponentsInChildren<DefaultButtonWidget>(), box.GetComponentInChildren<MultilineActionBar>().GetAllButtons());
+		}
+
+		[Fact]
 		public void TheAttackButtonOfABasesInfoBoxOpensTheMarchSetupWhoseButtonsSendTheTroopsHeld()
 		{
 			HoldTroops(8);

@@ -55,8 +55,9 @@ namespace ElroRia.Moonshots.Shared
 
             var spawnPromises = new List<System.Func<IPromise>>();
 
-            // Background must not be null; unlike GenericActionBar, there is no null check here.
-            if (Model.Background.Sprite != null || !string.IsNullOrEmpty(Model.Background.SpriteId))
+            // Background may be null, as in GenericActionBar.
+            if (Model.Background != null &&
+                (Model.Background.Sprite != null || !string.IsNullOrEmpty(Model.Background.SpriteId)))
             {
                 spawnPromises.Add(() => SpawnContentInLayout(Background, Model.Background));
             }
@@ -138,7 +139,7 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// Old rows are disposed but stay in Lines, and SpawnLines appends the new ones.
+        /// Old rows are disposed and removed from Lines, and SpawnLines adds the new ones.
         /// </summary>
         protected override IPromise OnDataChanged()
         {
@@ -146,6 +147,8 @@ namespace ElroRia.Moonshots.Shared
             {
                 Lines[i].Dispose();
             }
+
+            Lines.Clear();
 
             return SpawnLines();
         }
