@@ -94,9 +94,9 @@ namespace ElroRia.Moonshots.Shared
 
                     if (IsReversable())
                     {
-                        // The reversed source is picked separately from the new active source.
-                        // Which one may be reversed depends only on the active source's clip.
-                        ReverseAudioSource(audioSources[Random.Range(0, audioSources.Length)]);
+                        // The new active source is the one reversed.
+                        // Whether it may be reversed depends on its own clip.
+                        ReverseAudioSource(audioSource);
                     }
                 }
 
