@@ -67,9 +67,9 @@ namespace ElroRia.Moonshots.Shared
 				}
 				else
 				{
-					// Random.Range with ints excludes the upper bound, so the roll is 1 to 99; a
-					// percentage of 50 triggers on 50 of 99 rolls.
-					if (Random.Range(1, 100) <= TriggerPercentage)
+					// Random.Range with ints excludes the upper bound, so the roll is 1 to 100; a
+					// percentage of 50 triggers on 50 of 100 rolls.
+					if (Random.Range(1, 101) <= TriggerPercentage)
 						PlaySample();
 				}
 			}
