@@ -72,10 +72,18 @@ namespace ElroRia.Moonshots.Shared {
         protected virtual void OnApplicationPause(bool pause) {
             // Writes on both pause and quit, since mobile apps may be killed while paused without
             // a quit callback.
+            if(configuration == null) {
+                return;
+            }
+
             SaveToPersistentLocation();
         }
 
         protected virtual void OnApplicationQuit() {
+            if(configuration == null) {
+                return;
+            }
+
             SaveToPersistentLocation();
         }
     }
