@@ -115,7 +115,7 @@ namespace ElroRia.Moonshots.Shared {
                 EventsManager.SendEvent(new StartWidgetLoadingTransitionInEvent().Set(widgetLoading => OnTransitionComplete(widgetLoading, tab, parameters), TabContentRectTransform));
             } else if (_loadTabPromises.ContainsKey(tab)) {
                 _loadTabPromises[tab].Then(() => {
-                    ActivateTab(tab);
+                    EventsManager.SendEvent(new StartWidgetLoadingTransitionInEvent().Set(widgetLoading => OnTransitionComplete(widgetLoading, tab, parameters), TabContentRectTransform));
                 });
             } else {
                 EventsManager.SendEvent(new StartWidgetLoadingTransitionInEvent().Set(widgetLoading => OnTransitionComplete(widgetLoading, tab, parameters), TabContentRectTransform));
