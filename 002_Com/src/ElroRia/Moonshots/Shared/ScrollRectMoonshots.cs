@@ -199,7 +199,7 @@ namespace ElroRia.Moonshots.Shared
 			while((Time.time - _fadeStartTime) <= duration)
 			{
 				if(_scrollbarGroupCanvas != null)
-					_scrollbarGroupCanvas.alpha = Mathf.Max(_scrollbarGroupCanvas.alpha, 1f);
+					_scrollbarGroupCanvas.alpha = Mathf.Max(_scrollbarGroupCanvas.alpha, (Time.time - _fadeStartTime) / duration);
 
 				yield return null;
 			}
@@ -216,7 +216,7 @@ namespace ElroRia.Moonshots.Shared
 			float duration = 1f;
 			while((Time.time - _fadeStartTime) <= duration)
 			{
-				_scrollbarGroupCanvas.alpha = Mathf.Min(_scrollbarGroupCanvas.alpha, 1f);
+				_scrollbarGroupCanvas.alpha = Mathf.Min(_scrollbarGroupCanvas.alpha, 1f - (Time.time - _fadeStartTime) / duration);
 				yield return null;
 			}
 
