@@ -29,14 +29,14 @@ namespace ElroRia.Moonshots.Shared
 
         private void OnInputValidate(string value)
         {
-            // Caches text on every change, so a click sends what was typed even if editing has not
-            // ended. It stays null until the first edit.
+            // Caches text on every change; the click reads the field's live text instead.
+            // It stays null until the first edit.
             _inputValue = value;
         }
 
         private void OnButtonClicked()
         {
-            Model.OnSearchButton(_inputValue);
+            Model.OnSearchButton(GetCurrentValue());
         }
 
         public string GetCurrentValue()
