@@ -12,7 +12,7 @@ namespace ElroRia.Moonshots.Shared {
 		protected override IPromise InitializeData() {
 			// The listener is added once during initialization, while OnDataChanged can run many
 			// times.
-			Slider.onValueChanged.AddListener((value) => { Model.ValueChangedAction(value); });
+			Slider.onValueChanged.AddListener((value) => { Model.ValueChangedAction?.Invoke(value); });
 			
 			ApplyParameters(Model);
 			
