@@ -74,11 +74,12 @@ namespace ElroRia.Moonshots.Shared {
         /// and it ignores any multiplier.
         /// </summary>
         private static void OnStatsUpdatedEvent(StatsUpdatedEvent eventData) {
-            for(int i = 0; i < _monitorsList.Count; i++) {
+            List<StatMonitorInfo> monitors = new List<StatMonitorInfo>(_monitorsList);
+            for(int i = 0; i < monitors.Count; i++) {
                 IValueStat newStat;
                 // Monitors whose id is absent from this update keep their last state.
-                if(eventData.Stats.TryGetValue(_monitorsList[i].QuantityWod.Id, out newStat)) {
-                    UpdateMonitor(_monitorsList[i], IsFulfilledInternal(_monitorsList[i].QuantityWod.Quantity, newStat.Value));
+                if(_monitorsList.Contains(monitors[i]) && eventData.Stats.TryGetValue(monitors[i].QuantityWod.Id, out newStat)) {
+                    UpdateMonitor(monitors[i], IsFulfilledInternal(monitors[i].QuantityWod.Quantity, newStat.Value));
                 }
             }
         }

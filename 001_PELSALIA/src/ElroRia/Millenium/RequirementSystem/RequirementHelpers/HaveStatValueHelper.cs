@@ -105,12 +105,14 @@ namespace ElroRia.Millenium.RequirementSystem.RequirementHelpers
         
         private void OnStatsUpdatedEvent(StatsUpdatedEvent eventData)
         {
-            // Callbacks run inside this loop, so a callback that adds or removes monitors changes
-            // the list while it is being walked.
-            for (int i = 0; i < _monitorsList.Count; i++)
+            // Callbacks run inside this loop and may add or remove monitors, so a copy is walked
+            // and monitors removed meanwhile are skipped.
+            var monitors = new List<RequirementMonitorInfo>(_monitorsList);
+            for (int i = 0; i < monitors.Count; i++)
             {
-                var monitor = _monitorsList[i];
-                UpdateMonitor(monitor, IsFulfilledInternal(monitor.TargetId, monitor.Quantity));
+                var monitor = monitors[i];
+                if (_monitorsList.Contains(monitor))
+                    UpdateMonitor(monitor, IsFulfilledInternal(monitor.TargetId, monitor.Quantity));
             }
         }
 
