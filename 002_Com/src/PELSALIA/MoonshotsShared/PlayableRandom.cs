@@ -29,17 +29,19 @@ namespace PELSALIA.MoonshotsShared
 			// Picks lazily on the first Resume, since _currentIndex starts at -1 until then.
 			if (_currentIndex == -1) Randomize();
             OnCompleteCallback = onComplete;
-			if (IsForward)
+			if (Playables.Count > 0 && IsForward)
 			{
 				if (_playMode == PlayMode.Play) Playables[_currentIndex].Play(OnComplete);
 				else Playables[_currentIndex].ResumeForward(OnComplete);
 			}
-			else
+			else if (Playables.Count > 0)
 			{
 				if (_playMode == PlayMode.Play) Playables[_currentIndex].PlayBackward(OnComplete);
 				else Playables[_currentIndex].ResumeBackward(OnComplete);
 			}
-			return base.Resume(onComplete);
+			var result = base.Resume(onComplete);
+			if (Playables.Count == 0) OnComplete();
+			return result;
         }
 
         protected override void OnComplete()
