@@ -58,8 +58,10 @@ namespace PELSALIA.MoonshotsShared
             OnCompleteCallback = onComplete;
             // Only the current child is started here; the rest are chained through
             // OnSegmentComplete.
-            ResumeNext();
-            return base.Resume(onComplete);
+            if (Playables.Count > 0) ResumeNext();
+            var result = base.Resume(onComplete);
+            if (Playables.Count == 0) OnComplete();
+            return result;
         }
 
         private void ResumeNext()
