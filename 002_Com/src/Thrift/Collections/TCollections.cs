@@ -77,7 +77,7 @@ namespace Thrift.Collections
             foreach (var item in enumerable)
             {
                 var enumerableItem = item as System.Collections.IEnumerable;
-                var itemHash = enumerableItem == null ? item.GetHashCode() : TCollections.GetHashCode(enumerableItem);
+                var itemHash = enumerableItem == null ? (item == null ? 0 : item.GetHashCode()) : TCollections.GetHashCode(enumerableItem);
                 // Arithmetic wraps on overflow. For items 1 then 2: (0 * 397) ^ 1 = 1, then (1 *
                 // 397) ^ 2 = 399.
                 result = (result * 397) ^ itemHash;
