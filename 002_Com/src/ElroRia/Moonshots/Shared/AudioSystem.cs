@@ -119,7 +119,6 @@ namespace ElroRia.Moonshots.Shared
 				AudioSource source = this.GetAudioSourceFor(audioToPlay);
 				if (source != null)
 				{
-					AudioSourcesAndTargets.RemoveAll(entry => entry.audio == source);
 					return Play(audioToPlay, source, target, loop);
 				}
 			}
@@ -132,10 +131,6 @@ namespace ElroRia.Moonshots.Shared
 			if (audioToPlay != null)
 			{
 				AudioSource source = this.GetAudioSourceFor(audioToPlay);
-				if (source != null)
-				{
-					AudioSourcesAndTargets.RemoveAll(entry => entry.audio == source);
-				}
 				if (follow && source != null && target != null)
 				{
 					AudioSourcesAndTargets.Add(new AudioAndTarget(source, target));
@@ -222,6 +217,11 @@ namespace ElroRia.Moonshots.Shared
 					break;
 			}
 
+			// A source handed out again no longer follows the target of its previous sound.
+			if (source != null)
+			{
+				AudioSourcesAndTargets.RemoveAll(entry => entry.audio == source);
+			}
 			return source;
 		}
 

@@ -73,19 +73,16 @@ namespace ElroRia.Moonshots.Shared
 			Logs logs = new Logs();
 			_instance._logs.Add(logs);
 
-			if (_instance != null)
+			_lineCount++;
+			// Line numbers are three-digit padded, such as 007. One extra newline is added per
+			// extra message line so the numbers stay aligned with multi-line text.
+			logs.LinesText = ( _lineCount > 1 ? Environment.NewLine : string.Empty ) + _lineCount.ToString("D3");
+			for (int i = 0; i < message.Split('\n').Length - 1; i++)
 			{
-				_lineCount++;
-				// Line numbers are three-digit padded, such as 007. One extra newline is added per
-				// extra message line so the numbers stay aligned with multi-line text.
-				logs.LinesText = ( _lineCount > 1 ? Environment.NewLine : string.Empty ) + _lineCount.ToString("D3");
-				for (int i = 0; i < message.Split('\n').Length - 1; i++)
-				{
-					logs.LinesText += Environment.NewLine;
-				}
-				logs.Text = ( _lineCount > 1 ? Environment.NewLine : string.Empty ) + message;
-				_instance._needAutomaticScrollDown = true;
+				logs.LinesText += Environment.NewLine;
 			}
+			logs.Text = ( _lineCount > 1 ? Environment.NewLine : string.Empty ) + message;
+			_instance._needAutomaticScrollDown = true;
 
 			_instance._lineNumber.text = string.Empty;
 			_instance._text.text = string.Empty;
