@@ -1,140 +1,64 @@
-using System;
 using System.Collections.Generic;
-
-using Com.Elroria.Millennium.Protobuf.Commons;
-using Com.Elroria.Millennium.Protobuf.Equipment;
 using Com.Elroria.Millennium.Protobuf.Mail;
-
+using Com.Elroria.Millennium.Protobuf.Military;
 using ElroRia.Millenium.Mail.Config;
-using ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.Parameters;
-using ElroRia.Millenium.Units;
-using ElroRia.Millenium.Units.Metadata;
-
 using ElroRia.Moonshots.Shared;
 
-namespace ElroRia.Millenium.Mail {
-
-    /// <summary>
-    /// Mail data class for report mails.
-    /// </summary>
-    public abstract class MailReportData<T> : MailDataWithDetails<ReportMail, T>, IMailReportData where T : class {
-        /// <summary>
-        /// Report mails date from the event itself rather than from when they were received.
-        /// </summary>
-        protected MailReportData(ReportMail mailData, Category category) : base(mailData, category) {
-            MailId = ShortData.Id;
-            ApplyDate(ShortData.SecondsSinceEvent);
-        }
-
-        #region Implementation of MailData
-
-        public override MailCategoryType ContentCategory { get { return MailCategoryType.ReportMail; } }
-
-        /// <summary>
-        /// Links are turned off in the report header lines.
-        /// </summary>
-        public override string HeaderLine0Text { get { return Systems.Get<MailSystem>().GetTextWithFormatting(ShortData, MailContentType.HeaderLine0, PELSALIA.Millennium.TextLink.LinkifyTextType.Disabled); } }
-        public override string HeaderLine1Text { get { return Systems.Get<MailSystem>().GetTextWithFormatting(ShortData, MailContentType.HeaderLine1, PELSALIA.Millennium.TextLink.LinkifyTextType.Disabled); } }
-        public override string HeaderLine2Text { get { return Systems.Get<MailSystem>().GetTextWithFormatting(ShortData, MailContentType.HeaderLine2, PELSALIA.Millennium.TextLink.LinkifyTextType.Disabled); } }
-
-        #endregion
-
-        #region Cache
-
+namespace ElroRia.Millenium.Mail
+{
+    public class MailReportData : MailData<ReportMail>
+    {
         private ReportConfig _config;
-        public ReportConfig Configuration { get { return _config ?? (_config = Systems.Get<MailSystem>().Config.Find(ShortData)); } }
-
-        #endregion
-        public override void Read() { ShortData.Read = true; }
-
-        public override bool IsRead { get { return ShortData.Read; } }
-
-        #region Saving
-
-        public override bool IsSaved {
-            get {
-                return ShortData.Saved;
-            }
-        }
-
-        public override void Save(bool isSaved) {
-            this.ShortData.Saved = isSaved;
-        }
-
-        #endregion
-
-        #region Interface Implementation
-
-        public ReportMail Header { get { return ShortData; } }
-        /// <summary>
-        /// List and equipment members default to null, meaning "nothing to show"; each report type
-        /// overrides only what it has.
-        /// </summary>
-        public virtual List<object> ResourceList { get { return null; } }
-        public virtual List<object> AdditionalResourceList { get { return null; } }
-        public virtual List<object> ItemsList { get { return null; } }
-
-        public virtual bool HasHero { get { return false; } }
-        public virtual List<object> UnitsList { get { return null; } }
-        public virtual List<object> HeroParameters { get { return null; } }
-
-        public virtual Equipment Equipment { get { return null; } }
-
-        #endregion
-
-        #region Helper methods
 
         /// <summary>
-        /// Groups unit amounts by tier so the report can list stronger tiers first.
+        /// Header texts are formatted once here; they will not follow later changes to the data.
         /// </summary>
-        private class TempUnitSort {
-            public int Tier;
-            public Dictionary<int, long> Units;
+        public MailReportData(ReportMail mailData) : base(mailData, Category.Report)
+        {
+            MailId = ShortData.Id;
+            // Reports are dated by seconds since the event rather than since delivery.
+            ApplyDate(ShortData.SecondsSinceEvent);
+
+            HeaderLine0Text = Systems.Get<MailSystem>().GetTextWithFormatting(this, MailContentType.HeaderLine0);
+            HeaderLine1Text = Systems.Get<MailSystem>().GetTextWithFormatting(this, MailContentType.HeaderLine1);
+            HeaderLine2Text = Systems.Get<MailSystem>().GetTextWithFormatting(this, MailContentType.HeaderLine2);
         }
 
         /// <summary>
-        /// Returns null for a null or empty input. Units are ordered by tier, highest first. Within
-        /// a tier, the order follows Dictionary enumeration. A repeated WodId in the input throws
-        /// on Add.
+        /// Configuration is looked up on first access and cached for the life of this object.
         /// </summary>
-        protected List<object> GetTroopsData(List<Quantity> unitsList, CombatAssetSystem combatSystem) {
-            if(unitsList != null && unitsList.Count > 0) {
-                List<object> returnValue = new List<object>();
-                List<TempUnitSort> sortArray = new List<TempUnitSort>();
-                int count = unitsList.Count;
+        public ReportConfig Configuration =>
+            _config ?? (_config = Systems.Get<MailSystem>().GetConfiguration(this));
 
-                for(int i = 0;i < count;i++) {
-                    Quantity quantity = unitsList[i];
-                    CombatAssetWod asset = combatSystem.GetCombatAssetWod(quantity.WodId);
+        public virtual ScenarioType ScenarioType => ShortData.ScenarioType;
 
-                    TempUnitSort tempUnit = sortArray.Find(temp => (temp.Tier == asset.Tier));
-                    if(tempUnit == null) {
-                        tempUnit = new TempUnitSort { Tier = asset.Tier, Units = new Dictionary<int, long>() };
-                        sortArray.Add(tempUnit);
-                    }
-                    tempUnit.Units.Add(quantity.WodId, quantity.Amount);
-                }
-                sortArray.Sort((TempUnitSort unit1, TempUnitSort unit2) => { return unit2.Tier.CompareTo(unit1.Tier); });
+        public ReportType ReportType => ShortData.Type;
 
-                count = sortArray.Count;
-                for(int i = 0;i < count;i++) {
-                    foreach(int wod in sortArray[i].Units.Keys)
-                        returnValue.Add(GetListEntry(wod, combatSystem.GetLocalizedName(wod), sortArray[i].Units[wod]));
-                }
-                return returnValue;
-            }
-            return null;
+        public ReportStatus ReportStatus => ShortData.Status;
+
+        public ParticipantType ParticipantType => ShortData.ParticipantType;
+
+        public override void Read()
+        {
+            ShortData.Read = true;
         }
 
         /// <summary>
-        /// A quantity of -1 shows as an empty amount text.
+        /// Get the read status of this item
         /// </summary>
-        protected static object GetListEntry(int wodId, string description, double quantity) {
-            string text = (quantity == -1d) ? string.Empty : quantity.ToQuantityString();
-            return new RewardEntryParameters(wodId, description, text, quantity, false);
-        }
+        public override bool IsRead => ShortData.Read;
 
+        public override bool HasDetails => true;
 
-        #endregion
+        /// <summary>
+        /// List of resource entries of this report; null unless a derived report provides them.
+        /// </summary>
+        public virtual List<object> ResourceList => null;
+
+        /// <summary>
+        /// List of item entries of this report; null unless a derived report provides them,
+        /// as <see cref="MaiVeinLootReportData"/> does.
+        /// </summary>
+        public virtual List<object> ItemsList => null;
     }
 }
