@@ -8,7 +8,7 @@ using ElroRia.Millenium.UI.Widgets.Entries.Customization;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Shared;
 
-namespace ElroRia.Milleniumd.UI.Widgets.Entries
+namespace ElroRia.Millenium.UI.Widgets.Entries
 {
     /// <summary>
     /// Grid entry that splits its items into two grids so the selected item's use controls can sit
