@@ -5,7 +5,6 @@ using ElroRia.Millenium.Localization;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millennium.Stats.Resources;
 using ElroRia.Moonshots.Shared;
-using MyNamespace;
 using UnityEngine;
 using UnityEngine.UI;
 

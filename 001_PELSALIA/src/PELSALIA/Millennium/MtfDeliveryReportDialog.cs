@@ -4,7 +4,6 @@ using ElroRia.Millenium.Buildings;
 using ElroRia.Millenium.Localization;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
-using MyNamespace;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

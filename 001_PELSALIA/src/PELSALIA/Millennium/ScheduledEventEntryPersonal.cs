@@ -1,7 +1,6 @@
 using PELSALIA.MoonshotsShared;
 using ElroRia.Moonshots.Shared;
 using JetBrains.Annotations;
-using MyNamespace;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

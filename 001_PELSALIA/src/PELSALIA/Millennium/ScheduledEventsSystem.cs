@@ -10,7 +10,6 @@ using ElroRia.Moonshots;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
-using MyNamespace;
 using UnityEngine;
 
 namespace PELSALIA.Millennium

@@ -1,12 +1,11 @@
 using System;
-using PELSALIA.Millennium;
 using ElroRia.Millenium.Buildings;
 using PELSALIA.Millennium.Hud;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
-namespace MyNamespace
+namespace PELSALIA.Millennium
 {
 	/// <summary>
 	/// Shows, updates and removes the HUD button for the event whose characteristic id matches

@@ -1,9 +1,8 @@
-using PELSALIA.Millennium;
 using ElroRia.Millennium;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 
-namespace MyNamespace
+namespace PELSALIA.Millennium
 {
     /// <summary>
     /// Shows delivery reports and converts handed-in quantities into event points by threshold.
