@@ -55,7 +55,7 @@ namespace ElroRia.Moonshots.Shared
 				_icon.sprite = parameters.Icon;
 			}
 
-			SetAction(parameters.Action != null ? () => { parameters.Action(_currentValue); } : (Action)null);
+			SetAction(parameters.Action != null ? () => { parameters.Action(_currentValue); } : null);
 		}
 
 		protected override IPromise OnDataChanged()

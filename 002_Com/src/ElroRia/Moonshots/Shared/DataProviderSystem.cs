@@ -20,7 +20,7 @@ namespace ElroRia.Moonshots.Shared
             if(dataSourceAsset)
             {
                 // Stays null with no asset assigned, and Refresh then throws.
-                dataSource = (IDataSource)dataSourceAsset;
+                dataSource = dataSourceAsset;
             }
         }
 

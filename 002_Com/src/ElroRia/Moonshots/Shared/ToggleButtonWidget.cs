@@ -94,7 +94,7 @@ namespace ElroRia.Moonshots.Shared
             Interactable = parameters.Interactable;
             // The lambda reads _currentValue when it is invoked, so the action receives the value
             // after OnClick has flipped it.
-            SetAction(parameters.Action != null ? () => { parameters.Action(_currentValue); } : (Action)null);
+            SetAction(parameters.Action != null ? () => { parameters.Action(_currentValue); } : null);
 
 
         }
