@@ -245,9 +245,7 @@ namespace ElroRia.Moonshots.Helpshift
 				{ "data", new Dictionary<string, object>[] { firstFlow, flow, flow1, flow2 } }
 			};
 
-			Dictionary<string, object>[] retFlows =
-				new Dictionary<string, object>[] { firstFlow, flow, flow1, flow2, innerFlow };
-			return retFlows;
+			return new Dictionary<string, object>[] { firstFlow, flow, flow1, flow2, innerFlow };
 		}
 
 		void OnApplicationQuit()

@@ -238,9 +238,7 @@ namespace ElroRia.Moonshots.Shared
 				return OnInitialized.Then(() => GetWidget(assetId, model, parent));
 			}
 
-			IPromise<Widget> result = _widgetLoader.GetAsset(assetId, model, parent);
-
-			return result;
+			return _widgetLoader.GetAsset(assetId, model, parent);
 		}
 
 		public IPromise<GameObject> GetPrefab(string assetId) {
@@ -254,9 +252,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public IPromise<Widget> GetWidget(Widget asset, object model, Transform parent = null) {
 
-			var result = _widgetLoader.GetAsset(asset, model, parent);
-
-			return result;
+			return _widgetLoader.GetAsset(asset, model, parent);
 		}
 		
 		public void ReturnWidget(Widget asset) {

@@ -263,8 +263,7 @@ namespace ElroRia.Moonshots.Shared
         public virtual int GetConstructionTimeSeconds(int buildingId)
         {
             var currentBuildingWod = GetBuildingWod(buildingId);
-            var timeSeconds = currentBuildingWod != null ? currentBuildingWod.ConstructionTime : 0;
-            return timeSeconds;
+            return currentBuildingWod != null ? currentBuildingWod.ConstructionTime : 0;
         }
 
         public bool SlotHasBuilding(int buildingSlotId)

@@ -130,8 +130,7 @@ namespace ElroRia.Moonshots.Shared
             {
                 for (int i = 0; i < samplers.Count; i++)
                 {
-                    Sampler s = samplers[i];
-                    CheckifRandomizeNextBar(s);
+                    CheckifRandomizeNextBar(samplers[i]);
                 }
             }
         }

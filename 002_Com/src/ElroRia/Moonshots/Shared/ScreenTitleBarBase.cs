@@ -38,8 +38,7 @@ namespace ElroRia.Moonshots.Shared
 
         public void SetTitle(string newTitle)
         {
-            LabelWidget w = Title.As<LabelWidget>();
-            w.SetText(newTitle);
+            Title.As<LabelWidget>().SetText(newTitle);
         }
 
         public void SetTitle(LocalizationKey locId, params object[] args)
