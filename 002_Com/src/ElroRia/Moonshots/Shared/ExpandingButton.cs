@@ -106,7 +106,7 @@ namespace ElroRia.Moonshots.Shared
         {
             base.AddListeners();
 
-            // prevents changing text without notifying the button - #41504
+            // prevents changing text without notifying the button
             this.Listeners().Add<LanguageChangedEvent>(OnLanguageChanged);
         }
 
