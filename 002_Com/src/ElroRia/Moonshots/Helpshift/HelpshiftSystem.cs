@@ -220,18 +220,18 @@ namespace ElroRia.Moonshots.Helpshift
 				{ "title", "Converse" },
 				{ "config", convConfig }
 			};
-			Dictionary<string, object> flow = new Dictionary<string, object>
+			Dictionary<string, object> faqsFlow = new Dictionary<string, object>
 			{
 				{ "type", "faqsFlow" },
 				{ "title", "FAQs" }
 			};
-			Dictionary<string, object> flow1 = new Dictionary<string, object>
+			Dictionary<string, object> faqSectionFlow = new Dictionary<string, object>
 			{
 				{ "type", "faqSectionFlow" },
 				{ "title", "FAQ section" },
 				{ "data", "1509" }
 			};
-			Dictionary<string, object> flow2 = new Dictionary<string, object>
+			Dictionary<string, object> singleFaqFlow = new Dictionary<string, object>
 			{
 				{ "type", "singleFaqFlow" },
 				{ "title", "FAQ" },
@@ -242,10 +242,10 @@ namespace ElroRia.Moonshots.Helpshift
 			{
 				{ "type", "dynamicFormFlow" },
 				{ "title", "Next form" },
-				{ "data", new Dictionary<string, object>[] { firstFlow, flow, flow1, flow2 } }
+				{ "data", new Dictionary<string, object>[] { firstFlow, faqsFlow, faqSectionFlow, singleFaqFlow } }
 			};
 
-			return new Dictionary<string, object>[] { firstFlow, flow, flow1, flow2, innerFlow };
+			return new Dictionary<string, object>[] { firstFlow, faqsFlow, faqSectionFlow, singleFaqFlow, innerFlow };
 		}
 
 		void OnApplicationQuit()

@@ -90,7 +90,7 @@ namespace ElroRia.Moonshots.Shared
 
                 // Characteristics with no Level 1 row are left out of every slot type and cannot
                 // be offered for building.
-                var buildingLevel0 = Array.Find(BalanceData.BuildingLevels, temp => temp.CharacteristicId == chars.Id && temp.Level == 1);
+                var buildingLevel0 = Array.Find(BalanceData.BuildingLevels, building => building.CharacteristicId == chars.Id && building.Level == 1);
 
                 if (buildingLevel0 != null)
                 {
@@ -732,7 +732,7 @@ namespace ElroRia.Moonshots.Shared
             int buildingId = GetBuildingId(buildingSlotId);
 
             var currentBuilding = GetBuildingWod(buildingId);
-            var previousLevelBuilding = Array.Find(BalanceData.BuildingLevels, temp => temp.NextLevelWodId == currentBuilding.Id);
+            var previousLevelBuilding = Array.Find(BalanceData.BuildingLevels, building => building.NextLevelWodId == currentBuilding.Id);
 
             return previousLevelBuilding != null ? previousLevelBuilding.Id : currentBuilding.Id;
         }

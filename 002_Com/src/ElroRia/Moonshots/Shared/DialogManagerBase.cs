@@ -89,7 +89,7 @@ namespace ElroRia.Moonshots.Shared
         /// After a failed load, the next inactive dialog or pending request is handled, or input is
         /// restored if nothing is left.
         /// </summary>
-        private void OnDialogFailed(Exception obj)
+        private void OnDialogFailed(Exception exception)
         {
             isLoading = false;
             RefreshVisibleDialogs();
