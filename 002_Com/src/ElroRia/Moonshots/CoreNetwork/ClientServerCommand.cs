@@ -25,7 +25,7 @@ namespace ElroRia.Moonshots.CoreNetwork
 
         public BinaryServerCommand GetBinaryCommand()
         {
-            return new BinaryServerCommand(BinaryServerCommand.REQUEST, MessageId, 0, 0, Request.ToBytes());
+            return new BinaryServerCommand(BinaryServerCommand.REQUEST, MessageId, 0, BinaryServerCommand.ERROR_NONE, Request.ToBytes());
         }
 
         /// <summary>
