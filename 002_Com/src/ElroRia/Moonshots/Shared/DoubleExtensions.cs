@@ -87,10 +87,10 @@ namespace ElroRia.Moonshots.Shared
 				}
 			}
 
-			int aux;
+			int digit;
 			// If what remains ends in a non-digit, such as the decimal separator, it is removed
 			// too: "12.00" becomes "12".
-			if (!int.TryParse(Convert.ToString(resultText[resultText.Length - 1 - zeroes]), out aux))
+			if (!int.TryParse(Convert.ToString(resultText[resultText.Length - 1 - zeroes]), out digit))
 			{
 				zeroes++;
 			}

@@ -129,9 +129,9 @@ namespace ElroRia.Moonshots.Shared
 
 		private void DebugData()
 		{
-			foreach (KeyValuePair<string, Dictionary<string, string>> data2 in data)
+			foreach (KeyValuePair<string, Dictionary<string, string>> row in data)
 			{
-				foreach (KeyValuePair<string,string> kpv in data2.Value)
+				foreach (KeyValuePair<string,string> kpv in row.Value)
 				{
 					
 				}
