@@ -588,8 +588,8 @@ namespace PELSALIA.Millennium.Crafting
         {
             for (int i = 0; i < _craftingMetadata.CraftingEquipmentLevels.Length; i++) {
                 CraftingEquipmentLevelWod level = _craftingMetadata.CraftingEquipmentLevels[i];
-                if(!_equipmentLevelType.Contains((int)level.Level)) {
-                    _equipmentLevelType.Add((int)level.Level);
+                if(!_equipmentLevelType.Contains(level.Level)) {
+                    _equipmentLevelType.Add(level.Level);
                 }
                 if (!equipmentLevelsByCharacteristicId.ContainsKey(level.CharacteristicWodId))
                     equipmentLevelsByCharacteristicId.Add(level.CharacteristicWodId, new List<int>());
@@ -907,11 +907,11 @@ namespace PELSALIA.Millennium.Crafting
 
                                 if (materialCondition)
                                 {
-                                    if (!equipmentList.ContainsKey((int)equipment.Level))
+                                    if (!equipmentList.ContainsKey(equipment.Level))
                                     {
-                                        equipmentList.Add((int)equipment.Level, new List<CraftingEquipmentLevelWod>());
+                                        equipmentList.Add(equipment.Level, new List<CraftingEquipmentLevelWod>());
                                     }
-                                    equipmentList[(int)equipment.Level].Add(equipment);
+                                    equipmentList[equipment.Level].Add(equipment);
                                 }
                             }
                         }

@@ -440,7 +440,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
         private CraftingItemEntryParameters GetMaterialParams(int materialId, Action<int> action, long ownAmount)
         {
             var materialById = _craftingSystem.GetMaterialById(materialId);
-            var name = _craftingSystem.GetMaterialName(materialId, (int)materialById.Quality);
+            var name = _craftingSystem.GetMaterialName(materialId, materialById.Quality);
             var icon = _craftingSystem.GetMaterialIconByCharacteristicId(materialById.CharacteristicWodId);
             var colors = _craftingSystem.GetQualityColorConfig(materialById.Quality);
             return new CraftingItemEntryParameters(materialId, name, icon, colors, action, ownAmount, _craftingSystem.IsMaterialDeprecated(materialId));

@@ -89,7 +89,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
             RefreshList(true);
             // Casts assume the entries list is a List<object>, which RefreshList has just assigned
             // through GetParameters.
-            UpdateListVisibilityState(((List<object>)SetsList.Parameters.EntriesParameters).Count > 0);
+            UpdateListVisibilityState(SetsList.Parameters.EntriesParameters.Count > 0);
             ApplyEmptyListText();
         }
 

@@ -40,7 +40,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
                 Color = craftingSystem.GetQualityColorConfig(resultMaterial.Quality),
                 Icon = craftingSystem.GetMaterialIconByCharacteristicId(resultMaterial.CharacteristicWodId)
             });
-            MaterialName.Text = craftingSystem.GetMaterialName(resultMaterial.Id, (int)resultMaterial.Quality);
+            MaterialName.Text = craftingSystem.GetMaterialName(resultMaterial.Id, resultMaterial.Quality);
 
             // All three buttons forward to the actions from the model, so the caller decides what
             // each choice does.

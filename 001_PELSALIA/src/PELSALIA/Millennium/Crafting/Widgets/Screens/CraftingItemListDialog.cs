@@ -79,7 +79,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Screens
 
                 // Counts of zero or less are shown with no number, rather than as "0".
                 var amountString = item.Amount > 0
-                                       ? Systems.Get<LocalizationSystem>().Number((double)item.Amount)
+                                       ? Systems.Get<LocalizationSystem>().Number(item.Amount)
                                        : null;
 
                 list.Add(new OneTimeRewardEntryParameters()
