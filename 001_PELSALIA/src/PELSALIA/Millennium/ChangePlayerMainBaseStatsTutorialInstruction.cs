@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
             for (var x = 0; x < Stats.Count; x++)
             {
                 ValueStat val = new ValueStat(Stats[x].ToQuantity());
-                stats.Add((IValueStat)val);
+                stats.Add(val);
             }
             
             ServerStatsUpdatedEvent eventData = new ServerStatsUpdatedEvent().Set(stats);

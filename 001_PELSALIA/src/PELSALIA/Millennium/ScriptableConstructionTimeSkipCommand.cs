@@ -12,7 +12,7 @@ namespace PELSALIA.Millennium
         {
             var task = Systems.Get<ITaskSystem>().GetClosestTaskToExpireByType("BUILDING");
             // A non-building task or no task gives 0.
-            return (task is IBuildingTask it ? ((ITask)it).UniqueIdPerType : 0);
+            return (task is IBuildingTask it ? it.UniqueIdPerType : 0);
         }
 
         private int GetSlotId()

@@ -20,7 +20,7 @@ namespace PELSALIA.Millennium {
                 AllianceHelp help = helpAbles[i];
                 // Id taken from the building task, else the hospital task, else the research task,
                 // else 0.
-                var id = help.BuildingTask != null ? help.BuildingTask.Id : (help.HospitalsTask != null ? help.HospitalsTask.Id : (help.ResearchTask != null ? help.ResearchTask.Id : (long)0));
+                var id = help.BuildingTask != null ? help.BuildingTask.Id : (help.HospitalsTask != null ? help.HospitalsTask.Id : (help.ResearchTask != null ? help.ResearchTask.Id : 0));
                 list.Add(id);
             }
             // Sends one id per help entry, in the order given by GetSortedAllianceHelps.

@@ -19,10 +19,10 @@ namespace PELSALIA.Millennium
 			for (int i = 0; i < millenniumStatsSystem.Resources.Count; i++)
 			{
 				// Keyed by stat id, so a repeated id is overwritten rather than added twice.
-				statValues[(long)millenniumStatsSystem.Resources[i].PossessedStat.Id] = 5.0E+09;
+				statValues[millenniumStatsSystem.Resources[i].PossessedStat.Id] = 5.0E+09;
 			}
-			statValues[(long)millenniumStatsSystem.HardCurrency.PossessedStat.Id] = 5.0E+09;
-			statValues[(long)millenniumStatsSystem.Vip.PossessedStat.Id] = 5.0E+09;
+			statValues[millenniumStatsSystem.HardCurrency.PossessedStat.Id] = 5.0E+09;
+			statValues[millenniumStatsSystem.Vip.PossessedStat.Id] = 5.0E+09;
 			return new StatCheatCommand(statValues);
 		}
 	}

@@ -28,7 +28,7 @@ namespace PELSALIA.Millennium.ScriptableTypes
 		public bool IsAssetValid()
 		{
 			// Valid only when the stored name resolves to a Type at runtime.
-			return _widgetType != null && GetWidgetType() != (Type)null;
+			return _widgetType != null && GetWidgetType() != null;
 		}
 	}
 }

@@ -105,7 +105,7 @@ namespace PELSALIA.Millennium.Tasks
             for (int i = 0; i < count; i++)
             {
                 T receivedTask = receivedTasks[i];
-                convertedTasks.Add(receivedTask as ITask);
+                convertedTasks.Add(receivedTask);
             }
 
             return convertedTasks;

@@ -60,7 +60,7 @@ namespace PELSALIA.Millennium.Behaviors.Actions
                     return null;
                 }
 
-                if ((InputTargetType as SharedScriptableWidgetType).Value == null)
+                if (InputTargetType.Value == null)
                 {
                     return null;
                 }

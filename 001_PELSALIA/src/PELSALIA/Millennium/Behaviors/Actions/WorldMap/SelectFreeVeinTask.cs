@@ -34,9 +34,9 @@ namespace PELSALIA.Millennium.Behaviors.Actions.WorldMap
             // Chooses between NonTargeted and no filter; the other vein filters are never used
             // from here.
             ProspectingHelper.RevealedVeinFilter revealedVeinFilter =
-                (ProspectingHelper.RevealedVeinFilter) (InputUntargetedOnlyVein
+                InputUntargetedOnlyVein
                     ? ProspectingHelper.RevealedVeinFilter.IgnoreVeinsTargetedByMarches
-                    : ProspectingHelper.RevealedVeinFilter.TakeAllVeins);
+                    : ProspectingHelper.RevealedVeinFilter.TakeAllVeins;
             var allRevealedVeins = prospectingHelper.GetAllRevealedVeinsInScanningArea(revealedVeinFilter);
 
             // Sorting by distance puts the closest vein at index 0, so that is the one picked.
