@@ -26,7 +26,7 @@ namespace PELSALIA.Millennium
 
         protected override Action GetAffirmitiveButtonAction()
         {
-            return Model.IsMemberOfOwnAlliance ? (Action)(OnManageClick) : (Action)(OnViewProfileClicked);
+            return Model.IsMemberOfOwnAlliance ? OnManageClick : OnViewProfileClicked;
         }
 
         protected override LocalizationKey GetAffirmativeLocaKey()

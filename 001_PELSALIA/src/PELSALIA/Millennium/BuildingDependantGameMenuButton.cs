@@ -18,7 +18,7 @@ namespace PELSALIA.Millennium
 				var buildingWod = buildingSystem.GetBuildingWod(BuildingWodIdToOpen.Id);
 				int buildingCharacteristics = buildingWod.CharacteristicId;
 
-				var currentBuilding = ((BuildingSystem)buildingSystem).GetAnyBuildingOfCharacteristic(buildingCharacteristics);
+				var currentBuilding = buildingSystem.GetAnyBuildingOfCharacteristic(buildingCharacteristics);
 				return currentBuilding == null;
 			}
 		}

@@ -134,10 +134,10 @@ namespace PELSALIA.Millennium
         /// </summary>
         protected virtual void UpdateEntryGrid(EntryGridSlotContent widget, int selectedItemIndex, int startCount, int maxCount)
         {
-            ((List<object>)widget.Parameters.EntriesParameters).Clear();
+            widget.Parameters.EntriesParameters.Clear();
             for (var i = startCount; i < maxCount; i++)
             {
-                ((List<object>)widget.Parameters.EntriesParameters).Add(ItemGridParameters[i]);
+                widget.Parameters.EntriesParameters.Add(ItemGridParameters[i]);
             }
 
             widget.As<EntryGrid>().UpdateData(widget.Parameters);

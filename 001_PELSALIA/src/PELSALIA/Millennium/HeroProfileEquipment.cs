@@ -106,7 +106,7 @@ namespace PELSALIA.Millennium
                 // Quality 1 marks an open empty slot; 0 is used for locked slots or other players'
                 // slots.
                 Equipment[i].Parameters.Quality = (Equipment[i].Parameters.Locked || !isOwnProfile) ? 0 : 1;
-                Equipment[i].Parameters.Action = isOwnProfile ? OnOwnHeroEquipmentEntryClick : (Action<HeroEquipmentEntryParameters>)null;
+                Equipment[i].Parameters.Action = isOwnProfile ? OnOwnHeroEquipmentEntryClick : null;
             }
 
             if (isOwnProfile)
@@ -148,7 +148,7 @@ namespace PELSALIA.Millennium
                 }
                 else
                 {
-                    slot.Parameters.Action = IsBlueprintUnlocked(level.CharacteristicWodId) ? OnOtherHeroEquipmentEntryClick : (Action<HeroEquipmentEntryParameters>)null;
+                    slot.Parameters.Action = IsBlueprintUnlocked(level.CharacteristicWodId) ? OnOtherHeroEquipmentEntryClick : null;
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace PELSALIA.Millennium
             ScrollableContent.Parameters.EntriesParameters = new List<object>();
             for (var index = 0; index < _incentivizedParameters.Count; index++)
             {
-                ((List<object>)ScrollableContent.Parameters.EntriesParameters).Add(_incentivizedParameters[index]);
+                ScrollableContent.Parameters.EntriesParameters.Add(_incentivizedParameters[index]);
             }
         }
     }

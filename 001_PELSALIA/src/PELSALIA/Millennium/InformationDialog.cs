@@ -31,7 +31,7 @@ namespace PELSALIA.Millennium
             // padding are skipped for dialogs without rows.
             if (TableContent.contentInstance)
             {
-                TableContent.As<EntryList>().SetBottomPadding((int)50);
+                TableContent.As<EntryList>().SetBottomPadding(50);
                 TableContent.As<EntryList>().SetSpacing(5f);
             }
             base.OnInitialized();

@@ -36,7 +36,7 @@ namespace PELSALIA.Millennium
         /// </summary>
         protected override IPromise OnDataChanged()
         {
-            ((SimpleCheckBoxWidget)Select.As<CheckBoxWidget>()).SetState(Model.IsSelected);
+            Select.As<CheckBoxWidget>().SetState(Model.IsSelected);
 
             return base.OnDataChanged();
         }

@@ -189,13 +189,13 @@ namespace PELSALIA.Millennium
             {
                 var value = GetUnitTilesPerHour(_convoyTilesPerHour.Id, model.HeroId != 0);
                 // A zero or negative deployment value falls back to the convoy stat value.
-                tilesPerHour = value > 0 ? value : ((ElroRia.Moonshots.Shared.StatsSystem)_statsSystem).GetStatValueById(_convoyTilesPerHour.Id);
+                tilesPerHour = value > 0 ? value : _statsSystem.GetStatValueById(_convoyTilesPerHour.Id);
             }
             
             if (_marchSystem.IsScout(model.MarchType))
             {
                 // Scout takes precedence over delivery when a march type is both.
-                tilesPerHour = ((ElroRia.Moonshots.Shared.StatsSystem)_statsSystem).GetStatValueById(_scoutTilesPerHour.Id);
+                tilesPerHour = _statsSystem.GetStatValueById(_scoutTilesPerHour.Id);
             }
             
             foreach (KeyValuePair<int, long> keyValue in model.Units)

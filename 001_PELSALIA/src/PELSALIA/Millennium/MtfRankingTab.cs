@@ -56,7 +56,7 @@ namespace PELSALIA.Millennium
             for (var i = 0; i < players.Count; i++)
             {
                 var entry = players[i];
-                ((List<object>)RankEntries.Parameters.EntriesParameters).Add(new MtfRankingEntryParameters().Set(entry.Position, entry.Player.Name, "" + entry.TotalPoints));
+                RankEntries.Parameters.EntriesParameters.Add(new MtfRankingEntryParameters().Set(entry.Position, entry.Player.Name, "" + entry.TotalPoints));
             }
         }
 
@@ -70,7 +70,7 @@ namespace PELSALIA.Millennium
             for (var i = 0; i < alliances.Count; i++)
             {
                 var entry = alliances[i];
-                ((List<object>)RankEntries.Parameters.EntriesParameters).Add(new MtfRankingEntryParameters().Set(entry.Position, entry.Alliance.AllianceName, "" + entry.TotalPoints));
+                RankEntries.Parameters.EntriesParameters.Add(new MtfRankingEntryParameters().Set(entry.Position, entry.Alliance.AllianceName, "" + entry.TotalPoints));
             }
         }
 

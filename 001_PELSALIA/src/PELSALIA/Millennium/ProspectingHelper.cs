@@ -83,7 +83,7 @@ namespace PELSALIA.Millennium
 
             if (veinRichness != null)
             {
-                var baseVeinQuality = (float)((StatsSystem)_statsSystem).GetStatValueById(veinRichness.VeinQualityModificationGaussianShiftWodId);
+                var baseVeinQuality = (float)_statsSystem.GetStatValueById(veinRichness.VeinQualityModificationGaussianShiftWodId);
 
                 if (_prospectingSystem.IsSelectedProbePremium())
                 {
@@ -95,7 +95,7 @@ namespace PELSALIA.Millennium
                     }
                 }
 
-                var maxVeinQuality = (int)((StatsSystem)_statsSystem).GetStatValueById(veinRichness.VeinMaxModificationQualityWodId);
+                var maxVeinQuality = (int)_statsSystem.GetStatValueById(veinRichness.VeinMaxModificationQualityWodId);
 
                 var mult = 0;
                 // The fractional part of the shifted base quality splits each weight between two

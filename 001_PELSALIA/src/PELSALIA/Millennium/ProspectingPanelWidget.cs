@@ -294,12 +294,12 @@ namespace PELSALIA.Millennium {
 			// then written into that parameters object itself, so the shared serialized or slot
 			// parameters are changed in place.
 			ExpandingButtonParameters premiumProbeButtonParameters = isPremiumProbePossessedByUser ? _premiumProbeButtonSelectedParams:_premiumProbeButtonSlot.SlotParameters;
-			premiumProbeButtonParameters.Text= String.Format("{0}/{1}", _localizationSystem.Number((double)_prospectingSystem.PremiumProbesAmmount,0), _localizationSystem.Number((double)_prospectingSystem.PremiumProbesCapacity,0));
+			premiumProbeButtonParameters.Text= String.Format("{0}/{1}", _localizationSystem.Number(_prospectingSystem.PremiumProbesAmmount,0), _localizationSystem.Number(_prospectingSystem.PremiumProbesCapacity,0));
 			premiumButton.ApplyParameters(premiumProbeButtonParameters);
 			premiumButton.SetAction(OnPremiumProbeSelected);
 			ExpandingButton basicButton = _basicProbeButtonSlot.As<ExpandingButton>();
 			ExpandingButtonParameters basicProbeButtonParameters = !isPremiumProbePossessedByUser ? _basicProbeButtonSelectedParams: _basicProbeButtonSlot.SlotParameters;
-			basicProbeButtonParameters.Text = String.Format("{0}/{1}", _localizationSystem.Number((double)_prospectingSystem.BasicProbesAmmount,0), _localizationSystem.Number((double)_prospectingSystem.BasicProbesCapacity,0));
+			basicProbeButtonParameters.Text = String.Format("{0}/{1}", _localizationSystem.Number(_prospectingSystem.BasicProbesAmmount,0), _localizationSystem.Number(_prospectingSystem.BasicProbesCapacity,0));
 			basicButton.ApplyParameters(basicProbeButtonParameters);
 			basicButton.SetAction(OnBasicProbeSelected);
 		}

@@ -36,8 +36,8 @@ namespace PELSALIA.Millennium
             if (response.Error == null)
             {
                 var addedAmount = Request.Item.Amount;
-                var consumableKey = Systems.Get<ConsumablesSystem>().GetTitle((int)Request.Item.WodId);
-                var consumableIcon = Systems.Get<ConsumablesSystem>().GetCoreIcon((int)Request.Item.WodId);
+                var consumableKey = Systems.Get<ConsumablesSystem>().GetTitle(Request.Item.WodId);
+                var consumableIcon = Systems.Get<ConsumablesSystem>().GetCoreIcon(Request.Item.WodId);
                 var consumableName = Systems.Get<LocalizationSystem>().Text(consumableKey);
                 var allianceSystem = Systems.Get<AllianceSystem>();
                 EventsManager.SendEvent(new ServerAllianceStoreUpdatedEvent().Set(response.UpdatedAllianceStoreItems));

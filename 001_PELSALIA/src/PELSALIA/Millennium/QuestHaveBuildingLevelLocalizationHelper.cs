@@ -34,12 +34,12 @@ namespace PELSALIA.Millennium
       // singular text.
       if (completingConditionValue == 1)
         return Systems.Get<LocalizationSystem>().Text(
-          Systems.Get<IAffixesHolder>().Affixes.BuildingLevelName.Format((object) questCharacteristic.Name, 1),
-          (object) completingConditionValue);
+          Systems.Get<IAffixesHolder>().Affixes.BuildingLevelName.Format(questCharacteristic.Name, 1),
+          completingConditionValue);
       // Used for every value other than 1, including 0 and negative values.
       return Systems.Get<LocalizationSystem>()
-        .Text(Systems.Get<IAffixesHolder>().Affixes.BuildingLevelName.Format((object) questCharacteristic.Name, 2),
-          (object) completingConditionValue);
+        .Text(Systems.Get<IAffixesHolder>().Affixes.BuildingLevelName.Format(questCharacteristic.Name, 2),
+          completingConditionValue);
     }
 
     public string GetLocalizedDescription(QuestCharacteristicWod questCharacteristic, int completingConditionValue)

@@ -178,7 +178,7 @@ namespace PELSALIA.Millennium
                     var statsSystem = Systems.Get<MillenniumStatsSystem>();
                     // The stats system is looked up as MillenniumStatsSystem but is cast to
                     // StatsSystem for the stat lookup.
-                    return LocalizeName(((StatsSystem)statsSystem).GetStatWodById(recordParameter.TargetWodId).Name);
+                    return LocalizeName(statsSystem.GetStatWodById(recordParameter.TargetWodId).Name);
                 case RecordParameterType.None:
                     return string.Empty;
                 default:

@@ -316,7 +316,7 @@ namespace PELSALIA.Millennium
 				// Integer division already floors, so the set start is the index rounded down to a
 				// multiple of the set size. Example: 5 per set, index 7 gives 7 / 5 = 1, so the
 				// set starts at 5 and covers 5 to 9. A set size of zero throws a divide-by-zero.
-				int indexFirst = (int)Mathf.FloorToInt(milestonesIndex / milestonesPerSet) * milestonesPerSet;
+				int indexFirst = Mathf.FloorToInt(milestonesIndex / milestonesPerSet) * milestonesPerSet;
 				var milestonesSet = new List<ScheduledEventMilestoneWod>(milestonesPerSet);
 				// The last set may be shorter than NumberOfMilestonesPerSet when the milestone
 				// count is not a multiple of it.

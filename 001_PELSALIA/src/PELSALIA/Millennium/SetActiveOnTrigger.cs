@@ -27,15 +27,15 @@ namespace PELSALIA.Millennium
         /// </summary>
         private void OnMouseDown()
         {
-            activate.ForEach((Action<GameObject>)delegate (GameObject activateObject)
+            activate.ForEach(delegate (GameObject activateObject)
             {
                 activateObject.SetActive(true);
             });
-            deactivate.ForEach((Action<GameObject>)delegate (GameObject deactivateObject)
+            deactivate.ForEach(delegate (GameObject deactivateObject)
             {
                 deactivateObject.SetActive(false);
             });
-            toggle.ForEach((Action<GameObject>)delegate (GameObject toggleObject)
+            toggle.ForEach(delegate (GameObject toggleObject)
             {
                 toggleObject.SetActive(!toggleObject.activeSelf);
             });

@@ -248,7 +248,7 @@ namespace PELSALIA.Millennium
 
 		private void OnDailyChestPressed()
 		{
-			EventsManager.SendEvent(new OpenScreen().Set(_dailyQuestScreen.AssetName, (ScreenParameters)null));
+			EventsManager.SendEvent(new OpenScreen().Set(_dailyQuestScreen.AssetName, null));
 		}
 
 		private void ServerUpdateSpecialChests()

@@ -420,7 +420,7 @@ namespace PELSALIA.Millennium
             {
                 InvestmentState = _investmentState,
                 InvestmentOption = Model.InvestmentOption,
-                SecondsDuration = _investmentState == InvestmentState.Ongoing ? (int)_vaultSystem.ActiveInvestment.InvestmentSeconds : 0,
+                SecondsDuration = _investmentState == InvestmentState.Ongoing ? _vaultSystem.ActiveInvestment.InvestmentSeconds : 0,
                 SecondsLeft = _investmentState == InvestmentState.Ongoing ? (int)_vaultSystem.ActiveInvestment.InvestmentSecondsRemaining : 0
             };
         }

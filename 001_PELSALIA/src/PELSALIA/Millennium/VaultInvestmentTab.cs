@@ -68,7 +68,7 @@ namespace PELSALIA.Millennium
                     _vaultOptionFormatKey.Text(currentFormattedDay), iconName: _calender.name).Set(
 
                     day.ToString(),
-                    isActive ? (int)activeInvestment.InvestmentSeconds : 0,
+                    isActive ? activeInvestment.InvestmentSeconds : 0,
                     isActive ? (int)activeInvestment.InvestmentSecondsRemaining : 0,
                     state, option.InvestmentOption));
             }

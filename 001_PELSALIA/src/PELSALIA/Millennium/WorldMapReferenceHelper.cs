@@ -31,7 +31,7 @@ namespace PELSALIA.Millennium
         
         private void OnRegionSegmentUpdatedEvent(RegionSegmentUpdatedEvent eventData)
         {
-            if ((object)eventData != null)
+            if (eventData != null)
             {
                 // Ids added or updated in this event; a removal with the same id is skipped, so
                 // the reference just added survives.
