@@ -20,7 +20,7 @@ namespace PELSALIA.Millennium {
         /// Hides the button for good once the e-mail is confirmed; nothing in this class shows it
         /// again.
         /// </summary>
-        private void OnEmailConfirmedEvent(EmailConfirmedEvent obj) {
+        private void OnEmailConfirmedEvent(EmailConfirmedEvent eventData) {
             Visible = false;
         }
     }

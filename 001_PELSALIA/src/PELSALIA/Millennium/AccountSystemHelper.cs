@@ -90,7 +90,7 @@ namespace PELSALIA.Millennium {
             UpdateFloatingAction();
         }
 
-        private void OnLoginSuccessEvent(LoginSuccessEvent obj) {
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData) {
             UpdateFloatingAction();
         }
 

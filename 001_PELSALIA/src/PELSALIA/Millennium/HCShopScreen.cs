@@ -97,12 +97,12 @@ namespace PELSALIA.Millennium
             this.Listeners().RemoveAll();
         }
 
-        private void OnProductInfosReceivedEvent(ProductInfosReceivedEvent obj)
+        private void OnProductInfosReceivedEvent(ProductInfosReceivedEvent eventData)
         {
             UpdateScreen();
         }
 
-        private void OnOffersUpdatedEvent(OffersUpdatedEvent obj)
+        private void OnOffersUpdatedEvent(OffersUpdatedEvent eventData)
         {
             UpdateScreen();
         }

@@ -68,11 +68,11 @@ namespace PELSALIA.Millennium
             for (var i = 0; i < Model.TableRowContent.Count; i++)
             {
                 var cellCount = Model.TableRowContent[i].Cells.Count;
-                var text1 = cellCount > 0 ? Model.TableRowContent[i].Cells[0].Text() : String.Empty;
-                var text2 = cellCount > 1 ? Model.TableRowContent[i].Cells[1].Text() : String.Empty;
-                var text3 = cellCount > 2 ? Model.TableRowContent[i].Cells[2].Text() : String.Empty;
+                var firstCell = cellCount > 0 ? Model.TableRowContent[i].Cells[0].Text() : String.Empty;
+                var secondCell = cellCount > 1 ? Model.TableRowContent[i].Cells[1].Text() : String.Empty;
+                var thirdCell = cellCount > 2 ? Model.TableRowContent[i].Cells[2].Text() : String.Empty;
 
-                parameters.Add(new InformationDialogTableEntryParameters().Set(text1, text2, text3));
+                parameters.Add(new InformationDialogTableEntryParameters().Set(firstCell, secondCell, thirdCell));
             }
 
             // Preset table content is appended after the key-based rows.

@@ -115,14 +115,14 @@ namespace PELSALIA.Millennium
                 return;
             }
 
-            var updatedMarch = eventData.UpdatedMarches.FindIndex(obj => obj.March.MarchData.Id == marchId);
-            if (updatedMarch == -1)
+            var updatedIndex = eventData.UpdatedMarches.FindIndex(updatedMarch => updatedMarch.March.MarchData.Id == marchId);
+            if (updatedIndex == -1)
             {
                 // The march has not been updated, return
                 return;
             }
             // The march has been updated, will show new information
-            Model.March = eventData.UpdatedMarches[updatedMarch].March;
+            Model.March = eventData.UpdatedMarches[updatedIndex].March;
             OnDataChanged();
         }
         

@@ -28,7 +28,7 @@ namespace PELSALIA.Millennium
                     .Add<ServerOfferPurchasedEvent>(OnServerOfferPurchasedEvent);
         }
 
-        void OnVaultUpgradedEvent(VaultUpgradedEvent obj)
+        void OnVaultUpgradedEvent(VaultUpgradedEvent eventData)
         {
             _vaultUpgraded = true;
         }

@@ -50,7 +50,7 @@ namespace PELSALIA.Millennium
             this.ActionBar.As<DialogActionBar>().AffirmativeButton.Interactable = isValid;
         }
 
-        private void OnEmailUpdatedEvent(EmailUpdatedEvent obj)
+        private void OnEmailUpdatedEvent(EmailUpdatedEvent eventData)
         {
             // Closes only after the server confirms the change, so a failed update leaves the
             // dialog open with the entered values intact.

@@ -112,13 +112,13 @@ namespace PELSALIA.Millennium
             }
         }
 
-        private void OnLinkEmailSucceededEvent(LinkEmailSucceededEvent obj)
+        private void OnLinkEmailSucceededEvent(LinkEmailSucceededEvent eventData)
         {
             // Calls the base affirmative directly to close the dialog; the override here would
             // send another request.
             base.OnAffirmative();
         }
-        private void OnLinkEmailFailedEvent(LinkEmailFailedEvent obj)
+        private void OnLinkEmailFailedEvent(LinkEmailFailedEvent eventData)
         {
             // Failure unblocks closing but leaves the button disabled until the input is validated
             // again.

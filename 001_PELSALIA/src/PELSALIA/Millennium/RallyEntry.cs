@@ -97,7 +97,7 @@ namespace PELSALIA.Millennium
                 return;
             }
 
-			int index = eventData.UpdatedMarches.FindIndex(obj => obj.March.MarchData.Id == marchId);
+			int index = eventData.UpdatedMarches.FindIndex(updatedMarch => updatedMarch.March.MarchData.Id == marchId);
 			
 			// Updates for other marches are ignored.
 			if (index == -1)

@@ -77,9 +77,9 @@ namespace PELSALIA.Millennium
                 {
                     // Example: with 100 slots left and 30 owned, 30 are taken and 70 remain. Once
                     // slots reach 0, later units get 0.
-                    long num = System.Math.Min(marchModel.UnitSlotsLeft, ownedCount);
-                    marchModel.UnitSlotsLeft -= num;
-                    marchModel.Units[unitWod.Id] = num;
+                    long takenCount = System.Math.Min(marchModel.UnitSlotsLeft, ownedCount);
+                    marchModel.UnitSlotsLeft -= takenCount;
+                    marchModel.Units[unitWod.Id] = takenCount;
                 }
                 else
                 {

@@ -19,7 +19,7 @@ namespace PELSALIA.Millennium
         /// <summary>
         /// Subscribes after each login, so the banner opens on the first offers update after login.
         /// </summary>
-        private void OnLoginSuccessEvent(LoginSuccessEvent obj)
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
         {
             this.Listeners().Add<OffersUpdatedEvent>(OnOffersUpdatedEvent);
         }
@@ -27,7 +27,7 @@ namespace PELSALIA.Millennium
         {
             SpawnShopInterstitial();
         }
-        private void OnOffersUpdatedEvent(OffersUpdatedEvent obj)
+        private void OnOffersUpdatedEvent(OffersUpdatedEvent eventData)
         {
             // Unsubscribes before spawning, so later offer refreshes don't reopen the banner.
             this.Listeners().Remove<OffersUpdatedEvent>(OnOffersUpdatedEvent);

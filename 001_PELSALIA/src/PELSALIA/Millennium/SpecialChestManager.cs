@@ -218,8 +218,8 @@ namespace PELSALIA.Millennium
 
 		private bool ShouldShowSpecialChest()
 		{
-			int num = (int)Systems.Get<MillenniumStatsSystem>().StatsMetadata.GetGameConstantValueStat(_minMiningRigLevel.Id).Value;
-			return Systems.Get<MillenniumBuildingSystem>().GetMiningRigLevel() >= num;
+			int minMiningRigLevel = (int)Systems.Get<MillenniumStatsSystem>().StatsMetadata.GetGameConstantValueStat(_minMiningRigLevel.Id).Value;
+			return Systems.Get<MillenniumBuildingSystem>().GetMiningRigLevel() >= minMiningRigLevel;
 		}
 
 		private bool ShouldShowDailyChest()
@@ -265,11 +265,11 @@ namespace PELSALIA.Millennium
 				double currentTime = TimestampUtil.CurrentTime;
 				// Polling is due when the soonest chest has passed its countdown. A chest that was
 				// already ready at the update does not count.
-				bool flag = _specialChests.Count > 0 && _specialChests[0].SecondsUntilCollect > 0L && currentTime > _updateTime + _specialChests[0].SecondsUntilCollect;
-				bool flag2 = _specialChests.Count > 1 && currentTime > _updateTime + _specialChests[1].SecondsUntilCollect;
+				bool firstChestDue = _specialChests.Count > 0 && _specialChests[0].SecondsUntilCollect > 0L && currentTime > _updateTime + _specialChests[0].SecondsUntilCollect;
+				bool secondChestDue = _specialChests.Count > 1 && currentTime > _updateTime + _specialChests[1].SecondsUntilCollect;
 				// Only one query is in flight at a time, and queries are at least MIN_POLL_TIME
 				// (90) seconds apart, so an expired countdown cannot flood the server.
-				if (!_waitingServerSpecialChestUpdate && currentTime - _lastPollTime > MIN_POLL_TIME && (flag || flag2))
+				if (!_waitingServerSpecialChestUpdate && currentTime - _lastPollTime > MIN_POLL_TIME && (firstChestDue || secondChestDue))
 				{
 					ServerUpdateSpecialChests();
 				}

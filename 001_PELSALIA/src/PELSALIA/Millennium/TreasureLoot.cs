@@ -23,7 +23,7 @@ namespace PELSALIA.Millennium
         protected override HashSet<int> GetPotentialRewards()
         {
             var rewards = new HashSet<int>();
-            var levelsAndQualities = Array.Find(_prospectingMetadata.TreasureLevelsAndQualities, (TreasureLevelsAndQualityWod obj) => obj.Id == Model.WodId);
+            var levelsAndQualities = Array.Find(_prospectingMetadata.TreasureLevelsAndQualities, (TreasureLevelsAndQualityWod levelAndQuality) => levelAndQuality.Id == Model.WodId);
             // When no treasure entry matches, the set stays empty, so the icons show received
             // rewards only.
             if (levelsAndQualities != null)

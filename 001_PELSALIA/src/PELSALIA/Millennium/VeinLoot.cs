@@ -19,13 +19,13 @@ namespace PELSALIA.Millennium
         protected override HashSet<int> GetPotentialRewards()
         {
             var rewards = new HashSet<int>();
-            var levelsAndQualities = Array.Find(_prospectingMetadata.VeinLevelsAndQualities, (VeinLevelAndQualityWod obj) => obj.Id == Model.WodId);
+            var levelsAndQualities = Array.Find(_prospectingMetadata.VeinLevelsAndQualities, (VeinLevelAndQualityWod levelAndQuality) => levelAndQuality.Id == Model.WodId);
             if (levelsAndQualities != null)
             {
                 // These lookups are not checked for null, so the level and quality ids must exist
                 // in _prospectingMetadata.
-                var levelCharacteristics = Array.Find(_prospectingMetadata.VeinLevelCharacteristics, (VeinLevelCharacteristics obj) => obj.Id == levelsAndQualities.LevelWodID);
-                var qualityCharacteristics = Array.Find(_prospectingMetadata.VeinQualityCharacteristics, (VeinQualityCharacteristics obj) => obj.Id == levelsAndQualities.QualityWodID);
+                var levelCharacteristics = Array.Find(_prospectingMetadata.VeinLevelCharacteristics, (VeinLevelCharacteristics characteristics) => characteristics.Id == levelsAndQualities.LevelWodID);
+                var qualityCharacteristics = Array.Find(_prospectingMetadata.VeinQualityCharacteristics, (VeinQualityCharacteristics characteristics) => characteristics.Id == levelsAndQualities.QualityWodID);
                 for (int i = 0; i < levelCharacteristics.FinalItemRewards.Count; i += 1)
                 {
                     var finalItemReward = levelCharacteristics.FinalItemRewards[i];

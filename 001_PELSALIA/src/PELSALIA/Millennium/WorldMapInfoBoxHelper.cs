@@ -215,7 +215,7 @@ namespace PELSALIA.Millennium
         public VeinLevelAndQualityWod GetVeinLevelAndQualityWod(InfoBoxParameters model)
         {
             return Array.Find(_prospectingMetadata.VeinLevelsAndQualities,
-                obj => obj.Id == model.WorldMapObject.RevealedVeinData.LevelAndQualityWodId);
+                levelAndQuality => levelAndQuality.Id == model.WorldMapObject.RevealedVeinData.LevelAndQualityWodId);
         }
 
         /// <summary>

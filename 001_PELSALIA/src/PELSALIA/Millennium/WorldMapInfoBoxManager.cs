@@ -347,13 +347,13 @@ namespace PELSALIA.Millennium
 			}
 			for (int i = 0; i < eventData.AddedOrUpdatedObjects.Count; i++)
 			{
-				WorldMapObject obj = eventData.AddedOrUpdatedObjects[i];
-				if ((WorldMapCoordinates)obj.Position != base.Model.Coordinates)
+				WorldMapObject addedOrUpdatedObject = eventData.AddedOrUpdatedObjects[i];
+				if ((WorldMapCoordinates)addedOrUpdatedObject.Position != base.Model.Coordinates)
 				{
 					continue;
 				}
 				WorldMapObject worldMapObject = eventData.RemovedObjects.Find((WorldMapObject removed) => (WorldMapCoordinates)removed.Position == base.Model.Coordinates);
-				if (worldMapObject != null && _worldMapSystem.GetObjectType(worldMapObject) != _worldMapSystem.GetObjectType(obj))
+				if (worldMapObject != null && _worldMapSystem.GetObjectType(worldMapObject) != _worldMapSystem.GetObjectType(addedOrUpdatedObject))
 				{
 					CloseWidget();
 					return;
@@ -367,8 +367,8 @@ namespace PELSALIA.Millennium
 			// above.
 			for (int j = 0; j < eventData.RemovedObjects.Count; j++)
 			{
-				WorldMapObject worldMapObject2 = eventData.RemovedObjects[j];
-				if ((WorldMapCoordinates)worldMapObject2.Position == base.Model.Coordinates)
+				WorldMapObject removedObject = eventData.RemovedObjects[j];
+				if ((WorldMapCoordinates)removedObject.Position == base.Model.Coordinates)
 				{
 					CloseWidget();
 					break;
