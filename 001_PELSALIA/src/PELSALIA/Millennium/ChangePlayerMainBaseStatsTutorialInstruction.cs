@@ -17,8 +17,8 @@ namespace PELSALIA.Millennium
             List<IValueStat> stats = new List<IValueStat>();
             for (var x = 0; x < Stats.Count; x++)
             {
-                ValueStat val = new ValueStat(Stats[x].ToQuantity());
-                stats.Add(val);
+                ValueStat valueStat = new ValueStat(Stats[x].ToQuantity());
+                stats.Add(valueStat);
             }
             
             ServerStatsUpdatedEvent eventData = new ServerStatsUpdatedEvent().Set(stats);

@@ -260,13 +260,13 @@ namespace PELSALIA.Millennium {
 		{
 			DefaultButtonWidget widget = _deepScanButtonSlot.As<DefaultButtonWidget>();
 			
-			string st1 = _localizationSystem.Text(_textWhenFreeLocalizationKey).ToUpper(CultureInfo.CurrentCulture);
-			bool canScan1 = _prospectingSystem.CanScan;
+			string buttonText = _localizationSystem.Text(_textWhenFreeLocalizationKey).ToUpper(CultureInfo.CurrentCulture);
+			bool canScan = _prospectingSystem.CanScan;
 			// Only the first scan cost is shown; no cost list, or an empty one, counts as a free
 			// scan.
 			ValueStat scanCost=_prospectingSystem.ScanCosts !=null && _prospectingSystem.ScanCosts.Count >0 ? _prospectingSystem.ScanCosts[0] : null;
 			if (scanCost != null) {
-				st1 = _localizationSystem.Number(scanCost.Value,0);
+				buttonText = _localizationSystem.Number(scanCost.Value,0);
 			}
 			
 			ProspectingPanelCostStatus costStatus= scanCost != null ? ProspectingPanelCostStatus.IsNotFree : ProspectingPanelCostStatus.IsFree;
@@ -282,8 +282,8 @@ namespace PELSALIA.Millennium {
 				widget.ApplyParameters(costStatus == ProspectingPanelCostStatus.IsFree ? _freeStyleParameters: _incentiveStyleParameters);
 			} 
 			
-			widget.Interactable = canScan1;
-			widget.SetInlineText(st1);
+			widget.Interactable = canScan;
+			widget.SetInlineText(buttonText);
 		}
 
 		private void UpdateProbeToggleButtons()

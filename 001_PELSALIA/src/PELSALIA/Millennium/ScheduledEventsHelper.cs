@@ -151,13 +151,13 @@ namespace PELSALIA.Millennium
 				
 				// Builds a minimal event from the end notice for the dialog, since the ended event
 				// may no longer have full data.
-				var eventData2 = new ScheduledEvent
+				var endedEvent = new ScheduledEvent
 				{
 					Id = eventData.UpdateNotice.EndedEvent,
 					Ranking = eventData.UpdateNotice.Ranking
 				};
 
-				_scheduledEventsSystem.Helper.ShowRewardsDialog(eventData2, title, message, rankingRewards);
+				_scheduledEventsSystem.Helper.ShowRewardsDialog(endedEvent, title, message, rankingRewards);
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace PELSALIA.Millennium
         /// <summary>
         /// Non-numeric text sets the id to 0.
         /// </summary>
-        public string WodId { set { this._wodId = int.TryParse(value, out var val) ? val : default; } }
+        public string WodId { set { this._wodId = int.TryParse(value, out var parsedWodId) ? parsedWodId : default; } }
 
         public override IClientServerCommand GetCommand()
         {

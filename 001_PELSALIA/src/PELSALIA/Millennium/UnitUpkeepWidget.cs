@@ -95,8 +95,8 @@ namespace PELSALIA.Millennium
 			// all rules are assumed to target the same building characteristic. With no rules, the
 			// level stays 0 and the list stays empty.
 			if (_config.UpkeepScalingRules.Length > 0){
-				var item1 = GameConfig.GetItem(_buildingsMetadata.BuildingLevels, _config.UpkeepScalingRules[0].TargetBuildingLevelWodId);
-				armyHousingLevel = Systems.Get<MillenniumBuildingSystem>().GetHighestLevelOfBuildingWithCharacteristic(item1.CharacteristicId);
+				var targetBuildingLevel = GameConfig.GetItem(_buildingsMetadata.BuildingLevels, _config.UpkeepScalingRules[0].TargetBuildingLevelWodId);
+				armyHousingLevel = Systems.Get<MillenniumBuildingSystem>().GetHighestLevelOfBuildingWithCharacteristic(targetBuildingLevel.CharacteristicId);
 			}
 			for (int i=0; i < _config.UpkeepScalingRules.Length; ++i){
 				var rule = _config.UpkeepScalingRules[i];

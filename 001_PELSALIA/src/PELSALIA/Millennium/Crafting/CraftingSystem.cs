@@ -1961,9 +1961,9 @@ namespace PELSALIA.Millennium.Crafting
         public void OpenMainEquipmentScreen()
         {
             //Two hardcoded menus for inventory and crate inventory
-            CraftingCategoryParameters mainCategory =
+            CraftingCategoryParameters inventoryCategory =
                 new CraftingCategoryParameters().Set(CraftingCategoryType.Inventory, "CRAFTING", _inventoryLocKey.Key, OnOpenEquipmentInventoryScreen);
-            CraftingCategoryParameters mainCategory1 =
+            CraftingCategoryParameters crateInventoryCategory =
                 new CraftingCategoryParameters().Set(CraftingCategoryType.InventoryCrate, "CRAFTING", _inventoryCratesLocKey.Key, OnOpenEquipmentCratesInventoryScreen);
 
             //Call it as the default screen with custom hardcoded entries
@@ -1984,7 +1984,7 @@ namespace PELSALIA.Millennium.Crafting
                 entries.Add(category);
             }
 
-            OpenScreen(_inventoryLocKey.Key, entries, new List<object>() { mainCategory, mainCategory1 });
+            OpenScreen(_inventoryLocKey.Key, entries, new List<object>() { inventoryCategory, crateInventoryCategory });
         }
 
         private void OnOpenInventoryCategoryScreen(int equipmentSlotId)

@@ -19,12 +19,12 @@ namespace PELSALIA.Millennium.ScriptableTypes
 			{
 				return new Type[0];
 			}
-			Type[] array = new Type[_bundledGameEventTypes.Length];
+			Type[] eventTypes = new Type[_bundledGameEventTypes.Length];
 			for (int i = 0; i < _bundledGameEventTypes.Length; i++)
 			{
-				array[i] = _bundledGameEventTypes[i].GetEventType();
+				eventTypes[i] = _bundledGameEventTypes[i].GetEventType();
 			}
-			return array;
+			return eventTypes;
 		}
 
 		public bool IsAssetValid()
