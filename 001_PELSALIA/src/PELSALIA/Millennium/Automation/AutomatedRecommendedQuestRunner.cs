@@ -413,7 +413,7 @@ namespace PELSALIA.Millennium.Automation
 
         private IEnumerator CloseEvaDialog(string widgetId)
         {
-            //JZI-591 Fix endless loop when dialog competes with closing itself via actions and follow up dialogs
+            //Fix endless loop when dialog competes with closing itself via actions and follow up dialogs
             EventsManager.AddListener<ChangeCharacterDialogMessageEvent>(OnChangeCharacterDialogMessageEvent);
             // The loop sends one close event per frame. Each follow-up message from the dialog
             // decrements the counter back to zero, which sends another close. The loop ends on the

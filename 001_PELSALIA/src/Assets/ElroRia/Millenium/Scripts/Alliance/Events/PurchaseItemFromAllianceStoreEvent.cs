@@ -5,7 +5,7 @@ using Com.Elroria.Millennium.Protobuf.Commons;
 
 namespace Assets.ElroRia.Millenium.Scripts.Alliance.Events
 {
-    //MSV-1949 New event for purchasing item in Alliance Store
+    //New event for purchasing item in Alliance Store
     #region Enter_DeliverAllianceStoreItemMessage(RequestScripts) DeliverAllianceStoreItemMessage(RequestScripts)
     public class PurchaseItemFromAllianceStoreEvent : GameEvent
     {
