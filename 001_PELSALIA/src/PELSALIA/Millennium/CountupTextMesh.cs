@@ -128,8 +128,7 @@ namespace PELSALIA.Millennium {
         }
 
         string BuildString() {
-            string text = prefixText + currentValue.ToString() + suffixText;
-            return text;
+            return prefixText + currentValue.ToString() + suffixText;
         }
 
         float GetLerpWeight() {

@@ -152,8 +152,7 @@ namespace PELSALIA.Millennium
             for (var i = 0; i < this._guidePrefabs.Length; i++)
             {
                 var guidePrefab = this._guidePrefabs[i];
-                var instance = Instantiate(guidePrefab.gameObject, transform);
-                var singleGuide = instance.GetComponent<SingleGuide>();
+                var singleGuide = Instantiate(guidePrefab.gameObject, transform).GetComponent<SingleGuide>();
                 this._guideInstances[i] = singleGuide;
             }
         }

@@ -165,8 +165,7 @@ namespace PELSALIA.Millennium
         protected virtual string GetBannerSpriteId(Com.Elroria.Millennium.Protobuf.Payment.Offer offer)
         {
             var charaNameId = _paymentsSystem.GetOfferCharaNameId(offer);
-            var spriteName = string.Format(_bannerSpriteIdFormat, charaNameId);
-            return spriteName;
+            return string.Format(_bannerSpriteIdFormat, charaNameId);
         }
 
         private IPromise SpawnBannerLayout()

@@ -40,8 +40,7 @@ namespace PELSALIA.Millennium
 
                 var newPath = string.Format(path, Application.dataPath, _fileName);
                 Debug.LogFormat("Reading {0}", newPath);
-                var result = System.IO.File.ReadAllText(newPath);
-                BuildingsSequence = JsonConvert.DeserializeObject<List<MainBaseSlotWod>>(result);
+                BuildingsSequence = JsonConvert.DeserializeObject<List<MainBaseSlotWod>>(System.IO.File.ReadAllText(newPath));
 
                 for (var i = 0; i < BuildingsSequence.Count; i++)
                 {

@@ -119,8 +119,7 @@ namespace PELSALIA.Millennium
                 var threshold = Model.Thresholds[i];
                 // Assumes the thresholds list is no longer than the indicators spawned at
                 // initialization, or this index goes out of range.
-                var item = MilstoneIndicator[i];
-                var labelWidget = item.As<MilestoneIndicator>();
+                var labelWidget = MilstoneIndicator[i].As<MilestoneIndicator>();
                 if (labelWidget != null)
                 {
                     labelWidget.UpdateData(GetParameterAtThreshold(threshold.ThresholdAmount, threshold.ThresholdIndex));

@@ -143,8 +143,7 @@ namespace PELSALIA.Millennium {
 
 			// The tweener is looked up in the slot that holds the countdown label, and it drives
 			// that label's text colour.
-			Slot s = _layoutPrefab.GetSlot(_recalibrationCountdownSlot.GetSlotContent());
-			string slotId = s.Id;
+			string slotId = _layoutPrefab.GetSlot(_recalibrationCountdownSlot.GetSlotContent()).Id;
 			_recalibrationCountdownTweener = _layoutInstance.GetComponentInSlot<GraphicColorTweener>(slotId);
 			if (_recalibrationCountdownTweener != null)
 			{

@@ -12,8 +12,7 @@ namespace PELSALIA.Millennium
         override public IClientServerCommand GetCommand()
         {
             // Built with a fresh, empty PlayerData.
-            var command = new PlayerBaseQueryCommand(new PlayerData());
-            return command;
+            return new PlayerBaseQueryCommand(new PlayerData());
         }
     }
 }

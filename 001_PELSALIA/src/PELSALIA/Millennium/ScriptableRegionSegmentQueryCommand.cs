@@ -30,8 +30,7 @@ namespace PELSALIA.Millennium
             // Example: centre (50, 30) gives a 20 by 20 rect starting at (40, 20).
             var bounds = new Rect(topLeft.x, topLeft.y, RangeX * 2 , RangeY * 2 );
 
-            var command = new RegionSegmentQueryCommand(this.WorldmapPositionToAttack.RegionId, bounds);
-            return command;
+            return new RegionSegmentQueryCommand(this.WorldmapPositionToAttack.RegionId, bounds);
         }
 
         public void SetRegion(UnityEngine.UI.Text value)

@@ -230,8 +230,7 @@ namespace PELSALIA.Millennium
 		private double GetWarningTime()
 		{
 			StatsMetadata statsMetadata = Systems.Get<MillenniumStatsSystem>().StatsMetadata;
-			double value = statsMetadata.GetGameConstantValueStat(_warningRemainingTime.Id).Value;
-			return value;
+			return statsMetadata.GetGameConstantValueStat(_warningRemainingTime.Id).Value;
 		}
 
 		private void OnSpecialChestPressed()

@@ -179,8 +179,7 @@ namespace PELSALIA.Millennium
 		
 		public double GetInitValue(IModifierStatFormatter formatter)
 		{
-			int value = formatter != null && (formatter.Type == StatModifierType.Additive || formatter.Type == StatModifierType.Multiplicative) ? 1 : 0;
-			return value;
+			return formatter != null && (formatter.Type == StatModifierType.Additive || formatter.Type == StatModifierType.Multiplicative) ? 1 : 0;
 		}
 		
 		public double GetInitValue(int statId)

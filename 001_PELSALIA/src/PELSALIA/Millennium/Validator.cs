@@ -75,8 +75,7 @@ namespace PELSALIA.Millennium {
                 }
             };
 
-            T config = JsonConvert.DeserializeObject<T>(json, SerializerSettings);
-            return config;
+            return JsonConvert.DeserializeObject<T>(json, SerializerSettings);
         }
     }
 }

@@ -1456,8 +1456,7 @@ namespace PELSALIA.Millennium.Crafting
         private CraftingEquipmentCharacteristicWod GetEquipmentCharacteristicForEquipment(Equipment equipment)
         {
             CraftingEquipmentLevelWod level = GetEquipmentById(equipment.EquipmentSpec.LevelWodId);
-            CraftingEquipmentCharacteristicWod characteristic = GetEquipmentCharacteristicById(level.CharacteristicWodId);
-            return characteristic;
+            return GetEquipmentCharacteristicById(level.CharacteristicWodId);
         }
 
         public CraftingEquipmentSetWod GetEquipmentSetById(int setId)

@@ -55,8 +55,7 @@ namespace PELSALIA.Millennium.TextLink
 			// region, X and Y.
 			overrideKey = overrideKey == null ? _positionLocalizationKey : overrideKey;
 			var highlightText = overrideKey.Text(worldMapPosition.RegionId, worldMapPosition.TilePosition.X, worldMapPosition.TilePosition.Y);
-			var link = string.Format(_linkFormat, _linkColor.Value.ToRgbaHex(), linkId, highlightText);
-			return link;
+			return string.Format(_linkFormat, _linkColor.Value.ToRgbaHex(), linkId, highlightText);
 		}
 		
 		public string CreateTextLink(UrlLinkType url, LocalizationKey highlightText)

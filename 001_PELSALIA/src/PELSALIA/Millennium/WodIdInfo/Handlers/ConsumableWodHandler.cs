@@ -23,8 +23,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
 
         public override string GetName(int itemId)
         {
-            string name = System.GetLocalizedLongName(itemId, _section.Data);
-            return name;
+            return System.GetLocalizedLongName(itemId, _section.Data);
         }
 
         public override object GetIconWidgetParameters(int itemId, object originalData)
@@ -45,8 +44,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
 
         public override long GetOwnedAmmount(int itemId)
         {
-            long count = Systems.Get<InventorySystem>().GetConsumableCountById(itemId);
-            return count;
+            return Systems.Get<InventorySystem>().GetConsumableCountById(itemId);
         }
 
         public override Action GetOnGetMoreAction(int itemId, long amountNeeded)

@@ -18,8 +18,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
             // TryGetValue leaves entryInfo null on a miss, so an unknown id gives a null name
             // rather than an exception.
             _allWodData.AllWodsDictionary.TryGetValue(itemId, out IItemWod entryInfo);
-            string newName = entryInfo == null ? null : Affixes.Name.Format(entryInfo.Name);
-            return newName;
+            return entryInfo == null ? null : Affixes.Name.Format(entryInfo.Name);
         }
 
         public override object GetIconWidgetParameters(int itemId, object originalData)

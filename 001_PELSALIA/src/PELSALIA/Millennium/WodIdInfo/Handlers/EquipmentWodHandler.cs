@@ -17,8 +17,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
 
         public override string GetName(int itemId)
         {
-            string name = System.GetEquipmentNameByLevel(itemId);
-            return name;
+            return System.GetEquipmentNameByLevel(itemId);
         }
 
         public override object GetIconWidgetParameters(int equipmentLevelId, object originalData)

@@ -19,8 +19,7 @@ namespace PELSALIA.Millennium.WodIdInfo.Handlers
             // The material is looked up twice, once here and once for the icon; an unknown id
             // depends on how GetMaterialById reports a miss.
             var material = System.GetMaterialById(itemId);
-            var name = System.GetMaterialName(itemId, material.Quality);
-            return name;
+            return System.GetMaterialName(itemId, material.Quality);
         }
 
         public override object GetIconWidgetParameters(int itemId, object originalData)
