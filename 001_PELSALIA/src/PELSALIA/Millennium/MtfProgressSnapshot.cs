@@ -59,8 +59,7 @@ namespace PELSALIA.Millennium {
         /// 100 and 250, 175 points: 1/3 + 75/150 * 1/3 = 0.5.
         /// </summary>
         public float GetCurrentProgress(long currentPoints) {
-            // The hard-coded 3 matches SET_SIZE. Change both together.
-            float partitionProgress = 1f / 3f;
+            float partitionProgress = 1f / SET_SIZE;
             int currentPartition = _currentMilestone - _setStart;
             float progress = currentPartition * partitionProgress;
             // True once every milestone is reached: the last group is full.
