@@ -143,8 +143,7 @@ namespace PELSALIA.Millennium {
 
 			// The tweener is looked up in the slot that holds the countdown label, and it drives
 			// that label's text colour.
-			Slot s = _layoutPrefab.GetSlot(_recalibrationCountdownSlot.GetSlotContent());
-			string slotId = s.Id;
+			string slotId = _layoutPrefab.GetSlot(_recalibrationCountdownSlot.GetSlotContent()).Id;
 			_recalibrationCountdownTweener = _layoutInstance.GetComponentInSlot<GraphicColorTweener>(slotId);
 			if (_recalibrationCountdownTweener != null)
 			{
@@ -260,13 +259,13 @@ namespace PELSALIA.Millennium {
 		{
 			DefaultButtonWidget widget = _deepScanButtonSlot.As<DefaultButtonWidget>();
 			
-			string st1 = _localizationSystem.Text(_textWhenFreeLocalizationKey).ToUpper(CultureInfo.CurrentCulture);
-			bool canScan1 = _prospectingSystem.CanScan;
+			string buttonText = _localizationSystem.Text(_textWhenFreeLocalizationKey).ToUpper(CultureInfo.CurrentCulture);
+			bool canScan = _prospectingSystem.CanScan;
 			// Only the first scan cost is shown; no cost list, or an empty one, counts as a free
 			// scan.
 			ValueStat scanCost=_prospectingSystem.ScanCosts !=null && _prospectingSystem.ScanCosts.Count >0 ? _prospectingSystem.ScanCosts[0] : null;
 			if (scanCost != null) {
-				st1 = _localizationSystem.Number(scanCost.Value,0);
+				buttonText = _localizationSystem.Number(scanCost.Value,0);
 			}
 			
 			ProspectingPanelCostStatus costStatus= scanCost != null ? ProspectingPanelCostStatus.IsNotFree : ProspectingPanelCostStatus.IsFree;
@@ -282,8 +281,8 @@ namespace PELSALIA.Millennium {
 				widget.ApplyParameters(costStatus == ProspectingPanelCostStatus.IsFree ? _freeStyleParameters: _incentiveStyleParameters);
 			} 
 			
-			widget.Interactable = canScan1;
-			widget.SetInlineText(st1);
+			widget.Interactable = canScan;
+			widget.SetInlineText(buttonText);
 		}
 
 		private void UpdateProbeToggleButtons()
@@ -294,12 +293,12 @@ namespace PELSALIA.Millennium {
 			// then written into that parameters object itself, so the shared serialized or slot
 			// parameters are changed in place.
 			ExpandingButtonParameters premiumProbeButtonParameters = isPremiumProbePossessedByUser ? _premiumProbeButtonSelectedParams:_premiumProbeButtonSlot.SlotParameters;
-			premiumProbeButtonParameters.Text= String.Format("{0}/{1}", _localizationSystem.Number((double)_prospectingSystem.PremiumProbesAmmount,0), _localizationSystem.Number((double)_prospectingSystem.PremiumProbesCapacity,0));
+			premiumProbeButtonParameters.Text= String.Format("{0}/{1}", _localizationSystem.Number(_prospectingSystem.PremiumProbesAmmount,0), _localizationSystem.Number(_prospectingSystem.PremiumProbesCapacity,0));
 			premiumButton.ApplyParameters(premiumProbeButtonParameters);
 			premiumButton.SetAction(OnPremiumProbeSelected);
 			ExpandingButton basicButton = _basicProbeButtonSlot.As<ExpandingButton>();
 			ExpandingButtonParameters basicProbeButtonParameters = !isPremiumProbePossessedByUser ? _basicProbeButtonSelectedParams: _basicProbeButtonSlot.SlotParameters;
-			basicProbeButtonParameters.Text = String.Format("{0}/{1}", _localizationSystem.Number((double)_prospectingSystem.BasicProbesAmmount,0), _localizationSystem.Number((double)_prospectingSystem.BasicProbesCapacity,0));
+			basicProbeButtonParameters.Text = String.Format("{0}/{1}", _localizationSystem.Number(_prospectingSystem.BasicProbesAmmount,0), _localizationSystem.Number(_prospectingSystem.BasicProbesCapacity,0));
 			basicButton.ApplyParameters(basicProbeButtonParameters);
 			basicButton.SetAction(OnBasicProbeSelected);
 		}

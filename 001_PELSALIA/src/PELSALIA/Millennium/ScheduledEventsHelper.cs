@@ -151,13 +151,13 @@ namespace PELSALIA.Millennium
 				
 				// Builds a minimal event from the end notice for the dialog, since the ended event
 				// may no longer have full data.
-				var eventData2 = new ScheduledEvent
+				var endedEvent = new ScheduledEvent
 				{
 					Id = eventData.UpdateNotice.EndedEvent,
 					Ranking = eventData.UpdateNotice.Ranking
 				};
 
-				_scheduledEventsSystem.Helper.ShowRewardsDialog(eventData2, title, message, rankingRewards);
+				_scheduledEventsSystem.Helper.ShowRewardsDialog(endedEvent, title, message, rankingRewards);
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace PELSALIA.Millennium
 				// Integer division already floors, so the set start is the index rounded down to a
 				// multiple of the set size. Example: 5 per set, index 7 gives 7 / 5 = 1, so the
 				// set starts at 5 and covers 5 to 9. A set size of zero throws a divide-by-zero.
-				int indexFirst = (int)Mathf.FloorToInt(milestonesIndex / milestonesPerSet) * milestonesPerSet;
+				int indexFirst = Mathf.FloorToInt(milestonesIndex / milestonesPerSet) * milestonesPerSet;
 				var milestonesSet = new List<ScheduledEventMilestoneWod>(milestonesPerSet);
 				// The last set may be shorter than NumberOfMilestonesPerSet when the milestone
 				// count is not a multiple of it.

@@ -588,8 +588,8 @@ namespace PELSALIA.Millennium.Crafting
         {
             for (int i = 0; i < _craftingMetadata.CraftingEquipmentLevels.Length; i++) {
                 CraftingEquipmentLevelWod level = _craftingMetadata.CraftingEquipmentLevels[i];
-                if(!_equipmentLevelType.Contains((int)level.Level)) {
-                    _equipmentLevelType.Add((int)level.Level);
+                if(!_equipmentLevelType.Contains(level.Level)) {
+                    _equipmentLevelType.Add(level.Level);
                 }
                 if (!equipmentLevelsByCharacteristicId.ContainsKey(level.CharacteristicWodId))
                     equipmentLevelsByCharacteristicId.Add(level.CharacteristicWodId, new List<int>());
@@ -907,11 +907,11 @@ namespace PELSALIA.Millennium.Crafting
 
                                 if (materialCondition)
                                 {
-                                    if (!equipmentList.ContainsKey((int)equipment.Level))
+                                    if (!equipmentList.ContainsKey(equipment.Level))
                                     {
-                                        equipmentList.Add((int)equipment.Level, new List<CraftingEquipmentLevelWod>());
+                                        equipmentList.Add(equipment.Level, new List<CraftingEquipmentLevelWod>());
                                     }
-                                    equipmentList[(int)equipment.Level].Add(equipment);
+                                    equipmentList[equipment.Level].Add(equipment);
                                 }
                             }
                         }
@@ -1456,8 +1456,7 @@ namespace PELSALIA.Millennium.Crafting
         private CraftingEquipmentCharacteristicWod GetEquipmentCharacteristicForEquipment(Equipment equipment)
         {
             CraftingEquipmentLevelWod level = GetEquipmentById(equipment.EquipmentSpec.LevelWodId);
-            CraftingEquipmentCharacteristicWod characteristic = GetEquipmentCharacteristicById(level.CharacteristicWodId);
-            return characteristic;
+            return GetEquipmentCharacteristicById(level.CharacteristicWodId);
         }
 
         public CraftingEquipmentSetWod GetEquipmentSetById(int setId)
@@ -1961,9 +1960,9 @@ namespace PELSALIA.Millennium.Crafting
         public void OpenMainEquipmentScreen()
         {
             //Two hardcoded menus for inventory and crate inventory
-            CraftingCategoryParameters mainCategory =
+            CraftingCategoryParameters inventoryCategory =
                 new CraftingCategoryParameters().Set(CraftingCategoryType.Inventory, "CRAFTING", _inventoryLocKey.Key, OnOpenEquipmentInventoryScreen);
-            CraftingCategoryParameters mainCategory1 =
+            CraftingCategoryParameters crateInventoryCategory =
                 new CraftingCategoryParameters().Set(CraftingCategoryType.InventoryCrate, "CRAFTING", _inventoryCratesLocKey.Key, OnOpenEquipmentCratesInventoryScreen);
 
             //Call it as the default screen with custom hardcoded entries
@@ -1984,7 +1983,7 @@ namespace PELSALIA.Millennium.Crafting
                 entries.Add(category);
             }
 
-            OpenScreen(_inventoryLocKey.Key, entries, new List<object>() { mainCategory, mainCategory1 });
+            OpenScreen(_inventoryLocKey.Key, entries, new List<object>() { inventoryCategory, crateInventoryCategory });
         }
 
         private void OnOpenInventoryCategoryScreen(int equipmentSlotId)
