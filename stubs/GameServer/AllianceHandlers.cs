@@ -505,7 +505,7 @@ namespace GameServer
                     HelpRequest help = alliance.Helps.Find(h => h.Task.Id == taskId && h.MemberId != player.Id);
                     FailReason? failed = help == null || help.Task.End <= now ? FailReason.TASK_FINISHED
                         : help.Helpers.Count >= MaxHelpsPerTask || help.Helpers.Contains(player.Id) ? FailReason.HELP_LIMIT_REACHED
-                        : (FailReason?)null;
+                        : null;
                     if (failed != null)
                     {
                         if (response.TaskFailed == null)

@@ -201,7 +201,7 @@ namespace GameServer
             {
                 ConsumableWod consumable = world.FindConsumable(quantity.WodId);
                 TimeSkipWod skip = Array.Find(world.ConsumablesMetadata.TimeSkips, wod => wod.Id == consumable.TargetContentWodId);
-                skipped += (long)skip.PrimaryEffect.TimeSkippedSeconds * quantity.Amount;
+                skipped += skip.PrimaryEffect.TimeSkippedSeconds * quantity.Amount;
                 player.AddConsumables(quantity.WodId, -quantity.Amount);
             }
             return null;
