@@ -324,7 +324,7 @@ namespace Millennium.Tests
 			Assert.NotEqual(othersTask.Id, myTask.Id);
 			ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget entry = null;
 			GameStart.RunUntil(() => (entry = GameStart.Shown<ElroRia.Millenium.Tasks.Widgets.HudTaskListEntryWidget>()) != null && entry.Model.ActiveTask is IAllianceHelpEligibleTask task && task.CanRequestHelp);
-			GameStart.Press((Widget)entry.GetActionWidget());
+			GameStart.Press(entry.GetActionWidget());
 			GameStart.RunUntil(() => alliance.Helps.Exists(h => h.Task == myTask));
 			EventsManager.SendEvent(new OpenScreen().Set(alliances.AllianceHelper.GetAllianceScreenCategoryNameByType(AllianceScreenCategoryType.AllianceHelp)));
 			Func<ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen.AllianceHelpScreenEntry> mine = () => Array.Find(

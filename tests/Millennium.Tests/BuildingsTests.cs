@@ -245,7 +245,7 @@ namespace Millennium.Tests
 			{
 				// The city slot's tap: a built slot's screen has a building header, an empty one's list a building list header.
 				EventsManager.SendEvent(new OpenBuildingScreenEvent().Set(slot));
-				Func<Widget> header = () => slot == 1 ? (Widget)Shown<BuildingHeader>() : Shown<BuildingListHeader>();
+				Func<Widget> header = () => slot == 1 ? Shown<BuildingHeader>() : Shown<BuildingListHeader>();
 				GameStart.RunUntil(() => header() != null && header().GetComponentInChildren<InformationButton>()?.IsInitialized == true);
 				DefaultButtonWidget button = header().GetComponentInChildren<InformationButton>().GetComponentInChildren<DefaultButtonWidget>(true);
 				Assert.True(button.Visible);
