@@ -125,8 +125,7 @@ namespace GameServer
                 player.Crafting = null;
                 foreach (int material in task.Materials)
                     PlayerState.Add(player.Materials, material, 1);
-                ManufactureEquipmentCancelResponse response = new ManufactureEquipmentCancelResponse { StatList = UnitsHandlers.GiveBack(player, task.Paid), MaterialList = UnitsHandlers.Quantities(player.Materials) };
-                return Reply.Ok(response.ToBytes());
+                return Reply.Ok(new ManufactureEquipmentCancelResponse { StatList = UnitsHandlers.GiveBack(player, task.Paid), MaterialList = UnitsHandlers.Quantities(player.Materials) }.ToBytes());
             });
 
             server.On<ManufactureEquipmentTimeSkipRequest>(189, (session, request) =>
