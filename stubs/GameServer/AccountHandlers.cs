@@ -15,14 +15,14 @@ namespace GameServer
         {
             World world = server.World;
 
-            server.On<VersionCheckRequest>(499, (session, request) => Reply.Ok(new VersionCheckResponse
+            server.On<VersionCheckRequest>((int)GameCommands.VersionCheck, (session, request) => Reply.Ok(new VersionCheckResponse
             {
                 ProtoVersion = world.ProtoVersion,
                 ServerInstance = Environment.ProcessId,
                 ZoneId = world.RegionId
             }.ToBytes()));
 
-            server.On<ApplicationDidEnterBackgroundRequest>(637, (session, request) =>
+            server.On<ApplicationDidEnterBackgroundRequest>((int)GameCommands.ApplicationDidEnterBackground, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ApplicationDidEnterBackgroundResponse { Error = NotLoggedIn() }.ToBytes());
@@ -30,7 +30,7 @@ namespace GameServer
                 return Reply.Ok(new ApplicationDidEnterBackgroundResponse().ToBytes());
             });
 
-            server.On<ApplicationDidEnterForegroundRequest>(638, (session, request) =>
+            server.On<ApplicationDidEnterForegroundRequest>((int)GameCommands.ApplicationDidEnterForeground, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ApplicationDidEnterForegroundResponse { Error = NotLoggedIn() }.ToBytes());
@@ -38,9 +38,9 @@ namespace GameServer
                 return Reply.Ok(new ApplicationDidEnterForegroundResponse().ToBytes());
             });
 
-            server.On<EchoRequest>(500, (session, request) => Reply.Ok(new EchoResponse { Msg = request.Msg }.ToBytes()));
+            server.On<EchoRequest>((int)GameCommands.Echo, (session, request) => Reply.Ok(new EchoResponse { Msg = request.Msg }.ToBytes()));
 
-            server.On<AccountExistsForDeviceIdRequest>(187, (session, request) => Reply.Ok(new AccountExistsForDeviceIdResponse
+            server.On<AccountExistsForDeviceIdRequest>((int)GameCommands.AccountExistsForDeviceId, (session, request) => Reply.Ok(new AccountExistsForDeviceIdResponse
             {
                 Exists = world.FindByDevice(request.DeviceId) != null
             }.ToBytes()));
@@ -117,7 +117,7 @@ namespace GameServer
                 return Reply.Ok(new LogoutResponse().ToBytes());
             });
 
-            server.On<LinkEmailRequest>(167, (session, request) =>
+            server.On<LinkEmailRequest>((int)GameCommands.LinkEmail, (session, request) =>
             {
                 string refusal = session.Player == null ? "Not logged in"
                     : session.Player.Email != null ? "An email is linked already"
@@ -158,7 +158,7 @@ namespace GameServer
 
             // The confirmation link of the mail, as the cheat follows it: the email counts as
             // confirmed and the client hears it by the EmailConfirmedUpdate notice (183).
-            server.On<ConfirmEmailCheatRequest>(524, (session, request) =>
+            server.On<ConfirmEmailCheatRequest>((int)GameCommands.ConfirmEmailCheat, (session, request) =>
             {
                 if (session.Player == null || session.Player.Email == null)
                     return Reply.Fail(new ConfirmEmailCheatResponse { Error = Refused("No email linked") }.ToBytes());
@@ -177,7 +177,7 @@ namespace GameServer
                 return Reply.Ok(new ResetPasswordResponse().ToBytes());
             });
 
-            server.On<ChangeAccountPasswordRequest>(47, (session, request) =>
+            server.On<ChangeAccountPasswordRequest>((int)GameCommands.ChangeAccountPassword, (session, request) =>
             {
                 string refusal = session.Player == null ? "Not logged in"
                     : session.Player.Password != request.OldPassword ? "Wrong password"
@@ -189,7 +189,7 @@ namespace GameServer
                 return Reply.Ok(new ChangeAccountPasswordResponse().ToBytes());
             });
 
-            server.On<GivenDataConsentRequest>(540, (session, request) =>
+            server.On<GivenDataConsentRequest>((int)GameCommands.AcceptDataConsent, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new GivenDataConsentResponse { Error = Error(ErrorCodes.PlayerProfileAccountNotFound, "Not logged in") }.ToBytes());
@@ -198,7 +198,7 @@ namespace GameServer
                 return Reply.Ok(new GivenDataConsentResponse().ToBytes());
             });
 
-            server.On<AgeAccountCheatRequest>(535, (session, request) =>
+            server.On<AgeAccountCheatRequest>((int)GameCommands.AgeAccountCheat, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new AgeAccountCheatResponse { Error = NotLoggedIn() }.ToBytes());

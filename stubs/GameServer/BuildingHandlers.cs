@@ -34,7 +34,7 @@ namespace GameServer
                 }
             };
 
-            server.On<PlayerBaseQueryRequest>(23, (session, request) =>
+            server.On<PlayerBaseQueryRequest>((int)GameCommands.PlayerBaseQuery, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -69,7 +69,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ConstructBuildingRequest>(25, (session, request) =>
+            server.On<ConstructBuildingRequest>((int)GameCommands.ConstructBuilding, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -110,7 +110,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ConstructionCancelRequest>(31, (session, request) =>
+            server.On<ConstructionCancelRequest>((int)GameCommands.ConstructionCancel, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -136,7 +136,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<ConstructionTimeSkipRequest>(32, (session, request) =>
+            server.On<ConstructionTimeSkipRequest>((int)GameCommands.ConstructionTimeSkip, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -166,7 +166,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<RemoveBuildingRequest>(30, (session, request) =>
+            server.On<RemoveBuildingRequest>((int)GameCommands.RemoveBuilding, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -184,7 +184,7 @@ namespace GameServer
             });
 
             // The debug console's cheat: the player's base is stabilized so many seconds from now.
-            server.On<ChangeBaseStabilizeTimeCheatRequest>(651, (session, request) =>
+            server.On<ChangeBaseStabilizeTimeCheatRequest>((int)GameCommands.ChangeBaseStabilizeTimeCheat, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -195,7 +195,7 @@ namespace GameServer
                 return Reply.Ok(new ChangeBaseStabilizeTimeCheatResponse().ToBytes());
             });
 
-            server.On<ResearchStartRequest>(84, (session, request) =>
+            server.On<ResearchStartRequest>((int)GameCommands.ResearchStart, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -245,7 +245,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ResearchTimeSkipRequest>(85, (session, request) =>
+            server.On<ResearchTimeSkipRequest>((int)GameCommands.ResearchTimeSkip, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);
@@ -276,7 +276,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ResearchCancelRequest>(86, (session, request) =>
+            server.On<ResearchCancelRequest>((int)GameCommands.ResearchCancel, (session, request) =>
             {
                 string refusal;
                 PlayerState player = Base(world, session, request.BaseId, out refusal);

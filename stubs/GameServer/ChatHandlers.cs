@@ -5,6 +5,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Account;
 
 namespace GameServer
@@ -19,7 +20,7 @@ namespace GameServer
 
         public static void Register(Server server)
         {
-            server.On<ChatRegistrationCheckRequest>(216, (session, request) =>
+            server.On<ChatRegistrationCheckRequest>((int)GameCommands.ChatRegistrationCheck, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null || string.IsNullOrEmpty(request.Password))

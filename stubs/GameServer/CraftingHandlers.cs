@@ -35,7 +35,7 @@ namespace GameServer
                 }
             };
 
-            server.On<HeroEquipRequest>(191, (session, request) =>
+            server.On<HeroEquipRequest>((int)GameCommands.HeroEquipItem, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -64,7 +64,7 @@ namespace GameServer
                 return Reply.Ok(new HeroEquipResponse { EquipmentIdList = new List<long>(player.HeroEquipment), StatList = new List<Stat>() }.ToBytes());
             });
 
-            server.On<ManufactureEquipmentRequest>(188, (session, request) =>
+            server.On<ManufactureEquipmentRequest>((int)GameCommands.ManufactureEquipment, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -113,7 +113,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ManufactureEquipmentCancelRequest>(190, (session, request) =>
+            server.On<ManufactureEquipmentCancelRequest>((int)GameCommands.CraftingCancelTask, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -128,7 +128,7 @@ namespace GameServer
                 return Reply.Ok(new ManufactureEquipmentCancelResponse { StatList = UnitsHandlers.GiveBack(player, task.Paid), MaterialList = UnitsHandlers.Quantities(player.Materials) }.ToBytes());
             });
 
-            server.On<ManufactureEquipmentTimeSkipRequest>(189, (session, request) =>
+            server.On<ManufactureEquipmentTimeSkipRequest>((int)GameCommands.CraftingTimeSkip, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -153,7 +153,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ConsumeMaterialCrateRequest>(193, (session, request) =>
+            server.On<ConsumeMaterialCrateRequest>((int)GameCommands.CraftingUseMaterialCrate, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -179,7 +179,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<ConsumeEquipmentCrateRequest>(202, (session, request) =>
+            server.On<ConsumeEquipmentCrateRequest>((int)GameCommands.CraftingUseEquipmentCrate, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -202,7 +202,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<FuseMaterialRequest>(195, (session, request) =>
+            server.On<FuseMaterialRequest>((int)GameCommands.CraftingFuseMaterial, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)
@@ -245,7 +245,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<DisassembleEquipmentRequest>(194, (session, request) =>
+            server.On<DisassembleEquipmentRequest>((int)GameCommands.DisassembleEquipment, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, rules);
                 if (player == null)

@@ -4,6 +4,7 @@
 // at its value) and all reset with a consumable; its level,
 // reached by its experience, giving skill points.
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 using Com.Elroria.Millennium.Protobuf.Commons;
 using Com.Elroria.Millennium.Protobuf.Hero;
 using ElroRia.Millenium.Consumables.Metadata;
@@ -17,7 +18,7 @@ namespace GameServer
         {
             World world = server.World;
 
-            server.On<HeroQueryRequest>(71, (session, request) =>
+            server.On<HeroQueryRequest>((int)GameCommands.HeroQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -40,7 +41,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<HeroFirstCustomizationRequest>(62, (session, request) =>
+            server.On<HeroFirstCustomizationRequest>((int)GameCommands.HeroFirstCustomization, (session, request) =>
             {
                 PlayerState player = session.Player;
                 string refusal = player == null ? null : player.HeroCustomized ? "The hero was customized already" : NameRefusal(request.Name);
@@ -55,7 +56,7 @@ namespace GameServer
                 return Reply.Ok(new HeroFirstCustomizationResponse { Hero = HeroOf(player, world.UnitRules), StatList = new List<Stat>(), Skills = new List<HeroSkill>() }.ToBytes());
             });
 
-            server.On<HeroNameCustomizationRequest>(79, (session, request) =>
+            server.On<HeroNameCustomizationRequest>((int)GameCommands.HeroNameCustomization, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -69,7 +70,7 @@ namespace GameServer
                 return Reply.Ok(new HeroNameCustomizationResponse { Hero = HeroOf(player, world.UnitRules), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
 
-            server.On<HeroVisualCustomizationRequest>(80, (session, request) =>
+            server.On<HeroVisualCustomizationRequest>((int)GameCommands.HeroVisualCustomization, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -83,7 +84,7 @@ namespace GameServer
                 player.HeroVisualWodId = request.VisualWodId;
                 return Reply.Ok(new HeroVisualCustomizationResponse { Hero = HeroOf(player, world.UnitRules), StatList = stats, RemainingConsumable = player.ConsumableList() }.ToBytes());
             });
-            server.On<HeroSkillUpgradeRequest>(70, (session, request) =>
+            server.On<HeroSkillUpgradeRequest>((int)GameCommands.HeroSkillUpgrade, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -113,7 +114,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<HeroSkillResetAllRequest>(81, (session, request) =>
+            server.On<HeroSkillResetAllRequest>((int)GameCommands.HeroSkillResetAll, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)

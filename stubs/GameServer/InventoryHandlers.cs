@@ -30,7 +30,7 @@ namespace GameServer
         {
             World world = server.World;
 
-            server.On<PlayerInventoryQueryRequest>(42, (session, request) =>
+            server.On<PlayerInventoryQueryRequest>((int)GameCommands.UpdatePlayerInventory, (session, request) =>
             {
                 PlayerState player = UnitsHandlers.Settled(session, world.UnitRules);
                 if (player == null)
@@ -46,7 +46,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<PlayerActiveBuffQueryRequest>(43, (session, request) =>
+            server.On<PlayerActiveBuffQueryRequest>((int)GameCommands.PlayerActiveBuffQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new PlayerActiveBuffQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -54,7 +54,7 @@ namespace GameServer
                 return Reply.Ok(new PlayerActiveBuffQueryResponse { BuffList = session.Player.ActiveBuffs(DateTime.UtcNow) }.ToBytes());
             });
 
-            server.On<PurchaseConsumablesRequest>(44, (session, request) =>
+            server.On<PurchaseConsumablesRequest>((int)GameCommands.PurchaseConsumables, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new PurchaseConsumablesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -71,7 +71,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<ActivateConsumablesRequest>(45, (session, request) =>
+            server.On<ActivateConsumablesRequest>((int)GameCommands.ActivateConsumables, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ActivateConsumablesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -91,7 +91,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<InventoryCheatRequest>(531, (session, request) =>
+            server.On<InventoryCheatRequest>((int)GameCommands.InventoryCheat, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new InventoryCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -111,7 +111,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<OffersAvailableQueryRequest>(136, (session, request) =>
+            server.On<OffersAvailableQueryRequest>((int)GameCommands.OffersAvailableQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new OffersAvailableQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());

@@ -18,7 +18,7 @@ namespace GameServer
 
         public static void Register(Server server)
         {
-            server.On<PlayerStatsQueryRequest>(27, (session, request) =>
+            server.On<PlayerStatsQueryRequest>((int)GameCommands.UpdatePlayerStats, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new PlayerStatsQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -34,7 +34,7 @@ namespace GameServer
                 return Reply.Ok(new PlayerStatsQueryResponse { StatList = stats }.ToBytes());
             });
 
-            server.On<ChangeLanguageRequest>(75, (session, request) =>
+            server.On<ChangeLanguageRequest>((int)GameCommands.ChangeLanguage, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ChangeLanguageResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -44,7 +44,7 @@ namespace GameServer
                 return Reply.Ok(new ChangeLanguageResponse().ToBytes());
             });
 
-            server.On<ChangePlayerNameRequest>(21, (session, request) =>
+            server.On<ChangePlayerNameRequest>((int)GameCommands.ChangePlayerName, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ChangePlayerNameResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -62,7 +62,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<VaultQueryRequest>(196, (session, request) =>
+            server.On<VaultQueryRequest>((int)GameCommands.VaultQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new VaultQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());

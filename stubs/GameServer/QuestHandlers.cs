@@ -29,7 +29,7 @@ namespace GameServer
             QuestRules rules = server.World.QuestRules;
 
             // Quests.
-            server.On<QuestQueryRequest>(89, (session, request) =>
+            server.On<QuestQueryRequest>((int)GameCommands.QuestQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -46,7 +46,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<FinishQuestRequest>(90, (session, request) =>
+            server.On<FinishQuestRequest>((int)GameCommands.FinishQuest, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -71,7 +71,7 @@ namespace GameServer
                 return Reply.Ok(new FinishQuestResponse { FinishedQuestWodId = rule.WodId, StatList = changed }.ToBytes());
             });
 
-            server.On<CompleteQuestCheatRequest>(510, (session, request) =>
+            server.On<CompleteQuestCheatRequest>((int)GameCommands.CompleteQuestCheat, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -88,7 +88,7 @@ namespace GameServer
                 return Reply.Ok(new CompleteQuestCheatResponse { FinishedQuestWodId = rule.WodId }.ToBytes());
             });
 
-            server.On<CollectDailyQuestLootboxRequest>(91, (session, request) =>
+            server.On<CollectDailyQuestLootboxRequest>((int)GameCommands.CollectDailyQuestLootbox, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -109,7 +109,7 @@ namespace GameServer
             });
 
             // Daily missions: started, finished when their time has run, then collected.
-            server.On<MissionsQueryRequest>(176, (session, request) =>
+            server.On<MissionsQueryRequest>((int)GameCommands.MissionsQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -128,7 +128,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<OpenMissionsQueryRequest>(177, (session, request) =>
+            server.On<OpenMissionsQueryRequest>((int)GameCommands.OpenMissionsQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -145,7 +145,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<StartMissionQueryRequest>(179, (session, request) =>
+            server.On<StartMissionQueryRequest>((int)GameCommands.StartMissionQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -163,7 +163,7 @@ namespace GameServer
                 return Reply.Ok(new StartMissionQueryResponse { Mission = Mission(mission) }.ToBytes());
             });
 
-            server.On<MissionTimeSkipRequest>(178, (session, request) =>
+            server.On<MissionTimeSkipRequest>((int)GameCommands.MissionTimeSkip, (session, request) =>
             {
                 // A running mission is shortened by held (or bought) time skips, or finished at
                 // once for the hard currency the time left costs.
@@ -197,7 +197,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<RefreshMissionTypeRequest>(181, (session, request) =>
+            server.On<RefreshMissionTypeRequest>((int)GameCommands.RefreshMissionType, (session, request) =>
             {
                 // The open missions are offered anew at once for a mission refresh consumable.
                 PlayerState player = session.Player;
@@ -218,7 +218,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<CompleteMissionRequest>(204, (session, request) =>
+            server.On<CompleteMissionRequest>((int)GameCommands.CompleteMission, (session, request) =>
             {
                 // The client tells of its mission whose time has run (or was skipped): accepted for
                 // the player's mission that has finished.
@@ -229,7 +229,7 @@ namespace GameServer
                 return Reply.Ok(new CompleteMissionResponse().ToBytes());
             });
 
-            server.On<CollectMissionRequest>(180, (session, request) =>
+            server.On<CollectMissionRequest>((int)GameCommands.CollectMission, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -251,7 +251,7 @@ namespace GameServer
             });
 
             // Vault: one investment at a time, of hard currency, within the level's option limits.
-            server.On<VaultStartInvestmentRequest>(197, (session, request) =>
+            server.On<VaultStartInvestmentRequest>((int)GameCommands.VaultStartInvestment, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -281,7 +281,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<VaultCollectInvestmentRequest>(199, (session, request) =>
+            server.On<VaultCollectInvestmentRequest>((int)GameCommands.VaultCollectInvestment, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -297,7 +297,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<VaultWithdrawInvestmentRequest>(198, (session, request) =>
+            server.On<VaultWithdrawInvestmentRequest>((int)GameCommands.VaultWithdrawInvestment, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -324,7 +324,7 @@ namespace GameServer
             });
 
             // Scheduled events of the player's region and their rankings.
-            server.On<EventsRequest>(159, (session, request) =>
+            server.On<EventsRequest>((int)GameCommands.ScheduledEventsQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -342,7 +342,7 @@ namespace GameServer
 
             // The events button: on once the player's mining rig has the rules' level, and from then
             // on for good; the answer is the seconds since, or -1 while it is off.
-            server.On<FirstSessionRequest>(166, (session, request) =>
+            server.On<FirstSessionRequest>((int)GameCommands.ScheduledEventsFirstSessionQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -354,7 +354,7 @@ namespace GameServer
                 return Reply.Ok(new FirstSessionResponse { SecondsSinceEventButtonActivation = seconds }.ToBytes());
             });
 
-            server.On<EventHistoryRequest>(161, (session, request) =>
+            server.On<EventHistoryRequest>((int)GameCommands.ScheduledEventHistoryQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new EventHistoryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -379,7 +379,7 @@ namespace GameServer
                 return Reply.Ok(new EventHistoryResponse { PastEvents = pastEvents }.ToBytes());
             });
 
-            server.On<EventRankingRequest>(160, (session, request) =>
+            server.On<EventRankingRequest>((int)GameCommands.ScheduledEventRanking, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -490,7 +490,7 @@ namespace GameServer
                     : Reply.Ok(new ClosedSeasonsQueryResponse().ToBytes()));
 
             // Special chests: each opens a while after the player first sees them, and is collected once.
-            server.On<SpecialChestQueryRequest>(185, (session, request) =>
+            server.On<SpecialChestQueryRequest>((int)GameCommands.SpecialChestQuery, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -513,7 +513,7 @@ namespace GameServer
                 return Reply.Ok(new SpecialChestQueryResponse { SpecialChest = chests }.ToBytes());
             });
 
-            server.On<SpecialChestCollectRequest>(184, (session, request) =>
+            server.On<SpecialChestCollectRequest>((int)GameCommands.SpecialChestCollect, (session, request) =>
             {
                 PlayerState player = session.Player;
                 if (player == null)
@@ -538,7 +538,7 @@ namespace GameServer
             });
 
             // Player profile.
-            server.On<PlayerProfileQueryRequest>(127, (session, request) =>
+            server.On<PlayerProfileQueryRequest>((int)GameCommands.PlayerProfileQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new PlayerProfileQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -564,7 +564,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<ChangePlayerStatusRequest>(120, (session, request) =>
+            server.On<ChangePlayerStatusRequest>((int)GameCommands.PlayerProfileChangeStatus, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ChangePlayerStatusResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -575,7 +575,7 @@ namespace GameServer
                 return Reply.Ok(new ChangePlayerStatusResponse { Message = session.Player.StatusMessage }.ToBytes());
             });
 
-            server.On<ChangePlayerVisualRequest>(119, (session, request) =>
+            server.On<ChangePlayerVisualRequest>((int)GameCommands.PlayerProfileChangeVisual, (session, request) =>
             {
                 // A new picture takes one picture-change consumable, bought first when asked.
                 List<int> changedStats = new List<int>();

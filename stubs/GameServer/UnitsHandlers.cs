@@ -112,7 +112,7 @@ namespace GameServer
                 return Reply.Ok(new UnitsDestroyResponse { Quantity = Held(player.Units, wodId), StatList = new List<Stat> { Might(server.World, player) } }.ToBytes());
             });
 
-            server.On<HospitalizeUnitsCheatRequest>(507, (session, request) =>
+            server.On<HospitalizeUnitsCheatRequest>((int)GameCommands.HospitalizeUnitsCheat, (session, request) =>
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)
@@ -276,7 +276,7 @@ namespace GameServer
                 return Reply.Ok(response.ToBytes());
             });
 
-            server.On<TrapsConstructionCancelRequest>(58, (session, request) =>
+            server.On<TrapsConstructionCancelRequest>((int)GameCommands.TrapsConstructionCancel, (session, request) =>
             {
                 PlayerState player = Settled(session, rules);
                 if (player == null)

@@ -24,7 +24,7 @@ namespace GameServer
         {
             World world = server.World;
 
-            server.On<RegionSegmentQueryRequest>(22, (session, request) =>
+            server.On<RegionSegmentQueryRequest>((int)GameCommands.RegionSegmentQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new RegionSegmentQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -103,7 +103,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<TeleportPlayerBaseRequest>(24, (session, request) =>
+            server.On<TeleportPlayerBaseRequest>((int)GameCommands.TeleportPlayerBase, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new TeleportPlayerBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -129,7 +129,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<ActivatePeaceShieldRequest>(649, (session, request) =>
+            server.On<ActivatePeaceShieldRequest>((int)GameCommands.ActivatePeaceShield, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ActivatePeaceShieldResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -151,7 +151,7 @@ namespace GameServer
             });
 
             // The console's cheat: the base's shield lasts the given seconds from now (0 ends it).
-            server.On<UpdatePlayerBaseShieldCheatRequest>(523, (session, request) =>
+            server.On<UpdatePlayerBaseShieldCheatRequest>((int)GameCommands.UpdatePlayerBaseShieldCheat, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new UpdatePlayerBaseShieldCheatResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -163,7 +163,7 @@ namespace GameServer
                 return Reply.Ok(new UpdatePlayerBaseShieldCheatResponse().ToBytes());
             });
 
-            server.On<ScanVeinsRequest>(28, (session, request) =>
+            server.On<ScanVeinsRequest>((int)GameCommands.ScanVeins, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanVeinsResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -178,7 +178,7 @@ namespace GameServer
                 return Reply.Ok(new ScanVeinsResponse { WorldMapObject = due ? world.Scan(session.Player) : world.MapObjects.Values.Where(o => session.Player.ScannedVeins.Contains(o.Id) && (o.UnrevealedVeinData != null || o.UnrevealedTreasureData != null)).ToList(), NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
-            server.On<DeepScanRequest>(29, (session, request) =>
+            server.On<DeepScanRequest>((int)GameCommands.DeepScan, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new DeepScanResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -206,14 +206,14 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<ScanInfoQueryRequest>(118, (session, request) =>
+            server.On<ScanInfoQueryRequest>((int)GameCommands.ScanInfoQuery, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new ScanInfoQueryResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
                 return Reply.Ok(new ScanInfoQueryResponse { NextScanCost = ScanCost(world, session.Player), SecondsUntilNextFreeScan = NextFreeScanSeconds(world, session.Player), SecondsUntilNextRenewal = RenewalSeconds(world) }.ToBytes());
             });
 
-            server.On<RevealScannedObjectRequest>(46, (session, request) =>
+            server.On<RevealScannedObjectRequest>((int)GameCommands.RevealScannedObject, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new RevealScannedObjectResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -299,7 +299,7 @@ namespace GameServer
 
         private static void RegisterBookmarks(Server server)
         {
-            server.On<CreateWorldMapBookmarkRequest>(33, (session, request) =>
+            server.On<CreateWorldMapBookmarkRequest>((int)GameCommands.CreateWorldMapBookmark, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new CreateWorldMapBookmarkResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -327,7 +327,7 @@ namespace GameServer
                 return Reply.Ok(new UpdateWorldMapBookmarkResponse { WorldMapBookmark = bookmark }.ToBytes());
             });
 
-            server.On<DeleteWorldMapBookmarksRequest>(35, (session, request) =>
+            server.On<DeleteWorldMapBookmarksRequest>((int)GameCommands.DeleteWorldMapBookmark, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new DeleteWorldMapBookmarksResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -339,7 +339,7 @@ namespace GameServer
                 return Reply.Ok(new DeleteWorldMapBookmarksResponse { RemainingWorldMapBookmarkIds = session.Player.Bookmarks.ConvertAll(b => b.Id) }.ToBytes());
             });
 
-            server.On<GetWorldMapBookmarksRequest>(36, (session, request) =>
+            server.On<GetWorldMapBookmarksRequest>((int)GameCommands.GetWorldMapBookmarks, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new GetWorldMapBookmarksResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -395,7 +395,7 @@ namespace GameServer
 
             // The deployment stats of the base's units, as the march set-up reads them (the same
             // with the hero: the stand-in's hero gives no bonus).
-            server.On<DeploymentInfoRequest>(604, (session, request) =>
+            server.On<DeploymentInfoRequest>((int)GameCommands.DeploymentInfo, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new DeploymentInfoResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -411,7 +411,7 @@ namespace GameServer
                 return Reply.Ok(new DeploymentInfoResponse { Stats = data }.ToBytes());
             });
 
-            server.On<SendGatheringMarchRequest>(50, (session, request) =>
+            server.On<SendGatheringMarchRequest>((int)GameCommands.SendGatheringMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendGatheringMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -426,7 +426,7 @@ namespace GameServer
                 return Reply.Ok(new SendGatheringMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<SendMilitaryMarchToAttackBaseRequest>(51, (session, request) =>
+            server.On<SendMilitaryMarchToAttackBaseRequest>((int)GameCommands.SendMilitaryMarchToAttackBase, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendMilitaryMarchToAttackBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -461,7 +461,7 @@ namespace GameServer
                     StatList = (defender == null ? session.Player.StatList(new[] { world.PveLicenceStatId }) : new List<Stat>()).Concat(new[] { UnitsHandlers.Might(world, session.Player) }).ToList() }.ToBytes());
             });
 
-            server.On<SendScoutingMarchRequest>(174, (session, request) =>
+            server.On<SendScoutingMarchRequest>((int)GameCommands.SendScoutingMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendScoutingMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -487,7 +487,7 @@ namespace GameServer
                 return Reply.Ok(new SendScoutingMarchResponse { March = march.March, StatList = session.Player.StatList(new[] { world.ScoutCostStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<SendOccupyTileMarchRequest>(74, (session, request) =>
+            server.On<SendOccupyTileMarchRequest>((int)GameCommands.SendOccupyTileMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendOccupyTileMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -505,7 +505,7 @@ namespace GameServer
             });
 
             // A delivery march carries unobtainium the base holds to a spaceport of its region.
-            server.On<SendDeliveryMarchRequest>(76, (session, request) =>
+            server.On<SendDeliveryMarchRequest>((int)GameCommands.SendDeliveryMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendDeliveryMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -527,7 +527,7 @@ namespace GameServer
                     RemainingAmountOfResourcesOnBase = session.Player.StatList(new[] { world.UnobtainiumStatId }), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<SendDefendBaseRequest>(87, (session, request) =>
+            server.On<SendDefendBaseRequest>((int)GameCommands.SendDefendBaseMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendDefendBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -548,7 +548,7 @@ namespace GameServer
                 return Reply.Ok(new SendDefendBaseResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<SendInterceptingMarchRequest>(77, (session, request) =>
+            server.On<SendInterceptingMarchRequest>((int)GameCommands.SendInterceptionMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendInterceptingMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -568,7 +568,7 @@ namespace GameServer
                 return Reply.Ok(new SendInterceptingMarchResponse { March = march.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<SpeedUpMarchRequest>(61, (session, request) =>
+            server.On<SpeedUpMarchRequest>((int)GameCommands.SpeedUpMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SpeedUpMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -587,7 +587,7 @@ namespace GameServer
                 return Reply.Ok(new SpeedUpMarchResponse { March = march.March, StatList = session.Player.StatList(changedStats), CurrentInventory = session.Player.ConsumableList() }.ToBytes());
             });
 
-            server.On<BeginRallyAttackBaseRequest>(602, (session, request) =>
+            server.On<BeginRallyAttackBaseRequest>((int)GameCommands.BeginRallyAttackBase, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new BeginRallyAttackBaseResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -612,7 +612,7 @@ namespace GameServer
                 return Reply.Ok(new BeginRallyAttackBaseResponse { March = rally.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<SendParticipateInRallyAttackBaseMarchRequest>(128, (session, request) =>
+            server.On<SendParticipateInRallyAttackBaseMarchRequest>((int)GameCommands.SendParticipateInRallyAttackBaseMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendParticipateInRallyAttackBaseMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -625,7 +625,7 @@ namespace GameServer
             });
 
             // A rally reinforced by a march of its alliance, as a participant.
-            server.On<SendReinforceMarchRequest>(83, (session, request) =>
+            server.On<SendReinforceMarchRequest>((int)GameCommands.SendReinforceMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new SendReinforceMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -637,7 +637,7 @@ namespace GameServer
                 return Reply.Ok(new SendReinforceMarchResponse { March = join.March, UnitList = TakeUnits(session.Player, request.UnitList), ShieldSecondsRemaining = ShieldSeconds(world, session.Player) }.ToBytes());
             });
 
-            server.On<GetAllianceRalliesRequest>(606, (session, request) =>
+            server.On<GetAllianceRalliesRequest>((int)GameCommands.GetAllianceRallies, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new GetAllianceRalliesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -667,7 +667,7 @@ namespace GameServer
                 return Reply.Ok(new GetAllianceRalliesResponse { Marches = rallies, IncomingMarch = incoming, Players = players, Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>() }.ToBytes());
             });
 
-            server.On<GetPlayerMarchesRequest>(610, (session, request) =>
+            server.On<GetPlayerMarchesRequest>((int)GameCommands.GetPlayerMarches, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new GetPlayerMarchesResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
@@ -691,7 +691,7 @@ namespace GameServer
                 }.ToBytes());
             });
 
-            server.On<RecallMarchRequest>(615, (session, request) =>
+            server.On<RecallMarchRequest>((int)GameCommands.RecallMarch, (session, request) =>
             {
                 if (session.Player == null)
                     return Reply.Fail(new RecallMarchResponse { Error = AccountHandlers.NotLoggedIn() }.ToBytes());
