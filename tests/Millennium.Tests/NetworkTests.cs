@@ -123,7 +123,7 @@ namespace Millennium.Tests
 					GameStart.RunUntil(() => echo.State != Statuses.Pending);
 					Assert.Equal(Statuses.Rejected, echo.State);
 					Assert.NotNull(timedOut);
-					Assert.Equal(500, timedOut.CommandId);
+					Assert.Equal((int)Com.Elroria.Millennium.Protobuf.GameCommands.Echo, timedOut.CommandId);
 				}
 				finally
 				{

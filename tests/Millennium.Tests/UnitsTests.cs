@@ -919,7 +919,7 @@ namespace Millennium.Tests
 			// Fuel short of the cost is refused with the command's error, and nothing is spent.
 			PlayerState.Add(player.Materials, 501, 3);
 			var refused = GameStart.RunUntilEvent<ElroRia.Millenium.Network.Events.NetworkCommandExceptionEvent>(() => EventsManager.SendEvent(new CraftingFuseMaterialRequestEvent().Set(501, new List<Quantity> { new Quantity { WodId = 501, Amount = 1 } })));
-			Assert.Equal(195, refused.CommandId);
+			Assert.Equal((int)Com.Elroria.Millennium.Protobuf.GameCommands.CraftingFuseMaterial, refused.CommandId);
 			Assert.Equal(3, PlayerState.Held(player.Materials, 501));
 		}
 	}
