@@ -54,7 +54,7 @@ namespace ElroRia.Millenium.Alliance
           for (int index = 0; index < eventData.AllianceMembers.Count; ++index)
             _allianceMembers[eventData.AllianceMembers[index].Player.Id] = eventData.AllianceMembers[index];
 
-          EventsManager.SendEvent<AllianceMembersUpdatedEvent>((AllianceMembersUpdatedEvent) null);
+          EventsManager.SendEvent<AllianceMembersUpdatedEvent>(null);
         }
         else
           EventsManager.SendEvent<AllianceMembersUpdatedEvent>(new AllianceMembersUpdatedEvent().Set(eventData.AllianceMembers));
@@ -67,15 +67,15 @@ namespace ElroRia.Millenium.Alliance
       // recruit list.
       _allianceMembers[eventData.MemberJoined.Player.Id] = eventData.MemberJoined;
       AllianceSystem.AllianceRecruitmentHandler.RemoveRecruitById(eventData.MemberJoined.Player.Id);
-      EventsManager.SendEvent<AllianceMembersUpdatedEvent>((AllianceMembersUpdatedEvent) null);
-      EventsManager.SendEvent<AllianceMemberJoinedEvent>((AllianceMemberJoinedEvent) null);
+      EventsManager.SendEvent<AllianceMembersUpdatedEvent>(null);
+      EventsManager.SendEvent<AllianceMemberJoinedEvent>(null);
     }
 
     private void OnServerAllianceMemberLeftEvent(ServerAllianceMemberLeftEvent eventData)
     {
       // Removing an id that is not cached does nothing.
       _allianceMembers.Remove(eventData.MemberLeaved.Id);
-      EventsManager.SendEvent<AllianceMembersUpdatedEvent>((AllianceMembersUpdatedEvent) null);
+      EventsManager.SendEvent<AllianceMembersUpdatedEvent>(null);
     }
 
     private void OnServerAllianceMemberUpdatedEvent(ServerAllianceMemberUpdatedEvent eventData)
@@ -115,7 +115,7 @@ namespace ElroRia.Millenium.Alliance
         // A higher rank value than the current one is a promotion; an equal or lower value is
         // reported as a demotion. The comparison must happen before CurrentAllianceRankWodId is
         // overwritten below.
-        EventsManager.SendEvent<NotificationEvent>(newRankValue > currentRankValue ? new NotificationEvent(this.AllianceSystem.NotificationAlliancePromotionGranted.Id, (object) newRankValue) : new NotificationEvent(this.AllianceSystem.NotificationAlliancePlayerDemoted.Id, (object) newRankValue));
+        EventsManager.SendEvent<NotificationEvent>(newRankValue > currentRankValue ? new NotificationEvent(this.AllianceSystem.NotificationAlliancePromotionGranted.Id, newRankValue) : new NotificationEvent(this.AllianceSystem.NotificationAlliancePlayerDemoted.Id, newRankValue));
         this.AllianceSystem.CurrentAllianceRankWodId = rankWodId;
       }
     }
@@ -148,7 +148,7 @@ namespace ElroRia.Millenium.Alliance
         {
           // The notification reads the alliance name before ClearPlayerAlliance runs, and the id
           // is saved first for the same reason.
-          EventsManager.SendEvent<NotificationEvent>(new NotificationEvent(this.AllianceSystem.NotificationAllianceNotAllied.Id, (object) this.AllianceSystem.PlayerAlliance.AllianceName));
+          EventsManager.SendEvent<NotificationEvent>(new NotificationEvent(this.AllianceSystem.NotificationAllianceNotAllied.Id, this.AllianceSystem.PlayerAlliance.AllianceName));
           kickedSelf = true;
           long allianceId = this.AllianceSystem.AllianceId;
           this.AllianceSystem.ClearPlayerAlliance();
@@ -158,7 +158,7 @@ namespace ElroRia.Millenium.Alliance
         EventsManager.SendEvent<AllianceMemberKickedEvent>(new AllianceMemberKickedEvent().Set(membersKicked[index].Id, membersKicked[index].Name, kickedThisMember, kickedSelf));
       }
       // One list refresh is sent after the whole batch, even when the list is empty.
-      EventsManager.SendEvent<AllianceMembersUpdatedEvent>((AllianceMembersUpdatedEvent) null);
+      EventsManager.SendEvent<AllianceMembersUpdatedEvent>(null);
     }
 
     private void OnServerAllianceMemberKickedEvent(ServerAllianceMemberKickedEvent eventData)
@@ -198,7 +198,7 @@ namespace ElroRia.Millenium.Alliance
       }
       else
         _allianceMembers[eventData.OldLeader.Player.Id] = eventData.OldLeader;
-      EventsManager.SendEvent<AllianceMembersUpdatedEvent>((AllianceMembersUpdatedEvent) null);
+      EventsManager.SendEvent<AllianceMembersUpdatedEvent>(null);
     }
 
     public AllianceMember GetAllianceMemeberById(long playerId)
@@ -206,7 +206,7 @@ namespace ElroRia.Millenium.Alliance
       AllianceMember allianceMember;
       if (this._allianceMembers.TryGetValue(playerId, out allianceMember))
         return allianceMember;
-      return (AllianceMember) null;
+      return null;
     }
 
     public AllianceMember GetOwnAllianceMember()
@@ -215,7 +215,7 @@ namespace ElroRia.Millenium.Alliance
       AllianceMember allianceMember;
       if (this._allianceMembers.TryGetValue(playerId, out allianceMember))
         return allianceMember;
-      return (AllianceMember) null;
+      return null;
     }
 
     /// <summary>
@@ -266,7 +266,7 @@ namespace ElroRia.Millenium.Alliance
     {
       // The new leader's name is read from the cache by indexer, which throws if that id is not
       // cached.
-      EventsManager.SendEvent<OpenDialog>(new OpenDialog().Set(AllianceSystem.AllianceHelper.AllianceTransferedLeadershipDialog.AssetName, (object) new AllianceKickPlayerDialogParameters(string.Empty, string.Empty, string.Empty, (System.Action) (() => { }), (System.Action) null, (System.Action) null).SetLowerParameters(_allianceMembers[newLeaderId].Player.Name, AllianceSystem.PlayerAlliance.AllianceTag, AllianceSystem.PlayerAlliance.AllianceName), false));
+      EventsManager.SendEvent<OpenDialog>(new OpenDialog().Set(AllianceSystem.AllianceHelper.AllianceTransferedLeadershipDialog.AssetName, new AllianceKickPlayerDialogParameters(string.Empty, string.Empty, string.Empty, () => { }, null, null).SetLowerParameters(_allianceMembers[newLeaderId].Player.Name, AllianceSystem.PlayerAlliance.AllianceTag, AllianceSystem.PlayerAlliance.AllianceName), false));
     }
 
     private void UpdateCurrentRankWodId(int newRankWodId)

@@ -155,7 +155,7 @@ namespace ElroRia.Millenium.Alliance.Widgets
             }
 
             // The information panel appears only when the search returned no candidates.
-            Inforamtion.As<InformationWidget>().Visible = ((List<object>)AllianceList.Parameters.EntriesParameters).Count <= 0;
+            Inforamtion.As<InformationWidget>().Visible = AllianceList.Parameters.EntriesParameters.Count <= 0;
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs {
 		private void OnAllianceRecruitsUpdated(AllianceRecruitsUpdatedEvent obj)
 		{
 			Applications.Parameters.EntriesParameters = GetApplicationEntriesParameters();
-			var count = ((System.Collections.Generic.List<object>) Applications.Parameters.EntriesParameters).Count <= 0;
+			var count = Applications.Parameters.EntriesParameters.Count <= 0;
 			Applications.As<EntryList>().UpdateData(Applications.Parameters);
 			Applications.As<EntryList>().Visible = !count;
 			Information.As<InformationWidget>().Visible = count;

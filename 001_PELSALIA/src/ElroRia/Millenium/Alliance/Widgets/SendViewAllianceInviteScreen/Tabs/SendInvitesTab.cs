@@ -80,7 +80,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs
 		{
 			InvitablePlayers.Parameters.EntriesParameters = GetInvitablePlayersEntriesParameters();
 			InvitablePlayers.As<EntryList>().UpdateData(InvitablePlayers.Parameters);
-			Update.As<InformationWidget>().Visible = ((System.Collections.Generic.List<object>) InvitablePlayers.Parameters.EntriesParameters).Count <= 0;
+			Update.As<InformationWidget>().Visible = InvitablePlayers.Parameters.EntriesParameters.Count <= 0;
 		}
 
 		private System.Collections.Generic.List<object> GetInvitablePlayersEntriesParameters()
