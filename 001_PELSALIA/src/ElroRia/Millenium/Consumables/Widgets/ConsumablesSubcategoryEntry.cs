@@ -28,7 +28,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
             Name.Parameters.Text = _consumableSystem.GetCategoryName(Model.ItemId);
             ItemsGrid.Parameters.EntriesParameters = InitializeItemGridParameters();
             // EntriesIds mirror EntriesParameters by index; both are rebuilt together.
-            ItemsGrid.Parameters.EntriesIds = ((List<object>)ItemsGrid.Parameters.EntriesParameters).ConvertAll(item =>
+            ItemsGrid.Parameters.EntriesIds = ItemsGrid.Parameters.EntriesParameters.ConvertAll(item =>
                 ((ConsumableEntryParameters)item).ConsumableId);
 
             return Promise.All
@@ -45,7 +45,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
             // ItemId is copied before rebuilding the grid and title, which both read it.
             Model.ItemId = parameters.ItemId;
             ItemsGrid.Parameters.EntriesParameters = InitializeItemGridParameters();
-            ItemsGrid.Parameters.EntriesIds = ((List<object>)ItemsGrid.Parameters.EntriesParameters).ConvertAll(item =>
+            ItemsGrid.Parameters.EntriesIds = ItemsGrid.Parameters.EntriesParameters.ConvertAll(item =>
                 ((ConsumableEntryParameters)item).ConsumableId);
             Name.As<SectionTitle>().Text = _consumableSystem.GetCategoryName(Model.ItemId);
             // Pushes the rebuilt grid into the existing grid widget instead of respawning it.

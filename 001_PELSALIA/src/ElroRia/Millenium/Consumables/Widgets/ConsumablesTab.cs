@@ -114,7 +114,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
 		{
 			// Copies the header's serialized parameters first, then overrides the store id with
 			// the resolved one.
-			return (AllianceConsumablesHeaderParameters)((ConsumablesScreenParamters)new AllianceConsumablesHeaderParameters().Set(Header.Parameters)).Set(_storeId);
+			return (AllianceConsumablesHeaderParameters)new AllianceConsumablesHeaderParameters().Set(Header.Parameters).Set(_storeId);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace ElroRia.Millenium.Consumables.Widgets
 		/// </summary>
 		protected override IPromise InitializeData()
 		{
-			((ButtonWidgetBaseParameters)Button.Parameters).Action = OnAction;
+			Button.Parameters.Action = OnAction;
 			return Promise.All(base.InitializeData(), base.SpawnContentInLayout(Button, Button.Parameters));
 		}
 

@@ -190,7 +190,7 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
                         InventorySystem employeeInventorySystem = Systems.Get<InventorySystem>();
                         // For inventory items, the cap is the owned count, cast from the count
                         // type to int.
-                        consumableAmount = (int)employeeInventorySystem.GetConsumableCountById(_selectedConsumableEntry.Model.ConsumableId);
+                        consumableAmount = employeeInventorySystem.GetConsumableCountById(_selectedConsumableEntry.Model.ConsumableId);
                     }
                     else
                     {
