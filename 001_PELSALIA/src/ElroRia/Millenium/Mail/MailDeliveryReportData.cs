@@ -71,7 +71,7 @@ namespace ElroRia.Millenium.Mail
         {            
             // A null resource list is tolerated here, so every entry falls back to zero.
             Stat loot = (resources != null) ? resources.Find(temp => temp.StatId == model.PossessedStat.Id) : null;
-            double value = (loot != null ? (double) loot.CurrentValue : 0);
+            double value = (loot != null ? loot.CurrentValue : 0);
             string overrideValue;
             value = MailSystem.GetRewardAmount(true, value, out overrideValue);
             

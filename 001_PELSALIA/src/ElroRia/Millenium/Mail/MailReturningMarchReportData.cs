@@ -57,7 +57,7 @@ namespace ElroRia.Millenium.Mail
         {
             // LootedResources must not be null here, because Find is called on it directly.
             Stat loot = resources.Find(temp => temp.StatId == model.PossessedStat.Id);
-            double value = (loot != null ? (double)loot.CurrentValue : 0);
+            double value = (loot != null ? loot.CurrentValue : 0);
             string overrideValue;
             // The display text comes from the mail system as an override string, alongside the
             // adjusted amount.

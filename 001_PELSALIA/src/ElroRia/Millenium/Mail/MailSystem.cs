@@ -226,7 +226,7 @@ namespace ElroRia.Millenium.Mail
                 case ReportType.Report:
                 case ReportType.BossReport:
                     return report.ScenarioType == ScenarioType.Supply
-                        ? (MailData)new MailDeliveryReportData(report, category)
+                        ? new MailDeliveryReportData(report, category)
                         : new MailReturningMarchReportData(report, category);
                 default:
                     return new MailBattleReportData(report, category);

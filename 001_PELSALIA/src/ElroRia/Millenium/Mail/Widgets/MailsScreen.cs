@@ -180,7 +180,7 @@ namespace ElroRia.Millenium.Mail.Widgets
         {
             // Changes the existing entry parameters in place and pushes them back to the list so
             // every checkbox matches.
-            var mails = (List<object>)MailList.Parameters.EntriesParameters;
+            var mails = MailList.Parameters.EntriesParameters;
             for (int i = 0; i < mails.Count; i++)
             {
                 var mailEntry = (MailEntryParameters)mails[i];
@@ -263,8 +263,8 @@ namespace ElroRia.Millenium.Mail.Widgets
         {
             // Select-all shows checked when the selection count equals the entry count, which is
             // also true when both are zero; the box is disabled for an empty list.
-            var selectAll = _selected.Count == ((List<object>)MailList.Parameters.EntriesParameters).Count;
-            SelectAll.As<CheckBoxWidget>().SetEnabled(((List<object>)MailList.Parameters.EntriesParameters).Count > 0);
+            var selectAll = _selected.Count == MailList.Parameters.EntriesParameters.Count;
+            SelectAll.As<CheckBoxWidget>().SetEnabled(MailList.Parameters.EntriesParameters.Count > 0);
             SelectAll.As<CheckBoxWidget>().SetState(selectAll);
         }
         
