@@ -31,6 +31,6 @@ namespace ElroRia.Millenium.Quest.MetaData
     /// Built from the shared icon affix around CustomIcon, so it changes whenever the affix does.
     /// </summary>
     [JsonIgnore]
-    public string IconId => Systems.Get<IAffixesHolder>().Affixes.Icon.Format((object) this.CustomIcon);
+    public string IconId => Systems.Get<IAffixesHolder>().Affixes.Icon.Format(this.CustomIcon);
   }
 }

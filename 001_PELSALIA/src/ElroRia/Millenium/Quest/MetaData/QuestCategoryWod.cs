@@ -18,18 +18,18 @@ namespace ElroRia.Millenium.Quest.MetaData
     /// Name and Description are both keyed on Name through different affixes.
     /// </summary>
     [JsonIgnore]
-    public string Names => Systems.Get<IAffixesHolder>().Affixes.Name.Format((object) this.Name);
+    public string Names => Systems.Get<IAffixesHolder>().Affixes.Name.Format(this.Name);
 
     [JsonIgnore]
     public string Description
     {
-      get => Systems.Get<IAffixesHolder>().Affixes.Description.Format((object) this.Name);
+      get => Systems.Get<IAffixesHolder>().Affixes.Description.Format(this.Name);
     }
 
     /// <summary>
     /// Icon key is the category name plus a fixed suffix; "hero" gives "hero_visual01_icon".
     /// </summary>
     [JsonIgnore]
-    public string IconId => string.Format("{0}_visual01_icon", (object) this.Name);
+    public string IconId => string.Format("{0}_visual01_icon", this.Name);
   }
 }

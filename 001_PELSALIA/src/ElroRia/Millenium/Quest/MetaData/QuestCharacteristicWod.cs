@@ -20,12 +20,12 @@ namespace ElroRia.Millenium.Quest.MetaData
     public string CustomLocalisationString;
 
     [JsonIgnore]
-    public string Names => Systems.Get<IAffixesHolder>().Affixes.Name.Format((object) this.Name);
+    public string Names => Systems.Get<IAffixesHolder>().Affixes.Name.Format(this.Name);
 
     [JsonIgnore]
     public string Description
     {
-      get => Systems.Get<IAffixesHolder>().Affixes.Description.Format((object) this.Name);
+      get => Systems.Get<IAffixesHolder>().Affixes.Description.Format(this.Name);
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ namespace ElroRia.Millenium.Quest.MetaData
     /// </summary>
     public string GetDescription()
     {
-      return !string.IsNullOrEmpty(this.CustomLocalisationString) ? Systems.Get<IAffixesHolder>().Affixes.Description.Format((object) this.CustomLocalisationString) : this.Description;
+      return !string.IsNullOrEmpty(this.CustomLocalisationString) ? Systems.Get<IAffixesHolder>().Affixes.Description.Format(this.CustomLocalisationString) : this.Description;
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ namespace ElroRia.Millenium.Quest.MetaData
     /// </summary>
     public string GetName()
     {
-      return !string.IsNullOrEmpty(this.CustomLocalisationString) ? Systems.Get<IAffixesHolder>().Affixes.Name.Format((object) this.CustomLocalisationString) : this.Names;
+      return !string.IsNullOrEmpty(this.CustomLocalisationString) ? Systems.Get<IAffixesHolder>().Affixes.Name.Format(this.CustomLocalisationString) : this.Names;
     }
   }
 }
