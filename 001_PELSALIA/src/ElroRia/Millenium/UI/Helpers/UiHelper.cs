@@ -61,7 +61,7 @@ namespace ElroRia.Millenium.UI.Helpers
             Action continueAction = () =>
             {
                 EventsManager.SendEvent(new CloseAllDialogs());
-                EventsManager.SendEvent(new OpenScreenWithTabs().Set(_hcShopScreen.AssetName, (ScreenWithTabsParameters)null));
+                EventsManager.SendEvent(new OpenScreenWithTabs().Set(_hcShopScreen.AssetName, null));
             };
 
             EventsManager.SendEvent(new OpenDialog().Set(

@@ -54,9 +54,9 @@ namespace ElroRia.Millenium.Hero.UI.Widgets
             // A null action together with Enabled false keeps a visited profile from starting
             // customization or a rename; EditNameButton gets no Enabled flag, so only its missing
             // action blocks it.
-            PlusButton.Parameters.Action = Model.IsMyHero ? PlusButtonPressed : (Action)null;
-            CustomizeButton.Parameters.Action = Model.IsMyHero ? CustomizeButtonPressed : (Action)null;
-            EditNameButton.Parameters.Action = Model.IsMyHero ? EditNameButtonPressed : (Action)null;
+            PlusButton.Parameters.Action = Model.IsMyHero ? PlusButtonPressed : null;
+            CustomizeButton.Parameters.Action = Model.IsMyHero ? CustomizeButtonPressed : null;
+            EditNameButton.Parameters.Action = Model.IsMyHero ? EditNameButtonPressed : null;
 
             PlusButton.Parameters.Enabled = Model.IsMyHero;
             CustomizeButton.Parameters.Enabled = Model.IsMyHero;

@@ -103,7 +103,7 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
                 ResourceModel resourceModel = system.GetResourceModelByStatId(Model.ResourceId);
                 // This must stay paired with the RemoveObserver in RemoveListeners, using the same
                 // ResourceId, or the model keeps notifying a removed widget.
-                resourceModel.AddObserver(this as IObserver<ResourceModel>);
+                resourceModel.AddObserver(this);
             }
 
             this.Listeners().Add<LanguageChangedEvent>(OnLanguageChanged);
@@ -128,7 +128,7 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
             if (system != null)
             {
                 ResourceModel resourceModel = system.GetResourceModelByStatId(Model.ResourceId);
-                resourceModel.RemoveObserver(this as IObserver<ResourceModel>);
+                resourceModel.RemoveObserver(this);
             }
         }
     }

@@ -46,7 +46,7 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
 
         public override void ApplyParameters(RewardEntryParameters parameters)
         {
-            Model = parameters as RewardEntryParameters;
+            Model = parameters;
             SetTextStyle();
             
             AmountLabel.Parameters.LocalizedText = parameters.RewardAmountLocalizedText;

@@ -35,8 +35,8 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits.Parameters
       return new RequirementEntryParameters()
       {
         WodId = costWod.Id,
-        Description = ((RequirementsSystem) system).GetColorizedDescription(costWod, ((RequirementsSystem) system).RequirementMetColor, ((RequirementsSystem) system).RequirementUnmetColor),
-        IsFulfilled = ((RequirementsSystem) system).GetFulfilled(costWod),
+        Description = system.GetColorizedDescription(costWod, system.RequirementMetColor, system.RequirementUnmetColor),
+        IsFulfilled = system.GetFulfilled(costWod),
         ShowButton = system.GetButtonVisible(costWod),
         ButtonParameters = RequirementEntryParameters.CreateButtonParams(RequirementButtonType.GetMore, wodIdInfoProvider.GetHandler(costWod.Id).GetOnGetMoreAction(costWod.Id, (long) costWod.Quantity), requirementButtonParameters)
       };
