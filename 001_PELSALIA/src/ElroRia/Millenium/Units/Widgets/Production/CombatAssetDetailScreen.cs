@@ -107,7 +107,7 @@ namespace ElroRia.Millenium.Units.Widgets.Production {
 			// An id with no unit entry is treated as a trap, so every non-unit id goes to
 			// TrapsSystem.
 			IsUnit = (Systems.Get<UnitsSystem>().GetUnitWod(Model.UnitId) != null);
-			CombatAssetSystem = IsUnit ? (CombatAssetSystem) Systems.Get<UnitsSystem>() : Systems.Get<TrapsSystem>();
+			CombatAssetSystem = IsUnit ? Systems.Get<UnitsSystem>() : Systems.Get<TrapsSystem>();
 			CurrentTaskType = IsUnit ? TaskTypeEnum.Unit : TaskTypeEnum.Trap;
 			CombatAssetWod = CombatAssetSystem.GetCombatAssetWod(Model.UnitId);
 

@@ -64,7 +64,7 @@ namespace ElroRia.Millenium.Units.Widgets.Statistics
             _isUnit = Systems.Get<PELSALIA.Millennium.UnitsSystem>().GetUnitWod(Model.UnitId) != null;
             // The cast gives both branches of the conditional a common type; _isUnit must be set
             // first because it picks the system.
-            CombatAssetSystem = _isUnit ? Systems.Get<PELSALIA.Millennium.UnitsSystem>() : (CombatAssetSystem)Systems.Get<TrapsSystem>();
+            CombatAssetSystem = _isUnit ? Systems.Get<PELSALIA.Millennium.UnitsSystem>() : Systems.Get<TrapsSystem>();
             CombatAssetWod = CombatAssetSystem.GetCombatAssetWod(Model.UnitId);
             // Entries are built before the list is spawned so the list receives its full
             // parameters on creation.
@@ -73,7 +73,7 @@ namespace ElroRia.Millenium.Units.Widgets.Statistics
             return Promise.All
             (
                 SpawnContentInLayout(TitleBar),
-                SpawnContentInLayout((SlotContent)StatDisplayList, StatDisplayList.Parameters),
+                SpawnContentInLayout(StatDisplayList, StatDisplayList.Parameters),
                 Model.Destroyable ? SpawnContentInLayout(DestroySlider, new UnitStatisticsDestroyParameters().Set(GetOwnedCount(), _isUnit, OnDestroyButtonPressed)) : Promise.Resolved() 
             );
         }
