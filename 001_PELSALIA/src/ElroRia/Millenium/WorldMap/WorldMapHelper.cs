@@ -46,7 +46,7 @@ namespace ElroRia.Millenium.WorldMap
 		{
 			get
 			{
-				if ((UnityEngine.Object) _accountSystem == (UnityEngine.Object) null)
+				if (_accountSystem == null)
 					_accountSystem = ElroRia.Moonshots.Shared.Systems.Get<AccountSystem>();
 				return _accountSystem;
 			}
@@ -56,7 +56,7 @@ namespace ElroRia.Millenium.WorldMap
 		{
 			get
 			{
-				if ((UnityEngine.Object) _trackerSystem == (UnityEngine.Object) null)
+				if (_trackerSystem == null)
 					_trackerSystem = ElroRia.Moonshots.Shared.Systems.Get<TrackerSystem>();
 				return _trackerSystem;
 			}
@@ -66,7 +66,7 @@ namespace ElroRia.Millenium.WorldMap
 		{
 			get
 			{
-				if ((UnityEngine.Object) _allianceSystem == (UnityEngine.Object) null)
+				if (_allianceSystem == null)
 					_allianceSystem = ElroRia.Moonshots.Shared.Systems.Get<AllianceSystem>();
 				return _allianceSystem;
 			}
@@ -76,7 +76,7 @@ namespace ElroRia.Millenium.WorldMap
 		{
 			get
 			{
-				if ((UnityEngine.Object) _prospectingSystem == (UnityEngine.Object) null)
+				if (_prospectingSystem == null)
 					_prospectingSystem = ElroRia.Moonshots.Shared.Systems.Get<ProspectingSystem>();
 				return _prospectingSystem;
 			}

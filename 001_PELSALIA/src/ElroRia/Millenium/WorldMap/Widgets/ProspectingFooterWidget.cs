@@ -414,7 +414,7 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 
         private float GetStatProductionRate( int statId )
         {
-			var stat = _statsSystem.GetStatById( statId ) as IValueStat;
+			var stat = _statsSystem.GetStatById( statId );
 			// The stat must exist and implement IValueStat, otherwise this throws.
 			return (float)stat.Value;
 		}
