@@ -282,7 +282,7 @@ namespace ElroRia.Millenium.Research
                     // fulfilled; no requirements means it is not locked.
                     int count = nextLevelWod.Requirements.Count;
                     for (int i = 0; i < count; i++) {
-                        if (!((RequirementsSystem)requirementsSystem).GetFulfilled(nextLevelWod.Requirements[i])) {
+                        if (!requirementsSystem.GetFulfilled(nextLevelWod.Requirements[i])) {
                             return true;
                         }
                     }

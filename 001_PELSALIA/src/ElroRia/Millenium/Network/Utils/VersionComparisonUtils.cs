@@ -33,7 +33,7 @@ namespace ElroRia.Millenium.Network.Utils
         /// </summary>
         public static VersionComparison FromStringComparison(string referenceVersion, string comparedAgainst)
         {
-            return (VersionComparison) (string.Compare(referenceVersion, comparedAgainst, StringComparison.Ordinal) == 0 ? VersionComparison.Match : VersionComparison.DoesNotMatch);
+            return string.Compare(referenceVersion, comparedAgainst, StringComparison.Ordinal) == 0 ? VersionComparison.Match : VersionComparison.DoesNotMatch;
         }
     }
 }

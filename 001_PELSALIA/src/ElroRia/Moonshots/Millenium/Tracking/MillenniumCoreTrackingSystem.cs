@@ -461,7 +461,7 @@ namespace ElroRia.Moonshots.Millenium.Tracking
             eventData.Client_timestamp = Timestamp();
             eventData.Platform_id = (int)TrackingInfoHelper.PlatformType();
             eventData.Store_id = (int)StoreId;
-            eventData.Shop_id = (int)ShopType;
+            eventData.Shop_id = ShopType;
             eventData.Shop_step_name = stepName;
             eventData.Shop_step_count_session = stepCount;
             eventData.Session_length_ms = time;

@@ -520,7 +520,7 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City
                     {
                         RequirementsSystem reqSystem = Systems.Get<RequirementsSystem>();
                         string colorized = reqSystem.GetColorizedDescription(actualRequirements[0], reqSystem.RequirementMetColor, reqSystem.RequirementUnmetColor);
-                        lockedMsg = _slotLockedDescCacheKey.Text((object)colorized);
+                        lockedMsg = _slotLockedDescCacheKey.Text(colorized);
                     }
 
                     _slotLockedDialogParameters.Message = lockedMsg;
