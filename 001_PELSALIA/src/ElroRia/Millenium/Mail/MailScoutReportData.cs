@@ -129,11 +129,11 @@ namespace ElroRia.Millenium.Mail
 			{
                     // Buildings are grouped by characteristic id and level before they reach the
                     // grid.
-                    List<object> list7 = new List<object>();
-                    CreateBuildingList(Details.Buildings, ref list7);
+                    List<object> buildingEntries = new List<object>();
+                    CreateBuildingList(Details.Buildings, ref buildingEntries);
                     scoutingListReportData.ListParameters.Add(new MailScoutingGridWidgetParameters
                     {
-                        Entries = list7
+                        Entries = buildingEntries
                     });
                     break;
 			}
@@ -263,12 +263,12 @@ namespace ElroRia.Millenium.Mail
         private void CreateBuildingList(BuildingModule module, ref List<object> data)
 		{
 			MillenniumBuildingSystem buildingSystem = Systems.Get<MillenniumBuildingSystem>();
-            List<TempBuildingSort> list = new List<TempBuildingSort>();
+            List<TempBuildingSort> buildings = new List<TempBuildingSort>();
             for (int i = 0; i < module.BuildingList.Count; i++)
             {
                 int id = module.BuildingList[i];
                 IBuildingWod buildingWod = buildingSystem.GetBuildingWod(id);
-                list.Add(new TempBuildingSort
+                buildings.Add(new TempBuildingSort
                 {
                     Id = buildingWod.CharacteristicId,
                     Level = buildingWod.Level
@@ -277,30 +277,30 @@ namespace ElroRia.Millenium.Mail
             // The sort runs highest level first, so inner dictionaries are filled in descending
             // level order and the output usually follows it. Dictionary enumeration order is not
             // guaranteed, though.
-            list.Sort((TempBuildingSort building1, TempBuildingSort building2) => building2.Level.CompareTo(building1.Level));
-            Dictionary<int, Dictionary<int, int>> dictionary = new Dictionary<int, Dictionary<int, int>>();
-            for (int j = 0; j < list.Count; j++)
+            buildings.Sort((TempBuildingSort building1, TempBuildingSort building2) => building2.Level.CompareTo(building1.Level));
+            Dictionary<int, Dictionary<int, int>> countsByLevelById = new Dictionary<int, Dictionary<int, int>>();
+            for (int j = 0; j < buildings.Count; j++)
             {
-                TempBuildingSort tempBuildingSort = list[j];
-                if (!dictionary.ContainsKey(tempBuildingSort.Id))
+                TempBuildingSort tempBuildingSort = buildings[j];
+                if (!countsByLevelById.ContainsKey(tempBuildingSort.Id))
                 {
-                    dictionary.Add(tempBuildingSort.Id, new Dictionary<int, int>());
+                    countsByLevelById.Add(tempBuildingSort.Id, new Dictionary<int, int>());
                 }
-                if (!dictionary[tempBuildingSort.Id].ContainsKey(tempBuildingSort.Level))
+                if (!countsByLevelById[tempBuildingSort.Id].ContainsKey(tempBuildingSort.Level))
                 {
-                    dictionary[tempBuildingSort.Id].Add(tempBuildingSort.Level, 0);
+                    countsByLevelById[tempBuildingSort.Id].Add(tempBuildingSort.Level, 0);
                 }
-                dictionary[tempBuildingSort.Id][tempBuildingSort.Level]++;
+                countsByLevelById[tempBuildingSort.Id][tempBuildingSort.Level]++;
             }
-            foreach (int item in dictionary.Keys)
+            foreach (int characteristicId in countsByLevelById.Keys)
             {
-                foreach (int item2 in dictionary[item].Keys)
+                foreach (int buildingLevel in countsByLevelById[characteristicId].Keys)
                 {
-                    data.Add(GetGridListEntry(buildingSystem.GetIconByCharacteristicId(item), buildingSystem.GetLocalizedNameByCharacteristicId(item), item2, isLevel: true, levelQuantity: dictionary[item][item2]));
+                    data.Add(GetGridListEntry(buildingSystem.GetIconByCharacteristicId(characteristicId), buildingSystem.GetLocalizedNameByCharacteristicId(characteristicId), buildingLevel, isLevel: true, levelQuantity: countsByLevelById[characteristicId][buildingLevel]));
                 }
             }
-            list.Clear();
-            dictionary.Clear();
+            buildings.Clear();
+            countsByLevelById.Clear();
         }
 
 		/// <summary>
@@ -309,7 +309,7 @@ namespace ElroRia.Millenium.Mail
 		/// </summary>
 		public bool IsModuleShowed(ScoutingListModuleType moduleType)
 		{
-			bool flag = true;
+			bool isHidden = true;
 			if (ModulesConfiguration.Modules.Contains(moduleType))
 			{
 				switch (moduleType)
@@ -317,47 +317,47 @@ namespace ElroRia.Millenium.Mail
                 case ScoutingListModuleType.Resources:
                     // Stage 0 means nothing was scouted for the section, so the module stays
                     // hidden.
-                    flag = Details.Resources == null || Details.Resources.Stage == 0;
+                    isHidden = Details.Resources == null || Details.Resources.Stage == 0;
                     break;
                 case ScoutingListModuleType.PossibleLoot:
-                    flag = Details.InventoryLoot == null || Details.InventoryLoot.Stage == 0;
+                    isHidden = Details.InventoryLoot == null || Details.InventoryLoot.Stage == 0;
                     break;
                 case ScoutingListModuleType.DefendingTroops:
-					flag = (Details.DefendingTroops == null || Details.DefendingTroops.Stage == 0);
+					isHidden = (Details.DefendingTroops == null || Details.DefendingTroops.Stage == 0);
 					break;
 				case ScoutingListModuleType.ReinforcingTroops:
-					flag = (Details.ReinforcingTroops == null || Details.ReinforcingTroops.Stage == 0);
+					isHidden = (Details.ReinforcingTroops == null || Details.ReinforcingTroops.Stage == 0);
 					break;
 				case ScoutingListModuleType.Buildings:
-					flag = (Details.Buildings == null || Details.Buildings.Stage == 0);
+					isHidden = (Details.Buildings == null || Details.Buildings.Stage == 0);
 					break;
 				case ScoutingListModuleType.Traps:
-					flag = (Details.WallTraps == null || Details.WallTraps.Stage == 0);
+					isHidden = (Details.WallTraps == null || Details.WallTraps.Stage == 0);
 					break;
 				case ScoutingListModuleType.TargetPlayer:
-					flag = (Details.TargetPlayer == null || Details.TargetPlayer.Stage == 0);
+					isHidden = (Details.TargetPlayer == null || Details.TargetPlayer.Stage == 0);
 					break;
 				case ScoutingListModuleType.CommanderInfo:
-					flag = (Details.Commander == null || Details.Commander.Stage == 0);
+					isHidden = (Details.Commander == null || Details.Commander.Stage == 0);
 					break;
 				case ScoutingListModuleType.CommanderBoosts:
 					// Both commander boost lists need stage 2 or higher; name and level appear
 					// from stage 1.
-					flag = (Details.Commander == null || Details.Commander.Stage < 2);
+					isHidden = (Details.Commander == null || Details.Commander.Stage < 2);
 					break;
 				case ScoutingListModuleType.CommanderEquipmentBoosts:
-					flag = (Details.Commander == null || Details.Commander.Stage < 2);
+					isHidden = (Details.Commander == null || Details.Commander.Stage < 2);
 					break;
 				case ScoutingListModuleType.ReinforcingPlayers:
-					flag = (Details.ReinforcingPlayers == null || Details.ReinforcingPlayers.Stage == 0);
+					isHidden = (Details.ReinforcingPlayers == null || Details.ReinforcingPlayers.Stage == 0);
 					break;
 				case ScoutingListModuleType.Unobtanium:
 					// Unobtanium needs stage 3 or higher, above the other resource-based modules.
-					flag = (Details.Resources == null || Details.Resources.Stage <= 2);
+					isHidden = (Details.Resources == null || Details.Resources.Stage <= 2);
 					break;
 				}
 			}
-			return !flag;
+			return !isHidden;
 		}
 
 		/// <summary>
@@ -376,35 +376,35 @@ namespace ElroRia.Millenium.Mail
 					// Dictionary.Add throws if the same WodId appears twice in the unit list.
 					groupedTroops.Add(module.UnitList[i].WodId, module.UnitList[i].Amount);
 				}
-				for (int num = 4; num >= 1; num--)
+				for (int combatTier = 4; combatTier >= 1; combatTier--)
 				{
 					MailDetailsListParameters mailDetailsListParameters = new MailDetailsListParameters();
 					mailDetailsListParameters.ListParameters = new List<object>();
 					mailDetailsListParameters.EntryPrefab = entryWidget;
-					long num2 = 0L;
-					List<int> combatAssetByTier = combatSystem.GetCombatAssetByTier(num);
+					long tierTotal = 0L;
+					List<int> combatAssetByTier = combatSystem.GetCombatAssetByTier(combatTier);
 					MailScoutingGridWidgetParameters mailScoutingGridWidgetParameters = new MailScoutingGridWidgetParameters();
 					mailScoutingGridWidgetParameters.Entries = new List<object>();
 					for (int j = 0; j < combatAssetByTier.Count; j++)
 					{
-						int num3 = combatAssetByTier[j];
-						if (groupedTroops.ContainsKey(num3))
+						int combatAssetId = combatAssetByTier[j];
+						if (groupedTroops.ContainsKey(combatAssetId))
 						{
-							mailScoutingGridWidgetParameters.Entries.Add(GetGridListEntry(combatSystem.GetIcon(num3), combatSystem.GetLocalizedName(num3), groupedTroops[num3]));
+							mailScoutingGridWidgetParameters.Entries.Add(GetGridListEntry(combatSystem.GetIcon(combatAssetId), combatSystem.GetLocalizedName(combatAssetId), groupedTroops[combatAssetId]));
 							// The tier subtotal only adds up ids listed for that tier. Units in no
 							// tier 1–4 appear neither in any section nor in this sum, though they
 							// are still counted in HeaderRightText.
-							num2 += groupedTroops[num3];
+							tierTotal += groupedTroops[combatAssetId];
 						}
 					}
 					mailDetailsListParameters.IsLeftHeaderRichText = true;
-					if (num2 > 0)
+					if (tierTotal > 0)
 					{
-						mailDetailsListParameters.HeaderLeftText = $"{Systems.Get<LocalizationSystem>().Text(Systems.Get<IAffixesHolder>().Affixes.CombatAssetTierName.Format(num))}  <color=#FFFFFF>{Systems.Get<MailSystem>().Config.UnitsTotalAmountLocKey.Text(num2.ToQuantityString())}</color>";
+						mailDetailsListParameters.HeaderLeftText = $"{Systems.Get<LocalizationSystem>().Text(Systems.Get<IAffixesHolder>().Affixes.CombatAssetTierName.Format(combatTier))}  <color=#FFFFFF>{Systems.Get<MailSystem>().Config.UnitsTotalAmountLocKey.Text(tierTotal.ToQuantityString())}</color>";
 					}
 					else
 					{
-						mailDetailsListParameters.HeaderLeftText = Systems.Get<LocalizationSystem>().Text(Systems.Get<IAffixesHolder>().Affixes.CombatAssetTierName.Format(num));
+						mailDetailsListParameters.HeaderLeftText = Systems.Get<LocalizationSystem>().Text(Systems.Get<IAffixesHolder>().Affixes.CombatAssetTierName.Format(combatTier));
 					}
 					mailDetailsListParameters.IsRightHeaderShown = false;
 					if (mailScoutingGridWidgetParameters.Entries.Count > 0)
@@ -416,23 +416,23 @@ namespace ElroRia.Millenium.Mail
 			}
 			else if (module.UnitType != null && module.UnitType.Count > 0)
 			{
-				MailDetailsListParameters mailDetailsListParameters2 = new MailDetailsListParameters();
-				mailDetailsListParameters2.IsRightHeaderShown = (mailDetailsListParameters2.IsLeftHeaderShown = false);
-				mailDetailsListParameters2.ListParameters = new List<object>();
-				mailDetailsListParameters2.EntryPrefab = entryWidget;
-				MailScoutingGridWidgetParameters mailScoutingGridWidgetParameters2 = new MailScoutingGridWidgetParameters();
-				mailScoutingGridWidgetParameters2.Entries = new List<object>();
+				MailDetailsListParameters classListParameters = new MailDetailsListParameters();
+				classListParameters.IsRightHeaderShown = (classListParameters.IsLeftHeaderShown = false);
+				classListParameters.ListParameters = new List<object>();
+				classListParameters.EntryPrefab = entryWidget;
+				MailScoutingGridWidgetParameters classGridParameters = new MailScoutingGridWidgetParameters();
+				classGridParameters.Entries = new List<object>();
 				for (int k = 0; k < module.UnitType.Count; k++)
 				{
 					int type = module.UnitType[k];
 					// Passing -1 tells GetGridListEntry to show no quantity, because only the
 					// class is known.
-					mailScoutingGridWidgetParameters2.Entries.Add(GetGridListEntry(basicIcon, combatSystem.GetClassNameById(type), -1.0));
+					classGridParameters.Entries.Add(GetGridListEntry(basicIcon, combatSystem.GetClassNameById(type), -1.0));
 				}
-				if (mailScoutingGridWidgetParameters2.Entries.Count > 0)
+				if (classGridParameters.Entries.Count > 0)
 				{
-					mailDetailsListParameters2.ListParameters.Add(mailScoutingGridWidgetParameters2);
-					reportData.ListParameters.Add(mailDetailsListParameters2);
+					classListParameters.ListParameters.Add(classGridParameters);
+					reportData.ListParameters.Add(classListParameters);
 				}
 			}
 		}
