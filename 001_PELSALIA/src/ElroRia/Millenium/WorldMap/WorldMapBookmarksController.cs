@@ -110,12 +110,12 @@ namespace ElroRia.Millenium.WorldMap
 			// Drops a trailing space and digits, so "Camp 2" becomes base "Camp" and numbering
 			// starts again from "Camp 1".
 			var baseBookmarkName = BookmarkBaseRegex.Replace(bookmarkName, string.Empty);
-			var num = 1;
+			var bookmarkNumber = 1;
 
 			// A name not yet taken comes back unchanged; comparison is exact and case-sensitive.
 			while (_worldMapBookmarks.Exists((bookmark) => { return bookmark.BookmarkName.Equals(bookmarkName); } ))
 			{
-				bookmarkName = string.Format(_bookmarkFormat, baseBookmarkName, num++);
+				bookmarkName = string.Format(_bookmarkFormat, baseBookmarkName, bookmarkNumber++);
 			}
 
 			return bookmarkName;

@@ -282,9 +282,9 @@ namespace ElroRia.Millenium.WorldMap
             if (worldMapObject != null && worldMapObject.RevealedVeinData != null)
             {
 	            var veinLevelAndQualityWods = _prospectingMetadata.VeinLevelsAndQualities;
-	            var veinLevelAndQualityWod = Array.Find(veinLevelAndQualityWods, obj =>
+	            var veinLevelAndQualityWod = Array.Find(veinLevelAndQualityWods, levelAndQuality =>
 	            {
-		            return obj.Id == worldMapObject.RevealedVeinData.LevelAndQualityWodId;
+		            return levelAndQuality.Id == worldMapObject.RevealedVeinData.LevelAndQualityWodId;
 	            });
 	            if (veinLevelAndQualityWod != null)
 	            {

@@ -84,7 +84,7 @@ namespace ElroRia.Millenium.Prospecting.RevealedItemList
             var levelAndQualityWodId = Model.WorldMapObject.UnrevealedTreasureData.LevelAndQualityWodId;
             // Looks the id up in the serialized metadata, not the runtime system metadata, and
             // falls back to the unknown title when it is missing.
-            var levelAndQualityModel = Array.Find(_prospectingMetadata.TreasureLevelsAndQualities, obj => obj.Id == levelAndQualityWodId);
+            var levelAndQualityModel = Array.Find(_prospectingMetadata.TreasureLevelsAndQualities, levelAndQuality => levelAndQuality.Id == levelAndQualityWodId);
 
             if (levelAndQualityModel != null)
             {

@@ -111,7 +111,7 @@ namespace ElroRia.Millenium.Prospecting.RevealedItemList
 
 			_rangeText.TextLocalizationKey = _affixes.Range.Format(rangeMin);
 
-			VeinRichnessWod veinRichnessWod = Array.Find(_prospectingMetadata.VeinRichness, obj => obj.Id == Model.RichnessWodId);
+			VeinRichnessWod veinRichnessWod = Array.Find(_prospectingMetadata.VeinRichness, richness => richness.Id == Model.RichnessWodId);
 
 			if (veinRichnessWod != null)
 			{

@@ -102,8 +102,8 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 		{
 			if (!(ArrowRectTransformAnchor == null))
 			{
-				Vector3 vector = _worldMapSystem.GetClosestGlobalInfinitePosition(_worldMapSystem.PlayerBasePosition) + _playerBaseOffset;
-				UpdatePositionButton(GetNormalizedPosition(vector));
+				Vector3 basePosition = _worldMapSystem.GetClosestGlobalInfinitePosition(_worldMapSystem.PlayerBasePosition) + _playerBaseOffset;
+				UpdatePositionButton(GetNormalizedPosition(basePosition));
 				// The button is moved to the attach point after the arrow is placed, so it follows
 				// the arrow.
 				_button.position = _attachPoint.position;
@@ -113,19 +113,19 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 					Ray ray = Camera.main.ScreenPointToRay(ArrowRectTransformAnchor.position);
 					// Distance is measured from the first region section hit under the arrow; the
 					// label keeps its last value when nothing is hit.
-					RaycastHit[] array = Physics.RaycastAll(ray, float.PositiveInfinity, cullingMask);
+					RaycastHit[] hits = Physics.RaycastAll(ray, float.PositiveInfinity, cullingMask);
 					int i = 0;
-					for (int num = array.Length; i < num; i++)
+					for (int hitCount = hits.Length; i < hitCount; i++)
 					{
-						if (!(array[i].transform.GetComponent<RegionSection>() != null))
+						if (!(hits[i].transform.GetComponent<RegionSection>() != null))
 						{
 							continue;
 						}
 						LabelWidget labelWidget = DistanceLabel.As<LabelWidget>();
 						if (labelWidget != null)
 						{
-							float f = Vector3.Distance(array[i].point, vector);
-							labelWidget.SetText(Mathf.RoundToInt(f).ToString());
+							float distance = Vector3.Distance(hits[i].point, basePosition);
+							labelWidget.SetText(Mathf.RoundToInt(distance).ToString());
 						}
 						break;
 					}
@@ -137,10 +137,10 @@ namespace ElroRia.Millenium.WorldMap.Widgets
 		{
 			// Holds the squared diagonal of the visible region; for a 30 by 40 region it is 2500,
 			// so targets are clamped to 50 units from the view centre.
-			float num = _worldMapSystem.VisibleRegion.width * _worldMapSystem.VisibleRegion.width + _worldMapSystem.VisibleRegion.height * _worldMapSystem.VisibleRegion.height;
-			if ((objectPosition - _worldMapSystem.CurrentGlobalPosition).sqrMagnitude > num)
+			float squaredDiagonal = _worldMapSystem.VisibleRegion.width * _worldMapSystem.VisibleRegion.width + _worldMapSystem.VisibleRegion.height * _worldMapSystem.VisibleRegion.height;
+			if ((objectPosition - _worldMapSystem.CurrentGlobalPosition).sqrMagnitude > squaredDiagonal)
 			{
-				return _worldMapSystem.CurrentGlobalPosition + (objectPosition - _worldMapSystem.CurrentGlobalPosition).normalized * Mathf.Sqrt(num);
+				return _worldMapSystem.CurrentGlobalPosition + (objectPosition - _worldMapSystem.CurrentGlobalPosition).normalized * Mathf.Sqrt(squaredDiagonal);
 			}
 			return objectPosition;
 		}
