@@ -149,12 +149,12 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 			{
 				get
 				{
-					double num = 0.0;
-					foreach (Entry value in entries.Values)
+					double total = 0.0;
+					foreach (Entry entry in entries.Values)
 					{
-						num += value.TotalCost;
+						total += entry.TotalCost;
 					}
-					return num;
+					return total;
 				}
 			}
 
@@ -162,12 +162,12 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 			{
 				get
 				{
-					double num = 0.0;
-					foreach (Entry value in entries.Values)
+					double total = 0.0;
+					foreach (Entry entry in entries.Values)
 					{
-						num += (double)value.ConsumableAmmout * (double)value.ConsumableData.ResourceAmount;
+						total += (double)entry.ConsumableAmmout * (double)entry.ConsumableData.ResourceAmount;
 					}
-					return num;
+					return total;
 				}
 			}
 
@@ -221,9 +221,9 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 			int count = mapping.Count;
 			for (int i = 0; i < count; i++)
 			{
-				List<ConsumableData> list = new List<ConsumableData>();
-				int count2 = mapping[i].ConsumableReferences.Count;
-				for (int j = 0; j < count2; j++)
+				List<ConsumableData> consumables = new List<ConsumableData>();
+				int referenceCount = mapping[i].ConsumableReferences.Count;
+				for (int j = 0; j < referenceCount; j++)
 				{
 					try
 					{
@@ -240,7 +240,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 						// consumable is left out of the list.
 						long quantity = resourcesPackages[0].quantity;
 						ConsumableData item = new ConsumableData(consumableByWod, consumableCost, quantity);
-						list.Add(item);
+						consumables.Add(item);
 					}
 					catch (Exception ex)
 					{
@@ -249,8 +249,8 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 				}
 				// Sorts largest amount first; filterHigherAmount and the recursive search rely on
 				// this order. Convert.ToInt32 throws when the difference exceeds int range.
-				list.Sort((ConsumableData x, ConsumableData y) => Convert.ToInt32(y.ResourceAmount - x.ResourceAmount));
-				_resourcesPacksCache.Add(mapping[i].Id, list);
+				consumables.Sort((ConsumableData x, ConsumableData y) => Convert.ToInt32(y.ResourceAmount - x.ResourceAmount));
+				_resourcesPacksCache.Add(mapping[i].Id, consumables);
 			}
 		}
 
@@ -261,30 +261,30 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 			for (int i = 0; i < count; i++)
 			{
 				TimeSkipInstantBuyMapping timeSkipInstantBuyMapping = mapping[i];
-				int count2 = timeSkipInstantBuyMapping.ConsumableReferences.Count;
-				List<ConsumableData> list = new List<ConsumableData>(count2);
-				for (int j = 0; j < count2; j++)
+				int referenceCount = timeSkipInstantBuyMapping.ConsumableReferences.Count;
+				List<ConsumableData> consumables = new List<ConsumableData>(referenceCount);
+				for (int j = 0; j < referenceCount; j++)
 				{
 					try
 					{
 						int wodId = timeSkipInstantBuyMapping.ConsumableReferences[j].Id;
 						ConsumableWod consumableByWod = consumablesSystem.GetConsumableByWod(wodId);
-						List<TimeSkipWod> timeSkips2 = GetTimeSkips(consumableByWod, timeSkips);
+						List<TimeSkipWod> consumableTimeSkips = GetTimeSkips(consumableByWod, timeSkips);
 						int index = consumableByWod.ConsumableStores.FindIndex((ConsumableStoreWod storeWod) => storeWod.TargetStoreWodId == consumablesSystem.PlayerStoreId);
 						double consumableCost = (double)GetConsumableCost(consumableByWod, index + 1, index);
 						// An unknown time skip leaves the list empty, so indexing throws and the
 						// catch skips this consumable.
-						long timeSkippedSeconds = timeSkips2[0].PrimaryEffect.TimeSkippedSeconds;
+						long timeSkippedSeconds = consumableTimeSkips[0].PrimaryEffect.TimeSkippedSeconds;
 						ConsumableData item = new ConsumableData(consumableByWod, consumableCost, timeSkippedSeconds);
-						list.Add(item);
+						consumables.Add(item);
 					}
 					catch (Exception ex)
 					{
 						UnityEngine.Debug.Log(ex.Message);
 					}
 				}
-				list.Sort((ConsumableData x, ConsumableData y) => Convert.ToInt32(y.ResourceAmount - x.ResourceAmount));
-				_timeSkipsCache.Add(timeSkipInstantBuyMapping.Id, list);
+				consumables.Sort((ConsumableData x, ConsumableData y) => Convert.ToInt32(y.ResourceAmount - x.ResourceAmount));
+				_timeSkipsCache.Add(timeSkipInstantBuyMapping.Id, consumables);
 			}
 		}
 
@@ -415,41 +415,41 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 		/// </summary>
 		private List<ConsumablePackOption> GetBestOptionsRecursive(List<ConsumableData> consumableDatas, long totalAmountNeeded, ConsumablePackOption rootOption)
 		{
-			List<ConsumablePackOption> list = new List<ConsumablePackOption>();
-			List<ConsumableData> list2 = filterHigherAmount(consumableDatas, totalAmountNeeded);
-			int count = list2.Count;
+			List<ConsumablePackOption> packOptions = new List<ConsumablePackOption>();
+			List<ConsumableData> candidates = filterHigherAmount(consumableDatas, totalAmountNeeded);
+			int count = candidates.Count;
 			for (int i = 0; i < count; i++)
 			{
-				ConsumableData consumableData = list2[i];
+				ConsumableData consumableData = candidates[i];
 				if (consumableData.ResourceAmount >= totalAmountNeeded)
 				{
 					// Each finished option is a copy, so later changes to rootOption do not reach
 					// options already returned.
 					ConsumablePackOption consumablePackOption = new ConsumablePackOption(rootOption);
 					consumablePackOption.AddEntry(consumableData);
-					list.Add(consumablePackOption);
+					packOptions.Add(consumablePackOption);
 					continue;
 				}
 				// Integer division floors, e.g. 1200 / 500 = 2 with 200 left.
-				long num = totalAmountNeeded / consumableData.ResourceAmount;
-				long num2 = consumableData.ResourceAmount * num;
-				long num3 = totalAmountNeeded - num2;
-				if (num3 > 0)
+				long packCount = totalAmountNeeded / consumableData.ResourceAmount;
+				long coveredAmount = consumableData.ResourceAmount * packCount;
+				long remainingAmount = totalAmountNeeded - coveredAmount;
+				if (remainingAmount > 0)
 				{
 					// Adds to rootOption itself rather than a copy, so these packs stay for later
 					// loop iterations and sibling branches.
-					rootOption.AddEntry(consumableData, Convert.ToInt32(num));
-					List<ConsumablePackOption> bestOptionsRecursive = GetBestOptionsRecursive(consumableDatas, num3, rootOption);
-					list.AddRange(bestOptionsRecursive);
+					rootOption.AddEntry(consumableData, Convert.ToInt32(packCount));
+					List<ConsumablePackOption> bestOptionsRecursive = GetBestOptionsRecursive(consumableDatas, remainingAmount, rootOption);
+					packOptions.AddRange(bestOptionsRecursive);
 				}
 				else
 				{
-					ConsumablePackOption consumablePackOption2 = new ConsumablePackOption(rootOption);
-					consumablePackOption2.AddEntry(consumableData, num);
-					list.Add(consumablePackOption2);
+					ConsumablePackOption finishedOption = new ConsumablePackOption(rootOption);
+					finishedOption.AddEntry(consumableData, packCount);
+					packOptions.Add(finishedOption);
 				}
 			}
-			return list;
+			return packOptions;
 		}
 	}
 }
