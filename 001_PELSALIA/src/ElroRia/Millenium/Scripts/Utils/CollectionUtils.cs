@@ -8,8 +8,8 @@ namespace ElroRia.Millenium.Scripts.Utils {
         /// True as soon as one element is null. An empty sequence gives false.
         /// </summary>
         public static bool HasAnyNullElement(this IEnumerable enumerable) {
-            foreach (object obj in enumerable) {
-                if (obj == null)
+            foreach (object element in enumerable) {
+                if (element == null)
                     return true;
             }
             return false;

@@ -136,14 +136,14 @@ namespace ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen
         {
             // Elapsed real time since the last SetResetTime. For example, 3600 seconds left with
             // 600 elapsed shows 3000 seconds.
-            float num1 = Time.realtimeSinceStartup - _initialTime;
-            float num2 = _secondsUntilReset - num1;
+            float elapsedSeconds = Time.realtimeSinceStartup - _initialTime;
+            float secondsLeft = _secondsUntilReset - elapsedSeconds;
             // Clamped to zero so an expired timer shows no negative time; the upper bound keeps
             // the value inside the int range.
-            string timeString = Mathf.Clamp(num2, 0.0f, 2.14748365E+09f).ToTimeString();
+            string timeString = Mathf.Clamp(secondsLeft, 0.0f, 2.14748365E+09f).ToTimeString();
             // Only one refresh query is sent per help update. The flag is set again when the next
             // update event arrives, which also restarts the countdown.
-            if (num2 <= 0.0 && _receivedAllianceHelpUpdate)
+            if (secondsLeft <= 0.0 && _receivedAllianceHelpUpdate)
             {
                 _receivedAllianceHelpUpdate = false;
                 long allianceId = Systems.Get<AllianceSystem>().AllianceId;

@@ -66,11 +66,11 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
 			{
 				ConsumablesSystem consumablesSystem = Systems.Get<ConsumablesSystem>();
 				int maximumUsableTimeSkip = consumablesSystem.GetMaximumUsableTimeSkip(this._selectedConsumableEntry.Model.ConsumableId, base.Model.ActiveTask);
-				int num = (!this._selectedConsumableEntryIsFromInventory) ? consumablesSystem.GetMaximumBuyableSliderValue(this._selectedConsumableEntry.Model.ConsumableId, 0) : Systems.Get<InventorySystem>().GetConsumableCountById(this._selectedConsumableEntry.Model.ConsumableId, 0);
+				int affordableCount = (!this._selectedConsumableEntryIsFromInventory) ? consumablesSystem.GetMaximumBuyableSliderValue(this._selectedConsumableEntry.Model.ConsumableId, 0) : Systems.Get<InventorySystem>().GetConsumableCountById(this._selectedConsumableEntry.Model.ConsumableId, 0);
 				// The slider maximum is the smaller of what is useful for the task and what can be
 				// paid for, e.g. 5 useful and 3 owned gives 3.
-				int num2 = Mathf.Min(maximumUsableTimeSkip, num);
-				this.UseInput.As<ConsumableUseInput>().SetMaximum(num2);
+				int sliderMaximum = Mathf.Min(maximumUsableTimeSkip, affordableCount);
+				this.UseInput.As<ConsumableUseInput>().SetMaximum(sliderMaximum);
 			}
 		}
 
@@ -91,8 +91,8 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
 			ConsumablesSystem consumablesSystem = Systems.Get<ConsumablesSystem>();
 			// Widened to long before multiplying so a large duration times quantity cannot
 			// overflow int.
-			long num = (long)consumablesSystem.GetTimeSkippedDuration(consumableId) * (long)quantity;
-			this.UseProgression.As<ConsumableUseTimeSkipProgressionBar>().SetSecondaryProgressbarValue((float)num);
+			long skippedDuration = (long)consumablesSystem.GetTimeSkippedDuration(consumableId) * (long)quantity;
+			this.UseProgression.As<ConsumableUseTimeSkipProgressionBar>().SetSecondaryProgressbarValue((float)skippedDuration);
 		}
 
 		protected override void UpdateConsumableSelection(ConsumableEntry consumableEntry)

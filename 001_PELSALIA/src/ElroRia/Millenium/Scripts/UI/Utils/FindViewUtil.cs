@@ -76,7 +76,7 @@ namespace ElroRia.Millenium.Scripts.UI.Utils
             {
                 var childWidgets = wantedParent.GetComponentsInChildren(castedTargetType, true);
                 
-                return Array.ConvertAll(childWidgets, obj => obj as Widget);
+                return Array.ConvertAll(childWidgets, component => component as Widget);
             }
 
             // The array always has one slot, which holds null when no match is found.
