@@ -46,9 +46,9 @@ namespace ElroRia.Millenium.Network
             this.SendCommand(new PlayerBaseQueryCommand(PlayerProfile));
         }
 
-        private void OnBuildingUpgradeCheatEvent(BuildingUpgradeCheatEvent obj)
+        private void OnBuildingUpgradeCheatEvent(BuildingUpgradeCheatEvent eventData)
         {
-            SendCommand(new BuildingToLevelCheatCommand(obj.BaseId, obj.WodId));
+            SendCommand(new BuildingToLevelCheatCommand(eventData.BaseId, eventData.WodId));
         }
 
         public override void RemoveListeners()

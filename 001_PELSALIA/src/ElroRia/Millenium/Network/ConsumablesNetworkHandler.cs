@@ -134,24 +134,24 @@ namespace ElroRia.Millenium.Network
             }).Then(SendUpdateWorldMap);
         }
 
-        private void OnGetAllianceStoreItemsEvent(GetAllianceStoreItemsEvents obj)
+        private void OnGetAllianceStoreItemsEvent(GetAllianceStoreItemsEvents eventData)
         {
-            SendCommand(new GetAllianceStoreItemsCommand(obj.AllianceId));
+            SendCommand(new GetAllianceStoreItemsCommand(eventData.AllianceId));
         }
 
-        private void OnRemoveItemFromAllianceWishListEvent(RemoveItemFromAllianceWishListEvent obj)
+        private void OnRemoveItemFromAllianceWishListEvent(RemoveItemFromAllianceWishListEvent eventData)
         {
-            SendCommand(new RemoveItemFromAllianceWishListCommand(obj.AllianceId, obj.ItemWodId));
+            SendCommand(new RemoveItemFromAllianceWishListCommand(eventData.AllianceId, eventData.ItemWodId));
         }
 
-        private void OnGetAllianceCatalogWishedItemsEvent(GetAllianceCatalogWishedItemsEvent obj)
+        private void OnGetAllianceCatalogWishedItemsEvent(GetAllianceCatalogWishedItemsEvent eventData)
         {
-            SendCommand(new GetAllianceCatalogWishedItemsCommand(obj.AllianceId));
+            SendCommand(new GetAllianceCatalogWishedItemsCommand(eventData.AllianceId));
         }
 
-        private void OnAddItemToAllianceWishList(AddItemToAllianceWishListEvent obj)
+        private void OnAddItemToAllianceWishList(AddItemToAllianceWishListEvent eventData)
         {
-            SendCommand(new AddItemToAllianceWishListCommand(obj.AllianceId, obj.ItemWodId));
+            SendCommand(new AddItemToAllianceWishListCommand(eventData.AllianceId, eventData.ItemWodId));
         }
 
         private void OnChangeAllianceSymbolEvent(ChangeAllianceSymbolEvent eventData)

@@ -324,12 +324,12 @@ namespace ElroRia.Millenium.Network
             Systems.Get<ISave>().Save("FirstTimeExperienceDone", !eventData.Exists);
         }
         
-        private void OnStartTutorialEvent(StartTutorialEvent obj)
+        private void OnStartTutorialEvent(StartTutorialEvent eventData)
         {
             RemoveNetworkHandlerListeners();
         }
         
-        private void OnLoginSuccessEvent(LoginSuccessEvent obj)
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
         {
             RegisterNotices();
         }

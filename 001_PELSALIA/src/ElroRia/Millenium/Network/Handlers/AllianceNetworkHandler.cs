@@ -45,84 +45,84 @@ namespace ElroRia.Millenium.Network.Handlers
 				.Add<AllianceProfileQueryEvent>(OnAllianceProfileQueryEvent);
 		}
 
-		private void OnGetAllianceQuery(GetAllianceQueryEvent obj) => SendCommand(new GetAllianceQueryCommand(obj.AllianceId));
+		private void OnGetAllianceQuery(GetAllianceQueryEvent eventData) => SendCommand(new GetAllianceQueryCommand(eventData.AllianceId));
 
-		private void OnSetAllianceOpenRecruitmentOption(SetAllianceOpenRecruitmentOptionEvent obj)
-			=> SendCommand(new SetAllianceOpenRecruitmentOptionCommand(obj.AllianceId, obj.AllowAutomaticRecruitment));
+		private void OnSetAllianceOpenRecruitmentOption(SetAllianceOpenRecruitmentOptionEvent eventData)
+			=> SendCommand(new SetAllianceOpenRecruitmentOptionCommand(eventData.AllianceId, eventData.AllowAutomaticRecruitment));
 
-		private void OnSendAllianceInvite(SendAllianceInviteEvent obj)
-			=> SendCommand(new SendAllianceInviteCommand(obj.InvitationParameters));
+		private void OnSendAllianceInvite(SendAllianceInviteEvent eventData)
+			=> SendCommand(new SendAllianceInviteCommand(eventData.InvitationParameters));
 
-		private void OnRemindAllianceCandidate(RemindAllianceCandidateEvent obj)
-			=> SendCommand(new RemindAllianceCandidateCommand(obj.InvitationParameters));
+		private void OnRemindAllianceCandidate(RemindAllianceCandidateEvent eventData)
+			=> SendCommand(new RemindAllianceCandidateCommand(eventData.InvitationParameters));
 
-		private void OnGetBlockedPlayers(GetBlockedPlayersQueryEvent obj)
-			=> SendCommand(new GetBlockedPlayersQueryCommand(obj.AllianceId));
+		private void OnGetBlockedPlayers(GetBlockedPlayersQueryEvent eventData)
+			=> SendCommand(new GetBlockedPlayersQueryCommand(eventData.AllianceId));
 
-		private void OnGetBlockedAlliance(GetBlockedAllianceQueryEvent obj)
-			=> SendCommand(new GetBlockedAllianceQueryCommand(obj.AllianceId));
+		private void OnGetBlockedAlliance(GetBlockedAllianceQueryEvent eventData)
+			=> SendCommand(new GetBlockedAllianceQueryCommand(eventData.AllianceId));
 
-		private void OnFindPlayersToJoinAlliance(FindPlayersToJoinAllianceEvent obj)
-			=> SendCommand(new FindPlayersToJoinAllianceCommand(obj.AllianceId, obj.PlayerNamePattern));
+		private void OnFindPlayersToJoinAlliance(FindPlayersToJoinAllianceEvent eventData)
+			=> SendCommand(new FindPlayersToJoinAllianceCommand(eventData.AllianceId, eventData.PlayerNamePattern));
 
-		private void OnDecideAllianceCandidateApplication(DecideAllianceCandidateApplicationEvent obj)
-			=> SendCommand(new DecideAllianceCandidateApplicationCommand(obj.AllianceId, obj.CandidateId,
-				obj.ShouldAcceptApplication));
+		private void OnDecideAllianceCandidateApplication(DecideAllianceCandidateApplicationEvent eventData)
+			=> SendCommand(new DecideAllianceCandidateApplicationCommand(eventData.AllianceId, eventData.CandidateId,
+				eventData.ShouldAcceptApplication));
 
-		private void OnCancelAllianceSentInvites(CancelAllianceSentInvitesEvent obj)
-			=> SendCommand(new CancelAllianceSentInvitesCommand(obj.InvitationParameters));
+		private void OnCancelAllianceSentInvites(CancelAllianceSentInvitesEvent eventData)
+			=> SendCommand(new CancelAllianceSentInvitesCommand(eventData.InvitationParameters));
 
-		private void OnBlockUnblockPlayers(BlockUnblockPlayersEvent obj)
-			=> SendCommand(new BlockUnblockPlayersCommand(obj.AllianceId, obj.TargetPlayers));
+		private void OnBlockUnblockPlayers(BlockUnblockPlayersEvent eventData)
+			=> SendCommand(new BlockUnblockPlayersCommand(eventData.AllianceId, eventData.TargetPlayers));
 
-		private void OnBlockUnblockAlliance(BlockUnblockAllianceEvent obj)
-			=> SendCommand(new BlockUnblockAllianceCommand(obj.AllianceId, obj.TargetAlliances));
+		private void OnBlockUnblockAlliance(BlockUnblockAllianceEvent eventData)
+			=> SendCommand(new BlockUnblockAllianceCommand(eventData.AllianceId, eventData.TargetAlliances));
 
-		private void OnTransferAllianceLeader(TransferAllianceLeaderEvent obj)
-			=> SendCommand(new TransferAllianceLeaderCommand(obj.AllianceId, obj.NewAllianceLeaderId));
+		private void OnTransferAllianceLeader(TransferAllianceLeaderEvent eventData)
+			=> SendCommand(new TransferAllianceLeaderCommand(eventData.AllianceId, eventData.NewAllianceLeaderId));
 
 		/// <summary>
 		/// The handler name says promote, but it sends the generic rank change command with the
 		/// given rank.
 		/// </summary>
-		private void OnPromoteAllianceMember(ChangeAllianceMemberRankEvent obj)
-			=> SendCommand(new ChangeAllianceMemberRankCommmand(obj.AllianceId, obj.PromotedPlayerId, obj.RankWodId));
+		private void OnPromoteAllianceMember(ChangeAllianceMemberRankEvent eventData)
+			=> SendCommand(new ChangeAllianceMemberRankCommmand(eventData.AllianceId, eventData.PromotedPlayerId, eventData.RankWodId));
 
-		private void OnLeaveAlliance(LeaveAllianceEvent obj) => SendCommand(new LeaveAllianceCommand(obj.AllianceId));
+		private void OnLeaveAlliance(LeaveAllianceEvent eventData) => SendCommand(new LeaveAllianceCommand(eventData.AllianceId));
 
-		private void OnKickAllianceMember(KickAllianceMemberEvent obj)
-			=> SendCommand(new KickAllianceMemberCommand(obj.AllianceId, obj.PlayerToKickIds));
+		private void OnKickAllianceMember(KickAllianceMemberEvent eventData)
+			=> SendCommand(new KickAllianceMemberCommand(eventData.AllianceId, eventData.PlayerToKickIds));
 
-		private void OnJoinAlliance(JoinAllianceEvent obj)
-			=> SendCommand(new JoinAllianceCommand(obj.AllianceId));
+		private void OnJoinAlliance(JoinAllianceEvent eventData)
+			=> SendCommand(new JoinAllianceCommand(eventData.AllianceId));
 
-		private void OnGetAllianceMembersQuery(GetAllianceMembersQueryEvent obj)
-			=> SendCommand(new GetAllianceMembersQueryCommand(obj.AllianceId));
+		private void OnGetAllianceMembersQuery(GetAllianceMembersQueryEvent eventData)
+			=> SendCommand(new GetAllianceMembersQueryCommand(eventData.AllianceId));
 
-		private void OnGetAllianceCandidatesForPlayer(GetAllianceCandidatesForPlayerEvent obj)
-			=> SendCommand(new GetAllianceCandidatesForPlayerCommand(obj.AllianceNamePattern));
+		private void OnGetAllianceCandidatesForPlayer(GetAllianceCandidatesForPlayerEvent eventData)
+			=> SendCommand(new GetAllianceCandidatesForPlayerCommand(eventData.AllianceNamePattern));
 
-		private void OnDisbandAlliance(DisbandAllianceEvent obj) => SendCommand(new DisbandAllianceCommand(obj.AllianceId));
+		private void OnDisbandAlliance(DisbandAllianceEvent eventData) => SendCommand(new DisbandAllianceCommand(eventData.AllianceId));
 
 		/// <summary>
 		/// Tag and name are changed together in one command, with optional purchase of the
 		/// consumable.
 		/// </summary>
-		private void OnChangeNameTagAlliance(ChangeNameTagAllianceEvent obj)
-			=> SendCommand(new ChangeAllianceNameTagCommand(obj.AllianceId, obj.ConsumableWodId, obj.Tag, obj.Name,
-				obj.PurchaseAndUse));
+		private void OnChangeNameTagAlliance(ChangeNameTagAllianceEvent eventData)
+			=> SendCommand(new ChangeAllianceNameTagCommand(eventData.AllianceId, eventData.ConsumableWodId, eventData.Tag, eventData.Name,
+				eventData.PurchaseAndUse));
 
-		private void OnCreateAlliance(CreateAllianceEvent obj)
-			=> SendCommand(new CreateAllianceCommand(obj.Name, obj.Description, obj.IconWodId, obj.Language, obj.Tag));
+		private void OnCreateAlliance(CreateAllianceEvent eventData)
+			=> SendCommand(new CreateAllianceCommand(eventData.Name, eventData.Description, eventData.IconWodId, eventData.Language, eventData.Tag));
 
-		private void OnSeekForAllianceHelp(SeekForAllianceHelpEvent obj)
-			=> SendCommand(new SeekForAllianceHelpCommand(obj.AllianceId, obj.Id));
+		private void OnSeekForAllianceHelp(SeekForAllianceHelpEvent eventData)
+			=> SendCommand(new SeekForAllianceHelpCommand(eventData.AllianceId, eventData.Id));
 
-		private void OnHelpAllianceMembers(HelpAllianceMembersEvent obj)
-			=> SendCommand(new HelpAllianceMembersCommand(obj.AllianceId, obj.TaskWodIds));
+		private void OnHelpAllianceMembers(HelpAllianceMembersEvent eventData)
+			=> SendCommand(new HelpAllianceMembersCommand(eventData.AllianceId, eventData.TaskWodIds));
 
-		private void OnGetAllianceHelpQuery(GetAllianceHelpQueryEvent obj)
-			=> SendCommand(new GetAllianceHelpQueryCommand(obj.AllianceId));
+		private void OnGetAllianceHelpQuery(GetAllianceHelpQueryEvent eventData)
+			=> SendCommand(new GetAllianceHelpQueryCommand(eventData.AllianceId));
 
 		/// <summary>
 		/// The second command is sent only after the first has completed through Then, so the

@@ -22,7 +22,7 @@ namespace ElroRia.Millenium.Network.Handlers
             this.Listeners().RemoveAll();
         }
 
-        private void OnLoginSuccessEvent(LoginSuccessEvent obj)
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
         {
             SendCommand(new UpdatePlayerStatsCommand());
         }
