@@ -112,9 +112,9 @@ namespace ElroRia.Millenium.Commons
 			EventsManager.SendEvent(new AddDebugToolsLabel("Application/DeviceInfo/ScreenH-W-dpi", $"{Screen.height} {Screen.width} {Screen.dpi}"));
 		}
 
-		private void SetGameConfig(GameConfigScriptable obj)
+		private void SetGameConfig(GameConfigScriptable gameConfig)
 		{
-			BalancingVersion = obj.Version;
+			BalancingVersion = gameConfig.Version;
 		}
 
 		public bool OnPrebuild()

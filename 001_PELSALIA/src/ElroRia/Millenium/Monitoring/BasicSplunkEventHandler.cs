@@ -27,46 +27,46 @@ namespace ElroRia.Millenium.Monitoring
         }
 
 
-        private void OnWidgetExceptionEvent(WidgetExceptionEvent obj)
+        private void OnWidgetExceptionEvent(WidgetExceptionEvent eventData)
         {
-            Track(new WidgetExceptionSplunkEvent(obj));
+            Track(new WidgetExceptionSplunkEvent(eventData));
         }
 
         /// <summary>
         /// The command id goes into EventType, which the timeout event later shows as a command
         /// name.
         /// </summary>
-        private void OnCommandTimedOutEvent(CommandTimedOutEvent obj)
+        private void OnCommandTimedOutEvent(CommandTimedOutEvent eventData)
         {
-            Track(new CommandTimeoutSplunkEvent(obj.CommandId, obj.TimeOutTime));
+            Track(new CommandTimeoutSplunkEvent(eventData.CommandId, eventData.TimeOutTime));
         }
 
-        private void OnSceneloadedEvent(SceneloadedEvent obj)
+        private void OnSceneloadedEvent(SceneloadedEvent eventData)
         {
-            Track(new SceneLoadedSplunkEvent(obj.SceneName, obj.LoadedTime));
+            Track(new SceneLoadedSplunkEvent(eventData.SceneName, eventData.LoadedTime));
         }
 
-        private void OnPerformanceTestResult(PerformanceTestResultEvent obj)
+        private void OnPerformanceTestResult(PerformanceTestResultEvent eventData)
         {
-            Track(new PerformanceSplunkEvent(obj.Test));
+            Track(new PerformanceSplunkEvent(eventData.Test));
         }
 
         /// <summary>
         /// The error code is sent as its string form, next to the message text.
         /// </summary>
-        private void OnNetworkCommandException(NetworkCommandExceptionEvent obj)
+        private void OnNetworkCommandException(NetworkCommandExceptionEvent eventData)
         {
-            Track(new NetworkCommandExceptionSplunkEvent(obj.CommandId, obj.ErrorMessage.Message, obj.ErrorMessage.Code.ToString()));
+            Track(new NetworkCommandExceptionSplunkEvent(eventData.CommandId, eventData.ErrorMessage.Message, eventData.ErrorMessage.Code.ToString()));
         }
 
-        private void OnConnectionFailEvent(ConnectionFailEvent obj)
+        private void OnConnectionFailEvent(ConnectionFailEvent eventData)
         {
-            Track(new NetworkConnectionErrorSplunkEvent(obj.ErrorMessage));
+            Track(new NetworkConnectionErrorSplunkEvent(eventData.ErrorMessage));
         }
 
-        private void OnStartupLoadingSplunkEvent(StartupLoadingEvent obj)
+        private void OnStartupLoadingSplunkEvent(StartupLoadingEvent eventData)
         {
-            Track(new StartupLoadingSplunkEvent(obj.DeltaTime));
+            Track(new StartupLoadingSplunkEvent(eventData.DeltaTime));
         }
 
         private void OnAssetBundleException(AssetBundleDownloadErrorEvent errorEvent)

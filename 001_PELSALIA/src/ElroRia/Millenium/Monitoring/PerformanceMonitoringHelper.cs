@@ -131,9 +131,9 @@ namespace ElroRia.Millenium.Monitoring
             }
         }
 
-        private void OnChangeGameState(GameStateChangedEvent obj)
+        private void OnChangeGameState(GameStateChangedEvent eventData)
         {
-            _currentScene = obj.ActiveGameState;
+            _currentScene = eventData.ActiveGameState;
         }
 
         private void ResetTest(AbstractMonitoringTest monitoringTest)

@@ -86,9 +86,9 @@ namespace ElroRia.Millenium.Alliance.Widgets
             this.Listeners().RemoveAll();
         }
 
-        private void OnCreateAllianceValidation(CreateAllianceValidationEvent obj)
+        private void OnCreateAllianceValidation(CreateAllianceValidationEvent eventData)
         {
-            FormAllianceButton.As<DefaultButtonWidget>().Interactable = obj.IsValid;
+            FormAllianceButton.As<DefaultButtonWidget>().Interactable = eventData.IsValid;
         }
 
         /// <summary>

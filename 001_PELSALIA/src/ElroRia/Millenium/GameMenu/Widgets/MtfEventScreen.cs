@@ -121,7 +121,7 @@ namespace ElroRia.Millenium.GameMenu.Widgets
         /// <summary>
         /// Parameters are rebuilt first so UpdateData receives fresh models.
         /// </summary>
-        private void OnCurrentSeasonUpdated(CurrentMtfSeasonUpdatedEvent obj)
+        private void OnCurrentSeasonUpdated(CurrentMtfSeasonUpdatedEvent eventData)
         {
             UpdateEventEntries();
             _eventsList.As<EntryList>().UpdateData(_eventsList.Parameters);

@@ -128,7 +128,7 @@ namespace ElroRia.Millenium.Payments.Widgets
             return FirstOfferExists() ? _paymentsSystem.GetRemainingOfferTime(GetFirstOffer().WodId) : _paymentsSystem.GetRemainingOffersTime();
         }
 
-        private void OnOffersUpdatedEvent(PELSALIA.Millennium.OffersUpdatedEvent obj)
+        private void OnOffersUpdatedEvent(PELSALIA.Millennium.OffersUpdatedEvent eventData)
         {
             UpdateOfferPrefab();
         }

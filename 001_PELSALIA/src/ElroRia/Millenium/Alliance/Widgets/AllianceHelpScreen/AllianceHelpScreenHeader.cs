@@ -83,7 +83,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen
             UpdateText(_achievedReward);
         }
 
-        private void OnDailyFundsLoyalityUpdated(DailyFundsLoyalityUpdatedEvent obj)
+        private void OnDailyFundsLoyalityUpdated(DailyFundsLoyalityUpdatedEvent eventData)
         {
             _receivedAllianceHelpUpdate = true;
             // The event carries no data, so the latest bar is read from the handler before the

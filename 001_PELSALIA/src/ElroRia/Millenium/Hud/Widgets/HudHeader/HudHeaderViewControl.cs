@@ -19,12 +19,12 @@ namespace ElroRia.Millenium.Hud.Widgets.HudHeader
 				.Add<LastScreenClosed>(OnLastScreenClosed);
 		}
 
-		private void OnLastScreenClosed(LastScreenClosed obj)
+		private void OnLastScreenClosed(LastScreenClosed eventData)
 		{
 			_canvasGroup.alpha = 1;
 		}
 
-		private void OnFirstScreenOpened(FirstScreenOpened obj)
+		private void OnFirstScreenOpened(FirstScreenOpened eventData)
 		{
 			_canvasGroup.alpha = 0;
 		}

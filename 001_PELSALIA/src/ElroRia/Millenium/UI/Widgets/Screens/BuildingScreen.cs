@@ -78,7 +78,7 @@ namespace ElroRia.Millenium.UI.Widgets.Screens
             UpdateTabs();
         }
 
-        private void OnConstructionCancelEvent(ConstructionCancelSuccessEvent obj)
+        private void OnConstructionCancelEvent(ConstructionCancelSuccessEvent eventData)
         {
             // Only a visible screen refreshes its tabs; a hidden one refreshes them when it is
             // shown again.

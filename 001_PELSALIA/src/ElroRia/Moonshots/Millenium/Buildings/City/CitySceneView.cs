@@ -63,7 +63,7 @@ namespace ElroRia.Moonshots.Millenium.Buildings.City
 
         #endregion
 
-        private void OnLoginSuccessEvent(LoginSuccessEvent obj)
+        private void OnLoginSuccessEvent(LoginSuccessEvent eventData)
         {
             // A new login makes the next verify pass a first pass again: models are loaded with no
             // animations, spread over several frames.

@@ -28,7 +28,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs {
 			return base.Activate();
 		}
 
-		private void OnAllianceRecruitsUpdated(AllianceRecruitsUpdatedEvent obj)
+		private void OnAllianceRecruitsUpdated(AllianceRecruitsUpdatedEvent eventData)
 		{
 			Applications.Parameters.EntriesParameters = GetApplicationEntriesParameters();
 			var count = Applications.Parameters.EntriesParameters.Count <= 0;
