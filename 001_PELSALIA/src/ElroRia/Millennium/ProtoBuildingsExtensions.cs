@@ -55,8 +55,7 @@ namespace ElroRia.Millennium
         public static List<IBuildingTask> ToIBuildingTaskList(this BuildingTask task)
         {
             if (task != null) {
-                var returnList = new List<IBuildingTask> {new ElroRia.Moonshots.Millenium.Buildings.Data.BuildingTask(task.Id, task.SlotId, task.TaskDuration, task.CanRequestHelp) };
-                return returnList;
+                return new List<IBuildingTask> {new ElroRia.Moonshots.Millenium.Buildings.Data.BuildingTask(task.Id, task.SlotId, task.TaskDuration, task.CanRequestHelp) };
             }
             return null;
         }

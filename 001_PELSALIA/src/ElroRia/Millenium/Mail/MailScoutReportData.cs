@@ -210,7 +210,7 @@ namespace ElroRia.Millenium.Mail
 			bool isMercenaryBase = ShortData.ScenarioType == ScenarioType.MERC_BASE_TPL;
 			LocalizationSystem localizationSystem = Systems.Get<LocalizationSystem>();
 			MailSystem mailSystem = Systems.Get<MailSystem>();
-			MailScoutingTargetEntryParameters mailScoutingTargetEntryParameters = new MailScoutingTargetEntryParameters
+			return new MailScoutingTargetEntryParameters
 			{
 				PlayerName = ((!isMercenaryBase) ? mailSystem.GetAllianceNameAndTag(module.AllianceTag, module.Name) : localizationSystem.Text(Systems.Get<IAffixesHolder>().Affixes.Name.Format(Details.TargetPlayer.Name))),
 				PlayerIconSpriteId = (isMercenaryBase ? "worldmap_mercbase" : Systems.Get<PlayerProfileSystem>().GetSpriteIdByIconId(module.VisualId)),
@@ -219,7 +219,6 @@ namespace ElroRia.Millenium.Mail
 				TargetName = mailSystem.Config.ScoutingTargetTypeLocKey.Text(mailSystem.GetLocalizedScoutingTargetType(Header)),
                 PlayerPower = mailSystem.Config.GenericPowerLocKey.Text(module.Power)
 			};
-			return mailScoutingTargetEntryParameters;
 		}
 
 		private static object GetCommanderParameters(HeroModule module)

@@ -348,8 +348,7 @@ namespace ElroRia.Millenium.Prospecting {
                 }
             }
 
-            UnrevealedObjectVo objectVo = new UnrevealedObjectVo(displayNumberValue, colorValue);
-            return objectVo;
+            return new UnrevealedObjectVo(displayNumberValue, colorValue);
         }
         public ColorReference GetVeinRichnessColor(int wodId) {
             return ProspectingScanGridObjectManager.GetVeinRichnessColor(wodId);

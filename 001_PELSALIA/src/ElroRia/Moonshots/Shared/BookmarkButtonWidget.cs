@@ -27,12 +27,11 @@ namespace ElroRia.Moonshots.Shared
 		/// </summary>
 		public BookmarkButtonParameters Clone()
 		{
-			var o = new BookmarkButtonParameters
+			return new BookmarkButtonParameters
 			{
 				Style = Style, Coordinates = Coordinates, LocId = LocId, TitleText_DoNotUse = TitleText_DoNotUse,
 				Enabled = Enabled, Visible = Visible, Action = Action,
 			};
-			return o;
 		}
 	}
 

@@ -439,8 +439,7 @@ namespace ElroRia.Moonshots.Millenium.Consumables
 					// Adds to rootOption itself rather than a copy, so these packs stay for later
 					// loop iterations and sibling branches.
 					rootOption.AddEntry(consumableData, Convert.ToInt32(packCount));
-					List<ConsumablePackOption> bestOptionsRecursive = GetBestOptionsRecursive(consumableDatas, remainingAmount, rootOption);
-					packOptions.AddRange(bestOptionsRecursive);
+					packOptions.AddRange(GetBestOptionsRecursive(consumableDatas, remainingAmount, rootOption));
 				}
 				else
 				{
