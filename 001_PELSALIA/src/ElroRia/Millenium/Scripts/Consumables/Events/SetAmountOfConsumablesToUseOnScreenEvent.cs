@@ -9,7 +9,6 @@ namespace ElroRia.Millenium.Scripts.Consumables.Events
         /// <summary>
         /// Sent when the player's max amount of a consumable to use is set
         /// Consider this the new max
-        /// MSV-2111
         /// </summary>
         /// <param name="amountOfConsumableToSet">amount of the consumable to use</param>
         public SetAmountOfConsumablesToUseOnScreenEvent Set(int amountOfConsumableToSet)
