@@ -90,9 +90,9 @@ namespace ElroRia.Millenium.Utils
         {
             if (LoopingSound != null)
             {
-                foreach (var aux in LoopingSound.Values)
+                foreach (var audioSource in LoopingSound.Values)
                 {
-                    aux.Stop();
+                    audioSource.Stop();
                 }
 
                 // Cleared after the loop, since changing the dictionary during foreach would

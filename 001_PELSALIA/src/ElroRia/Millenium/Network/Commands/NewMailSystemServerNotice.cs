@@ -16,12 +16,12 @@ namespace ElroRia.Millenium.Network.Commands {
             LogNotice(response);
             UnityEngine.Debug.Log(response);
             /* invoke the event */
-            ServerMailSystemUpdatedEvent msux = new ServerMailSystemUpdatedEvent ();
+            ServerMailSystemUpdatedEvent mailSystemUpdatedEvent = new ServerMailSystemUpdatedEvent ();
 			// The notice holds one mail header, but the event takes a list, so it is wrapped in a
 			// one-element list.
 			List<SystemMailHeader> mailListHeader = new List<SystemMailHeader> ();
 			mailListHeader.Add (response.SystemMail);
-			EventsManager.SendEvent<ServerMailSystemUpdatedEvent> (msux.Set (mailListHeader));
+			EventsManager.SendEvent<ServerMailSystemUpdatedEvent> (mailSystemUpdatedEvent.Set (mailListHeader));
         }
 
         /// <summary>
