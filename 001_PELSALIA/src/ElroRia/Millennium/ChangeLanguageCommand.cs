@@ -10,6 +10,7 @@ namespace ElroRia.Millennium
     using Moonshots.Shared;
 
     using Com.Elroria.Millennium.Protobuf.Account;
+    using Com.Elroria.Millennium.Protobuf;
 
     /// <summary>
     /// Command to change the language.
@@ -22,7 +23,7 @@ namespace ElroRia.Millennium
         /// '-', the country falls back to the device value. Split always returns at least one
         /// element, so the language fallback never runs.
         /// </summary>
-        public ChangeLanguageCommand() : base(75)
+        public ChangeLanguageCommand() : base((int)GameCommands.ChangeLanguage)
         {
             var language = Systems.Get<LocalizationSystem>().CurrentLanguage;
             var splitStrings = language.Split('-');

@@ -8,6 +8,7 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.PlayerName {
     public class ChangePlayerNameCommand : ClientServerCommand<ChangePlayerNameRequest, ChangePlayerNameResponse> {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.PlayerName {
         /// Request type 21 identifies this command to the server; the consumable id is kept so the
         /// response can look up its icon.
         /// </summary>
-        public ChangePlayerNameCommand(string newName, int consumableId, bool buyAndUse) : base(21) {
+        public ChangePlayerNameCommand(string newName, int consumableId, bool buyAndUse) : base((int)GameCommands.ChangePlayerName) {
             Request.NewName = newName;
             Request.ConsumableWodId = consumableId;
             Request.PurchaseAndUse = buyAndUse;

@@ -1,5 +1,6 @@
 using ElroRia.Moonshots.CoreNetwork;
 using Com.Elroria.Millennium.Protobuf.Misc;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millennium.Network
 {
@@ -8,7 +9,7 @@ namespace ElroRia.Millennium.Network
     /// </summary>
     public sealed class EchoCommand : ClientServerCommand<EchoRequest, EchoResponse>
     {
-        public EchoCommand() : base(500)
+        public EchoCommand() : base((int)GameCommands.Echo)
         {
             // The request message is explicitly left unset.
             Request.Msg = null;

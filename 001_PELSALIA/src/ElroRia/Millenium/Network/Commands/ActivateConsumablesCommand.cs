@@ -15,6 +15,7 @@ using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using UnityEngine;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -32,7 +33,7 @@ namespace ElroRia.Millenium.Network.Commands
 
 		public ActivateConsumablesCommand(PlayerData playerProfile,
 											Dictionary<int, int> consumables,
-											bool purchaseAndUse = false) : base(45)
+											bool purchaseAndUse = false) : base((int)GameCommands.ActivateConsumables)
 		{
 			_consumablesSystem = Systems.Get<ConsumablesSystem>();
 

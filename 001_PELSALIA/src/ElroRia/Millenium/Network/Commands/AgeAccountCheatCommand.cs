@@ -4,6 +4,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Payments.Events;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -13,7 +14,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public sealed class AgeAccountCheatCommand : ClientServerCommand<AgeAccountCheatRequest, AgeAccountCheatResponse>
 	{
-		public AgeAccountCheatCommand(int secondsToAge) : base(535)
+		public AgeAccountCheatCommand(int secondsToAge) : base((int)GameCommands.AgeAccountCheat)
 		{
 			Request.SecondsToAgeAccount = secondsToAge;
 		}

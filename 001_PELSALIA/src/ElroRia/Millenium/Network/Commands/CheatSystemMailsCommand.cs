@@ -4,6 +4,7 @@ using ElroRia.Millenium.Mail.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -12,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands
     /// </summary>
     public sealed class CheatSystemMailsCommand : ClientServerCommand<CreateAllSystemMailsCheatRequest, CreateAllSystemMailsCheatResponse>
     {
-        public CheatSystemMailsCommand() : base(522)
+        public CheatSystemMailsCommand() : base((int)GameCommands.CheatSystemMails)
         {
         }
 

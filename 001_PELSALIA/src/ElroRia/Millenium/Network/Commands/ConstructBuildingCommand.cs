@@ -12,6 +12,7 @@ using ElroRia.Millenium.Buildings;
 using ElroRia.Millennium;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Events;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -23,7 +24,7 @@ namespace ElroRia.Millenium.Network.Commands
 		private readonly int _buildingId;
 
 		public ConstructBuildingCommand(long slotId, long buildingId, bool isInstant)
-			: base(25)
+			: base((int)GameCommands.ConstructBuilding)
 		{
 			// The id is narrowed to int, so values outside the int range do not keep their value.
 			_buildingId = (int)buildingId;

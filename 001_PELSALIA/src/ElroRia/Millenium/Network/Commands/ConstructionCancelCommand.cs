@@ -11,6 +11,7 @@ using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using UnityEngine;
+using Com.Elroria.Millennium.Protobuf;
 
 using Building=ElroRia.Moonshots.Millenium.Buildings.Data.Building;
 
@@ -22,7 +23,7 @@ namespace ElroRia.Millenium.Network.Commands
 	public sealed class ConstructionCancelCommand : ClientServerCommand<ConstructionCancelRequest, ConstructionCancelResponse>
 	{
 		public ConstructionCancelCommand(IBuildingTask currentTask)
-			: base(31)
+			: base((int)GameCommands.ConstructionCancel)
 		{
 			Request.SlotId = currentTask.WodSlotId;
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;

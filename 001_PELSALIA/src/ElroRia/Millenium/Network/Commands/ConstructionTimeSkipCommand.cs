@@ -12,6 +12,7 @@ using ElroRia.Moonshots.Millenium.Buildings.Data;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -22,7 +23,7 @@ namespace ElroRia.Millenium.Network.Commands
     public sealed class ConstructionTimeSkipCommand : ClientServerCommand<ConstructionTimeSkipRequest, ConstructionTimeSkipResponse>
 	{
 		public ConstructionTimeSkipCommand(int slotId, Dictionary<int, int> consumables, bool useHardCurrency, bool purchaseAndUse)
-			: base(32)
+			: base((int)GameCommands.ConstructionTimeSkip)
 		{
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;
 			Request.SlotId = slotId;

@@ -7,6 +7,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands
     public sealed class CraftingCancelTaskCommand : ClientServerCommand<ManufactureEquipmentCancelRequest,
         ManufactureEquipmentCancelResponse>
     {
-        public CraftingCancelTaskCommand(CraftingCancelTaskRequestEvent eventData) : base(190)
+        public CraftingCancelTaskCommand(CraftingCancelTaskRequestEvent eventData) : base((int)GameCommands.CraftingCancelTask)
         {
             Request.TaskId = eventData.TaskId;
         }

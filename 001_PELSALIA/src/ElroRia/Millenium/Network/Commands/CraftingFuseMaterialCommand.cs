@@ -8,6 +8,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands
     public sealed class CraftingFuseMaterialCommand : ClientServerCommand<FuseMaterialRequest,
         FuseMaterialResponse>
     {
-        public CraftingFuseMaterialCommand(CraftingFuseMaterialRequestEvent eventData) : base(195)
+        public CraftingFuseMaterialCommand(CraftingFuseMaterialRequestEvent eventData) : base((int)GameCommands.CraftingFuseMaterial)
         {
             Request.MaterialWodId = eventData.MaterialId;
             Request.MaterialsToFuse = eventData.MaterialsToUse;

@@ -8,6 +8,7 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using Com.Elroria.Millennium.Protobuf.Commons;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands
     public sealed class CraftingTimeSkipCommand : ClientServerCommand<ManufactureEquipmentTimeSkipRequest,
         ManufactureEquipmentTimeSkipResponse>
     {
-        public CraftingTimeSkipCommand(CraftingTimeSkipRequestEvent eventData) : base(189)
+        public CraftingTimeSkipCommand(CraftingTimeSkipRequestEvent eventData) : base((int)GameCommands.CraftingTimeSkip)
         {
             Request.TaskId = eventData.TaskId;
             // Stays null when no consumables are given, so the request carries no list rather than

@@ -5,6 +5,7 @@ using ElroRia.Millenium.UI.Events.Dialog;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands
     public sealed class CraftingUseEquipmentCrateCommand : ClientServerCommand<ConsumeEquipmentCrateRequest,
         ConsumeEquipmentCrateResponse>
     {
-        public CraftingUseEquipmentCrateCommand(CraftingUseEquipmentCrateRequestEvent eventData) : base(202)
+        public CraftingUseEquipmentCrateCommand(CraftingUseEquipmentCrateRequestEvent eventData) : base((int)GameCommands.CraftingUseEquipmentCrate)
         {
             Request.CrateConsumable = new Quantity
             {   WodId = eventData.ConsumableId,

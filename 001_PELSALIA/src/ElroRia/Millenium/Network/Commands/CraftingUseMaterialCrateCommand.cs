@@ -6,6 +6,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -15,7 +16,7 @@ namespace ElroRia.Millenium.Network.Commands
     public sealed class CraftingUseMaterialCrateCommand : ClientServerCommand<ConsumeMaterialCrateRequest,
         ConsumeMaterialCrateResponse>
     {
-        public CraftingUseMaterialCrateCommand(CraftingUseMaterialCrateRequestEvent eventData) : base(193)
+        public CraftingUseMaterialCrateCommand(CraftingUseMaterialCrateRequestEvent eventData) : base((int)GameCommands.CraftingUseMaterialCrate)
         {
             Request.CrateConsumable = new Quantity
             {

@@ -8,6 +8,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Notifications;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands {
 	public class CreateWorldMapBookmarkCommand :
 		ClientServerCommand<CreateWorldMapBookmarkRequest, CreateWorldMapBookmarkResponse> {
 		public CreateWorldMapBookmarkCommand(WorldMapCoordinates position, string name, WorldMapBookmarkType type) :
-			base(33) {
+			base((int)GameCommands.CreateWorldMapBookmark) {
 			Request.WorldMapPosition = position;
 			Request.Name = name;
 			Request.Type = type;

@@ -13,6 +13,7 @@ namespace ElroRia.Millenium.Network.Commands
     using PELSALIA.Millennium;
     using ElroRia.Millenium.Balancing;
     using ElroRia.Millenium.Balancing.Metadata;
+    using Com.Elroria.Millennium.Protobuf;
     using Debug = UnityEngine.Debug;
     using File = System.IO.File;
 
@@ -38,7 +39,7 @@ namespace ElroRia.Millenium.Network.Commands
         private Dictionary<long, Color> _wodIdToColorMap;
 
         public DebugRegionCommand(int regionId, RegionData regionData, WorldMapObjectColorConfig colorConfig, WorldmapObjectsMetaData worldmapObjectsMetaData)
-            : base(22)
+            : base((int)GameCommands.DebugRegion)
         {
             this.Request.RegionId = regionId;
             this.Request.TilePositionTopLeft = new TilePosition() { X = 0, Y = 0 };

@@ -7,13 +7,14 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
 	/// Sends message 29 to scan from the account's own base, taken when the command is built.
 	/// </summary>
 	public class DeepScanCommand : ClientServerCommand<DeepScanRequest, DeepScanResponse> {
-		public DeepScanCommand() : base(29) {
+		public DeepScanCommand() : base((int)GameCommands.DeepScan) {
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;
 		}
 

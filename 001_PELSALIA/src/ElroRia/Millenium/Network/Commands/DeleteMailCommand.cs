@@ -4,12 +4,13 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
     public sealed class DeleteMailCommand : ClientServerCommand<DeleteMailRequest, DeleteMailResponse>
     {
-        public DeleteMailCommand(List<string> mailIds, Category mailCategory) : base(151)
+        public DeleteMailCommand(List<string> mailIds, Category mailCategory) : base((int)GameCommands.DeleteMail)
         {
             Request.MailId = mailIds;
             Request.Category = mailCategory;

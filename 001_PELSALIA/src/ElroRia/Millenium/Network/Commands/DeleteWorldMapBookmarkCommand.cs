@@ -8,6 +8,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Notifications;
+using Com.Elroria.Millennium.Protobuf;
 	
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -15,7 +16,7 @@ namespace ElroRia.Millenium.Network.Commands {
 	/// </summary>
 	public class DeleteWorldMapBookmarkCommand :
 		ClientServerCommand<DeleteWorldMapBookmarksRequest, DeleteWorldMapBookmarksResponse> {
-		public DeleteWorldMapBookmarkCommand(List<long> bookmarkIds) : base(35) {
+		public DeleteWorldMapBookmarkCommand(List<long> bookmarkIds) : base((int)GameCommands.DeleteWorldMapBookmark) {
 			// Copies the ids into a fresh list so later changes to the caller's list do not alter
 			// the request.
 			Request.WorldMapBookmarkIds = new List<long>(); 

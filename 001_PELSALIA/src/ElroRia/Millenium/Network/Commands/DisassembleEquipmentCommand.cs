@@ -6,6 +6,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf.Equipment;
 using Com.Elroria.Millennium.Protobuf.Misc;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -15,7 +16,7 @@ namespace ElroRia.Millenium.Network.Commands
     /// </summary>
     public sealed class DisassembleEquipmentCommand : ClientServerCommand<DisassembleEquipmentRequest, DisassembleEquipmentResponse>
     {
-        public DisassembleEquipmentCommand(DisassembleEquipmentRequestEvent eventData) : base(194)
+        public DisassembleEquipmentCommand(DisassembleEquipmentRequestEvent eventData) : base((int)GameCommands.DisassembleEquipment)
         {
             Request.EquipmentId = eventData.EquipmentId;
             Request.ConsumableWodId = eventData.ConsumableId;

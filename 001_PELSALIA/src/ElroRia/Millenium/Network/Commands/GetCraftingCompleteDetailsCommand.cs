@@ -4,6 +4,7 @@ using ElroRia.Millenium.Network.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands
         /// </summary>
         private MailData _savedMailData;
         
-        public GetCraftingCompleteDetailsCommand(MailData mail) : base(192)
+        public GetCraftingCompleteDetailsCommand(MailData mail) : base((int)GameCommands.GetCraftingCompleteDetails)
         {
             _savedMailData = mail;
             Request.MailId = mail.MailId;

@@ -4,6 +4,7 @@ using ElroRia.Millenium.Network.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands
     {
         private MailData _savedMailData;
         
-        public GetMarchReturnedDetailsCommand(MailData mailData) : base(156)
+        public GetMarchReturnedDetailsCommand(MailData mailData) : base((int)GameCommands.GetMarchReturnedDetails)
         {
             _savedMailData = mailData;
             Request.MailId = _savedMailData.MailId;

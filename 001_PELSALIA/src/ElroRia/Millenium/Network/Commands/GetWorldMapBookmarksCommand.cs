@@ -6,6 +6,7 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -13,7 +14,7 @@ namespace ElroRia.Millenium.Network.Commands {
 	/// </summary>
 	public class GetWorldMapBookmarksCommand :
 		ClientServerCommand<GetWorldMapBookmarksRequest, GetWorldMapBookmarksResponse> {
-		public GetWorldMapBookmarksCommand() : base(36) {
+		public GetWorldMapBookmarksCommand() : base((int)GameCommands.GetWorldMapBookmarks) {
 		}
 		
 		public override void ProcessMockResponse() {

@@ -6,6 +6,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf.Hero;
 using Com.Elroria.Millennium.Protobuf.Misc;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public sealed class HeroEquipItemCommand : ClientServerCommand<HeroEquipRequest, HeroEquipResponse>
 	{
-		public HeroEquipItemCommand(HeroEquipItemRequestEvent eventData) : base(191)
+		public HeroEquipItemCommand(HeroEquipItemRequestEvent eventData) : base((int)GameCommands.HeroEquipItem)
         {
             Request.EquipmentId = eventData.EquipmentId;
             // The bool from the event maps onto the protocol enum: true means Equip, false means

@@ -7,6 +7,7 @@ using Com.Elroria.Millennium.Protobuf.Misc;
 using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Network.Utils;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands
     /// </summary>
     public class HeroFirstCustomizationCommand : ClientServerCommand<HeroFirstCustomizationRequest, HeroFirstCustomizationResponse>
     {
-        public HeroFirstCustomizationCommand(int visualWodId, string heroName) : base(62)
+        public HeroFirstCustomizationCommand(int visualWodId, string heroName) : base((int)GameCommands.HeroFirstCustomization)
         {
             Request.Name = heroName;
             Request.VisualWodId = visualWodId;

@@ -8,6 +8,7 @@ using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.Millenium.Events;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands
     /// </summary>
     public class HeroQueryCommand : ClientServerCommand<HeroQueryRequest, HeroQueryResponse>
     {
-        public HeroQueryCommand() : base(71)
+        public HeroQueryCommand() : base((int)GameCommands.HeroQuery)
         {
         }
 

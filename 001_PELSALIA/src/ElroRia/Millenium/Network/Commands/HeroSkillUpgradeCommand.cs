@@ -8,6 +8,7 @@ using ElroRia.Millenium.Hero;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Network.Utils;
 using Assets.ElroRia.Millenium.Scripts.Hero.Events;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands
     /// </summary>
     public class HeroSkillUpgradeCommand : ClientServerCommand<HeroSkillUpgradeRequest, HeroSkillUpgradeResponse>
     {
-        public HeroSkillUpgradeCommand(int characteristicWodId) : base(70)
+        public HeroSkillUpgradeCommand(int characteristicWodId) : base((int)GameCommands.HeroSkillUpgrade)
         {
             Request.CharacteristicWodId = characteristicWodId;
         }

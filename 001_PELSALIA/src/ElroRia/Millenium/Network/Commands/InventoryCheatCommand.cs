@@ -3,6 +3,7 @@ using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -11,7 +12,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// the inventory type that was given.
 	/// </summary>
 	public sealed class InventoryCheatCommand : ClientServerCommand<InventoryCheatRequest, InventoryCheatResponse> {
-		public InventoryCheatCommand(InventoryCheatEvent eventData) : base(531) {
+		public InventoryCheatCommand(InventoryCheatEvent eventData) : base((int)GameCommands.InventoryCheat) {
 			Request.Type = eventData.InventoryType;
 			// When clearing, no add option or list is sent, so the type alone defines what is
 			// cleared.

@@ -7,6 +7,7 @@ using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf.Equipment;
 using Com.Elroria.Millennium.Protobuf.Misc;
 using Com.Elroria.Millennium.Protobuf.Player;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands
     /// </summary>
     public sealed class ManufactureEquipmentCommand : ClientServerCommand<ManufactureEquipmentRequest, ManufactureEquipmentResponse>
     {
-        public ManufactureEquipmentCommand(ManufactureEquipmentEvent eventData) : base(188)
+        public ManufactureEquipmentCommand(ManufactureEquipmentEvent eventData) : base((int)GameCommands.ManufactureEquipment)
         {
             Request.EquipmentLevelWodId = eventData.EquipmentLevelId;
             Request.InstantManufacturing = eventData.IsInstant;

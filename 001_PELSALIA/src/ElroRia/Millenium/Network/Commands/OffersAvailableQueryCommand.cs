@@ -4,6 +4,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -11,7 +12,7 @@ namespace ElroRia.Millenium.Network.Commands {
 	/// left until the offers reset.
 	/// </summary>
 	public class OffersAvailableQueryCommand : ClientServerCommand<OffersAvailableQueryRequest, OffersAvailableQueryResponse> {
-		public OffersAvailableQueryCommand() : base(136) {}
+		public OffersAvailableQueryCommand() : base((int)GameCommands.OffersAvailableQuery) {}
 
 		public override void ProcessResponse(OffersAvailableQueryResponse response) {
 			if (response.Error == null) {

@@ -3,6 +3,7 @@ using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -12,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public sealed class PayoutCheatCommand : ClientServerCommand<PayoutCheatRequest, PayoutCheatResponse>
 	{
-		public PayoutCheatCommand(int offerPriceWodId) : base(519)
+		public PayoutCheatCommand(int offerPriceWodId) : base((int)GameCommands.PayoutCheat)
 		{
 			Request.OfferPriceWodId = offerPriceWodId;
 		}

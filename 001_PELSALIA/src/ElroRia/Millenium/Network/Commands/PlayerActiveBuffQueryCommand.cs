@@ -5,6 +5,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public sealed class PlayerActiveBuffQueryCommand : ClientServerCommand<PlayerActiveBuffQueryRequest, PlayerActiveBuffQueryResponse>
 	{
-		public PlayerActiveBuffQueryCommand() : base(43) {}
+		public PlayerActiveBuffQueryCommand() : base((int)GameCommands.PlayerActiveBuffQuery) {}
 
 		public override void ProcessResponse(PlayerActiveBuffQueryResponse response)
 		{

@@ -5,13 +5,14 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
 	/// Sends message 37, querying world map objects by id with just the given base id.
 	/// </summary>
 	public class PlayerBasePositionCommand : ClientServerCommand<WorldMapObjectQueryRequest, WorldMapObjectQueryResponse> {
-		public PlayerBasePositionCommand(long baseID) : base(37) {
+		public PlayerBasePositionCommand(long baseID) : base((int)GameCommands.PlayerBasePosition) {
 			Request.WorldMapObjectIds = new List<long>(){baseID};
 		}
 

@@ -16,6 +16,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -29,7 +30,7 @@ namespace ElroRia.Millenium.Network.Commands
 		public readonly PlayerData PlayerProfile;
 
 		public PlayerBaseQueryCommand(PlayerData playerProfile)
-			: base(23)
+			: base((int)GameCommands.PlayerBaseQuery)
 		{
 			// The base id comes from the account system, so that system must already hold it when
 			// this command is built.

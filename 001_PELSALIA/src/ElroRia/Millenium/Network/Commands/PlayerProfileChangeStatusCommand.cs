@@ -3,6 +3,7 @@ using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.PlayerProfile;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -12,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public class PlayerProfileChangeStatusCommand : ClientServerCommand<ChangePlayerStatusRequest, ChangePlayerStatusResponse>
 	{
-		public PlayerProfileChangeStatusCommand(string StatusMessage) : base(120)
+		public PlayerProfileChangeStatusCommand(string StatusMessage) : base((int)GameCommands.PlayerProfileChangeStatus)
 		{
 			this.Request.Message = StatusMessage;
 		}

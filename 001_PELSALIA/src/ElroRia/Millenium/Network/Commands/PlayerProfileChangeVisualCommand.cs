@@ -9,6 +9,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Millenium.Events;
 using PELSALIA.Millennium;
 using ElroRia.Millennium.Stats;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -20,7 +21,7 @@ namespace ElroRia.Millenium.Network.Commands
 		/// iconId is the visual to equip. consumableId and purchaseAndUse describe the item
 		/// consumed, or bought and consumed, to unlock it.
 		/// </summary>
-		public PlayerProfileChangeVisualCommand(int iconId, int consumableId, bool purchaseAndUse) : base(119)
+		public PlayerProfileChangeVisualCommand(int iconId, int consumableId, bool purchaseAndUse) : base((int)GameCommands.PlayerProfileChangeVisual)
 		{
 			this.Request.VisualWodId = iconId;
 			this.Request.ConsumableWodId = consumableId;

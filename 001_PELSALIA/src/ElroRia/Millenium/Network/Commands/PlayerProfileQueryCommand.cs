@@ -8,6 +8,7 @@ using ElroRia.Millenium.PlayerProfile;
 using ElroRia.Millenium.Hero;
 using ElroRia.Millennium.Stats;
 using ElroRia.Millenium.WorldMap;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public class PlayerProfileQueryCommand : ClientServerCommand<PlayerProfileQueryRequest, PlayerProfileQueryResponse>
 	{
-		public PlayerProfileQueryCommand(long playerId) : base(127)
+		public PlayerProfileQueryCommand(long playerId) : base((int)GameCommands.PlayerProfileQuery)
 		{
 			this.Request.PlayerId = playerId;
 		}

@@ -14,6 +14,7 @@ using PELSALIA.Millennium;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.Millenium.Consumables;
 using ElroRia.Moonshots.Millenium.Events;
+using Com.Elroria.Millennium.Protobuf;
 
 
 namespace ElroRia.Millenium.Network.Commands
@@ -25,7 +26,7 @@ namespace ElroRia.Millenium.Network.Commands
 		/// Always sends exactly one Quantity. ProcessResponse reads InventoryList[0] and depends on
 		/// this.
 		/// </summary>
-		public PurchaseConsumablesCommand(int consumableWodId, int amount) : base(44)
+		public PurchaseConsumablesCommand(int consumableWodId, int amount) : base((int)GameCommands.PurchaseConsumables)
 		{
 			this.Request.InventoryList = new List<Quantity>();
 			this.Request.InventoryList.Add(new Quantity()

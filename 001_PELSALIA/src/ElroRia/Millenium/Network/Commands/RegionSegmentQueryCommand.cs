@@ -5,6 +5,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands {
 	public class RegionSegmentQueryCommand : ClientServerCommand<RegionSegmentQueryRequest, RegionSegmentQueryResponse> {
 		private Rect _bounds;
 		
-		public RegionSegmentQueryCommand(int regionId, Rect boundsRect) : base(22) {
+		public RegionSegmentQueryCommand(int regionId, Rect boundsRect) : base((int)GameCommands.RegionSegmentQuery) {
 			// The float rectangle is kept so the update event reports the exact area asked for.
 			_bounds = boundsRect;
 			Request.RegionId = regionId;

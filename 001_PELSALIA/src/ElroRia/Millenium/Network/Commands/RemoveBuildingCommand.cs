@@ -11,6 +11,7 @@ using ElroRia.Moonshots.Millenium.Buildings;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 
 using System;
+using Com.Elroria.Millennium.Protobuf;
 
 using Building=ElroRia.Moonshots.Millenium.Buildings.Data.Building;
 
@@ -25,7 +26,7 @@ namespace ElroRia.Millenium.Network.Commands
 		private readonly IBuilding _currentBuilding;
 
 		public RemoveBuildingCommand(IBuilding currentBuilding)
-			: base(30)
+			: base((int)GameCommands.RemoveBuilding)
 		{
 			_currentBuilding = currentBuilding;
 			Request.SlotId = _currentBuilding.SlotId;

@@ -8,6 +8,7 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -15,7 +16,7 @@ namespace ElroRia.Millenium.Network.Commands {
 	/// </summary>
 	public class RevealScannedObjectCommand :
 		ClientServerCommand<RevealScannedObjectRequest, RevealScannedObjectResponse> {
-		public RevealScannedObjectCommand(long baseId, WorldMapCoordinates tileToProbe, int probeWodId) : base(46) {
+		public RevealScannedObjectCommand(long baseId, WorldMapCoordinates tileToProbe, int probeWodId) : base((int)GameCommands.RevealScannedObject) {
 			Request.BaseId = baseId;
 			Request.PositionToReveal = tileToProbe;
 			Request.ProbeWodId = probeWodId;

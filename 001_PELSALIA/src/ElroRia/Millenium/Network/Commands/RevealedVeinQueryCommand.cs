@@ -4,6 +4,7 @@ using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands {
 		/// </summary>
 		private long _worldMapObjectId;
 		
-		public RevealedVeinQueryCommand(long worldMapObjectId): base(171) {
+		public RevealedVeinQueryCommand(long worldMapObjectId): base((int)GameCommands.RevealedVeinQuery) {
 			_worldMapObjectId = worldMapObjectId;
 			Request.Id = worldMapObjectId;
 		}

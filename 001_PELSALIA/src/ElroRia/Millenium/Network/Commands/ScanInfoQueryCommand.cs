@@ -7,13 +7,14 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
 	/// Sends message 118 for scan timers and cost at the account's own base.
 	/// </summary>
 	public class ScanInfoQueryCommand : ClientServerCommand<ScanInfoQueryRequest, ScanInfoQueryResponse> {
-		public ScanInfoQueryCommand() : base(118) {
+		public ScanInfoQueryCommand() : base((int)GameCommands.ScanInfoQuery) {
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;
 		}
 

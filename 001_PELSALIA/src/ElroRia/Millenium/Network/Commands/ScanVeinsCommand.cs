@@ -8,13 +8,14 @@ using ElroRia.Millenium.WorldMap.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands {
 	/// <summary>
 	/// Sends message 28 to scan veins around the account's own base.
 	/// </summary>
 	public class ScanVeinsCommand : ClientServerCommand<ScanVeinsRequest, ScanVeinsResponse> {
-		public ScanVeinsCommand() : base(28) {
+		public ScanVeinsCommand() : base((int)GameCommands.ScanVeins) {
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;
 		}
 		

@@ -7,6 +7,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands
 	public sealed class StatCheatCommand : ClientServerCommand<StatCheatRequest, StatCheatResponse>
 	{
 		// Constructor
-		public StatCheatCommand(Dictionary<long, double> statsToChange) : base(501)
+		public StatCheatCommand(Dictionary<long, double> statsToChange) : base((int)GameCommands.StatCheat)
 		{
 			// Stats always apply to the account's current base.
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;

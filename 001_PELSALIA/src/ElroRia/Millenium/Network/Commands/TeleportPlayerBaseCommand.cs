@@ -12,6 +12,7 @@ using ElroRia.Moonshots.Millenium.Consumables.Events;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using System;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -28,7 +29,7 @@ namespace ElroRia.Millenium.Network.Commands
 		/// request carries the position the client knew at that moment.
 		/// </summary>
 		public TeleportPlayerBaseCommand(int consumableId, WorldMapCoordinates teleportTargetWorldMapPosition)
-			: base(24)
+			: base((int)GameCommands.TeleportPlayerBase)
 		{
 			ConsumablesSystem consumablesSystem = Systems.Get<ConsumablesSystem>();
 			// Camera centering is decided now and kept for the reply. It is false when no

@@ -9,6 +9,7 @@ using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
 using UnityEngine;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -18,7 +19,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public sealed class UpdatePlayerInventoryCommand : ClientServerCommand<PlayerInventoryQueryRequest, PlayerInventoryQueryResponse>
 	{
-		public UpdatePlayerInventoryCommand() : base(42)
+		public UpdatePlayerInventoryCommand() : base((int)GameCommands.UpdatePlayerInventory)
 		{
 			this.Request.Type = InventoryType.NONE;
 		}

@@ -5,6 +5,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.Network.Utils;
 using PELSALIA.Millennium;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands
 {
@@ -13,7 +14,7 @@ namespace ElroRia.Millenium.Network.Commands
 	/// </summary>
 	public sealed class UpdatePlayerStatsCommand : ClientServerCommand<PlayerStatsQueryRequest, PlayerStatsQueryResponse>
 	{
-		public UpdatePlayerStatsCommand() : base(27) {}
+		public UpdatePlayerStatsCommand() : base((int)GameCommands.UpdatePlayerStats) {}
 
 		public override void ProcessResponse(PlayerStatsQueryResponse response)
 		{

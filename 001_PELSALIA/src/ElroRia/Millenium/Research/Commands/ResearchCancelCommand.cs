@@ -9,6 +9,7 @@ using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Research.Commands
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Research.Commands
 	/// </summary>
 	public class ResearchCancelCommand : ClientServerCommand<Com.Elroria.Millennium.Protobuf.Research.ResearchCancelRequest,Com.Elroria.Millennium.Protobuf.Research.ResearchCancelResponse>
 	{
-		public ResearchCancelCommand(long taskId) : base(86)
+		public ResearchCancelCommand(long taskId) : base((int)GameCommands.ResearchCancel)
 		{
 			Request.TaskId = taskId;
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;

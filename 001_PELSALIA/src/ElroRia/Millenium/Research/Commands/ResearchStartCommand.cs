@@ -13,6 +13,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 using ResearchTask = ElroRia.Millenium.Research.Data.ResearchTask;
 
 namespace ElroRia.Millenium.Research.Commands
@@ -23,7 +24,7 @@ namespace ElroRia.Millenium.Research.Commands
 	/// </summary>
 	public class ResearchStartCommand : ClientServerCommand<ResearchStartRequest,ResearchStartResponse>
 	{
-		public ResearchStartCommand(int characteristicId, bool isInstant) : base(84)
+		public ResearchStartCommand(int characteristicId, bool isInstant) : base((int)GameCommands.ResearchStart)
 		{
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;
 			Request.CharacteristicWodId = characteristicId;

@@ -14,6 +14,7 @@ using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Research.Commands
 {
@@ -22,7 +23,7 @@ namespace ElroRia.Millenium.Research.Commands
 	/// </summary>
 	public class ResearchTimeSkipCommand : ClientServerCommand<Com.Elroria.Millennium.Protobuf.Research.ResearchTimeSkipRequest,Com.Elroria.Millennium.Protobuf.Research.ResearchTimeSkipResponse>
 	{
-		public ResearchTimeSkipCommand(long taskId, Dictionary<int, int> consumables, bool useHardCurrency, bool purchaseAndUse) : base(85)
+		public ResearchTimeSkipCommand(long taskId, Dictionary<int, int> consumables, bool useHardCurrency, bool purchaseAndUse) : base((int)GameCommands.ResearchTimeSkip)
 		{
 			Request.PurchaseAndUse = purchaseAndUse;
 			Request.UseHardCurrency = useHardCurrency;

@@ -6,6 +6,7 @@ using ElroRia.Millennium;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Research.Commands
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Research.Commands
 	/// </summary>
 	public class ResearchToLevelCheatCommand : ClientServerCommand<Com.Elroria.Millennium.Protobuf.Research.ResearchToLevelCheatRequest,Com.Elroria.Millennium.Protobuf.Research.ResearchToLevelCheatResponse>
 	{
-		public ResearchToLevelCheatCommand(int characteristicWodId, int level) : base(527)
+		public ResearchToLevelCheatCommand(int characteristicWodId, int level) : base((int)GameCommands.ResearchToLevelCheat)
 		{
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;
 			Request.CharacteristicWodId = characteristicWodId;

@@ -4,6 +4,7 @@ using ElroRia.Millenium.PlayerBase.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -12,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	/// </summary>
 	public class BuildingToLevelCheatCommand : ClientServerCommand<BuildingToLevelCheatRequest, BuildingToLevelCheatResponse>
 	{
-		public BuildingToLevelCheatCommand(long baseId, int wodId) : base(514)
+		public BuildingToLevelCheatCommand(long baseId, int wodId) : base((int)GameCommands.BuildingToLevelCheat)
 		{
 			Request.BaseId = baseId;
 			Request.BuildingLevelWodId = wodId;

@@ -6,6 +6,7 @@ using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using PELSALIA.Millennium;
 using System;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	{
 		private BasePlacementCheatScriptableObject _configObj;
 
-		public GetBasePlacementParametersCheatCommand(BasePlacementCheatScriptableObject configObj) : base(505)
+		public GetBasePlacementParametersCheatCommand(BasePlacementCheatScriptableObject configObj) : base((int)GameCommands.GetBasePlacementParametersCheat)
 		{
 			_configObj = configObj;
 		}

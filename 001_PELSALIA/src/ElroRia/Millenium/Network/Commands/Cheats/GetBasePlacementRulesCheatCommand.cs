@@ -4,6 +4,7 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -14,7 +15,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	{
 		private BasePlacementCheatScriptableObject _configObj;
 
-		public GetBasePlacementRulesCheatCommand(BasePlacementCheatScriptableObject configObj) : base(503)
+		public GetBasePlacementRulesCheatCommand(BasePlacementCheatScriptableObject configObj) : base((int)GameCommands.GetBasePlacementRulesCheat)
 		{
 			_configObj = configObj;
 		}

@@ -7,6 +7,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network;
 using ElroRia.Moonshots.Shared;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -17,7 +18,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	{
 		public readonly PlayerData PlayerProfile;
 
-		public HospitalizeUnitsCheatCommand(PlayerData playerProfile, List<Quantity> units) : base(507)
+		public HospitalizeUnitsCheatCommand(PlayerData playerProfile, List<Quantity> units) : base((int)GameCommands.HospitalizeUnitsCheat)
 		{
 			PlayerProfile = playerProfile;
 			Request.BaseId = Systems.Get<AccountSystem>().BaseId;

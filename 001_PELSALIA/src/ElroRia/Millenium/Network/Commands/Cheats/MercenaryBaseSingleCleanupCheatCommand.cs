@@ -3,6 +3,7 @@ using Com.Elroria.Millennium.Protobuf.Worldmap;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -12,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	public class MercenaryBaseSingleCleanupCheatCommand : ClientServerCommand<MercenaryBaseSingleCleanupCheatRequest, MercenaryBaseSingleCleanupCheatResponse>
 	{
 		
-		public MercenaryBaseSingleCleanupCheatCommand() : base(509)
+		public MercenaryBaseSingleCleanupCheatCommand() : base((int)GameCommands.MercenaryBaseSingleCleanupCheat)
 		{
 			
 		}

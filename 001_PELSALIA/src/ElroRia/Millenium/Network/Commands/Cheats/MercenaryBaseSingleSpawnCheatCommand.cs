@@ -13,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	/// </summary>
 	public class MercenaryBaseSingleSpawnCheatCommand : ClientServerCommand<MercenaryBaseSingleSpawnCheatRequest, MercenaryBaseSingleSpawnCheatResponse>
 	{
-		public MercenaryBaseSingleSpawnCheatCommand(WorldMapCoordinates coordinates, int level, long time, BaseState state, string mercBaseType) : base(508)
+		public MercenaryBaseSingleSpawnCheatCommand(WorldMapCoordinates coordinates, int level, long time, BaseState state, string mercBaseType) : base((int)GameCommands.MercenaryBaseSingleSpawnCheat)
 		{
 			Request.Level = level;
 			Request.SecondsToExpire = time;

@@ -2,13 +2,14 @@ using Com.Elroria.Millennium.Protobuf.Base;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Millenium.Network.Utils;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats {
     public class RemovePlayerBaseShieldCheatCommand : ClientServerCommand<RemovePlayerBaseShieldCheatRequest, RemovePlayerBaseShieldCheatResponse> {
         /// <summary>
         /// 523 is the message id this request is sent with.
         /// </summary>
-        public RemovePlayerBaseShieldCheatCommand(long baseId) : base(523) {
+        public RemovePlayerBaseShieldCheatCommand(long baseId) : base((int)GameCommands.RemovePlayerBaseShieldCheat) {
             Request.BaseId = baseId;
         }
 

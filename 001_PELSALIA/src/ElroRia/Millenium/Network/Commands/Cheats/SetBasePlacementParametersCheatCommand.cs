@@ -4,6 +4,7 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -13,7 +14,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 		/// Builds one parameter per slider, where slider i stands for distance minSpacing + i; for
 		/// example minSpacing 3 with 4 sliders sends distances 3, 4, 5 and 6.
 		/// </summary>
-		public SetBasePlacementParametersCheatCommand(BasePlacementCheatScriptableObject _basePlacementObj) : base(504)
+		public SetBasePlacementParametersCheatCommand(BasePlacementCheatScriptableObject _basePlacementObj) : base((int)GameCommands.SetBasePlacementParametersCheat)
 		{
 			List<BasePlacementParameterCheat> paramList = new List<BasePlacementParameterCheat>();
 

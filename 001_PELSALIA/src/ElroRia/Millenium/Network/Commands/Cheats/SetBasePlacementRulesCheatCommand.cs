@@ -4,6 +4,7 @@ using ElroRia.Millenium.WorldMap;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using System.Collections.Generic;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -12,7 +13,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	/// </summary>
 	public class SetBasePlacementRulesCheatCommand : ClientServerCommand<SetBasePlacementRulesCheatRequest, SetBasePlacementRulesCheatResponse>
 	{
-		public SetBasePlacementRulesCheatCommand(BasePlacementCheatScriptableObject basePlacementObj) : base(502)
+		public SetBasePlacementRulesCheatCommand(BasePlacementCheatScriptableObject basePlacementObj) : base((int)GameCommands.SetBasePlacementRulesCheat)
 		{
 			List<BasePlacementDistanceRuleCheat> distRuleList = new List<BasePlacementDistanceRuleCheat>();
 

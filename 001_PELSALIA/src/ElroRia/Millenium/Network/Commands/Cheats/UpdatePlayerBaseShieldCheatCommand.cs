@@ -6,6 +6,7 @@ using PELSALIA.Millennium;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Cheats
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands.Cheats
 	{
 		private int _timeInSecondsShielded;
 
-        public UpdatePlayerBaseShieldCheatCommand(long baseId, int timeInSecondsShielded = 0) : base(523)
+        public UpdatePlayerBaseShieldCheatCommand(long baseId, int timeInSecondsShielded = 0) : base((int)GameCommands.UpdatePlayerBaseShieldCheat)
 		{
 			Request.BaseId = baseId;
 			// Negative durations are clamped to zero, and the clamped value is kept for the

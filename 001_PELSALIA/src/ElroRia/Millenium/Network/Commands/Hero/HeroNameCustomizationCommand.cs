@@ -8,6 +8,7 @@ using Com.Elroria.Millennium.Protobuf.Hero;
 using Com.Elroria.Millennium.Protobuf.Misc;
 using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Hero.Events.HeroNameCustomization;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Hero
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands.Hero
     /// </summary>
     public class HeroNameCustomizationCommand : ClientServerCommand<HeroNameCustomizationRequest, HeroNameCustomizationResponse>
     {
-        public HeroNameCustomizationCommand(string name, int consumableId, bool purchaseAndUse) : base(79)
+        public HeroNameCustomizationCommand(string name, int consumableId, bool purchaseAndUse) : base((int)GameCommands.HeroNameCustomization)
         {
             Request.Name = name;
             Request.ConsumableWodId = consumableId;

@@ -8,6 +8,7 @@ using ElroRia.Moonshots.Millenium.Notifications;
 using ElroRia.Moonshots.Shared;
 using Com.Elroria.Millennium.Protobuf.Hero;
 using Com.Elroria.Millennium.Protobuf.Misc;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Hero
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands.Hero
     /// </summary>
     public class HeroSkillResetAllCommand : ClientServerCommand<HeroSkillResetAllRequest, HeroSkillResetAllResponse>
     {
-        public HeroSkillResetAllCommand(int consumableId, bool purchaseAndUse) : base(81)
+        public HeroSkillResetAllCommand(int consumableId, bool purchaseAndUse) : base((int)GameCommands.HeroSkillResetAll)
         {
             Request.ConsumableWodId = consumableId;
             Request.PurchaseAndUse = purchaseAndUse;

@@ -7,6 +7,7 @@ using ElroRia.Millenium.Hero.Events;
 using ElroRia.Millenium.Hero.Events.HeroVisualCustomization;
 using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.Millenium.Events;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Hero
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands.Hero
     /// </summary>
     public class HeroVisualCustomizationCommand : ClientServerCommand<HeroVisualCustomizationRequest, HeroVisualCustomizationResponse>
     {
-        public HeroVisualCustomizationCommand(int visualWodId, int consumableId, bool purchaseAndUse) : base(80)
+        public HeroVisualCustomizationCommand(int visualWodId, int consumableId, bool purchaseAndUse) : base((int)GameCommands.HeroVisualCustomization)
         {
             Request.ConsumableWodId = consumableId;
             Request.VisualWodId = visualWodId;

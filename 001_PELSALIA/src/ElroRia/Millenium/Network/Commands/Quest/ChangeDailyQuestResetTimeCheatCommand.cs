@@ -2,6 +2,7 @@ using Com.Elroria.Millennium.Protobuf.Quests;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Quest
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands.Quest
         /// <summary>
         /// The server gets a time offset counted in seconds from now, not an absolute time.
         /// </summary>
-        public ChangeDailyQuestResetTimeCheatCommand(long secondsFromNow) : base(511)
+        public ChangeDailyQuestResetTimeCheatCommand(long secondsFromNow) : base((int)GameCommands.ChangeDailyQuestResetTimeCheat)
         {
             Request.SecondFromNow = secondsFromNow;
         }

@@ -5,6 +5,7 @@ using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Events;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Quest
 {
@@ -16,7 +17,7 @@ namespace ElroRia.Millenium.Network.Commands.Quest
         /// The request carries no fields; it only asks the server to collect the daily quest
         /// lootbox.
         /// </summary>
-        public CollectDailyQuestLootboxCommand() : base(91)
+        public CollectDailyQuestLootboxCommand() : base((int)GameCommands.CollectDailyQuestLootbox)
         {
                 
         }

@@ -2,6 +2,7 @@ using Com.Elroria.Millennium.Protobuf.Quests;
 using ElroRia.Millenium.Quest.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Quest
 {
@@ -13,7 +14,7 @@ namespace ElroRia.Millenium.Network.Commands.Quest
     {
         #region Constructors
 
-        public CompleteQuestCheatCommand(int questWodId) : base(510)
+        public CompleteQuestCheatCommand(int questWodId) : base((int)GameCommands.CompleteQuestCheat)
         {
             // The quest is named by its WodId.
             Request.QuestWodId = questWodId;

@@ -4,6 +4,7 @@ using ElroRia.Millennium.Stats;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Quest
 {
@@ -20,7 +21,7 @@ namespace ElroRia.Millenium.Network.Commands.Quest
 
         #region Constructors
 
-        public FinishQuestCommand(int questWodId) : base(90)
+        public FinishQuestCommand(int questWodId) : base((int)GameCommands.FinishQuest)
         {
             // The id is kept in a field because the finished event reports the id that was
             // requested, not one taken from the response.

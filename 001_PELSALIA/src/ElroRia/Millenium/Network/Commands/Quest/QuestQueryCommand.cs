@@ -3,6 +3,7 @@ using ElroRia.Millenium.Quest.Events;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
+using Com.Elroria.Millennium.Protobuf;
 
 namespace ElroRia.Millenium.Network.Commands.Quest
 {
@@ -13,7 +14,7 @@ namespace ElroRia.Millenium.Network.Commands.Quest
     {
         #region Constructors
 
-        public QuestQueryCommand(bool ignoreUnchanged) : base(89)
+        public QuestQueryCommand(bool ignoreUnchanged) : base((int)GameCommands.QuestQuery)
         {
             // The flag is sent to the server and is also read back from Request when the response
             // is handled.
