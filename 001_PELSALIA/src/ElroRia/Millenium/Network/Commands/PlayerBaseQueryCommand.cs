@@ -92,8 +92,8 @@ namespace ElroRia.Millenium.Network.Commands
 			for (int i = 0; i < count; i++)
 			{
 				Com.Elroria.Millennium.Protobuf.Research.ResearchTask researchTask = response.ResearchTaskList[i];
-				ResearchTask researchTask2 = ResearchTaskExtensions.Parse(researchTask);
-				list.Add(researchTask2);
+				ResearchTask parsedTask = ResearchTaskExtensions.Parse(researchTask);
+				list.Add(parsedTask);
 			}
 			return list;
 		}

@@ -132,8 +132,8 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
             {
                 // Cloned so that changes the button widget makes to its parameters don't alter the
                 // shared per-action entry in TaskActionButtonParameters.
-                var temp = TaskActionButtonParameters[_currentTask].Clone();
-                FreeButton.As<DefaultButtonWidget>().ApplyParameters(temp);
+                var buttonParameters = TaskActionButtonParameters[_currentTask].Clone();
+                FreeButton.As<DefaultButtonWidget>().ApplyParameters(buttonParameters);
             }
         }
 

@@ -311,22 +311,22 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
             CostsAndBenefitsRewardEntryParameters rewardEntryParameter = null;
             StatFormatter statFormatter = this._statsSystem.GetStatFormatter(rewardWod.Id);
             IItemWod statWodById = this._statsSystem.GetStatWodById(rewardWod.Id);
-            string empty = string.Empty;
+            string description = string.Empty;
             string amountText;
-            string str = null;
+            string iconId = null;
             double quantity = rewardWod.Quantity;
             if (statFormatter != null)
             {
                 // Only the displayed amount uses the preprocessed quantity. RewardAmount below
                 // keeps the raw rewardWod.Quantity.
                 quantity = this._locaSystem.GetPreProcessedNumber(rewardWod.Quantity, statFormatter.Format);
-                empty = this._locaSystem.Text(this._affixes.Name.Format(statFormatter.DisplayKey));
-                str = this._affixes.Icon.Format(statFormatter.DisplayKey);
+                description = this._locaSystem.Text(this._affixes.Name.Format(statFormatter.DisplayKey));
+                iconId = this._affixes.Icon.Format(statFormatter.DisplayKey);
                 amountText = this._locaSystem.FormattedNumber(quantity, statFormatter.Format);
             }
             else if (statWodById != null)
             {
-                empty = this._statsSystem.StatsHelper.GetLocalizedStatDescription(statWodById, quantity);
+                description = this._statsSystem.StatsHelper.GetLocalizedStatDescription(statWodById, quantity);
                 amountText = this._bonusFormatLocKey.Text(this._statsSystem.StatsHelper.GetFormattedStatAmount(statWodById, quantity));
             }
             else
@@ -337,8 +337,8 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
             {
                 rewardEntryParameter = new CostsAndBenefitsRewardEntryParameters()
                 {
-                    IconId = str ?? this._buildingSystem.GetRewardIcon(rewardWod.Id),
-                    Description = empty,
+                    IconId = iconId ?? this._buildingSystem.GetRewardIcon(rewardWod.Id),
+                    Description = description,
                     RewardAmountLocalizedText = amountText,
                     RewardAmount = (float)rewardWod.Quantity,
                     ChangeTextStyle = false
@@ -534,13 +534,13 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
         {
             LocalizationSystem localizationSystem = Systems.Get<LocalizationSystem>();
             Affixes affixis = Systems.Get<IAffixesHolder>().Affixes;
-            string str = localizationSystem.Text(affixis.TaskQueueIsFullDialogTitle.Format(base.Model.QueueTaskType));
-            string empty = string.Empty;
+            string title = localizationSystem.Text(affixis.TaskQueueIsFullDialogTitle.Format(base.Model.QueueTaskType));
+            string descriptionText = string.Empty;
             ITask taskByType = Systems.Get<MillenniumTaskSystem>().GetTaskByType(base.Model.QueueTaskType);
             // The task name fills the description's format argument; it is empty when no task
             // exists for the queue type.
-            empty = localizationSystem.Text(affixis.TaskQueueIsFullDialogDescription.Format(base.Model.QueueTaskType), (!object.Equals(taskByType, null) ? taskByType.Name : string.Empty));
-            return new DialogWithDynamicLabelParameters(str, empty, affirmative, negative, null);
+            descriptionText = localizationSystem.Text(affixis.TaskQueueIsFullDialogDescription.Format(base.Model.QueueTaskType), (!object.Equals(taskByType, null) ? taskByType.Name : string.Empty));
+            return new DialogWithDynamicLabelParameters(title, descriptionText, affirmative, negative, null);
         }
 
         /// <summary>

@@ -119,32 +119,32 @@ namespace ElroRia.Millenium.UI.Widgets.Shared.CostsAndBenefits
 			IItemWod singleStatWod = _statsSystem.GetStatWodById(rewardWod.Id);
 			string description = string.Empty;
 			double amount = rewardWod.Quantity;
-			string text;
+			string amountText;
 			// A stat formatter wins over a plain stat entry; with neither, only the raw quantity
 			// is shown and the description stays empty.
 			if (statFormatter != null)
 			{
 				description = _locaSystem.Text(_affixes.Name.Format(statFormatter.NameKey));
-				text = _statsSystem.StatFormattingHelper.Text(
+				amountText = _statsSystem.StatFormattingHelper.Text(
 					amount, statFormatter, _section.Data);
 			}
 			else if (singleStatWod != null)
 			{
 				description = _statsSystem.StatsHelper.GetLocalizedStatDescription(singleStatWod);
-				text = _bonusFormatLocKey.Text(_statsSystem.StatsHelper.GetFormattedStatAmount(amount));
+				amountText = _bonusFormatLocKey.Text(_statsSystem.StatsHelper.GetFormattedStatAmount(amount));
 			}
 			else
 			{
-				text = _bonusFormatLocKey.Text(amount.ToQuantityString());
+				amountText = _bonusFormatLocKey.Text(amount.ToQuantityString());
 			}
 
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(amountText))
 			{
 				entryParams = new RewardEntryParameters
 				{
 					WodId = rewardWod.Id,
 					Description = description,
-					RewardAmountLocalizedText = text,
+					RewardAmountLocalizedText = amountText,
 					RewardAmount = (float) rewardWod.Quantity,
 					ChangeTextStyle = false
 				};
