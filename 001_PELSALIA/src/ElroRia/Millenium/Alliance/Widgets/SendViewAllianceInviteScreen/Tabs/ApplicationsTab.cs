@@ -28,10 +28,10 @@ namespace ElroRia.Millenium.Alliance.Widgets.SendViewAllianceInviteScreen.Tabs {
 			return base.Activate();
 		}
 
-		private void OnAllianceRecruitsUpdated(AllianceRecruitsUpdatedEvent obj)
+		private void OnAllianceRecruitsUpdated(AllianceRecruitsUpdatedEvent eventData)
 		{
 			Applications.Parameters.EntriesParameters = GetApplicationEntriesParameters();
-			var count = ((System.Collections.Generic.List<object>) Applications.Parameters.EntriesParameters).Count <= 0;
+			var count = Applications.Parameters.EntriesParameters.Count <= 0;
 			Applications.As<EntryList>().UpdateData(Applications.Parameters);
 			Applications.As<EntryList>().Visible = !count;
 			Information.As<InformationWidget>().Visible = count;
