@@ -140,7 +140,7 @@ namespace ElroRia.Millenium.Alliance.Widgets.AllianceHelpScreen
             float secondsLeft = _secondsUntilReset - elapsedSeconds;
             // Clamped to zero so an expired timer shows no negative time; the upper bound keeps
             // the value inside the int range.
-            string timeString = Mathf.Clamp(secondsLeft, 0.0f, 2.14748365E+09f).ToTimeString();
+            string timeString = Mathf.Clamp(secondsLeft, 0.0f, int.MaxValue).ToTimeString();
             // Only one refresh query is sent per help update. The flag is set again when the next
             // update event arrives, which also restarts the countdown.
             if (secondsLeft <= 0.0 && _receivedAllianceHelpUpdate)
