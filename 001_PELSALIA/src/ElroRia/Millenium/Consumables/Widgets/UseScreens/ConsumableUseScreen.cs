@@ -187,10 +187,10 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
                 {
                     if (_selectedConsumableEntryIsFromInventory)
                     {
-                        InventorySystem employeeInventorySystem = Systems.Get<InventorySystem>();
+                        InventorySystem inventorySystem = Systems.Get<InventorySystem>();
                         // For inventory items, the cap is the owned count, cast from the count
                         // type to int.
-                        consumableAmount = employeeInventorySystem.GetConsumableCountById(_selectedConsumableEntry.Model.ConsumableId);
+                        consumableAmount = inventorySystem.GetConsumableCountById(_selectedConsumableEntry.Model.ConsumableId);
                     }
                     else
                     {
@@ -223,12 +223,12 @@ namespace ElroRia.Millenium.Consumables.Widgets.UseScreens
         {
             List<int> timeReductionId = GetConsumables(ConsumablesSystem.ConsumableSource.OnlyAvailableThroughRewards);
             List<object> availableInventoryEntryParameters = new List<object>();
-            InventorySystem employeeInventorySystem = Systems.Get<InventorySystem>();
+            InventorySystem inventorySystem = Systems.Get<InventorySystem>();
             for (int i = 0; i < timeReductionId.Count; i++)
             {
                 // Only items with a positive count get listed. Owned items that are purchasable
                 // appear under the store section instead.
-                if (employeeInventorySystem.GetConsumableCountById(timeReductionId[i]) > 0)
+                if (inventorySystem.GetConsumableCountById(timeReductionId[i]) > 0)
                 {
                     availableInventoryEntryParameters.Add(new ConsumableEntryParameters()
                         .Set(timeReductionId[i], ConsumableEntry.ActionType.Use, Systems.Get<ConsumablesSystem>().PlayerStoreId, false, 0d, -1)
