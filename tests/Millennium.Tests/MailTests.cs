@@ -410,6 +410,31 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerOpensABattleReport_LeavesItAtOnceAndOpensAnother_TheOtherShowsItsResultsWhenItsDetailsComeSecond()
+		{
+			// Two raids of the enemy's 5 riflemen on the undefended base: two reports.
+			for (int i = 0; i < 2; i++)
+				lock (_server.WorldLock)
+					MailHandlers.PushReport(_server, _player, _server.World.ReportBattle(_friend, new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } },
+						_player, new Dictionary<int, long>(), true, 100, 0, _server.World.BaseOf(_player).Position, 0).Single(side => side.Key == _player).Value);
+			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Report).Count == 2);
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<MailsScreen>() != null && Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Length == 2);
+			MailData second = Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[1].Model.MailData;
+			// On a slow line: the server answers once both were opened, the first's details first.
+			lock (_server.WorldLock)
+			{
+				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[0].GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<MailDetailsReportWidget>() != null);
+				Input.PressKey(KeyCode.Escape);
+				GameStart.RunUntil(() => Shown<MailDetailsReportWidget>() == null && Shown<MailsScreen>() != null);
+				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Single(entry => entry.Model.MailData == second).GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<MailDetailsReportWidget>()?.Model.MailData == second);
+			}
+			GameStart.RunUntil(() => Shown<MailBattleResultsWidget>() != null);
+		}
+
+		[Fact]
 		public void PlayerPicksAnAllianceMemberOnTheMembersScreen_TheMailGoesToHim()
 		{
 			PlayerState member = InAnAllianceWithAMember();

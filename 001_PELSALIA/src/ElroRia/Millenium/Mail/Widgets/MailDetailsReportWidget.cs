@@ -47,15 +47,15 @@ namespace ElroRia.Millenium.Mail.Widgets
     }
 
     /// <summary>
-    /// The listener is removed before the id check, so a reply for a different report also ends the
-    /// wait and does not rebuild this screen.
+    /// Only the reply for the report shown ends the wait; a reply for a different report leaves
+    /// the listener in place.
     /// </summary>
     private void OnReportDetailsUpdatedEvent(ReportDetailsUpdatedEvent eventData)
     {
-      EventsManager.RemoveListener<ReportDetailsUpdatedEvent>(OnReportDetailsUpdatedEvent);
       // Only rebuild when the updated report is the one currently shown.
       if (_currentModel.Header.Id == eventData.MailReportData.Header.Id)
       {
+        EventsManager.RemoveListener<ReportDetailsUpdatedEvent>(OnReportDetailsUpdatedEvent);
         UpdateAndSpawnContent();
       }
     }
