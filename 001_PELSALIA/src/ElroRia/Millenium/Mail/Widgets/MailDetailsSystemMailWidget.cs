@@ -59,16 +59,16 @@ namespace ElroRia.Millenium.Mail.Widgets
         }
 
         /// <summary>
-        /// The listener is removed at once, so one details request is answered at most once.
+        /// The listener is removed by the reply for the mail shown, so one details request is
+        /// answered at most once.
         /// </summary>
         private void OnSystemMailDetailsUpdatedEvent(SystemMailDetailsUpdatedEvent eventData)
         {
-            EventsManager.RemoveListener<SystemMailDetailsUpdatedEvent>(OnSystemMailDetailsUpdatedEvent);
-
             // The event carries the mail id. A reply for another mail is ignored because the
             // widget may have been given different mail since the request.
             if (_currentModel.MailId == eventData.MailSystemData.MailId)
             {
+                EventsManager.RemoveListener<SystemMailDetailsUpdatedEvent>(OnSystemMailDetailsUpdatedEvent);
                 UpdateAndSpawnContent();
             }
         }
