@@ -435,6 +435,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void PlayerOpensAMail_LeavesItAtOnceAndOpensAnother_TheOtherShowsItsMessageWhenItsDetailsComeSecond()
+		{
+			MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Supplies", "Need wood", Category.Inbox);
+			MailHandlers.Deliver(_server, _friend, new List<PlayerState> { _player }, "Orders", "Hold the ford", Category.Inbox);
+			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Inbox).Count == 2);
+			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<MailsScreen>() != null);
+			Press(Shown<MailsScreen>().transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
+			GameStart.RunUntil(() => Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Length == 2);
+			MailData second = Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[1].Model.MailData;
+			// On a slow line: the server answers once both were opened, the first's details first.
+			lock (_server.WorldLock)
+			{
+				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[0].GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>() != null);
+				Input.PressKey(KeyCode.Escape);
+				GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>() == null && Shown<MailsScreen>() != null);
+				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Single(entry => entry.Model.MailData == second).GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>()?.Model.MailData == second);
+			}
+			GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>().GetComponentInChildren<MailMessageEntry>() != null);
+		}
+
+		[Fact]
 		public void PlayerPicksAnAllianceMemberOnTheMembersScreen_TheMailGoesToHim()
 		{
 			PlayerState member = InAnAllianceWithAMember();

@@ -59,11 +59,11 @@ namespace ElroRia.Millenium.Mail.Widgets
 
         private void OnPlayerMailDetailsUpdatedEvent(PlayerMailDetailsUpdatedEvent eventData)
         {
-            // Acts once: the listener is removed before the id check, so a reply for another mail
-            // also stops further listening until it is added again.
-            EventsManager.RemoveListener<PlayerMailDetailsUpdatedEvent>(OnPlayerMailDetailsUpdatedEvent);
+            // Acts once, on the reply for the mail shown: a reply for another mail leaves the
+            // listener in place.
             if (_currentModel.MailId == eventData.MailData.MailId)
             {
+                EventsManager.RemoveListener<PlayerMailDetailsUpdatedEvent>(OnPlayerMailDetailsUpdatedEvent);
                 UpdateContent();
             }
         }
