@@ -11,7 +11,7 @@ namespace ElroRia.Millenium.Mail.Widgets
     public sealed class MailReportHeroAndTroopsWidget : Widget<MailDataParameters>
     {
         [SerializeField, SlotConstrain(typeof(MailReportHeroWidget))]
-        private MailDataSlotContent Hero;
+        private SlotContent Hero;
 
         [SerializeField, SlotConstrain(typeof(EntryList))]
         private EntryListSlotContent UnitsList;
@@ -30,8 +30,7 @@ namespace ElroRia.Millenium.Mail.Widgets
             // just shows the unit list.
             if (_currentModel.HasHero)
             {
-                Hero.Parameters.MailData = Model.MailData;
-                promises.Add(SpawnContentInLayout(Hero, Hero.Parameters));
+                promises.Add(SpawnContentInLayout(Hero, _currentModel.HeroParameters[0]));
             }
 
             var totalUnitsData = new List<object>();
