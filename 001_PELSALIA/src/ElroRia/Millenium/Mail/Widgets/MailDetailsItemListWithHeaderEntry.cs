@@ -138,11 +138,11 @@ namespace ElroRia.Millenium.Mail.Widgets
         }
 
         /// <summary>
-        /// This reads Model, not the incoming parameters, so Model must already hold the new values
-        /// before this call.
+        /// The parameters become the Model, which the labels and the secondary icon are read from.
         /// </summary>
         public override void ApplyParameters(MailDetailsItemListEntryParameters parameters)
         {
+            Model = parameters;
             DescriptionLabel.Parameters.Text = GetRewardName(Model.ConsumableWodId);
             if (!string.IsNullOrEmpty(Model.RewardAmountLocalizedText))
             {
