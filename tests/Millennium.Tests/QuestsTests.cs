@@ -126,6 +126,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void QuestBook_AfterTheServerRefusedAClaim_TheDoneQuestIsStillClaimed()
+		{
+			PlayerState player = StartGame();
+			player.Stats[TrackedStat] = 150;
+			QuestBaseQuestHandler book = Systems.Get<QuestsSystem>().BaseQuestHandler;
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
+			// The oxygen quest, not done, is refused with the error dialog; the done metal quest is claimed next.
+			RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => book.SendFinishQuestEvent(1101));
+			Raise<ServerQuestFinishedEvent>(() => book.SendFinishQuestEvent(1001));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 150);
+		}
+
+		[Fact]
 		public void QuestBook_ItsDailyQuestEntryOpensTheDailyQuests_WhoseTaskIsClaimed_ThenTheLootBoxOpened()
 		{
 			PlayerState player = StartGame();

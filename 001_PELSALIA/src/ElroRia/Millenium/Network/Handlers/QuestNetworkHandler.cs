@@ -3,6 +3,7 @@ using PELSALIA.Millennium;
 using ElroRia.Moonshots.CoreNetwork;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.Network.Commands.Quest;
+using ElroRia.Millenium.Quest;
 using ElroRia.Millenium.Quest.Events;
 
 namespace ElroRia.Millenium.Network.Handlers {
@@ -46,7 +47,7 @@ namespace ElroRia.Millenium.Network.Handlers {
 		}
 
 		private void OnFinishQuestEvent(FinishQuestEvent eventData) {
-			this.SendCommand(new FinishQuestCommand(eventData.QuestId));
+			this.SendCommand(new FinishQuestCommand(eventData.QuestId)).Then(() => { }, e => Systems.Get<QuestsSystem>().BaseQuestHandler.FinishQuestRefused());
 		}
 
 		/// <summary>

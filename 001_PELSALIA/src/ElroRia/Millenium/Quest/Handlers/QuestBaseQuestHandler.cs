@@ -146,16 +146,15 @@ namespace ElroRia.Millenium.Quest.Handlers
             // result means the quest is in the completed list; ids of 0 or below are never treated
             // as found.
             int questIndex = _completedQuestLevelIds.Find(quest => quest == questId);
+            // Clears the pending-finish guard so SendFinishQuestEvent can send again, whether or
+            // not the finished quest is still in the completed list.
+            _finishResponseQuestId = 0;
             if (questIndex > 0)
             {
                 // Removes by value: questIndex holds the quest id, not a position.
                 _completedQuestLevelIds.Remove(questIndex);
                 _activeBaseQuestsById.Remove(questId);
                 _sortedQuestIdList.Remove(questId);
-
-                // Clears the pending-finish guard so SendFinishQuestEvent can send again. It is
-                // only cleared when the finished quest was in the completed list.
-                _finishResponseQuestId = 0;
 
                 EventsManager.SendEvent<QuestsUpdatedEvent>(null);
                 ShowNotification(questId);
@@ -632,12 +631,20 @@ namespace ElroRia.Millenium.Quest.Handlers
         public void SendFinishQuestEvent(int baseQuestId)
         {
             // Only one finish request may be outstanding at a time. Further calls are dropped
-            // until FinishQuest resets _finishResponseQuestId.
+            // until FinishQuest or FinishQuestRefused resets _finishResponseQuestId.
             if (_finishResponseQuestId <= 0)
             {
                 EventsManager.SendEvent(new FinishQuestEvent().Set(baseQuestId));
                 _finishResponseQuestId = baseQuestId;
             }
+        }
+
+        /// <summary>
+        /// A refused finish request clears the pending-finish guard, as a finished reply does.
+        /// </summary>
+        public void FinishQuestRefused()
+        {
+            _finishResponseQuestId = 0;
         }
 
         public int GetQuestCompletionValue(int questLevelWodId)
