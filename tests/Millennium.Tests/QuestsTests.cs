@@ -765,6 +765,8 @@ namespace Millennium.Tests
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(999)));
 			Assert.Equal(Statuses.Resolved, Send(new StartMissionQueryCommand(missions.MissionList[0].Id)).State);
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(missions.MissionList[1].Id)));
+			// The running mission's completion before its time has run, told in the error dialog.
+			RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Assert.IsType<CommandException>(Refused(new CompleteMissionCommand(missions.MissionList[0].Id))));
 
 			// An event the server does not run.
 			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));

@@ -1,5 +1,6 @@
 using Com.Elroria.Millennium.Protobuf.Missions;
 using ElroRia.Moonshots.CoreNetwork;
+using ElroRia.Moonshots.Millenium.Network.Exceptions;
 using ElroRia.Moonshots.Shared;
 
 namespace PELSALIA.Millennium
@@ -26,11 +27,15 @@ namespace PELSALIA.Millennium
         /// <param name="response">The response from the server.</param>
         public override void ProcessResponse(CompleteMissionResponse response)
         {
-            // On success nothing is raised. When there is an error, no dialog opens and no
-            // exception is thrown either.
+            // On success nothing is raised. An error opens the error dialog and fails the command.
             if (response.Error == null)
             {
 
+            }
+            else
+            {
+                ElroRia.Millenium.Network.Utils.CommandsUtils.OpenErrorDialog(response.Error);
+                throw new CommandException(response.Error, MessageId);
             }
         }
 
