@@ -196,6 +196,16 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Missions_AQuerySchedulesTheAllianceRefreshReminderUnderItsOwnType_NotTheFinishReminders()
+		{
+			PushNotifications.NativeNotifications.Reset();
+			StartGame();
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			Assert.Equal("New alliance missions are available", PushNotifications.NativeNotifications.Scheduled[(int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.ALLIANCEMISSIONREFRESH].Message);
+			Assert.False(PushNotifications.NativeNotifications.Scheduled.ContainsKey((int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.ALLIANCEMISSION));
+		}
+
+		[Fact]
 		public void DailyMission_TheRunningMissionIsATask_WhichATimeSkipBoughtOnItsScreenShortens()
 		{
 			PlayerState player = StartGame();

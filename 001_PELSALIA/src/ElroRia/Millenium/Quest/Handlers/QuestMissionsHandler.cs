@@ -520,7 +520,7 @@ namespace ElroRia.Millenium.Quest.Handlers
         {
             LocalNotificationType localNotificationType = missionType == MissionType.Daily
                 ? LocalNotificationType.DAILYMISSIONREFRESH
-                : LocalNotificationType.ALLIANCEMISSION;
+                : LocalNotificationType.ALLIANCEMISSIONREFRESH;
 
             EventsManager.SendEvent(new CancelLocalNotificationEvent(localNotificationType));
             int resourceId = missionType == MissionType.Daily
