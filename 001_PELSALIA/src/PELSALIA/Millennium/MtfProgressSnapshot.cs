@@ -13,6 +13,7 @@ namespace PELSALIA.Millennium {
         private int _setStart;
         private int _setIndex;
         private long[] _milestonesPoints;
+        private long _setStartPoints;
         private int _currentMilestone;
         private long _points;
 
@@ -48,6 +49,8 @@ namespace PELSALIA.Millennium {
             _setStart = Mathf.Min(_currentMilestone, milestoneList.Count - 1) / SET_SIZE * SET_SIZE;
             _milestonesPoints = new long[SET_SIZE];
             _setIndex = _setStart / SET_SIZE;
+            // The group's bar starts at the last milestone of the group before it, or at 0.
+            _setStartPoints = _setStart > 0 ? milestoneList[_setStart - 1].CumulativePointsRequired : 0;
             // In the last group, slots past the end of the list stay 0.
             for (int i = 0; i < SET_SIZE && (_setStart + i) < milestoneList.Count; i++) {
                 _milestonesPoints[i] = milestoneList[_setStart + i].CumulativePointsRequired;
@@ -75,10 +78,10 @@ namespace PELSALIA.Millennium {
                 progress += delta / total * partitionProgress;
             }
             else {
-                // Assumes the group starts from 0 points. For groups after the first, progress is
-                // measured against the absolute threshold.
-                float total = _milestonesPoints[0];
-                progress += currentPoints / total * partitionProgress;
+                // Measured from the group's start: 0 points for the first group, the previous
+                // group's last milestone for the others.
+                float total = _milestonesPoints[0] - _setStartPoints;
+                progress += (currentPoints - _setStartPoints) / total * partitionProgress;
             }
             return progress;
         }
