@@ -126,6 +126,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void QuestBook_AfterTheServerRefusedAClaim_TheDoneQuestIsStillClaimed()
+		{
+			PlayerState player = StartGame();
+			player.Stats[TrackedStat] = 150;
+			QuestBaseQuestHandler book = Systems.Get<QuestsSystem>().BaseQuestHandler;
+			Raise<QuestsUpdatedEvent>(new QueryQuestEvent().Set(false));
+			// The oxygen quest, not done, is refused with the error dialog; the done metal quest is claimed next.
+			RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => book.SendFinishQuestEvent(1101));
+			Raise<ServerQuestFinishedEvent>(() => book.SendFinishQuestEvent(1001));
+			GameStart.RunUntil(() => Systems.Get<MillenniumStatsSystem>().HardCurrency.CurrentValue == 150);
+		}
+
+		[Fact]
 		public void QuestBook_ItsDailyQuestEntryOpensTheDailyQuests_WhoseTaskIsClaimed_ThenTheLootBoxOpened()
 		{
 			PlayerState player = StartGame();
@@ -180,6 +193,16 @@ namespace Millennium.Tests
 			long id = Systems.Get<QuestsSystem>().QuestMissionsHandler.GetMissionsByType(MissionType.Daily)[0].Id;
 			Raise<ServerStartedMissionQueryEvent>(new StartMissionQueryEvent().Set(id));
 			Assert.Equal("Your Rich daily mission is finished", PushNotifications.NativeNotifications.Scheduled[(int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.DAILYMISSION].Message);
+		}
+
+		[Fact]
+		public void Missions_AQuerySchedulesTheAllianceRefreshReminderUnderItsOwnType_NotTheFinishReminders()
+		{
+			PushNotifications.NativeNotifications.Reset();
+			StartGame();
+			Raise<ServerMissionsUpdatedEvent>(new MissionsQueryEvent().Set(MissionType.Daily));
+			Assert.Equal("New alliance missions are available", PushNotifications.NativeNotifications.Scheduled[(int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.ALLIANCEMISSIONREFRESH].Message);
+			Assert.False(PushNotifications.NativeNotifications.Scheduled.ContainsKey((int)ElroRia.Moonshots.Millenium.Notifications.LocalNotificationType.ALLIANCEMISSION));
 		}
 
 		[Fact]
@@ -495,6 +518,29 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void MtfGoals_InTheSecondSetOfMilestones_TheBarCountsFromTheFirstSetsLastMilestone()
+		{
+			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
+			StartGame().MtfPoints = 700;
+			// A fourth milestone, at 1,000 points: 700 is a quarter of the way to it from the third (600).
+			Systems.Get<ElroRia.Millenium.Balancing.MillenniumBalancingSystem>().Config.GameConfig.MtfMilestones.Add(new ElroRia.Millennium.MtfMilestoneWod { Name = "mtf_milestone_4", Id = 9604, Milestone = 4,
+				CumulativePointsRequired = 1000, RewardsConsumables = new List<ElroRia.Millennium.MtfRewardWod>(), RewardsHardCurrency = new List<ElroRia.Millennium.MtfRewardWod>() });
+			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
+			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 700);
+			HudFloatingActionButtonDefault season = null;
+			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (season = Shown<HudFloatingAction>().transform.Find("Mtf").GetComponentInChildren<HudFloatingActionButtonDefault>()) != null && season.IsInitialized);
+			Press(season);
+			MtfEventEntry regional = null;
+			GameStart.RunUntil(() => (regional = Object.FindObjectsOfType<MtfEventEntry>().FirstOrDefault(e => e.IsInitialized && e.Model.Type == MtfSeasonType.Regional)) != null);
+			Press(regional.transform.Find("Event").GetComponentInChildren<DefaultButtonWidget>());
+			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
+			// A quarter of the set's first third, of the bar's 0.9.
+			MtfMilestoneProgress bar = Shown<MtfShippingGoalsTab>().GetComponentInChildren<MtfMilestoneProgress>();
+			Assert.Equal("Solo - Set 2", bar.Title.text);
+			Assert.Equal(0.075f, bar.Progress.normalizedValue, 3);
+		}
+
+		[Fact]
 		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
 		{
 			PlayerState player = StartGame();
@@ -752,6 +798,8 @@ namespace Millennium.Tests
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(999)));
 			Assert.Equal(Statuses.Resolved, Send(new StartMissionQueryCommand(missions.MissionList[0].Id)).State);
 			Assert.IsType<CommandException>(Refused(new StartMissionQueryCommand(missions.MissionList[1].Id)));
+			// The running mission's completion before its time has run, told in the error dialog.
+			RunUntilEvent<ElroRia.Millenium.UI.Events.Dialog.OpenErrorDialog>(() => Assert.IsType<CommandException>(Refused(new CompleteMissionCommand(missions.MissionList[0].Id))));
 
 			// An event the server does not run.
 			Assert.IsType<CommandException>(Refused(new ScheduledEventRankingCommand(99, 0, 10, false)));
