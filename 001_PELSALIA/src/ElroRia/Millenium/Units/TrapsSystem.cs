@@ -129,9 +129,9 @@ namespace ElroRia.Millenium.Units
                 trap.StatisticData.AddStat(CombatAssetStatisticStatType.Defense, (defenseRange.GetRelativePercentage(GetUnitStatValueById(trap.DefenseDamageWodId))));
                 trap.StatisticData.AddStat(CombatAssetStatisticStatType.Health, healthRange.GetRelativePercentage(GetUnitStatValueById(trap.HitPointsWodId)));
 
-                // Throws a null error for a trap whose abilities lack the player power stat.
+                // A trap whose abilities lack the player power stat has a power of 0.
                 var power = trap.Abilities.Find(ability => ability.Id == Systems.Get<MillenniumStatsSystem>().StatsHelper.PlayerPowerWodId);
-                trap.StatisticData.AddStat(CombatAssetStatisticStatType.Power, power.Quantity);
+                trap.StatisticData.AddStat(CombatAssetStatisticStatType.Power, power != null ? power.Quantity : 0);
             }
         }
 
