@@ -551,6 +551,20 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void Badge_AProspectingBadgeIsCheckedAgainWhenTheGameStateChanges()
+		{
+			GameStart.StartAndLogIn(_server, _save);
+			var values = new List<int>();
+			// As a badge spawner starts its copy of the config: its listeners, then its first value.
+			var badge = UnityEngine.Object.Instantiate(ScriptableObject.CreateInstance<ProspectingFreeScanBadgeConfig>());
+			badge.AddListeners();
+			badge.Initialize(null, values.Add);
+			EventsManager.SendEvent(new ChangeGameStateEvent().Set(GameStateEnum.WORLD_MAP));
+			badge.RemoveListeners();
+			Assert.Equal(2, values.Count);
+		}
+
+		[Fact]
 		public void Badges_TurnedOffAsTheTutorialDoes_AreOnAgainWhenTheCommandCenterReachesLevelTwo()
 		{
 			GameStart.StartAndLogIn(_server, _save);

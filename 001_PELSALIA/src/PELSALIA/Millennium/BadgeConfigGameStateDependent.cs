@@ -18,8 +18,8 @@ namespace PELSALIA.Millennium
         
         public override void AddListeners()
         {
-            EventsManager.AddListener<ChangeGameStateEvent>(OnChangeGameStateEvent);
             base.AddListeners();
+            EventsManager.AddListener<ChangeGameStateEvent>(OnChangeGameStateEvent);
         }
 
         public override void RemoveListeners()
