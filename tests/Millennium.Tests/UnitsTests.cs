@@ -842,6 +842,16 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheEquipmentMenusInventoryEntryShowsTheSlotsUsedOfTheInventorysSize()
+		{
+			LogIn();
+			OpenScreen<HeroScreen>(new OpenScreenWithTabs().Set("HeroScreen"));
+			var menu = OpenScreen<CraftingCategoryListScreen>(() => GameStart.Press(GameStart.Shown<HeroProfileWidget>().GetComponentInLayoutSlot<DefaultButtonWidget>("EquipmentInventory")));
+			var entry = menu.GetComponentInLayoutSlot<EntryList>("MainCategories").GetComponentInChildren<CraftingCategoryEntryWidget>();
+			Assert.Equal("0/10", entry.GetComponentInLayoutSlot<LabelWidget>("Additional")?.GetComponent<StyledTextMeshProUgui>().Text);
+		}
+
+		[Fact]
 		public void TheInventorysGetMoreCellOpensTheExpansionItemsUseDialog_WhoseBuyButtonAddsItsSlots()
 		{
 			PlayerState player = LogIn();

@@ -71,8 +71,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
             CategoryIcon.Parameters.SpriteId = Model.Icon;
             CategoryIcon.Parameters.ImageType = Image.Type.Simple;
             
-            // Computed for every category, but the Inventory row never spawns the label, so its
-            // text is only built and not shown.
+            // Computed for every category; the Inventory row shows used against capacity.
             AdditionalLabel.Parameters.Text = GetAdditionalText();
             
             return Promise.All(
@@ -81,7 +80,7 @@ namespace PELSALIA.Millennium.Crafting.Widgets.Elements
                 SpawnContentInLayout(GoToButton, GoToButton.Parameters),
                 SpawnContentInLayout(LockedBackground, LockedBackground.Parameters),
                 SpawnContentInLayout(CategoryIcon, CategoryIcon.Parameters),
-                Model.Category != CraftingCategoryType.Inventory ? SpawnContentInLayout(AdditionalLabel, AdditionalLabel.Parameters) : Promise.Resolved()
+                SpawnContentInLayout(AdditionalLabel, AdditionalLabel.Parameters)
             );
         }
 
