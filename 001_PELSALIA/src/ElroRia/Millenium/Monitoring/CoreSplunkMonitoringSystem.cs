@@ -60,7 +60,7 @@ namespace ElroRia.Millenium.Monitoring
 
         private bool CheckEnvironment(BaseSplunkEvent logEvent)
         {
-            var currentEnv = "Development";
+            var currentEnv = Debug.isDebugBuild ? "Development" : "Live";
             var eventEnvFilter = (int)logEvent.EnvironmentFilter();
             var fromSetting = 1;
 
