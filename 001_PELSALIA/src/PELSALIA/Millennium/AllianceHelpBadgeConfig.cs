@@ -21,9 +21,9 @@ namespace PELSALIA.Millennium
 
         public override void AddListeners()
         {
+            base.AddListeners();
             // Listens to game state changes too, so the badge can hide while prospecting.
             EventsManager.AddListener<ChangeGameStateEvent>(OnChangeGameStateEvent);
-            base.AddListeners();
         }
 
         public override void RemoveListeners()
