@@ -272,7 +272,7 @@ namespace PELSALIA.Millennium
                 unit.StatisticData.AddStat(CombatAssetStatisticStatType.Health, healthRange.GetRelativePercentage(GetUnitStatValueById(unit.HitPointsWodId)));
 
                 QuantityItemWod powerItem = unit.Abilities.Find(ability => ability.Id == statsSystemHelper.PlayerPowerWodId);
-                unit.StatisticData.AddStat(CombatAssetStatisticStatType.Power, powerItem.Quantity);
+                unit.StatisticData.AddStat(CombatAssetStatisticStatType.Power, powerItem != null ? powerItem.Quantity : 0);
             }
         }
 

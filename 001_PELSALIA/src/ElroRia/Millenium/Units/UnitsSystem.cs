@@ -299,9 +299,9 @@ namespace ElroRia.Millenium.Units
         unitWod.StatisticData.AddStat(CombatAssetStatisticStatType.LoadCapacity, loadCapacityRangeHelper.GetRelativePercentage(GetUnitStatValueById(unitWod.LoadCapacityWodId)));
         unitWod.StatisticData.AddStat(CombatAssetStatisticStatType.Health, hpRangeHelper.GetRelativePercentage(GetUnitStatValueById(unitWod.HitPointsWodId)));
 
-        // Assumes every unit has a power ability; if none matches, reading Quantity fails.
+        // A unit without a power ability has a power of 0.
         QuantityItemWod powerAbility = unitWod.Abilities.Find(ability => (int)ability.Id == statsHelper.PlayerPowerWodId);
-        unitWod.StatisticData.AddStat(CombatAssetStatisticStatType.Power, powerAbility.Quantity);
+        unitWod.StatisticData.AddStat(CombatAssetStatisticStatType.Power, powerAbility != null ? powerAbility.Quantity : 0);
       }
     }
 
