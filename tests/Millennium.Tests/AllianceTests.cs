@@ -749,6 +749,33 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void AnIncomingAttacksReplysAttacker_IsKnownTheFirstTimeItsMarchIsHandled()
+		{
+			PlayerState member = OtherPlayer(), enemy = OtherPlayer();
+			var target = _server.World.BaseOf(member);
+			World.ServerMarch attack = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, target.Position, target.Id, new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } });
+			// What a march's listeners find of its attacker, each time the march is handled.
+			var attackers = new List<string>();
+			Action<MarchesUpdatedEvent> listener = e => attackers.Add(Systems.Get<TrackerSystem>().Get<Com.Elroria.Millennium.Protobuf.Player.Player>(enemy.Id)?.Name);
+			EventsManager.AddListener(listener);
+			try
+			{
+				new GetAllianceIncomingAttacksCommand().ProcessResponse(new Com.Elroria.Millennium.Protobuf.Alliance.Rallies.GetAllianceIncomingAttacksResponse
+				{
+					Marches = new List<Com.Elroria.Millennium.Protobuf.Marches.March> { attack.March },
+					Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player> { new Com.Elroria.Millennium.Protobuf.Player.Player { Id = enemy.Id, Name = enemy.Name } },
+					Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>(),
+					AllyMemberBaseCapacities = new List<Com.Elroria.Millennium.Protobuf.Worldmap.BaseDefenseCapacity>()
+				});
+			}
+			finally
+			{
+				EventsManager.RemoveListener(listener);
+			}
+			Assert.Equal(enemy.Name, attackers[0]);
+		}
+
+		[Fact]
 		public void PlayerFindsAlliancesOnTheJoinTab_AppliesToTheClosedOne_AndJoinsTheOpenOne()
 		{
 			var alliances = Systems.Get<AllianceSystem>();

@@ -21,12 +21,11 @@ namespace PELSALIA.Millennium
         {
             if (response.Error == null)
             {
-                // Marches are sent first, followed by the players and alliances they reference.
-                // Listeners that look up references from a march can miss them, because those
-                // updates arrive after it.
-                EventsManager.SendEvent(new ServerUpdateMarchesEvent().Set(response.Marches));
+                // Players and alliances are sent before the marches, so references resolve when
+                // the march event is handled.
                 EventsManager.SendEvent(new ServerPlayersUpdateEvent().Set(response.Players));
                 EventsManager.SendEvent(new ServerAlliancesUpdateEvent().Set(response.Alliances));
+                EventsManager.SendEvent(new ServerUpdateMarchesEvent().Set(response.Marches));
                 // These capacities describe ally member bases under attack.
                 EventsManager.SendEvent(new ServerBaseDefenseCapacityUpdateEvent().Set(response.AllyMemberBaseCapacities));
 
