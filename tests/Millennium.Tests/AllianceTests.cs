@@ -508,6 +508,17 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheRankChangeScreensHeader_ShowsTheMembersPortraitAsTheManageDialogDoes()
+		{
+			OpenTheManageDialogOfANewMember(out _);
+			string portrait = GameStart.Shown<AllianceMembersManageDialog>().Model.SpriteId;
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().SecondaryButton);
+			ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeHeader header = null;
+			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeHeader>())?.IsInitialized == true);
+			Assert.Equal(portrait, header.GetComponentInLayoutSlot<ImageWidget>("PlayerIcon").Model.SpriteId);
+		}
+
+		[Fact]
 		public void LeaderDisbandsTheAllianceByItsConfirmationDialog_AndItsMembersAreFree()
 		{
 			var alliances = Systems.Get<AllianceSystem>();

@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Hero;
 using ElroRia.Moonshots.Shared;
 using System;
 using UnityEngine;
@@ -37,9 +36,8 @@ namespace ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen
             PlayerName.Parameters.Text = member.Player.Name;
             // Might is a fixed literal, not read from the member.
             PlayerMight.Parameters.Text = "50.000.000";
-            // The portrait comes from the hero system's own visual id, not from the looked-up
-            // member.
-            PlayerIcon.Parameters.SpriteId = Systems.Get<HeroSystem>().GetHeroPortrait(Systems.Get<HeroSystem>().VisualWodId);
+            // The member's own player image, as on the members list.
+            PlayerIcon.Parameters.SpriteId = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler.GetMemberIconId(member.Player.Icon);
 
 
             return Promise.All(
