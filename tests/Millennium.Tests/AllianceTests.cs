@@ -508,14 +508,16 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void TheRankChangeScreensHeader_ShowsTheMembersPortraitAsTheManageDialogDoes()
+		public void TheRankChangeScreensHeader_ShowsTheMembersPortraitAsTheManageDialogDoes_AndItsMight()
 		{
-			OpenTheManageDialogOfANewMember(out _);
+			PlayerState member = OpenTheManageDialogOfANewMember(out _);
 			string portrait = GameStart.Shown<AllianceMembersManageDialog>().Model.SpriteId;
 			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().SecondaryButton);
 			ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeHeader header = null;
 			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeHeader>())?.IsInitialized == true);
 			Assert.Equal(portrait, header.GetComponentInLayoutSlot<ImageWidget>("PlayerIcon").Model.SpriteId);
+			// And the member's might, as the members list has it.
+			Assert.Equal(Systems.Get<LocalizationSystem>().Number(Systems.Get<AllianceSystem>().AllianceMemberHandler.GetAllianceMemeberById(member.Id).Might, 0), header.transform.Find("PlayerMight").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 		}
 
 		[Fact]

@@ -34,8 +34,7 @@ namespace ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen
             var member = Systems.Get<AllianceSystem>().AllianceMemberHandler.GetAllianceMemeberById(Model.MemberId);
 
             PlayerName.Parameters.Text = member.Player.Name;
-            // Might is a fixed literal, not read from the member.
-            PlayerMight.Parameters.Text = "50.000.000";
+            PlayerMight.Parameters.Text = Systems.Get<LocalizationSystem>().Number(member.Might, 0);
             // The member's own player image, as on the members list.
             PlayerIcon.Parameters.SpriteId = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler.GetMemberIconId(member.Player.Icon);
 
