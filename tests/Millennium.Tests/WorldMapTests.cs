@@ -79,6 +79,30 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheDebugToolsBlockTheWorldMapsInputWhileTheyAreOpen()
+		{
+			new GameObject("WorldInputs").AddComponent<ElroRia.Millenium.Inputs.World.WorldInputsController>();
+			Engine.RunFrame(0.02f);
+			var blocked = new List<bool>();
+			Action<ElroRia.Millenium.Inputs.World.Events.WorldInputsDisabledEvent> disabled = e => blocked.Add(true);
+			Action<ElroRia.Millenium.Inputs.World.Events.WorldInputsEnabledEvent> enabled = e => blocked.Add(false);
+			EventsManager.AddListener(disabled);
+			EventsManager.AddListener(enabled);
+			try
+			{
+				EventsManager.SendEvent(new OpenDebugTools());
+				Assert.Equal(new[] { true }, blocked);
+				EventsManager.SendEvent(new CloseDebugTools());
+				Assert.Equal(new[] { true, false }, blocked);
+			}
+			finally
+			{
+				EventsManager.RemoveListener(disabled);
+				EventsManager.RemoveListener(enabled);
+			}
+		}
+
+		[Fact]
 		public void TheFootersMainButtonSwitchesBetweenTheBaseAndTheWorldMap()
 		{
 			// The HUD's footer, spawned by the HUD loader from its shipped view.

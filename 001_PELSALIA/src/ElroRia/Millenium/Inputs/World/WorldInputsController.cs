@@ -45,20 +45,17 @@ namespace ElroRia.Millenium.Inputs.World
             EventsManager.SendEvent<DisableWorldInputsEvent>();
         }
 
-        private static void OnDebugToolsClose(OpenDebugTools eventData)
+        private static void OnDebugToolsClose(CloseDebugTools eventData)
         {
             EventsManager.SendEvent<EnableWorldInputsEvent>();
         }
 
-        /// <summary>
-        /// Both debug handlers subscribe to the same event type.
-        /// </summary>
         private void AddEventListeners()
         {
             EventsManager.AddListener<EnableWorldInputsEvent>(OnEnableWorldInputsEvent);
             EventsManager.AddListener<DisableWorldInputsEvent>(OnDisableWorldInputsEvent);
             EventsManager.AddListener<OpenDebugTools>(OnDebugToolsOpen);
-            EventsManager.AddListener<OpenDebugTools>(OnDebugToolsClose);
+            EventsManager.AddListener<CloseDebugTools>(OnDebugToolsClose);
         }
 
         private void RemoveEventListeners()
@@ -66,7 +63,7 @@ namespace ElroRia.Millenium.Inputs.World
             EventsManager.RemoveListener<EnableWorldInputsEvent>(OnEnableWorldInputsEvent);
             EventsManager.RemoveListener<DisableWorldInputsEvent>(OnDisableWorldInputsEvent);
             EventsManager.RemoveListener<OpenDebugTools>(OnDebugToolsOpen);
-            EventsManager.RemoveListener<OpenDebugTools>(OnDebugToolsClose);
+            EventsManager.RemoveListener<CloseDebugTools>(OnDebugToolsClose);
         }
 
         private void OnDestroy()
