@@ -127,9 +127,9 @@ namespace ElroRia.Millenium.WorldMap.Widgets
         private void SetFinalPosition(Vector3 position, Transform targetTransform)
         {
             transform.position = position;
-            // worldPositionStays is false, so the local position is kept as is and the world
-            // position changes under the new parent.
-            transform.SetParent(targetTransform, false);
+            // worldPositionStays is true, so the icon stays where its flight ended under the new
+            // parent.
+            transform.SetParent(targetTransform, true);
             // First sibling draws it behind the target's other children.
             transform.SetAsFirstSibling();
         }
