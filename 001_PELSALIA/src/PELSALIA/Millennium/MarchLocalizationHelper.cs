@@ -173,13 +173,13 @@ namespace PELSALIA.Millennium
 
                     switch (targetMarch.Status)
                     {
-                        // Per this mapping, the InEmcampment status shows the mining camp name,
-                        // and InDefenseLocation shows the encampment name.
+                        // The InEmcampment status shows the encampment name, and
+                        // InDefenseLocation shows the mining camp name.
                         case MarchStatus.InEmcampment:
-                            return _marchTargetMiningCamp;
+                            return _marchTargetEncampment;
                         
                         case MarchStatus.InDefenseLocation:
-                            return _marchTargetEncampment;
+                            return _marchTargetMiningCamp;
                     }
                 }
 
