@@ -508,6 +508,19 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
+		public void TheRankChangeScreensHeader_ShowsTheMembersPortraitAsTheManageDialogDoes_AndItsMight()
+		{
+			PlayerState member = OpenTheManageDialogOfANewMember(out _);
+			string portrait = GameStart.Shown<AllianceMembersManageDialog>().Model.SpriteId;
+			GameStart.Press(GameStart.Shown<AllianceMembersManageDialog>().GetComponentInChildren<DialogActionBar>().SecondaryButton);
+			ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeHeader header = null;
+			GameStart.RunUntil(() => (header = GameStart.Shown<ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen.RankChangeHeader>())?.IsInitialized == true);
+			Assert.Equal(portrait, header.GetComponentInLayoutSlot<ImageWidget>("PlayerIcon").Model.SpriteId);
+			// And the member's might, as the members list has it.
+			Assert.Equal(Systems.Get<LocalizationSystem>().Number(Systems.Get<AllianceSystem>().AllianceMemberHandler.GetAllianceMemeberById(member.Id).Might, 0), header.transform.Find("PlayerMight").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+		}
+
+		[Fact]
 		public void LeaderDisbandsTheAllianceByItsConfirmationDialog_AndItsMembersAreFree()
 		{
 			var alliances = Systems.Get<AllianceSystem>();
@@ -746,6 +759,33 @@ namespace Millennium.Tests
 			Func<string, string> text = slot => screen.GetComponentInChildren<AllianceMarchEntry>().transform.Find(slot).GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
 			Assert.Contains(enemy.Name, text("Owner"));
 			Assert.Contains(member.Name, text("Target"));
+		}
+
+		[Fact]
+		public void AnIncomingAttacksReplysAttacker_IsKnownTheFirstTimeItsMarchIsHandled()
+		{
+			PlayerState member = OtherPlayer(), enemy = OtherPlayer();
+			var target = _server.World.BaseOf(member);
+			World.ServerMarch attack = _server.World.SendMarch(enemy, Com.Elroria.Millennium.Protobuf.Marches.MarchType.Attack, target.Position, target.Id, new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity> { new Com.Elroria.Millennium.Protobuf.Commons.Quantity { WodId = 101, Amount = 5 } });
+			// What a march's listeners find of its attacker, each time the march is handled.
+			var attackers = new List<string>();
+			Action<MarchesUpdatedEvent> listener = e => attackers.Add(Systems.Get<TrackerSystem>().Get<Com.Elroria.Millennium.Protobuf.Player.Player>(enemy.Id)?.Name);
+			EventsManager.AddListener(listener);
+			try
+			{
+				new GetAllianceIncomingAttacksCommand().ProcessResponse(new Com.Elroria.Millennium.Protobuf.Alliance.Rallies.GetAllianceIncomingAttacksResponse
+				{
+					Marches = new List<Com.Elroria.Millennium.Protobuf.Marches.March> { attack.March },
+					Players = new List<Com.Elroria.Millennium.Protobuf.Player.Player> { new Com.Elroria.Millennium.Protobuf.Player.Player { Id = enemy.Id, Name = enemy.Name } },
+					Alliances = new List<Com.Elroria.Millennium.Protobuf.Alliance.Alliance>(),
+					AllyMemberBaseCapacities = new List<Com.Elroria.Millennium.Protobuf.Worldmap.BaseDefenseCapacity>()
+				});
+			}
+			finally
+			{
+				EventsManager.RemoveListener(listener);
+			}
+			Assert.Equal(enemy.Name, attackers[0]);
 		}
 
 		[Fact]

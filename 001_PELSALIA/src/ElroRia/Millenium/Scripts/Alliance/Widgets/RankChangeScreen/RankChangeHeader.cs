@@ -1,5 +1,4 @@
 using ElroRia.Millenium.Alliance;
-using ElroRia.Millenium.Hero;
 using ElroRia.Moonshots.Shared;
 using System;
 using UnityEngine;
@@ -35,11 +34,9 @@ namespace ElroRia.Millenium.Scripts.Alliance.Widgets.RankChangeScreen
             var member = Systems.Get<AllianceSystem>().AllianceMemberHandler.GetAllianceMemeberById(Model.MemberId);
 
             PlayerName.Parameters.Text = member.Player.Name;
-            // Might is a fixed literal, not read from the member.
-            PlayerMight.Parameters.Text = "50.000.000";
-            // The portrait comes from the hero system's own visual id, not from the looked-up
-            // member.
-            PlayerIcon.Parameters.SpriteId = Systems.Get<HeroSystem>().GetHeroPortrait(Systems.Get<HeroSystem>().VisualWodId);
+            PlayerMight.Parameters.Text = Systems.Get<LocalizationSystem>().Number(member.Might, 0);
+            // The member's own player image, as on the members list.
+            PlayerIcon.Parameters.SpriteId = Systems.Get<AllianceSystem>().AllianceRecruitmentHandler.GetMemberIconId(member.Player.Icon);
 
 
             return Promise.All(
