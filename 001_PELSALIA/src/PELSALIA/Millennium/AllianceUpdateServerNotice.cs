@@ -123,11 +123,11 @@ namespace PELSALIA.Millennium
                 // IMPORTANT: Due to the broad caching of this notice we also need to add those wordObjects to the WordMapSystem
                 Systems.Get<WorldMapSystem>().UpdateObjects(response.RalliesCreated.WorldMapObjects, null); 
                     
-                // Marches, players and alliances for new rallies follow the world map update, so
-                // the objects are already present when these events are handled.
-                EventsManager.SendEvent(new ServerUpdateMarchesEvent().Set(response.RalliesCreated.Rallies));
+                // Players, alliances and then marches for new rallies follow the world map update, so
+                // the objects and the marches' references are already present when these events are handled.
                 EventsManager.SendEvent(new ServerPlayersUpdateEvent().Set(response.RalliesCreated.Players));
                 EventsManager.SendEvent(new ServerAlliancesUpdateEvent().Set(response.RalliesCreated.Alliances));
+                EventsManager.SendEvent(new ServerUpdateMarchesEvent().Set(response.RalliesCreated.Rallies));
             }
         }
 

@@ -26,11 +26,11 @@ namespace PELSALIA.Millennium
                 // as an error.
                 if (response.March != null)
                 {
+                    EventsManager.SendEvent(new ServerPlayersUpdateEvent().Set(response.Players));
+                    EventsManager.SendEvent(new ServerAlliancesUpdateEvent().Set(response.Alliances));
                     // The single march is wrapped in a list so it can reuse the multi-march update
                     // event.
                     EventsManager.SendEvent(new ServerUpdateMarchesEvent().Set(new List<Com.Elroria.Millennium.Protobuf.Marches.March>() { response.March }));
-                    EventsManager.SendEvent(new ServerPlayersUpdateEvent().Set(response.Players));
-                    EventsManager.SendEvent(new ServerAlliancesUpdateEvent().Set(response.Alliances));
                     // The capacity is optional. It is wrapped in a one-item list only when it is
                     // present.
                     if (response.AllyMemberBaseCapacity != null)
