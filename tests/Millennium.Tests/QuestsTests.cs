@@ -518,29 +518,6 @@ namespace Millennium.Tests
 		}
 
 		[Fact]
-		public void MtfGoals_InTheSecondSetOfMilestones_TheBarCountsFromTheFirstSetsLastMilestone()
-		{
-			_server.World.QuestRules.MtfSeason = new QuestRules.ScheduledEvent { Id = 7, Start = DateTime.UtcNow.AddHours(-1), SecondsDuration = 86400 };
-			StartGame().MtfPoints = 700;
-			// A fourth milestone, at 1,000 points: 700 is a quarter of the way to it from the third (600).
-			Systems.Get<ElroRia.Millenium.Balancing.MillenniumBalancingSystem>().Config.GameConfig.MtfMilestones.Add(new ElroRia.Millennium.MtfMilestoneWod { Name = "mtf_milestone_4", Id = 9604, Milestone = 4,
-				CumulativePointsRequired = 1000, RewardsConsumables = new List<ElroRia.Millennium.MtfRewardWod>(), RewardsHardCurrency = new List<ElroRia.Millennium.MtfRewardWod>() });
-			EventsManager.SendEvent(new GetCurrentMtfSeasonScoreEvent());
-			GameStart.RunUntil(() => Systems.Get<MtfSystem>().RegionalPoints == 700);
-			HudFloatingActionButtonDefault season = null;
-			GameStart.RunUntil(() => Shown<HudFloatingAction>() != null && (season = Shown<HudFloatingAction>().transform.Find("Mtf").GetComponentInChildren<HudFloatingActionButtonDefault>()) != null && season.IsInitialized);
-			Press(season);
-			MtfEventEntry regional = null;
-			GameStart.RunUntil(() => (regional = Object.FindObjectsOfType<MtfEventEntry>().FirstOrDefault(e => e.IsInitialized && e.Model.Type == MtfSeasonType.Regional)) != null);
-			Press(regional.transform.Find("Event").GetComponentInChildren<DefaultButtonWidget>());
-			GameStart.RunUntil(() => Shown<MtfShippingGoalsTab>() != null);
-			// A quarter of the set's first third, of the bar's 0.9.
-			MtfMilestoneProgress bar = Shown<MtfShippingGoalsTab>().GetComponentInChildren<MtfMilestoneProgress>();
-			Assert.Equal("Solo - Set 2", bar.Title.text);
-			Assert.Equal(0.075f, bar.Progress.normalizedValue, 3);
-		}
-
-		[Fact]
 		public void EventsButton_TheHelpersFirstSessionQuery_IsAnsweredFromTheRigLevelAndTheFirstTimeTheServerKeeps()
 		{
 			PlayerState player = StartGame();

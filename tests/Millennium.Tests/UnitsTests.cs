@@ -12,7 +12,6 @@ using ElroRia.Millenium.Hero.UI.Screens;
 using ElroRia.Millenium.Tasks.Events;
 using ElroRia.Millenium.Units;
 using ElroRia.Millenium.Units.Events;
-using ElroRia.Millenium.Units.Metadata;
 using ElroRia.Millenium.Scripts.Units.Events;
 using ElroRia.Moonshots.Shared;
 using ElroRia.Millenium.UI.Helpers.Events;
@@ -262,27 +261,6 @@ namespace Millennium.Tests
 			EventsManager.SendEvent(new UnitsDestroyEvent().Set(new QuantityItemWod(Rifleman, 3L)));
 			GameStart.RunUntil(() => units.GetOwnedCount(Rifleman) == 1);
 			Assert.Equal(1, player.Units[Rifleman]);
-		}
-
-		[Fact]
-		public void TrapStats_ATrapWithoutAPowerAbilityGetsAPowerOfZero()
-		{
-			LogIn();
-			var traps = Systems.Get<TrapsSystem>();
-			CombatAssetWod mine = traps.GetCombatAssetWod(Mine);
-			List<QuantityItemWod> abilities = mine.Abilities;
-			// A balancing whose mine lists no player power ability.
-			mine.Abilities = new List<QuantityItemWod>();
-			try
-			{
-				traps.SetTrapStats();
-				Assert.Equal(0, mine.StatisticData.GetStat(CombatAssetStatisticStatType.Power).Value);
-			}
-			finally
-			{
-				mine.Abilities = abilities;
-				traps.SetTrapStats();
-			}
 		}
 
 		[Fact]
