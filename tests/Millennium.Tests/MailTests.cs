@@ -420,17 +420,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Systems.Get<MailSystem>().GetMailsByType(Category.Report).Count == 2);
 			Press(Shown<ElroRia.Millenium.Chat.Widgets.ChatFooter>().transform.Find("HudMailButton").GetComponent<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<MailsScreen>() != null && Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Length == 2);
-			MailData second = Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[1].Model.MailData;
-			// On a slow line: the server answers once both were opened, the first's details first.
-			lock (_server.WorldLock)
-			{
-				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[0].GetComponentInChildren<DefaultButtonWidget>());
-				GameStart.RunUntil(() => Shown<MailDetailsReportWidget>() != null);
-				Input.PressKey(KeyCode.Escape);
-				GameStart.RunUntil(() => Shown<MailDetailsReportWidget>() == null && Shown<MailsScreen>() != null);
-				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Single(entry => entry.Model.MailData == second).GetComponentInChildren<DefaultButtonWidget>());
-				GameStart.RunUntil(() => Shown<MailDetailsReportWidget>()?.Model.MailData == second);
-			}
+			OpenTheFirstMailLeaveItAndOpenTheSecond<MailDetailsReportWidget>();
 			GameStart.RunUntil(() => Shown<MailBattleResultsWidget>() != null);
 		}
 
@@ -444,17 +434,7 @@ namespace Millennium.Tests
 			GameStart.RunUntil(() => Shown<MailsScreen>() != null);
 			Press(Shown<MailsScreen>().transform.Find("Tabs").GetComponentsInChildren<TabBarButton>()[1].GetComponentInChildren<ExpandingButton>());
 			GameStart.RunUntil(() => Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Length == 2);
-			MailData second = Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[1].Model.MailData;
-			// On a slow line: the server answers once both were opened, the first's details first.
-			lock (_server.WorldLock)
-			{
-				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[0].GetComponentInChildren<DefaultButtonWidget>());
-				GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>() != null);
-				Input.PressKey(KeyCode.Escape);
-				GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>() == null && Shown<MailsScreen>() != null);
-				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Single(entry => entry.Model.MailData == second).GetComponentInChildren<DefaultButtonWidget>());
-				GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>()?.Model.MailData == second);
-			}
+			OpenTheFirstMailLeaveItAndOpenTheSecond<MailDetailsPlayerToPlayerWidget>();
 			GameStart.RunUntil(() => Shown<MailDetailsPlayerToPlayerWidget>().GetComponentInChildren<MailMessageEntry>() != null);
 		}
 
@@ -605,6 +585,22 @@ namespace Millennium.Tests
 			return screen;
 		}
 
+
+		/// <summary>On the mails screen's list of two: opens the first mail, leaves it at once and opens the second, the server holding its replies until both were asked for.</summary>
+		private void OpenTheFirstMailLeaveItAndOpenTheSecond<TDetails>() where TDetails : MailDetailsContentWidget
+		{
+			MailData second = Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[1].Model.MailData;
+			// On a slow line: the server answers once both were opened, the first's details first.
+			lock (_server.WorldLock)
+			{
+				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>()[0].GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<TDetails>() != null);
+				Input.PressKey(KeyCode.Escape);
+				GameStart.RunUntil(() => Shown<TDetails>() == null && Shown<MailsScreen>() != null);
+				Press(Shown<MailsScreen>().GetComponentsInChildren<MailEntry>().Single(entry => entry.Model.MailData == second).GetComponentInChildren<DefaultButtonWidget>());
+				GameStart.RunUntil(() => Shown<TDetails>()?.Model.MailData == second);
+			}
+		}
 
 		private void Send(IClientServerCommand command)
 		{
