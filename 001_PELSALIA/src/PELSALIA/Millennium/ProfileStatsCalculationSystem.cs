@@ -88,7 +88,7 @@ namespace PELSALIA.Millennium
 			for (int i = 0; i < _statsMetadata.ProfileStatsAndBoosts.Length; i++)
 			{
 				ProfileStatsAndBoostsWod profileStatsAndBoosts = _statsMetadata.ProfileStatsAndBoosts[i];
-				for (int j = 0; j < profileStatsAndBoosts.TargetStats.Count; j++)
+				for (int j = 0; j < (profileStatsAndBoosts.TargetStats?.Count ?? 0); j++)
 				{
 					// Target stats whose categorization has no modifiers are skipped rather than
 					// getting an empty entry.
